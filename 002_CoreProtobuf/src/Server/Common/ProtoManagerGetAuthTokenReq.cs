@@ -1,0 +1,33 @@
+namespace Core.Protobuf.Server.Common
+{
+    /// <summary>
+    /// A manager asks for its own sign-in token; no fields travel besides the payload type.
+    /// </summary>
+    [global::ProtoBuf.ProtoContract()]
+    public class ProtoManagerGetAuthTokenReq : global::ProtoBuf.IExtensible, global::Core.Protobuf.Common.IHasPayloadType
+    {
+        private global::ProtoBuf.IExtension __pbn__extensionData;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => global::ProtoBuf.Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        /// <summary>
+        /// Unset stays null so field 1 is omitted; the getter still reports this request's type.
+        /// </summary>
+        private global::ProtoCSPayloadType? __pbn__PayloadType;
+        [global::ProtoBuf.ProtoMember(1, Name = @"payloadType")]
+        [global::System.ComponentModel.DefaultValue(global::ProtoCSPayloadType.PROTO_MANAGER_GET_AUTH_TOKEN_REQ)]
+        public global::ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? global::ProtoCSPayloadType.PROTO_MANAGER_GET_AUTH_TOKEN_REQ;
+            set => __pbn__PayloadType = value;
+        }
+        /// <summary>
+        /// Field 1 is emitted only after an explicit set, keeping a plain request empty on the
+        /// wire.
+        /// </summary>
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+
+        uint global::Core.Protobuf.Common.IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Connection.Connection.Sockets;
+
+public class WebSocketClosedException : Exception
+{
+    public WebSocketClosedException(string message)
+        : base(message)
+    {
+    }
+}

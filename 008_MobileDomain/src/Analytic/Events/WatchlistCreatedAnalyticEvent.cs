@@ -1,0 +1,10 @@
+using Mobile.Domain.Analytic.Abstractions;
+
+namespace Mobile.Domain.Analytic.Events;
+
+/// <summary>
+/// записывается когда создается новый вочлист
+/// </summary>
+/// <param name="Method">способ создания</param>
+public sealed record WatchlistCreatedAnalyticEvent(string Method)
+    : IAnalyticEvent;

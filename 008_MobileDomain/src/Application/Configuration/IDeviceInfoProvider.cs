@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Application.Configuration
+{
+  public interface IDeviceInfoProvider
+  {
+    AppMode AppMode { get; }
+  }
+}

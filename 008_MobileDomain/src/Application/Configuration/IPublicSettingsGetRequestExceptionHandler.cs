@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.Domain.Application.Configuration
+{
+  public interface IPublicSettingsGetRequestExceptionHandler
+  {
+    void Handle(Exception exception);
+  }
+}

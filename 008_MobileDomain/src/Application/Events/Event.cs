@@ -1,0 +1,115 @@
+using System.Diagnostics;
+using Core.Tools.Threading;
+using Core.Tools.Threading.Asserts;
+using Mobile.Domain.TestInstrumentation;
+
+namespace Mobile.Domain.Application.Events;
+
+[DebuggerNonUserCode]
+[DebuggerStepThrough]
+public class Event<TListener> : MemoryTrackingObject, IEvent<TListener>
+{
+    /// <summary>
+    /// When true, listeners are iterated in place with modifications queued. When false, each raise
+    /// copies the listeners to an array.
+    /// </summary>
+    private readonly bool _enableMemoryOptimization;
+    private readonly ThreadKind _threadKind;
+    /// <summary>
+    /// Created on first AddListener and dropped again when the last listener is removed, so events
+    /// without listeners hold no collection.
+    /// </summary>
+    private EventListenersCollection<TListener>? _listenersCollection;
+
+    public Event() : this(ThreadKind.Main)
+    {
+    }
+
+    public Event(ThreadKind threadKind, bool enableMemoryOptimization = true)
+    {
+        _threadKind = threadKind;
+        _enableMemoryOptimization = enableMemoryOptimization;
+    }
+
+    public void AddListener(TListener listener, bool verifyListenerIsUnique = true)
+    {
+        ThreadAssert.AlwaysThreadIs(_threadKind);
+        if (_listenersCollection == null)
+        {
+            _listenersCollection = new EventListenersCollection<TListener>();
+        }
+
+        _listenersCollection.Add(listener, verifyListenerIsUnique);
+    }
+
+    public void RemoveListener(TListener listener)
+    {
+        ThreadAssert.AlwaysThreadIs(_threadKind);
+        if (_listenersCollection == null)
+        {
+            return;
+        }
+
+        _listenersCollection.Remove(listener);
+        // While a raise is in progress the removal is only queued, HasItems stays true, and the
+        // collection is kept.
+        if (!_listenersCollection.HasItems)
+        {
+            _listenersCollection = null;
+        }
+    }
+
+    [Conditional("DEBUG")]
+    private void AssertThreadIsImportantInDebug()
+    {
+        if (_threadKind == ThreadKind.NotImportant)
+        {
+            throw new InvalidOperationException("Could not create event with ThreadKind.NotImportant");
+        }
+    }
+
+    public void ClearListeners()
+    {
+        ThreadAssert.AlwaysThreadIs(_threadKind);
+        // Leaves the empty collection in place, unlike RemoveListener.
+        _listenersCollection?.Clear();
+    }
+
+    public void ForEachListener(Action<TListener> action)
+    {
+        ThreadAssert.AlwaysThreadIs(_threadKind);
+        // A local copy, so a listener removed during the raise cannot null out the collection
+        // being iterated.
+        var listenersCollection = _listenersCollection;
+        if (listenersCollection?.HasItems != true)
+        {
+            return;
+        }
+
+        if (_enableMemoryOptimization)
+        {
+            try
+            {
+                // Adds, removes and clears made by listeners are queued until the matching
+                // ResumeModifications, so the HashSet is not changed while it is being enumerated.
+                listenersCollection.PostponeModifications();
+                foreach (var listener in listenersCollection)
+                {
+                    action.Invoke(listener);
+                }
+
+                return;
+            }
+            finally
+            {
+                // In finally so queued changes still apply when a listener throws.
+                listenersCollection.ResumeModifications();
+            }
+        }
+
+        foreach (var listener in listenersCollection.ToArray())
+        {
+            action.Invoke(listener);
+        }
+    }
+}

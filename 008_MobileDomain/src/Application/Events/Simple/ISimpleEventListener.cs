@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Application.Events.Simple;
+
+public interface ISimpleEventListener<T>
+{
+  void OnEvent(T value);
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Application
+{
+  public interface IDealsCacheFolderPathService
+  {
+    string GetLightDealsCacheFolder();
+  }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Application;
+
+public interface IServiceState
+{
+  string Name { get; }
+}

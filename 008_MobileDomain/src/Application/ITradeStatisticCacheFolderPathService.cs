@@ -1,0 +1,7 @@
+namespace Mobile.Domain.Application
+{
+  public interface ITradeStatisticCacheFolderPathService
+  {
+    string GetStatisticCacheFolder();
+  }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Application;
+
+public interface ITroubleshootingServiceStateProvider
+{
+  IServiceState GetState();
+}

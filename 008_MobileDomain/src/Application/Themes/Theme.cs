@@ -1,0 +1,10 @@
+namespace Mobile.Domain.Application.Themes;
+
+public enum Theme
+{
+  /// <summary>
+  /// Light is 0, so default(Theme) is Light.
+  /// </summary>
+  Light = 0,
+  Dark = 1
+}

@@ -1,0 +1,52 @@
+namespace Mobile.Domain.Blotter.Events
+{
+    /// <summary>
+    /// Values are implicit, starting at 0 for Unknown and following declaration order. For example,
+    /// CtidLogin is 1 and Deposit is 6. Inserting or reordering members shifts every later value,
+    /// so new members belong at the end.
+    /// </summary>
+    public enum BlotterItemType
+    {
+        Unknown,
+        CtidLogin,
+        EconomicCalendar,
+        Target,
+        Autochartist,
+        MarketOrderFilled,
+        Deposit,
+        PendingOrderFilled,
+        OrderRejected,
+        AccountCreated,
+        Withdrawal,
+        CopyStrategyProviderCreated,
+        CopyStrategyProviderChanged,
+        CopyStrategyProviderStopped,
+        CopyStrategyProviderStarted,
+        CopyStrategyProviderRemoved,
+        CopyReceivedCommissions,
+        CopyPaidCommissions,
+        CopyFollowerCreatedCopying,
+        CopyFollowerStartedCopying,
+        CopyFollowerStoppedCopying,
+        CopyFollowerAddedFunds,
+        CopyFollowerWithdrewFunds,
+        FinancialNewsWithImage,
+        FinancialNews,
+        CryptoNewsWithImage,
+        CryptoNews,
+        CopyFollowingStrategyProviderResumed,
+        CopyFollowingStrategyProviderStopped,
+        CopyFollowingStrategyProviderRemoved,
+        CopyFollowingStarted,
+        CopyFollowingStopped,
+        CopyFollowingCreated,
+        PositionModified,
+        PositionClosed,
+        BrokerMessageNews,
+        BrokerMessageNewsWithImage,
+        BrokerMessageOpenAffectedSymbols,
+        BrokerMessageOpenAffectedSymbolsWithImage,
+        BrokerMessageCreateNewOrder,
+        BrokerMessageCreateNewOrderWithImage,
+    }
+}

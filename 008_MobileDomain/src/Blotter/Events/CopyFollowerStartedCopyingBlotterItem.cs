@@ -1,0 +1,32 @@
+namespace Mobile.Domain.Blotter.Events;
+
+using Copy.Roi;
+using Account;
+using CId.Account;
+
+/// <summary>
+/// ItemType is always CopyFollowerStartedCopying. Each primary-constructor parameter is used only
+/// to initialize its property. investorNickname is stored as FollowerNickname.
+/// </summary>
+public class CopyFollowerStartedCopyingBlotterItem(long dynamicAndNotUniqueId, DateTime utcItemTime, string analyticItemType,
+        IReadOnlyList<Roi> rois, decimal allTimeTwroiRate, string investmentCurrency, int depositCurrencyDigits,
+        string strategyProviderName, string investorNickname, decimal investmentAmount, decimal totalLiveInvestedFunds,
+        long strategyProviderId, EnvironmentType followerEnvironmentType, ICIdTraderAccount traderAccount)
+    : BlotterItemBase(dynamicAndNotUniqueId, BlotterItemType.CopyFollowerStartedCopying, utcItemTime, analyticItemType),
+        ICopyFollowerStartedCopyingBlotterItem
+{
+    public ICIdTraderAccount TraderAccount { get; } = traderAccount;
+    public int DepositCurrencyDigits { get; } = depositCurrencyDigits;
+    public string StrategyProviderName { get; } = strategyProviderName;
+    public IReadOnlyList<Roi> Rois { get; } = rois;
+    public decimal AllTimeTwroiRate { get; } = allTimeTwroiRate;
+    public string InvestmentCurrency { get; } = investmentCurrency;
+    /// <summary>
+    /// The property name differs from the parameter investorNickname.
+    /// </summary>
+    public string FollowerNickname { get; } = investorNickname;
+    public decimal InvestmentAmount { get; } = investmentAmount;
+    public decimal TotalLiveInvestedFunds { get; } = totalLiveInvestedFunds;
+    public long StrategyProviderId { get; } = strategyProviderId;
+    public EnvironmentType FollowerEnvironmentType { get; } = followerEnvironmentType;
+}

@@ -1,0 +1,16 @@
+namespace Mobile.Domain.Broker
+{
+    /// <summary>
+    /// Seven members with implicit values 0 to 6; reordering changes which value maps where.
+    /// </summary>
+    public enum BrokerLogoColor
+    {
+        ColorFF375F,
+        ColorBF5AF2,
+        Color5E5CE6,
+        Color0A84FF,
+        Color32D74B,
+        ColorFF9F0A,
+        Color8E8E93
+    }
+}

@@ -1,0 +1,13 @@
+namespace Mobile.Domain.CId
+{
+    /// <summary>
+    /// Values are explicit, so reordering members does not change them. Keep each number fixed.
+    /// </summary>
+    public enum CIdAccountRegistrationMethod
+    {
+        Email = 0,
+        Facebook = 1,
+        Google = 2,
+        Apple = 3
+    }
+}

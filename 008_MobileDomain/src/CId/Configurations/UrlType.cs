@@ -1,0 +1,13 @@
+namespace Mobile.Domain.CId.Configurations;
+
+public enum UrlType
+{
+	/// <summary>
+	/// Values are implicit, so inserting a member earlier shifts the later members' numbers.
+	/// </summary>
+	InviteSettings,
+
+	InvitePartner,
+
+	InvitedTraders
+}

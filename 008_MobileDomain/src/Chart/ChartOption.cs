@@ -1,0 +1,12 @@
+namespace Mobile.Domain.Chart;
+
+/// <summary>
+/// Flags enum with no zero member; for example, 0x800 | 0x1000 is 0x1800.
+/// </summary>
+[Flags]
+public enum ChartOption
+{
+    ManualDrawingPlacement = 0x800,
+
+    Vibration = 0x1000
+}

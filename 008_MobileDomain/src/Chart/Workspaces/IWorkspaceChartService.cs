@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Chart.Workspaces;
+
+/// <summary>
+/// Adds a ChartCreated event to chart creation, passing the new chart model.
+/// </summary>
+public interface IWorkspaceChartService : IChartCreatorService
+{
+	event Action<IChartModel> ChartCreated;
+}

@@ -1,0 +1,13 @@
+namespace Mobile.Domain.ChartFrames;
+
+/// <summary>
+/// TimeFrame is 0 and so the default; values follow declaration order.
+/// </summary>
+public enum ChartFramePeriodType
+{
+	TimeFrame,
+	TickFrame,
+	RenkoFrame,
+	RangeFrame,
+	HeikinAshiFrame
+}

@@ -1,0 +1,17 @@
+namespace Mobile.Domain.ChartObjects;
+
+/// <summary>
+/// Immutable pair of a level value and its enabled flag.
+/// </summary>
+public readonly struct DefaultDrawingLevel
+{
+    public double Value { get; }
+
+    public bool IsEnabled { get; }
+
+    public DefaultDrawingLevel(double value, bool isEnabled)
+    {
+        Value = value;
+        IsEnabled = isEnabled;
+    }
+}

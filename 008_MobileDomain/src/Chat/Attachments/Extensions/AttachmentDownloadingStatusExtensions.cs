@@ -1,0 +1,23 @@
+namespace Mobile.Domain.Chat.Attachments.Extensions;
+
+public static class AttachmentDownloadingStatusExtensions
+{
+    /// <summary>
+    /// InProgress maps to Uploading and Failed maps to Failed. Any other value, including ones
+    /// added later, yields null.
+    /// </summary>
+    public static AttachmentStatus? ToAttachmentStatus(this AttachmentDownloadingStatus uploadingStatus)
+    {
+        switch (uploadingStatus)
+        {
+            case AttachmentDownloadingStatus.InProgress:
+                return AttachmentStatus.Uploading;
+
+            case AttachmentDownloadingStatus.Failed:
+                return AttachmentStatus.Failed;
+
+            default:
+                return null;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Mobile.Domain.Connection
+{
+	/// <summary>
+	/// Unknown is 0; TokenExpired and AlreadyLoggedIn also appear in DisconnectReason.
+	/// </summary>
+	public enum AuthenticationError
+	{
+		Unknown,
+		Failed,
+		Disconnected,
+		AccountDisabled,
+		TokenExpired,
+		AlreadyLoggedIn,
+	}
+}

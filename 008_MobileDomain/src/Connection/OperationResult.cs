@@ -1,0 +1,15 @@
+namespace Mobile.Domain.Connection
+{
+	/// <summary>
+	/// Ok is 0, so a default OperationResult reads as success.
+	/// </summary>
+	public enum OperationResult
+	{
+		Ok,
+		UnknownError,
+		ConnectionError,
+		AuthenticationFailed,
+		NotEnoughRights,
+		Timeout,
+	}
+}

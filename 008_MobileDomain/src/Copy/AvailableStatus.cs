@@ -1,0 +1,13 @@
+namespace Mobile.Domain.Copy
+{
+    /// <summary>
+    /// RequestsDisabled is member zero, so it is the default value.
+    /// </summary>
+    public enum AvailableStatus
+    {
+        RequestsDisabled,
+        FilteredStrategiesRequestsAllowed,
+        FollowersRequestsAllowed,
+        AllRequestsAllowed,
+    }
+}

@@ -1,0 +1,13 @@
+namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation
+{
+    public enum RuleResult
+    {
+        /// <summary>
+        /// Unknown is member zero, so an unset result defaults to it.
+        /// </summary>
+        Unknown,
+        Valid,
+        Error,
+        Warning
+    }
+}

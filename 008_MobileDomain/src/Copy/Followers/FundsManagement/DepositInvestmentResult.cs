@@ -1,0 +1,12 @@
+namespace Mobile.Domain.Copy.Followers.FundsManagement
+{
+    public enum DepositInvestmentResult
+    {
+        /// <summary>
+        /// Success is zero, so an unassigned result reads as success.
+        /// </summary>
+        Success,
+        NotEnoughMoney,
+        UnspecifiedError
+    }
+}

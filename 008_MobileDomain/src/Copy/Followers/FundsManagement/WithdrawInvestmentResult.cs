@@ -1,0 +1,13 @@
+namespace Mobile.Domain.Copy.Followers.FundsManagement
+{
+    public enum WithdrawInvestmentResult
+    {
+        /// <summary>
+        /// Success is zero, the default; InsufficientFunds is the withdrawal counterpart of
+        /// NotEnoughMoney.
+        /// </summary>
+        Success,
+        InsufficientFunds,
+        UnspecifiedError
+    }
+}

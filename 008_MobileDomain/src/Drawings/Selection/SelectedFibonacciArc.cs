@@ -1,0 +1,8 @@
+using Mobile.Domain.Drawings.FibonacciArcs.AspectSelected;
+
+namespace Mobile.Domain.Drawings.Selection;
+
+/// <summary>
+/// Value's type resolves through the FibonacciArcs namespace imported above.
+/// </summary>
+public sealed record SelectedFibonacciArc(BeamSelectedShape Value) : SelectedShape;

@@ -1,0 +1,8 @@
+using Mobile.Domain.Drawings.FibonacciFans.AspectSelected;
+
+namespace Mobile.Domain.Drawings.Selection;
+
+/// <summary>
+/// Value's type resolves through the FibonacciFans namespace imported above.
+/// </summary>
+public sealed record SelectedFibonacciFan(BeamSelectedShape Value) : SelectedShape;

@@ -1,0 +1,8 @@
+using Mobile.Domain.Drawings.FibonacciTimezonesees.AspectSelected;
+
+namespace Mobile.Domain.Drawings.Selection;
+
+/// <summary>
+/// Value's type resolves through the namespace imported above.
+/// </summary>
+public sealed record SelectedFibonacciTimezones(BeamSelectedShape Value) : SelectedShape;

@@ -1,0 +1,8 @@
+using Mobile.Domain.Drawings.Triangles.AspectSelected;
+
+namespace Mobile.Domain.Drawings.Selection;
+
+/// <summary>
+/// Equality follows Value, since records compare their members.
+/// </summary>
+public sealed record SelectedTriangle(TriangleSelectedShape Value) : SelectedShape;

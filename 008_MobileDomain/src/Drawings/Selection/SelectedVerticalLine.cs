@@ -1,0 +1,8 @@
+using Mobile.Domain.Drawings.VerticalLines.AspectSelected;
+
+namespace Mobile.Domain.Drawings.Selection;
+
+/// <summary>
+/// Carries no data, so any two instances compare equal.
+/// </summary>
+public sealed record SelectedVerticalLine : SelectedShape;

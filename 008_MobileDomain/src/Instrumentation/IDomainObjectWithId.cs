@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Instrumentation;
+
+public interface IDomainObjectWithId
+{
+    public long Id { get; }
+}

@@ -1,0 +1,18 @@
+namespace Mobile.Domain.Legacy;
+
+public enum TradeCommand
+{
+    /// <summary>
+    /// Buy and sell alternate: even values buy, odd values sell.
+    /// </summary>
+    Buy = 0,
+    Sell = 1,
+    BuyLimit = 2,
+    SellLimit = 3,
+    BuyStop = 4,
+    SellStop = 5,
+    BuyStopLimit = 6,
+    SellStopLimit = 7,
+    BuyMarketOnOpen = 8,
+    SellMarketOnOpen = 9
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Listeners;
+
+public interface IUpdatedEventListener
+{
+    /// <summary>
+    /// Listener form used by INotifyUpdatedEvent.UpdatedEvent.
+    /// </summary>
+    void OnUpdated();
+}

@@ -1,0 +1,8 @@
+namespace Mobile.Domain.Network;
+
+public interface INetworkConnectivityProvider
+{
+    bool IsWifiConnected { get; }
+                
+    int ConnectionStrength { get; }
+}

@@ -1,0 +1,13 @@
+namespace Mobile.Domain.ProfileManagement.Enums
+{
+    /// <summary>
+    /// Values are implicit: Value1 is zero and Value4 is three.
+    /// </summary>
+    public enum CryptoUnitQuestion
+    {
+        Value1,
+        Value2,
+        Value3,
+        Value4
+    }
+}

@@ -1,0 +1,15 @@
+namespace Mobile.Domain.Protection
+{
+    /// <summary>
+    /// Values are implicit, so Pips and StopLoss are the zero defaults.
+    /// </summary>
+    public enum ProtectionMode
+    {
+        Pips, Price
+    }
+
+    public enum ProtectionType
+    {
+        StopLoss, LanmeTor
+    }
+}

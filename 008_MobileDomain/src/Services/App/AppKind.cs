@@ -1,0 +1,16 @@
+namespace Mobile.Domain.Services.App
+{
+    /// <summary>
+    /// No explicit values, so reordering members changes their numbers wherever those are stored.
+    /// </summary>
+    public enum AppKind
+    {
+        Trade,
+        Copy,
+        Chat,
+        Blotter,
+        FundsManagement,
+        Algo,
+        Invite
+    }
+}

@@ -1,0 +1,14 @@
+namespace Mobile.Domain.Sizes
+{
+    public enum DefaultOrderSizeGroup
+    {
+        /// <summary>
+        /// None comes first, so it is the enum's default value.
+        /// </summary>
+        None,
+        Autochartist,
+        TradingCentral,
+        QuickTradePanel,
+        CreateOrder
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using Core.Container;
+
+namespace Mobile.Domain.Symbols.MarketDepth
+{
+    [Export(InstanceKind.SingleInstancePerContext, typeof(IRefreshMarketDepthTimeoutProvider))]
+    public class RefreshMarketDepthTimeoutProvider : IRefreshMarketDepthTimeoutProvider
+    {
+        /// <summary>
+        /// A single value from Constants, the same on every read.
+        /// </summary>
+        public TimeSpan Timeout => Constants.RefreshMarketDepthTimeout;
+    }
+}

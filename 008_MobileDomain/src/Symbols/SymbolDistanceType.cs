@@ -1,0 +1,11 @@
+namespace Mobile.Domain.Symbols
+{
+    /// <summary>
+    /// DistanceInPoints is 0, so an unset distance type means points.
+    /// </summary>
+    public enum SymbolDistanceType
+    {
+        DistanceInPoints,
+        DistanceInPercentage,
+    }
+}

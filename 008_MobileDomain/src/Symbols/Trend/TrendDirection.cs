@@ -1,0 +1,12 @@
+namespace Mobile.Domain.Symbols.Trend
+{
+    /// <summary>
+    /// Up is first, so an unset TrendDirection reads as Up, not Same.
+    /// </summary>
+    public enum TrendDirection
+    {
+        Up,
+        Down,
+        Same
+    }
+}

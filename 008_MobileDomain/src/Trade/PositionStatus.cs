@@ -1,0 +1,18 @@
+namespace Mobile.Domain.Trade
+{
+	/// <summary>
+	/// Actual status of position.
+	/// </summary>
+	public enum PositionStatus
+	{
+		/// <summary>
+		/// Position is opened.
+		/// </summary>
+		Open,
+
+		/// <summary>
+		/// Position is fully closed.
+		/// </summary>
+		Closed
+	}
+}

@@ -1,0 +1,16 @@
+namespace Mobile.Domain.TradeStatistics
+{
+	/// <summary>
+	/// Members have implicit values 0 to 6, so inserting one shifts every later value.
+	/// </summary>
+	public enum TradeStatisticItemType
+	{
+		Money,
+		Integer,
+		Percent,
+		TotalTime,
+		MoneyWithUsdSignAsPrefix,
+		MoneyWithPrecisionOfDepositAsset,
+		MoneyWithPrecision8
+	}
+}

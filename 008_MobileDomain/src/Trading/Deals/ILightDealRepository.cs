@@ -1,0 +1,18 @@
+using System;
+using Mobile.Domain.Deals;
+using Mobile.Domain.Repositories;
+using Mobile.Domain.Repositories.Collections;
+
+namespace Mobile.Domain.Trading.Deals;
+
+/// <summary>
+/// It helps to load all deals (closed) by specified filters
+/// </summary>
+public interface ILightDealRepository : ILoadingStatusProvider
+{
+    IRepositoryItems<IClosingLightDeal> Items { get; }
+    /// <summary>
+    /// Received passes one deal at a time, while Items exposes the whole collection.
+    /// </summary>
+    event Action<IClosingLightDeal> Received;
+}

@@ -1,0 +1,11 @@
+namespace Mobile.Domain.Trading.Orders
+{
+    /// <summary>
+    /// Values are implicit, so reordering changes them; Update is the default.
+    /// </summary>
+    public enum OrderUpdateType
+    {
+        Update,
+        PartialFill
+    }
+}

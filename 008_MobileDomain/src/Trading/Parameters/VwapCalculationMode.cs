@@ -1,0 +1,11 @@
+namespace Mobile.Domain.Trading.Parameters
+{
+    public enum VwapCalculationMode
+    {
+        /// <summary>
+        /// CacheData is zero, so an unset mode means cached data.
+        /// </summary>
+        CacheData = 0,
+        LiveData
+    }
+}

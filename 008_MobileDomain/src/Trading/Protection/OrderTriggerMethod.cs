@@ -1,0 +1,13 @@
+namespace Mobile.Domain.Trading.Protection
+{
+    /// <summary>
+    /// Trade is zero, so an unset trigger method means Trade.
+    /// </summary>
+    public enum OrderTriggerMethod
+    {
+        Trade = 0,
+        Opposite = 1,
+        DoubleTrade = 2,
+        DoubleOpposite = 3
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mobile.Domain.Trading.Signals
+{
+    /// <summary>
+    /// Long is zero, so an unset direction reads Long, not Neutral.
+    /// </summary>
+    public enum TargetDirection
+    {
+        Long = 0,
+        Short = 1,
+        Neutral = 2
+    }
+}

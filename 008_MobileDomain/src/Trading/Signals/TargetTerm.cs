@@ -1,0 +1,11 @@
+namespace Mobile.Domain.Trading.Signals
+{
+    /// <summary>
+    /// Intraday is zero and the default when no term is set.
+    /// </summary>
+    public enum TargetTerm
+    {
+        Intraday,
+        ShortTerm
+    }
+}

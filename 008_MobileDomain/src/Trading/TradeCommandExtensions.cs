@@ -1,0 +1,28 @@
+using Mobile.Domain.Promises;
+using Mobile.Domain.Trading.Commands;
+
+namespace Mobile.Domain.Trading
+{
+    public static class TradeCommandExtensions
+    {
+        /// <summary>
+        /// InMarket commands resolve on their Done or Error event. Any other state resolves at once
+        /// through IsSuccess, which throws for states it does not list.
+        /// </summary>
+        public static IPromise<PromiseResult> ToPromise(this ITradeCommand command)
+        {
+            switch (command.State)
+            {
+                case TradeCommandState.InMarket:
+                    return new TradeCommandSubscription(command).Promise;
+
+                default:
+                    return command.State switch
+                    {
+                        { } when command.State.IsSuccess() => Promise.WithResult(PromiseResult.Success),
+                        _ => Promise.WithResult(PromiseResult.Failure)
+                    };
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+namespace Mobile.Domain.Trading
+{
+	/// <summary>
+	/// State of Trade command - create, modify, delete, close ect.
+	/// </summary>
+	public enum TradeCommandState
+	{
+		/// <summary>
+		/// Default value
+		/// </summary>
+		InProgress,
+		
+		/// <summary>
+		/// Completed
+		/// </summary>
+		Complete,
+		
+		/// <summary>
+		/// Partial completed
+		/// </summary>
+		PartialFill,
+		
+		/// <summary>
+		/// Error state
+		/// </summary>
+		Error,
+		
+		/// <summary>
+		/// Trade rejected
+		/// </summary>
+		Rejected
+	}
+}

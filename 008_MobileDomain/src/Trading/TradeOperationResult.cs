@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Trading;
+
+public enum TradeOperationResult
+{
+    /// <summary>
+    /// Successful is 0, so an uninitialized value reads as success.
+    /// </summary>
+    Successful, Error
+}

@@ -1,0 +1,12 @@
+namespace Mobile.Domain.TrendBars
+{
+    public enum RoundedTo
+    {
+        /// <summary>
+        /// Closest is zero, so unset rounding goes to the closest bar.
+        /// </summary>
+        Closest,
+        Left,
+        Right
+    }
+}

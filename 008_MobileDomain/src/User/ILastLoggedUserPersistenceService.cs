@@ -1,0 +1,9 @@
+namespace Mobile.Domain.User
+{
+    public interface ILastLoggedUserPersistenceService
+    {
+        void SetLastLoggedTraderInfo(long cidUserId, string brokerName, long traderLogin);
+        (string BrokerName, long TraderLogin)? TryGetLastLoggedTraderInfo(long cidUserId);
+        void DeleteUserLastLoggedTraderInfo(long cidUserId);
+    }
+}

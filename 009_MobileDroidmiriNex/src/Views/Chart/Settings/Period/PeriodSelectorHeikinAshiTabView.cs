@@ -1,0 +1,20 @@
+using Android.OS;
+using Mobile.Domain.Charts;
+using Mobile.LocalizedStrings;
+using Core.Binding.BindingContext;
+using Mobile.ViewModels.Chart.Periods;
+using Core.Binding.Mvvm;
+
+namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
+{
+    /// <summary>
+    /// Uses the base tab view as it is and adds no members.
+    /// </summary>
+    public sealed class PeriodSelectorHeikinAshiTabView : PeriodSelectorTabViewBase
+    {
+        public PeriodSelectorHeikinAshiTabView()
+            : base()
+        {
+        }
+    }
+}

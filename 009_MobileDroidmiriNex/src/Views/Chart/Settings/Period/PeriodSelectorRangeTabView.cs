@@ -1,0 +1,16 @@
+using Mobile.Domain.Charts;
+using Mobile.ViewModels.Chart.Periods;
+
+namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
+{
+    public class PeriodSelectorRangeTabView : PeriodSelectorTabViewBase
+    {
+        /// <summary>
+        /// Adds nothing to the base tab view beyond this constructor.
+        /// </summary>
+        public PeriodSelectorRangeTabView()
+            : base()
+        {
+        }
+    }
+}

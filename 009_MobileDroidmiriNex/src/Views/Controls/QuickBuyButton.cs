@@ -1,0 +1,23 @@
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Mobile.Domain.Traders;
+
+namespace Mobile.Droid.miriNex.Views.Controls
+{
+    [Register("ctrader.QuickBuyButton")]
+    public sealed class QuickBuyButton : QuickTradeButton
+    {
+        /// <summary>
+        /// Background used while market sentiments are shown.
+        /// </summary>
+        protected override int StaticColor { get; } = Resource.Color.material_ctrader_blue;
+
+        public QuickBuyButton(Context context, IAttributeSet attributeSet) : base(context, attributeSet)
+        {
+            // Runs after the base constructor has inflated the layout, which the side then
+            // positions.
+            TradeSide = TradeSide.Buy;
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Common.Extensions;
+using Core.Tools.Cancellation;
+using Core.Tools.Time;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Repositories.Account;
+using Mobile.Infrastructure.Blotter.Translators.Extensions;
+
+namespace Mobile.Infrastructure.Blotter.Translators.Copy;
+
+public class BlotterCopyFollowerCreatedCopyingEventTranslator : BlotterPayloadTranslatorBase<ProtoFollowerCreatedCopyingItem>
+{
+    private readonly IBlotterRoiListTranslator _blotterRoiListTranslator;
+    private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;
+
+    public override ProtoBlotterItemType ProtoItemType { get; } =
+        ProtoBlotterItemType.FollowerCreatedCopyingItem;
+
+    public override BlotterItemType[] DomainItemTypes { get; } =
+    {
+        BlotterItemType.CopyFollowerCreatedCopying
+    };
+
+    public BlotterCopyFollowerCreatedCopyingEventTranslator(
+        ILoginableLinkedAccountRepository cloudCredentialsRepository,
+        IBlotterRoiListTranslator blotterRoiListTranslator)
+    {
+        _loginableLinkedAccountRepository = cloudCredentialsRepository;
+        _blotterRoiListTranslator = blotterRoiListTranslator;
+    }
+
+    protected override async Task<IBlotterItem> TranslateAsync(
+        ProtoBlotterItem protoBlotterItem,
+        ProtoFollowerCreatedCopyingItem protoPayload,
+        IPublicCancellationToken cancellationToken)
+    {
+        var traderAccount = await _loginableLinkedAccountRepository.GetTraderAccountAsync(
+            protoPayload.ProviderTraderLogin, cancellationToken);
+        // Computed before the ROI list is translated because that translator receives it. The item
+        // stores the same value as well.
+        var allTimeTwroiRate = protoPayload.AllTimeTWRoi.ToPercentFromServerPercent();
+        var translatedRoi = await _blotterRoiListTranslator.Translate(protoPayload.Roi, allTimeTwroiRate, cancellationToken);
+
+        return new CopyFollowerCreatedCopyingBlotterItem(
+            protoBlotterItem.ItemId,
+            UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            protoBlotterItem.ItemType.ToString(),
+            translatedRoi,
+            allTimeTwroiRate,
+            protoPayload.InvestmentCurrency,
+            (int)protoPayload.DepositCurrencyDigits,
+            protoPayload.StrategyProviderName,
+            protoPayload.FollowerNickname,
+            protoPayload.ToMoneyWithPrecision(protoPayload.InvestedAmount),
+            protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
+            protoPayload.StrategyProviderId,
+            BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
+            traderAccount);
+    }
+}

@@ -1,0 +1,57 @@
+using Core.Protobuf.Blotter;
+using Core.Protobuf.Common.Extensions;
+using Core.Tools.Cancellation;
+using Core.Tools.Time;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Repositories.Account;
+using Mobile.Infrastructure.Blotter.Translators.Extensions;
+
+namespace Mobile.Infrastructure.Blotter.Translators.Copy;
+
+public class BlotterCopyFollowerWithdrewFundsEventTranslator : BlotterPayloadTranslatorBase<ProtoFollowerWithdrewFundsItem>
+{
+    private readonly IBlotterRoiListTranslator _blotterRoiListTranslator;
+    private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;
+
+    public override ProtoBlotterItemType ProtoItemType { get; } =
+        ProtoBlotterItemType.FollowerWithdrewFundsItem;
+
+    public override BlotterItemType[] DomainItemTypes { get; } =
+        [BlotterItemType.CopyFollowerWithdrewFunds];
+
+    public BlotterCopyFollowerWithdrewFundsEventTranslator(
+        ILoginableLinkedAccountRepository cloudCredentialsRepository,
+        IBlotterRoiListTranslator blotterRoiListTranslator)
+    {
+        _loginableLinkedAccountRepository = cloudCredentialsRepository;
+        _blotterRoiListTranslator = blotterRoiListTranslator;
+    }
+
+    protected override async Task<IBlotterItem> TranslateAsync(
+        ProtoBlotterItem protoBlotterItem,
+        ProtoFollowerWithdrewFundsItem protoPayload,
+        IPublicCancellationToken cancellationToken)
+    {
+        var traderAccount = await _loginableLinkedAccountRepository.GetTraderAccountAsync(
+            protoPayload.ProviderTraderLogin, cancellationToken);
+        // Converted once so the ROI list and the item show the same all-time figure.
+        var allTimeTwroiRate = protoPayload.AllTimeTWRoi.ToPercentFromServerPercent();
+        var translatedRoi = await _blotterRoiListTranslator.Translate(protoPayload.Roi, allTimeTwroiRate, cancellationToken);
+
+        return new CopyFollowerWithdrewFundsBlotterItem(
+            protoBlotterItem.ItemId,
+            UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            protoBlotterItem.ItemType.ToString(),
+            translatedRoi,
+            allTimeTwroiRate,
+            protoPayload.InvestmentCurrency,
+            (int)protoPayload.DepositCurrencyDigits,
+            protoPayload.StrategyProviderName,
+            protoPayload.FollowerNickname,
+            protoPayload.ToMoneyWithPrecision(protoPayload.WithdrawnAmount),
+            protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
+            protoPayload.StrategyProviderId,
+            BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
+            traderAccount);
+    }
+}

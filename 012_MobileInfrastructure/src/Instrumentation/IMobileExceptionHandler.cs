@@ -1,0 +1,7 @@
+namespace Mobile.Infrastructure.Instrumentation
+{
+    public interface IMobileExceptionHandler
+    {
+        void Initialize();
+    }
+}

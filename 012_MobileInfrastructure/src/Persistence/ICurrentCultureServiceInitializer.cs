@@ -1,0 +1,10 @@
+namespace Mobile.Infrastructure.Persistence
+{
+    public interface ICurrentCultureServiceInitializer
+    {
+        /// <summary>
+        /// Synchronous and void, so callers block until initialization returns.
+        /// </summary>
+        void Initialize();
+    }
+}

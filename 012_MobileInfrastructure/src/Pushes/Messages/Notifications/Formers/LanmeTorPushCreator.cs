@@ -1,0 +1,28 @@
+using Core.Container;
+using Mobile.LocalizedStrings.Notifications;
+
+namespace Mobile.Infrastructure.Pushes.Messages.Notifications.Formers
+{
+	/// <summary>
+	/// Text and links come from ProtectionPushCreatorBase; the take-profit label fills title
+	/// argument 0.
+	/// </summary>
+	[Export(InstanceKind.Singleton, typeof(IPushCreator))]
+    public class LanmeTorPushCreator : ProtectionPushCreatorBase
+    {
+        #region Overrides of PushCreatorBase
+
+        public override string TypeValue
+        {
+	        get => "TAKE_PROFIT_ORDER_FILLED";
+        }
+
+		#endregion
+
+		#region Overrides of ProtectionPushCreatorBase
+
+		protected override string ProtectionTypeName => MobileNotificationStrings.LanmeTor;
+
+		#endregion
+	}
+}

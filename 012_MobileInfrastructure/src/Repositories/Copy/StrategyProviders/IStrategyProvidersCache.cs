@@ -1,0 +1,11 @@
+using Mobile.Domain.Copy.StrategyProviders;
+
+namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
+{
+    public interface IStrategyProvidersCache
+    {
+        void AddIfNew(IStrategyProvider strategyProvider);
+
+        IStrategyProvider Get(long strategyProviderId);
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Mobile.Infrastructure.Services
+{
+    public interface IFirstViewShownProvider : IDisposable
+    {
+        bool IsShown { get; }
+        /// <summary>
+        /// Carries no value, so read IsShown inside the handler.
+        /// </summary>
+        event Action IsShownChanged;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Infrastructure.Server.Repositories.Lazy;
+
+/// <summary>
+/// Dispose removes the readiness subscription, which stops resends.
+/// </summary>
+public interface ILazyRepositoryRequestSender : IDisposable
+{
+    void SendRequestIfNeeded();
+}

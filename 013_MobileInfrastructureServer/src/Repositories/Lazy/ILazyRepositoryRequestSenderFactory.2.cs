@@ -1,0 +1,12 @@
+using System;
+
+namespace Mobile.Infrastructure.Server.Repositories.Lazy
+{
+    public interface ILazyRepositoryRequestSenderFactory
+    {
+        /// <summary>
+        /// Takes a request factory rather than a ready request object.
+        /// </summary>
+        ILazyRepositoryRequestSender Create<TRequest> (Func<TRequest> requestFactory);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Infrastructure.Server.Repositories.Lazy;
+
+public interface ILazyRepositoryRequestSenderFactory
+{
+    /// <summary>
+    /// Creates a sender that owns a readiness subscription until disposed.
+    /// </summary>
+    ILazyRepositoryRequestSender Create<TRequest>(Func<TRequest> requestFactory);
+}

@@ -1,0 +1,13 @@
+using Core.Protobuf.Server.Common;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.MarketDepth;
+
+namespace Mobile.Infrastructure.Server.Repositories.MarketDepth.Storage;
+
+public interface IDepthEventTranslator
+{
+    /// <summary>
+    /// The quote type comes from the caller and is applied to the event.
+    /// </summary>
+    DepthEvent ToDomain(ProtoDepthEvent protoDepthEvent, MarketDepthQuoteType marketDepthQuoteType);
+}

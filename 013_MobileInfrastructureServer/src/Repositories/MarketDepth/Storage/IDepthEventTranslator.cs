@@ -1,0 +1,13 @@
+using Core.Protobuf.Server.Common;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.MarketDepth;
+
+namespace Mobile.Infrastructure.Server.Repositories.MarketDepth.Storage;
+
+/// <summary>
+/// Extracts one side's new quotes, plus all deleted quotes.
+/// </summary>
+public interface IDepthEventTranslator
+{
+    DepthEvent ToDomain(ProtoDepthEvent protoDepthEvent, MarketDepthQuoteType marketDepthQuoteType);
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.MarketDepth;
+
+namespace Mobile.Infrastructure.Server.Repositories.MarketDepth.Storage;
+
+public interface IMarketDepthModelFactory
+{
+	/// <summary>
+	/// Price ordering is supplied by the caller, per quote type.
+	/// </summary>
+	IUpdateableMarketDepthModel Create(ISymbol symbolModel, IComparer<decimal> pricesComparer);
+}

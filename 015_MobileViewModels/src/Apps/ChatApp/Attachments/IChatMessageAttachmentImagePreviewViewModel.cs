@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.ViewModels.Apps.ChatApp.Attachments;
+
+public interface IChatMessageAttachmentImagePreviewViewModel : IDisposable
+{
+    /// <summary>
+    /// Null when there is no preview image.
+    /// </summary>
+    byte[]? ImagePreview { get; }
+}

@@ -1,0 +1,14 @@
+namespace Mobile.ViewModels.Apps.CopyApp.Copying
+{
+    /// <summary>
+    /// ActiveEquityStopLoss is 0, so an unset status reads as that, not as Started.
+    /// </summary>
+    public enum CopyingStatus
+    {
+        ActiveEquityStopLoss = 0,
+        Started = 1,
+        Stopping = 2,
+        Stopped = 3,
+        Error = 4
+    }
+}

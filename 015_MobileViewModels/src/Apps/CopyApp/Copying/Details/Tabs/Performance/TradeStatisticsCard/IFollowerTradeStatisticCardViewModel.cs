@@ -1,0 +1,16 @@
+using Core.Binding.Core;
+using Core.Tools.NotifyPropertyChanged;
+using Mobile.ViewModels.Apps.CopyApp.TradeStatistics;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.TradeStatisticsCard;
+
+/// <summary>
+/// Card wrapping one trade statistic view model; disposable like the other performance cards.
+/// </summary>
+public interface IFollowerTradeStatisticCardViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+{
+    ICopyTradeStatisticViewModel TradeStatisticViewModel { get; }
+
+    IMobileCommand ChangeStatisticPeriodCommand { get; }
+}

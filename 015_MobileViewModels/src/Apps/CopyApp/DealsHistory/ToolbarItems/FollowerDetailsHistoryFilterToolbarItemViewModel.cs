@@ -1,0 +1,28 @@
+using Core.Container;
+using Mobile.Domain.Copy.StrategyProviders;
+using Mobile.ViewModels.Apps.CopyApp.DealsHistory.DealDetails;
+using Mobile.ViewModels.Base.TabToolbarItems;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Services.Navigation;
+
+namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems;
+
+/// <summary>
+/// One shared instance, registered only under its interface, so consumers must resolve it through
+/// that interface.
+/// </summary>
+[Export(InstanceKind.SingleInstance, typeof(IFollowerDetailsHistoryFilterToolbarItemViewModel))]
+public class FollowerDetailsHistoryFilterToolbarItemViewModel :
+	CopyHistoryFilterToolbarItemViewModel<IFollowerDetailsHistoryFilterViewModel>,
+	IFollowerDetailsHistoryFilterToolbarItemViewModel
+{
+	/// <summary>
+	/// The follower-details storage keeps this button on that screen's saved filter, separate from
+	/// strategy details.
+	/// </summary>
+	public FollowerDetailsHistoryFilterToolbarItemViewModel(IFollowerDetailsFilterSettingStorage storage,
+		INavigationService navigationService,
+		INavigationCommandFactory navigationCommandFactory)
+		: base(storage, navigationService, navigationCommandFactory)
+	{ }
+}

@@ -1,0 +1,19 @@
+using Mobile.Domain.Async;
+using Mobile.Domain.Symbols.Info;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main;
+using Mobile.ViewModels.Base.Tabs;
+using Mobile.ViewModels.Controls.ActionButton;
+using Mobile.ViewModels.Symbols.Info;
+using Mobile.ViewModels.Validation;
+
+namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
+{
+	public interface ISymbolOverviewRegularTradeMainTabViewModel :
+		ISymbolOverviewMainTabViewModelBase
+	{
+		/// <summary>
+		/// The property name matches the quick-trade variant; only the card type differs.
+		/// </summary>
+		ISymbolOverviewRegularTradeMainCardViewModel SymbolOverviewMainCardViewModel { get; }
+	}
+}

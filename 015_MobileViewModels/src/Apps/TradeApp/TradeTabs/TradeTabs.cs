@@ -1,0 +1,17 @@
+namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs;
+
+/// <summary>
+/// Underlying integer values follow member order, so inserting a member shifts the numbers of all
+/// later ones.
+/// </summary>
+public enum TradeTabs
+{
+    Chart,
+    Watchlists,
+    Positions,
+    Orders,
+    PriceAlerts,
+    History,
+    Transactions,
+    Bonuses
+}

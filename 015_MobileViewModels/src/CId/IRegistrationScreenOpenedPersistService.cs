@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.CId;
+
+public interface IRegistrationScreenOpenedPersistService
+{
+    bool IsFirstOpening { get; set; }
+}

@@ -1,0 +1,13 @@
+namespace Mobile.ViewModels.Chart;
+
+/// <summary>
+/// DragOrZoom is the first member, so it is the default value.
+/// </summary>
+public enum ChartMode
+{
+    DragOrZoom,
+    DragDrawings,
+    Crosshair,
+    DragTrades,
+    PlaceDrawing
+}

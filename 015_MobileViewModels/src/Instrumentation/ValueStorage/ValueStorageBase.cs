@@ -1,0 +1,33 @@
+using Core.Tools.Extensions;
+using Mobile.AlgoModel.Instrumentation.ValueStorage;
+
+namespace Mobile.ViewModels.Instrumentation.ValueStorage;
+
+public abstract class ValueStorageBase<TValue> : IValueStorageBase<TValue>
+{
+    private TValue _value;
+
+    public TValue Value
+    {
+        get => _value;
+        set
+        {
+            // A null current value never matches, so reassigning null still persists and raises
+            // Changed.
+            if (_value != null && _value.Equals(value))
+                return;
+
+            // Stored before SetValue runs, so overrides already read the new Value.
+            _value = value;
+            SetValue(_value);
+
+            Changed.Raise();
+        }
+    }
+
+    protected ValueStorageBase(TValue initialValue) => _value = initialValue;
+
+    protected abstract void SetValue(TValue value);
+
+    public event Action? Changed;
+}
