@@ -1,0 +1,104 @@
+namespace Core.Container;
+
+/// <summary>
+/// Marks a class that the container creates. The exported types are the contracts it is resolved by;
+/// with none given, the class is exported as itself and as its interfaces.
+/// </summary>
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
+public class ExportAttribute : Attribute
+{
+    private Type[] _exportedTypes = [];
+
+    public ExportAttribute()
+    {
+    }
+
+    public ExportAttribute(InstanceKind instanceKind)
+    {
+        Kind = instanceKind;
+    }
+
+    public ExportAttribute(Type withPublicInterfaces)
+    {
+        _exportedTypes = [withPublicInterfaces];
+    }
+
+    public ExportAttribute(params Type[] ofTypes)
+    {
+        _exportedTypes = ofTypes ?? [];
+    }
+
+    public ExportAttribute(InstanceKind instanceKind, Type keyType)
+    {
+        Kind = instanceKind;
+        _exportedTypes = [keyType];
+    }
+
+    public ExportAttribute(InstanceKind instanceKind, params Type[] contract)
+    {
+        Kind = instanceKind;
+        _exportedTypes = contract ?? [];
+    }
+
+    public ExportAttribute(Type type, InstanceKind kind)
+    {
+        Kind = kind;
+        _exportedTypes = [type];
+    }
+
+    public ExportAttribute(Type type, Type secondType, InstanceKind kind)
+    {
+        Kind = kind;
+        _exportedTypes = [type, secondType];
+    }
+
+    public ExportAttribute(ExportKind exportKind, Type type)
+    {
+        Kind = exportKind == ExportKind.Auto ? InstanceKind.SingleInstance : InstanceKind.PerDependency;
+        _exportedTypes = [type];
+    }
+
+    public InstanceKind Kind { get; set; }
+
+    public Type As
+    {
+        get => _exportedTypes.FirstOrDefault();
+        set => _exportedTypes = [.. _exportedTypes, value];
+    }
+
+    public Type ImplementingType
+    {
+        get => _exportedTypes.FirstOrDefault();
+        set => _exportedTypes = [.. _exportedTypes, value];
+    }
+
+    public Type[] ExportAs
+    {
+        get => _exportedTypes;
+        set => _exportedTypes = [.. _exportedTypes, .. value];
+    }
+
+    public Type[] ExportedTypes
+    {
+        get => _exportedTypes;
+        set => _exportedTypes = [.. _exportedTypes, .. value];
+    }
+}
+
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
+public class ExportAttribute<T> : ExportAttribute
+{
+    public ExportAttribute() : base(typeof(T))
+    {
+    }
+
+    public ExportAttribute(InstanceKind instanceKind) : base(instanceKind, typeof(T))
+    {
+    }
+}
+
+public enum ExportKind
+{
+    Auto,
+    PerDependency
+}

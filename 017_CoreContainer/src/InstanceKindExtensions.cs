@@ -1,0 +1,18 @@
+namespace Core.Container;
+
+public static class InstanceKindExtensions
+{
+    private static readonly string[] _perDependencyMarks =
+        ["Transient", "PerDependency", "New", "Multi", "PerResolve", "PerRequest", "PerInjection", "PerImport", "PerResolution", "PerLoad"];
+
+    /// <summary>
+    /// True where the container creates a new instance for each dependency; every other kind is one shared instance.
+    /// </summary>
+    public static bool IsPerDependency(this InstanceKind kind)
+    {
+        var name = kind.ToString();
+        return kind is InstanceKind.Factory or InstanceKind.FactoryMethod or InstanceKind.FactoryWithLifetimeScope
+                   or InstanceKind.Dependency or InstanceKind.ViewModel or InstanceKind.Unique or InstanceKind.AlwaysNew
+               || _perDependencyMarks.Any(m => name.Contains(m, StringComparison.OrdinalIgnoreCase));
+    }
+}
