@@ -1,0 +1,6 @@
+namespace Core.Binding.BindingContext;
+
+public interface IBindingContextOwner
+{
+    IBindingContext BindingContext { get; }
+}
