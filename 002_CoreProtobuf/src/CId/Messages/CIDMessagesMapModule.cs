@@ -1,5 +1,6 @@
 using System;
 using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
 
 namespace Core.Protobuf.CId.Messages
 {

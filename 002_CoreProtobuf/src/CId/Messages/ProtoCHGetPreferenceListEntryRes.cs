@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using Core.Protobuf.Common;
+using Core.Protobuf.JavaMirror.Messages;
 using ProtoBuf;
 
 namespace Core.Protobuf.CId.Messages;

@@ -2,8 +2,6 @@ using Core.Protobuf.Common;
 using ProtoBuf;
 using System.ComponentModel;
 using System.Diagnostics;
-using ProtoContract = ProtoBuf.ProtoContractAttribute;
-using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {

@@ -1,8 +1,6 @@
 using Core.Protobuf.Common;
 using ProtoBuf;
 using System.ComponentModel;
-using ProtoContract = ProtoBuf.ProtoContractAttribute;
-using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {

@@ -3,8 +3,6 @@ using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
-using ProtoContract = ProtoBuf.ProtoContractAttribute;
-using ProtoMember = ProtoBuf.ProtoMemberAttribute;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {

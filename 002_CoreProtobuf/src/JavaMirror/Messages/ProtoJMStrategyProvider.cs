@@ -1,3 +1,4 @@
+using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
 using System;
 using System.Collections.Generic;

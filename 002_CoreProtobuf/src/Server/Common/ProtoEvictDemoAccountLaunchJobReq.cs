@@ -15,12 +15,12 @@ namespace Core.Protobuf.Server.Common
         /// Null keeps field 1 off the wire; the getter still returns this request's own payload
         /// type.
         /// </summary>
-        private global::ProtoCSPayloadType? __pbn__PayloadType;
+        private global::Core.Protobuf.Server.Common.ProtoCSPayloadType? __pbn__PayloadType;
         [global::ProtoBuf.ProtoMember(1, Name = @"payloadType")]
-        [global::System.ComponentModel.DefaultValue(global::ProtoCSPayloadType.PROTO_EVICT_DEMO_ACCOUNT_LAUNCH_JOB_REQ)]
-        public global::ProtoCSPayloadType PayloadType
+        [global::System.ComponentModel.DefaultValue(global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_EVICT_DEMO_ACCOUNT_LAUNCH_JOB_REQ)]
+        public global::Core.Protobuf.Server.Common.ProtoCSPayloadType PayloadType
         {
-            get => __pbn__PayloadType ?? global::ProtoCSPayloadType.PROTO_EVICT_DEMO_ACCOUNT_LAUNCH_JOB_REQ;
+            get => __pbn__PayloadType ?? global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_EVICT_DEMO_ACCOUNT_LAUNCH_JOB_REQ;
             set => __pbn__PayloadType = value;
         }
         /// <summary>

@@ -15,12 +15,12 @@ namespace Core.Protobuf.Server.Common
         /// Null means unset; readers still see this reply's own type, and field 1 is not
         /// serialized.
         /// </summary>
-        private global::ProtoCSPayloadType? __pbn__PayloadType;
+        private global::Core.Protobuf.Server.Common.ProtoCSPayloadType? __pbn__PayloadType;
         [global::ProtoBuf.ProtoMember(1, Name = @"payloadType")]
-        [global::System.ComponentModel.DefaultValue(global::ProtoCSPayloadType.PROTO_EVICT_DEMO_ACCOUNT_LAUNCH_JOB_RES)]
-        public global::ProtoCSPayloadType PayloadType
+        [global::System.ComponentModel.DefaultValue(global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_EVICT_DEMO_ACCOUNT_LAUNCH_JOB_RES)]
+        public global::Core.Protobuf.Server.Common.ProtoCSPayloadType PayloadType
         {
-            get => __pbn__PayloadType ?? global::ProtoCSPayloadType.PROTO_EVICT_DEMO_ACCOUNT_LAUNCH_JOB_RES;
+            get => __pbn__PayloadType ?? global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_EVICT_DEMO_ACCOUNT_LAUNCH_JOB_RES;
             set => __pbn__PayloadType = value;
         }
         /// <summary>

@@ -14,12 +14,12 @@ namespace Core.Protobuf.Server.Common
         /// <summary>
         /// Null keeps field 1 off the wire; the getter falls back to this reply's own type.
         /// </summary>
-        private global::ProtoCSPayloadType? __pbn__PayloadType;
+        private global::Core.Protobuf.Server.Common.ProtoCSPayloadType? __pbn__PayloadType;
         [global::ProtoBuf.ProtoMember(1, Name = @"payloadType")]
-        [global::System.ComponentModel.DefaultValue(global::ProtoCSPayloadType.PROTO_TRADER_AUTH_TOKEN_ERROR_RES)]
-        public global::ProtoCSPayloadType PayloadType
+        [global::System.ComponentModel.DefaultValue(global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_TRADER_AUTH_TOKEN_ERROR_RES)]
+        public global::Core.Protobuf.Server.Common.ProtoCSPayloadType PayloadType
         {
-            get => __pbn__PayloadType ?? global::ProtoCSPayloadType.PROTO_TRADER_AUTH_TOKEN_ERROR_RES;
+            get => __pbn__PayloadType ?? global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_TRADER_AUTH_TOKEN_ERROR_RES;
             set => __pbn__PayloadType = value;
         }
         public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;

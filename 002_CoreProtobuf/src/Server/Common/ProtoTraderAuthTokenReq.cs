@@ -15,12 +15,12 @@ namespace Core.Protobuf.Server.Common
         /// <summary>
         /// Unset stays null so field 1 is omitted; the getter still reports this request's type.
         /// </summary>
-        private global::ProtoCSPayloadType? __pbn__PayloadType;
+        private global::Core.Protobuf.Server.Common.ProtoCSPayloadType? __pbn__PayloadType;
         [global::ProtoBuf.ProtoMember(1, Name = @"payloadType")]
-        [global::System.ComponentModel.DefaultValue(global::ProtoCSPayloadType.PROTO_TRADER_AUTH_TOKEN_REQ)]
-        public global::ProtoCSPayloadType PayloadType
+        [global::System.ComponentModel.DefaultValue(global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_TRADER_AUTH_TOKEN_REQ)]
+        public global::Core.Protobuf.Server.Common.ProtoCSPayloadType PayloadType
         {
-            get => __pbn__PayloadType ?? global::ProtoCSPayloadType.PROTO_TRADER_AUTH_TOKEN_REQ;
+            get => __pbn__PayloadType ?? global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_TRADER_AUTH_TOKEN_REQ;
             set => __pbn__PayloadType = value;
         }
         public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;

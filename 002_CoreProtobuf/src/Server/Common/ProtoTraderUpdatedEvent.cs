@@ -15,12 +15,12 @@ namespace Core.Protobuf.Server.Common
         /// Null means field 1 was never set or was read without it; the getter then reports this
         /// message's own type.
         /// </summary>
-        private global::ProtoCSPayloadType? __pbn__PayloadType;
+        private global::Core.Protobuf.Server.Common.ProtoCSPayloadType? __pbn__PayloadType;
         [global::ProtoBuf.ProtoMember(1, Name = @"payloadType")]
-        [global::System.ComponentModel.DefaultValue(global::ProtoCSPayloadType.PROTO_TRADER_UPDATED_EVENT)]
-        public global::ProtoCSPayloadType PayloadType
+        [global::System.ComponentModel.DefaultValue(global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_TRADER_UPDATED_EVENT)]
+        public global::Core.Protobuf.Server.Common.ProtoCSPayloadType PayloadType
         {
-            get => __pbn__PayloadType ?? global::ProtoCSPayloadType.PROTO_TRADER_UPDATED_EVENT;
+            get => __pbn__PayloadType ?? global::Core.Protobuf.Server.Common.ProtoCSPayloadType.PROTO_TRADER_UPDATED_EVENT;
             set => __pbn__PayloadType = value;
         }
         /// <summary>

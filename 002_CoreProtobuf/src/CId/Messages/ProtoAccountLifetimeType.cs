@@ -1,0 +1,11 @@
+using ProtoBuf;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    public enum ProtoAccountLifetimeType
+    {
+        UNLIMITED = 0,
+        LIMITED = 1,
+    }
+}

@@ -1,0 +1,53 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    [DebuggerDisplay("CtidTraderAccountId:{CtidTraderAccountId};Id:{Id};Message:{Message};UtcLastUpdateTimestamp:{UtcLastUpdateTimestamp}")]
+    public class ProtoCHNotification : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, IsRequired = true, Name = @"id")]
+        public long Id { get; set; }
+
+        [ProtoMember(2, IsRequired = true, Name = @"ctidTraderAccountId")]
+        public long CtidTraderAccountId { get; set; }
+
+        [ProtoMember(3, Name = @"message")]
+        [DefaultValue("")]
+        public string Message
+        {
+            get => __pbn__Message ?? "";
+            set => __pbn__Message = value;
+        }
+        public bool ShouldSerializeMessage() => __pbn__Message != null;
+        public void ResetMessage() => __pbn__Message = null;
+        private string __pbn__Message;
+
+        [ProtoMember(4, Name = @"utcLastUpdateTimestamp")]
+        public long UtcLastUpdateTimestamp
+        {
+            get => __pbn__UtcLastUpdateTimestamp.GetValueOrDefault();
+            set => __pbn__UtcLastUpdateTimestamp = value;
+        }
+        public bool ShouldSerializeUtcLastUpdateTimestamp() => __pbn__UtcLastUpdateTimestamp != null;
+        public void ResetUtcLastUpdateTimestamp() => __pbn__UtcLastUpdateTimestamp = null;
+        private long? __pbn__UtcLastUpdateTimestamp;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(Id, nameof(Id))
+                .Property(CtidTraderAccountId, nameof(CtidTraderAccountId))
+                .Property(Message, ShouldSerializeMessage(), nameof(Message))
+                .TimestampProperty(UtcLastUpdateTimestamp, ShouldSerializeUtcLastUpdateTimestamp(), nameof(UtcLastUpdateTimestamp));
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using ProtoBuf;
+
+namespace Core.Protobuf.CId.Messages
+{
+    [ProtoContract()]
+    public enum ProtoCIDGuiSettingsType
+    {
+        MOBILE = 1,
+        WEB = 2,
+        DESKTOP = 3,
+    }
+}

@@ -1,0 +1,43 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Server.Common
+{
+    [ProtoContract()]
+    [DebuggerDisplay("FromDate:{FromDate};ToDate:{ToDate}")]
+    public class ProtoCalculateTradeStatisticsReq : IExtensible, IHasPayloadType, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_CALCULATE_TRADE_STATISTICS_REQ)]
+        public ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_CALCULATE_TRADE_STATISTICS_REQ;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCSPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, IsRequired = true, Name = @"fromDate")]
+        public long FromDate { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"toDate")]
+        public long ToDate { get; set; }
+
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(FromDate, nameof(FromDate))
+                .Property(ToDate, nameof(ToDate));
+        }
+    }
+}

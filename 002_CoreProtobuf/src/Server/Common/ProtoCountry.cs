@@ -1,0 +1,42 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Server.Common
+{
+    [ProtoContract()]
+    [DebuggerDisplay("Id:{Id};IsoCode:{IsoCode};Name:{Name}")]
+    public class ProtoCountry : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, IsRequired = true, Name = @"id")]
+        public long Id { get; set; }
+
+        [ProtoMember(2, IsRequired = true, Name = @"name")]
+        public string Name { get; set; }
+
+        [ProtoMember(3, Name = @"isoCode")]
+        [DefaultValue("")]
+        public string IsoCode
+        {
+            get => __pbn__IsoCode ?? "";
+            set => __pbn__IsoCode = value;
+        }
+        public bool ShouldSerializeIsoCode() => __pbn__IsoCode != null;
+        public void ResetIsoCode() => __pbn__IsoCode = null;
+        private string __pbn__IsoCode;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(Id, nameof(Id))
+                .Property(Name, nameof(Name))
+                .Property(IsoCode, ShouldSerializeIsoCode(), nameof(IsoCode));
+        }
+    }
+}

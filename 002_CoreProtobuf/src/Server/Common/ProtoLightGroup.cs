@@ -1,0 +1,30 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Server.Common
+{
+    [ProtoContract()]
+    [DebuggerDisplay("GroupId:{GroupId};Name:{Name}")]
+    public class ProtoLightGroup : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, IsRequired = true, Name = @"groupId")]
+        public long GroupId { get; set; }
+
+        [ProtoMember(2, IsRequired = true, Name = @"name")]
+        public string Name { get; set; }
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(GroupId, nameof(GroupId))
+                .Property(Name, nameof(Name));
+        }
+    }
+}

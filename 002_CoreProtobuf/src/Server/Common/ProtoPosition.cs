@@ -1,0 +1,74 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Server.Common
+{
+    /// <summary>
+    /// An open or closed position; symbol, side and volume are in TradeData.
+    /// </summary>
+    [ProtoContract()]
+    [DebuggerDisplay("PositionId:{PositionId};PositionStatus:{PositionStatus};Price:{Price};StopLoss:{StopLoss};TakeProfit:{TakeProfit};TradeData:{TradeData};UtcLastUpdateTimestamp:{UtcLastUpdateTimestamp}")]
+    public class ProtoPosition : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, IsRequired = true, Name = @"positionId")]
+        public long PositionId { get; set; }
+
+        [ProtoMember(2, IsRequired = true, Name = @"tradeData")]
+        public ProtoTradeData TradeData { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"positionStatus")]
+        public ProtoPositionStatus PositionStatus { get; set; }
+
+        [ProtoMember(4, IsRequired = true, Name = @"price")]
+        public double Price { get; set; }
+
+        [ProtoMember(5, Name = @"stopLoss")]
+        public double StopLoss
+        {
+            get => __pbn__StopLoss.GetValueOrDefault();
+            set => __pbn__StopLoss = value;
+        }
+        public bool ShouldSerializeStopLoss() => __pbn__StopLoss != null;
+        public void ResetStopLoss() => __pbn__StopLoss = null;
+        private double? __pbn__StopLoss;
+
+        [ProtoMember(6, Name = @"takeProfit")]
+        public double TakeProfit
+        {
+            get => __pbn__TakeProfit.GetValueOrDefault();
+            set => __pbn__TakeProfit = value;
+        }
+        public bool ShouldSerializeTakeProfit() => __pbn__TakeProfit != null;
+        public void ResetTakeProfit() => __pbn__TakeProfit = null;
+        private double? __pbn__TakeProfit;
+
+        [ProtoMember(7, Name = @"utcLastUpdateTimestamp")]
+        public long UtcLastUpdateTimestamp
+        {
+            get => __pbn__UtcLastUpdateTimestamp.GetValueOrDefault();
+            set => __pbn__UtcLastUpdateTimestamp = value;
+        }
+        public bool ShouldSerializeUtcLastUpdateTimestamp() => __pbn__UtcLastUpdateTimestamp != null;
+        public void ResetUtcLastUpdateTimestamp() => __pbn__UtcLastUpdateTimestamp = null;
+        private long? __pbn__UtcLastUpdateTimestamp;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(PositionId, nameof(PositionId))
+                .Property(TradeData, nameof(TradeData))
+                .Property(PositionStatus, nameof(PositionStatus))
+                .Property(Price, nameof(Price))
+                .Property(StopLoss, ShouldSerializeStopLoss(), nameof(StopLoss))
+                .Property(TakeProfit, ShouldSerializeTakeProfit(), nameof(TakeProfit))
+                .TimestampProperty(UtcLastUpdateTimestamp, ShouldSerializeUtcLastUpdateTimestamp(), nameof(UtcLastUpdateTimestamp));
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Server.Common
+{
+    /// <summary>
+    /// The account's open positions and pending orders.
+    /// </summary>
+    [ProtoContract()]
+    public class ProtoReadyTradesListRes : IExtensible, IHasPayloadType, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_READY_TRADES_LIST_RES)]
+        public ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_READY_TRADES_LIST_RES;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCSPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"position")]
+        public List<ProtoPosition> Position { get; } = new List<ProtoPosition>();
+
+        [ProtoMember(3, Name = @"pendingOrder")]
+        public List<ProtoOrder> PendingOrder { get; } = new List<ProtoOrder>();
+
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.ListProperty(Position, nameof(Position))
+                .ListProperty(PendingOrder, nameof(PendingOrder));
+        }
+    }
+}

@@ -1,0 +1,82 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Server.Common
+{
+    /// <summary>
+    /// A tradable symbol. Stakes are in cents of the stake currency.
+    /// </summary>
+    [ProtoContract()]
+    [DebuggerDisplay("BaseAssetId:{BaseAssetId};Digits:{Digits};MaxStake:{MaxStake};MinStake:{MinStake};Name:{Name};QuoteAssetId:{QuoteAssetId};StepStake:{StepStake};SymbolCategoryId:{SymbolCategoryId};SymbolId:{SymbolId}")]
+    public class ProtoSymbol : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, IsRequired = true, Name = @"symbolId")]
+        public long SymbolId { get; set; }
+
+        [ProtoMember(2, IsRequired = true, Name = @"name")]
+        public string Name { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"baseAssetId")]
+        public long BaseAssetId { get; set; }
+
+        [ProtoMember(4, IsRequired = true, Name = @"quoteAssetId")]
+        public long QuoteAssetId { get; set; }
+
+        [ProtoMember(5, IsRequired = true, Name = @"symbolCategoryId")]
+        public long SymbolCategoryId { get; set; }
+
+        [ProtoMember(6, IsRequired = true, Name = @"digits")]
+        public int Digits { get; set; }
+
+        [ProtoMember(7, Name = @"minStake")]
+        public long MinStake
+        {
+            get => __pbn__MinStake.GetValueOrDefault();
+            set => __pbn__MinStake = value;
+        }
+        public bool ShouldSerializeMinStake() => __pbn__MinStake != null;
+        public void ResetMinStake() => __pbn__MinStake = null;
+        private long? __pbn__MinStake;
+
+        [ProtoMember(8, Name = @"maxStake")]
+        public long MaxStake
+        {
+            get => __pbn__MaxStake.GetValueOrDefault();
+            set => __pbn__MaxStake = value;
+        }
+        public bool ShouldSerializeMaxStake() => __pbn__MaxStake != null;
+        public void ResetMaxStake() => __pbn__MaxStake = null;
+        private long? __pbn__MaxStake;
+
+        [ProtoMember(9, Name = @"stepStake")]
+        public long StepStake
+        {
+            get => __pbn__StepStake.GetValueOrDefault();
+            set => __pbn__StepStake = value;
+        }
+        public bool ShouldSerializeStepStake() => __pbn__StepStake != null;
+        public void ResetStepStake() => __pbn__StepStake = null;
+        private long? __pbn__StepStake;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(SymbolId, nameof(SymbolId))
+                .Property(Name, nameof(Name))
+                .Property(BaseAssetId, nameof(BaseAssetId))
+                .Property(QuoteAssetId, nameof(QuoteAssetId))
+                .Property(SymbolCategoryId, nameof(SymbolCategoryId))
+                .Property(Digits, nameof(Digits))
+                .Property(MinStake, ShouldSerializeMinStake(), nameof(MinStake))
+                .Property(MaxStake, ShouldSerializeMaxStake(), nameof(MaxStake))
+                .Property(StepStake, ShouldSerializeStepStake(), nameof(StepStake));
+        }
+    }
+}

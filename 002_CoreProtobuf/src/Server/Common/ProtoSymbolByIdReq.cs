@@ -1,0 +1,40 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Server.Common
+{
+    [ProtoContract()]
+    public class ProtoSymbolByIdReq : IExtensible, IHasPayloadType, ILoggableProtoObject, IRequestableById<ProtoSymbolByIdReq>
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_SYMBOL_BY_ID_REQ)]
+        public ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_SYMBOL_BY_ID_REQ;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCSPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"symbolId", IsPacked = true)]
+        public long[] SymbolId { get; set; } = System.Array.Empty<long>();
+
+        public void SetId(long value) => SymbolId = new[] { value };
+
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.ListProperty(SymbolId, nameof(SymbolId));
+        }
+    }
+}

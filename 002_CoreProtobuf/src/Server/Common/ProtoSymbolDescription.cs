@@ -1,0 +1,30 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Server.Common
+{
+    [ProtoContract()]
+    [DebuggerDisplay("Description:{Description};SymbolId:{SymbolId}")]
+    public class ProtoSymbolDescription : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, IsRequired = true, Name = @"symbolId")]
+        public long SymbolId { get; set; }
+
+        [ProtoMember(2, IsRequired = true, Name = @"description")]
+        public string Description { get; set; }
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(SymbolId, nameof(SymbolId))
+                .Property(Description, nameof(Description));
+        }
+    }
+}

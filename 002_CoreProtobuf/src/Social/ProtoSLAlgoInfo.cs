@@ -1,0 +1,35 @@
+using Core.Protobuf.Common;
+using ProtoBuf;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Social
+{
+    /// <summary>
+    /// An algorithm as the social server lists it: its description plus the nickname and user id
+    /// of its author.
+    /// </summary>
+    [ProtoContract()]
+    [DebuggerDisplay("AlgoInfo:{AlgoInfo};NickName:{NickName};UserId:{UserId}")]
+    public class ProtoSLAlgoInfo : IExtensible, ILoggableProtoObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, IsRequired = true, Name = @"algoInfo")]
+        public ProtoSLUpdatableAlgoInfo AlgoInfo { get; set; }
+
+        [ProtoMember(2, Name = @"nickName")]
+        public string NickName { get; set; }
+
+        [ProtoMember(3, Name = @"userId")]
+        public long UserId { get; set; }
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(AlgoInfo, nameof(AlgoInfo))
+                .Property(NickName, nameof(NickName))
+                .Property(UserId, nameof(UserId));
+        }
+    }
+}
