@@ -40,10 +40,10 @@ public class ExportAttribute : Attribute
         _exportedTypes = contract ?? [];
     }
 
-    public ExportAttribute(Type type, InstanceKind kind)
+    public ExportAttribute(Type nonSharedType, InstanceKind kind = InstanceKind.PerDependency)
     {
         Kind = kind;
-        _exportedTypes = [type];
+        _exportedTypes = [nonSharedType];
     }
 
     public ExportAttribute(Type type, Type secondType, InstanceKind kind)
@@ -59,6 +59,12 @@ public class ExportAttribute : Attribute
     }
 
     public InstanceKind Kind { get; set; }
+
+    public InstanceKind InstanceKind
+    {
+        get => Kind;
+        set => Kind = value;
+    }
 
     public Type As
     {
@@ -95,6 +101,20 @@ public class ExportAttribute<T> : ExportAttribute
     public ExportAttribute(InstanceKind instanceKind) : base(instanceKind, typeof(T))
     {
     }
+}
+
+/// <summary>
+/// Short names for instance kinds: <c>[Export(Is.Singleton, typeof(IX))]</c>.
+/// </summary>
+public static class Is
+{
+    public const InstanceKind Singleton = InstanceKind.Singleton;
+    public const InstanceKind InstancePerScope = InstanceKind.PerDependency;
+}
+
+public static class SingleInstance
+{
+    public const InstanceKind Instance = InstanceKind.SingleInstance;
 }
 
 public enum ExportKind
