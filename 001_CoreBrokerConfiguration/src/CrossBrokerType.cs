@@ -7,5 +7,10 @@ public enum CrossBrokerType
 {
     NotCrossBroker = 0,
     BigCrossBroker = 1,
-    SmallCrossBroker = 2
+    SmallCrossBroker = 2,
+    /// <summary>
+    /// Cross-broker build that shows the brokers' terms and conditions; the invite feature is off
+    /// in it.
+    /// </summary>
+    CrossBrokerTandC = 3
 }

@@ -12,6 +12,9 @@ namespace Mobile.Indicators.Internals
         VIDYA,
         Weighted,
         WilderSmoothing,
-        Hull
+        Hull,
+        Vidya = VIDYA,
+        WellesWilderSmoothed = WilderSmoothing,
+        HullMovingAverage = Hull
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using Core.Tools.Threading;
+using Asserts = Core.Tools.Threading.Asserts;
 using Mobile.Connection.Connection;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Connection.Promises;

@@ -9,7 +9,7 @@ namespace Mobile.Domain.Account
     /// </summary>
     public class CreateAccountSettings : ICreateAccountSettings
     {
-        public CreateAccountSettings(string brokerName, string plantId, AccountType allowedAccountTypes, int defaultLeverage, IReadOnlyList<string> depositCurrencies)
+        public CreateAccountSettings(string brokerName, string plantId, Core.GuiSettings.Model.AccountCreation.AccountType allowedAccountTypes, int defaultLeverage, IReadOnlyList<string> depositCurrencies)
         {
             BrokerName = brokerName;
             PlantId = plantId;
@@ -20,7 +20,7 @@ namespace Mobile.Domain.Account
 
         public string BrokerName { get; }
         public string PlantId { get; }
-        public AccountType AllowedAccountTypes { get; }
+        public Core.GuiSettings.Model.AccountCreation.AccountType AllowedAccountTypes { get; }
         public int DefaultLeverage { get; }
         public IReadOnlyList<string> DepositCurrencies { get; }
     }

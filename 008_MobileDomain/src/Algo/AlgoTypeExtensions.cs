@@ -14,13 +14,13 @@ namespace Mobile.Domain.Algo
             switch (type)
             {
                 case AlgoType.Bot:
-                    return ProtoSLAlgoType.Bot;
+                    return ProtoSLAlgoType.BOT;
                 case AlgoType.Indicator:
-                    return ProtoSLAlgoType.Indicator;
+                    return ProtoSLAlgoType.INDICATOR;
                 case AlgoType.Plugin:
-                    return ProtoSLAlgoType.Plugin;
+                    return ProtoSLAlgoType.PLUGIN;
                 case AlgoType.WebPlugin:
-                    return ProtoSLAlgoType.Webplugin;
+                    return ProtoSLAlgoType.WEB_PLUGIN;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type));
             }

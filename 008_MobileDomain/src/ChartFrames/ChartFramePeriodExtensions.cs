@@ -92,7 +92,7 @@ public static class ChartFramePeriodExtensions
     {
         return timeFrame switch
         {
-            TimeFrame.H1 or TimeFrame.H2 or TimeFrame.H3 or TimeFrame.H4 or TimeFrame.D or TimeFrame.W => Trading.Signals.TargetTerm.ShortTerm,
+            TimeFrame.Hour or TimeFrame.Hour2 or TimeFrame.Hour3 or TimeFrame.Hour4 or TimeFrame.Daily or TimeFrame.Weekly => Trading.Signals.TargetTerm.ShortTerm,
             _ => Trading.Signals.TargetTerm.Intraday
         };
     }

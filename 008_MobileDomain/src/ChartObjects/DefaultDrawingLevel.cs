@@ -9,7 +9,7 @@ public readonly struct DefaultDrawingLevel
 
     public bool IsEnabled { get; }
 
-    public DefaultDrawingLevel(double value, bool isEnabled)
+    public DefaultDrawingLevel(double value, bool isEnabled = false)
     {
         Value = value;
         IsEnabled = isEnabled;

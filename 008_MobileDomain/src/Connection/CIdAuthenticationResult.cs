@@ -7,7 +7,7 @@ namespace Mobile.Domain.Connection
     /// </summary>
     public class CIdAuthenticationResult : IPromiseResult
     {
-        public CIdAuthenticationResult(bool succeed, Error error)
+        public CIdAuthenticationResult(bool succeed, Error error = null)
         {
             Succeed = succeed;
             Error = error;

@@ -20,6 +20,9 @@ namespace Mobile.Domain.Connection {
 		FailedToAuthToAnyAccount,
 		TradingConnectionTriedAllEndpointsAndFailed,
 		TokenExpired,		
-		AlreadyLoggedIn		
+		AlreadyLoggedIn,
+		UnexpectedDisconnect,
+		Error,
+		UnexpectedError
 	}
 }

@@ -11,5 +11,9 @@ namespace Mobile.Domain.Connection
 		AuthenticationFailed,
 		NotEnoughRights,
 		Timeout,
+		InvalidSession,
+		Hysteresis,
+		Success = Ok,
+		TimeOut = Timeout,
 	}
 }

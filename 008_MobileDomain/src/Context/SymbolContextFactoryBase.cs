@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Tools.Cancellation;
-using Core.Tools.Disposing;
 using Mobile.Domain.CId.Watchlist;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Promises;

@@ -4,8 +4,6 @@ using Core.Tools.Threading.Dispatcher;
 
 namespace Mobile.Domain.Context;
 
-public delegate void DidChangeValueDelegate<in T>(T oldValue, T newValue);
-
 /// <summary>
 /// Keeps one copy of the value per thread. Each copy is written only through its own dispatcher, so
 /// the two copies can differ until both queued updates have run.

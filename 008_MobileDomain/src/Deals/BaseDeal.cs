@@ -62,8 +62,8 @@ namespace Mobile.Domain.Deals
 		{
 			switch (DealStatus)
 			{
-				case DealStatus.StopOut:
-				case DealStatus.Complete:
+				case DealStatus.Filled:
+				case DealStatus.PartiallyFilled:
 					return closePositionDetails == null ? Deals.PositionImpact.Opening : Deals.PositionImpact.Closing;
 				default:
 					return null;

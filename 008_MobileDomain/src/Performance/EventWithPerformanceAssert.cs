@@ -26,7 +26,7 @@ namespace Mobile.Domain.Performance
           add {
             // The handler is kept even when test tools are off; only the count check is skipped.
             _subscriptions.Add(value!);
-            if (!TestTools.AreEnabled)
+            if (!Core.Tools.Application.Instrumentation.TestTools.AreEnabled)
               return;
             // trying to detect common mistakes with event subscription (i.e. subscribe to Trends instead of PositionChanged)
             // Shouldn't have many subscribers at a time

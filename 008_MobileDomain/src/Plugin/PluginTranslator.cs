@@ -1,6 +1,5 @@
 using Core.Container;
 using Core.Protobuf.Social;
-using Mobile.Domain.Model;
 
 namespace Mobile.Domain.Plugin
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading;
-using Mobile.Domain.TemporaryExtensionsForSystemThreadingTasks;
 
 namespace Mobile.Domain.Promises;
 

@@ -37,10 +37,24 @@ public class Promise<TResult> : IPromise<TResult>
     private CancellationTokenRegistration _cancellationTokenRegistration;
     protected CancellationToken CancellationToken;
 
+    /// <summary>
+    /// A promise that no token can cancel.
+    /// </summary>
+    public Promise() : this(CancellationToken.None)
+    {
+    }
+
     public Promise(IPublicCancellationToken cancellationToken) : this(cancellationToken.SystemThreadingToken)
     {
     }
     
+    /// <summary>
+    /// A null token is CancellationToken.None.
+    /// </summary>
+    public Promise(CancellationToken? cancellationToken) : this(cancellationToken ?? CancellationToken.None)
+    {
+    }
+
     public Promise(CancellationToken cancellationToken)
     {
         _ownThreadId = Environment.CurrentManagedThreadId;

@@ -1,6 +1,5 @@
 using System;
 using Core.Tools.Application.Instrumentation.Log;
-using Mobile.Domain.Costs;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Symbols.TradingSessions;

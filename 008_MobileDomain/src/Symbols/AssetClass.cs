@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Core.Tools.Extensions;
-using Mobile.Domain.Costs;
 using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Sorting;
 

@@ -1,4 +1,3 @@
-using Core.Tools.ArgumentsGuards;
 using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Sorting;
 

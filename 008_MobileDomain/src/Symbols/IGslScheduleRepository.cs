@@ -1,5 +1,6 @@
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Promises;
+using Mobile.Domain.Symbols.GuaranteedStopLoss;
 
 namespace Mobile.Domain.Symbols
 {

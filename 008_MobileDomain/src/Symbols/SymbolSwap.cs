@@ -7,7 +7,7 @@ namespace Mobile.Domain.Symbols
         /// <summary>
         /// Argument order is long first, then short. Either rollover day may be null.
         /// </summary>
-        public SymbolSwap(decimal swapLong, decimal swapShort, DayOfWeek? swap3DaysRollover, DayOfWeek? rolloverCommission3Days)
+        public SymbolSwap(decimal swapLong, decimal swapShort, DayOfWeek? swap3DaysRollover = null, DayOfWeek? rolloverCommission3Days = null)
         {
             ThreeDaysRollover = swap3DaysRollover;
             Short = swapShort;

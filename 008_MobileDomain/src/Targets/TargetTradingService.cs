@@ -161,8 +161,8 @@ namespace Mobile.Domain.Targets
                     stopLossPrice.GetValueOrDefault(),
                     symbol.DigitsInfo.PipSize)),
                 OrderTriggerMethod.Trade,
-                commissionable: false,
-                isGsl: isGsl);
+                isTrailing: false,
+                isGuaranteed: isGsl);
         }
 
         /// <summary>

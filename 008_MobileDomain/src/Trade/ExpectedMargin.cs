@@ -1,3 +1,5 @@
+using Mobile.Domain.Sizes;
+
 namespace Mobile.Domain.Trade;
 
 /// <summary>

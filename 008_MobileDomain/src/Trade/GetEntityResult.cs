@@ -1,3 +1,5 @@
+using Mobile.Domain.Promises;
+
 namespace Mobile.Domain.Trade;
 
 public class GetEntityResult<T> : PromiseResult

@@ -13,7 +13,7 @@ namespace Mobile.Domain.Trading
         {
             switch (command.State)
             {
-                case TradeCommandState.InMarket:
+                case TradeCommandState.InProgress:
                     return new TradeCommandSubscription(command).Promise;
 
                 default:

@@ -12,11 +12,11 @@ namespace Mobile.Domain.Trading
         {
             switch (tradeCommandState)
             {
-                case TradeCommandState.Created:
-                case TradeCommandState.CreationInProgress:
+                case TradeCommandState.Complete:
+                case TradeCommandState.InProgress:
                     return true;
 
-                case TradeCommandState.CreationIncomplete:
+                case TradeCommandState.PartialFill:
                 case TradeCommandState.Error:
                     return false;
 

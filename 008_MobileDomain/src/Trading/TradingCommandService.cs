@@ -4,6 +4,7 @@ using System.Linq;
 using Core.Container;
 using Core.Tools.Extensions;
 using Mobile.Domain.Trading.Commands;
+using Mobile.Domain.Trading.Parameters;
 
 namespace Mobile.Domain.Trading;
 

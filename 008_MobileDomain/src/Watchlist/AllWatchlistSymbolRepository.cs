@@ -99,7 +99,7 @@ namespace Mobile.Domain.Watchlist
             var popularMarketSymbolNames = _popularMarketsPerCountryRepository.GetSymbolNames();
             // Falls back to the lazily loaded popular symbols when the per-country list is empty.
             if (!popularMarketSymbolNames.Any())
-                popularMarketSymbolNames = _lazyPopularLightSymbolRepository.EnabledSymbols.Select(s => s.Name);
+                popularMarketSymbolNames = _lazyPopularLightSymbolRepository.EnabledSymbols.Select(s => s.Name).ToArray();
 
             return popularMarketSymbolNames;
         }

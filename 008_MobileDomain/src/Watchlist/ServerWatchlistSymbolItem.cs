@@ -52,10 +52,10 @@ public sealed class ServerWatchlistSymbolItem :
         CacheDailyChange();
         CacheSymbolStatus();
 
-        symbolModel.QuotesChangedEvent.AddListener(this, awaitChanges: true);
+        symbolModel.QuotesChangedEvent.AddListener(this, verifyListenerIsUnique: true);
         symbolModel.AskDirectionChanged += OnAskDirectionChanged;
         symbolModel.BidDirectionChanged += OnBidDirectionChanged;
-        symbolModel.IsReadyChangedEvent.AddListener(this, awaitChanges: true);
+        symbolModel.IsReadyChangedEvent.AddListener(this, verifyListenerIsUnique: true);
 
         // Each setter writes the value to the cache. A quote the symbol does not have yet is
         // skipped, so its field stays null and the cache is not touched.

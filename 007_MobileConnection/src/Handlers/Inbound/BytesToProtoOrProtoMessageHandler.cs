@@ -4,6 +4,7 @@ using Mobile.Domain.Application.Configuration;
 using Core.Protobuf.Common;
 using Core.Tools.Application.Configuration;
 using Core.Tools.Application.Instrumentation.Log;
+using Mobile.Connection.Connection.Channel;
 using Mobile.Connection.Connection.Channel.Messages;
 using Mobile.Connection.Connection.Network;
 using Mobile.Connection.Connection.Pipelines;

@@ -1,4 +1,3 @@
-using Mobile.Domain.Analytic.Abstractions;
 using Mobile.Domain.CId;
 
 namespace Mobile.Domain.Analytic.Events;

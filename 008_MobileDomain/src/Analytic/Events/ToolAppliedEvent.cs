@@ -1,4 +1,3 @@
-using Mobile.Domain.Analytic.Abstractions;
 using Mobile.Domain.Chart;
 using Mobile.Domain.ChartFrames;
 

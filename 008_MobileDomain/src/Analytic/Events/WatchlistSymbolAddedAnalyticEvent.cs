@@ -1,4 +1,3 @@
-using Mobile.Domain.Analytic.Abstractions;
 
 namespace Mobile.Domain.Analytic.Events;
 

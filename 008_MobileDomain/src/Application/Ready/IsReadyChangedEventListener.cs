@@ -1,4 +1,3 @@
-using Core.Tools.DelegateExtensions;
 
 namespace Mobile.Domain.Application.Ready;
 

@@ -1,4 +1,3 @@
-using Core.Tools.Application.ThisOrThat;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
 using Core.Tools.Threading.Asserts;

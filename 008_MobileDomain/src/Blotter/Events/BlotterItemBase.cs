@@ -1,3 +1,6 @@
+using System.Diagnostics;
+using Core.Tools.Application.Instrumentation.Log;
+
 namespace Mobile.Domain.Blotter.Events;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using System.Diagnostics;
+
 namespace Mobile.Domain.Blotter.Events;
 
 using Copy.Roi;

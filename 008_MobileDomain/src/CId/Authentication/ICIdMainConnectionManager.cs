@@ -1,3 +1,4 @@
+using Core.Tools.Cancellation;
 using Mobile.Domain.Connection;
 using Mobile.Domain.CId.ThirdPartyAuthentication;
 

@@ -1,5 +1,3 @@
-using Mobile.Domain.Repositories.Items;
-
 namespace Mobile.Domain.CId.Authentication;
 
 /// <summary>

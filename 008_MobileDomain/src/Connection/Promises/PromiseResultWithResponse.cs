@@ -11,5 +11,10 @@ public class PromiseResultWithResponse : ServerResult, IResultWithResponse
         Response = response;
     }
 
+    public PromiseResultWithResponse(object objectResponse, bool resultState, Error error)
+        : this(resultState, objectResponse, error)
+    {
+    }
+
     public object Response { get; }
 }

@@ -1,5 +1,4 @@
 using System;
-using Mobile.Domain.HistoryTrade.Positions;
 using Mobile.Domain.Traders;
 
 namespace Mobile.Domain.Copy.Positions

@@ -1,5 +1,3 @@
-using Mobile.Domain.Drawings.Rectangle;
-
 namespace Mobile.Domain.Drawings.Fillable;
 
 public class FillableDrawingParametersMemento : DrawingParametersMemento

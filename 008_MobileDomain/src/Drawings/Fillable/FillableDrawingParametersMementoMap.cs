@@ -1,5 +1,4 @@
 using Core.Mapper.Configuration;
-using Mobile.Domain.Drawings.Rectangle;
 
 namespace Mobile.Domain.Drawings.Fillable;
 

@@ -16,11 +16,6 @@ using Mobile.Domain.Traders;
 
 namespace Mobile.Domain.Drawings.RiskReward
 {
-    public interface IRiskRewardRestorePointsFromJsonService
-    {
-        void RestorePointsFromDistance(IMainThreadRiskRewardDrawing drawing);
-    }
-
     /// <summary>
     /// Single instance that turns saved pip distances and profit amounts back into prices. Drawings
     /// that arrive before the exchange rate is usable wait in _drawings. They are restored once the

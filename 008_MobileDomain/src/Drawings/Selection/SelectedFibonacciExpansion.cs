@@ -1,5 +1,3 @@
-using Mobile.Domain.Drawings.FibonacciExpansions.AspectSelected;
-
 namespace Mobile.Domain.Drawings.Selection;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Mobile.Domain.Drawings.FibonacciFans.AspectSelected;
-
 namespace Mobile.Domain.Drawings.Selection;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Mobile.Domain.Drawings.FibonacciRetracements.AspectSelected;
-
 namespace Mobile.Domain.Drawings.Selection;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Mobile.Domain.Drawings.HorizontalLines.AspectSelected;
-
 namespace Mobile.Domain.Drawings.Selection;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Mobile.Domain.Drawings.Pitchforks.AspectSelected;
-
 namespace Mobile.Domain.Drawings.Selection;
 
 /// <summary>

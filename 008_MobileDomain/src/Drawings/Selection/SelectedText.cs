@@ -1,5 +1,3 @@
-using Mobile.Domain.Drawings.Rectangles.TextSelected;
-
 namespace Mobile.Domain.Drawings.Selection;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using Core.Tools.Application.Instrumentation.Log.Sentry;
-using Core.Tools.Asserts;
 
 namespace Mobile.Domain.Instrumentation.Log;
 

@@ -1,4 +1,3 @@
-using Mobile.Domain.DataModel.Clients;
 
 namespace Mobile.Domain.Repositories.Countries;
 

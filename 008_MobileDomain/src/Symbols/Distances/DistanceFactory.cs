@@ -1,6 +1,5 @@
 using System;
 using Core.Container;
-using Core.GuiSettings.Abstract.Dto;
 using Mobile.Domain.Symbols.Quotes;
 
 namespace Mobile.Domain.Symbols.Distances

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Mobile.Domain.Promises;
-using ISymbol = Core.GuiSettings.Abstract.ISymbol;
 
 namespace Mobile.Domain.Symbols.Exchangers
 {

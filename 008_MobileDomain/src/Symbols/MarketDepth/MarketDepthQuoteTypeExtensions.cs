@@ -1,4 +1,3 @@
-using Mobile.Domain.Types;
 
 namespace Mobile.Domain.Symbols.MarketDepth
 {

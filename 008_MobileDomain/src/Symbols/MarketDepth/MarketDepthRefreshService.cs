@@ -2,6 +2,7 @@ using System;
 using Core.Container;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Promises;
+using Mobile.Domain.Symbols.MarketDepth.Cached;
 
 namespace Mobile.Domain.Symbols.MarketDepth
 {

@@ -1,6 +1,7 @@
 using System;
 using Core.Container;
 using Core.Tools.Extensions;
+using Mobile.Domain.Symbols.MarketDepth.Cached;
 
 namespace Mobile.Domain.Symbols.MarketDepth
 {

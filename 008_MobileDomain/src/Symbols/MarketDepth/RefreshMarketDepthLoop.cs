@@ -5,6 +5,7 @@ using Core.Tools;
 using Core.Tools.Timers;
 using Core.Tools.Timers.ActiveStateMainThreadTimer;
 using Mobile.Domain.Connection;
+using Mobile.Domain.Symbols.MarketDepth.Cached;
 
 namespace Mobile.Domain.Symbols.MarketDepth
 {

@@ -1,5 +1,6 @@
 using System;
 using Core.Container;
+using Mobile.Domain.Symbols.MarketDepth.Cached;
 
 namespace Mobile.Domain.Symbols.MarketDepth
 {

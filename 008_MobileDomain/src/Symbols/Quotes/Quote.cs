@@ -58,6 +58,7 @@ public readonly partial struct Quote(DigitsInfo digits, decimal value) : ICompar
     public static bool operator >=(Quote left, Quote right) => left.Value >= right.Value;
     public static bool operator >=(Quote? left, Quote? right) => left != null && right != null && left.Value >= right.Value;
     public static bool operator ==(Quote? left, Quote? right) => Equals(left, right);
+    public static bool operator !=(Quote? left, Quote? right) => !Equals(left, right);
 
     /// <summary>
     /// Uses the first quote's precision. For example, (1.10 + 1.13) / 2 = 1.115 rounds to even at 2

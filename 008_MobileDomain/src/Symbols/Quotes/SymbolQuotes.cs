@@ -1,6 +1,5 @@
 using Core.Tools.Extensions;
 using Mobile.Domain.Application.Events;
-using Mobile.Domain.Enumerators;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Symbols.Trend;
 

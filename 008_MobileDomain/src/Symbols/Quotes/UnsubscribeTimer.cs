@@ -21,7 +21,7 @@ public class UnsubscribeTimer<T> : IUnsubscribeTimer<T>
     )
     {
         _symbol = symbol;
-        _timer = timerFactory.Create(OnTick, unsubscriptionDelayService.Delay);
+        _timer = timerFactory.Create(OnTick, unsubscriptionDelayService.Delay, isEnabled: true);
     }
 
     /// <summary>

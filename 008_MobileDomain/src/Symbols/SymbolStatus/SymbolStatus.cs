@@ -166,8 +166,8 @@ public sealed class SymbolStatus : ISymbolStatus
                 case TraderAccessRights.CloseOnly:
                     return GetSymbolStateForCloseOnlyTraderAccessRightsAccount();
 
-                case TraderAccessRights.FullLock:
-                case TraderAccessRights.LockedWithEasyToOpen:
+                case TraderAccessRights.TradingDisabled:
+                case TraderAccessRights.LoginDisabled:
                     return SymbolState.FullyDisabledForAccount;
             }
         }

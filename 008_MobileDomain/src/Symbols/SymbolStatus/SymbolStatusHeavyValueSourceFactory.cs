@@ -3,6 +3,7 @@ using Mobile.Domain.Account;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Symbols.SymbolStatus.Factories;
 using Mobile.Domain.Symbols.TradingSessions;
+using Mobile.Domain.ValueSources;
 
 namespace Mobile.Domain.Symbols.SymbolStatus;
 

@@ -33,7 +33,7 @@ public sealed class DealRequiredToLoadRangeService : ReadyStatusWrapper, IDealRe
     /// Gathers user now, server now and the registration date, then leaves the range logic to the
     /// calculator.
     /// </summary>
-    public (DateTime From, DateTime To) CalculateRangeForRequestIncludingCache(IEnumerable<IHistoryFilterSymbolSettings> settings)
+    public (DateTime fromInUtc, DateTime toInUtc) CalculateRangeForRequestIncludingCache(IEnumerable<IHistoryFilterSymbolSettings> settings)
     {
         // Materialised once because the settings are enumerated twice, for the log and by the
         // calculator.

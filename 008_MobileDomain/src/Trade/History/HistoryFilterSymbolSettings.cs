@@ -13,7 +13,7 @@ public static class HistoryFilterSymbolSettingsExtensions
         return settings is
         {
             Period: HistoryFilterPeriod.CurrentWeek,
-            SortBy: HistoryFilterSortByOptions.EposDate,
+            SortBy: HistoryFilterSortByOptions.ClosingTime,
             SortingType: HistoryFilterSortingType.Descending,
         };
     }

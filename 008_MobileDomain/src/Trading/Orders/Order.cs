@@ -1,3 +1,13 @@
+using Mobile.Domain.Legacy;
+using Mobile.Domain.Protection;
+using Mobile.Domain.Sizes;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Trade;
+using Mobile.Domain.Trade.Calculations;
+using Mobile.Domain.Traders;
+using Mobile.Domain.Trading.Protection;
+using Mobile.Domain.Account;
+
 namespace Mobile.Domain.Trading.Orders;
 
 /// <summary>

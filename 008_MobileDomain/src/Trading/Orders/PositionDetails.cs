@@ -1,3 +1,8 @@
+using Mobile.Domain.Deals;
+using Mobile.Domain.NewPositions;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Trading.Positions;
+
 namespace Mobile.Domain.Trading.Orders;
 
 /// <summary>

@@ -20,6 +20,8 @@ namespace Mobile.Domain.Trading.Positions
     {
         ProfitSign NetProfitSign { get; }
         decimal? Pips { get; }
+
+        DateTime UtcLastUpdateTime { get; }
         decimal Quantity { get; }
         string Channel { get; }
         List<AdditionalChannel> AdditionalChannel { get; }

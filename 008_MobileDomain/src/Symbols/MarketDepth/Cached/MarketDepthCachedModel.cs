@@ -4,7 +4,6 @@ using System.Linq;
 using Core.Container;
 using Core.Tools.Extensions;
 using Mobile.Domain.Symbols.Quotes;
-using Mobile.Domain.Types;
 
 namespace Mobile.Domain.Symbols.MarketDepth.Cached
 {

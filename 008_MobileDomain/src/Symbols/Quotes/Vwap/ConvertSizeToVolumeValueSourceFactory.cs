@@ -21,7 +21,7 @@ public class ConvertSizeToVolumeValueSourceFactory : IConvertSizeToVolumeValueSo
 
     public IValueSourcePerDependency<decimal?> Create(ISymbol symbolModel, Size size)
     {
-        if (size.Kind == SizeKind.Volume)
+        if (size.Kind == DomainSizeKind.LotOrUnit)
         {
             // A volume needs no conversion and never changes, so no dependency tracking is needed.
             return new ConstantValueSource<decimal?>(size.Volume);

@@ -8,6 +8,10 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation
         Unknown,
         Valid,
         Error,
-        Warning
+        Warning,
+        /// <summary>
+        /// The rule could not be checked; it blocks copying like Error.
+        /// </summary>
+        NotValidated
     }
 }

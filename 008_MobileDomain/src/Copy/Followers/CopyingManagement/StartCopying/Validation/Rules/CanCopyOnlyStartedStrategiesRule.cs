@@ -20,7 +20,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation
         /// <summary>
         /// Any status other than Started is Error. This rule never returns Unknown.
         /// </summary>
-        public RuleResult Result => _strategyProvider.Status != StrategyStatus.Started ? RuleResult.Error : RuleResult.Valid;
+        public RuleResult Result => _strategyProvider.Status != StrategyProviderStatus.Started ? RuleResult.Error : RuleResult.Valid;
 
         public event Action Updated;
 

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using Mobile.Indicators.Attributes;
+using Mobile.Indicators.Interfaces;
+using Mobile.Indicators.Internals;
+
+namespace Mobile.Indicators
+{
+    /// <summary>
+    /// Change per bar of the least squares line through the last Periods values.
+    /// </summary>
+    public class LinearRegressionSlopeIndicator : Indicator, LinearRegressionSlope
+    {
+        [Parameter]
+        public DataSeries Source { get; set; }
+
+        [Parameter(DefaultValue = 14, MinValue = 1)]
+        public int Periods { get; set; }
+
+        [Output("Main")]
+        public DataSeries Result { get; set; }
+
+        public override void Calculate(int index)
+        {
+            Result[index] = SeriesMath.LinearRegression(Source.Get, index, Periods).Slope;
+        }
+    }
+}

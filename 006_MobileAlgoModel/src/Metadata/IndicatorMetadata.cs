@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+
+namespace Mobile.AlgoModel.Metadata;
+
+/// <summary>
+/// Describes an indicator type: its names, inputs and output lines, and how it is drawn.
+/// </summary>
+public class IndicatorMetadata : IIndicatorMetadata
+{
+    public string Name { get; init; }
+    public IEnumerable<ParameterMetadata> Parameters { get; init; } = Array.Empty<ParameterMetadata>();
+    public Type Type { get; init; }
+    public Guid TypeGuid { get; init; }
+    public IEnumerable<LineMetadata> Lines { get; init; } = Array.Empty<LineMetadata>();
+    public int? ScalePrecision { get; init; }
+    public bool IsOverlay { get; init; }
+    public string ShortName { get; init; }
+    public bool IsPercentage { get; init; }
+
+    public override string ToString()
+    {
+        return $"{Name} ({TypeGuid})";
+    }
+}

@@ -1,0 +1,8 @@
+namespace Mobile.Connection.Connection.CId.Translators;
+
+/// <summary>
+/// Translates failed replies of the account (CId) server.
+/// </summary>
+public interface ICIdErrorTranslator : IResponseErrorTranslator
+{
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Connection.Connection.Services;
+
+public interface ICriticalRequestsDetector
+{
+    bool IsCriticalRequest(object request);
+}

@@ -1,0 +1,9 @@
+using Mobile.Connection.Connection.Network;
+
+namespace Mobile.Connection.Handlers.Inbound
+{
+    public interface IConnectionBufferFactory
+    {
+        IConnectionBuffer CreateConnectionBufferForNewFrameProtocol();
+    }
+}

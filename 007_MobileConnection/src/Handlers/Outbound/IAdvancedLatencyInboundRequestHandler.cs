@@ -1,0 +1,7 @@
+using Mobile.Connection.Connection.Pipelines;
+
+namespace Mobile.Connection.Handlers.Outbound;
+
+public interface IAdvancedLatencyInboundRequestHandler : IInboundHandler
+{
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Connection
+{
+	public interface IProtoMessageTypesProvider
+	{
+		ProtobufTypesMapping GetMapping();
+	}
+}

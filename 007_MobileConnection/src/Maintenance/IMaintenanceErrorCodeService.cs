@@ -1,0 +1,7 @@
+namespace Mobile.Connection.Maintenance
+{
+	public interface IMaintenanceErrorCodeService
+	{
+		bool IsMaintenanceErrorCode(string errorCode);
+	}
+}

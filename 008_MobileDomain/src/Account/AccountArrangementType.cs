@@ -1,0 +1,11 @@
+namespace Mobile.Domain.Account
+{
+    public enum AccountArrangementType
+    {
+        Hedging,
+        Netting,
+        RestrictedNetting,
+        Nfa,
+        MarginFx
+    }
+}

@@ -1,0 +1,11 @@
+namespace Mobile.Domain.Account
+{
+    public enum AccountCreationReason
+    {
+        GenericAccountCreation,
+        FirstAccountCreation,
+        RegularOnMainButtonPressed,
+        AutoByDefaultAccount,
+        AfterSampleAccountVerification
+    }
+}

@@ -1,0 +1,8 @@
+namespace Mobile.Domain.Account
+{
+    public enum AccountLifetimeType
+    {
+        Unlimited,
+        LimitedCreationFree
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Account
+{
+    public enum AccountSharingStatus
+    {
+        Unshared,
+        SharedByMe,
+        SharedWithMe
+    }
+}

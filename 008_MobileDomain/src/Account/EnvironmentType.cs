@@ -1,0 +1,10 @@
+namespace Mobile.Domain.Account
+{
+    public enum EnvironmentType
+    {
+        Demo,
+        Live,
+        Real,
+        MT5
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Account
+{
+    public interface ITradingAccountInfoAccessRightsAndRiskListener
+    {
+        void AccessRightsChanged();
+
+        void IsLimitedRiskChanged();
+    }
+}

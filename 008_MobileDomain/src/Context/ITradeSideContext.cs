@@ -1,0 +1,14 @@
+using System;
+using Mobile.Domain.Traders;
+
+namespace Mobile.Domain.Context;
+
+/// <summary>
+/// The trade side of a protection, kept in step with the protection's updates.
+/// </summary>
+public interface ITradeSideContext : IDisposable
+{
+    TradeSide Value { get; set; }
+
+    event Action? ValueChanged;
+}

@@ -1,0 +1,11 @@
+using Mobile.Domain.Drawings.Levels;
+
+namespace Mobile.Domain.Drawings.Pitchfork.Levels
+{
+    /// <summary>
+    /// Levels last edited on a pitchfork of the Andrews variant; new pitchforks of that variant start with them.
+    /// </summary>
+    public interface ILastEditedPitchforkAndrewsLevels : ILastEditedLevels
+    {
+    }
+}

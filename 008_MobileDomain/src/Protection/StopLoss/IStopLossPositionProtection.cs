@@ -1,0 +1,6 @@
+namespace Mobile.Domain.Protection.StopLoss
+{
+    public interface IStopLossPositionProtection : IPositionProtection, IStopLossProtection
+    {
+    }
+}

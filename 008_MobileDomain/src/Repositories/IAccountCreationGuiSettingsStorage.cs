@@ -1,0 +1,9 @@
+namespace Mobile.Domain.Repositories
+{
+    /// <summary>
+    /// The GUI settings of the broker an account is being created for.
+    /// </summary>
+    public interface IAccountCreationGuiSettingsStorage : ICIdGuiSettingsStorage
+    {
+    }
+}

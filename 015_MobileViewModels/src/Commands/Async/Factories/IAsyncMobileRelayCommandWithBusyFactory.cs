@@ -1,0 +1,13 @@
+using System;
+using System.Threading.Tasks;
+using Mobile.ViewModels.Commands.Async;
+
+namespace Mobile.ViewModels.Commands.Async.Factories;
+
+public interface IAsyncMobileRelayCommandWithBusyFactory
+{
+    IAsyncMobileRelayCommandWithBusy Create(Func<Task> executeAction, Func<bool>? canExecute,
+        bool defaultCanExecuteValueBeforeCalculationInMainThread = true);
+
+    IAsyncMobileRelayCommandWithBusy Create(Func<Task> executeAction);
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Commands.Async;
+
+public interface IAsyncMobileRelayCommand : IAsyncMobileCommand
+{
+}

@@ -1,0 +1,20 @@
+namespace Core.Tools.Application;
+
+/// <summary>
+/// Tells when the application's services are built and initialized.
+/// </summary>
+public interface IAppServicesInitializedTaskProvider
+{
+    bool IsInitialized { get; }
+
+    /// <summary>
+    /// Completes once the services are initialized.
+    /// </summary>
+    Task InitializedTask { get; }
+
+    /// <summary>
+    /// Runs the action on the main thread once the services are initialized (at once, queued, if
+    /// they already are).
+    /// </summary>
+    void ExecuteInMainThreadWhenInitialized(Action action, string actionName);
+}

@@ -1,0 +1,9 @@
+namespace Core.Tools.Application.Instrumentation.Performance;
+
+public enum PerformanceEventKind
+{
+    TraceEvent,
+    Interval,
+    Load,
+    Transaction,
+}

@@ -1,0 +1,39 @@
+namespace Core.Tools.Extensions;
+
+public static class CollectionExtensions
+{
+    public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+    {
+        foreach (var item in items)
+        {
+            action(item);
+        }
+    }
+
+    public static bool IsEmpty<T>(this IEnumerable<T> items) => !items.Any();
+
+    /// <summary>
+    /// The items' ToString joined by the separator (", " by default); null items give "null".
+    /// </summary>
+    public static string JoinToString<T>(this IEnumerable<T> items, string separator = ", ") =>
+        string.Join(separator, items.Select(item => item?.ToString() ?? "null"));
+
+    public static void DisposeAll<T>(this IEnumerable<T> items) where T : IDisposable
+    {
+        foreach (var item in items.ToList())
+        {
+            item?.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Disposes the items that are IDisposable and skips the others.
+    /// </summary>
+    public static void DisposeAllDisposable<T>(this IEnumerable<T> items)
+    {
+        foreach (var item in items.ToList())
+        {
+            (item as IDisposable)?.Dispose();
+        }
+    }
+}

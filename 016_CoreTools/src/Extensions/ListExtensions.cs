@@ -1,0 +1,14 @@
+namespace Core.Tools.Extensions;
+
+public static class ListExtensions
+{
+    /// <summary>
+    /// A new array with count items of the list starting at index.
+    /// </summary>
+    public static T[] GetArray<T>(this List<T> list, int index, int count)
+    {
+        var result = new T[count];
+        list.CopyTo(index, result, 0, count);
+        return result;
+    }
+}

@@ -1,0 +1,28 @@
+using System.Runtime.CompilerServices;
+
+namespace Core.Tools.Extensions;
+
+public static class ObjectExtensions
+{
+    /// <summary>
+    /// The value itself; a null value throws, naming the expression that gave it.
+    /// </summary>
+    public static T NotNull<T>(this T value, [CallerArgumentExpression(nameof(value))] string expression = null) where T : class =>
+        value ?? throw new InvalidOperationException($"'{expression}' is null");
+
+    public static T NotNull<T>(this T? value, [CallerArgumentExpression(nameof(value))] string expression = null) where T : struct =>
+        value ?? throw new InvalidOperationException($"'{expression}' is null");
+
+    /// <summary>
+    /// The value's ToString, or nullValue ("null" by default) for null.
+    /// </summary>
+    public static string ToStringOrNullValue<T>(this T value, string nullValue = "null") => value?.ToString() ?? nullValue;
+
+    public static T[] AsArray<T>(this T item) => [item];
+
+    public static bool In<T>(this T value, params T[] values) => values.Contains(value);
+
+    public static bool NotIn<T>(this T value, params T[] values) => !values.Contains(value);
+
+    public static void DisposeIfDisposable<T>(this T value) => (value as IDisposable)?.Dispose();
+}

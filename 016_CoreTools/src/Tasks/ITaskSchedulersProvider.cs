@@ -1,0 +1,10 @@
+namespace Core.Tools.Tasks;
+
+public interface ITaskSchedulersProvider
+{
+    TaskScheduler MainThread { get; }
+
+    TaskScheduler UIThread { get; }
+
+    TaskScheduler ThreadPool { get; }
+}

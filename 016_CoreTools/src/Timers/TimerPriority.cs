@@ -1,0 +1,7 @@
+namespace Core.Tools.Timers;
+
+public enum TimerPriority
+{
+    Low,
+    Normal,
+}

@@ -1,0 +1,10 @@
+namespace Core.Mapper.Configuration;
+
+public interface IClassMap
+{
+    Type MappedType { get; }
+
+    IReadOnlyList<IMemberMap> Members { get; }
+
+    object CreateInstance();
+}

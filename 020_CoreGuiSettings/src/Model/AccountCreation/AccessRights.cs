@@ -1,0 +1,8 @@
+namespace Core.GuiSettings.Model.AccountCreation;
+
+public enum AccessRights
+{
+    FullAccess,
+    ClosePositionsOnly,
+    ReadOnly,
+}

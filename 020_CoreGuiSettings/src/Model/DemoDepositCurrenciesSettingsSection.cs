@@ -1,0 +1,5 @@
+namespace Core.GuiSettings.Model;
+
+public class DemoDepositCurrenciesSettingsSection : DepositCurrenciesSettingsSection
+{
+}

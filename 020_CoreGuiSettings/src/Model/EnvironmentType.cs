@@ -1,0 +1,7 @@
+namespace Core.GuiSettings.Model;
+
+public enum EnvironmentType
+{
+    Demo,
+    Live,
+}

@@ -1,0 +1,5 @@
+namespace Core.GuiSettings.Model;
+
+public class LiveDepositCurrenciesSettingsSection : DepositCurrenciesSettingsSection
+{
+}
