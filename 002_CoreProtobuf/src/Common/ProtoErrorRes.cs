@@ -9,7 +9,7 @@ namespace Core.Protobuf.Common
     /// </summary>
     [ProtoContract()]
     [DebuggerDisplay("Description:{Description};ErrorCode:{ErrorCode};PayloadType:{PayloadType}")]
-    public class ProtoErrorRes : IExtensible, IHasPayloadType, ILoggableProtoObject
+    public class ProtoErrorRes : IExtensible, IHasPayloadType, ILoggableProtoObject, IErrorResponse
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

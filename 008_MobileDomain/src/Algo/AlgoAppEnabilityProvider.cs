@@ -57,7 +57,7 @@ namespace Mobile.Domain.Algo
 
             // Only multi-broker builds can change broker configuration at runtime; Dispose
             // unsubscribes under the same condition.
-            if (_buildConfiguration.CrossBrokerType != CrossBrokerType.Unique)
+            if (_buildConfiguration.CrossBrokerType != CrossBrokerType.NotCrossBroker)
                 _brokerConfigurationRepository.CurrentBrokerConfigurationChanged += HandleCurrentBrokerConfigurationChanged;
             _cIdCommunicator.Ready += HandleCommunicatorReady;
 
@@ -110,7 +110,7 @@ namespace Mobile.Domain.Algo
         private bool IsDisabledInConfigurations()
         {
             // Unique builds read the build flag; others read the current broker's configuration.
-            if (_buildConfiguration.CrossBrokerType == CrossBrokerType.Unique)
+            if (_buildConfiguration.CrossBrokerType == CrossBrokerType.NotCrossBroker)
                 return !_buildConfiguration.IsAutomateEnabled;
             return !_brokerConfigurationRepository.CurrentBrokerConfiguration.IsAutomateEnabled;
         }
@@ -199,7 +199,7 @@ namespace Mobile.Domain.Algo
 
         public override void Dispose()
         {
-            if (_buildConfiguration.CrossBrokerType != CrossBrokerType.Unique)
+            if (_buildConfiguration.CrossBrokerType != CrossBrokerType.NotCrossBroker)
             {
                 _brokerConfigurationRepository.CurrentBrokerConfigurationChanged -=
                     HandleCurrentBrokerConfigurationChanged;

@@ -19,7 +19,7 @@ namespace Mobile.Domain.Assets
 		{
 			// symbolContext must not be null, because the provider reads its Value in the
 			// constructor. A new provider is built on each call.
-			TestTools.Assert(symbolContext != null, "symbolContext is null");
+			Core.Tools.Application.Instrumentation.TestTools.Assert(symbolContext != null, "symbolContext is null");
 			return new MinCommissionAssetProvider(symbolContext, _assetRepository);
 		}
 	}

@@ -1,9 +1,10 @@
 using System;
 using Core.Container;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.Domain.Deals
 {
+    using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
+
     [Export(InstanceKind.Singleton, typeof(IPositionImpactLocalizationService))]
     public class PositionImpactLocalizationService : IPositionImpactLocalizationService
     {

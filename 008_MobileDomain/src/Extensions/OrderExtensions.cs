@@ -2,12 +2,12 @@ using Mobile.Domain.Trade;
 
 namespace Mobile.Domain.Extensions
 {
-	public class OrderExtensions
+	public static class OrderExtensions
 	{
 		/// <summary>
 		/// Only accepted orders count. MarketOnOpen is pending alongside limit and stop types.
 		/// </summary>
-		public static bool IsPending(OrderType orderType, OrderStatus orderStatus = OrderStatus.Accepted)
+		public static bool IsPending(this OrderType orderType, OrderStatus orderStatus = OrderStatus.Accepted)
 		{
 			if (orderStatus != OrderStatus.Accepted) 
 			{

@@ -7,5 +7,12 @@ public enum NetworkState
     /// </summary>
     Disconnected,
     ConnectedWifi,
-    ConnectedData
+    ConnectedData,
+
+    // Other names of the same states, used by the network code.
+    None = Disconnected,
+    NotConnected = Disconnected,
+    NotReachable = Disconnected,
+    Wifi = ConnectedWifi,
+    GprsSocketsOnly = ConnectedData,
 }

@@ -37,7 +37,7 @@ namespace Mobile.Domain.Plugin
 
             // Live accounts of this broker never see broker-limited plugins, whatever the
             // whitelist says.
-            if (accountInfo is { Type: TradingAccountType.Live, BrokerName: "Teldalio" })
+            if (accountInfo is { Type: EnvironmentType.Live, BrokerName: "Teldalio" })
             {
                 return !item.IsBrokerLimited;
             }

@@ -3,4 +3,23 @@ namespace Core.Tools.Extensions;
 public static class EnumerableExtensions
 {
     public static List<T> AsList<T>(this T item) => [item];
+
+    /// <summary>
+    /// Index of the first item that matches, or -1.
+    /// </summary>
+    public static int IndexOf<T>(this IEnumerable<T> items, Func<T, bool> predicate)
+    {
+        var index = 0;
+        foreach (var item in items)
+        {
+            if (predicate(item))
+            {
+                return index;
+            }
+
+            index++;
+        }
+
+        return -1;
+    }
 }

@@ -8,9 +8,13 @@ public static class NumberExtensions
 {
     public static decimal ToDecimal(this double value) => (decimal)value;
 
+    public static double? ToDouble(this decimal? value) => value.HasValue ? (double)value.Value : null;
+
     public static decimal? ToNullableDecimal(this double? value) => value.HasValue ? (decimal)value.Value : null;
 
     public static double? ToNullableDouble(this decimal? value) => value.HasValue ? (double)value.Value : null;
+
+    public static double ToDouble(this decimal value) => (double)value;
 
     public static decimal ToAbsDecimal(this decimal value) => Math.Abs(value);
 

@@ -1,5 +1,6 @@
 using System.Linq.Expressions;
 using System.Reflection;
+using Core.Mapper.Converters;
 
 namespace Core.Mapper.Configuration;
 
@@ -21,71 +22,73 @@ public abstract class ClassMap<T> : IClassMap
     protected MemberSetter<T, TValue> Setter<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
         new(name, getter, setter);
 
-    protected void Map<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder Map<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
         Add(MemberMapKind.Value, name, getter, setter);
 
-    protected void Map<TValue>(Expression<Func<T, TValue>> member) =>
+    protected IMemberMapBuilder Map<TValue>(Expression<Func<T, TValue>> member) =>
         Add(MemberMapKind.Value, NameOf(member), member.Compile(), SetterOf(member));
 
-    protected void Map<TValue>(Expression<Func<T, TValue>> member, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder Map<TValue>(Expression<Func<T, TValue>> member, Action<T, TValue> setter) =>
         Add(MemberMapKind.Value, NameOf(member), member.Compile(), setter);
 
     /// <summary>
     /// Reads the member but stores it under another name.
     /// </summary>
-    protected void Map<TValue>(Expression<Func<T, TValue>> member, string name, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder Map<TValue>(Expression<Func<T, TValue>> member, string name, Action<T, TValue> setter) =>
         Add(MemberMapKind.Value, name, member.Compile(), setter);
 
-    protected void Map<TValue>(Expression<Func<T, TValue>> member, Func<T, TValue> getter, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder Map<TValue>(Expression<Func<T, TValue>> member, Func<T, TValue> getter, Action<T, TValue> setter) =>
         Add(MemberMapKind.Value, NameOf(member), getter, setter);
 
-    protected void Map<TValue>(Expression<Func<T, TValue>> member, Func<T, TValue> getter, Expression<Func<T, TValue>> setterMember) =>
+    protected IMemberMapBuilder Map<TValue>(Expression<Func<T, TValue>> member, Func<T, TValue> getter, Expression<Func<T, TValue>> setterMember) =>
         Add(MemberMapKind.Value, NameOf(member), getter, SetterOf(setterMember));
 
-    protected void Map<TValue>(MemberSetter<T, TValue> member) =>
+    protected IMemberMapBuilder Map<TValue>(MemberSetter<T, TValue> member) =>
         Add(MemberMapKind.Value, member.Name, member.Getter, member.Setter);
 
-    protected void MapAsNullable<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder MapAsNullable<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
         Add(MemberMapKind.Nullable, name, getter, setter);
 
-    protected void MapIntEnum<TEnum>(string name, Func<T, TEnum> getter, Action<T, TEnum> setter) where TEnum : struct, Enum =>
+    protected IMemberMapBuilder MapIntEnum<TEnum>(string name, Func<T, TEnum> getter, Action<T, TEnum> setter) where TEnum : struct, Enum =>
         Add(MemberMapKind.IntEnum, name, getter, setter);
 
-    protected void MapNullableIntEnum<TEnum>(string name, Func<T, TEnum?> getter, Action<T, TEnum?> setter) where TEnum : struct, Enum =>
+    protected IMemberMapBuilder MapNullableIntEnum<TEnum>(string name, Func<T, TEnum?> getter, Action<T, TEnum?> setter) where TEnum : struct, Enum =>
         Add(MemberMapKind.NullableIntEnum, name, getter, setter);
 
-    protected void MapAsReference<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder MapAsReference<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
         Add(MemberMapKind.Reference, name, getter, setter);
 
-    protected void MapAsReference<TValue>(Expression<Func<T, TValue>> member, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder MapAsReference<TValue>(Expression<Func<T, TValue>> member, Action<T, TValue> setter) =>
         Add(MemberMapKind.Reference, NameOf(member), member.Compile(), setter);
 
-    protected void MapAsReference<TValue>(Expression<Func<T, TValue>> member, Func<T, TValue> getter, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder MapAsReference<TValue>(Expression<Func<T, TValue>> member, Func<T, TValue> getter, Action<T, TValue> setter) =>
         Add(MemberMapKind.Reference, NameOf(member), getter, setter);
 
-    protected void MapAsCollection<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder MapAsCollection<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
         Add(MemberMapKind.Collection, name, getter, setter);
 
-    protected void MapAsCollection<TValue>(Expression<Func<T, TValue>> member, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder MapAsCollection<TValue>(Expression<Func<T, TValue>> member, Action<T, TValue> setter) =>
         Add(MemberMapKind.Collection, NameOf(member), member.Compile(), setter);
 
-    protected void MapAsCollection<TValue>(MemberSetter<T, TValue> member) =>
+    protected IMemberMapBuilder MapAsCollection<TValue>(MemberSetter<T, TValue> member) =>
         Add(MemberMapKind.Collection, member.Name, member.Getter, member.Setter);
 
-    protected void MapAsDictionary<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder MapAsDictionary<TValue>(string name, Func<T, TValue> getter, Action<T, TValue> setter) =>
         Add(MemberMapKind.Dictionary, name, getter, setter);
 
-    protected void MapAsDictionary<TValue>(Expression<Func<T, TValue>> member, Action<T, TValue> setter) =>
+    protected IMemberMapBuilder MapAsDictionary<TValue>(Expression<Func<T, TValue>> member, Action<T, TValue> setter) =>
         Add(MemberMapKind.Dictionary, NameOf(member), member.Compile(), setter);
 
-    private void Add<TValue>(MemberMapKind kind, string name, Func<T, TValue> getter, Action<T, TValue> setter)
+    private IMemberMapBuilder Add<TValue>(MemberMapKind kind, string name, Func<T, TValue> getter, Action<T, TValue> setter)
     {
         if (_members.Any(m => m.Name == name))
         {
             throw new InvalidOperationException($"{typeof(T).Name}: member '{name}' is mapped twice");
         }
 
-        _members.Add(new MemberMap<TValue>(kind, name, getter, setter));
+        var member = new MemberMap<TValue>(kind, name, getter, setter);
+        _members.Add(member);
+        return member;
     }
 
     private static string NameOf<TValue>(Expression<Func<T, TValue>> member) => MemberOf(member).Name;
@@ -114,7 +117,7 @@ public abstract class ClassMap<T> : IClassMap
         };
     }
 
-    private sealed class MemberMap<TValue> : IMemberMap
+    private sealed class MemberMap<TValue> : IMemberMap, IMemberMapBuilder
     {
         private readonly Func<T, TValue> _getter;
         private readonly Action<T, TValue> _setter;
@@ -132,6 +135,14 @@ public abstract class ClassMap<T> : IClassMap
         public MemberMapKind Kind { get; }
 
         public Type ValueType => typeof(TValue);
+
+        public ITypeConverter TypeConverter { get; private set; }
+
+        public IMemberMapBuilder UseTypeConverter<TConverter>() where TConverter : ITypeConverter, new()
+        {
+            TypeConverter = new TConverter();
+            return this;
+        }
 
         public object GetValue(object instance) => _getter((T)instance);
 

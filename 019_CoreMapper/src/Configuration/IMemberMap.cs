@@ -1,3 +1,5 @@
+using Core.Mapper.Converters;
+
 namespace Core.Mapper.Configuration;
 
 /// <summary>
@@ -11,6 +13,11 @@ public interface IMemberMap
     MemberMapKind Kind { get; }
 
     Type ValueType { get; }
+
+    /// <summary>
+    /// Null when the value is stored as it is.
+    /// </summary>
+    ITypeConverter TypeConverter { get; }
 
     object GetValue(object instance);
 

@@ -15,6 +15,7 @@ public class Event<TListener> : MemoryTrackingObject, IEvent<TListener>
     /// </summary>
     private readonly bool _enableMemoryOptimization;
     private readonly ThreadKind _threadKind;
+    private readonly int? _ownerThreadId;
     /// <summary>
     /// Created on first AddListener and dropped again when the last listener is removed, so events
     /// without listeners hold no collection.
@@ -25,10 +26,15 @@ public class Event<TListener> : MemoryTrackingObject, IEvent<TListener>
     {
     }
 
-    public Event(ThreadKind threadKind, bool enableMemoryOptimization = true)
+    /// <summary>
+    /// With forceBeTrigerredOnSameThread, raising the event from a thread other than the one that
+    /// created it is reported as a DevError.
+    /// </summary>
+    public Event(ThreadKind threadKind, bool enableMemoryOptimization = true, bool forceBeTrigerredOnSameThread = false)
     {
         _threadKind = threadKind;
         _enableMemoryOptimization = enableMemoryOptimization;
+        _ownerThreadId = forceBeTrigerredOnSameThread ? Environment.CurrentManagedThreadId : null;
     }
 
     public void AddListener(TListener listener, bool verifyListenerIsUnique = true)
@@ -78,6 +84,12 @@ public class Event<TListener> : MemoryTrackingObject, IEvent<TListener>
     public void ForEachListener(Action<TListener> action)
     {
         ThreadAssert.AlwaysThreadIs(_threadKind);
+        if (_ownerThreadId.HasValue && _ownerThreadId.Value != Environment.CurrentManagedThreadId)
+        {
+            Core.Tools.Application.Instrumentation.Log.LoggerFactory.GetClassLogger("Event")
+                .DevError($"Event of {typeof(TListener).Name} raised from thread {Environment.CurrentManagedThreadId}, not from its own thread {_ownerThreadId.Value}");
+        }
+
         // A local copy, so a listener removed during the raise cannot null out the collection
         // being iterated.
         var listenersCollection = _listenersCollection;

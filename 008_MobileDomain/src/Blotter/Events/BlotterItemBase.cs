@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using Core.Tools.Application.Instrumentation.Log;
+using Core.Tools.Extensions;
 
 namespace Mobile.Domain.Blotter.Events;
 

@@ -6,6 +6,7 @@ using Core.Tools.Timers;
 using Core.Tools.Timers.ActiveStateMainThreadTimer;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Symbols.MarketDepth.Cached;
+using Core.Tools.Extensions;
 
 namespace Mobile.Domain.Symbols.MarketDepth
 {

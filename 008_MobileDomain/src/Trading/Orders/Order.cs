@@ -7,6 +7,11 @@ using Mobile.Domain.Trade.Calculations;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading.Protection;
 using Mobile.Domain.Account;
+using Core.Tools.Extensions;
+using Core.Tools.Threading.Asserts;
+using Mobile.Domain.Extensions;
+using Mobile.Domain.Symbols.Quotes;
+using Mobile.LocalizedStrings;
 
 namespace Mobile.Domain.Trading.Orders;
 

@@ -5,6 +5,7 @@ using Symbols.Aliases;
 using Extensions;
 using Core.Container;
 using Core.Tools.Cancellation;
+using Core.Tools.Extensions;
 using Watchlist;
 using Application.Ready;
 using StrongInject;

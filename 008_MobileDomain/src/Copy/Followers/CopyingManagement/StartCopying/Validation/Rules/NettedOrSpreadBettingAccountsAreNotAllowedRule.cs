@@ -43,7 +43,7 @@ public class NettedOrSpreadBettingAccountsAreNotAllowedRule : IStartCopyRule, ID
                 return RuleResult.Unknown;
             }
 
-            return _selectedAccount.AccountType is AccountType.Netting or AccountType.SpreadBetting
+            return _selectedAccount.AccountType is AccountType.Netted or AccountType.SpreadBetting
                 ? RuleResult.Error
                 : RuleResult.Valid;
         }

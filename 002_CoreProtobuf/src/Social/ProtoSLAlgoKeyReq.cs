@@ -1,0 +1,33 @@
+using System.ComponentModel;
+using System.Diagnostics;
+using ProtoBuf;
+using Core.Protobuf.Common;
+
+namespace Core.Protobuf.Social;
+
+/// <summary>
+/// Request for the key the user's algorithms are encrypted with; it carries no fields.
+/// </summary>
+[ProtoContract()]
+[DebuggerDisplay("PayloadType:{PayloadType}")]
+public class ProtoSLAlgoKeyReq : IExtensible, ILoggableProtoObject, IHasPayloadType
+{
+  private IExtension __pbn__extensionData;
+
+  IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+    => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+  [ProtoMember(1, Name = @"payloadType")]
+  [global::System.ComponentModel.DefaultValue(ProtoSocialPayloadType.PROTO_SL_ALGO_KEY_REQ)]
+  public ProtoSocialPayloadType PayloadType
+  {
+    get => __pbn__PayloadType ?? ProtoSocialPayloadType.PROTO_SL_ALGO_KEY_REQ;
+    set => __pbn__PayloadType = value;
+  }
+  public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+  public void ResetPayloadType() => __pbn__PayloadType = null;
+  private ProtoSocialPayloadType? __pbn__PayloadType;
+
+  void ILoggableProtoObject.Log(IProtoLogBuilder builder) { }
+  uint IHasPayloadType.PayloadType => (uint)PayloadType;
+}

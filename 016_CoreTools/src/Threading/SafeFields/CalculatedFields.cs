@@ -1,0 +1,13 @@
+using Core.Tools.NotifyPropertyChanged;
+
+namespace Core.Tools.Threading.SafeFields;
+
+/// <summary>
+/// Creates the calculated fields of a view model. The field holds initialValue (default(T) if not
+/// given) until its first Refresh.
+/// </summary>
+public static class CalculatedFields
+{
+    public static ICalculatedField<T> CreateCalculatedField<T>(IViewModel owner, string propertyName, Func<T> calculate, T initialValue = default) =>
+        new CalculatedField<T>(owner, propertyName, calculate, initialValue);
+}
