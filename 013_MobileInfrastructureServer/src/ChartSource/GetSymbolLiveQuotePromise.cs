@@ -1,3 +1,10 @@
+using Core.Protobuf.Server.Common;
+using Core.Tools.Timers.PowerConsumingTimer;
+using Mobile.Domain.Connection;
+using Mobile.Domain.Promises;
+using Mobile.Domain.Symbols;
+using Mobile.Infrastructure.Server.Symbol.Quotes;
+
 namespace Mobile.Infrastructure.Server.ChartSource;
 
 /// <summary>

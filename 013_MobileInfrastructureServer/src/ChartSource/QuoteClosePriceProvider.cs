@@ -1,3 +1,5 @@
+using Mobile.Domain.Symbols.Quotes;
+
 namespace Mobile.Infrastructure.Server.ChartSource;
 
 [Export(InstanceKind.Transient, typeof(IQuoteClosePriceProvider))]

@@ -1,3 +1,5 @@
+using Mobile.Domain.TrendBars;
+
 namespace Mobile.Infrastructure.Server.ChartSource;
 
 [Export(InstanceKind.Transient, typeof(ITimeBarMutator))]

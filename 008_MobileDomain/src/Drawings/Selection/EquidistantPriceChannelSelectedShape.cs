@@ -9,5 +9,17 @@ public enum EquidistantPriceChannelSelectedShape
     Middle = 1,
     End = 2,
     AdditionalMiddle = 3,
-    Frame = 4
+    Frame = 4,
+
+    /// <summary>
+    /// Other names the chart views use for the same parts: the main line's handles and points,
+    /// and the parallel line's middle handle, which sets the distance.
+    /// </summary>
+    StartPoint = Start,
+    EndPoint = End,
+    MainLineStartMarker = Start,
+    MainLineMiddleMarker = Middle,
+    MainLineEndMarker = End,
+    AdditionalLineMiddleMarker = AdditionalMiddle,
+    Distance = AdditionalMiddle
 }

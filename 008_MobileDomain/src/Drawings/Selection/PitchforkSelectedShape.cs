@@ -9,5 +9,14 @@ public enum PitchforkSelectedShape
     /// Has a D beyond A to C, though IMainThreadPitchfork exposes only PointA to PointC.
     /// </summary>
     D = 3,
-    Frame = 4
+    Frame = 4,
+
+    /// <summary>
+    /// Other names the chart views use for the same parts: the handle dots and the frame.
+    /// </summary>
+    ADot = A,
+    BDot = B,
+    CDot = C,
+    DDot = D,
+    FrameShape = Frame
 }

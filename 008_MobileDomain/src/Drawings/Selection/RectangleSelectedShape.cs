@@ -17,5 +17,14 @@ public enum RectangleSelectedShape
     D = 6,
     D1 = 7,
     O = 8,
-    Frame = 9
+    Frame = 9,
+
+    /// <summary>
+    /// Other names the chart views use for the same parts: the corner handles A (top left) and C
+    /// (bottom right), the centre dot and the frame.
+    /// </summary>
+    SideTopLeft = A,
+    SideBottomRight = C,
+    ODot = O,
+    TextFrame = Frame
 }

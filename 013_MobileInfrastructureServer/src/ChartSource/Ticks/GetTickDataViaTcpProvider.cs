@@ -1,3 +1,10 @@
+using Core.Protobuf.Server.Common;
+using Mobile.Connection.Requesters;
+using Mobile.Domain.Chart;
+using Mobile.Domain.Promises;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.TickData;
+
 namespace Mobile.Infrastructure.Server.ChartSource.Ticks;
 
 [Export(InstanceKind.Registered, typeof(IGetTickDataViaTcpProvider))]

@@ -1,3 +1,9 @@
+using Mobile.Domain.Chart;
+using Mobile.Domain.ChartSource;
+using Mobile.Domain.Promises;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.TickData;
+
 namespace Mobile.Infrastructure.Server.ChartSource.Ticks;
 
 public class GetTicksHistoryPromise : Promise<ChartSourcePromiseResult>

@@ -1,3 +1,5 @@
+using Mobile.Domain.TickData;
+
 namespace Mobile.Infrastructure.Server.ChartSource.Ticks;
 
 [Export(InstanceKind.Transient, typeof(ITickDataTranslator))]
