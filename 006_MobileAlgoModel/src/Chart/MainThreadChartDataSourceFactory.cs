@@ -1,5 +1,6 @@
 using Core.Container;
 using Core.Tools.Threading;
+using Asserts = Core.Tools.Threading.Asserts;
 using Mobile.AlgoModel.DataManager;
 using Mobile.Domain.Chart.ChartSource;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Mobile.Indicators.Attributes;
 
 namespace Mobile.AlgoModel.Metadata;
 
@@ -17,6 +18,7 @@ public class IndicatorMetadata : IIndicatorMetadata
     public bool IsOverlay { get; init; }
     public string ShortName { get; init; }
     public bool IsPercentage { get; init; }
+    public IndicatorGroupType Group { get; init; } = IndicatorGroupType.Other;
 
     public override string ToString()
     {

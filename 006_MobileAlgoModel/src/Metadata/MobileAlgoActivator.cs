@@ -8,6 +8,8 @@ using Mobile.Indicators.Interfaces;
 
 namespace Mobile.AlgoModel.Metadata;
 
+using Indicator = Mobile.Indicators.Interfaces.Indicator;
+
 [Export(default(InstanceKind), typeof(IAlgoActivator))]
 public class MobileAlgoActivator : IAlgoActivator
 {

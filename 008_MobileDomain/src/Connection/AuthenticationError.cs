@@ -11,5 +11,7 @@ namespace Mobile.Domain.Connection
 		AccountDisabled,
 		TokenExpired,
 		AlreadyLoggedIn,
+		TokenInvalid,
+		SessionInvalid,
 	}
 }

@@ -13,5 +13,9 @@ namespace Mobile.Domain.Connection
 		AccountNotFound,
 		ProxyConnectionFailed,
 		ProxyAuthenticationFailed,
+		TokenRevoked,
+		AccessDenied,
+		SameTraderLogin,
+		NoAccount,
 	}
 }

@@ -23,6 +23,11 @@ namespace Mobile.Domain.DataSeries
 
         public string Identity { get; }
 
+        /// <summary>
+        /// The name the series is shown and looked up by; Identity stays its key.
+        /// </summary>
+        public string Name { get; set; }
+
         public T DefaultValue { get; }
 
         protected List<T> Data { get; } = new List<T>();

@@ -1,3 +1,4 @@
+using Mobile.Domain.Promises;
 using Mobile.Domain.ChartSource;
 
 namespace Mobile.Infrastructure.Server.ChartSource;

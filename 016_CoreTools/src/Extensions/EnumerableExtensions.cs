@@ -22,4 +22,13 @@ public static class EnumerableExtensions
 
         return -1;
     }
+
+    /// <summary>
+    /// The items without those equal to item (a null item removes nothing but nulls).
+    /// </summary>
+    public static IEnumerable<T> Except<T>(this IEnumerable<T> items, T item)
+    {
+        var comparer = EqualityComparer<T>.Default;
+        return items.Where(candidate => !comparer.Equals(candidate, item));
+    }
 }

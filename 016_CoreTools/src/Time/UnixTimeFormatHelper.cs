@@ -25,6 +25,8 @@ public static class UnixTimeFormatHelper
 
     public static DateTime GetDateTimeFromSeconds(this double secondsFrom1970) => Min.AddSeconds(secondsFrom1970);
 
+    public static DateTime GetDateTimeFromMinutes(this long minutesFrom1970) => Min.AddMinutes(minutesFrom1970);
+
     /// <summary>
     /// Dates before 1970 give negative values.
     /// </summary>

@@ -3,7 +3,7 @@ namespace Core.GuiSettings.Model;
 /// <summary>
 /// A broker's GUI settings: its sections, at most one of each type.
 /// </summary>
-public class GUISettings : IGuiSettingsSectionsProvider
+public class GUISettings : IGuiSettings
 {
     private readonly Dictionary<Type, ISettingsSection> _sections = new();
 

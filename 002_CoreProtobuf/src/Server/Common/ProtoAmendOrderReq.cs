@@ -12,7 +12,7 @@ namespace Core.Protobuf.Server.Common
     /// </summary>
     [ProtoContract()]
     [DebuggerDisplay("Channel:{Channel};ExpirationTimestamp:{ExpirationTimestamp};GuaranteedStopLoss:{GuaranteedStopLoss};LanmeTor:{LanmeTor};LimitPrice:{LimitPrice};OrderId:{OrderId};RelativeLanmeTor:{RelativeLanmeTor};RelativeStopLoss:{RelativeStopLoss};SlippageInPoints:{SlippageInPoints};Stake:{Stake};StopLoss:{StopLoss};StopLossTriggerMethod:{StopLossTriggerMethod};StopPrice:{StopPrice};StopTriggerMethod:{StopTriggerMethod};TimeInForce:{TimeInForce};TrailingStopLoss:{TrailingStopLoss};Volume:{Volume}")]
-    public class ProtoAmendOrderReq : IExtensible, IHasPayloadType, ILoggableProtoObject
+    public class ProtoAmendOrderReq : IExtensible, IHasPayloadType, ILoggableProtoObject, IProtoAmendOrderRequest
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -12,7 +12,7 @@ namespace Core.Protobuf.Server.Common
     /// </summary>
     [ProtoContract()]
     [DebuggerDisplay("Tick:{Tick};Timestamp:{Timestamp}")]
-    public class ProtoTickData : IExtensible, ILoggableProtoObject, IStampable
+    public class ProtoTickData : IExtensible, ILoggableProtoObject, IStampable, ITickDataInServerFormat
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,7 +9,7 @@ namespace Core.Protobuf.Server.Common
 {
     [ProtoContract()]
     [DebuggerDisplay("OrderId:{OrderId};PositionId:{PositionId};StopPrice:{StopPrice}")]
-    public class ProtoTrailingSLChangedEvent : IExtensible, IHasPayloadType, ILoggableProtoObject
+    public class ProtoTrailingSLChangedEvent : IExtensible, IHasPayloadType, ILoggableProtoObject, IProtoPositionChangedEvent
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

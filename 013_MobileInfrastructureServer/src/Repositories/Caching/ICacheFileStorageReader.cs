@@ -12,6 +12,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Caching
     {
         ReadSuccessfully,
         FileNotFound,
-        FileCorrupted
+        FileCorrupted,
+        Success = ReadSuccessfully,
+        ProtectionDataIsMissed
     }
 }

@@ -1,4 +1,4 @@
-using Mobile.Domain.Drawings.Rectangle;
+using Mobile.Domain.Drawings.Fillable.Rectangle;
 using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;

@@ -1,6 +1,5 @@
 using Core.Container;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages.Beam;
-using Mobile.Domain.Drawings.ArrowLine;
 using Mobile.Domain.Drawings.Beam;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Drawings;

@@ -1,0 +1,8 @@
+namespace Mobile.Domain.Account;
+
+public enum CreateAccountError
+{
+    Common,
+    InsufficientBrokerFunds,
+    Validation
+}

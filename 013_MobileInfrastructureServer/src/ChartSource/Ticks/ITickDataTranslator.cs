@@ -1,0 +1,8 @@
+using Mobile.Domain.TickData;
+
+namespace Mobile.Infrastructure.Server.ChartSource.Ticks;
+
+public interface ITickDataTranslator
+{
+    ITickData ToDomain(ITickDataInServerFormat protoObject);
+}

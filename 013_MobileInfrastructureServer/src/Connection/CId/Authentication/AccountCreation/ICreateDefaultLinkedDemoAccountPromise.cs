@@ -1,0 +1,9 @@
+using Mobile.Domain.Connection;
+using Mobile.Domain.Promises;
+
+namespace Mobile.Infrastructure.Server.Connection.CId.Authentication.AccountCreation
+{
+    public interface ICreateDefaultLinkedDemoAccountPromise : IPromise<AuthenticationActionResult>
+    {
+    }
+}

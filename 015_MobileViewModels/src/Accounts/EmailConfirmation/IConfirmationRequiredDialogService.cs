@@ -1,0 +1,8 @@
+using System.Threading.Tasks;
+
+namespace Mobile.ViewModels.Accounts.EmailConfirmation
+{
+    public interface IConfirmationRequiredDialogService
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Accounts
+{
+    public interface IAccountSharingStatusGroupViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    {
+        string Title { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Accounts
+{
+    public interface ICurrentAccountFundsManagementEnabledValueSource : IValueSourcePerDependency<bool>
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using Core.Binding.Core;
+using Mobile.ViewModels.Commands.ManageAccount;
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Accounts
+{
+    public interface IManageProfileViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    {
+        IMobileCommand ManageCredentialsCommand { get; }
+        IMobileCommand ManageSessionsCommand { get; }
+        string Title { get; }
+        string AnalyticScreenId { get; }
+    }
+}

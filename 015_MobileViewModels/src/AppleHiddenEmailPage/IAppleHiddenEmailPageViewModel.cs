@@ -1,0 +1,14 @@
+using System;
+using Core.Container;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Base;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.AppleHiddenEmailPage
+{
+    public interface IAppleHiddenEmailPageViewModel : INotifyPropertyChanged, IDisposable
+    {
+        string Title { get; }
+        string AnalyticScreenId { get; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using Core.Binding.Core;
+using Core.Container;
+using Mobile.Domain.Copy.Followers;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Controls.ActionMenu;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Copying.ActionMenu.MenuItems
+{
+    public interface IRemoveFundsMenuItemViewModel : INotifyPropertyChanged, IDisposable
+    {
+        string Caption { get; }
+        IMobileCommand Command { get; }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using Core.Binding.Core;
+using Core.Container;
+using Core.Tools.Extensions;
+using Mobile.Domain.Copy.Followers;
+using Mobile.Domain.Copy.Followers.CopyingManagement.RestartCopying;
+using Mobile.Domain.Copy.StrategyProviders;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Controls.ActionMenu;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Copying.ActionMenu.MenuItems
+{
+    public interface IRestartCopyingMenuItemViewModel : INotifyPropertyChanged, IDisposable
+    {
+        string Caption { get; }
+        IMobileCommand Command { get; }
+    }
+}

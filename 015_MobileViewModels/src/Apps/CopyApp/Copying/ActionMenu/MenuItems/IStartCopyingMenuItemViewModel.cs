@@ -1,0 +1,19 @@
+using System;
+using Core.Binding.Core;
+using Core.Container;
+using Mobile.Domain.Copy.StrategyProviders;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Controls.ActionMenu;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Copying.ActionMenu.MenuItems
+{
+    public interface IStartCopyingMenuItemViewModel : INotifyPropertyChanged, IDisposable
+    {
+        string Caption { get; }
+        string Subtitle { get; }
+        IMobileCommand Command { get; }
+    }
+}

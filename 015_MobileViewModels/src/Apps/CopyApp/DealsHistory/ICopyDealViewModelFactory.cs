@@ -1,0 +1,14 @@
+namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory
+{
+    using Core.Container;
+    using Domain.Copy.StrategyProviders.History;
+    using Domain.Symbols;
+    using Instrumentation.Formatting;
+    using Mobile.ViewModels.Commands.Navigation;
+    using ValueSources;
+
+    public interface ICopyDealViewModelFactory
+    {
+        ICopyDealViewModel Create(ICopyDeal historicalTrade, IAssetInfo providerCurrencyInfo);
+    }
+}

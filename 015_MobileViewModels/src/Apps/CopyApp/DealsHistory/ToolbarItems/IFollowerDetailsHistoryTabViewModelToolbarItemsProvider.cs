@@ -1,0 +1,11 @@
+using System;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems
+{
+    using Core.Container;
+
+    public interface IFollowerDetailsHistoryTabViewModelToolbarItemsProvider : INotifyPropertyChanged, IDisposable
+    {
+    }
+}

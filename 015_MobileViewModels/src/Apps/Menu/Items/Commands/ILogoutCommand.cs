@@ -1,0 +1,10 @@
+namespace Mobile.ViewModels.Apps.Menu.Items.Commands;
+
+using System.Threading.Tasks;
+using Core.Container;
+using Domain.Application;
+using ViewModels.Commands.Async;
+
+public interface ILogoutCommand
+{
+}

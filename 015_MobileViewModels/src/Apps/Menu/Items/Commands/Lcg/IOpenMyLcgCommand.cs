@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Apps.Menu.Items.Commands.Lcg;
+
+using Core.Container;
+using Domain.CId.LCG;
+using ViewModels.Commands;
+
+public interface IOpenMyLcgCommand
+{
+}

@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools;
+
+using Core.Container;
+using ViewModels.Commands;
+using ViewModels.TestTools.PerformanceMonitor;
+
+public interface ITogglePerformanceMonitorCommand
+{
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.Menu.Items
+{
+    public interface IMenuSeparatorViewModel : IMenuItemViewModelBase
+    {
+    }
+}

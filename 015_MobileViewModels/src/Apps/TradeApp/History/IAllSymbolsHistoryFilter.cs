@@ -1,0 +1,12 @@
+using System;
+using Core.Tools.Extensions;
+using Mobile.Domain.Deals;
+using Mobile.Domain.Trade.History;
+
+namespace Mobile.ViewModels.Apps.TradeApp.History;
+
+public interface IAllSymbolsHistoryFilter : IDisposable
+{
+    event Action? Changed;
+    bool MatchesTheFilter(IClosingLightDeal item);
+}

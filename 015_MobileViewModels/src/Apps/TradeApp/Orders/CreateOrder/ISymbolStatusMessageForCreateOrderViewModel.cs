@@ -1,0 +1,14 @@
+using System;
+using Core.Container;
+using Mobile.Domain.Context;
+using Mobile.Domain.Localization;
+using Mobile.Domain.Symbols;
+using Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
+using Mobile.ViewModels.Symbols.Status;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
+
+public interface ISymbolStatusMessageForCreateOrderViewModel : INotifyPropertyChanged, IDisposable
+{
+}

@@ -1,0 +1,49 @@
+using Mobile.Domain.Context;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Quotes;
+using Mobile.Domain.Symbols.Quotes.ValueSources;
+using Mobile.Domain.Trading;
+using Mobile.Domain.Trading.Parameters;
+using Mobile.Domain.Traders;
+using Mobile.Domain.ValueSources;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources;
+using Mobile.ViewModels.Apps.TradeApp.Orders.DailyChange;
+using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
+using Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.MarketOrder;
+using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
+using Mobile.ViewModels.Chart.Tablet;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Controls.Base;
+using Mobile.ViewModels.Controls.Base.MarketRange;
+using Mobile.ViewModels.Controls.Base.StopLoss;
+using Mobile.ViewModels.Controls.Base.LanmeTor;
+using Mobile.ViewModels.Controls.SymbolSelector;
+using Mobile.ViewModels.Extensions;
+using Mobile.ViewModels.Localization;
+using Mobile.ViewModels.Services;
+using Mobile.ViewModels.Services.Analytic;
+using Mobile.ViewModels.Services.Deeplink;
+using Mobile.ViewModels.Services.Navigation;
+using Mobile.ViewModels.Symbols;
+using Mobile.ViewModels.Symbols.Status;
+using Mobile.ViewModels.Validation;
+using Mobile.ViewModels.ValueSources.Threading;
+using System;
+using Core.Tools.Performance;
+using Mobile.ViewModels.Commands;
+using Mobile.Domain.Connection;
+using Mobile.Domain.Trading.Commands;
+using Mobile.Domain.Protection;
+using Core.Tools.NotifyPropertyChanged;
+using Mobile.Domain.Sizes;
+using Core.Tools.Extensions;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market;
+
+public interface INewMarketOrderTabViewModel : INewMarketOrderTabViewModelBase
+{
+    IMarketRangeViewModel MarketRangeViewModel { get; }
+    bool IsMarketRangeVisible { get; }
+}

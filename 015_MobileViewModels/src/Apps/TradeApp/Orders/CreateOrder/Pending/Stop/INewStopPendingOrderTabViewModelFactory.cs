@@ -1,0 +1,11 @@
+using Mobile.Domain.Context;
+using Mobile.Domain.Traders;
+using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop
+{
+    public interface INewStopPendingOrderTabViewModelFactory
+    {
+        INewStopPendingOrderTabViewModel Create(IContext<TradeSide> tradeSideContext, ISymbolContext symbolContext, ISizeContext sizeContext, ICommentContext commentContext, IEntryPriceContext entryPriceContext, IStopLossContext stopLossContext, ILanmeTorContext lanmeTorContext, IOrderExpiryContext orderExpiryContext, IStopLimitRangeContext stopLimitRangeContext, bool isSignalLink, IAfterPlaceOrderNavigationActionContext afterPlaceOrderNavigationActionContext);
+    }
+}

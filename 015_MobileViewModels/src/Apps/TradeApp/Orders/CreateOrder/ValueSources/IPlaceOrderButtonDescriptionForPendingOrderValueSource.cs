@@ -1,0 +1,15 @@
+using Core.Container;
+using Mobile.Domain.Context;
+using Mobile.Domain.Extensions;
+using Mobile.Domain.Trade;
+using Mobile.Domain.Traders;
+using Mobile.Domain.ValueSources;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Instrumentation.Formatting;
+using Mobile.ViewModels.Localization;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources;
+
+public interface IPlaceOrderButtonDescriptionForPendingOrderValueSource
+{
+}

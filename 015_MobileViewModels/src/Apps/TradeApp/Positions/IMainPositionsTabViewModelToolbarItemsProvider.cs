@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Positions;
+
+public interface IMainPositionsTabViewModelToolbarItemsProvider : IPositionsTabViewModelToolbarItemsProvider
+{
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Threading.Tasks;
+using Core.Container;
+using Mobile.Domain.Watchlist;
+using Mobile.Domain.CId.Watchlist;
+using Mobile.ViewModels.Apps.TradeApp.FindAndAddTree;
+using Mobile.ViewModels.Services.Navigation;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Commands
+{
+	public interface IAddSymbolsCommand
+	{
+	}
+}

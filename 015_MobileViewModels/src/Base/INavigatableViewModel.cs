@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.Base;
+
+/// <summary>
+/// A view model that can be pushed on the navigation back stack as a screen of its own.
+/// </summary>
+public interface INavigatableViewModel
+{
+}

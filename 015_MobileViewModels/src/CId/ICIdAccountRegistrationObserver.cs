@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.CId;
+
+public interface ICIdAccountRegistrationObserver : IDisposable
+{
+}

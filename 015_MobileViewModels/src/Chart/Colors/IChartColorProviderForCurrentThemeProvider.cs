@@ -1,0 +1,11 @@
+using System;
+using Core.Container;
+using Mobile.Domain.Application.Themes;
+
+namespace Mobile.ViewModels.Chart.Colors
+{
+	public interface IChartColorProviderForCurrentThemeProvider : IDisposable
+	{
+		IConfigurableChartColorProvider CurrentThemeColorProvider { get; }
+	}
+}

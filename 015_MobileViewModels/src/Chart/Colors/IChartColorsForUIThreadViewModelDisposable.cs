@@ -1,0 +1,11 @@
+using Mobile.Domain.Application.Themes;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Chart.Colors;
+
+public interface IChartColorsForUIThreadViewModelDisposable : IDisposable
+{
+    event PropertyChangedEventHandler? PropertyChanged;
+    IChartColorConfiguration Configuration { get; }
+    Theme Theme { get; }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.Chart;
+using Mobile.Domain.Persistence;
+
+namespace Mobile.ViewModels.Chart.Colors.Persistence;
+
+public interface IDarkThemeChartColorsPersistenceService : IChartColorsPersistenceService
+{
+}

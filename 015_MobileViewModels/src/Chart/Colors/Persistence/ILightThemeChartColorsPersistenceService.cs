@@ -1,0 +1,7 @@
+using Mobile.Domain.Persistence;
+
+namespace Mobile.ViewModels.Chart.Colors.Persistence;
+
+public interface ILightThemeChartColorsPersistenceService : IChartColorsPersistenceService
+{
+}

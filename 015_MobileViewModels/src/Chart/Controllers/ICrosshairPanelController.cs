@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Controllers;
+
+public interface ICrosshairPanelController : IDisposable
+{
+    void OnDateTimeTransformationChanged();
+    void OnYTransformationChanged();
+}

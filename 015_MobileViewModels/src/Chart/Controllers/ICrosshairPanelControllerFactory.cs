@@ -1,0 +1,10 @@
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Crosshair.Tool;
+using Mobile.ViewModels.Base.MvcAbstractions;
+
+namespace Mobile.ViewModels.Chart.Controllers;
+
+public interface ICrosshairPanelControllerFactory
+{
+    ICrosshairPanelController Create(bool centerOnActivated, IPanelContext panelContext, ICrosshairToolPanelViewModel toolPanelViewModel, IViewWithSize gridArea);
+}

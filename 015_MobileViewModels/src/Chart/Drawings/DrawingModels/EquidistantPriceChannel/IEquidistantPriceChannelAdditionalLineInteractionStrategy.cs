@@ -1,0 +1,15 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+using Mobile.ViewModels.Chart.Geometry;
+using Mobile.Domain.Drawings;
+using Mobile.Domain.Geometry;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.EquidistantPriceChannel;
+
+public interface IEquidistantPriceChannelAdditionalLineInteractionStrategy
+{
+	void UpdateRenderingModel(IEquidistantPriceChannelAdditionalLineModel equidistantPriceChannelAdditionalLineModel, bool extendToInfinity, Domain.Chart.LineParameters lineParameters);
+	IShape? GetTappedShape(IEquidistantPriceChannelAdditionalLineModel equidistantPriceChannelAdditionalLineModel, PixelCoordinates pixelCoordinates);
+	void HandleTransformationChanges(IEquidistantPriceChannelAdditionalLineModel equidistantPriceChannelAdditionalLineModel, IPoint startPoint, IPoint endPoint, double distanceInPrice, IUIThreadTransformationsProvider transformationsProvider);
+	IEquidistantPriceChannelAdditionalLineModel CreateRenderingModel(PixelCoordinates startCoordinates, PixelCoordinates endCoordinates);
+}

@@ -1,0 +1,9 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.EquidistantPriceChannel;
+
+public interface IEquidistantPriceChannelCalculateDistanceInPixelsService
+{
+	double Calculate(IUIThreadEquidistantPriceChannel uiThreadEquidistantPriceChannel, IUIThreadTransformationsProvider uiThreadTransformationsProvider);
+}

@@ -1,0 +1,12 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+using Mobile.ViewModels.Chart.Geometry;
+using Mobile.Domain.Geometry;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.EquidistantPriceChannel;
+
+public interface IEquidistantPriceChannelCreateRenderingModelService
+{
+	IEquidistantPriceChannelRenderingModel CreateRenderingModel(IUIThreadEquidistantPriceChannel uiThreadEquidistantPriceChannel, Bounds screenBounds, IUIThreadTransformationsProvider uiThreadTransformationsProvider);
+	IEquidistantPriceChannelRenderingModel CreateRenderingModel(IUIThreadEquidistantPriceChannel uiThreadEquidistantPriceChannel, PixelCoordinates startPixelCoordinates, PixelCoordinates endPixelCoordinates, double distanceToAdditionalLineInPixels);
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.HorizontalLine;
+
+public interface IHorizontalLinePlacementStrategy : DrawingPlacement.IDrawingPlacementStrategy
+{
+}

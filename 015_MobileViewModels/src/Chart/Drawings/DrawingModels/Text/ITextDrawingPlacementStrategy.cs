@@ -1,0 +1,7 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Text;
+
+public interface ITextDrawingPlacementStrategy : DrawingPlacement.IDrawingPlacementStrategy
+{
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
+
+public interface IArrowLineRenderingModel : IBeamRenderingModel
+{
+    IArrowShape ArrowShape { get; }
+}

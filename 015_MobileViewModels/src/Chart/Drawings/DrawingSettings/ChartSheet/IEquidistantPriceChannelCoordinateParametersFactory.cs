@@ -1,0 +1,13 @@
+using Mobile.Domain.Drawings.EquidistantChannel;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet
+{
+    public interface IEquidistantPriceChannelCoordinateParametersFactory
+    {
+        IDrawingParametersSheetParameterViewModel[] CreateParameters(IMainThreadEquidistantPriceChannel equidistantPriceChannel);
+    }
+}

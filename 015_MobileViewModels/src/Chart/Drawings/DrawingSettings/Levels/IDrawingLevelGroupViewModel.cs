@@ -1,0 +1,9 @@
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
+
+public interface IDrawingLevelGroupViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+{
+    string Header { get; }
+}

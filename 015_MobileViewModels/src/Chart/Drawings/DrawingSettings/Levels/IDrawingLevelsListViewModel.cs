@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Core.Container;
+using Core.Tools.Extensions;
+using Mobile.Domain.Drawings;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Instrumentation.Collections;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
+
+public interface IDrawingLevelsListViewModel : IDisposable
+{
+    string Title { get; }
+    string AnalyticScreenId { get; }
+    IUIThreadCollection<IDrawingLevelViewModel>? Levels { get; }
+}

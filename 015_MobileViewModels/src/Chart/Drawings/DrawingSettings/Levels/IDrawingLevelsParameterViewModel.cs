@@ -1,0 +1,10 @@
+using Mobile.ViewModels.Commands.Navigation;
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
+
+public interface IDrawingLevelsParameterViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+{
+    INavigationCommand ClickCommand { get; }
+}

@@ -1,0 +1,18 @@
+using Core.Tools.System;
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
+
+public interface IExtendedDrawingLevelViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+{
+    bool IsDisplayed { get; set; }
+    double Percentage { get; set; }
+    int LineDash { get; set; }
+    int MinLineDash { get; }
+    int MaxLineDash { get; }
+    int LineWidth { get; set; }
+    int MinLineWidth { get; }
+    int MaxLineWidth { get; }
+    Argb Argb { get; set; }
+}

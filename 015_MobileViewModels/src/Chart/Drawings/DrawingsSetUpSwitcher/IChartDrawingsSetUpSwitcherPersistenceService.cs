@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher
+{
+    public interface IChartDrawingsSetUpSwitcherPersistenceService
+    {
+        bool IsShown { get; set; }
+    }
+}

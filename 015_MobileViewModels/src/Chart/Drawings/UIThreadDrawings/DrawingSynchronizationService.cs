@@ -1,0 +1,188 @@
+using Core.Tools;
+using Core.Tools.Threading.Dispatcher;
+using Mobile.Domain.Drawings;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+/// <summary>
+/// Watches the main-thread drawings that pass the filter and sends each change as a message to the
+/// UI-thread repository: creation, points, settings, selection and removal. Messages are built on
+/// the calling (main) thread, so they carry copies of the state, and applied through the UI-thread
+/// dispatcher when one is set, directly otherwise.
+/// </summary>
+public sealed class DrawingSynchronizationService : IDrawingSynchronizationService
+{
+    private readonly IDrawingForUIThreadFilter _filter;
+    private readonly IMainThreadDrawingRepository _mainThreadDrawingRepository;
+    private readonly IUIThreadDrawingRepository _uiThreadDrawingRepository;
+    private readonly IDrawingMessageFactory _drawingMessageFactory;
+    private readonly HashSet<IMainThreadDrawing> _trackedDrawings = new();
+    private bool _isDisposed;
+
+    public DrawingSynchronizationService(IDrawingForUIThreadFilter filter,
+        IMainThreadDrawingRepository mainThreadDrawingRepository,
+        IUIThreadDrawingRepository uiThreadDrawingRepository,
+        IDrawingMessageFactory drawingMessageFactory)
+    {
+        _filter = filter;
+        _mainThreadDrawingRepository = mainThreadDrawingRepository;
+        _uiThreadDrawingRepository = uiThreadDrawingRepository;
+        _drawingMessageFactory = drawingMessageFactory;
+
+        _mainThreadDrawingRepository.Items.ItemsAdded += OnItemsAdded;
+        _mainThreadDrawingRepository.Items.ItemsRemoved += OnItemsRemoved;
+        _mainThreadDrawingRepository.Items.Cleared += OnCleared;
+        _filter.Changed += OnFilterChanged;
+
+        Synchronize();
+    }
+
+    private void OnItemsAdded(IReadOnlyCollection<IMainThreadDrawing> newItems)
+    {
+        foreach (var drawing in newItems)
+        {
+            if (_filter.MatchesTheFilter(drawing))
+            {
+                Track(drawing);
+            }
+        }
+    }
+
+    private void OnItemsRemoved(IReadOnlyCollection<IMainThreadDrawing> removedItems)
+    {
+        foreach (var drawing in removedItems)
+        {
+            Untrack(drawing);
+        }
+    }
+
+    private void OnCleared()
+    {
+        foreach (var drawing in _trackedDrawings.ToArray())
+        {
+            Untrack(drawing);
+        }
+    }
+
+    private void OnFilterChanged() => Synchronize();
+
+    /// <summary>
+    /// Drops copies that no longer pass the filter and creates the missing ones.
+    /// </summary>
+    private void Synchronize()
+    {
+        var drawings = _mainThreadDrawingRepository.Items.ToArray();
+        foreach (var drawing in _trackedDrawings.ToArray())
+        {
+            if (!drawings.Contains(drawing) || !_filter.MatchesTheFilter(drawing))
+            {
+                Untrack(drawing);
+            }
+        }
+
+        foreach (var drawing in drawings)
+        {
+            if (!_trackedDrawings.Contains(drawing) && _filter.MatchesTheFilter(drawing))
+            {
+                Track(drawing);
+            }
+        }
+    }
+
+    private void Track(IMainThreadDrawing drawing)
+    {
+        if (!_trackedDrawings.Add(drawing))
+        {
+            return;
+        }
+
+        drawing.PointsUpdatedFromMainThread += OnPointsUpdatedFromMainThread;
+        drawing.SettingsChanged += OnSettingsChanged;
+        drawing.SelectedShapeChangedFromMainThread += OnSelectedShapeChangedFromMainThread;
+
+        var createMessage = _drawingMessageFactory.NewCreateDrawingMessage(drawing);
+        var settingsMessage = _drawingMessageFactory.NewUpdateUiThreadDrawingSettingsMessage(drawing);
+        var selectionMessage = _drawingMessageFactory.NewUpdateUiThreadDrawingSelectedShapeMessage(drawing);
+        ToUIThread(() =>
+        {
+            _uiThreadDrawingRepository.Create(createMessage);
+            _uiThreadDrawingRepository.UpdateSettings(settingsMessage);
+            _uiThreadDrawingRepository.UpdateSelectedShape(selectionMessage);
+        }, nameof(Track));
+    }
+
+    private void Untrack(IMainThreadDrawing drawing)
+    {
+        if (!_trackedDrawings.Remove(drawing))
+        {
+            return;
+        }
+
+        drawing.PointsUpdatedFromMainThread -= OnPointsUpdatedFromMainThread;
+        drawing.SettingsChanged -= OnSettingsChanged;
+        drawing.SelectedShapeChangedFromMainThread -= OnSelectedShapeChangedFromMainThread;
+
+        var deleteMessage = _drawingMessageFactory.NewDeleteDrawingMessage(drawing);
+        ToUIThread(() => _uiThreadDrawingRepository.Delete(deleteMessage), nameof(Untrack));
+    }
+
+    private void OnPointsUpdatedFromMainThread(IMainThreadDrawing drawing)
+    {
+        var message = _drawingMessageFactory.NewUpdateDrawingPointsMessage(drawing);
+        ToUIThread(() => _uiThreadDrawingRepository.UpdatePoints(message), nameof(OnPointsUpdatedFromMainThread));
+    }
+
+    private void OnSettingsChanged(IMainThreadDrawing drawing)
+    {
+        var message = _drawingMessageFactory.NewUpdateUiThreadDrawingSettingsMessage(drawing);
+        ToUIThread(() => _uiThreadDrawingRepository.UpdateSettings(message), nameof(OnSettingsChanged));
+    }
+
+    private void OnSelectedShapeChangedFromMainThread(IMainThreadDrawing drawing)
+    {
+        var message = _drawingMessageFactory.NewUpdateUiThreadDrawingSelectedShapeMessage(drawing);
+        ToUIThread(() => _uiThreadDrawingRepository.UpdateSelectedShape(message), nameof(OnSelectedShapeChangedFromMainThread));
+    }
+
+    private void ToUIThread(Action action, string actionName)
+    {
+        var dispatcher = InfrastructureServices.UIThreadDispatcher;
+        if (dispatcher is null)
+        {
+            action();
+            return;
+        }
+
+        dispatcher.TryExecuteSyncOrSchedule(() =>
+        {
+            if (!_isDisposed)
+            {
+                action();
+            }
+        }, $"{nameof(DrawingSynchronizationService)}.{actionName}");
+    }
+
+    public void Dispose()
+    {
+        if (_isDisposed)
+        {
+            return;
+        }
+
+        _isDisposed = true;
+        _mainThreadDrawingRepository.Items.ItemsAdded -= OnItemsAdded;
+        _mainThreadDrawingRepository.Items.ItemsRemoved -= OnItemsRemoved;
+        _mainThreadDrawingRepository.Items.Cleared -= OnCleared;
+        _filter.Changed -= OnFilterChanged;
+
+        foreach (var drawing in _trackedDrawings)
+        {
+            drawing.PointsUpdatedFromMainThread -= OnPointsUpdatedFromMainThread;
+            drawing.SettingsChanged -= OnSettingsChanged;
+            drawing.SelectedShapeChangedFromMainThread -= OnSelectedShapeChangedFromMainThread;
+        }
+
+        _trackedDrawings.Clear();
+    }
+}

@@ -1,0 +1,11 @@
+using Mobile.Domain.Drawings;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+public interface IDrawingSynchronizationServiceFactory
+{
+    IDrawingSynchronizationService Create(IDrawingForUIThreadFilter filter,
+        IMainThreadDrawingRepository mainThreadDrawingRepository,
+        IUIThreadDrawingRepository uiThreadDrawingRepository,
+        IUpdateMainThreadDrawingService updateMainThreadDrawingService);
+}

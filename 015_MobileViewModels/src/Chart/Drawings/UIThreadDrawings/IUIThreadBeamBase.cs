@@ -1,0 +1,17 @@
+using Mobile.Domain.Drawings;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+/// <summary>
+/// A straight line between two points: trend line, ray or arrow line.
+/// </summary>
+public interface IUIThreadBeamBase : IUIThreadDrawing
+{
+    IPoint StartPoint { get; set; }
+
+    IPoint EndPoint { get; set; }
+
+    bool ShowAngle { get; set; }
+
+    bool ExtendToInfinity { get; set; }
+}

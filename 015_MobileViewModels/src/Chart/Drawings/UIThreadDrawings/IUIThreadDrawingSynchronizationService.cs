@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+public interface IUIThreadDrawingSynchronizationService
+{
+}

@@ -1,0 +1,9 @@
+using Mobile.Domain.Drawings;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+public interface IUIThreadEllipse : IUIThreadFillableDrawing
+{
+    IPoint APoint { get; set; }
+    IPoint CPoint { get; set; }
+}

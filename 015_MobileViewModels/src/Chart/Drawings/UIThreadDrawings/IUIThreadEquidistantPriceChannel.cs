@@ -1,0 +1,12 @@
+using Mobile.Domain.Drawings;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+public interface IUIThreadEquidistantPriceChannel : IUIThreadDrawing
+{
+    bool ShowAngle { get; set; }
+    IPoint StartPoint { get; set; }
+    IPoint EndPoint { get; set; }
+    double DistanceInPrice { get; set; }
+    bool ExtendToInfinity { get; set; }
+}

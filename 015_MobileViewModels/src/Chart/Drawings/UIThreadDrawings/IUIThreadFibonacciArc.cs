@@ -1,0 +1,10 @@
+using Mobile.Domain.Drawings;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+public interface IUIThreadFibonacciArc : IUIThreadDrawing
+{
+    IPoint StartPoint { get; set; }
+    IPoint EndPoint { get; set; }
+    UIThreadDrawingLevel[] Levels { get; set; }
+}

@@ -1,0 +1,12 @@
+using Mobile.Domain.Drawings;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+public interface IUIThreadFibonacciFan : IUIThreadDrawing
+{
+    IPoint StartPoint { get; set; }
+    IPoint EndPoint { get; set; }
+    bool ShowPrices { get; set; }
+    UIThreadDrawingLevel[] PriceLevels { get; set; }
+    UIThreadDrawingLevel[] TimeLevels { get; set; }
+}

@@ -1,0 +1,10 @@
+using Mobile.Domain.Drawings;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+public interface IUIThreadTriangle : IUIThreadFillableDrawing
+{
+    IPoint PointA { get; set; }
+    IPoint PointB { get; set; }
+    IPoint PointC { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+public interface IUIThreadVerticalLine : IUIThreadDrawing
+{
+    DateTime? DateTime { get; set; }
+}

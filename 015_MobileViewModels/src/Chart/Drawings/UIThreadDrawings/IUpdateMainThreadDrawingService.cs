@@ -1,0 +1,9 @@
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
+using Mobile.Domain.Drawings;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
+
+public interface IUpdateMainThreadDrawingService
+{
+    void UpdateDrawingPoints(IUpdateMainThreadDrawingPointsMessage message);
+}

@@ -1,0 +1,8 @@
+using System.Linq;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
+{
+    public interface IFibonacciRetracementMessageStrategy : IDrawingTypeMessageHandler
+    {
+    }
+}

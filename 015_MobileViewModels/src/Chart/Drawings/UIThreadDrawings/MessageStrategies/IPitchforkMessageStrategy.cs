@@ -1,0 +1,7 @@
+using System.Linq;
+
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies;
+
+public interface IPitchforkMessageStrategy : IDrawingTypeMessageHandler
+{
+}

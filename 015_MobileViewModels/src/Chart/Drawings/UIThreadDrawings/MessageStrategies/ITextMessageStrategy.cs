@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies;
+
+public interface ITextMessageStrategy : IDrawingTypeMessageHandler
+{
+}

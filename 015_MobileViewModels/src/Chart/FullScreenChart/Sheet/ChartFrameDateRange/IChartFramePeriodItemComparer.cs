@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange;
+
+public interface IChartFramePeriodItemComparer
+{
+	int Compare(IChartFramePeriodViewModelBase? x, IChartFramePeriodViewModelBase? y);
+}

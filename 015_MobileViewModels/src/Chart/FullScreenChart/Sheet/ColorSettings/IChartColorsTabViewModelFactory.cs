@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ColorSettings;
+
+public interface IChartColorsTabViewModelFactory
+{
+    IChartColorSettingsTabViewModel Create(ChartColorsTabs tab);
+}

@@ -1,0 +1,15 @@
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using Mobile.ViewModels.Instrumentation.Collections;
+using System.Linq;
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails
+{
+    public interface ICalculationSettingsSheetViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    {
+        void Initialize();
+        UIThreadCollection<IDrawingParametersSheetParameterViewModel> Parameters { get; }
+        IDrawingParametersSheetParameterViewModel? SelectedParameter { get; }
+    }
+}

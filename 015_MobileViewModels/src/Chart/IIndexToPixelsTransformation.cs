@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart;
+
+public interface IIndexToPixelsTransformation
+{
+    float GetPixelByIndex(int index);
+}

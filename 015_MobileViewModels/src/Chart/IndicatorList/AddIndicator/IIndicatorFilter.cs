@@ -1,0 +1,12 @@
+using Mobile.AlgoModel.Metadata;
+using System;
+
+namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
+{
+    public interface IIndicatorFilter
+    {
+        bool MatchesTheFilter(IndicatorMetadata metadata);
+        event Action Changed;
+        void SetPattern(string pattern);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using Mobile.Domain.Geometry;
+
+namespace Mobile.ViewModels.Chart.Panels.Drawings.Rectangle
+{
+    public interface ITappedInRectangleBorderService
+    {
+        bool IsTapped(PixelCoordinates touchCoordinates, PixelCoordinates aPixelCoordinates, PixelCoordinates cPixelCoordinates);
+    }
+}

@@ -1,0 +1,10 @@
+using System.ComponentModel;
+using Mobile.Domain.Chart;
+
+namespace Mobile.ViewModels.Chart.Panels;
+
+public interface IPlotTypeViewModel : IDisposable
+{
+    ChartPlotType PlotType { get; }
+    event PropertyChangedEventHandler? PropertyChanged;
+}

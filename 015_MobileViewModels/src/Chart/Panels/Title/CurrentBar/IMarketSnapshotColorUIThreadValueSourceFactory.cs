@@ -1,0 +1,11 @@
+using Core.Tools.System;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
+{
+    public interface IMarketSnapshotColorUIThreadValueSourceFactory
+    {
+        IValueSourcePerDependency<Argb> Create(BarComponent barComponent, IChartContext chartContext);
+    }
+}

@@ -1,0 +1,9 @@
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Panels.Indicators;
+
+namespace Mobile.ViewModels.Chart.Panels.Title;
+
+public interface IIndicatorPanelTitleCollectionViewModelFactory
+{
+    IPanelTitleCollectionViewModel Create(IPanelContext panelContext, IUIThreadIndicatorInstanceRepository uiThreadIndicatorInstanceRepository);
+}

@@ -1,0 +1,14 @@
+using System.Linq;
+using Core.Tools.Extensions;
+using Mobile.ViewModels.Chart.Context;
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Chart.Panels.Title;
+
+public interface IIndicatorTitleViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+{
+    Colors.IChartColorsForUIThreadViewModel ColorsViewModel { get; }
+    string? Title { get; }
+    IPanelValueViewModel[] Values { get; }
+}

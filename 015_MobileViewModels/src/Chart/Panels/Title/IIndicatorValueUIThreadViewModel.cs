@@ -1,0 +1,12 @@
+using Core.Tools.System;
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Chart.Panels.Title;
+
+public interface IIndicatorValueUIThreadViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+{
+    bool IsVisible { get; }
+    Argb Argb { get; }
+    string DisplayValue { get; }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.PriceAlerts;
+
+public interface IAlertConditionValueSource : IValueSourcePerDependency<ConditionType>
+{
+}

@@ -1,0 +1,10 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.PriceAlerts
+{
+    public interface IAlertPriceValueSource : IValueSourcePerDependency<double>
+    {
+        bool IsDirty { get; }
+        void SetDirtyValue(double? dirtyValue);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Services;
+
+public interface ICurrentBarUIThreadServiceFactory
+{
+    ICurrentBarUIThreadService Create();
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Services;
+
+public interface IMainPanelVisibleMinMaxProvider : IDisposable
+{
+    MinMax? Calculate();
+}

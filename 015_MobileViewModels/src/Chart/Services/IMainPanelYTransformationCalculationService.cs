@@ -1,0 +1,10 @@
+using System;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Panels;
+
+namespace Mobile.ViewModels.Chart.Services;
+
+public interface IMainPanelYTransformationCalculationService : IDisposable
+{
+    IYTransformation Calculate(IMainPanelViewModel mainPanelViewModel, double heightInPixels);
+}

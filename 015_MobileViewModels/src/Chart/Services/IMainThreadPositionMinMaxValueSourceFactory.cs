@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Chart.Context;
+
+namespace Mobile.ViewModels.Chart.Services;
+
+public interface IMainThreadPositionMinMaxValueSourceFactory
+{
+    IMainThreadPositionMinMaxValueSource Create(long? positionId, bool scaleToFitPosition);
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Chart.Services
+{
+    public interface ISpotMinMaxProvider
+    {
+        MinMax? GetSpotMinMax();
+    }
+}

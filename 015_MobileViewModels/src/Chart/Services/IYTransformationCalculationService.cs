@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Services;
+
+public interface IYTransformationCalculationService
+{
+    IYTransformation Calculate(MinMax? minMax, double heightInPixels, double topOffset, double bottomOffset);
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Services;
+
+public interface IZoomService
+{
+    ZoomParameters Scale(IZoomParameters zoomParameters, double scaleFactor);
+}

@@ -1,0 +1,9 @@
+using Core.Container;
+using System;
+
+namespace Mobile.ViewModels.Chart.Symbol;
+
+public interface IChartSymbolProvider : IDisposable
+{
+    IChartSymbolWrapper SymbolWrapper { get; }
+}

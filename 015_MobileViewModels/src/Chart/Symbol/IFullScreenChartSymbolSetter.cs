@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Chart.Symbol
+{
+    public interface IFullScreenChartSymbolSetter
+    {
+        void SetSymbolName(string? name);
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Targets.Common.Context
+{
+    public interface ISelectedTargetService<TTarget> : IDisposable
+    {
+        TTarget? Target { get; }
+        event Action? TargetChanged;
+        event Action? TargetUpdated;
+        void Select(TTarget? target);
+    }
+}

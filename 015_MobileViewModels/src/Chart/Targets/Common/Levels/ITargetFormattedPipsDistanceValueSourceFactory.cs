@@ -1,0 +1,11 @@
+using Core.Container;
+using Mobile.Domain.ValueSources;
+using Mobile.ViewModels.Chart.Symbol;
+
+namespace Mobile.ViewModels.Chart.Targets.Common.Levels
+{
+    public interface ITargetFormattedPipsDistanceValueSourceFactory
+    {
+        IValueSourcePerDependency<string> Create(decimal price, bool isRising, IChartSymbolWrapper symbolWrapper);
+    }
+}

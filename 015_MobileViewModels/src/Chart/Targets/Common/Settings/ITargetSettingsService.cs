@@ -1,0 +1,10 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Targets.Common.Settings
+{
+    public interface ITargetSettingsService
+    {
+        event Action? Updated;
+        bool DisplayAllSupportResistances { get; set; }
+    }
+}

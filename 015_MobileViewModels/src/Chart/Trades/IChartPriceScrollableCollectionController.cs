@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Trades;
+
+public interface IChartPriceScrollableCollectionController : IDisposable
+{
+}

@@ -1,0 +1,11 @@
+using Core.Tools.Cancellation;
+using Core.Tools.Threading.Dispatcher;
+using Mobile.ViewModels.Base.MvcAbstractions;
+using Mobile.ViewModels.Chart.Context;
+
+namespace Mobile.ViewModels.Chart.Trades;
+
+public interface IChartPriceScrollableCollectionControllerFactory
+{
+    IChartPriceScrollableCollectionController Create(IPanelContext panelContext, IUIThreadChartPriceScrollableCollectionViewModel uiThreadChartPriceScrollableCollectionViewModel, IViewWithSize gridArea);
+}

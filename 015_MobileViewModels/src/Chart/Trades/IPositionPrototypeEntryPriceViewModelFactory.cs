@@ -1,0 +1,12 @@
+using Mobile.ViewModels.Chart.Context;
+using Mobile.Domain.Trading.Positions;
+using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
+using System;
+
+namespace Mobile.ViewModels.Chart.Trades
+{
+	public interface IPositionPrototypeEntryPriceViewModelFactory
+	{
+		IPositionEntryPriceViewModel Create(IPosition position, IPanelContext panelContext, IEntryPriceValidatableValueSource entryPriceValidatableValueSource);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Chart.Trades
+{
+	public interface IProtectionViewModelStateCalculator
+	{
+		ProtectionViewModelState GetState(bool isSelected, double? protectionPrice, bool canModifyProtection);
+	}
+}

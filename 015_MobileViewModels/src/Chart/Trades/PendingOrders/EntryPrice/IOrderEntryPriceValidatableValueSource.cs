@@ -1,0 +1,11 @@
+using System;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice;
+
+public interface IOrderEntryPriceValidatableValueSource : IValueSourcePerDependency<double?>
+{
+    void SetDirtyValue(double? dirtyValue);
+    bool IsValidValue { get; }
+    event Action? IsValidValueChanged;
+}

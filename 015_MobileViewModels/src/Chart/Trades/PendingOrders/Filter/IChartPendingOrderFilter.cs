@@ -1,0 +1,11 @@
+using System;
+using Mobile.Domain.Trading.Orders;
+
+namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Filter
+{
+    public interface IChartPendingOrderFilter : IDisposable
+    {
+        bool MatchesTheFilter(IOrder order);
+        event Action Changed;
+    }
+}

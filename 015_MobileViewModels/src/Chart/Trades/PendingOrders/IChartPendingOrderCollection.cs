@@ -1,0 +1,9 @@
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Domain.Trading.Orders;
+
+namespace Mobile.ViewModels.Chart.Trades.PendingOrders;
+
+public interface IChartPendingOrderCollection : IDisposable
+{
+    IRepositoryItems<IOrder> Items { get; }
+}

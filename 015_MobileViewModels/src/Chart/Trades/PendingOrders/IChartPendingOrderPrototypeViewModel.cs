@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Trades.PendingOrders;
+
+public interface IChartPendingOrderPrototypeViewModel
+{
+    void HandleLongTap();
+}

@@ -1,0 +1,14 @@
+using Mobile.Domain.Promises;
+using Mobile.Domain.Protection;
+
+namespace Mobile.ViewModels.Chart.Trades.PendingOrders;
+
+public interface IOrderPrototypeLanmeTorProtection : IProtection, IDisposable
+{
+    string Title { get; }
+    ProtectionType ProtectionType { get; }
+    decimal? ProtectionPrice { get; }
+    void RemoveProtection();
+    IPromise<PromiseResult> ModifyProtection(double? newProtectionPrice);
+    void Scroll(double? price);
+}

@@ -1,0 +1,15 @@
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Extensions;
+using Mobile.ViewModels.ValueSources.Threading;
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Chart.Trades.PendingOrders;
+
+public interface IPendingOrderDetailsViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+{
+    IThreadSafeValueSourceViewModel<string> FormattedSizeViewModel { get; }
+    PendingOrderTypeWithTradeSide OrderTypeWithTradeSide { get; }
+    bool IsSelected { get; }
+    Core.Binding.Core.IMobileCommand CloseCommand { get; }
+}

@@ -1,0 +1,12 @@
+using System;
+using Mobile.Domain.Protection;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
+
+namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
+{
+    public interface IChartPendingOrderProtectionViewModelFactory
+    {
+        IChartProtectionViewModel Create(IPendingOrderProtection pendingOrderProtection, IEntryPriceValidatableValueSource entryPriceValidatableValueSource, IPanelContext panelContext);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
+
+public interface IPositionEntryPriceValidatableValueSource : IValueSourcePerDependency<double?>
+{
+    void SetDirtyValue(double? dirtyValue);
+    bool IsValidValue { get; }
+    event Action IsValidValueChanged;
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Chart.Context;
+
+namespace Mobile.ViewModels.Chart.Trades.Positions.Filter;
+
+public interface IChartPositionFilterFactory
+{
+    IChartPositionFilter Create(IChartContext chartContext);
+}

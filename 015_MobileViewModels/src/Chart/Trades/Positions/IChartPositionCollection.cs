@@ -1,0 +1,9 @@
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Domain.Trading.Positions;
+
+namespace Mobile.ViewModels.Chart.Trades.Positions;
+
+public interface IChartPositionCollection : IDisposable
+{
+    IRepositoryItems<IPosition> Items { get; }
+}

@@ -1,0 +1,9 @@
+using Mobile.Domain.Protection;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.Trades.Positions.Protection;
+
+public interface IProtectionGrossProfitValueSourceFactory
+{
+    IValueSourcePerDependency<decimal?> Create(IProtection protection, IProtectionPriceValueSource protectionPriceValueSource);
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.Trades.Positions.Protection;
+
+public interface IProtectionPriceValueSource : IValueSourcePerDependency<double?>
+{
+    void SetDirtyValue(double? dirtyValue);
+}

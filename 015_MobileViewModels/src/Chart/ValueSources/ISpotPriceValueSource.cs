@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.ValueSources;
+
+public interface ISpotPriceValueSource : IDisposable
+{
+}

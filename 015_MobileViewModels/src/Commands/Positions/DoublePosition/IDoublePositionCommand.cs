@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Commands.Positions.DoublePosition
+{
+    public interface IDoublePositionCommand
+    {
+    }
+}

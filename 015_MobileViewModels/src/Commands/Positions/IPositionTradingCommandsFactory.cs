@@ -1,0 +1,16 @@
+using Mobile.Domain.Connection;
+using Mobile.Domain.Symbols.SymbolStatus.Factories;
+using Mobile.Domain.Trading;
+using Mobile.Domain.Trading.Parameters;
+using Mobile.Domain.Trading.Positions;
+using Mobile.Domain.Trading.Positions.Modification;
+using Mobile.ViewModels.Services.QuickTrade;
+
+namespace Mobile.ViewModels.Commands.Positions
+{
+    public interface IPositionTradingCommandsFactory
+    {
+        IClosePositionCommand CreateClosePositionSingleTapCommand(IPosition position, IPositionCommandExecutionContext executionContext, string method, VwapCalculationMode vwapCalculationMode);
+        IClosePositionCommand CreateClosePositionDoubleTapCommand(IPosition position, IPositionCommandExecutionContext executionContext, string method, VwapCalculationMode vwapCalculationMode);
+    }
+}

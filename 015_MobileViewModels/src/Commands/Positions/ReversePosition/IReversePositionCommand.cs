@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Commands.Positions.ReversePosition
+{
+    public interface IReversePositionCommand
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.Symbols;
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Controls.Base;
+
+public interface IDigitsInfoValueSource : IValueSourcePerDependency<DigitsInfo>
+{
+}

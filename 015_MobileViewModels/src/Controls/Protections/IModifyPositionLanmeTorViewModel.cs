@@ -1,0 +1,7 @@
+using System;
+
+namespace Mobile.ViewModels.Controls.Protections;
+
+public interface IModifyPositionLanmeTorViewModel
+{
+}

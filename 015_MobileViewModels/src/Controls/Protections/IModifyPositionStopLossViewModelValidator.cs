@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Controls.Protections
+{
+    public interface IModifyPositionStopLossViewModelValidator : IDisposable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using Mobile.ViewModels.Validation;
+
+namespace Mobile.ViewModels.Controls.SizeControl;
+
+public interface ISizeViewModelValidator : IAbstractValidator
+{
+}

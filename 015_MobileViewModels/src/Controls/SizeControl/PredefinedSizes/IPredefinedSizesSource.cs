@@ -1,0 +1,7 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Controls.SizeControl.PredefinedSizes;
+
+public interface IPredefinedSizesSource : IValueSourcePerDependency<IEnumerable<SizeControlItem>>
+{
+}

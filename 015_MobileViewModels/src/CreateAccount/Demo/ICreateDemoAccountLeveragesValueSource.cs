@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.CreateAccount.Demo
+{
+    public interface ICreateDemoAccountLeveragesValueSource : IValueSource<int[]>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.CreateAccount.Demo
+{
+    public interface ICreateDemoAccountPropertiesStorage : ICreateAccountPropertiesStorage
+    {
+    }
+}

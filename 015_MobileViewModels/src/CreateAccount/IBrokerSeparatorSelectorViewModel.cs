@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.CreateAccount
+{
+    public interface IBrokerSeparatorSelectorViewModel
+    {
+    }
+}

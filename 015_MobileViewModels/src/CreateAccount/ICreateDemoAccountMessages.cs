@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.CreateAccount
+{
+    public interface ICreateDemoAccountMessages
+    {
+        string CanNotCreateAccount { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.CreateAccount
+{
+    public interface ICreateLiveAccountMessages
+    {
+        string CanNotCreateAccount { get; }
+    }
+}

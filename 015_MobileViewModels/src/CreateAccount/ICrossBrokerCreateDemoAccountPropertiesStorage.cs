@@ -1,0 +1,14 @@
+using System.Diagnostics.CodeAnalysis;
+using Mobile.Domain.Account;
+
+namespace Mobile.ViewModels.CreateAccount
+{
+    public interface ICrossBrokerCreateDemoAccountPropertiesStorage
+    {
+        string Currency { get; set; }
+        bool AreAdvancedSettingsExpanded { get; set; }
+        AccountArrangementType AccountArrangementType { get; set; }
+        bool IsSwapFree { get; set; }
+        int Leverage { get; set; }
+    }
+}

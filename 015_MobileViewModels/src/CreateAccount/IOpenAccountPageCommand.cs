@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Mobile.ViewModels.CreateAccount
+{
+    public interface IOpenAccountPageCommand : IDisposable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.CreateAccount.Live
+{
+    public interface ICreateLiveAccountDefaultLeverageProvider
+    {
+        int? Leverage { get; }
+    }
+}

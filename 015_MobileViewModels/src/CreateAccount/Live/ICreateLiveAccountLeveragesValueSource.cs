@@ -1,0 +1,7 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.CreateAccount.Live;
+
+public interface ICreateLiveAccountLeveragesValueSource : IValueSource<int[]>
+{
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+using Core.Binding.Core;
+
+namespace Mobile.ViewModels.Dialogs.Base
+{
+    public interface IModelessConfirmationDialogFragmentViewModel : IDisposable
+    {
+        IMobileCommand TouchedOutsideCommand { get; }
+        string AnalyticScreenId { get; }
+    }
+}

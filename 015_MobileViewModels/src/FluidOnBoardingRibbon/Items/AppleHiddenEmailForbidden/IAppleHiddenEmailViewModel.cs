@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.AppleHiddenEmailForbidden
+{
+    public interface IAppleHiddenEmailViewModel : IFluidOnBoardingItemViewModel
+    {
+    }
+}

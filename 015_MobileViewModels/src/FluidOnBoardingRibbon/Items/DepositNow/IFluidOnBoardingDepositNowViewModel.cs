@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.DepositNow
+{
+    public interface IFluidOnBoardingDepositNowViewModel : IFluidOnBoardingItemViewModel
+    {
+    }
+}

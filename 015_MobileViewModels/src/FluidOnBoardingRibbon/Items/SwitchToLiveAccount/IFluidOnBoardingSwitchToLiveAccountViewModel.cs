@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.FluidOnBoardingRibbon.Items.SwitchToLiveAccount;
+
+public interface IFluidOnBoardingSwitchToLiveAccountViewModel : IFluidOnBoardingItemViewModel
+{
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Instrumentation.Cancellation;
+
+public interface ISingularCancellationTokenProvider : IDisposable
+{
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Instrumentation.Exceptions;
+
+public interface IStackTraceCleaner
+{
+    string ClearAndCut(string exceptionStackTrace);
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Instrumentation.Formatting;
+
+public interface IChannelFormatter
+{
+    string Format(string channel, IEnumerable<AdditionalChannel> additionalChannels);
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Instrumentation.Formatting;
+
+public interface ICopySizeFormatter
+{
+    string Format(Size size, ICIdSymbolInfo symbol);
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Instrumentation.Formatting;
+
+public interface IFakeStakeFormatter
+{
+    string Format(Size size, bool includePostfix);
+}

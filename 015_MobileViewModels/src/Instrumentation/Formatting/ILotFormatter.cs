@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Instrumentation.Formatting;
+
+public interface ILotFormatter
+{
+    string Format(Size size, bool includePostfix);
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Localization;
+
+public interface ISwapPropertiesConfiguration
+{
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Notifications.PopupNotifications;
+
+public interface ITradePopupsSupervisor : IDisposable
+{
+}

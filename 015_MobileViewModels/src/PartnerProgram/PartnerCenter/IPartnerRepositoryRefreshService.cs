@@ -1,0 +1,7 @@
+using System;
+
+namespace Mobile.ViewModels.PartnerProgram.PartnerCenter;
+
+public interface IPartnerRepositoryRefreshService : IDisposable
+{
+}

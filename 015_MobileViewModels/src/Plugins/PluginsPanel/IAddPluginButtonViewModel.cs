@@ -1,0 +1,14 @@
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Plugins.PluginsPanel;
+
+public interface IAddPluginButtonViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+{
+    string Title { get; }
+    byte[] IconBytes { get; }
+    bool IsVisible { get; }
+    int SortOrder { get; }
+    Core.Binding.Core.IMobileCommand TapCommand { get; }
+    Core.Binding.Core.IMobileCommand LongTapCommand { get; }
+}

@@ -1,0 +1,7 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Plugins.Store;
+
+public interface IPluginStoreUrlValueSource : IValueSource<string>
+{
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Services.AppleHiddenEmail
+{
+	public interface IAppleHiddenEmailValueSource : IValueSource<bool>
+	{
+	}
+}

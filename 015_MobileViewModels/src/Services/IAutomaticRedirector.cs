@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Services;
+
+public interface IAutomaticRedirector : IDisposable
+{
+}

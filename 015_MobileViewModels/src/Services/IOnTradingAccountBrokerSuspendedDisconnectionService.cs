@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Services
+{
+	public interface IOnTradingAccountBrokerSuspendedDisconnectionService : IDisposable
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+using Mobile.Domain.Context;
+
+namespace Mobile.ViewModels.Services
+{
+	public interface IStopLossPipsDefaultValueService
+	{
+		decimal GetDefaultValue(ISymbolContext symbolContext);
+		decimal GetDefaultValueForModify(decimal? pips);
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Mobile.ViewModels.Services.Navigation;
+
+public interface IConfirmApplicationExitService : IDisposable
+{
+    void Start();
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace Mobile.ViewModels.Services.Navigation;
+
+public interface IMaintenanceNavigationAutoStartupService : IDisposable
+{
+}

@@ -1,0 +1,12 @@
+using Mobile.Domain.Services.App;
+using Core.Tools.Cancellation;
+using System;
+using System.Threading.Tasks;
+
+namespace Mobile.ViewModels.Services.Navigation
+{
+	public interface IMultiAppNavigationService
+	{
+		Task NavigateTo(AppKind appKind, object parameters, IPublicCancellationToken publicCancellationToken);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Services.Navigation
+{
+    public interface INavigationState
+    {
+        bool IsLocked { get; set; }
+    }
+}

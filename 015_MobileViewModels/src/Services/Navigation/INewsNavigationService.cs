@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Services.Navigation
+{
+    public interface INewsNavigationService
+    {
+    }
+}

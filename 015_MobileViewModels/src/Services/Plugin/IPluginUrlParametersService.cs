@@ -1,0 +1,9 @@
+using System;
+using Mobile.Domain.Plugin;
+
+namespace Mobile.ViewModels.Services.Plugin;
+
+public interface IPluginUrlParametersService
+{
+    string? AddParameters(IPluginInfo pluginInfo, string? symbolName, PluginPlacement placement);
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Services.QuickTrade;
+
+public interface IQuickTradeCheckToleranceSettingsService
+{
+	bool? CheckTolerance { get; set; }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.Settings.Alerts
+{
+	public interface IDailyAccountStatusAlertNotificationService
+	{
+		void Show();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Settings.ContactForm
+{
+	public interface IContactFormCommand : IDisposable
+	{
+		bool IsVisible { get; }
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using Mobile.ViewModels.Validation;
+
+namespace Mobile.ViewModels.Settings.QuickTrade
+{
+    public interface IGenericQuickTradeSettingsTabViewModel : IDisposable
+    {
+        IQuickTradeMarketRangeViewModel MarketRangeViewModel { get; }
+    }
+}

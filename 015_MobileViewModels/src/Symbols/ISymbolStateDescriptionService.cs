@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Symbols
+{
+    public interface ISymbolStateDescriptionService
+    {
+    }
+}

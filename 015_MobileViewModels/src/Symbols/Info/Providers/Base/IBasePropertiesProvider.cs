@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Mobile.ViewModels.Symbols.Info.Providers.Base
+{
+    public interface IBasePropertiesProvider
+    {
+    }
+}

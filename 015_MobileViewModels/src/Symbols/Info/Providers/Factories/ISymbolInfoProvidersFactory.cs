@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Symbols.Info.Providers.Factories
+{
+    public interface ISymbolInfoProvidersFactory
+    {
+        IEnumerable<ISymbolPropertiesProvider> Create(ISymbolContext symbolContext);
+    }
+}

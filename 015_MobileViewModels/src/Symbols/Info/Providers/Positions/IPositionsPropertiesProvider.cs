@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Mobile.ViewModels.Symbols.Info.Providers.Positions
+{
+    public interface IPositionsPropertiesProvider
+    {
+    }
+}

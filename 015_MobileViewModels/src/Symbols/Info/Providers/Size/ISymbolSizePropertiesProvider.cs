@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+using Mobile.Domain.Symbols;
+
+namespace Mobile.ViewModels.Symbols.Info.Providers.Size
+{
+    public interface ISymbolSizePropertiesProvider : IDisposable
+    {
+        void OnTradingModeChanged(IAssetClass assetClass);
+    }
+}

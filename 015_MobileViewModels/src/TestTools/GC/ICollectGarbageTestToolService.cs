@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.TestTools.GC
+{
+    public interface ICollectGarbageTestToolService
+    {
+        System.Threading.Tasks.Task CollectGarbageAsync();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.TestTools.HapticPattern
+{
+    public interface IHapticPatternViewModel
+    {
+        string AnalyticScreenId { get; }
+    }
+}

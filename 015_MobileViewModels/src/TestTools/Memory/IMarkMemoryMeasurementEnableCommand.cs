@@ -1,0 +1,7 @@
+using System;
+
+namespace Mobile.ViewModels.TestTools.Memory;
+
+public interface IMarkMemoryMeasurementEnableCommand : IDisposable
+{
+}

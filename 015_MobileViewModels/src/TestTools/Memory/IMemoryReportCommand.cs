@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.TestTools.Memory
+{
+    public interface IMemoryReportCommand : IDisposable
+    {
+    }
+}

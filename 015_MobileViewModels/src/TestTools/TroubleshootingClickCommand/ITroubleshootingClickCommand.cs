@@ -1,0 +1,7 @@
+using System;
+
+namespace Mobile.ViewModels.TestTools.TroubleshootingClickCommand;
+
+public interface ITroubleshootingClickCommand : IDisposable
+{
+}

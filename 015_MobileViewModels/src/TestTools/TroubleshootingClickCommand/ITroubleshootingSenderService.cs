@@ -1,0 +1,9 @@
+using System;
+using System.Threading.Tasks;
+
+namespace Mobile.ViewModels.TestTools.TroubleshootingClickCommand;
+
+public interface ITroubleshootingSenderService
+{
+    Task ShowDialogAndSendTroubleshootingInformationOnOK();
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.TestTools.UIThreadPolicyViolation;
+
+public interface IUIThreadPolicyViolationToggleCommand : IDisposable
+{
+}

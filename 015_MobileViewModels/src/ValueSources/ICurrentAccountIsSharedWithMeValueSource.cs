@@ -1,0 +1,7 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.ValueSources;
+
+public interface ICurrentAccountIsSharedWithMeValueSource : IValueSource<bool?>
+{
+}

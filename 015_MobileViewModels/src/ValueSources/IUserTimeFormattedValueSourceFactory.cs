@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.ViewModels.ValueSources;
+
+public interface IUserTimeFormattedValueSourceFactory
+{
+    IValueSourcePerDependency<string> Create(DateTime utcDateTime);
+}

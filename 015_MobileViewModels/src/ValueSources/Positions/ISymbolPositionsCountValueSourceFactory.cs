@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.ValueSources.Positions;
+
+public interface ISymbolPositionsCountValueSourceFactory
+{
+    IPositionsCountValueSource Create(string symbolName);
+}

@@ -1,0 +1,19 @@
+using Mobile.Domain.Assets.DepositAsset;
+using Mobile.Domain.Context;
+using Mobile.Domain.Exchangers;
+using Mobile.Domain.Sizes;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Trade.Calculations;
+using Mobile.Domain.Traders;
+using Mobile.Domain.ValueSources;
+using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Protections;
+using Mobile.ViewModels.Instrumentation.Formatting;
+
+namespace Mobile.ViewModels.ValueSources.Profit;
+
+public interface IProfitValuesFactory
+{
+    IValueSourcePerDependency<decimal?> GrossProfitInDepositAsset(ISymbol symbol, Size size, decimal pips);
+    IFormattedGrossProfitInDepositAssetValueSource GrossProfitInDepositAsset(ISymbolContext symbolContext, ISizeContext sizeContext, IEstimatedPriceValueSource estimatedPriceValueSource, IEntryPriceValueSource entryPriceValueSource, IContext<TradeSide> tradeSideContext);
+}

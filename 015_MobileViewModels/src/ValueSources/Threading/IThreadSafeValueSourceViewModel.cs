@@ -1,0 +1,10 @@
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.ValueSources.Threading;
+
+public interface IThreadSafeValueSourceViewModel<T> : IViewModel, INotifyPropertyChanged, IDisposable
+{
+    T Value { get; }
+    event Action ValueSourceInvalidated;
+}

@@ -1,0 +1,7 @@
+namespace Core.Tools.Timers.DeferredEvent;
+
+public enum DeferredPriority
+{
+    Low,
+    Normal,
+}

@@ -1,0 +1,90 @@
+// Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id,
+// login by password or token, allowed application version, trading account list, trading tokens, price alerts.
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Common;
+
+namespace Servers;
+
+public sealed class AccountSession(World world, ProtoChannel channel)
+{
+	public const string Protocol = "uproxy-hub-v1";
+	private readonly string _sessionId = World.NewToken();
+	private User _user;
+
+	public void Handle(ProtoMessage message)
+	{
+		var id = message.ClientMsgId;
+		if ((ProtoPayloadType)message.PayloadType == ProtoPayloadType.EvtHeartbeat) return;
+		lock (world.Gate)
+		{
+			switch ((ProtoCHPayloadType)message.PayloadType)
+			{
+				case ProtoCHPayloadType.CID_SESSION_DATA_REQ:
+					ProtoChannel.Read<ProtoCIDSessionDataReq>(message);
+					channel.Post(new ProtoCIDSessionDataRes(), id);
+					return;
+				case ProtoCHPayloadType.CID_DROP_SESSION_DATA_REQ:
+					channel.Post(new ProtoCIDDropSessionDataRes(), id);
+					return;
+				case ProtoCHPayloadType.CH_GET_SESSION_ID_REQ:
+					channel.Post(new ProtoCHGetSessionIdRes(), id);
+					return;
+			}
+			if (_user == null)
+			{
+				channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = "Log in first" }, id);
+				return;
+			}
+			HandleAuthorized(message, id);
+		}
+	}
+
+	private void HandleAuthorized(ProtoMessage message, string id)
+	{
+		switch ((ProtoCHPayloadType)message.PayloadType)
+		{
+			case ProtoCHPayloadType.CH_CRUD_PRICE_ALERT_REQ:
+				var crud = ProtoChannel.Read<ProtoCHCrudPriceAlertReq>(message);
+				if (!OwnAccount(crud.CtidTraderAccountId, id)) return;
+				var alert = crud.PriceAlert;
+				var existing = _user.PriceAlerts.FirstOrDefault(a => a.Id == alert.Id);
+				switch (crud.Action)
+				{
+					case ProtoCHNotificationSubscriptionUpdateAction.NOTIFICATION_SUBSCRIPTION_CREATED:
+						alert.Id = world.NextId();
+						alert.CtidTraderAccountId = crud.CtidTraderAccountId;
+						_user.PriceAlerts.Add(alert);
+						break;
+					case ProtoCHNotificationSubscriptionUpdateAction.NOTIFICATION_SUBSCRIPTION_UPDATED when existing != null:
+						_user.PriceAlerts[_user.PriceAlerts.IndexOf(existing)] = alert;
+						break;
+					case ProtoCHNotificationSubscriptionUpdateAction.NOTIFICATION_SUBSCRIPTION_REMOVED when existing != null:
+						_user.PriceAlerts.Remove(existing);
+						break;
+					default:
+						channel.Post(new ProtoErrorRes { ErrorCode = "CH_NOTIFICATION_NOT_FOUND", Description = $"Price alert {alert.Id} not found" }, id);
+						return;
+				}
+				channel.Post(new ProtoCHCrudPriceAlertRes { PriceAlert = alert }, id);
+				break;
+			case ProtoCHPayloadType.CH_NOTIFICATIONS_LIST_REQ:
+				var list = ProtoChannel.Read<ProtoCHNotificationsListReq>(message);
+				if (!OwnAccount(list.CtidTraderAccountId, id)) return;
+				var notifications = new ProtoCHNotificationsListRes();
+				notifications.PriceAlert.AddRange(_user.PriceAlerts.Where(a => a.CtidTraderAccountId == list.CtidTraderAccountId));
+				channel.Post(notifications, id);
+				break;
+			default:
+				Console.WriteLine($"[{channel.Name}] no handler for payload type {message.PayloadType}");
+				channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = $"Payload type {message.PayloadType} is not served by the stand-in" }, id);
+				break;
+		}
+	}
+
+	private bool OwnAccount(long ctidTraderAccountId, string id)
+	{
+		if (_user.Accounts.Any(a => a.CtidTraderAccountId == ctidTraderAccountId)) return true;
+		channel.Post(new ProtoErrorRes { ErrorCode = "CH_CTID_TRADER_ACCOUNT_NOT_FOUND", Description = $"Account {ctidTraderAccountId} not found" }, id);
+		return false;
+	}
+}

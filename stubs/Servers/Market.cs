@@ -1,0 +1,229 @@
+// Stand-in for the trading server's market: assets, symbols whose prices move by a random walk on a timer,
+// the ticks they leave and the one-minute trend bars and tick bars built from them.
+using Core.Protobuf.Server.Common;
+
+namespace Servers;
+
+public sealed class MarketAsset(long id, string name, int digits, long assetClassId)
+{
+	public long Id { get; } = id;
+	public string Name { get; } = name;
+	public int Digits { get; } = digits;
+	public long AssetClassId { get; } = assetClassId;
+	public ProtoAsset ToProto() => new() { AssetId = Id, Name = Name, DisplayName = Name, Digits = Digits };
+}
+
+/// <summary>A bar in server quote units (1/100000); Time is its start in Unix milliseconds.</summary>
+public sealed class Bar(long time, long price)
+{
+	public long Time { get; } = time;
+	public long Open { get; } = price;
+	public long High { get; set; } = price;
+	public long Low { get; set; } = price;
+	public long Close { get; set; } = price;
+	public long Volume { get; set; } = 1;
+
+	public void Add(long price)
+	{
+		High = Math.Max(High, price);
+		Low = Math.Min(Low, price);
+		Close = price;
+		Volume++;
+	}
+}
+
+public readonly record struct Tick(long Time, long Bid, long Ask);
+
+public sealed class MarketSymbol
+{
+	private const int MaxTicks = 20000, MaxBars = 4 * 1440;
+	private readonly double _volatility;
+
+	public MarketSymbol(long id, string name, MarketAsset baseAsset, MarketAsset quoteAsset, int digits, double price, int spreadPoints, double volatility)
+	{
+		Id = id; Name = name; Base = baseAsset; Quote = quoteAsset; Digits = digits; SpreadPoints = spreadPoints; _volatility = volatility;
+		Bid = Round(price);
+		Ask = Bid + SpreadPoints * PointUnits;
+	}
+
+	public long Id { get; }
+	public string Name { get; }
+	public MarketAsset Base { get; }
+	public MarketAsset Quote { get; }
+	public int Digits { get; }
+	public int SpreadPoints { get; }
+	/// <summary>Volumes in hundredths of a unit, as the trading server counts them: 1 lot = 100000 units.</summary>
+	public long LotSize { get; } = 100000 * 100;
+	public long MinVolume { get; } = 1000 * 100;
+	public long StepVolume { get; } = 1000 * 100;
+	public long MaxVolume { get; } = 10_000_000L * 100;
+	public long Bid { get; private set; }
+	public long Ask { get; private set; }
+	public long LastTime { get; private set; }
+	public long TickCount { get; private set; }
+	public List<Tick> Ticks { get; } = [];
+	public List<Bar> Minutes { get; } = [];
+	/// <summary>One server quote unit per point: a 5-digit symbol moves by 1, a 2-digit one by 1000.</summary>
+	public long PointUnits => (long)Math.Pow(10, 5 - Digits);
+	public double BidPrice => Bid / 100000d;
+	public double AskPrice => Ask / 100000d;
+
+	public ProtoSymbol ToProto() => new()
+	{
+		SymbolId = Id, Name = Name, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id, SymbolCategoryId = Base.AssetClassId,
+		Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume,
+	};
+
+	public long Round(double price) => (long)Math.Round(price * 100000 / PointUnits) * PointUnits;
+
+	/// <summary>One random-walk step at the given time; the bid never falls below ten points.</summary>
+	public void Step(Random random, long time)
+	{
+		var gauss = Math.Sqrt(-2 * Math.Log(1 - random.NextDouble())) * Math.Cos(2 * Math.PI * random.NextDouble());
+		var bid = Math.Max(Round(BidPrice * Math.Exp(_volatility * gauss)), 10 * PointUnits);
+		if (bid == Bid) bid += (gauss >= 0 ? 1 : -1) * PointUnits;
+		Set(bid, time);
+	}
+
+	private void Set(long bid, long time)
+	{
+		Bid = bid;
+		Ask = bid + SpreadPoints * PointUnits;
+		LastTime = time;
+		TickCount++;
+		Ticks.Add(new Tick(time, Bid, Ask));
+		if (Ticks.Count > MaxTicks) Ticks.RemoveRange(0, Ticks.Count - MaxTicks);
+		var minute = time - time % 60000;
+		if (Minutes.Count > 0 && Minutes[^1].Time == minute) Minutes[^1].Add(bid);
+		else Minutes.Add(new Bar(minute, bid));
+		if (Minutes.Count > MaxBars) Minutes.RemoveRange(0, Minutes.Count - MaxBars);
+	}
+
+	/// <summary>Fills the bars and ticks of the past hours by running the same walk from the start price.</summary>
+	public void BuildHistory(Random random, long now, TimeSpan span, int ticksPerMinute)
+	{
+		var steps = (long)span.TotalMinutes * ticksPerMinute;
+		var start = now - (long)span.TotalMilliseconds;
+		for (long i = 0; i < steps; i++) Step(random, start + i * (long)span.TotalMilliseconds / steps);
+	}
+
+	/// <summary>Bars of periodMinutes built from the one-minute bars, between from and to (Unix ms).</summary>
+	public List<Bar> Bars(int periodMinutes, long from, long to, int max)
+	{
+		var period = periodMinutes * 60000L;
+		var result = new List<Bar>();
+		foreach (var minute in Minutes)
+		{
+			if (minute.Time < from - period || minute.Time > to) continue;
+			var start = periodMinutes >= 10080 ? WeekStart(minute.Time) : minute.Time - minute.Time % period;
+			if (result.Count == 0 || result[^1].Time != start)
+			{
+				var bar = new Bar(start, minute.Open) { High = minute.High, Low = minute.Low, Close = minute.Close, Volume = minute.Volume };
+				result.Add(bar);
+			}
+			else
+			{
+				var bar = result[^1];
+				bar.High = Math.Max(bar.High, minute.High); bar.Low = Math.Min(bar.Low, minute.Low); bar.Close = minute.Close; bar.Volume += minute.Volume;
+			}
+		}
+		result.RemoveAll(bar => bar.Time + period <= from);
+		return result.Count > max ? result.GetRange(result.Count - max, max) : result;
+	}
+
+	private static long WeekStart(long time)
+	{
+		var day = DateTimeOffset.FromUnixTimeMilliseconds(time).UtcDateTime.Date;
+		return new DateTimeOffset(day.AddDays(-(((int)day.DayOfWeek + 6) % 7)), TimeSpan.Zero).ToUnixTimeMilliseconds();
+	}
+
+	/// <summary>Tick bars of ticksPerBar bid ticks, counted from the first kept tick; the last one may still be forming.</summary>
+	public List<ProtoTickbar> TickBars(ProtoTickbarPeriod period, long from, long to, int max)
+	{
+		var size = (int)period;
+		var result = new List<ProtoTickbar>();
+		var skip = (int)((TickCount - Ticks.Count) % size);
+		for (var i = skip == 0 ? 0 : size - skip; i < Ticks.Count; i += size)
+		{
+			var chunk = Ticks.Skip(i).Take(size).ToList();
+			if (chunk[0].Time < from || chunk[0].Time > to) continue;
+			result.Add(ToTickbar(period, chunk));
+		}
+		return result.Count > max ? result.GetRange(result.Count - max, max) : result;
+	}
+
+	public ProtoTickbar CurrentTickBar(ProtoTickbarPeriod period)
+	{
+		var size = (int)period;
+		var inBar = (int)Math.Min((TickCount - 1) % size + 1, Ticks.Count);
+		return ToTickbar(period, Ticks.GetRange(Ticks.Count - inBar, inBar));
+	}
+
+	private static ProtoTickbar ToTickbar(ProtoTickbarPeriod period, List<Tick> ticks)
+	{
+		var low = ticks.Min(t => t.Bid);
+		return new ProtoTickbar
+		{
+			Period = period, Low = low, DeltaOpen = ticks[0].Bid - low, DeltaHigh = ticks.Max(t => t.Bid) - low,
+			DeltaClose = ticks[^1].Bid - low, CreateTimestamp = ticks[0].Time, Volume = ticks.Count,
+		};
+	}
+}
+
+public sealed class Market
+{
+	private readonly Random _random;
+
+	public Market(int seed) { _random = new Random(seed); }
+
+	public List<MarketAsset> Assets { get; } = [];
+	public List<MarketSymbol> Symbols { get; } = [];
+	public static readonly (long Id, string Name)[] AssetClasses = [(1, "Forex"), (2, "Metals"), (3, "Crypto"), (4, "Indices")];
+
+	public MarketAsset Asset(string name, int digits = 2, long assetClassId = 1)
+	{
+		var asset = Assets.FirstOrDefault(a => a.Name == name);
+		if (asset != null) return asset;
+		asset = new MarketAsset(Assets.Count + 1, name, digits, assetClassId);
+		Assets.Add(asset);
+		return asset;
+	}
+
+	public MarketSymbol Add(string name, string baseName, string quoteName, int digits, double price, int spreadPoints, double volatility, long assetClassId)
+	{
+		var symbol = new MarketSymbol(Symbols.Count + 1, name, Asset(baseName, 2, assetClassId), Asset(quoteName), digits, price, spreadPoints, volatility);
+		Symbols.Add(symbol);
+		return symbol;
+	}
+
+	public MarketSymbol Find(long id) => Symbols.FirstOrDefault(s => s.Id == id);
+	public MarketSymbol Find(string name) => Symbols.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
+
+	/// <summary>Moves a random part of the symbols one step; returns the ones that moved.</summary>
+	public List<MarketSymbol> Step(long now)
+	{
+		var moved = Symbols.Where(_ => _random.NextDouble() < 0.6).ToList();
+		foreach (var symbol in moved) symbol.Step(_random, now);
+		return moved;
+	}
+
+	public void BuildHistory(long now)
+	{
+		foreach (var symbol in Symbols) symbol.BuildHistory(_random, now, TimeSpan.FromDays(2), 6);
+	}
+
+	/// <summary>Converts an amount of one asset into another at the current mid prices, through a direct or inverse symbol, or through USD.</summary>
+	public double Convert(double amount, MarketAsset from, MarketAsset to)
+	{
+		if (from.Id == to.Id) return amount;
+		foreach (var symbol in Symbols)
+		{
+			var mid = (symbol.BidPrice + symbol.AskPrice) / 2;
+			if (symbol.Base.Id == from.Id && symbol.Quote.Id == to.Id) return amount * mid;
+			if (symbol.Base.Id == to.Id && symbol.Quote.Id == from.Id) return amount / mid;
+		}
+		var usd = Assets.FirstOrDefault(a => a.Name == "USD");
+		if (usd != null && from.Id != usd.Id && to.Id != usd.Id) return Convert(Convert(amount, from, usd), usd, to);
+		return amount;
+	}
+}

@@ -1,0 +1,84 @@
+// Stand-in servers' command line: listen addresses, the host the proxy lists announce, certificate output, seed data, timers.
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+
+namespace Servers;
+
+public sealed class ServerOptions
+{
+	public IPEndPoint Listen { get; private set; } = new(IPAddress.Any, 5034);
+	public IPEndPoint TradingListen { get; private set; }
+	public IPEndPoint PlistListen { get; private set; } = new(IPAddress.Any, 443);
+	public string PublicHost { get; private set; }
+	public string CertOut { get; private set; } = Path.Combine(Path.GetTempPath(), "servers-cert.pem");
+	public List<string> CertNames { get; } = ["localhost", "127.0.0.1", "splist.platform-cloud.example", "plist.platform-cloud.example", "plist.platform.example"];
+	public string Seed { get; private set; }
+	public List<(string Login, string Password)> Users { get; } = [];
+	public int TickMs { get; private set; } = 500;
+	public int HeartbeatSeconds { get; private set; } = 10;
+	public bool Help { get; private set; }
+
+	public const string Usage = """
+		Stand-ins for the trading server and the account server (CId), with the proxy lists.
+		Usage: dotnet run --project stubs/Servers -- [options]
+		  --listen ADDR:PORT          secure WebSocket for both servers (default 0.0.0.0:5034); sub-protocol
+		                              uproxy-hub-v1 reaches the account server, any other the trading server
+		  --trading-listen ADDR:PORT  an extra secure WebSocket that always serves the trading server
+		  --plist-listen ADDR:PORT    HTTPS proxy lists /cs/broker/plist and /cid/broker/plist (default 0.0.0.0:443; 'off')
+		  --public-host HOST          host or IPv4 the proxy lists announce (default: first non-loopback IPv4 here)
+		  --cert-out PATH             where the self-signed certificate is written as PEM (default $TMPDIR/servers-cert.pem)
+		  --cert-name NAME            one more DNS name or IP in the certificate (repeatable)
+		  --seed PATH                 JSON with users (email, nickname, password, accounts) and symbols (default: built-in demo set)
+		  --user LOGIN:PASSWORD       one more user with a 10000 USD demo account, 1:100 (repeatable)
+		  --tick-ms N                 price step period in milliseconds (default 500)
+		  --heartbeat-s N             heartbeat event period in seconds (default 10)
+		  --help                      this text
+		""";
+
+	public static ServerOptions Parse(string[] args)
+	{
+		var options = new ServerOptions();
+		for (var i = 0; i < args.Length; i++)
+		{
+			string Value() => i + 1 < args.Length ? args[++i] : throw new ArgumentException($"{args[i]} needs a value");
+			switch (args[i])
+			{
+				case "--help" or "-h" or "-?": options.Help = true; break;
+				case "--listen": options.Listen = EndPoint(Value()); break;
+				case "--trading-listen": options.TradingListen = EndPoint(Value()); break;
+				case "--plist-listen": var plist = Value(); options.PlistListen = plist == "off" ? null : EndPoint(plist); break;
+				case "--public-host": options.PublicHost = Value(); break;
+				case "--cert-out": options.CertOut = Value(); break;
+				case "--cert-name": options.CertNames.Add(Value()); break;
+				case "--seed": options.Seed = Value(); break;
+				case "--user":
+					var user = Value().Split(':', 2);
+					if (user.Length != 2 || user[0].Length == 0) throw new ArgumentException("--user takes LOGIN:PASSWORD");
+					options.Users.Add((user[0], user[1]));
+					break;
+				case "--tick-ms": options.TickMs = Math.Max(10, int.Parse(Value())); break;
+				case "--heartbeat-s": options.HeartbeatSeconds = Math.Max(1, int.Parse(Value())); break;
+				default: throw new ArgumentException($"Unknown argument {args[i]}");
+			}
+		}
+		options.PublicHost ??= LocalAddress();
+		options.CertNames.Add(options.PublicHost);
+		return options;
+	}
+
+	private static IPEndPoint EndPoint(string text)
+	{
+		var colon = text.LastIndexOf(':');
+		if (colon < 0) return new IPEndPoint(IPAddress.Any, int.Parse(text));
+		var host = text[..colon].Trim('[', ']');
+		return new IPEndPoint(host is "" or "*" ? IPAddress.Any : host == "localhost" ? IPAddress.Loopback : IPAddress.Parse(host), int.Parse(text[(colon + 1)..]));
+	}
+
+	private static string LocalAddress() =>
+		NetworkInterface.GetAllNetworkInterfaces()
+			.Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+			.SelectMany(n => n.GetIPProperties().UnicastAddresses)
+			.Select(a => a.Address)
+			.FirstOrDefault(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a))?.ToString() ?? "127.0.0.1";
+}

@@ -1,0 +1,364 @@
+// Stand-in for a trading account on the trading server: balance, leverage, positions, pending orders,
+// deals and balance history, with the order checks (symbol, volume limits, enough margin) and fills.
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Common;
+
+namespace Servers;
+
+public sealed class OpenPosition
+{
+	public long Id { get; init; }
+	public MarketSymbol Symbol { get; init; }
+	public ProtoTradeSide Side { get; init; }
+	public long Volume { get; set; }
+	public double Price { get; set; }
+	public long OpenTime { get; init; }
+	public double? StopLoss { get; set; }
+	public double? TakeProfit { get; set; }
+	public long Updated { get; set; }
+	public ProtoPositionStatus Status { get; set; } = ProtoPositionStatus.POSITION_STATUS_OPEN;
+	public double Units => Volume / 100d;
+	public int Sign => Side == ProtoTradeSide.BUY ? 1 : -1;
+}
+
+public sealed class PendingOrder
+{
+	public long Id { get; init; }
+	public MarketSymbol Symbol { get; init; }
+	public ProtoTradeSide Side { get; init; }
+	public ProtoOrderType Type { get; init; }
+	public long Volume { get; set; }
+	public double TriggerPrice { get; set; }
+	public ProtoTimeInForce TimeInForce { get; set; } = ProtoTimeInForce.GOOD_TILL_CANCEL;
+	public long Expiration { get; set; }
+	public long RelativeStopLoss { get; set; }
+	public long RelativeTakeProfit { get; set; }
+	public long Created { get; init; }
+	public long Updated { get; set; }
+	public ProtoOrderStatus Status { get; set; } = ProtoOrderStatus.ORDER_STATUS_ACCEPTED;
+}
+
+/// <summary>The outcome of one trading request: an error code, or the execution events it produced in order.</summary>
+public sealed record TradeResult(string Error, List<IHasPayloadType> Events, long OrderId = 0, long PositionId = 0)
+{
+	public static TradeResult Fail(string error, long orderId = 0, long positionId = 0) => new(error, [], orderId, positionId);
+}
+
+public sealed class TraderAccount
+{
+	public const uint MoneyDigits = 2;
+	public long CtidTraderAccountId { get; init; }
+	public long TraderId { get; init; }
+	public long Login { get; init; }
+	public long UserId { get; init; }
+	public bool Live { get; init; }
+	public string BrokerName { get; init; } = "Demo Broker";
+	public string Name { get; set; } = "";
+	public MarketAsset DepositAsset { get; init; }
+	public int Leverage { get; set; } = 100;
+	public long Balance { get; set; }
+	public long InitialBalance { get; init; }
+	public long Registered { get; init; }
+	public bool Hidden { get; set; }
+	public double StopOutLevel { get; init; } = 0.5;
+	public Dictionary<long, OpenPosition> Positions { get; } = [];
+	public Dictionary<long, PendingOrder> Orders { get; } = [];
+	public List<ProtoDeal> Deals { get; } = [];
+	public List<ProtoOrder> ClosedOrders { get; } = [];
+	public List<ProtoDepositWithdraw> BalanceHistory { get; } = [];
+	public string Environment => Live ? "live" : "demo";
+
+	public ProtoTrader ToProtoTrader() => new()
+	{
+		TraderId = TraderId, Login = Login, Balance = Balance, MoneyDigits = MoneyDigits, AccountType = ProtoAccountType.GROSS, BrokerName = BrokerName,
+	};
+
+	// ---- money ----
+
+	public double ToMoney(long cents) => cents / 100d;
+	public long ToCents(double money) => (long)Math.Round(money * 100);
+
+	public double UnrealizedPnL(Market market, OpenPosition position)
+	{
+		var exit = position.Side == ProtoTradeSide.BUY ? position.Symbol.BidPrice : position.Symbol.AskPrice;
+		return market.Convert((exit - position.Price) * position.Sign * position.Units, position.Symbol.Quote, DepositAsset);
+	}
+
+	public double Margin(Market market, MarketSymbol symbol, long volume) =>
+		market.Convert(volume / 100d, symbol.Base, DepositAsset) / Math.Max(Leverage, 1);
+
+	public double UsedMargin(Market market) => Positions.Values.Sum(p => Margin(market, p.Symbol, p.Volume));
+	public double NetUnrealizedPnL(Market market) => Positions.Values.Sum(p => UnrealizedPnL(market, p));
+	public double Equity(Market market) => ToMoney(Balance) + NetUnrealizedPnL(market);
+
+	// ---- proto views ----
+
+	public ProtoPosition ToProto(OpenPosition p)
+	{
+		var proto = new ProtoPosition
+		{
+			PositionId = p.Id, TradeData = TradeData(p.Symbol, p.Side, p.Volume, p.OpenTime), PositionStatus = p.Status,
+			Price = p.Price, UtcLastUpdateTimestamp = p.Updated,
+		};
+		if (p.StopLoss is { } sl) proto.StopLoss = sl;
+		if (p.TakeProfit is { } tp) proto.TakeProfit = tp;
+		return proto;
+	}
+
+	public static ProtoTradeData TradeData(MarketSymbol symbol, ProtoTradeSide side, long volume, long time) => new()
+	{
+		SymbolId = symbol.Id, Volume = volume, TradeSide = side, OpenTimestamp = time, LotSize = symbol.LotSize,
+	};
+
+	public static ProtoOrder ToProto(PendingOrder o)
+	{
+		var proto = new ProtoOrder
+		{
+			OrderId = o.Id, TradeData = TradeData(o.Symbol, o.Side, o.Volume, o.Created), OrderType = o.Type, OrderStatus = o.Status,
+			TimeInForce = o.TimeInForce, UtcLastUpdateTimestamp = o.Updated,
+		};
+		if (o.Type == ProtoOrderType.LIMIT) proto.LimitPrice = o.TriggerPrice; else proto.StopPrice = o.TriggerPrice;
+		return proto;
+	}
+
+	private static ProtoExecutionEvent Event(ProtoExecutionType type, ProtoOrder order, ProtoPosition position, ProtoDeal deal = null)
+	{
+		var e = new ProtoExecutionEvent { ExecutionType = type, Order = order, Position = position };
+		if (deal != null) e.Deal = deal;
+		return e;
+	}
+
+	// ---- checks ----
+
+	private static string CheckVolume(MarketSymbol symbol, long volume)
+	{
+		if (volume < symbol.MinVolume || volume > symbol.MaxVolume) return ProtoCSErrorCode.INCORRECT_QUANTITY.ToString();
+		if (volume % symbol.StepVolume != 0) return ProtoCSErrorCode.INCORRECT_VOLUME_STEP.ToString();
+		return null;
+	}
+
+	private string CheckMargin(Market market, MarketSymbol symbol, long volume) =>
+		Margin(market, symbol, volume) > Equity(market) - UsedMargin(market) ? ProtoCSErrorCode.NOT_ENOUGH_MONEY.ToString() : null;
+
+	// ---- requests ----
+
+	public TradeResult NewOrder(World world, ProtoNewOrderReq request, long now)
+	{
+		var market = world.Market;
+		var symbol = market.Find(request.SymbolId);
+		if (symbol == null) return TradeResult.Fail(ProtoCSErrorCode.UNKNOWN_SYMBOL.ToString());
+		var error = CheckVolume(symbol, request.Volume);
+		if (error != null) return TradeResult.Fail(error);
+		if (request.OrderType is ProtoOrderType.MARKET or ProtoOrderType.MARKET_RANGE)
+		{
+			var price = request.TradeSide == ProtoTradeSide.BUY ? symbol.AskPrice : symbol.BidPrice;
+			if (request.OrderType == ProtoOrderType.MARKET_RANGE && request.BaseSlippagePrice > 0 &&
+			    Math.Abs(price - request.BaseSlippagePrice) > request.SlippageInPoints * symbol.PointUnits / 100000d)
+				return TradeResult.Fail(ProtoCSErrorCode.PRICE_UPDATED.ToString());
+			if (request.PositionId != 0)
+			{
+				if (!Positions.TryGetValue(request.PositionId, out var target)) return TradeResult.Fail(ProtoCSErrorCode.POSITION_NOT_FOUND.ToString());
+				if (target.Side != request.TradeSide) return Close(world, target, request.Volume, now);
+			}
+			error = CheckMargin(market, symbol, request.Volume);
+			if (error != null) return TradeResult.Fail(error);
+			var order = new PendingOrder
+			{
+				Id = world.NextId(), Symbol = symbol, Side = request.TradeSide, Type = request.OrderType, Volume = request.Volume,
+				RelativeStopLoss = request.RelativeStopLoss, RelativeTakeProfit = request.RelativeLanmeTor, Created = now, Updated = now,
+				TimeInForce = ProtoTimeInForce.IMMEDIATE_OR_CANCEL,
+			};
+			var accepted = Event(ProtoExecutionType.ORDER_ACCEPTED, ToProto(order), null);
+			var result = Fill(world, order, now);
+			result.Events.Insert(0, accepted);
+			return result;
+		}
+		if (request.OrderType is not (ProtoOrderType.LIMIT or ProtoOrderType.STOP or ProtoOrderType.STOP_LIMIT))
+			return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_ORDER_TYPE.ToString());
+		var trigger = request.OrderType == ProtoOrderType.LIMIT ? request.LimitPrice : request.StopPrice;
+		if (trigger <= 0) return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_PRICE.ToString());
+		if (request.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE && request.ExpirationTimestamp <= now)
+			return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_EXPIRATION.ToString());
+		var pending = new PendingOrder
+		{
+			Id = world.NextId(), Symbol = symbol, Side = request.TradeSide, Type = request.OrderType == ProtoOrderType.STOP_LIMIT ? ProtoOrderType.STOP : request.OrderType,
+			Volume = request.Volume, TriggerPrice = trigger, RelativeStopLoss = request.RelativeStopLoss, RelativeTakeProfit = request.RelativeLanmeTor,
+			TimeInForce = request.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE ? ProtoTimeInForce.GOOD_TILL_DATE : ProtoTimeInForce.GOOD_TILL_CANCEL,
+			Expiration = request.ExpirationTimestamp, Created = now, Updated = now,
+		};
+		Orders[pending.Id] = pending;
+		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_ACCEPTED, ToProto(pending), null)], pending.Id);
+	}
+
+	/// <summary>Fills an order at the current price into a new position (margin checked by the caller).</summary>
+	private TradeResult Fill(World world, PendingOrder order, long now)
+	{
+		var symbol = order.Symbol;
+		var price = order.Side == ProtoTradeSide.BUY ? symbol.AskPrice : symbol.BidPrice;
+		var position = new OpenPosition
+		{
+			Id = world.NextId(), Symbol = symbol, Side = order.Side, Volume = order.Volume, Price = price, OpenTime = now, Updated = now,
+		};
+		if (order.RelativeStopLoss > 0) position.StopLoss = Math.Round(price - position.Sign * order.RelativeStopLoss / 100000d, symbol.Digits);
+		if (order.RelativeTakeProfit > 0) position.TakeProfit = Math.Round(price + position.Sign * order.RelativeTakeProfit / 100000d, symbol.Digits);
+		Positions[position.Id] = position;
+		Orders.Remove(order.Id);
+		order.Status = ProtoOrderStatus.ORDER_STATUS_FILLED;
+		order.Updated = now;
+		var deal = Deal(world, order.Id, position.Id, symbol, order.Side, order.Volume, price, now);
+		var proto = ToProto(order);
+		proto.PositionId = position.Id; proto.ExecutionPrice = price; proto.ExecutedVolume = order.Volume;
+		ClosedOrders.Add(proto);
+		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_FILLED, proto, ToProto(position), deal)], order.Id, position.Id);
+	}
+
+	private ProtoDeal Deal(World world, long orderId, long positionId, MarketSymbol symbol, ProtoTradeSide side, long volume, double price, long now)
+	{
+		var deal = new ProtoDeal
+		{
+			DealId = world.NextId(), OrderId = orderId, PositionId = positionId, Volume = volume, FilledVolume = volume, SymbolId = symbol.Id,
+			CreateTimestamp = now, ExecutionTimestamp = now, ExecutionPrice = price, TradeSide = side, DealStatus = ProtoDealStatus.FILLED,
+		};
+		Deals.Add(deal);
+		return deal;
+	}
+
+	public TradeResult ClosePosition(World world, ProtoClosePositionReq request, long now)
+	{
+		if (!Positions.TryGetValue(request.PositionId, out var position)) return TradeResult.Fail(ProtoCSErrorCode.POSITION_NOT_FOUND.ToString(), 0, request.PositionId);
+		var volume = request.Volume <= 0 ? position.Volume : request.Volume;
+		if (volume > position.Volume) return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_QUANTITY.ToString(), 0, position.Id);
+		if (volume != position.Volume && volume % position.Symbol.StepVolume != 0) return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_VOLUME_STEP.ToString(), 0, position.Id);
+		return Close(world, position, volume, now);
+	}
+
+	/// <summary>Closes volume of a position at the market: an opposite order, a deal, the realised profit into the balance.</summary>
+	private TradeResult Close(World world, OpenPosition position, long volume, long now)
+	{
+		volume = Math.Min(volume, position.Volume);
+		var market = world.Market;
+		var side = position.Side == ProtoTradeSide.BUY ? ProtoTradeSide.SELL : ProtoTradeSide.BUY;
+		var price = side == ProtoTradeSide.SELL ? position.Symbol.BidPrice : position.Symbol.AskPrice;
+		var profit = market.Convert((price - position.Price) * position.Sign * volume / 100d, position.Symbol.Quote, DepositAsset);
+		var order = new PendingOrder
+		{
+			Id = world.NextId(), Symbol = position.Symbol, Side = side, Type = ProtoOrderType.MARKET, Volume = volume, Created = now, Updated = now,
+			Status = ProtoOrderStatus.ORDER_STATUS_ACCEPTED, TimeInForce = ProtoTimeInForce.IMMEDIATE_OR_CANCEL,
+		};
+		var acceptedOrder = ToProto(order);
+		acceptedOrder.PositionId = position.Id;
+		var accepted = Event(ProtoExecutionType.ORDER_ACCEPTED, acceptedOrder, ToProto(position));
+		position.Volume -= volume;
+		position.Updated = now;
+		if (position.Volume == 0)
+		{
+			position.Status = ProtoPositionStatus.POSITION_STATUS_CLOSED;
+			Positions.Remove(position.Id);
+		}
+		var deal = Deal(world, order.Id, position.Id, position.Symbol, side, volume, price, now);
+		ChangeBalance(world, ToCents(profit), now);
+		order.Status = ProtoOrderStatus.ORDER_STATUS_FILLED;
+		var filledOrder = ToProto(order);
+		filledOrder.PositionId = position.Id; filledOrder.ExecutionPrice = price; filledOrder.ExecutedVolume = volume;
+		ClosedOrders.Add(filledOrder);
+		var closed = ToProto(position);
+		if (position.Volume == 0) closed.TradeData.Volume = 0;
+		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, closed, deal)], order.Id, position.Id);
+	}
+
+	public void ChangeBalance(World world, long delta, long now)
+	{
+		Balance += delta;
+		BalanceHistory.Add(new ProtoDepositWithdraw { BalanceHistoryId = world.NextId(), ChangeTimestamp = now, Delta = delta, Balance = Balance, MoneyDigits = MoneyDigits });
+	}
+
+	public TradeResult CancelOrder(ProtoCancelOrderReq request, long now)
+	{
+		if (!Orders.Remove(request.OrderId, out var order)) return TradeResult.Fail(ProtoCSErrorCode.ORDER_NOT_FOUND.ToString(), request.OrderId);
+		order.Status = ProtoOrderStatus.ORDER_STATUS_CANCELLED;
+		order.Updated = now;
+		var proto = ToProto(order);
+		ClosedOrders.Add(proto);
+		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_CANCELLED, proto, null)], order.Id);
+	}
+
+	public TradeResult AmendOrder(ProtoAmendOrderReq request, long now)
+	{
+		if (!Orders.TryGetValue(request.OrderId, out var order)) return TradeResult.Fail(ProtoCSErrorCode.ORDER_NOT_FOUND.ToString(), request.OrderId);
+		if (request.Volume != 0)
+		{
+			var error = CheckVolume(order.Symbol, request.Volume);
+			if (error != null) return TradeResult.Fail(error, order.Id);
+			order.Volume = request.Volume;
+		}
+		if (order.Type == ProtoOrderType.LIMIT && request.LimitPrice > 0) order.TriggerPrice = request.LimitPrice;
+		if (order.Type == ProtoOrderType.STOP && request.StopPrice > 0) order.TriggerPrice = request.StopPrice;
+		if (request.ShouldSerializeTimeInForce()) order.TimeInForce = request.TimeInForce;
+		if (request.ExpirationTimestamp != 0) order.Expiration = request.ExpirationTimestamp;
+		if (request.RelativeStopLoss != 0) order.RelativeStopLoss = request.RelativeStopLoss;
+		if (request.RelativeLanmeTor != 0) order.RelativeTakeProfit = request.RelativeLanmeTor;
+		order.Updated = now;
+		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_REPLACED, ToProto(order), null)], order.Id);
+	}
+
+	public TradeResult AmendPosition(ProtoAmendPositionStopLossLanmeTorReq request, long now)
+	{
+		if (!Positions.TryGetValue(request.PositionId, out var position)) return TradeResult.Fail(ProtoCSErrorCode.POSITION_NOT_FOUND.ToString(), 0, request.PositionId);
+		double? sl = request.StopLoss > 0 ? request.StopLoss : null, tp = request.LanmeTor > 0 ? request.LanmeTor : null;
+		var bid = position.Symbol.BidPrice;
+		if (sl is { } s && (position.Side == ProtoTradeSide.BUY ? s >= bid : s <= position.Symbol.AskPrice)) return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_SL.ToString(), 0, position.Id);
+		if (tp is { } t && (position.Side == ProtoTradeSide.BUY ? t <= bid : t >= position.Symbol.AskPrice)) return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_TP.ToString(), 0, position.Id);
+		position.StopLoss = sl; position.TakeProfit = tp; position.Updated = now;
+		var order = new ProtoOrder
+		{
+			OrderId = 0, TradeData = TradeData(position.Symbol, position.Side, position.Volume, position.OpenTime), OrderType = ProtoOrderType.STOP_LOSS_TAKE_PROFIT,
+			OrderStatus = ProtoOrderStatus.ORDER_STATUS_ACCEPTED, PositionId = position.Id, UtcLastUpdateTimestamp = now,
+		};
+		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_REPLACED, order, ToProto(position))], 0, position.Id);
+	}
+
+	/// <summary>After a price move: stop loss / take profit hits, triggered or expired pending orders, stop out.</summary>
+	public List<IHasPayloadType> OnPrices(World world, long now)
+	{
+		var events = new List<IHasPayloadType>();
+		foreach (var position in Positions.Values.ToList())
+		{
+			var exit = position.Side == ProtoTradeSide.BUY ? position.Symbol.BidPrice : position.Symbol.AskPrice;
+			var hitStop = position.StopLoss is { } sl && (position.Side == ProtoTradeSide.BUY ? exit <= sl : exit >= sl);
+			var hitTake = position.TakeProfit is { } tp && (position.Side == ProtoTradeSide.BUY ? exit >= tp : exit <= tp);
+			if (hitStop || hitTake) events.AddRange(Close(world, position, position.Volume, now).Events);
+		}
+		foreach (var order in Orders.Values.ToList())
+		{
+			if (order.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE && order.Expiration > 0 && order.Expiration <= now)
+			{
+				Orders.Remove(order.Id);
+				order.Status = ProtoOrderStatus.ORDER_STATUS_EXPIRED; order.Updated = now;
+				ClosedOrders.Add(ToProto(order));
+				events.Add(Event(ProtoExecutionType.ORDER_EXPIRED, ToProto(order), null));
+				continue;
+			}
+			var symbol = order.Symbol;
+			var buy = order.Side == ProtoTradeSide.BUY;
+			var triggered = order.Type == ProtoOrderType.LIMIT
+				? (buy ? symbol.AskPrice <= order.TriggerPrice : symbol.BidPrice >= order.TriggerPrice)
+				: (buy ? symbol.AskPrice >= order.TriggerPrice : symbol.BidPrice <= order.TriggerPrice);
+			if (!triggered) continue;
+			if (CheckMargin(world.Market, symbol, order.Volume) != null)
+			{
+				Orders.Remove(order.Id);
+				order.Status = ProtoOrderStatus.ORDER_STATUS_REJECTED; order.Updated = now;
+				ClosedOrders.Add(ToProto(order));
+				events.Add(new ProtoExecutionEvent { ExecutionType = ProtoExecutionType.ORDER_REJECTED, Order = ToProto(order), ErrorCode = ProtoCSErrorCode.NOT_ENOUGH_MONEY.ToString() });
+				continue;
+			}
+			events.AddRange(Fill(world, order, now).Events);
+		}
+		while (Positions.Count > 0 && Equity(world.Market) < UsedMargin(world.Market) * StopOutLevel)
+		{
+			var worst = Positions.Values.OrderBy(p => UnrealizedPnL(world.Market, p)).First();
+			events.AddRange(Close(world, worst, worst.Volume, now).Events);
+		}
+		return events;
+	}
+}

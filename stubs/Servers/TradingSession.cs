@@ -1,0 +1,247 @@
+// Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
+// group, symbols, assets, spot subscriptions with pushed quotes, tick data and tick bars, orders, positions, deals, ping.
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Common;
+
+namespace Servers;
+
+public sealed class TradingSession(World world, ProtoChannel channel)
+{
+	private readonly HashSet<long> _spots = [];
+	private readonly HashSet<(long Symbol, ProtoTickbarPeriod Period)> _tickBars = [];
+	private bool _pnl;
+
+	public ProtoChannel Channel { get; } = channel;
+	public TraderAccount Account { get; private set; }
+
+	/// <summary>Called under the world lock after prices moved.</summary>
+	public void OnPrices(List<MarketSymbol> moved)
+	{
+		foreach (var symbol in moved)
+		{
+			if (_spots.Contains(symbol.Id)) Channel.Post(Spot(symbol));
+			foreach (var (id, period) in _tickBars.Where(t => t.Symbol == symbol.Id))
+			{
+				var spot = new ProtoSpotEvent { SymbolId = id };
+				spot.Tickbar.Add(symbol.CurrentTickBar(period));
+				Channel.Post(spot);
+			}
+		}
+		if (_pnl && Account != null && Account.Positions.Count > 0 && moved.Any(m => Account.Positions.Values.Any(p => p.Symbol == m)))
+		{
+			var pnl = Account.ToCents(Account.NetUnrealizedPnL(world.Market));
+			Channel.Post(new ProtoPnLChangedEvent { GrossUnrealizedPnL = pnl, NetUnrealizedPnL = pnl, MoneyDigits = TraderAccount.MoneyDigits });
+		}
+	}
+
+	private static ProtoSpotEvent Spot(MarketSymbol symbol) => new() { SymbolId = symbol.Id, Bid = symbol.Bid, Ask = symbol.Ask, Timestamp = symbol.LastTime };
+
+	public void Handle(ProtoMessage message)
+	{
+		var id = message.ClientMsgId;
+		lock (world.Gate)
+		{
+			switch ((ProtoCSPayloadType)message.PayloadType)
+			{
+				case ProtoCSPayloadType.PROTO_SESSION_DATA_REQ:
+					ProtoChannel.Read<ProtoSessionDataReq>(message);
+					Channel.Post(new ProtoSessionDataRes(), id);
+					return;
+				case ProtoCSPayloadType.PROTO_PROXY_PING_REQ:
+					Channel.Post(new ProtoProxyPingRes(), id);
+					return;
+				case ProtoCSPayloadType.PROTO_VERSION_REQ:
+					Channel.Post(new ProtoVersionRes { Version = "stand-in 1.0" }, id);
+					return;
+				case ProtoCSPayloadType.PROTO_CS_V1_TRADER_TOKEN_AUTH_REQ:
+					Authenticate(ProtoChannel.Read<ProtoCSv1TraderAuthTokenReq>(message), id);
+					return;
+			}
+			if ((ProtoPayloadType)message.PayloadType == ProtoPayloadType.EvtHeartbeat) return;
+			if (Account == null)
+			{
+				Channel.Post(new ProtoErrorRes { ErrorCode = ProtoCSErrorCode.UNAUTHORIZED.ToString(), Description = "Authenticate with a trading token first" }, id);
+				return;
+			}
+			HandleAuthorized(message, id);
+		}
+	}
+
+	private void Authenticate(ProtoCSv1TraderAuthTokenReq request, string id)
+	{
+		if (request.Token == null || !world.TradingTokens.TryGetValue(request.Token, out var account))
+		{
+			Channel.Post(new ProtoErrorRes { ErrorCode = "RET_TOKEN_REVOKED", Description = "Unknown trading token" }, id);
+			return;
+		}
+		Account = account;
+		var market = world.Market;
+		var requested = request.SubscribedToSymbolId ?? [];
+		var notFound = requested.Where(s => market.Find(s) == null).ToArray();
+		foreach (var s in requested.Except(notFound)) _spots.Add(s);
+		var response = new ProtoCSv1TraderAuthTokenRes
+		{
+			ServerTimeZone = "UTC", TimeInMillis = World.Now, Live = account.Live, Balance = account.Balance,
+			NetUnrealizedPnL = account.ToCents(account.NetUnrealizedPnL(market)), Equity = account.ToCents(account.Equity(market)),
+			MoneyDigits = TraderAccount.MoneyDigits, DepositAssetDigits = (uint)account.DepositAsset.Digits, DepositAssetDisplayName = account.DepositAsset.Name,
+		};
+		if (notFound.Length > 0) response.NotFoundSymbolId = notFound;
+		Channel.Post(response, id);
+		foreach (var s in requested.Except(notFound)) Channel.Post(Spot(market.Find(s)));
+	}
+
+	private void HandleAuthorized(ProtoMessage message, string id)
+	{
+		var market = world.Market;
+		var account = Account;
+		var now = World.Now;
+		switch ((ProtoCSPayloadType)message.PayloadType)
+		{
+			case ProtoCSPayloadType.PROTO_READY_ACCOUNT_REQ:
+				Channel.Post(new ProtoReadyAccountRes { Trader = account.ToProtoTrader() }, id);
+				break;
+			case ProtoCSPayloadType.PROTO_READY_GROUP_REQ:
+				var group = new ProtoGroup { GroupId = 1, Name = account.Live ? "Live" : "Demo", Enabled = true, HasAccess = true, MarginCall = 0.8, MarginStopout = account.StopOutLevel };
+				group.Symbol.AddRange(market.Symbols.Select(s => new ProtoGroupSymbol { SymbolId = s.Id, Enabled = true }));
+				Channel.Post(new ProtoReadyGroupRes { Group = group }, id);
+				break;
+			case ProtoCSPayloadType.PROTO_READY_TRADES_LIST_REQ:
+				var trades = new ProtoReadyTradesListRes();
+				trades.Position.AddRange(account.Positions.Values.Select(account.ToProto));
+				trades.PendingOrder.AddRange(account.Orders.Values.Select(TraderAccount.ToProto));
+				Channel.Post(trades, id);
+				break;
+			case ProtoCSPayloadType.PROTO_SYMBOL_BY_ID_REQ:
+				var ids = ProtoChannel.Read<ProtoSymbolByIdReq>(message).SymbolId ?? [];
+				var symbols = new ProtoSymbolByIdRes();
+				symbols.Symbol.AddRange((ids.Length == 0 ? market.Symbols : ids.Select(market.Find).Where(s => s != null)).Select(s => s.ToProto()));
+				Channel.Post(symbols, id);
+				break;
+			case ProtoCSPayloadType.PROTO_ASSET_LIST_REQ:
+				var assets = new ProtoAssetListRes();
+				assets.Asset.AddRange(market.Assets.Select(a => a.ToProto()));
+				Channel.Post(assets, id);
+				break;
+			case ProtoCSPayloadType.PROTO_ASSET_CLASS_LIST_REQ:
+				var classes = new ProtoAssetClassListRes();
+				classes.AssetClass.AddRange(Market.AssetClasses.Select(c => new ProtoAssetClass { Id = c.Id, Name = c.Name }));
+				Channel.Post(classes, id);
+				break;
+			case ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_QUOTES_REQ:
+				var subscribe = ProtoChannel.Read<ProtoSubscribeSpotQuotesReq>(message).SymbolId ?? [];
+				var unknown = subscribe.FirstOrDefault(s => market.Find(s) == null);
+				if (unknown != 0)
+				{
+					Channel.Post(new ProtoErrorRes { ErrorCode = ProtoCSErrorCode.UNKNOWN_SYMBOL.ToString(), Description = $"Symbol {unknown} not found" }, id);
+					break;
+				}
+				Channel.PostEmpty((uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_QUOTES_RES, id);
+				foreach (var s in subscribe.Where(_spots.Add)) Channel.Post(Spot(market.Find(s)));
+				break;
+			case ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_QUOTES_REQ:
+				foreach (var s in ProtoChannel.Read<ProtoUnsubscribeSpotQuotesReq>(message).SymbolId ?? []) _spots.Remove(s);
+				Channel.PostEmpty((uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_QUOTES_RES, id);
+				break;
+			case ProtoCSPayloadType.PROTO_CURRENT_TICKBAR_REQ:
+				var current = ProtoChannel.Read<ProtoCurrentTickbarReq>(message);
+				var barSymbol = market.Find((long)current.SymbolId) ?? throw new ArgumentException($"Symbol {current.SymbolId} not found");
+				_tickBars.Add(((long)current.SymbolId, current.Period));
+				var first = new ProtoSpotEvent { SymbolId = barSymbol.Id };
+				first.Tickbar.Add(barSymbol.CurrentTickBar(current.Period));
+				Channel.Post(first, id);
+				break;
+			case ProtoCSPayloadType.PROTO_GET_TICKDATA_REQ:
+				var tickRequest = ProtoChannel.Read<ProtoGetTickDataReq>(message);
+				var tickSymbol = (tickRequest.SymbolId != 0 ? market.Find(tickRequest.SymbolId) : market.Find(tickRequest.Symbol)) ?? throw new ArgumentException("Symbol not found");
+				var to = tickRequest.ToTimestamp == 0 ? now : tickRequest.ToTimestamp;
+				var max = tickRequest.MaxRows > 0 ? tickRequest.MaxRows : 5000;
+				var ticks = tickSymbol.Ticks.Where(t => t.Time >= tickRequest.FromTimestamp && t.Time <= to).ToList();
+				var tickData = new ProtoGetTickDataRes { HasMore = ticks.Count > max };
+				tickData.TickData.AddRange(ticks.Skip(Math.Max(0, ticks.Count - max)).Reverse()
+					.Select(t => new ProtoTickData { Timestamp = t.Time, Tick = tickRequest.Type == ProtoQuoteType.ASK ? t.Ask : t.Bid }));
+				Channel.Post(tickData, id);
+				break;
+			case ProtoCSPayloadType.PROTO_NEW_ORDER_REQ:
+				Reply(account.NewOrder(world, ProtoChannel.Read<ProtoNewOrderReq>(message), now), id);
+				break;
+			case ProtoCSPayloadType.PROTO_CLOSE_POSITION_REQ:
+				Reply(account.ClosePosition(world, ProtoChannel.Read<ProtoClosePositionReq>(message), now), id);
+				break;
+			case ProtoCSPayloadType.PROTO_CANCEL_ORDER_REQ:
+				Reply(account.CancelOrder(ProtoChannel.Read<ProtoCancelOrderReq>(message), now), id);
+				break;
+			case ProtoCSPayloadType.PROTO_AMEND_ORDER_REQ:
+				Reply(account.AmendOrder(ProtoChannel.Read<ProtoAmendOrderReq>(message), now), id);
+				break;
+			case ProtoCSPayloadType.PROTO_AMEND_POSITION_STOPLOSS_TAKE_REQ:
+				Reply(account.AmendPosition(ProtoChannel.Read<ProtoAmendPositionStopLossLanmeTorReq>(message), now), id);
+				break;
+			case ProtoCSPayloadType.PROTO_TRADER_GET_DEAL_REQ:
+				var dealId = ProtoChannel.Read<ProtoTraderGetDealReq>(message).DealId;
+				var deal = account.Deals.FirstOrDefault(d => d.DealId == dealId);
+				if (deal == null) Channel.Post(new ProtoErrorRes { ErrorCode = "DEAL_NOT_FOUND", Description = $"Deal {dealId} not found" }, id);
+				else Channel.Post(new ProtoTraderGetDealRes { Deal = deal }, id);
+				break;
+			case ProtoCSPayloadType.PROTO_DEAL_OFFSET_LIST_REQ:
+				Channel.Post(Offsets(ProtoChannel.Read<ProtoDealOffsetListReq>(message).DealId), id);
+				break;
+			case ProtoCSPayloadType.PROTO_GET_ACCOUNT_EQUITY_REQ:
+				Channel.Post(new ProtoGetAccountEquityRes { Equity = account.ToCents(account.Equity(market)), Balance = account.Balance, MoneyDigits = TraderAccount.MoneyDigits }, id);
+				break;
+			case ProtoCSPayloadType.PROTO_GET_INITIAL_BALANCE_REQ:
+				Channel.Post(new ProtoGetInitialBalanceRes { Balance = account.InitialBalance, MoneyDigits = TraderAccount.MoneyDigits }, id);
+				break;
+			case ProtoCSPayloadType.PROTO_CALCULATE_EXPECTED_MARGIN_REQ:
+				var marginRequest = ProtoChannel.Read<ProtoCalculateExpectedMarginReq>(message);
+				var marginSymbol = market.Find(marginRequest.SymbolId) ?? throw new ArgumentException($"Symbol {marginRequest.SymbolId} not found");
+				var margins = new ProtoCalculateExpectedMarginRes { MoneyDigits = TraderAccount.MoneyDigits };
+				foreach (var volume in marginRequest.Volume ?? [])
+				{
+					var margin = account.ToCents(account.Margin(market, marginSymbol, volume));
+					margins.Margin.Add(new ProtoExpectedMargin { Volume = volume, BuyMargin = margin, SellMargin = margin });
+				}
+				Channel.Post(margins, id);
+				break;
+			case ProtoCSPayloadType.PROTO_SUBSCRIBE_PNL_CHANGE_REQ:
+				_pnl = true;
+				Channel.Post(new ProtoSubscribePnLChangeRes(), id);
+				break;
+			case ProtoCSPayloadType.PROTO_UNSUBSCRIBE_PNL_CHANGE_REQ:
+				_pnl = false;
+				Channel.Post(new ProtoUnsubscribePnLChangeRes(), id);
+				break;
+			default:
+				Console.WriteLine($"[{Channel.Name}] no handler for payload type {message.PayloadType}");
+				Channel.Post(new ProtoErrorRes { ErrorCode = ProtoCSErrorCode.UNSUPPORTED_COMMAND.ToString(), Description = $"Payload type {message.PayloadType} is not served by the stand-in" }, id);
+				break;
+		}
+	}
+
+	/// <summary>Execution events to every session of the account (this one with the clientMsgId), or an order error event.</summary>
+	private void Reply(TradeResult result, string id)
+	{
+		if (result.Error != null)
+		{
+			var error = new ProtoOrderErrorEvent { ErrorCode = result.Error, Description = result.Error };
+			if (result.OrderId != 0) error.OrderId = result.OrderId;
+			if (result.PositionId != 0) error.PositionId = result.PositionId;
+			Channel.Post(error, id);
+			return;
+		}
+		world.Publish(Account, result.Events, this, id);
+	}
+
+	/// <summary>For a deal: the deals that closed (offset) it, and the opening deals it closed.</summary>
+	private ProtoDealOffsetListRes Offsets(long dealId)
+	{
+		var deals = Account.Deals;
+		var deal = deals.FirstOrDefault(d => d.DealId == dealId) ?? throw new ArgumentException($"Deal {dealId} not found");
+		var samePosition = deals.Where(d => d.PositionId == deal.PositionId && d.DealId != deal.DealId).ToList();
+		var opening = deals.First(d => d.PositionId == deal.PositionId);
+		var result = new ProtoDealOffsetListRes();
+		static ProtoLightOffsetDeal Light(ProtoDeal d) => new() { DealId = d.DealId, FilledVolume = d.FilledVolume, ExecutionTimestamp = d.ExecutionTimestamp, ExecutionPrice = d.ExecutionPrice };
+		if (deal == opening) result.OffsetBy.AddRange(samePosition.Where(d => d.TradeSide != deal.TradeSide).Select(Light));
+		else result.Offsetting.Add(Light(opening));
+		return result;
+	}
+}

@@ -1,0 +1,106 @@
+// Stand-in for the state both servers share: users of the account server (CId) with their passwords,
+// their trading accounts, the tokens that link a login to a trading session, price alerts, and the market.
+using System.Security.Cryptography;
+using System.Text.Json;
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+
+namespace Servers;
+
+public sealed class User
+{
+	public long Id { get; init; }
+	public string Email { get; init; }
+	public string Nickname { get; init; }
+	public string Password { get; set; }
+	public List<TraderAccount> Accounts { get; } = [];
+	public List<ProtoCHPriceAlert> PriceAlerts { get; } = [];
+	public bool Matches(string login) =>
+		string.Equals(login, Email, StringComparison.OrdinalIgnoreCase) || string.Equals(login, Nickname, StringComparison.OrdinalIgnoreCase);
+	/// <summary>The password as typed, or its MD5 in hex.</summary>
+	public bool Accepts(string password) =>
+		password == Password || string.Equals(password, Convert.ToHexString(MD5.HashData(System.Text.Encoding.UTF8.GetBytes(Password))), StringComparison.OrdinalIgnoreCase);
+}
+
+public sealed class World
+{
+	private long _nextId = 1000;
+	private readonly List<TradingSession> _tradingSessions = [];
+
+	public World(SeedData seed)
+	{
+		Market = new Market(seed.RandomSeed);
+		foreach (var s in seed.Symbols) Market.Add(s.Name, s.Base, s.Quote, s.Digits, s.Price, s.SpreadPoints, s.Volatility, s.AssetClass);
+		foreach (var u in seed.Users) AddUser(u);
+		Market.BuildHistory(Now);
+	}
+
+	/// <summary>One lock for all state; timers and sessions take it before reading or changing anything.</summary>
+	public object Gate { get; } = new();
+	public Market Market { get; }
+	public List<User> Users { get; } = [];
+	public Dictionary<string, User> UserTokens { get; } = [];
+	public Dictionary<string, TraderAccount> TradingTokens { get; } = [];
+	public static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+	public long NextId() => Interlocked.Increment(ref _nextId);
+	public static string NewToken() => Convert.ToHexString(RandomNumberGenerator.GetBytes(20)).ToLowerInvariant();
+
+	public User AddUser(SeedUser seed)
+	{
+		var user = new User { Id = NextId(), Email = seed.Email, Nickname = seed.Nickname, Password = seed.Password };
+		foreach (var a in seed.Accounts) AddAccount(user, a.Live, a.Balance, a.Leverage, a.Currency);
+		Users.Add(user);
+		return user;
+	}
+
+	public TraderAccount AddAccount(User user, bool live, double balance, int leverage, string currency)
+	{
+		var account = new TraderAccount
+		{
+			CtidTraderAccountId = NextId(), TraderId = NextId(), Login = 3_000_000 + NextId(), UserId = user.Id, Live = live,
+			DepositAsset = Market.Asset(currency), Leverage = leverage, Registered = Now, InitialBalance = (long)Math.Round(balance * 100),
+		};
+		account.Name = $"{(live ? "Live" : "Demo")} {account.Login}";
+		account.ChangeBalance(this, account.InitialBalance, Now);
+		user.Accounts.Add(account);
+		return account;
+	}
+
+	public TraderAccount FindAccount(long ctidTraderAccountId) =>
+		Users.SelectMany(u => u.Accounts).FirstOrDefault(a => a.CtidTraderAccountId == ctidTraderAccountId);
+
+	public void Attach(TradingSession session) { lock (Gate) _tradingSessions.Add(session); }
+	public void Detach(TradingSession session) { lock (Gate) _tradingSessions.Remove(session); }
+
+	/// <summary>Sends an account's execution events to every trading session logged into it; the asking session gets its clientMsgId.</summary>
+	public void Publish(TraderAccount account, IEnumerable<IHasPayloadType> events, TradingSession origin = null, string clientMsgId = null)
+	{
+		var list = events.ToList();
+		foreach (var session in _tradingSessions.Where(s => s.Account == account))
+			foreach (var e in list) session.Channel.Post(e, session == origin ? clientMsgId : null);
+	}
+
+	/// <summary>The price timer: moves prices, pushes spots to subscribers, then lets every account react.</summary>
+	public async Task RunPricesAsync(TimeSpan period, CancellationToken cancellationToken)
+	{
+		using var timer = new PeriodicTimer(period);
+		while (await timer.WaitForNextTickAsync(cancellationToken))
+		{
+			lock (Gate)
+			{
+				var now = Now;
+				var moved = Market.Step(now);
+				foreach (var session in _tradingSessions) session.OnPrices(moved);
+				foreach (var account in Users.SelectMany(u => u.Accounts))
+				{
+					if (account.Positions.Count == 0 && account.Orders.Count == 0) continue;
+					var events = account.OnPrices(this, now);
+					if (events.Count > 0) Publish(account, events);
+				}
+			}
+		}
+	}
+
+	public static SeedData LoadSeed(string path) =>
+		path == null ? SeedData.Default() : JsonSerializer.Deserialize<SeedData>(File.ReadAllText(path), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+}
