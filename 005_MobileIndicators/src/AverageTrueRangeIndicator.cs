@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Moving average of type MAType over Periods bars of the true range.
     /// </summary>
+    [Indicator("Average True Range", ShortName = "ATR", IsOverlay = false, Group = IndicatorGroupType.Volatility)]
     public class AverageTrueRangeIndicator : Indicator, AverageTrueRange
     {
         [Parameter(DefaultValue = 14, MinValue = 1)]

@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Wilder's directional movement over Periods bars: DI+ and DI- are the smoothed upward and downward moves as a percentage of the smoothed true range, ADX the smoothed 100 x |DI+ - DI-| / (DI+ + DI-). Smoothing is Wilder's (1 / Periods per bar).
     /// </summary>
+    [Indicator("Directional Movement System", ShortName = "DMS", IsOverlay = false, Group = IndicatorGroupType.Trend)]
     public class DirectionalMovementSystemIndicator : Indicator, DirectionalMovementSystem
     {
         [Parameter(DefaultValue = 14, MinValue = 1)]

@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Starts at the first value of Source; each next value moves the average by 2 / (Periods + 1) of the difference.
     /// </summary>
+    [Indicator("Exponential Moving Average", ShortName = "EMA", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class ExponentialMovingAverageIndicator : Indicator, ExponentialMovingAverage
     {
         [Parameter]

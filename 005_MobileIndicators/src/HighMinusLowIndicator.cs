@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Range of each bar: High - Low.
     /// </summary>
+    [Indicator("High Minus Low", ShortName = "HML", IsOverlay = false, Group = IndicatorGroupType.Volatility)]
     public class HighMinusLowIndicator : Indicator, HighMinusLow
     {
         [Output("Main")]

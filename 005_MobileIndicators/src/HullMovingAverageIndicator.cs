@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Hull average: weighted average over the square root of Periods of 2 x WMA(Periods / 2) - WMA(Periods).
     /// </summary>
+    [Indicator("Hull Moving Average", ShortName = "HMA", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class HullMovingAverageIndicator : Indicator, HullMovingAverage
     {
         [Parameter]

@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Value of the least squares line through the last Periods values at the current bar.
     /// </summary>
+    [Indicator("Linear Regression Forecast", ShortName = "LRF", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class LinearRegressionForecastIndicator : Indicator, LinearRegressionForecast
     {
         [Parameter]

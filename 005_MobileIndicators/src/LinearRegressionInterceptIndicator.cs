@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Value of the least squares line through the last Periods values at the oldest bar of the window.
     /// </summary>
+    [Indicator("Linear Regression Intercept", ShortName = "LRI", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class LinearRegressionInterceptIndicator : Indicator, LinearRegressionIntercept
     {
         [Parameter]

@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Change per bar of the least squares line through the last Periods values.
     /// </summary>
+    [Indicator("Linear Regression Slope", ShortName = "LRS", IsOverlay = false, Group = IndicatorGroupType.Trend)]
     public class LinearRegressionSlopeIndicator : Indicator, LinearRegressionSlope
     {
         [Parameter]

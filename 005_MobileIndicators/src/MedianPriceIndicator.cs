@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Middle of each bar: (High + Low) / 2.
     /// </summary>
+    [Indicator("Median Price", ShortName = "MP", IsOverlay = true, Group = IndicatorGroupType.Other)]
     public class MedianPriceIndicator : Indicator, MedianPrice
     {
         [Output("Main")]

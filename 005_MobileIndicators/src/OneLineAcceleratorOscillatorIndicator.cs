@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Accelerator oscillator as one line: the awesome oscillator minus its 5 bar simple average.
     /// </summary>
+    [Indicator("Accelerator Oscillator", ShortName = "AC", IsOverlay = false, Group = IndicatorGroupType.Invisible)]
     public class OneLineAcceleratorOscillatorIndicator : Indicator, AcceleratorOscillator
     {
         [Output("Main")]

@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Awesome oscillator as one line: 5 bar minus 34 bar simple average of the median price (High + Low) / 2.
     /// </summary>
+    [Indicator("Awesome Oscillator", ShortName = "AO", IsOverlay = false, Group = IndicatorGroupType.Invisible)]
     public class OneLineAwesomeOscillatorIndicator : Indicator, AwesomeOscillator
     {
         [Output("Main")]

@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Mean of the last Periods values of Source.
     /// </summary>
+    [Indicator("Simple Moving Average", ShortName = "SMA", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class SimpleMovingAverageIndicator : Indicator, SimpleMovingAverage
     {
         [Parameter]

@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Root mean square distance of the last Periods values from their moving average of type MAType.
     /// </summary>
+    [Indicator("Standard Deviation", ShortName = "SD", IsOverlay = false, Group = IndicatorGroupType.Volatility)]
     public class StandardDeviationIndicator : Indicator, StandardDeviation
     {
         [Parameter]

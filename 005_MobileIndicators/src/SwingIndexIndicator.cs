@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Wilder's swing index: 50 x (C - Cp + (C - O) / 2 + (Cp - Op) / 4) / R x K / T, with K the larger distance of High or Low from the previous close, R Wilder's range and T the limit move in price (Limit Move Value pips).
     /// </summary>
+    [Indicator("Swing Index", ShortName = "SI", IsOverlay = false, Group = IndicatorGroupType.Oscillators)]
     public class SwingIndexIndicator : Indicator, SwingIndex
     {
         [Parameter(DefaultValue = 12, MinValue = 1)]

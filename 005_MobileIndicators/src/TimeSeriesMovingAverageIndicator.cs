@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Least squares line through the last Periods values, projected one bar past the current one.
     /// </summary>
+    [Indicator("Time Series Moving Average", ShortName = "TSMA", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class TimeSeriesMovingAverageIndicator : Indicator, TimeSeriesMovingAverage
     {
         [Parameter]

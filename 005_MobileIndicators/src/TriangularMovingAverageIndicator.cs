@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Simple average over (Periods + 1) / 2 bars (rounded down) of the simple average over (Periods + 2) / 2 bars: the window spans Periods bars and weighs its middle most.
     /// </summary>
+    [Indicator("Triangular Moving Average", ShortName = "TMA", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class TriangularMovingAverageIndicator : Indicator, TriangularMovingAverage
     {
         [Parameter]

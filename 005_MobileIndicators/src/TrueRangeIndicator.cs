@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Range of a bar including the gap from the previous close: max(High, previous Close) - min(Low, previous Close); the first bar has no previous close and gives High - Low.
     /// </summary>
+    [Indicator("True Range", ShortName = "TR", IsOverlay = false, Group = IndicatorGroupType.Volatility)]
     public class TrueRangeIndicator : Indicator, TrueRange
     {
         [Output("Main")]

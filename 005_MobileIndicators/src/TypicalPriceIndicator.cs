@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// (High + Low + Close) / 3 of each bar.
     /// </summary>
+    [Indicator("Typical Price", ShortName = "TP", IsOverlay = true, Group = IndicatorGroupType.Other)]
     public class TypicalPriceIndicator : Indicator, TypicalPrice
     {
         [Output("Main")]

@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Variable index dynamic average: an exponential average whose weight 2 / (Periods + 1) is scaled by Sigma times the R squared of the last Periods values, so a trending source is followed faster than a ranging one.
     /// </summary>
+    [Indicator("Vidya", ShortName = "VIDYA", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class VidyaIndicator : Indicator, Vidya
     {
         [Parameter]

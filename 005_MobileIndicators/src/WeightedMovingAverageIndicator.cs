@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Average of the last Periods values weighted Periods for the newest down to 1 for the oldest.
     /// </summary>
+    [Indicator("Weighted Moving Average", ShortName = "WMA", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class WeightedMovingAverageIndicator : Indicator, WeightedMovingAverage
     {
         [Parameter]

@@ -9,6 +9,7 @@ namespace Mobile.Indicators
     /// <summary>
     /// Starts at the first value of Source; each next value moves the average by 1 / Periods of the difference.
     /// </summary>
+    [Indicator("Welles Wilder Smoothing", ShortName = "WWS", IsOverlay = true, Group = IndicatorGroupType.Trend)]
     public class WellesWilderSmoothingIndicator : Indicator, WellesWilderSmoothing
     {
         [Parameter]

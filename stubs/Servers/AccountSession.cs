@@ -11,6 +11,9 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 	private readonly string _sessionId = World.NewToken();
 	private User _user;
 
+	public ProtoChannel Channel { get; } = channel;
+	public User User => _user;
+
 	public void Handle(ProtoMessage message)
 	{
 		var id = message.ClientMsgId;
@@ -21,18 +24,18 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 			{
 				case ProtoCHPayloadType.CID_SESSION_DATA_REQ:
 					ProtoChannel.Read<ProtoCIDSessionDataReq>(message);
-					channel.Post(new ProtoCIDSessionDataRes(), id);
+					Channel.Post(new ProtoCIDSessionDataRes(), id);
 					return;
 				case ProtoCHPayloadType.CID_DROP_SESSION_DATA_REQ:
-					channel.Post(new ProtoCIDDropSessionDataRes(), id);
+					Channel.Post(new ProtoCIDDropSessionDataRes(), id);
 					return;
 				case ProtoCHPayloadType.CH_GET_SESSION_ID_REQ:
-					channel.Post(new ProtoCHGetSessionIdRes(), id);
+					Channel.Post(new ProtoCHGetSessionIdRes(), id);
 					return;
 			}
 			if (_user == null)
 			{
-				channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = "Log in first" }, id);
+				Channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = "Log in first" }, id);
 				return;
 			}
 			HandleAuthorized(message, id);
@@ -62,21 +65,34 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 						_user.PriceAlerts.Remove(existing);
 						break;
 					default:
-						channel.Post(new ProtoErrorRes { ErrorCode = "CH_NOTIFICATION_NOT_FOUND", Description = $"Price alert {alert.Id} not found" }, id);
+						Channel.Post(new ProtoErrorRes { ErrorCode = "CH_NOTIFICATION_NOT_FOUND", Description = $"Price alert {alert.Id} not found" }, id);
 						return;
 				}
-				channel.Post(new ProtoCHCrudPriceAlertRes { PriceAlert = alert }, id);
+				Channel.Post(new ProtoCHCrudPriceAlertRes { PriceAlert = alert }, id);
 				break;
 			case ProtoCHPayloadType.CH_NOTIFICATIONS_LIST_REQ:
 				var list = ProtoChannel.Read<ProtoCHNotificationsListReq>(message);
 				if (!OwnAccount(list.CtidTraderAccountId, id)) return;
 				var notifications = new ProtoCHNotificationsListRes();
 				notifications.PriceAlert.AddRange(_user.PriceAlerts.Where(a => a.CtidTraderAccountId == list.CtidTraderAccountId));
-				channel.Post(notifications, id);
+				notifications.Notification.AddRange(_user.Notifications.Where(n => n.CtidTraderAccountId == list.CtidTraderAccountId));
+				Channel.Post(notifications, id);
+				break;
+			case ProtoCHPayloadType.CH_UPDATE_NOTIFICATION_REQ:
+				var update = ProtoChannel.Read<ProtoCHUpdateNotificationReq>(message).Notification;
+				var index = _user.Notifications.FindIndex(n => n.Id == update.Id);
+				if (index < 0)
+				{
+					Channel.Post(new ProtoErrorRes { ErrorCode = "CH_NOTIFICATION_NOT_FOUND", Description = $"Notification {update.Id} not found" }, id);
+					return;
+				}
+				update.UtcLastUpdateTimestamp = World.Now;
+				_user.Notifications[index] = update;
+				Channel.Post(new ProtoCHUpdateNotificationRes(), id);
 				break;
 			default:
-				Console.WriteLine($"[{channel.Name}] no handler for payload type {message.PayloadType}");
-				channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = $"Payload type {message.PayloadType} is not served by the stand-in" }, id);
+				Console.WriteLine($"[{Channel.Name}] no handler for payload type {message.PayloadType}");
+				Channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = $"Payload type {message.PayloadType} is not served by the stand-in" }, id);
 				break;
 		}
 	}
@@ -84,7 +100,7 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 	private bool OwnAccount(long ctidTraderAccountId, string id)
 	{
 		if (_user.Accounts.Any(a => a.CtidTraderAccountId == ctidTraderAccountId)) return true;
-		channel.Post(new ProtoErrorRes { ErrorCode = "CH_CTID_TRADER_ACCOUNT_NOT_FOUND", Description = $"Account {ctidTraderAccountId} not found" }, id);
+		Channel.Post(new ProtoErrorRes { ErrorCode = "CH_CTID_TRADER_ACCOUNT_NOT_FOUND", Description = $"Account {ctidTraderAccountId} not found" }, id);
 		return false;
 	}
 }

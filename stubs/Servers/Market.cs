@@ -58,6 +58,7 @@ public sealed class MarketSymbol
 	public long StepVolume { get; } = 1000 * 100;
 	public long MaxVolume { get; } = 10_000_000L * 100;
 	public long Bid { get; private set; }
+	public long PreviousBid { get; private set; }
 	public long Ask { get; private set; }
 	public long LastTime { get; private set; }
 	public long TickCount { get; private set; }
@@ -87,6 +88,7 @@ public sealed class MarketSymbol
 
 	private void Set(long bid, long time)
 	{
+		PreviousBid = Bid;
 		Bid = bid;
 		Ask = bid + SpreadPoints * PointUnits;
 		LastTime = time;

@@ -66,7 +66,9 @@ app.Use(async (context, next) =>
 	if (account)
 	{
 		var session = new AccountSession(world, channel);
-		await channel.RunAsync(session.Handle, heartbeat, context.RequestAborted);
+		world.Attach(session);
+		try { await channel.RunAsync(session.Handle, heartbeat, context.RequestAborted); }
+		finally { world.Detach(session); }
 	}
 	else
 	{

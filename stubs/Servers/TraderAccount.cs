@@ -263,7 +263,7 @@ public sealed class TraderAccount
 		ClosedOrders.Add(filledOrder);
 		var closed = ToProto(position);
 		if (position.Volume == 0) closed.TradeData.Volume = 0;
-		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, closed, deal)], order.Id, position.Id);
+		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, closed, deal), new ProtoTraderUpdatedEvent { Trader = ToProtoTrader() }], order.Id, position.Id);
 	}
 
 	public void ChangeBalance(World world, long delta, long now)

@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using System.Text.Json;
 using Core.Protobuf.Common;
 using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Server.Common;
 
 namespace Servers;
 
@@ -15,6 +16,7 @@ public sealed class User
 	public string Password { get; set; }
 	public List<TraderAccount> Accounts { get; } = [];
 	public List<ProtoCHPriceAlert> PriceAlerts { get; } = [];
+	public List<ProtoCHNotification> Notifications { get; } = [];
 	public bool Matches(string login) =>
 		string.Equals(login, Email, StringComparison.OrdinalIgnoreCase) || string.Equals(login, Nickname, StringComparison.OrdinalIgnoreCase);
 	/// <summary>The password as typed, or its MD5 in hex.</summary>
@@ -26,6 +28,7 @@ public sealed class World
 {
 	private long _nextId = 1000;
 	private readonly List<TradingSession> _tradingSessions = [];
+	private readonly List<AccountSession> _accountSessions = [];
 
 	public World(SeedData seed)
 	{
@@ -71,13 +74,34 @@ public sealed class World
 
 	public void Attach(TradingSession session) { lock (Gate) _tradingSessions.Add(session); }
 	public void Detach(TradingSession session) { lock (Gate) _tradingSessions.Remove(session); }
+	public void Attach(AccountSession session) { lock (Gate) _accountSessions.Add(session); }
+	public void Detach(AccountSession session) { lock (Gate) _accountSessions.Remove(session); }
 
-	/// <summary>Sends an account's execution events to every trading session logged into it; the asking session gets its clientMsgId.</summary>
+	/// <summary>Price alerts whose price the bid crossed in the last step fire once: a notification to the user's account sessions.</summary>
+	private void FireAlerts(MarketSymbol symbol, long now)
+	{
+		foreach (var user in Users)
+		{
+			foreach (var alert in user.PriceAlerts.Where(a => string.Equals(a.SymbolName, symbol.Name, StringComparison.OrdinalIgnoreCase)).ToList())
+			{
+				var price = symbol.Round(alert.Price);
+				if (symbol.PreviousBid == symbol.Bid || (symbol.PreviousBid - price) * (symbol.Bid - price) > 0) continue;
+				user.PriceAlerts.Remove(alert);
+				var text = string.IsNullOrEmpty(alert.AlertMessage) ? $"{symbol.Name} reached {alert.Price}" : alert.AlertMessage;
+				var notification = new ProtoCHNotification { Id = NextId(), CtidTraderAccountId = alert.CtidTraderAccountId, Message = text, UtcLastUpdateTimestamp = now };
+				user.Notifications.Add(notification);
+				foreach (var session in _accountSessions.Where(s => s.User == user))
+					session.Channel.Post(new ProtoCHNotificationUpdateEvent { CtidTraderAccountId = alert.CtidTraderAccountId, Notification = notification });
+			}
+		}
+	}
+
+	/// <summary>Sends an account's events to every trading session logged into it; the asking session gets its clientMsgId on execution events.</summary>
 	public void Publish(TraderAccount account, IEnumerable<IHasPayloadType> events, TradingSession origin = null, string clientMsgId = null)
 	{
 		var list = events.ToList();
 		foreach (var session in _tradingSessions.Where(s => s.Account == account))
-			foreach (var e in list) session.Channel.Post(e, session == origin ? clientMsgId : null);
+			foreach (var e in list) session.Channel.Post(e, session == origin && e is ProtoExecutionEvent ? clientMsgId : null);
 	}
 
 	/// <summary>The price timer: moves prices, pushes spots to subscribers, then lets every account react.</summary>
@@ -91,6 +115,7 @@ public sealed class World
 				var now = Now;
 				var moved = Market.Step(now);
 				foreach (var session in _tradingSessions) session.OnPrices(moved);
+				foreach (var symbol in moved) FireAlerts(symbol, now);
 				foreach (var account in Users.SelectMany(u => u.Accounts))
 				{
 					if (account.Positions.Count == 0 && account.Orders.Count == 0) continue;

@@ -4,6 +4,7 @@ namespace Mobile.Domain.Account
     {
         Unshared,
         SharedByMe,
-        SharedWithMe
+        SharedWithMe,
+        SharedAccount = SharedWithMe,
     }
 }

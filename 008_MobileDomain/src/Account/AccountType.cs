@@ -10,6 +10,11 @@ namespace Mobile.Domain.Account
         SpreadBetting,
         SpreadBettingAccount,
         Demo,
-        Limited
+        Limited,
+        Gross = Hedged,
+        Net = Netted,
+        LimitedRisk = Limited,
+        Cash = 6,
+        Crypto = 7,
     }
 }

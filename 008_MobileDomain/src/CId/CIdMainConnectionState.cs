@@ -7,6 +7,7 @@ namespace Mobile.Domain.CId
     {
         Disconnected,
         Authenticating,
-        Authenticated
+        Authenticated,
+        Connected = 3,
     }
 }

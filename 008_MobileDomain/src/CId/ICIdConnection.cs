@@ -8,7 +8,7 @@ namespace Mobile.Domain.CId
     /// <summary>
     /// Owners must dispose the connection when they are done with it.
     /// </summary>
-    public interface ICIdConnection : IRequestAsPromiseSender, IRequestAsTaskSenderWithTimeout, IReadyStatusProvider,
+    public interface ICIdConnection : IRequestAsPromiseSender, IRequestAsTaskSenderWithTimeout, IReadyStatusProvider, IRequestSender,
         IDisposable
     {
         string CurrentProxyName { get; }

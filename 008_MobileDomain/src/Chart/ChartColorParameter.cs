@@ -68,5 +68,17 @@ public enum ChartColorParameter
 
 	AreaChartAskLine,
 
-	AreaChartAskFill
+	AreaChartAskFill,
+
+	BuyLines,
+
+	SellLines,
+
+	AreaChartLineHeikinAshi,
+
+	AreaChartFillHeikinAshi,
+
+	LineChartLine,
+
+	LineChartFill
 }

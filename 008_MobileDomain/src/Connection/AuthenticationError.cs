@@ -13,5 +13,9 @@ namespace Mobile.Domain.Connection
 		AlreadyLoggedIn,
 		TokenInvalid,
 		SessionInvalid,
+		AccountIsDisabled = AccountDisabled,
+		BrokerIsNotAvailable = 8,
+		InvalidTraderLogin = 9,
+		NeedToAuthenticateApplication = 10,
 	}
 }

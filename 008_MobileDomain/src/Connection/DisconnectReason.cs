@@ -23,6 +23,17 @@ namespace Mobile.Domain.Connection {
 		AlreadyLoggedIn,
 		UnexpectedDisconnect,
 		Error,
-		UnexpectedError
+		UnexpectedError,
+		AccountDisabled = TraderAccountLoginDisabled,
+		AccountNotBelongToCurrentBroker = 21,
+		AuthenticationException = 22,
+		AuthenticationTimeout = 23,
+		ConnectionClosed = 24,
+		Forced = 25,
+		InvalidDesiredAccount = 26,
+		NoAccountStored = 27,
+		ResetCredentialsError = 28,
+		UnknownTraderAccount = 29,
+		UserInitiated = 30,
 	}
 }

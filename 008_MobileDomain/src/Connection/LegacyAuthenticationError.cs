@@ -17,5 +17,11 @@ namespace Mobile.Domain.Connection
 		AccessDenied,
 		SameTraderLogin,
 		NoAccount,
+		AccountNotAuthorized = 12,
+		InvalidCredentials = 13,
+		InvalidRedirectPath = 14,
+		InvalidServer = 15,
+		NeedToAuthenticateApplication = 16,
+		TraderLoginNotFound = 17,
 	}
 }

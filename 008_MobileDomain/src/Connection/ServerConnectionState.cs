@@ -4,6 +4,7 @@ namespace Mobile.Domain.Connection {
 	/// </summary>
 	public enum ServerConnectionState {
 		Disconnected,
-		Authenticated
+		Authenticated,
+		AccountListAccepted = 2,
 	}
 }

@@ -30,7 +30,11 @@ namespace Mobile.Domain.DataSeries
 
         public T DefaultValue { get; }
 
-        protected List<T> Data { get; } = new List<T>();
+        /// <summary>
+        /// The stored values, for readers that search or index them directly (e.g. a binary search
+        /// over open times).
+        /// </summary>
+        public List<T> Data { get; } = new List<T>();
 
         public int Count
         {
@@ -118,6 +122,77 @@ namespace Mobile.Domain.DataSeries
             }
 
             Data.AddRange(data ?? Array.Empty<T>());
+            AllValuesChanged?.Invoke(this);
+        }
+
+        /// <summary>
+        /// Puts value at index and moves the values from there on one place up; an index past the
+        /// end first fills the gap with the default value.
+        /// </summary>
+        public void Insert(int index, T value)
+        {
+            ThreadAssert.AlwaysThreadIs(_threadKind);
+            if (index < 0)
+            {
+                throw new ArgumentOutOfRangeException(nameof(index), index, null);
+            }
+
+            EnsureCount(index);
+            Data.Insert(index, value);
+            AllValuesChanged?.Invoke(this);
+        }
+
+        /// <summary>
+        /// Appends the values at the end; each new index is reported through ValueChanged.
+        /// </summary>
+        public void AddRange(params T[] values)
+        {
+            ThreadAssert.AlwaysThreadIs(_threadKind);
+            foreach (var value in values ?? Array.Empty<T>())
+            {
+                Data.Add(value);
+                ValueChanged?.Invoke(this, Data.Count - 1);
+            }
+        }
+
+        /// <summary>
+        /// Inserts the values at index without raising any event; the caller raises
+        /// RaiseAllValuesChanged once all its series are in step.
+        /// </summary>
+        public void SilentInsertRange(int index, IEnumerable<T> values)
+        {
+            ThreadAssert.AlwaysThreadIs(_threadKind);
+            if (index < 0)
+            {
+                throw new ArgumentOutOfRangeException(nameof(index), index, null);
+            }
+
+            EnsureCount(index);
+            Data.InsertRange(index, values ?? Array.Empty<T>());
+        }
+
+        /// <summary>
+        /// Replaces every value with values and reports the change once.
+        /// </summary>
+        public void ResetTo(IEnumerable<T> values)
+        {
+            ThreadAssert.AlwaysThreadIs(_threadKind);
+            Data.Clear();
+            Data.AddRange(values ?? Array.Empty<T>());
+            AllValuesChanged?.Invoke(this);
+        }
+
+        /// <summary>
+        /// Removes every value without raising any event.
+        /// </summary>
+        public void ClearData()
+        {
+            ThreadAssert.AlwaysThreadIs(_threadKind);
+            Data.Clear();
+        }
+
+        public void RaiseAllValuesChanged()
+        {
             AllValuesChanged?.Invoke(this);
         }
 

@@ -10,6 +10,9 @@ namespace Mobile.Domain.Deals
         Rejected,
         Error,
         Missed,
-        InternallyRejected
+        InternallyRejected,
+        Booked = 6,
+        BookedFailed = 7,
+        Cancelled = 8,
     }
 }

@@ -6,6 +6,7 @@ namespace Mobile.Domain.Deals
     public enum PositionImpact : int
     {
         Opening,
-        Closing
+        Closing,
+        Close = Closing,
     }
 }

@@ -13,5 +13,14 @@ public enum EconomicEventType
     ConfidenceIndices = 6,
     Employment = 7,
     CentralBanks = 8,
-    Holidays = 9
+    Holidays = 9,
+    BankHoliday = Holidays,
+    Reserved = 10,
+    EconomicEvent = 11,
+    CB_Announcement = 12,
+    MinorIndicators = 13,
+    PMI = 14,
+    Preview = 15,
+    Review = 16,
+    SupplyDemandIndicators = 17,
 }

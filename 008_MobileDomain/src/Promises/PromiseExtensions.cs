@@ -94,6 +94,52 @@ public static class PromiseExtensions
     }
 
     /// <summary>
+    /// A promise that completes with the converted result of this one, whatever the result is.
+    /// </summary>
+    public static IPromise<TNext> ConvertResult<TResult, TNext>(this IPromise<TResult> promise, Func<TResult, TNext> convert)
+    {
+        var next = new Promise<TNext>(CancellationToken.None);
+        promise.Completed += result => next.RaiseCompleted(convert(result));
+        return next;
+    }
+
+    /// <summary>
+    /// A promise that completes with onSuccess or onFailure of this promise's result, chosen by
+    /// its Succeed.
+    /// </summary>
+    public static IPromise<TNext> ConvertResult<TResult, TNext>(this IPromise<TResult> promise,
+        Func<TResult, TNext> onSuccess, Func<TResult, TNext> onFailure)
+        where TResult : IPromiseResult
+    {
+        var next = new Promise<TNext>(CancellationToken.None);
+        promise.Completed += result => next.RaiseCompleted(result != null && result.Succeed ? onSuccess(result) : onFailure(result));
+        return next;
+    }
+
+    /// <summary>
+    /// On success, starts the next promise with the result; on failure the
+    /// returned promise completes at once with what onFailure makes of the result.
+    /// </summary>
+    public static IPromise<TNext> ContinueWith<TResult, TNext>(this IPromise<TResult> promise,
+        Func<TResult, IPromise<TNext>> onSuccess, Func<TResult, TNext> onFailure)
+        where TResult : IPromiseResult
+    {
+        var next = new Promise<TNext>(CancellationToken.None);
+        promise.Completed += result =>
+        {
+            if (result != null && result.Succeed)
+            {
+                onSuccess(result).Completed += next.RaiseCompleted;
+            }
+            else
+            {
+                next.RaiseCompleted(onFailure(result));
+            }
+        };
+        return next;
+    }
+
+    /// <summary>
     /// Once this promise completes (with any result), starts the next one; the returned promise
     /// completes with the next one's result. Used to run promises one after another.
     /// </summary>

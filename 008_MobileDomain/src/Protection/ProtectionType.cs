@@ -5,7 +5,9 @@ namespace Mobile.Domain.Protection
     /// </summary>
     public enum ProtectionMode
     {
-        Pips, Price
+        Pips, Price,
+        Absolute = Price,
+        Relative = Pips,
     }
 
     public enum ProtectionType

@@ -8,5 +8,8 @@ namespace Mobile.Domain.Symbols
         Pips,
         Percentage,
         Points,
+        BYPOINTS = Points,
+        INPERCENTAGE = Percentage,
+        INMONEYBYPOINT = 3,
     }
 }

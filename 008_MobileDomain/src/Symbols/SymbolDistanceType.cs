@@ -7,5 +7,7 @@ namespace Mobile.Domain.Symbols
     {
         DistanceInPoints,
         DistanceInPercentage,
+        Min = 2,
+        Max = 3,
     }
 }

@@ -48,5 +48,10 @@ namespace Mobile.Domain.Trade
 		/// Final state.
 		/// </summary>
 		Cancelled,
+		Canceled = Cancelled,
+		Completed = Filled,
+		Confirmed = Accepted,
+		Unconfirmed = Created,
+		NotCompleted = 6,
 	}
 }

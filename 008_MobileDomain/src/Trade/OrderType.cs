@@ -50,6 +50,7 @@ namespace Mobile.Domain.Trade
 		/// <summary>
 		/// Type defines that the order could be triggered after market opens. This type is supported only for pending order in US matket.
 		/// </summary>
-		MarketOnOpen
+		MarketOnOpen,
+		FillOrKill = 8,
 	}
 }

@@ -23,6 +23,8 @@ namespace Mobile.Domain.Traders
 		/// <summary>
 		/// The trader is unable to login. His account is blocked.
 		/// </summary>
-		LoginDisabled
+		LoginDisabled,
+		NoLogin = LoginDisabled,
+		ReadOnly = TradingDisabled,
 	}
 }

@@ -23,6 +23,12 @@ namespace Mobile.Domain.Trading
 		/// <summary>
 		/// Exception for example
 		/// </summary>
-		UnknownError
+		UnknownError,
+		MainRequestFailure = 4,
+		MrfError = 5,
+		OrderRejection = 6,
+		OrderSendFailure = 7,
+		Rejected = 8,
+		TradingApiCommunicationError = 9,
 	}
 }

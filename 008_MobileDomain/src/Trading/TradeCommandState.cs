@@ -28,6 +28,8 @@ namespace Mobile.Domain.Trading
 		/// <summary>
 		/// Trade rejected
 		/// </summary>
-		Rejected
+		Rejected,
+		Done = Complete,
+		NotExecuted = 5,
 	}
 }

@@ -7,6 +7,10 @@ namespace Mobile.Domain.TrendBars
         /// </summary>
         Closest,
         Left,
-        Right
+        Right,
+        /// <summary>
+        /// To whichever neighbour is nearer; a tie goes left.
+        /// </summary>
+        AutomaticWithPriorityLeft
     }
 }

@@ -4,7 +4,7 @@ using Mobile.Domain.User;
 
 namespace Mobile.Infrastructure.Server.Managers;
 
-public interface IServerConnectionManager: IServerConnectionStatusProvider, ICurrentTraderAccountProvider
+public interface IServerConnectionManager: IServerConnectionStatusProvider, ICurrentTraderAccountProvider, IServerCommunicator
 {
     void Disconnect( DisconnectReason disconnectReason );
 

@@ -1,3 +1,7 @@
+using Core.Tools.Application.Instrumentation.Log;
+using Mobile.Domain.TrendBars.ExtrapolationBars;
+using Mobile.Domain.User;
+using Mobile.ViewModels.Chart.Panels;
 using System;
 using Mobile.Domain.TrendBars;
 

@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Extensions;
+using Mobile.ViewModels.Chart.Panels;
 using System;
 
 namespace Mobile.ViewModels.Chart;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Core.Tools.Threading.Asserts;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.ViewModels.Chart.Context;

@@ -47,4 +47,20 @@ public static class CollectionExtensions
             (item as IDisposable)?.Dispose();
         }
     }
+
+    /// <summary>
+    /// True for a null or empty sequence.
+    /// </summary>
+    public static bool IsNullOrEmpty<T>(this IEnumerable<T> items) => items == null || !items.Any();
+
+    /// <summary>
+    /// A new array with the items of the first array followed by those of the second.
+    /// </summary>
+    public static T[] ConcatArrays<T>(this T[] first, T[] second)
+    {
+        var result = new T[first.Length + second.Length];
+        first.CopyTo(result, 0);
+        second.CopyTo(result, first.Length);
+        return result;
+    }
 }

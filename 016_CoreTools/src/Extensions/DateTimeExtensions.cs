@@ -20,6 +20,24 @@ public static class DateTimeExtensions
 
     public static DateTime ThisWeekMonday(this DateTime dateTime) => dateTime.GetStartOfTheWeekInLocal(DayOfWeek.Monday);
 
+    public static DateTime LastWeekMonday(this DateTime dateTime) => dateTime.ThisWeekMonday().AddDays(-7);
+
+    public static DateTime NextWeekMonday(this DateTime dateTime) => dateTime.ThisWeekMonday().AddDays(7);
+
+    public static DateTime NextWeekSunday(this DateTime dateTime) => dateTime.ThisWeekMonday().AddDays(13);
+
+    public static DateTime Tomorrow(this DateTime dateTime) => dateTime.Date.AddDays(1);
+
+    /// <summary>
+    /// The last tick of the day.
+    /// </summary>
+    public static DateTime EndOfTheDay(this DateTime dateTime) => dateTime.EndOfDay();
+
+    /// <summary>
+    /// The last tick of the Sunday that ends the Monday-based week of the date.
+    /// </summary>
+    public static DateTime EndOfTheWeek(this DateTime dateTime) => dateTime.ThisWeekMonday().AddDays(7).AddTicks(-1);
+
     /// <summary>
     /// The beginning of the latest day that is the given day of the week, today included.
     /// </summary>

@@ -11,4 +11,23 @@ public static class ListExtensions
         list.CopyTo(index, result, 0, count);
         return result;
     }
+
+    /// <summary>
+    /// A new array with count items of the list starting at index.
+    /// </summary>
+    public static T[] GetArray<T>(this IList<T> list, int index, int count)
+    {
+        if (list is List<T> concreteList)
+        {
+            return concreteList.GetArray(index, count);
+        }
+
+        var result = new T[count];
+        for (var i = 0; i < count; i++)
+        {
+            result[i] = list[index + i];
+        }
+
+        return result;
+    }
 }

@@ -36,6 +36,13 @@ namespace Android.Content.Res
 			["Style"] = "style", ["Xml"] = "xml"
 		};
 
+		static ResourceTable()
+		{
+			_values[("color", "Transparent")] = "#00000000";
+			_values[("color", "White")] = "#FFFFFFFF";
+			_values[("color", "Black")] = "#FF000000";
+		}
+
 		/// <summary>Configuration qualifiers whose folders are loaded after the default ones (e.g. "night", "de").</summary>
 		public static ISet<string> Qualifiers { get; } = new HashSet<string>();
 
@@ -214,7 +221,7 @@ namespace Android.Content.Res
 	public class Resources : Java.Lang.Object
 	{
 		internal static Resources Application { get; } = new Resources();
-		internal static Theme ApplicationTheme { get; } = Application.NewTheme(System.Environment.GetEnvironmentVariable("ANDROID_THEME") ?? "AppTheme");
+		internal static Theme ApplicationTheme { get; } = Application.NewTheme(global::System.Environment.GetEnvironmentVariable("ANDROID_THEME") ?? "AppTheme");
 
 		public static Resources System { get; } = new Resources();
 
@@ -265,7 +272,7 @@ namespace Android.Content.Res
 		internal static string Format(string format, object[] args)
 		{
 			var index = 0;
-			var net = System.Text.RegularExpressions.Regex.Replace(format, @"%(?:(\d+)\$)?[sdf]", m =>
+			var net = global::System.Text.RegularExpressions.Regex.Replace(format, @"%(?:(\d+)\$)?[sdf]", m =>
 				"{" + (m.Groups[1].Success ? int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) - 1 : index++) + "}");
 			return string.Format(CultureInfo.CurrentCulture, net, args.Select(a => (object)a?.ToString()).ToArray());
 		}

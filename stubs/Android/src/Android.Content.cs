@@ -708,12 +708,12 @@ namespace Android.Provider
 			public const string AndroidId = "android_id";
 
 			/// <summary>The device's id: made once and kept in the app's data folder.</summary>
-			public static string GetString(ContentResolver resolver, string name)
+			public static string GetString(Android.Content.ContentResolver resolver, string name)
 			{
 				if (name != AndroidId) return null;
 				var context = Android.App.Application.Context;
 				if (context == null) return null;
-				var prefs = context.GetSharedPreferences("android_secure_settings", FileCreationMode.Private);
+				var prefs = context.GetSharedPreferences("android_secure_settings", Android.Content.FileCreationMode.Private);
 				var id = prefs.GetString(AndroidId, null);
 				if (id == null)
 				{

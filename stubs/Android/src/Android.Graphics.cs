@@ -11,9 +11,9 @@ namespace Android.Graphics
 	public struct Color : IEquatable<Color>
 	{
 		public Color(int argb) { ToArgb = argb; }
-		public Color(byte r, byte g, byte b) : this(r, g, b, 255) { }
+		public Color(byte r, byte g, byte b) : this(r, g, b, (byte)255) { }
 		public Color(byte r, byte g, byte b, byte a) { ToArgb = (a << 24) | (r << 16) | (g << 8) | b; }
-		public Color(int r, int g, int b) : this((byte)r, (byte)g, (byte)b, 255) { }
+		public Color(int r, int g, int b) : this((byte)r, (byte)g, (byte)b, (byte)255) { }
 		public Color(int r, int g, int b, int a) : this((byte)r, (byte)g, (byte)b, (byte)a) { }
 
 		public int ToArgb { get; }

@@ -13,6 +13,7 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using Org.Xml.Sax;
+using Math = System.Math;
 
 namespace Android.Text
 {

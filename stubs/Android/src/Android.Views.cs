@@ -30,6 +30,9 @@ namespace Android.Views
 
 	public enum LayerType { None = 0, Software = 1, Hardware = 2 }
 
+	[Flags]
+	public enum ScrollAxis { None = 0, Horizontal = 1, Vertical = 2 }
+
 	public enum MeasureSpecMode { Unspecified = 0, AtMost = int.MinValue, Exactly = 1073741824 }
 
 	[Flags]
@@ -784,7 +787,9 @@ namespace Android.Views
 		public void GetDrawingRect(Rect outRect) => outRect.Set(ScrollX, ScrollY, ScrollX + Width, ScrollY + Height);
 
 		// Nested scrolling (a view is its own, plain participant).
-		public virtual bool StartNestedScroll(int axes) => NestedScrollingEnabled;
+		public virtual bool StartNestedScroll(ScrollAxis axes) => NestedScrollingEnabled;
+		public bool FitsSystemWindows { get; private set; }
+		public void SetFitsSystemWindows(bool fitSystemWindows) => FitsSystemWindows = fitSystemWindows;
 		public virtual void StopNestedScroll() { }
 		public virtual bool HasNestedScrollingParent => false;
 		public virtual bool DispatchNestedScroll(int dxConsumed, int dyConsumed, int dxUnconsumed, int dyUnconsumed, int[] offsetInWindow) => false;

@@ -8,6 +8,7 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Text;
+using Android.Text.Method;
 using Android.Util;
 using Android.Views;
 using Java.Lang;
@@ -67,7 +68,7 @@ namespace Android.Widget
 				if (child.Visibility == ViewStates.Gone) continue;
 				var lp = child.LayoutParameters as LayoutParams;
 				var margins = child.LayoutParameters as MarginLayoutParams;
-				var gravity = Gravity.GetAbsoluteGravity(lp?.Gravity ?? GravityFlags.NoGravity, LayoutDirection);
+				var gravity = Android.Views.Gravity.GetAbsoluteGravity(lp?.Gravity ?? GravityFlags.NoGravity, LayoutDirection);
 				var horizontal = (int)gravity & 7;
 				var vertical = (int)gravity & 112;
 				var w = child.MeasuredWidth;
@@ -195,7 +196,7 @@ namespace Android.Widget
 				var child = GetChildAt(i);
 				if (child.Visibility == ViewStates.Gone) continue;
 				var lp = child.LayoutParameters as LayoutParams;
-				var gravity = (int)Gravity.GetAbsoluteGravity(lp != null && lp.Gravity != GravityFlags.NoGravity ? lp.Gravity : this.Gravity, LayoutDirection);
+				var gravity = (int)Android.Views.Gravity.GetAbsoluteGravity(lp != null && lp.Gravity != GravityFlags.NoGravity ? lp.Gravity : this.Gravity, LayoutDirection);
 				if (Vertical)
 				{
 					position += lp?.TopMargin ?? 0;

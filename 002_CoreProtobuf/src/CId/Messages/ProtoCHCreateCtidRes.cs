@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.CId.Messages
 {
+    /// <summary>
+    /// The new user's profile; AuthToken repeats the token when the profile lacks it.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoCHCreateCtidRes : IExtensible, IHasPayloadType
+    [DebuggerDisplay("AuthToken:{AuthToken};Profile:{Profile}")]
+    public class ProtoCHCreateCtidRes : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,26 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"profile")]
+        public ProtoCHCtidProfile Profile { get; set; }
+
+        [ProtoMember(3, Name = @"authToken")]
+        [DefaultValue("")]
+        public string AuthToken
+        {
+            get => __pbn__AuthToken ?? "";
+            set => __pbn__AuthToken = value;
+        }
+        public bool ShouldSerializeAuthToken() => __pbn__AuthToken != null;
+        public void ResetAuthToken() => __pbn__AuthToken = null;
+        private string __pbn__AuthToken;
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(Profile, nameof(Profile))
+                .SecureProperty(AuthToken, ShouldSerializeAuthToken(), nameof(AuthToken));
+        }
     }
 }

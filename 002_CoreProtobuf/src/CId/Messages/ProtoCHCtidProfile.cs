@@ -11,7 +11,7 @@ namespace Core.Protobuf.CId.Messages
     /// The profile of a cTrader ID user, with the token that signs the user in.
     /// </summary>
     [ProtoContract()]
-    [DebuggerDisplay("AuthToken:{AuthToken};Email:{Email};Nickname:{Nickname};UserId:{UserId}")]
+    [DebuggerDisplay("AuthToken:{AuthToken};Email:{Email};IsEmailConfirmed:{IsEmailConfirmed};Nickname:{Nickname};PreferredLanguage:{PreferredLanguage};UserId:{UserId};UtcLastLoginTimestamp:{UtcLastLoginTimestamp};UtcRegistrationTimestamp:{UtcRegistrationTimestamp}")]
     public class ProtoCHCtidProfile : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
@@ -54,12 +54,57 @@ namespace Core.Protobuf.CId.Messages
         public void ResetAuthToken() => __pbn__AuthToken = null;
         private string __pbn__AuthToken;
 
+        [ProtoMember(5, Name = @"isEmailConfirmed")]
+        public bool IsEmailConfirmed
+        {
+            get => __pbn__IsEmailConfirmed.GetValueOrDefault();
+            set => __pbn__IsEmailConfirmed = value;
+        }
+        public bool ShouldSerializeIsEmailConfirmed() => __pbn__IsEmailConfirmed != null;
+        public void ResetIsEmailConfirmed() => __pbn__IsEmailConfirmed = null;
+        private bool? __pbn__IsEmailConfirmed;
+
+        [ProtoMember(6, Name = @"utcRegistrationTimestamp")]
+        public long UtcRegistrationTimestamp
+        {
+            get => __pbn__UtcRegistrationTimestamp.GetValueOrDefault();
+            set => __pbn__UtcRegistrationTimestamp = value;
+        }
+        public bool ShouldSerializeUtcRegistrationTimestamp() => __pbn__UtcRegistrationTimestamp != null;
+        public void ResetUtcRegistrationTimestamp() => __pbn__UtcRegistrationTimestamp = null;
+        private long? __pbn__UtcRegistrationTimestamp;
+
+        [ProtoMember(7, Name = @"preferredLanguage")]
+        [DefaultValue("")]
+        public string PreferredLanguage
+        {
+            get => __pbn__PreferredLanguage ?? "";
+            set => __pbn__PreferredLanguage = value;
+        }
+        public bool ShouldSerializePreferredLanguage() => __pbn__PreferredLanguage != null;
+        public void ResetPreferredLanguage() => __pbn__PreferredLanguage = null;
+        private string __pbn__PreferredLanguage;
+
+        [ProtoMember(8, Name = @"utcLastLoginTimestamp")]
+        public long UtcLastLoginTimestamp
+        {
+            get => __pbn__UtcLastLoginTimestamp.GetValueOrDefault();
+            set => __pbn__UtcLastLoginTimestamp = value;
+        }
+        public bool ShouldSerializeUtcLastLoginTimestamp() => __pbn__UtcLastLoginTimestamp != null;
+        public void ResetUtcLastLoginTimestamp() => __pbn__UtcLastLoginTimestamp = null;
+        private long? __pbn__UtcLastLoginTimestamp;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(UserId, nameof(UserId))
                 .Property(Nickname, ShouldSerializeNickname(), nameof(Nickname))
                 .Property(Email, ShouldSerializeEmail(), nameof(Email))
-                .SecureProperty(AuthToken, ShouldSerializeAuthToken(), nameof(AuthToken));
+                .SecureProperty(AuthToken, ShouldSerializeAuthToken(), nameof(AuthToken))
+                .Property(IsEmailConfirmed, ShouldSerializeIsEmailConfirmed(), nameof(IsEmailConfirmed))
+                .TimestampProperty(UtcRegistrationTimestamp, ShouldSerializeUtcRegistrationTimestamp(), nameof(UtcRegistrationTimestamp))
+                .Property(PreferredLanguage, ShouldSerializePreferredLanguage(), nameof(PreferredLanguage))
+                .TimestampProperty(UtcLastLoginTimestamp, ShouldSerializeUtcLastLoginTimestamp(), nameof(UtcLastLoginTimestamp));
         }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.CId.Messages
 {
+    /// <summary>
+    /// The share of traders buying a symbol, from 0 to 1.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoCHMarketSentimentEvent : IExtensible, IHasPayloadType
+    [DebuggerDisplay("BuySentiment:{BuySentiment};SymbolName:{SymbolName}")]
+    public class ProtoCHMarketSentimentEvent : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,18 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"symbolName")]
+        public string SymbolName { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"buySentiment")]
+        public double BuySentiment { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(SymbolName, nameof(SymbolName))
+                .Property(BuySentiment, nameof(BuySentiment));
+        }
     }
 }

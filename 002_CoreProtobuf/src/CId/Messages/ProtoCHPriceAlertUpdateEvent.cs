@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,7 +8,8 @@ using System.Diagnostics;
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    public class ProtoCHPriceAlertUpdateEvent : IExtensible, IHasPayloadType
+    [DebuggerDisplay("Action:{Action};CtidTraderAccountId:{CtidTraderAccountId};PriceAlert:{PriceAlert}")]
+    public class ProtoCHPriceAlertUpdateEvent : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +26,22 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"ctidTraderAccountId")]
+        public long CtidTraderAccountId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"priceAlert")]
+        public ProtoCHPriceAlert PriceAlert { get; set; }
+
+        [ProtoMember(4, IsRequired = true, Name = @"action")]
+        public ProtoCHNotificationSubscriptionUpdateAction Action { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(CtidTraderAccountId, nameof(CtidTraderAccountId))
+                .Property(PriceAlert, nameof(PriceAlert))
+                .Property(Action, nameof(Action));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,7 +8,8 @@ using System.Diagnostics;
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    public class ProtoCIDCreateTraderAccountRes : IExtensible, IHasPayloadType
+    [DebuggerDisplay("AuthToken:{AuthToken};CtidTraderAccount:{CtidTraderAccount}")]
+    public class ProtoCIDCreateTraderAccountRes : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +26,26 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"ctidTraderAccount")]
+        public ProtoCHCtidTraderAccount CtidTraderAccount { get; set; }
+
+        [ProtoMember(3, Name = @"authToken")]
+        [DefaultValue("")]
+        public string AuthToken
+        {
+            get => __pbn__AuthToken ?? "";
+            set => __pbn__AuthToken = value;
+        }
+        public bool ShouldSerializeAuthToken() => __pbn__AuthToken != null;
+        public void ResetAuthToken() => __pbn__AuthToken = null;
+        private string __pbn__AuthToken;
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(CtidTraderAccount, nameof(CtidTraderAccount))
+                .SecureProperty(AuthToken, ShouldSerializeAuthToken(), nameof(AuthToken));
+        }
     }
 }

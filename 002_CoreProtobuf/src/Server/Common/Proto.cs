@@ -395,6 +395,8 @@ namespace Core.Protobuf.Server.Common
     {
         BID = 1,
         ASK = 2,
+        bid = BID,
+        ask = ASK,
     }
 
     /// <summary>
@@ -476,6 +478,12 @@ namespace Core.Protobuf.Server.Common
         INTERNALLY_REJECTED = 5,
         ERROR = 6,
         MISSED = 7,
+        Filled = FILLED,
+        PartiallyFilled = PARTIALLY_FILLED,
+        Rejected = REJECTED,
+        Booked = 8,
+        BookedFailed = 9,
+        Cancelled = 10,
     }
 
     [global::ProtoBuf.ProtoContract()]
@@ -521,6 +529,24 @@ namespace Core.Protobuf.Server.Common
         DEPOSIT_WITHDRAW = 10,
         ORDER_PARTIAL_FILL = 11,
         BONUS_DEPOSIT_WITHDRAW = 12,
+        OrderAccept = ORDER_ACCEPTED,
+        orderaccepted = ORDER_ACCEPTED,
+        OrderAmend = ORDER_REPLACED,
+        OrderExec = ORDER_REPLACED,
+        OrderCancel = ORDER_CANCELLED,
+        ordercancelled = ORDER_CANCELLED,
+        OrderExpire = ORDER_EXPIRED,
+        orderexpired = ORDER_EXPIRED,
+        OrderFilled = ORDER_FILLED,
+        orderfilled = ORDER_FILLED,
+        OrderReject = ORDER_REJECTED,
+        orderrejected = ORDER_REJECTED,
+        ordercancelrejected = ORDER_CANCEL_REJECTED,
+        BalanceOperationExec = DEPOSIT_WITHDRAW,
+        orderbroken = 13,
+        PositionClose = 14,
+        OrderUpgraded = 15,
+        ExpirationTransformType = 16,
     }
 
     [global::ProtoBuf.ProtoContract()]
@@ -536,6 +562,9 @@ namespace Core.Protobuf.Server.Common
         PIPS = 0,
         PERCENTAGE = 1,
         POINTS = 2,
+        BYPOINTS = POINTS,
+        INPERCENTAGE = PERCENTAGE,
+        INMONEYBYPOINT = 3,
     }
 
     [global::ProtoBuf.ProtoContract()]
@@ -544,6 +573,9 @@ namespace Core.Protobuf.Server.Common
         MAX = 0,
         SUM = 1,
         NET = 2,
+        NONE = 3,
+        BY_MAX_LOSS = 4,
+        ONLY_FOR_OPPOSITE_DIRECTION = 5,
     }
 
     [global::ProtoBuf.ProtoContract()]
@@ -551,6 +583,8 @@ namespace Core.Protobuf.Server.Common
     {
         SYMBOL_DISTANCE_IN_POINTS = 1,
         SYMBOL_DISTANCE_IN_PERCENTAGE = 2,
+        minDistance = 3,
+        maxDistance = 4,
     }
 
     /// <summary>
@@ -568,6 +602,13 @@ namespace Core.Protobuf.Server.Common
         ORDER_STATUS_EXPIRED = 4,
         ORDER_STATUS_CANCELLED = 5,
         ORDER_STATUS_RESERVED = 6,
+        NONE = ORDER_STATUS_CREATED,
+        NEW = ORDER_STATUS_ACCEPTED,
+        FILLED = ORDER_STATUS_FILLED,
+        EXPIRED = ORDER_STATUS_EXPIRED,
+        CANCELED = ORDER_STATUS_CANCELLED,
+        PARTIALLY_FILLED = 7,
+        CALCULATED = 8,
     }
 
     /// <summary>
@@ -639,6 +680,32 @@ namespace Core.Protobuf.Server.Common
         T500 = 500,
         T750 = 750,
         T1000 = 1000,
+        TICKBAR_2 = T2,
+        TICKBAR_3 = T3,
+        TICKBAR_4 = T4,
+        TICKBAR_5 = T5,
+        TICKBAR_6 = T6,
+        TICKBAR_7 = T7,
+        TICKBAR_8 = T8,
+        TICKBAR_9 = T9,
+        TICKBAR_10 = T10,
+        TICKBAR_15 = T15,
+        TICKBAR_20 = T20,
+        TICKBAR_25 = T25,
+        TICKBAR_30 = T30,
+        TICKBAR_40 = T40,
+        TICKBAR_50 = T50,
+        TICKBAR_60 = T60,
+        TICKBAR_80 = T80,
+        TICKBAR_90 = T90,
+        TICKBAR_100 = T100,
+        TICKBAR_150 = T150,
+        TICKBAR_200 = T200,
+        TICKBAR_250 = T250,
+        TICKBAR_300 = T300,
+        TICKBAR_500 = T500,
+        TICKBAR_750 = T750,
+        TICKBAR_1000 = T1000,
     }
 
     [global::ProtoBuf.ProtoContract()]
@@ -706,6 +773,9 @@ namespace Core.Protobuf.Server.Common
         STOP_LOSS_TAKE_PROFIT = 4,
         MARKET_RANGE = 5,
         STOP_LIMIT = 6,
+        Limit = LIMIT,
+        Stop = STOP,
+        StopLimit = STOP_LIMIT,
     }
 
     [global::ProtoBuf.ProtoContract()]
@@ -716,6 +786,7 @@ namespace Core.Protobuf.Server.Common
         IMMEDIATE_OR_CANCEL = 3,
         FILL_OR_KILL = 4,
         MARKET_ON_OPEN = 5,
+        ImmediateOrCancel = IMMEDIATE_OR_CANCEL,
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ namespace Core.Protobuf.Server.Common
     /// </summary>
     [ProtoContract()]
     [DebuggerDisplay("Balance:{Balance};BalanceHistoryId:{BalanceHistoryId};ChangeTimestamp:{ChangeTimestamp};Delta:{Delta};MoneyDigits:{MoneyDigits}")]
-    public class ProtoDepositWithdraw : IExtensible, ILoggableProtoObject, IStampable
+    public class ProtoDepositWithdraw : IExtensible, ILoggableProtoObject, IStampable, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -40,6 +40,17 @@ namespace Core.Protobuf.Server.Common
         public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
         private uint? __pbn__MoneyDigits;
 
+        [ProtoMember(6, Name = @"externalNote")]
+        [DefaultValue("")]
+        public string ExternalNote
+        {
+            get => __pbn__ExternalNote ?? "";
+            set => __pbn__ExternalNote = value;
+        }
+        public bool ShouldSerializeExternalNote() => __pbn__ExternalNote != null;
+        public void ResetExternalNote() => __pbn__ExternalNote = null;
+        private string __pbn__ExternalNote;
+
         public System.DateTime GetCreationStamp() => UnixTimeFormatHelper.GetDateTimeFromMilliseconds(ChangeTimestamp);
 
         public void Log(IProtoLogBuilder builder)
@@ -48,7 +59,8 @@ namespace Core.Protobuf.Server.Common
                 .TimestampProperty(ChangeTimestamp, nameof(ChangeTimestamp))
                 .Property(Delta, nameof(Delta))
                 .Property(Balance, nameof(Balance))
-                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits));
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
+                .Property(ExternalNote, ShouldSerializeExternalNote(), nameof(ExternalNote));
         }
     }
 }

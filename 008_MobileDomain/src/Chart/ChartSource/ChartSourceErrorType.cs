@@ -11,4 +11,11 @@ public enum ChartSourceErrorType
 	SymbolNotFound = 2,
 	InvalidData = 3,
 	RequestFrequencyExceeded = 4,
+	FrequencyLimit = RequestFrequencyExceeded,
+	ChartError = 5,
+	ConnectionProblem = 6,
+	InternalError = 7,
+	MarketClosed = 8,
+	TimeOut = 9,
+	UnsupportedOperation = 10,
 }

@@ -13,4 +13,7 @@ public enum DateTimeFilter
     TodayAndTomorrow = 5,
     ThisWeek = 6,
     NextWeek = 7,
+    CurrentWeek = ThisWeek,
+    PreviousWeek = LastWeek,
+    PreviousWeekAndCurrentWeekAndNextWeek = 8,
 }

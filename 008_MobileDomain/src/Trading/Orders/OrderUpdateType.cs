@@ -6,6 +6,8 @@ namespace Mobile.Domain.Trading.Orders
     public enum OrderUpdateType
     {
         Update,
-        PartialFill
+        PartialFill,
+        ProtectionUpdate = 2,
+        Unknown = 3,
     }
 }

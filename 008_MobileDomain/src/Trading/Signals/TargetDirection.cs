@@ -7,6 +7,8 @@ namespace Mobile.Domain.Trading.Signals
     {
         Long = 0,
         Short = 1,
-        Neutral = 2
+        Neutral = 2,
+        Bullish = Long,
+        Bearish = Short,
     }
 }

@@ -6,6 +6,7 @@ namespace Mobile.Domain.Trading.Signals
     public enum TargetTerm
     {
         Intraday,
-        ShortTerm
+        ShortTerm,
+        LongTerm = 2,
     }
 }

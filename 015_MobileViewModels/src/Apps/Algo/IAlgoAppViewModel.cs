@@ -41,7 +41,5 @@ namespace Mobile.ViewModels.Apps.Algo
         IReadOnlyCollection<IToolbarItemViewModel> ToolbarItems { get; }
         IAlgoAppUrlViewModel UrlViewModel { get; }
         event Action ToolbarItemsChanged;
-        long? AlgorithmId { get; set; }
-        AppKind? AppForBackNavigation { get; set; }
     }
 }

@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Callbacks;
+using Core.Tools.Threading.Dispatcher;
 namespace Mobile.ViewModels.Chart.ChartDispatcher;
 
 public interface IChartMessageDispatcher

@@ -1,3 +1,4 @@
+using Core.Tools.Extensions;
 using System;
 using Core.Container;
 using Mobile.Domain.Application.Themes;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Colors;
 
-public interface IChartColorsForUIThreadViewModelDisposable : IDisposable
+public interface IChartColorsForUIThreadViewModelDisposable : IChartColorsForUIThreadViewModel, IDisposable
 {
     event PropertyChangedEventHandler? PropertyChanged;
     IChartColorConfiguration Configuration { get; }

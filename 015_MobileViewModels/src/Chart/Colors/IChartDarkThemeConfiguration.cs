@@ -1,13 +1,10 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Settings.Theme;
 using Core.Tools.System;
 
 namespace Mobile.ViewModels.Chart.Colors
 {
-	public interface IChartDarkThemeConfiguration
+	public interface IChartDarkThemeConfiguration : IChartColorConfiguration
 	{
-		Argb PanelTitleForeground { get; }
-		Argb AxisSeparator { get; }
-		Argb CrosshairPrimeStroke { get; }
-		Argb ToolsPanelBackground { get; }
-		Argb ConnectionStatusPanelBackgroundArgb { get; }
 	}
 }

@@ -1,3 +1,9 @@
+using Mobile.Domain.TestInstrumentation;
+using Mobile.ViewModels.Chart.Support;
+using Mobile.ViewModels.Messages;
+using Core.Tools.Asserts;
+using Core.Tools.Threading;
+using Core.Tools.Threading.SafeFields;
 using System;
 using Mobile.AlgoModel.Chart;
 using Mobile.AlgoModel.DataManager;

@@ -1,3 +1,7 @@
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.Events;
+using Core.Container;
+using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.ChartFrames;
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;

@@ -1,3 +1,5 @@
+using Mobile.Domain.TestInstrumentation;
+using Core.Tools.Performance;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Panels.ScalePrecision;
 using Mobile.ViewModels.Chart.Services;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Asserts;
+using Core.Tools.Guid;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Panels.ScalePrecision;
 using Mobile.ViewModels.Chart.Services;

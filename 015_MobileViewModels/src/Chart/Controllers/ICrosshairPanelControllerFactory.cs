@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Crosshair.CrosshairPanel;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Crosshair.Tool;
 using Mobile.ViewModels.Base.MvcAbstractions;

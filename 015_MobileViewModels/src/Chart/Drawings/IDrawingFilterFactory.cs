@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Repositories.Collections.Filtering;
 using System;

@@ -1,3 +1,8 @@
+using Core.Tools.Extensions;
+using Core.Tools.Threading.Asserts;
+using Core.Tools.Threading.SafeFields;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Base.Tabs;
 using Core.Binding.Core;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.Tasks;

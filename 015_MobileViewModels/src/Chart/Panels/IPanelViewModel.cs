@@ -1,3 +1,7 @@
+using Core.Binding.Core;
+using Core.Tools.Extensions;
+using Mobile.AlgoModel;
+using Mobile.Domain.DataSeries;
 using System;
 using System.Linq;
 using Core.Tools.NotifyPropertyChanged;

@@ -1,3 +1,8 @@
+using Mobile.AlgoModel.Indicators.Settings;
+using Mobile.Domain.Repositories.Collections;
+using Mobile.ViewModels.Chart.Context.ViewPort;
+using Core.Tools.Extensions;
+using Core.Tools.Threading.Asserts;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Extensions;
+using Mobile.ViewModels.Chart.FullScreenChart;
 using System.ComponentModel;
 using Mobile.Domain.Chart;
 

@@ -1,3 +1,6 @@
+using Core.Tools.Extensions;
+using Mobile.Domain.CId.EmailAlerts;
+using Mobile.ViewModels.Chart.Symbol;
 using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
 using Mobile.Domain.ValueSources;
 

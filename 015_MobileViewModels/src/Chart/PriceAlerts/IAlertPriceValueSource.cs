@@ -1,3 +1,7 @@
+using Core.Container;
+using Core.Tools.Extensions;
+using Core.Tools.Threading;
+using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Chart.PriceAlerts

@@ -1,3 +1,4 @@
+using Core.Container;
 namespace Mobile.ViewModels.Chart.Services;
 
 public interface ICurrentBarUIThreadServiceFactory

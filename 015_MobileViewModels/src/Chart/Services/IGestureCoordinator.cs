@@ -1,3 +1,5 @@
+using Core.Container;
+using Core.Tools.Application.Instrumentation.Log;
 using System;
 
 namespace Mobile.ViewModels.Chart.Services;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Services.Dialogs;
 using System.Linq;
 using System.Threading.Tasks;
 using Mobile.AlgoModel.Indicators.Settings;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.Domain.DataSeries;
+using Mobile.ViewModels.Chart.Context.ViewPort;
 using System;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Panels.Indicators;

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Context;
 using System;
 using System.Linq;
 using Mobile.ViewModels.Chart.Panels.Indicators;

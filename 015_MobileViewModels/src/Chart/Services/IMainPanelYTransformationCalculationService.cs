@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Symbol;
 using System;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Panels;

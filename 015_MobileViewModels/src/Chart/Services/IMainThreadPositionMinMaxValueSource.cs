@@ -1,3 +1,5 @@
+using Mobile.Domain.Trading.Positions;
+using Mobile.ViewModels.Chart.Context;
 using System.Linq;
 using Mobile.Domain.ValueSources;
 

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.Domain.Trading.Positions;
 using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Services;

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Localization;
 using Mobile.Domain.Symbols;
 
 namespace Mobile.ViewModels.Chart.Services

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Chart.Panels.ScalePrecision;
 using Mobile.ViewModels.Chart.Panels.Title.CurrentBar;
 
 namespace Mobile.ViewModels.Chart.Services;

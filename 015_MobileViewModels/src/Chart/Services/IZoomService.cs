@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Content;
 using System;
 
 namespace Mobile.ViewModels.Chart.Services;

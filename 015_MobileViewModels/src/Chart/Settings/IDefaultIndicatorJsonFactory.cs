@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.AlgoModel.Extensions;
 using Mobile.AlgoModel.Metadata;
 using Mobile.Domain.Chart.JsonObjects;
 using System;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Threading.Asserts;
+using Core.Tools.Extensions;
 using System;
 
 namespace Mobile.ViewModels.Chart.Symbol;

@@ -1,3 +1,5 @@
+using Mobile.Domain.Repositories;
+using Mobile.Domain.Watchlist;
 using System.Diagnostics.CodeAnalysis;
 using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Symbols;

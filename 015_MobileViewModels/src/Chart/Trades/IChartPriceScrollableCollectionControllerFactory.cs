@@ -1,3 +1,4 @@
+using Core.Container;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.ViewModels.Base.MvcAbstractions;

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Extensions;
 namespace Mobile.ViewModels.Chart.Trades;
 
 public interface IChartPriceScrollableViewModelTapService

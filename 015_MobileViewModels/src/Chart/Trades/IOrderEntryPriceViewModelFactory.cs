@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.ViewModels.Orders.Factories;
+using Mobile.Domain.Trading;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
 using System;

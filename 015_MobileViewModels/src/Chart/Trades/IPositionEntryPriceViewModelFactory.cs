@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.Domain.Trading.Positions;
 using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;

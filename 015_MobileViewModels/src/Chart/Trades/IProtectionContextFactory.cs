@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.Context;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Symbols;

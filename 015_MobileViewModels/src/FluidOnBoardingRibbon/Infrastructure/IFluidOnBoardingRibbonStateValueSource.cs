@@ -15,7 +15,7 @@ using Mobile.ViewModels.Services.AppleHiddenEmail;
 
 namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
 {
-    public interface IFluidOnBoardingRibbonStateValueSource
+    public interface IFluidOnBoardingRibbonStateValueSource : IValueSourcePerDependency<FluidOnboardingRibbonState>
     {
         void OnUpdated();
     }

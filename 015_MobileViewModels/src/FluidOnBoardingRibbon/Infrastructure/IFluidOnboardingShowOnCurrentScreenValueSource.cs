@@ -16,7 +16,7 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
 {
-    public interface IFluidOnboardingShowOnCurrentScreenValueSource
+    public interface IFluidOnboardingShowOnCurrentScreenValueSource : IValueSource<bool>
     {
     }
 }

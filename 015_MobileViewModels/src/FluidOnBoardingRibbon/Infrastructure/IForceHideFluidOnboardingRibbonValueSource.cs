@@ -7,7 +7,7 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
 {
-    public interface IForceHideFluidOnboardingRibbonValueSource : IDisposable
+    public interface IForceHideFluidOnboardingRibbonValueSource : IValueSource<bool>, IDisposable
     {
     }
 }

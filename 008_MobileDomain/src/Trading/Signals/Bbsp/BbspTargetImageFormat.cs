@@ -6,6 +6,8 @@ namespace Mobile.Domain.Trading.Signals.Bbsp
     public enum BbspTargetImageFormat
     {
         Gif,
-        Png
+        Png,
+        Image = Png,
+        Pdf = 2,
     }
 }

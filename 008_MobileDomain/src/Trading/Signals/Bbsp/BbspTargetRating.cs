@@ -7,6 +7,9 @@ namespace Mobile.Domain.Trading.Signals.Bbsp
     {
         Low,
         Good,
-        Strong
+        Strong,
+        Star = Low,
+        DoubleStar = Good,
+        TripleStar = Strong,
     }
 }

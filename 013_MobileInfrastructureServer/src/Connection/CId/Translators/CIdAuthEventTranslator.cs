@@ -26,8 +26,8 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
                     proto.Profile.UserId,
                     proto.Profile.Email,
                     proto.Profile.ShouldSerializePreferredLanguage() ? proto.Profile.PreferredLanguage : null,
-                    isNewSocialSignup: !proto.Profile.ShouldSerializeUtcLastLoginTimestamp(),
-                    inappToken:proto.InappToken);
+                    IsFirstAuthentication: !proto.Profile.ShouldSerializeUtcLastLoginTimestamp(),
+                    InAppToken:proto.InappToken);
         }
 
         /// <summary>
@@ -51,8 +51,8 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
                 userProfile.UserId,
                 userProfile.Email,
                 null,
-                isNewSocialSignup: result.IsNewlyCreated,
-                inappToken: null);
+                IsFirstAuthentication: result.IsNewlyCreated,
+                InAppToken: null);
         }
     }
 }

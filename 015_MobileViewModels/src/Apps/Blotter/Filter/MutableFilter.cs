@@ -6,6 +6,7 @@ using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Blotter.Filter;
 using Mobile.Domain.CId.Account;
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Aliases;
 
 namespace Mobile.ViewModels.Apps.Blotter.Filter
 {

@@ -5,8 +5,6 @@ using Mobile.Domain.Trade.History;
 
 namespace Mobile.ViewModels.Apps.TradeApp.History;
 
-public interface IAllSymbolsHistoryFilter : IDisposable
+public interface IAllSymbolsHistoryFilter : IHistoryFilter
 {
-    event Action? Changed;
-    bool MatchesTheFilter(IClosingLightDeal item);
 }

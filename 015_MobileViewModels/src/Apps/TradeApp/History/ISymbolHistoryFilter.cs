@@ -6,8 +6,6 @@ using Mobile.Domain.Trade.History;
 
 namespace Mobile.ViewModels.Apps.TradeApp.History;
 
-public interface ISymbolHistoryFilter : IDisposable
+public interface ISymbolHistoryFilter : IHistoryFilter
 {
-    bool MatchesTheFilter(IClosingLightDeal item);
-    event Action? Changed;
 }

@@ -21,7 +21,7 @@ using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 {
-    public interface IPriceAlertViewModel : IViewModel
+    public interface IPriceAlertViewModel : IViewModel, IDisposable
     {
         IThreadSafeValueSourceViewModel<ISymbolStatus> SymbolStatus { get; }
         string SymbolName { get; }

@@ -39,7 +39,7 @@ using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
 {
-    public interface IPriceAlertsTabViewModel : ITabViewModel
+    public interface IPriceAlertsTabViewModel : ITabViewModel, IActionButtonOwner, ITitleAndBadgeProvider
     {
         IPriceAlertsListViewModel ListViewModel { get; }
     }

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.Domain.Application.Themes;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Persistence;
 

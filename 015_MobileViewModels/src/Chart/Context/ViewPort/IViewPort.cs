@@ -1,3 +1,4 @@
+using Core.Tools.Extensions;
 using System;
 
 namespace Mobile.ViewModels.Chart.Context.ViewPort

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.LocalizedStrings;
 using Mobile.Domain.Drawings.Beam;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.LocalizedStrings;
 using System.Collections.Generic;
 using Mobile.Domain.Drawings.HorizontalLine;
 using Mobile.ViewModels.Chart.Settings.Parameters;

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.Domain.Persistence;
 namespace Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher
 {
     public interface IChartDrawingsSetUpSwitcherPersistenceService

@@ -1,3 +1,12 @@
+using Core.Container;
+using Core.Tools.Threading.SafeFields;
+using Mobile.Domain.Chart;
+using Mobile.Domain.Chart.Settings;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Commands.Async.Factories;
+using Mobile.ViewModels.Dialogs.Base;
+using Mobile.ViewModels.Services.Navigation;
 using Core.Binding.Core;
 using Mobile.ViewModels.Commands.Async;
 

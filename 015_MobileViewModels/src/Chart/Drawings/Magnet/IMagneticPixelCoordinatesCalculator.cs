@@ -1,3 +1,10 @@
+using Core.Container;
+using Mobile.AlgoModel.DataManager;
+using Mobile.Domain.TrendBars.ExtrapolationBars;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Crosshair.Magnetic;
+using Mobile.ViewModels.Chart.Extensions;
+using Mobile.ViewModels.Extensions;
 using Mobile.Domain.Drawings.Magnet;
 using Mobile.Domain.Geometry;
 

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Chart.Panels.Drawings.Ellipse;
 using System;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Geometry;

@@ -1,3 +1,7 @@
+using Core.Container;
+using Mobile.Domain.Drawings.Geometry;
+using Mobile.ViewModels.Chart.Geometry;
+using Mobile.ViewModels.Extensions;
 namespace Mobile.ViewModels.Chart.Drawings.Shapes;
 
 public interface IIsLineTappedService

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Chart.Geometry;
 
 namespace Mobile.ViewModels.Chart.Drawings.Shapes;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.Domain.Chart;
+using Mobile.ViewModels.Extensions;
 using System;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.Shapes;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.Domain.Chart;
+using Mobile.ViewModels.Extensions;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Geometry;
 

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Chart.Panels.Drawings.Rectangle;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Geometry;
 

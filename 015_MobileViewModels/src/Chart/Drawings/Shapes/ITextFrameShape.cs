@@ -1,3 +1,4 @@
+using Mobile.Domain.Chart;
 using Core.Tools.System;
 using Mobile.Domain.Geometry;
 

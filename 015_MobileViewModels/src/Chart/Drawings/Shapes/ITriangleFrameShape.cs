@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Extensions;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Geometry;
 

@@ -1,3 +1,7 @@
+using Core.Tools;
+using Core.Tools.Threading.Dispatcher;
+using Mobile.Domain.Drawings;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
 /// <summary>

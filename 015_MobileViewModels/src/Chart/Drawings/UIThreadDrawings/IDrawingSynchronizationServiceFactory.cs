@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
 using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;

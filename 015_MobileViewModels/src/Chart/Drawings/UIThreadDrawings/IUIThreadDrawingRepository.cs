@@ -1,3 +1,10 @@
+using Core.Container;
+using Core.Tools.Application.Instrumentation.Log;
+using Core.Tools.Threading;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies;
+using Mobile.Domain.Drawings.Selection;
+using Mobile.Domain.Repositories.Collections.Dictionary;
+using Mobile.Domain.TestInstrumentation;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Drawings;

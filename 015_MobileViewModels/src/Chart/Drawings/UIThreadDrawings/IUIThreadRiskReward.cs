@@ -1,3 +1,4 @@
+using Mobile.Domain.Chart;
 using Core.Tools.System;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Drawings.RiskReward;

@@ -1,3 +1,4 @@
+using Mobile.Domain.Drawings.Text;
 using Core.Tools.System;
 using Mobile.Domain.Drawings;
 

@@ -1,3 +1,5 @@
+using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.VerticalLine;
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
 public interface IUIThreadVerticalLine : IUIThreadDrawing

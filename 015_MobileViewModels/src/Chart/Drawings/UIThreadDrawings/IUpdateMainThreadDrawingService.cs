@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
 using Mobile.Domain.Drawings;
 

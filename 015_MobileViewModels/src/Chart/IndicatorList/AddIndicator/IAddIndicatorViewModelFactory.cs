@@ -1,3 +1,11 @@
+using Core.Container;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Repositories.Collections.Filtering;
+using Mobile.ViewModels.Chart.Services;
+using Mobile.ViewModels.Instrumentation.Collections;
+using Mobile.ViewModels.Services.Application;
+using Mobile.ViewModels.Services.Navigation.CloseScreen;
+using Mobile.ViewModels.Validation;
 using System;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.AlgoModel.Chart;

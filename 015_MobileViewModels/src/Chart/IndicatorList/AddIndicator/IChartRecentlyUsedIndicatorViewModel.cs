@@ -1,3 +1,6 @@
+using Mobile.AlgoModel.Metadata;
+using Mobile.ViewModels.Chart.FullScreenChart;
+using Mobile.ViewModels.Chart.IndicatorList.AddIndicator.RecentlyUsed;
 using Mobile.AlgoModel.Chart;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.Domain.Context;

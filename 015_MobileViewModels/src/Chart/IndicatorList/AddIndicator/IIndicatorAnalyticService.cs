@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.Domain.Analytic;
+using Mobile.Domain.Analytic.Events;
 using Mobile.AlgoModel.Chart;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator;

@@ -1,3 +1,11 @@
+using Core.Container;
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Indicators.Attributes;
+using Mobile.Tools.Reflection.Attributes;
+using Mobile.ViewModels.Chart.IndicatorList.AddIndicator.RecentlyUsed;
+using Mobile.ViewModels.Extensions;
+using Core.Tools.Extensions;
+using Mobile.Domain.TestInstrumentation;
 using System.Collections.Generic;
 using System.Linq;
 using Mobile.AlgoModel.Chart;

@@ -1,3 +1,7 @@
+using Mobile.AlgoModel.Filter;
+using Mobile.Domain.Repositories.Collections.Filtering;
+using Core.Container;
+using Core.Tools.Extensions;
 using Mobile.AlgoModel.Metadata;
 using System;
 

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.IndicatorList.AddIndicator.RecentlyUsed;
 using Mobile.AlgoModel.Chart;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.AlgoModel.Metadata;

@@ -1,3 +1,5 @@
+using Mobile.AlgoModel.Extensions;
+using Mobile.Domain.Repositories.Collections;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Context;
 namespace Mobile.ViewModels.Chart.Panels.Indicators
 {
 	public interface IIndicatorYTransformation

@@ -1,3 +1,10 @@
+using Core.Container;
+using Core.Tools.Threading.Asserts;
+using Core.Tools.Threading.Dispatcher;
+using Mobile.AlgoModel.Indicators;
+using Mobile.AlgoModel.Metadata;
+using Mobile.ViewModels.Chart.Panels.Indicators.DataSeries;
+using Mobile.ViewModels.Chart.Panels.Indicators.Lines;
 using System;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.ViewModels.Chart.Context;

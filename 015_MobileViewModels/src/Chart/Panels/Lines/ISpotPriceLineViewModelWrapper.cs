@@ -1,3 +1,6 @@
+using Mobile.Domain.Symbols;
+using Mobile.ViewModels.Chart.Symbol;
+using Mobile.ViewModels.Chart.ValueSources;
 using System;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Panels.Lines.PriceLine;

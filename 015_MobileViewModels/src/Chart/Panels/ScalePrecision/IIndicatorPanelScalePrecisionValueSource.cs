@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
 {
-    public interface IIndicatorPanelScalePrecisionValueSource : IDisposable
+    public interface IIndicatorPanelScalePrecisionValueSource : IScalePrecisionValueSource, IDisposable
     {
     }
 }

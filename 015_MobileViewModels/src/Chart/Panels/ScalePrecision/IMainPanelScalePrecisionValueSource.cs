@@ -4,7 +4,7 @@ using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Chart.Context;
 namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
 {
-    public interface IMainPanelScalePrecisionValueSource : IDisposable
+    public interface IMainPanelScalePrecisionValueSource : IScalePrecisionValueSource, IDisposable
     {
     }
 }

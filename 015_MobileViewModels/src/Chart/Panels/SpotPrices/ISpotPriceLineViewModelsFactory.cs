@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Panels.Lines.PriceLine;
 using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Chart.Panels.Lines;
 using Mobile.ViewModels.Chart.Context;

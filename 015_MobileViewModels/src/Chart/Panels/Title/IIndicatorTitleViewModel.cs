@@ -1,3 +1,5 @@
+using Mobile.ViewModels.Chart.IndicatorList;
+using Mobile.ViewModels.Chart.Panels.Indicators;
 using System.Linq;
 using Core.Tools.Extensions;
 using Mobile.ViewModels.Chart.Context;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.IndicatorList;
 using Mobile.ViewModels.Chart.Panels.Indicators;

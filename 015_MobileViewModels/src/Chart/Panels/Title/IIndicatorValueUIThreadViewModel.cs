@@ -1,3 +1,8 @@
+using Mobile.AlgoModel;
+using Mobile.Domain.DataSeries;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.Panels.ScalePrecision;
+using Mobile.ViewModels.Chart.Services;
 using Core.Tools.System;
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.AlgoModel;
 using Mobile.Domain.DataSeries;
 using Mobile.ViewModels.Chart.Context;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.ViewModels.Chart.Panels.Title.CurrentBar;
 using Mobile.ViewModels.Chart.Context;
 

@@ -1,3 +1,4 @@
+using Core.Container;
 using System;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Panels.Indicators;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Threading.Asserts;
+using Mobile.ViewModels.Instrumentation.ThreadZone;
 using System.ComponentModel;
 using System.Linq;
 using Core.Tools.Extensions;

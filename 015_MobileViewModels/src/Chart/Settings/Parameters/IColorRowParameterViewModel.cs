@@ -1,3 +1,12 @@
+using Core.Binding.Core;
+using Core.Tools.Collections.Dictionary;
+using Core.Tools.Extensions;
+using Core.Tools.Threading.SafeFields;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Controls.ColorPicker;
+using Mobile.ViewModels.Dialogs.ColorPicker;
+using Mobile.ViewModels.Dialogs.ColorPicker.Standard.Palette;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using Core.Tools.Threading.SafeFields;
 using System;
 using Mobile.ViewModels.Validation;
 using Core.Tools.NotifyPropertyChanged;

@@ -1,3 +1,13 @@
+using Core.Container;
+using Core.Tools.Application.Instrumentation.Log;
+using Core.Tools.Cancellation;
+using Core.Tools.Extensions;
+using Mobile.Domain.Context;
+using Mobile.Domain.ReferenceCounter;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Trading.Signals.Bbsp;
+using Mobile.ViewModels.Chart.Targets.Common.Settings;
+using Mobile.Domain.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

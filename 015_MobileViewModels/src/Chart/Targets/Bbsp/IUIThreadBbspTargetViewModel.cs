@@ -1,3 +1,5 @@
+using Core.Tools.Threading.Dispatcher;
+using Mobile.ViewModels.Chart.Threading;
 using Core.Container;
 using Core.Tools.Cancellation;
 using Mobile.ViewModels.Chart.Context;

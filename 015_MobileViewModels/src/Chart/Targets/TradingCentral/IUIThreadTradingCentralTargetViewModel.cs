@@ -1,3 +1,6 @@
+using Core.Tools.Containers.General;
+using Core.Tools.Threading.Dispatcher;
+using Mobile.ViewModels.Chart.Threading;
 using System;
 using Core.Container;
 using Core.Tools.Cancellation;

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Trading.Orders;
 

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.Trading.Orders;
 using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
 

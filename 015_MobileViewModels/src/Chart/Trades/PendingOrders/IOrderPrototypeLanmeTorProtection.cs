@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
+using Mobile.LocalizedStrings;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Protection;
 

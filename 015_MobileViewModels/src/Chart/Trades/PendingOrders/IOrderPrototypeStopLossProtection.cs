@@ -1,3 +1,7 @@
+using Core.Container;
+using Mobile.Domain.Trading.Orders;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
+using Mobile.LocalizedStrings;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Protection;
 

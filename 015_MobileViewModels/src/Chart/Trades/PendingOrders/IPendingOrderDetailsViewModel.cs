@@ -1,3 +1,11 @@
+using Core.Container;
+using Core.Tools.Threading.SafeFields;
+using Mobile.Domain.Trading.Orders;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.FullScreenChart;
+using Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice.Details;
+using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.ValueSources.Threading;

@@ -1,3 +1,11 @@
+using Core.Container;
+using Mobile.Domain.Protection;
+using Mobile.Domain.Trading.Positions;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
+using Mobile.ViewModels.Chart.Trades.Positions.Protection;
+using Mobile.ViewModels.Services.Navigation;
 using System;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Threading.Asserts;
+using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Trading.Positions;
 

@@ -26,10 +26,11 @@ using Mobile.ViewModels.Controls.CheckBoxTree;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Validation;
+using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.Blotter.Filter.SymbolAliases;
 
-public interface IBlotterFilterSettingsViewModel : IDisposable
+public interface IBlotterFilterSettingsViewModel : INotifyPropertyChanged, IDisposable
 {
     IMobileCommand ApplyCommand { get; set; }
     bool IsLoading { get; }

@@ -12,11 +12,10 @@ using Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying.Warnings;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Validation;
 using System.Linq;
-using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying;
 
-public interface IStartCopyingErrorsViewModelValidator : INotifyPropertyChanged, IDisposable
+public interface IStartCopyingErrorsViewModelValidator : IAbstractValidator, IDisposable
 {
 	void OnCurrentCultureChanged();
 	UIThreadCollection<IWarningViewModel> ErrorViewModels { get; }

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems
 {
@@ -11,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems
     using Mobile.ViewModels.Commands.Navigation;
     using Mobile.ViewModels.Services.Navigation;
 
-    public interface ICopyHistoryFilterToolbarItemViewModel : INotifyPropertyChanged, IDisposable
+    public interface ICopyHistoryFilterToolbarItemViewModel : IDisposable
     {
         TabToolbarItemKind Kind { get; }
         string Title { get; }

@@ -7,6 +7,6 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details;
 
-public interface IStrategyProviderPositionsTabVisibleValueSource
+public interface IStrategyProviderPositionsTabVisibleValueSource : IValueSourcePerDependency<bool>
 {
 }

@@ -5,7 +5,7 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Apps.Menu.Items.LeverageChangeRequest
 {
-    public interface ILeverageChangeRequestAvailabilityValueSource
+    public interface ILeverageChangeRequestAvailabilityValueSource : IValueSource<bool>
     {
     }
 }

@@ -6,7 +6,7 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Apps.Menu.Items.Refer
 {
-    public interface IReferMenuTypeValueSource
+    public interface IReferMenuTypeValueSource : IValueSourcePerDependency<ReferMenuType>
     {
     }
 }

@@ -1,3 +1,5 @@
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
+using Mobile.ViewModels.Extensions;
 using Core.Container;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 using Mobile.ViewModels.Chart.Geometry;

@@ -1,3 +1,6 @@
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+using Mobile.ViewModels.Chart.Panels.Drawings;
 using Core.Container;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.Geometry;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.Geometry;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.EquidistantPriceChannel;

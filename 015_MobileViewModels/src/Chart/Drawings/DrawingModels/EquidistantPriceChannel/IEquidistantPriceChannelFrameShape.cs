@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Extensions;
 using System;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 using Mobile.ViewModels.Chart.Geometry;

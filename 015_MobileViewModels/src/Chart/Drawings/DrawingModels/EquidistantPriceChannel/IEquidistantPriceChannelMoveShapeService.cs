@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 

@@ -1,3 +1,8 @@
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciRetracement;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+using Mobile.ViewModels.Chart.Panels.Drawings;
+using Mobile.ViewModels.Chart.Symbol;
 using System;
 using System.Linq;
 using Core.Container;

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Extensions;
 using System;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Selection;

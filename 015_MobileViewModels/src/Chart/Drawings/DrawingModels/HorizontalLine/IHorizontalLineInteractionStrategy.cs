@@ -1,3 +1,6 @@
+using Mobile.Domain.Chart;
+using Mobile.ViewModels.Chart.Panels.Drawings;
+using static Mobile.ViewModels.Extensions.ScaleExtensions;
 using Core.Container;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.Shapes;

@@ -1,3 +1,6 @@
+using Mobile.Domain.Drawings.Pitchfork;
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+using Mobile.ViewModels.Chart.Panels.Drawings;
 using Core.Container;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.Drawings.Pitchfork;
 using Mobile.Domain.Geometry;
 using System;

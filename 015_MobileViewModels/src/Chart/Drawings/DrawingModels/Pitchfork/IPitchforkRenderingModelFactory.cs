@@ -1,3 +1,7 @@
+using Core.Tools;
+using Mobile.Domain.Drawings.Pitchfork;
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+using Mobile.ViewModels.Chart.Panels.Drawings;
 using System.Diagnostics.CodeAnalysis;
 using Core.Container;
 using Mobile.Domain.Geometry;

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Chart.Drawings.Shapes;
 using Core.Container;
 using Mobile.Domain.Geometry;
 

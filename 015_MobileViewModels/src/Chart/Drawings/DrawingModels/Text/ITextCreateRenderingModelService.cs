@@ -1,3 +1,5 @@
+using Mobile.Domain.Extensions;
+using Mobile.ViewModels.Extensions;
 using Core.Container;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Geometry;

@@ -1,3 +1,6 @@
+using Core.Tools.System;
+using Mobile.ViewModels.Chart.Panels.Drawings;
+using Mobile.ViewModels.Extensions;
 using Core.Container;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Geometry;

@@ -1,3 +1,5 @@
+using Mobile.Domain.Drawings;
+using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;

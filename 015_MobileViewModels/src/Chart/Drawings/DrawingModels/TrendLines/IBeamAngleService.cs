@@ -1,3 +1,6 @@
+using Core.Tools.Extensions;
+using Mobile.Domain.Drawings.Geometry;
+using Mobile.ViewModels.Extensions;
 using Core.Container;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Beam;

@@ -1,3 +1,7 @@
+using Mobile.Domain.Chart;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.DrawingPlacement;
+using Mobile.ViewModels.Chart.Panels.Drawings;
+using Mobile.ViewModels.Extensions;
 using Core.Container;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Selection;

@@ -1,3 +1,7 @@
+using Core.Container;
+using Mobile.Domain.Drawings.Selection;
+using Mobile.ViewModels.Chart.Settings.Parameters;
+using Mobile.ViewModels.Commands;
 using System;
 using System.Collections.Generic;
 using System.Linq;

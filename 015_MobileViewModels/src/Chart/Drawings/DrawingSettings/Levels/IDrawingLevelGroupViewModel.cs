@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Base;
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;
 

@@ -1,3 +1,7 @@
+using Core.Tools.Cancellation;
+using Core.Tools.Threading.Dispatcher;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Validation;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Core.Container;

@@ -1,3 +1,6 @@
+using Mobile.Domain.Drawings;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.Settings.Parameters;
 using Mobile.ViewModels.Commands.Navigation;
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;

@@ -1,3 +1,5 @@
+using Mobile.Domain.Drawings.FibonacciFan;
+using Mobile.Domain.Drawings.Levels;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,9 @@
+using Core.Binding.Core;
+using Core.Container;
+using Core.Tools.Threading.SafeFields;
+using Mobile.Domain.Drawings.Levels;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Commands;
 using Core.Tools.System;
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.Domain.Drawings;
 using System;
 using Mobile.Domain.Drawings.Fillable.Rectangle;
 using Mobile.Domain.Drawings.Selection;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages.FibonacciTimezones;
+using Mobile.ViewModels.Extensions;
 using System.Linq;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies;

@@ -1,3 +1,8 @@
+using Core.Tools.Threading.Asserts;
+using Core.Container;
+using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.VerticalLine;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages.VerticalLine;
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies;
 
 public interface IVerticalLineMessageStrategy : IDrawingTypeMessageHandler

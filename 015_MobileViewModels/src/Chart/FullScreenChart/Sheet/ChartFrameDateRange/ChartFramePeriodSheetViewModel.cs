@@ -18,6 +18,8 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange
         UIThreadCollection<IFavoriteChartFramePeriodViewModel> Items { get; }
         IChartFramePeriodFooterViewModel BrowsePeriodsItem { get; }
         IFavoriteChartFramePeriodViewModel SelectedItem { get; set; }
+        string AnalyticScreenId { get; }
+        string Title { get; }
     }
 
     /// <summary>

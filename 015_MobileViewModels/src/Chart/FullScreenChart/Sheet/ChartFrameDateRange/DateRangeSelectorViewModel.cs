@@ -11,7 +11,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange
 {
-    public interface IDateRangeSelectorViewModel : IDisposable
+    public interface IDateRangeSelectorViewModel : IViewModel, IDisposable
     {
         Instrumentation.Collections.UIThreadCollection<IChartFrameDateRangeViewModel> Items { get; }
         IChartFrameDateRangeViewModel SelectedItem { get; set; }

@@ -8,7 +8,7 @@ using Mobile.AlgoModel.Chart;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange
 {
-    public interface IFavoriteChartFramePeriodViewModel : IChartFramePeriodViewModelBase
+    public partial interface IFavoriteChartFramePeriodViewModel : IChartFramePeriodViewModelBase
     {
     }
 

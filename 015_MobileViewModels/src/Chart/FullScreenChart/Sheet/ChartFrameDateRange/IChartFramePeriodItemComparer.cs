@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.Domain.ChartFrames;
+using Mobile.Domain.Repositories.Collections.Sorting;
 using System;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange;

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange;
 /// <summary>
 /// One favourite period row. Its factory creates one per ChartFramePeriod.
 /// </summary>
-public interface IFavoriteChartFramePeriodViewModel : IViewModelWithChartFramePeriod, IViewModel
+public partial interface IFavoriteChartFramePeriodViewModel : IViewModelWithChartFramePeriod, IViewModel
 {
     IMobileCommand ClickCommand { get; }
     string Title { get; }

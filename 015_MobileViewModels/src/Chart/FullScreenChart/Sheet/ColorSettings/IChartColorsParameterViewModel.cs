@@ -1,3 +1,5 @@
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Commands;
 using System;
 using Core.Binding.Core;
 using Mobile.Domain.Chart;

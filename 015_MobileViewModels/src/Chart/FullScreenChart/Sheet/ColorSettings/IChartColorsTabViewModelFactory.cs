@@ -1,3 +1,4 @@
+using Core.Container;
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ColorSettings;
 
 public interface IChartColorsTabViewModelFactory

@@ -1,3 +1,11 @@
+using Core.Binding.RelayCommands.Chain;
+using Core.Container;
+using Mobile.Domain.Analytic;
+using Mobile.Domain.Analytic.Events.Chart.Colors;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.Extensions;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Services.Navigation;
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;
 

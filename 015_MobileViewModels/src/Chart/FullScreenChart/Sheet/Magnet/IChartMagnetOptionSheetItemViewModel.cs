@@ -1,3 +1,11 @@
+using Core.Container;
+using Core.Tools.Threading.SafeFields;
+using Mobile.Domain.Chart.Settings;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.Extensions;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Controls.Alerts;
+using Mobile.ViewModels.Extensions;
 using Core.Binding.Core;
 using Core.Tools.NotifyPropertyChanged;
 using Mobile.Domain.Drawings.Magnet;

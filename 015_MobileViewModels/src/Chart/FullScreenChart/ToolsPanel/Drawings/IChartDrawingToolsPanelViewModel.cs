@@ -1,3 +1,9 @@
+using Core.Binding.Core;
+using Core.Tools.Threading.SafeFields;
+using Mobile.Domain.Context;
+using Mobile.Domain.Drawings;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.Extensions;
 using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;

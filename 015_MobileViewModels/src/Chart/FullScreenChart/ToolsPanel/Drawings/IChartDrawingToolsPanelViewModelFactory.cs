@@ -1,3 +1,16 @@
+using Core.Container;
+using Mobile.Domain.Account;
+using Mobile.Domain.Trading;
+using Mobile.Domain.User;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
+using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
+using Mobile.ViewModels.Chart.Drawings;
+using Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.Coordinates;
+using Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.RiskReward;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Services.Dialogs;
+using Mobile.ViewModels.Services.Navigation;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Context;
 using Mobile.Domain.Drawings;

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Extensions;
 using System;
 using Mobile.Domain.Geometry;
 

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.AlgoModel.DataManager;
 using Mobile.Domain.DataSeries;
 

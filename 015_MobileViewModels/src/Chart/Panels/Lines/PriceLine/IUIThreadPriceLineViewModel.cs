@@ -1,3 +1,6 @@
+using Core.Tools.Threading.Asserts;
+using Mobile.Domain.ValueSources;
+using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Context;
 using Core.Tools.NotifyPropertyChanged;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Chart.Context;
 

@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.Domain.Chart;
+using Mobile.ViewModels.Chart.Colors;
 using Core.Tools.System;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.Domain.ValueSources;

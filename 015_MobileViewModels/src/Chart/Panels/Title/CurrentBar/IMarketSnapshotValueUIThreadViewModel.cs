@@ -1,3 +1,12 @@
+using Core.Tools.Threading;
+using Mobile.AlgoModel.DataManager;
+using Mobile.Domain.Chart;
+using Mobile.Domain.DataSeries;
+using Mobile.Domain.ValueSources;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Services;
+using Mobile.ViewModels.Extensions;
 using System;
 using Core.Tools.System;
 using Core.Tools.NotifyPropertyChanged;

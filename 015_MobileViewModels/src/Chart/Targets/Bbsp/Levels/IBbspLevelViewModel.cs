@@ -1,3 +1,5 @@
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Commands;
 using Core.Binding.Core;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Colors;

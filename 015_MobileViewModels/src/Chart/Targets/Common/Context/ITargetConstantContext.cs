@@ -1,3 +1,7 @@
+using Core.Container;
+using Core.Tools.Extensions;
+using Mobile.Domain.Context;
+using Mobile.Domain.Trading.Signals;
 using System;
 
 namespace Mobile.ViewModels.Chart.Targets.Common.Context

@@ -1,3 +1,6 @@
+using Mobile.Domain.Symbols.Quotes;
+using Mobile.Domain.Trade.Calculations;
+using Mobile.ViewModels.Chart.Services;
 using Core.Container;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Chart.Symbol;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Extensions;
+using Mobile.Domain.Chart.Levels;
 using System;
 
 namespace Mobile.ViewModels.Chart.Targets.Common.Settings

@@ -1,3 +1,7 @@
+using Core.Container;
+using Core.Tools.Extensions;
+using Core.Tools.Threading;
+using Mobile.Domain.Trading.Orders;
 using System;
 using Mobile.Domain.ValueSources;
 

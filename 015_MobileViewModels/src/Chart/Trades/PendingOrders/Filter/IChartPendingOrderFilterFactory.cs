@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Filter

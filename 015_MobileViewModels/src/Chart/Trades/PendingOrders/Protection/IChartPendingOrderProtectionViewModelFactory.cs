@@ -1,3 +1,6 @@
+using Mobile.Domain.Context;
+using Mobile.ViewModels.Chart.Trades.Positions.Protection;
+using Core.Container;
 using System;
 using Mobile.Domain.Protection;
 using Mobile.ViewModels.Chart.Context;

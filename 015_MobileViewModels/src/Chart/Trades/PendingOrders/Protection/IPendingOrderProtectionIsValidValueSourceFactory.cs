@@ -1,3 +1,7 @@
+using Mobile.Domain.Protection.LanmeTor;
+using Mobile.ViewModels.Controls.Protections;
+using Mobile.ViewModels.Controls.Protections.Validation.Price;
+using Core.Container;
 using System;
 using Mobile.Domain.Context;
 using Mobile.Domain.Protection;

@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Threading;
+using Mobile.Domain.Trading.Positions;
 using System;
 using Mobile.Domain.ValueSources;
 

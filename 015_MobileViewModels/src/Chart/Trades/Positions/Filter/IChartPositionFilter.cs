@@ -1,3 +1,8 @@
+using Core.Tools.Extensions;
+using Mobile.Domain.Context;
+using Mobile.Domain.Instrumentation;
+using Mobile.Domain.Repositories.Collections.Filtering;
+using Mobile.ViewModels.Chart.Context;
 using System;
 using Mobile.Domain.Trading.Positions;
 

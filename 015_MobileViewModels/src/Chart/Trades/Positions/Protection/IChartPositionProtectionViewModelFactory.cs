@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.Protection;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;

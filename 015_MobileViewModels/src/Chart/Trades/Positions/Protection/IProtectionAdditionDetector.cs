@@ -1,3 +1,8 @@
+using Core.Container;
+using Mobile.Domain.Analytic;
+using Mobile.Domain.Analytic.Events;
+using Mobile.Domain.Protection.StopLoss;
+using Mobile.Domain.Protection.LanmeTor;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Protection;
 

@@ -1,3 +1,7 @@
+using Core.Container;
+using Mobile.Domain.Assets.DepositAsset;
+using Mobile.Domain.Symbols.Exchangers;
+using Mobile.Domain.Trade.Calculations;
 using Mobile.Domain.Protection;
 using Mobile.Domain.ValueSources;
 

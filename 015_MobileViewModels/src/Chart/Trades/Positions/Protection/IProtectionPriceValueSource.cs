@@ -1,3 +1,6 @@
+using Core.Container;
+using Core.Tools.Threading;
+using Mobile.Domain.Protection;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection;

@@ -1,15 +1,13 @@
-using System;
 using Core.Container;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.Filter;
 using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.LocalizedStrings;
-using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems;
 
-public interface IStrategyProvidersFilterToolbarItemViewModel : INotifyPropertyChanged, IDisposable
+public interface IStrategyProvidersFilterToolbarItemViewModel
 {
     string Title { get; }
 }

@@ -8,6 +8,6 @@ using Mobile.ViewModels.Localization;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources;
 
-public interface IPlaceOrderButtonDescriptionForMarketOrderValueSource
+public interface IPlaceOrderButtonDescriptionForMarketOrderValueSource : IValueSourcePerDependency<string>
 {
 }

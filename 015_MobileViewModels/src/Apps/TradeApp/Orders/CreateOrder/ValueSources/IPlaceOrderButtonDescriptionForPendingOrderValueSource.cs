@@ -10,6 +10,6 @@ using Mobile.ViewModels.Localization;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources;
 
-public interface IPlaceOrderButtonDescriptionForPendingOrderValueSource
+public interface IPlaceOrderButtonDescriptionForPendingOrderValueSource : IValueSourcePerDependency<string>
 {
 }

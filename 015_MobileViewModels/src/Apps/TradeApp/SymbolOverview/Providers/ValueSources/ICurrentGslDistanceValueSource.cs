@@ -12,6 +12,6 @@ using StrongInject;
 
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources;
 
-public interface ICurrentGslDistanceValueSource : IDisposable
+public interface ICurrentGslDistanceValueSource : IValueSourcePerDependency<decimal?>
 {
 }

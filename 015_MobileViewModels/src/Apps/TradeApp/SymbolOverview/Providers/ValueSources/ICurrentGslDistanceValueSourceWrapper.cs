@@ -12,6 +12,6 @@ using StrongInject;
 
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources;
 
-public interface ICurrentGslDistanceValueSourceWrapper : IDisposable
+public interface ICurrentGslDistanceValueSourceWrapper : IValueSource<decimal?>, IDisposable
 {
 }

@@ -1,3 +1,6 @@
+using Mobile.ViewModels.Chart.Targets.Bbsp.Details;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Services.Navigation;
 using Core.Binding.Core;
 using Core.Container;
 using Mobile.Domain.Context;

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.ViewModels.Chart.Targets.Common.Context;
 using Mobile.ViewModels.Chart.Targets.Common.Trade.DataProvider;
 

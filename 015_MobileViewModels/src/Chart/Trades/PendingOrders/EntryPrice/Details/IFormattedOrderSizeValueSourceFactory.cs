@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details;
 using Mobile.Domain.Trading.Orders;
 using Mobile.Domain.ValueSources;
 

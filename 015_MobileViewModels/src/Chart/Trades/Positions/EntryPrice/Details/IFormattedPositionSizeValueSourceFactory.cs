@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.Trading.Positions;
 using Mobile.Domain.ValueSources;
 

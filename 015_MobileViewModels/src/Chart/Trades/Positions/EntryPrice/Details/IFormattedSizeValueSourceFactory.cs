@@ -1,3 +1,9 @@
+using Core.Container;
+using Mobile.Domain.Account;
+using Mobile.Domain.Localization;
+using Mobile.ViewModels.Instrumentation.Formatting;
+using Mobile.ViewModels.Services.AssetClass;
+using Mobile.ViewModels.ValueSources;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.ValueSources;
 using Mobile.Domain.Sizes;

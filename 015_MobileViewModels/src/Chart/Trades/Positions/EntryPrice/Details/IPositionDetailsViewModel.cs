@@ -1,3 +1,12 @@
+using Core.Container;
+using Core.Tools.Threading;
+using Core.Tools.Threading.SafeFields;
+using Mobile.Domain.Trading.Positions;
+using Mobile.Domain.Traders;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Services;
+using Mobile.ViewModels.ValueSources.Threading;
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;
 

@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.Domain.Trading.Positions;
+using Mobile.ViewModels.Chart.Services;
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;
 

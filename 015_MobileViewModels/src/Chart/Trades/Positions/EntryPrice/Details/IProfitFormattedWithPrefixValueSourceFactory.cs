@@ -1,3 +1,6 @@
+using Core.Container;
+using Mobile.Domain.Assets.DepositAsset;
+using Mobile.ViewModels.Instrumentation.Formatting;
 using Mobile.Domain.Trading.Positions;
 using Mobile.Domain.ValueSources;
 

@@ -1,3 +1,4 @@
+using Core.Container;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Protection;
 using Mobile.ViewModels.Instrumentation.Formatting;

@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.ViewModels.Controls.Protections.Validation.Price;
 using Mobile.Domain.Context;
 using Mobile.Domain.Traders;
 using Mobile.ViewModels.Chart.Targets.Common.Trade.DataProvider;

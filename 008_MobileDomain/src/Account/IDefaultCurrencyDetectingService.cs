@@ -1,0 +1,9 @@
+using Mobile.Domain.Application.Ready;
+
+namespace Mobile.Domain.Account
+{
+    public interface IDefaultCurrencyDetectingService : IReadyStatusProviderExtended
+    {
+        string DetectDefaultCurrency();
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.Application.Ready;
+
+namespace Mobile.Domain.Account
+{
+    public interface IDefaultCurrencyDetectingServiceForLiveAccount : IReadyStatusProviderExtended, IDefaultCurrencyDetectingService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+
+namespace Mobile.Domain.Account.TemporaryUnavailable;
+
+public interface ITemporaryUnavailableAccountsMonitor
+{
+}

@@ -1,0 +1,8 @@
+
+namespace Mobile.Domain.CId.ThirdPartyAuthentication
+{
+	public interface IAppleTokenProvider
+	{
+		Task<RequestExternalTokenResult> RequestToken();
+	}
+}

@@ -1,0 +1,8 @@
+
+namespace Mobile.Domain.CId.ThirdPartyAuthentication
+{
+	public interface IFacebookTokenProvider
+	{
+		Task<RequestExternalTokenResult> RequestToken();
+	}
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.Domain.Copy.StrategyProviders
+{
+    public interface IStrategyDetailsFilterSettingStorage : ICopyHistoryFilterSettingsStorage
+    {
+    }
+}

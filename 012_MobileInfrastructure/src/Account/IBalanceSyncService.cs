@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Account
+{
+    public interface IBalanceSyncService
+    {
+    }
+}

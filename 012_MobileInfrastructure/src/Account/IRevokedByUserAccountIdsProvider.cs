@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Account
+{
+    public interface IRevokedByUserAccountIdsProvider
+    {
+        HashSet<long> Ids { get; }
+    }
+}

@@ -1,0 +1,6 @@
+
+namespace Mobile.Infrastructure.Account;
+
+public interface ITraderAccountsCacheManager
+{
+}

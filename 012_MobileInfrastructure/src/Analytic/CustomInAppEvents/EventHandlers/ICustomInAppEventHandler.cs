@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Analytic.CustomInAppEvents.EventHandlers
+{
+    public interface ICustomInAppEventHandler
+    {
+    }
+}

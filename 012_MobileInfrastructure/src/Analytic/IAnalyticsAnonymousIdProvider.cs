@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Analytic
+{
+    public interface IAnalyticsAnonymousIdProvider
+    {
+        string GetAnonymousId();
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Application.ApplicationVersion
+{
+    public interface IApplicationVersionCheckIdProvider
+    {
+        string ApplicationId { get; }
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Application.ApplicationVersion
+{
+    public interface IShowDialogOnUpdateAvailableService
+    {
+        void ShowDialog();
+    }
+}

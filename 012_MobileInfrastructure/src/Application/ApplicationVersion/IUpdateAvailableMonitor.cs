@@ -1,0 +1,8 @@
+using Mobile.Domain.Application.Ready;
+
+namespace Mobile.Infrastructure.Application.ApplicationVersion
+{
+    public interface IUpdateAvailableMonitor : IReadyStatusProviderExtended
+    {
+    }
+}

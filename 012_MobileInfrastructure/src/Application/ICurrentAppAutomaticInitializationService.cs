@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Application;
+
+public interface ICurrentAppAutomaticInitializationService
+{
+	void InitializeCurrentAppIfNeeded();
+}

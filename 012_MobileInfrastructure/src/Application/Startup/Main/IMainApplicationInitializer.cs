@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Application.Startup.Main
+{
+    public interface IMainApplicationInitializer
+    {
+        void BeginInitializeAsync();
+    }
+}

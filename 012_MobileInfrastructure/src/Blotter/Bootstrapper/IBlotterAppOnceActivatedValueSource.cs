@@ -1,0 +1,7 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.Infrastructure.Blotter.Bootstrapper;
+
+public interface IBlotterAppOnceActivatedValueSource : IValueSource<bool>
+{
+}

@@ -1,0 +1,6 @@
+
+namespace Mobile.Infrastructure.Blotter.Bootstrapper;
+
+public interface IBlotterLazyFeatureLoader
+{
+}

@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.CId
+{
+    public interface ICIdProtoClientAgentProvider
+    {
+        string AgentString { get; }
+    }
+}

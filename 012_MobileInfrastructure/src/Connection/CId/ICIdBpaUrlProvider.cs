@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Connection.CId
+{
+	public interface ICIdBpaUrlProvider
+	{
+		string ProxyListUrl { get; }
+	}
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Connection.CId
+{
+	public interface ICIdProxyListDownloadManager
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using Mobile.Infrastructure.Connection.BestProxy;
+
+namespace Mobile.Infrastructure.Connection.CId
+{
+	public interface ICIdProxyListSettingsStorage : IProxyListSettingsStorage<CIdProxyListMemento>
+	{
+	}
+}

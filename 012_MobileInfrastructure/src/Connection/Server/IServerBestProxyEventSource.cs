@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Connection.Server
+{
+    public interface IServerBestProxyEventSource
+    {
+        void Disposeispose ();
+    }
+}

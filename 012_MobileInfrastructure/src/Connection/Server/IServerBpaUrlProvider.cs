@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Connection.Server
+{
+    public interface IServerBpaUrlProvider
+    {
+        string ProxyListUrl { get; }
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Connection.Server
+{
+    public interface IServerProxyListDownloadManager
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.Infrastructure.Copy.Bootstrapper
+{
+    public interface ICopyAppOnceActivatedValueSource : IValueSource<bool>
+    {
+    }
+}

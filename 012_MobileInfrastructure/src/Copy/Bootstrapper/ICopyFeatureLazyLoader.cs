@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Copy.Bootstrapper
+{
+    public interface ICopyFeatureLazyLoader
+    {
+    }
+}

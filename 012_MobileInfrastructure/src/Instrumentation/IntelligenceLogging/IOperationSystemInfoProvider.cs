@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Instrumentation.IntelligenceLogging
+{
+    public interface IOperationSystemInfoProvider
+    {
+        string OperationSystemInfo { get; }
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace Mobile.Infrastructure.Localization
+{
+    public interface ILanguageSwitchHandler
+    {
+        void OnCurrentCultureChanged();
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Maintenance
+{
+    public interface IMaintenanceReconnectionService
+    {
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Network.Ping
+{
+    public interface IConnectionErrorsPingService
+    {
+    }
+}

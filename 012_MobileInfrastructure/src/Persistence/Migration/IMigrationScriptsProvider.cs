@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Persistence.Migration;
+
+public interface IMigrationScriptsProvider
+{
+	Dictionary<ScriptVersion, Action<IStorageCollection>> GetScripts();
+}

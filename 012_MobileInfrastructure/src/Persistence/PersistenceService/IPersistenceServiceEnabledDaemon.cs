@@ -1,0 +1,6 @@
+
+namespace Mobile.Infrastructure.Persistence.PersistenceService;
+
+public interface IPersistenceServiceEnabledDaemon
+{
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.PostMessages;
+
+public interface IAlgoPostMessageHandler
+{
+    void ParseAndExecuteAction(string message);
+}

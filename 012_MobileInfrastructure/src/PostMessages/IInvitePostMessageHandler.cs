@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.PostMessages;
+
+public interface IInvitePostMessageHandler
+{
+    void ParseAndExecuteAction(string message);
+}

@@ -1,0 +1,6 @@
+
+namespace Mobile.Infrastructure.PromptReview;
+
+public interface IPromptReviewDaemon
+{
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.Pushes.Token
+{
+    public interface IPushTokenReceiver
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using Mobile.Domain.Application.Ready;
+
+namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders;
+
+public interface IFavoriteStrategyProviderLoader : IReadyStatusProviderExtended, IStrategyProviderLoader
+{
+}

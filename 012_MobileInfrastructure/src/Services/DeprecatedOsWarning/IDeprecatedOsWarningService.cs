@@ -1,0 +1,6 @@
+
+namespace Mobile.Infrastructure.Services.DeprecatedOsWarning;
+
+public interface IDeprecatedOsWarningService
+{
+}

@@ -1,0 +1,9 @@
+
+namespace Mobile.Infrastructure.Services
+{
+	public interface IUIThreadViewShownEventSource
+	{
+		event Action ViewShown;
+		void RaiseEvent();
+	}
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.Application.Ready;
+
+namespace Mobile.Infrastructure.Services.UsaResidency
+{
+    public interface IUsaResidentConfirmationService : IReadyStatusProviderExtended
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.Domain.Application.Ready;
+
+namespace Mobile.Infrastructure.Services.WhatsNew
+{
+    public interface IWhatsNewService : IReadyStatusProviderExtended
+    {
+    }
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.WebView.Plugins;
+
+public interface IPluginEventWhitelist
+{
+    bool IsAllowed(int payloadType);
+}

@@ -1,0 +1,7 @@
+
+namespace Mobile.Infrastructure.WebView.Plugins;
+
+public interface IWhiteList
+{
+    bool IsAllowed(int payloadType);
+}

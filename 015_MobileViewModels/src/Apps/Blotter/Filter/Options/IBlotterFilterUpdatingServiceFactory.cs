@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Apps.Blotter.Filter.Options;
+
+public interface IBlotterFilterUpdatingServiceFactory
+{
+    IBlotterFilterUpdatingService Create(TimeSpan delay, IMutableFilter filter);
+}

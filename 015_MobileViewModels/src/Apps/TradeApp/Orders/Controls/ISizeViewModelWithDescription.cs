@@ -1,0 +1,11 @@
+using System;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls;
+
+/// <summary>
+/// A size editor with a text that describes the size.
+/// </summary>
+public interface ISizeViewModelWithDescription : INotifyPropertyChanged, IDisposable
+{
+}

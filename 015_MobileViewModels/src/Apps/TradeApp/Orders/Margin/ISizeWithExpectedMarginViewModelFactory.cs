@@ -1,0 +1,9 @@
+using Mobile.Domain.Context;
+using Mobile.Domain.Traders;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Margin;
+
+public interface ISizeWithExpectedMarginViewModelFactory
+{
+    ISizeWithExpectedMarginViewModel Create(ISymbolContext symbolContext, ISizeContext sizeContext, IContext<TradeSide> tradeSideContext, IStopLossContext stopLossContext);
+}

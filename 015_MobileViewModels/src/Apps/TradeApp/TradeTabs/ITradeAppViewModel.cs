@@ -1,0 +1,11 @@
+using Mobile.ViewModels.Base.Tabs;
+
+namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs;
+
+/// <summary>
+/// The trade app: chart, watchlists, positions, orders, alerts, history, transactions and
+/// bonuses as tabs.
+/// </summary>
+public interface ITradeAppViewModel : IAppViewModel, ITabbedPageViewModel
+{
+}

@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Base;
+
+/// <summary>
+/// On every platform, implementers handle the back press themselves through HandleBackPressed.
+/// </summary>
+public interface IAllPlatformsCustomBackPressedHandlerViewModel : INavigatableViewModel
+{
+    void HandleBackPressed();
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Colors
+{
+	public interface IChartLightThemeConfiguration : IChartColorConfiguration
+	{
+	}
+}

@@ -1,0 +1,6 @@
+
+namespace Mobile.ViewModels.Chart.Colors.Schemes;
+
+public interface IDarkThemeDefaultChartColorProvider : IChartColorProvider
+{
+}

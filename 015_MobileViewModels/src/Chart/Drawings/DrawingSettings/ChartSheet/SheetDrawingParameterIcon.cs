@@ -1,0 +1,17 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet
+{
+    /// <summary>
+    /// The icon of an entry of the drawing parameters sheet.
+    /// </summary>
+    public enum SheetDrawingParameterIcon
+    {
+        CoordinateA,
+        CoordinateB,
+        CoordinateC,
+        CoordinateRectangleTopLeft,
+        CoordinateRectangleTopRight,
+        CoordinateRectangleBottomLeft,
+        CoordinateRectangleBottomRight,
+        Distance
+    }
+}

@@ -1,0 +1,8 @@
+
+namespace Core.Tools.Application.Exceptions
+{
+    public interface IExceptionReasonExtractor
+    {
+        string GetReason(Exception exception);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Text;
+
+namespace Core.Tools.Application.Exceptions
+{
+	public interface IHashCodeCalculator
+	{
+		string CalculateHashCode(Exception exception);
+	}
+}

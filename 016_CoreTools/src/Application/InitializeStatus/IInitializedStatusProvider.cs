@@ -1,0 +1,7 @@
+
+namespace Core.Tools.Application.InitializeStatus;
+
+public interface IInitializedStatusProvider
+{
+    Task InitializedMainThreadTask { get; }
+}

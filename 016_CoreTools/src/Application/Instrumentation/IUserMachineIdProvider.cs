@@ -1,0 +1,7 @@
+
+namespace Core.Tools.Application.Instrumentation;
+
+public interface IUserMachineIdProvider
+{
+    string Id { get; }
+}
