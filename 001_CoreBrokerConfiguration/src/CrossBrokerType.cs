@@ -12,5 +12,7 @@ public enum CrossBrokerType
     /// Cross-broker build that shows the brokers' terms and conditions; the invite feature is off
     /// in it.
     /// </summary>
-    CrossBrokerTandC = 3
+    CrossBrokerTandC = 3,
+    Enabled = BigCrossBroker,
+    Oauth = 4,
 }

@@ -30,7 +30,7 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 					Channel.Post(new ProtoCIDDropSessionDataRes(), id);
 					return;
 				case ProtoCHPayloadType.CH_GET_SESSION_ID_REQ:
-					Channel.Post(new ProtoCHGetSessionIdRes(), id);
+					Channel.Post(new ProtoCHGetSessionIdRes { SessionId = _sessionId }, id);
 					return;
 			}
 			if (_user == null)
@@ -77,6 +77,18 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				notifications.PriceAlert.AddRange(_user.PriceAlerts.Where(a => a.CtidTraderAccountId == list.CtidTraderAccountId));
 				notifications.Notification.AddRange(_user.Notifications.Where(n => n.CtidTraderAccountId == list.CtidTraderAccountId));
 				Channel.Post(notifications, id);
+				break;
+			case ProtoCHPayloadType.CID_SET_CTID_TRADER_ACCOUNT_NAME_REQ:
+				var rename = ProtoChannel.Read<ProtoCIDSetCtidTraderAccountNameReq>(message);
+				if (!OwnAccount(rename.CtidTraderAccountId, id)) return;
+				_user.Accounts.First(a => a.CtidTraderAccountId == rename.CtidTraderAccountId).Name = rename.AccountName;
+				Channel.Post(new ProtoCIDSetCtidTraderAccountNameRes(), id);
+				break;
+			case ProtoCHPayloadType.CID_HIDE_CTID_TRADER_ACCOUNT_REQ:
+				var hide = ProtoChannel.Read<ProtoCIDHideCtidTraderAccountReq>(message);
+				if (!OwnAccount(hide.CtidTraderAccountId, id)) return;
+				_user.Accounts.First(a => a.CtidTraderAccountId == hide.CtidTraderAccountId).Hidden = hide.IsHidden;
+				Channel.Post(new ProtoCIDHideCtidTraderAccountRes(), id);
 				break;
 			case ProtoCHPayloadType.CH_UPDATE_NOTIFICATION_REQ:
 				var update = ProtoChannel.Read<ProtoCHUpdateNotificationReq>(message).Notification;

@@ -13,6 +13,7 @@ namespace Core.Protobuf.Common
             {
                 case ProtoPayloadType.ErrorRes: return typeof(ProtoErrorRes);
                 case ProtoPayloadType.EvtHeartbeat: return typeof(ProtoHeartbeatEvent);
+                case ProtoPayloadType.PingReq: return typeof(ProtoPingReq);
                 default: return null;
             }
         }

@@ -5,7 +5,7 @@ namespace Core.Protobuf.Common
     /// <summary>
     /// Payload types shared by every connection: the envelope itself, the generic error and the
     /// heartbeat, plus the trading requests a web plugin may send, which keep the numbers of their
-    /// ProtoCSPayloadType counterparts. Values 5, 50 and 51 are not used by any other payload enum.
+    /// ProtoCSPayloadType counterparts. Values 5 and 50 to 52 are not used by any other payload enum.
     /// </summary>
     [ProtoContract()]
     public enum ProtoPayloadType
@@ -13,6 +13,7 @@ namespace Core.Protobuf.Common
         ProtoMessage = 5,
         ErrorRes = 50,
         EvtHeartbeat = 51,
+        PingReq = 52,
         PayloadTypeNewOrderReq = 143,
         PayloadTypeCancelOrderReq = 144,
         PayloadTypeAmendOrderReq = 145,

@@ -8,6 +8,7 @@ namespace Mobile.Domain.CId
         Disconnected,
         Authenticating,
         Authenticated,
-        Connected = 3,
+        Connected = Authenticated,
+        Offline = Disconnected,
     }
 }

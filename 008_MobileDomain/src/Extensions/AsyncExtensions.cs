@@ -13,6 +13,12 @@ namespace Mobile.Domain.Extensions;
 /// </summary>
 public static class AsyncExtensions
 {
+    /// <summary>
+    /// Waits for ready with no way to cancel.
+    /// </summary>
+    public static Task ReadyAsync(this IReadyStatusProvider readyStatusProvider) =>
+        AsyncReadySubscription.WaitForReady(readyStatusProvider, CancellationToken.None);
+
     public static Task ReadyAsync(this IReadyStatusProvider readyStatusProvider, CancellationToken cancellationToken) => 
         AsyncReadySubscription.WaitForReady(readyStatusProvider, cancellationToken);
     

@@ -59,5 +59,6 @@ namespace Mobile.Domain.Trading
 		PartnerAlreadyExists = 37,
 		PositionLockedByBroker = 38,
 		PositionLockedByProvider = 39,
+		NoMoney = TradeNoMoney,
 	}
 }

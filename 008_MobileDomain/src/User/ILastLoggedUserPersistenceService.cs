@@ -3,7 +3,7 @@ namespace Mobile.Domain.User
     public interface ILastLoggedUserPersistenceService
     {
         void SetLastLoggedTraderInfo(long cidUserId, string brokerName, long traderLogin);
-        (string BrokerName, long TraderLogin)? TryGetLastLoggedTraderInfo(long cidUserId);
+        (string brokerName, long TraderLogin)? TryGetLastLoggedTraderInfo(long cidUserId);
         void DeleteUserLastLoggedTraderInfo(long cidUserId);
     }
 }

@@ -1,3 +1,4 @@
+using Core.Tools.Extensions;
 using Core.Protobuf.Server.Common;
 using Core.Tools.Timers.PowerConsumingTimer;
 using Mobile.Domain.Connection;

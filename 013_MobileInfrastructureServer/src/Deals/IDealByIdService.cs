@@ -3,6 +3,7 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.Deals;
 using Mobile.Infrastructure.Server.Trading;
 using Mobile.Infrastructure.Server.Translators;
+using Mobile.Domain.Trade;
 
 namespace Mobile.Infrastructure.Server.Deals;
 

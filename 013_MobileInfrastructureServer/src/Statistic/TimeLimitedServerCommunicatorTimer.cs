@@ -1,4 +1,5 @@
 using System;
+using Core.Tools.Timers;
 using Core.Tools.Timers.ActiveStateMainThreadTimer;
 
 namespace Mobile.Infrastructure.Server.Statistic

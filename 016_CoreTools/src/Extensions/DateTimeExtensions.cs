@@ -20,6 +20,10 @@ public static class DateTimeExtensions
 
     public static DateTime ThisWeekMonday(this DateTime dateTime) => dateTime.GetStartOfTheWeekInLocal(DayOfWeek.Monday);
 
+    public static DateTime Min(this DateTime dateTime, DateTime other) => dateTime <= other ? dateTime : other;
+
+    public static DateTime Max(this DateTime dateTime, DateTime other) => dateTime >= other ? dateTime : other;
+
     public static DateTime LastWeekMonday(this DateTime dateTime) => dateTime.ThisWeekMonday().AddDays(-7);
 
     public static DateTime NextWeekMonday(this DateTime dateTime) => dateTime.ThisWeekMonday().AddDays(7);

@@ -26,4 +26,10 @@ public static class NumberExtensions
     /// Rounds to the nearest integer, halves away from zero.
     /// </summary>
     public static int ToInt(this double value) => (int)Math.Round(value, MidpointRounding.AwayFromZero);
+
+    public static float ToFloat(this double value) => (float)value;
+
+    public static float ToFloat(this decimal value) => (float)value;
+
+    public static float ToFloat(this int value) => value;
 }

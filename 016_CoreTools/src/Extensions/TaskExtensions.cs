@@ -18,6 +18,27 @@ public static class TaskExtensions
     }
 
     /// <summary>
+    /// The task's result, or null when it failed or was cancelled; a failure is logged.
+    /// </summary>
+    public static async Task<T> HandleException<T>(this Task<T> task) where T : class
+    {
+        try
+        {
+            return await task.ConfigureAwait(true);
+        }
+        catch (OperationCanceledException)
+        {
+            return null;
+        }
+        catch (Exception exception)
+        {
+            Core.Tools.Application.Instrumentation.Log.LoggerFactory.GetClassLogger(nameof(TaskExtensions))
+                .Info(exception, "Task failed");
+            return null;
+        }
+    }
+
+    /// <summary>
     /// Completes normally when the task was cancelled.
     /// </summary>
     public static async Task HandleCancellation(this Task task)

@@ -65,14 +65,6 @@ namespace Android.Animation
 		}
 	}
 
-	public abstract class AnimatorListenerAdapter : Java.Lang.Object, Animator.IAnimatorListener
-	{
-		public virtual void OnAnimationStart(Animator animation) { }
-		public virtual void OnAnimationEnd(Animator animation) { }
-		public virtual void OnAnimationCancel(Animator animation) { }
-		public virtual void OnAnimationRepeat(Animator animation) { }
-	}
-
 	/// <summary>Animates a value between floats (or ints), telling its update listeners at each frame.</summary>
 	public class ValueAnimator : Animator
 	{
@@ -173,34 +165,6 @@ namespace Android.Animation
 		{
 			public AnimatorUpdateEventArgs(ValueAnimator animation) { Animation = animation; }
 			public ValueAnimator Animation { get; }
-		}
-	}
-
-	/// <summary>Animates a property of an object (a view's alpha, translationX/Y, scaleX/Y, rotation) by name.</summary>
-	public class ObjectAnimator : ValueAnimator
-	{
-		public static ObjectAnimator OfFloat(Java.Lang.Object target, string propertyName, params float[] values)
-		{
-			var animator = new ObjectAnimator();
-			animator.SetFloatValues(values);
-			animator.Update += (s, e) =>
-			{
-				var value = ((Java.Lang.Float)animator.AnimatedValue).FloatValue();
-				if (target is View view)
-				{
-					switch (propertyName)
-					{
-						case "alpha": view.Alpha = value; break;
-						case "translationX": view.TranslationX = value; break;
-						case "translationY": view.TranslationY = value; break;
-						case "scaleX": view.ScaleX = value; break;
-						case "scaleY": view.ScaleY = value; break;
-						case "rotation": view.Rotation = value; break;
-					}
-					view.Invalidate();
-				}
-			};
-			return animator;
 		}
 	}
 

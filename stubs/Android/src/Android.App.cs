@@ -167,6 +167,9 @@ namespace Android.App
 		public Result ResultCode { get; private set; } = Result.Canceled;
 		public Intent ResultData { get; private set; }
 		public Activity CallingActivity { get; internal set; }
+
+		/// <summary>Whether this activity is the first of its task (the host sets false for one started into another app's task).</summary>
+		public bool IsTaskRoot { get; set; } = true;
 		public Application Application => ApplicationContext as Application;
 
 		public virtual void SetContentView(View view) => Window.SetContentView(view);

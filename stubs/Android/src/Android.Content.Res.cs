@@ -266,6 +266,21 @@ namespace Android.Content.Res
 		}
 
 		public string GetString(int id) => Resolve(RawValue(id, "string"), null);
+
+		/// <summary>The value of a resource, as a theme attribute lookup would give it.</summary>
+		public void GetValue(int id, TypedValue outValue, bool resolveRefs)
+		{
+			if (!ResourceTable.TryGetName(id, out var kind, out _)) throw new NotFoundException($"Resource ID #0x{id:x}");
+			var raw = RawValue(id, kind);
+			var value = resolveRefs ? Resolve(raw, null) : raw;
+			outValue.ResourceId = id;
+			outValue.String = value;
+			if (value != null && value.StartsWith("#", StringComparison.Ordinal)) { outValue.Type = DataType.IntColorArgb8; outValue.Data = Color.ParseColor(value).ToArgb; }
+			else if (kind == "dimen") { outValue.Type = DataType.Dimension; outValue.Float = ParseDimension(value, DisplayMetrics); }
+			else if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var f)) { outValue.Type = DataType.Float; outValue.Float = f; outValue.Data = (int)f; }
+			else if (value == "true" || value == "false") { outValue.Type = DataType.IntBoolean; outValue.Data = value == "true" ? 1 : 0; }
+			else outValue.Type = DataType.String;
+		}
 		public string GetString(int id, params Java.Lang.Object[] formatArgs) => Format(GetString(id), formatArgs);
 		public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
 

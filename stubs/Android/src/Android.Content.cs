@@ -125,8 +125,6 @@ namespace Android.Content
 		public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs) => Theme.ObtainStyledAttributes(set, attrs, 0, 0);
 		public TypedArray ObtainStyledAttributes(IAttributeSet set, int[] attrs, int defStyleAttr, int defStyleRes) => Theme.ObtainStyledAttributes(set, attrs, defStyleAttr, defStyleRes);
 		public TypedArray ObtainStyledAttributes(int resid, int[] attrs) => Theme.ObtainStyledAttributes(resid, attrs);
-		/// <summary>Like ObtainStyledAttributes, with the indices kept in the order of attrs as given.</summary>
-		public TypedArray ObtainUnsortedStyledAttributes(IAttributeSet set, int[] attrs) => Theme.ObtainStyledAttributes(set, attrs, 0, 0);
 
 		public virtual void StartActivity(Intent intent) => RequestActivity(intent, -1);
 

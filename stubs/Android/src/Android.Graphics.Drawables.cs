@@ -137,12 +137,6 @@ namespace Android.Graphics.Drawables
 		}
 	}
 
-	public class AnimationDrawable : Drawable
-	{
-		public bool IsRunning { get; private set; }
-		public void Start() => IsRunning = true;
-		public void Stop() => IsRunning = false;
-	}
 }
 
 namespace Android.Graphics.Drawables.Shapes

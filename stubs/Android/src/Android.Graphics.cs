@@ -357,6 +357,8 @@ namespace Android.Graphics
 			public int OutHeight { get; set; }
 			public string OutMimeType { get; set; }
 			public Bitmap.Config InPreferredConfig { get; set; }
+			public bool InPurgeable { get; set; }
+			public bool InInputShareable { get; set; }
 		}
 
 		/// <summary>Reads the size of a PNG, GIF or JPEG; returns null for bytes that are not one of these.</summary>

@@ -44,18 +44,18 @@ namespace Android.OS
 
 		private Looper(System.Threading.Thread thread) { Thread = thread; }
 
-		public System.Threading.Thread Thread { get; }
+		/// <summary>The thread the looper runs on (null for the main looper until a thread prepares or runs it).</summary>
+		public System.Threading.Thread Thread { get; private set; }
 
-		/// <summary>The main thread's looper; made on first use for the thread that asks, unless PrepareMainLooper ran.</summary>
+		/// <summary>
+		/// The main thread's looper. Until the host calls PrepareMainLooper on its main thread, messages queue up and the
+		/// first thread that runs the queue (Loop or RunPending) becomes the main thread.
+		/// </summary>
 		public static Looper MainLooper
 		{
 			get
 			{
-				lock (_sync)
-				{
-					if (_mainLooper == null) PrepareMainLooper();
-					return _mainLooper;
-				}
+				lock (_sync) return _mainLooper ??= new Looper(null);
 			}
 		}
 
@@ -69,8 +69,26 @@ namespace Android.OS
 		{
 			lock (_sync)
 			{
+				if (_mainLooper != null && _mainLooper.Thread == null)
+				{
+					if (_current != null && _current != _mainLooper) throw new RuntimeException("This thread already has a Looper");
+					_mainLooper.Thread = System.Threading.Thread.CurrentThread;
+					_current = _mainLooper;
+					return;
+				}
+				if (_mainLooper != null) throw new RuntimeException("The main Looper has already been prepared.");
 				if (_current == null) Prepare();
 				_mainLooper = _current;
+			}
+		}
+
+		private void BindToCurrentThreadIfUnbound()
+		{
+			lock (_sync)
+			{
+				if (Thread != null) return;
+				Thread = System.Threading.Thread.CurrentThread;
+				_current ??= this;
 			}
 		}
 
@@ -100,6 +118,8 @@ namespace Android.OS
 		/// <summary>Runs every message that is due now; returns how many ran.</summary>
 		public int RunPending()
 		{
+			BindToCurrentThreadIfUnbound();
+			if (!IsCurrentThread) throw new RuntimeException("Only the looper's thread may run its messages");
 			var count = 0;
 			while (TryTakeDue(out var action))
 			{
@@ -112,7 +132,13 @@ namespace Android.OS
 		/// <summary>Runs messages until Quit is called.</summary>
 		public static void Loop()
 		{
-			var looper = MyLooper() ?? throw new RuntimeException("No Looper; Looper.Prepare() wasn't called on this thread.");
+			var looper = MyLooper();
+			if (looper == null && _mainLooper != null && _mainLooper.Thread == null)
+			{
+				_mainLooper.BindToCurrentThreadIfUnbound();
+				looper = _mainLooper;
+			}
+			if (looper == null) throw new RuntimeException("No Looper; Looper.Prepare() wasn't called on this thread.");
 			while (true)
 			{
 				Action action;

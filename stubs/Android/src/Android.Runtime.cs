@@ -49,10 +49,13 @@ namespace Android.Runtime
 		public static Type FindType(string javaName)
 		{
 			var key = Normalize(javaName);
-			return _typesByJavaName.GetOrAdd(key, k => AppDomain.CurrentDomain.GetAssemblies()
+			if (_typesByJavaName.TryGetValue(key, out var known)) return known;
+			var found = AppDomain.CurrentDomain.GetAssemblies()
 				.Where(a => !a.IsDynamic)
 				.SelectMany(SafeTypes)
-				.FirstOrDefault(t => JavaName(t) == k || string.Equals(t.FullName, k, StringComparison.OrdinalIgnoreCase)));
+				.FirstOrDefault(t => JavaName(t) == key || string.Equals(t.FullName, key, StringComparison.OrdinalIgnoreCase));
+			if (found != null) _typesByJavaName[key] = found;
+			return found;
 		}
 
 		private static string Normalize(string name) => name?.Replace('/', '.').Replace('$', '.');
@@ -95,6 +98,15 @@ namespace Android.Runtime
 			UnhandledExceptionRaiser?.Invoke(null, args);
 			return args.Handled;
 		}
+	}
+
+	/// <summary>A Java array of objects.</summary>
+	public sealed class JavaArray : Java.Lang.Object
+	{
+		public JavaArray(Java.Lang.Object[] items) { Items = items; }
+		public Java.Lang.Object[] Items { get; }
+		public int Count => Items.Length;
+		public Java.Lang.Object this[int index] => Items[index];
 	}
 
 	public static class Extensions

@@ -549,30 +549,6 @@ namespace Android.Text.Style
 		public override void UpdateDrawState(TextPaint tp) => tp.UnderlineText = true;
 	}
 
-	public class ForegroundColorSpan : CharacterStyle
-	{
-		public ForegroundColorSpan(Color color) { ForegroundColor = color; }
-		public Color ForegroundColor { get; }
-		public override void UpdateDrawState(TextPaint tp) => tp.Color = ForegroundColor;
-	}
-
-	public class AbsoluteSizeSpan : MetricAffectingSpan
-	{
-		public AbsoluteSizeSpan(int size, bool dip) { Size = size; Dip = dip; }
-		public int Size { get; }
-		public bool Dip { get; }
-		public override void UpdateDrawState(TextPaint tp) => tp.TextSize = Dip ? Size * Content.Res.Resources.System.DisplayMetrics.Density : Size;
-		public override void UpdateMeasureState(TextPaint textPaint) => UpdateDrawState(textPaint);
-	}
-
-	public class RelativeSizeSpan : MetricAffectingSpan
-	{
-		public RelativeSizeSpan(float proportion) { SizeChange = proportion; }
-		public float SizeChange { get; }
-		public override void UpdateDrawState(TextPaint tp) => tp.TextSize *= SizeChange;
-		public override void UpdateMeasureState(TextPaint textPaint) => UpdateDrawState(textPaint);
-	}
-
 	/// <summary>A span that reacts to a click on its text.</summary>
 	public abstract class ClickableSpan : CharacterStyle
 	{

@@ -147,9 +147,12 @@ namespace Android.Util
 		public float Ydpi { get; set; }
 	}
 
+	public enum LogPriority { Verbose = 2, Debug = 3, Info = 4, Warn = 5, Error = 6, Assert = 7 }
+
 	/// <summary>Android's log: writes to the console's error stream.</summary>
 	public static class Log
 	{
+		public static int WriteLine(LogPriority priority, string tag, string msg) => Write(priority.ToString().Substring(0, 1), tag, msg);
 		public static int Verbose(string tag, string msg) => Write("V", tag, msg);
 		public static int Debug(string tag, string msg) => Write("D", tag, msg);
 		public static int Info(string tag, string msg) => Write("I", tag, msg);

@@ -30,6 +30,55 @@ namespace Android.Views
 
 	public enum LayerType { None = 0, Software = 1, Hardware = 2 }
 
+	public enum TextAlignment { Inherit = 0, Gravity = 1, TextStart = 2, TextEnd = 3, Center = 4, ViewStart = 5, ViewEnd = 6 }
+
+	/// <summary>The outline of a view (for shadows and clipping).</summary>
+	public sealed class Outline : Java.Lang.Object
+	{
+		public Rect Rect { get; private set; }
+		public float Radius { get; private set; }
+		public float Alpha { get; set; } = 1f;
+		public bool IsEmpty => Rect == null;
+		public void SetRect(int left, int top, int right, int bottom) { Rect = new Rect(left, top, right, bottom); Radius = 0; }
+		public void SetRoundRect(int left, int top, int right, int bottom, float radius) { Rect = new Rect(left, top, right, bottom); Radius = radius; }
+		public void SetRoundRect(Rect rect, float radius) { Rect = new Rect(rect); Radius = radius; }
+		public void SetOval(int left, int top, int right, int bottom) { Rect = new Rect(left, top, right, bottom); Radius = Math.Min(right - left, bottom - top) / 2f; }
+		public void SetEmpty() => Rect = null;
+	}
+
+	/// <summary>Gives a view's outline.</summary>
+	public abstract class ViewOutlineProvider : Java.Lang.Object
+	{
+		protected ViewOutlineProvider() { }
+		protected ViewOutlineProvider(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		public abstract void GetOutline(View view, Outline outline);
+
+		public static ViewOutlineProvider Background { get; } = new Bounds();
+		public static ViewOutlineProvider BoundsProvider { get; } = new Bounds();
+
+		private sealed class Bounds : ViewOutlineProvider
+		{
+			public override void GetOutline(View view, Outline outline) => outline.SetRect(0, 0, view.Width, view.Height);
+		}
+	}
+
+	/// <summary>Sends touches in a bigger area (in the parent) to a child view.</summary>
+	public class TouchDelegate : Java.Lang.Object
+	{
+		public TouchDelegate(Rect bounds, View delegateView) { Bounds = bounds; DelegateView = delegateView; }
+		public Rect Bounds { get; }
+		public View DelegateView { get; }
+
+		public virtual bool OnTouchEvent(MotionEvent e)
+		{
+			if (!Bounds.Contains((int)e.GetX(), (int)e.GetY()) && e.ActionMasked == MotionEventActions.Down) return false;
+			var local = MotionEvent.Obtain(e);
+			local.SetLocation(DelegateView.Width / 2f, DelegateView.Height / 2f);
+			return DelegateView.DispatchTouchEvent(local);
+		}
+	}
+
 	[Flags]
 	public enum ScrollAxis { None = 0, Horizontal = 1, Vertical = 2 }
 
@@ -115,6 +164,21 @@ namespace Android.Views
 		public float X => GetX();
 		public float Y => GetY();
 		public int PointerCount => _pointers.Length;
+
+		private readonly List<(float x, float y, long time)> _history = new List<(float, float, long)>();
+
+		/// <summary>Adds an earlier sample to this move (what a batched move carries).</summary>
+		public void AddBatch(long eventTime, float x, float y)
+		{
+			_history.Add((GetX(), GetY(), EventTime));
+			EventTime = eventTime;
+			SetLocation(x, y);
+		}
+
+		public int HistorySize => _history.Count;
+		public float GetHistoricalX(int pos) => _history[pos].x;
+		public float GetHistoricalY(int pos) => _history[pos].y;
+		public long GetHistoricalEventTime(int pos) => _history[pos].time;
 
 		public float GetX() => _pointers[0].x;
 		public float GetY() => _pointers[0].y;
@@ -356,6 +420,12 @@ namespace Android.Views
 		public string ContentDescription { get; set; }
 		public virtual LayoutDirection LayoutDirection { get; set; }
 		public virtual TextDirection TextDirection { get; set; }
+		public TextAlignment TextAlignment { get; set; }
+		public ViewOutlineProvider OutlineProvider { get; set; } = ViewOutlineProvider.Background;
+		public bool ClipToOutline { get; set; }
+		public TouchDelegate TouchDelegate { get; set; }
+		public float GetX() => X;
+		public float GetY() => Y;
 		public int MinimumHeight { get; set; }
 		public int MinimumWidth { get; set; }
 		public LayerType LayerType { get; private set; }
@@ -609,9 +679,39 @@ namespace Android.Views
 
 		public virtual View FindFocus() => _focused ? this : null;
 
+		/// <summary>The next focusable view in the tree after this one (Forward/Down) or before it (Backward/Up).</summary>
+		public View FocusSearch(FocusSearchDirection direction)
+		{
+			var all = new List<View>();
+			void Walk(View v)
+			{
+				if (v.Visibility != ViewStates.Visible) return;
+				all.Add(v);
+				if (v is ViewGroup g) for (var i = 0; i < g.ChildCount; i++) Walk(g.GetChildAt(i));
+			}
+			Walk(RootView);
+			var index = all.IndexOf(this);
+			var backward = direction == FocusSearchDirection.Backward || direction == FocusSearchDirection.Up || direction == FocusSearchDirection.Left;
+			var candidates = backward ? all.Take(Math.Max(0, index)).Reverse() : all.Skip(index + 1);
+			return candidates.FirstOrDefault(v => (v.Focusable || v.FocusableInTouchMode) && v.Enabled);
+		}
+
 		// Listeners and events.
-		public event EventHandler Click;
-		public event EventHandler<LongClickEventArgs> LongClick;
+		private EventHandler _click;
+		private EventHandler<LongClickEventArgs> _longClick;
+
+		/// <summary>Like SetOnClickListener: adding a handler makes the view clickable.</summary>
+		public event EventHandler Click
+		{
+			add { _click += value; Clickable = true; }
+			remove { _click -= value; }
+		}
+
+		public event EventHandler<LongClickEventArgs> LongClick
+		{
+			add { _longClick += value; LongClickable = true; }
+			remove { _longClick -= value; }
+		}
 		public event EventHandler<TouchEventArgs> Touch;
 		public event EventHandler<FocusChangeEventArgs> FocusChange;
 		public event EventHandler<LayoutChangeEventArgs> LayoutChange;
@@ -636,24 +736,24 @@ namespace Android.Views
 		public void SetOnFocusChangeListener(IOnFocusChangeListener l) => _focusChangeListener = l;
 		public void AddOnLayoutChangeListener(IOnLayoutChangeListener listener) => _layoutChangeListeners.Add(listener);
 		public void RemoveOnLayoutChangeListener(IOnLayoutChangeListener listener) => _layoutChangeListeners.Remove(listener);
-		public bool HasOnClickListeners => _clickListener != null || Click != null;
+		public bool HasOnClickListeners => _clickListener != null || _click != null;
 
 		/// <summary>Calls the click listener and the Click handlers; returns whether any was there.</summary>
 		public virtual bool PerformClick()
 		{
 			var handled = false;
 			if (_clickListener != null) { _clickListener.OnClick(this); handled = true; }
-			if (Click != null) { Click(this, EventArgs.Empty); handled = true; }
+			if (_click != null) { _click(this, EventArgs.Empty); handled = true; }
 			return handled;
 		}
 
 		public virtual bool PerformLongClick()
 		{
 			var handled = _longClickListener?.OnLongClick(this) ?? false;
-			if (LongClick != null)
+			if (_longClick != null)
 			{
 				var args = new LongClickEventArgs(true);
-				LongClick(this, args);
+				_longClick(this, args);
 				handled |= args.Handled;
 			}
 			return handled;
@@ -688,6 +788,7 @@ namespace Android.Views
 		/// <summary>A clickable, enabled view clicks on Up after Down.</summary>
 		public virtual bool OnTouchEvent(MotionEvent e)
 		{
+			if (TouchDelegate != null && TouchDelegate.OnTouchEvent(e)) return true;
 			if (!(Clickable || LongClickable)) return false;
 			if (!Enabled) return true;
 			switch (e.ActionMasked)
@@ -976,6 +1077,20 @@ namespace Android.Views
 		}
 
 		public void RemoveViewInLayout(View view) => RemoveView(view);
+
+		public virtual void RemoveViews(int start, int count)
+		{
+			for (var i = 0; i < count && start < _children.Count; i++) RemoveViewAt(start);
+		}
+
+		/// <summary>Moves the child to the end of the list, so it is drawn (and touched) above its siblings.</summary>
+		public virtual void BringChildToFront(View child)
+		{
+			if (!_children.Remove(child)) return;
+			_children.Add(child);
+			RequestLayout();
+			Invalidate();
+		}
 
 		public virtual void RemoveAllViews()
 		{
@@ -1634,27 +1749,9 @@ namespace Android.Views.Animations
 	{
 	}
 
-	public class LinearInterpolator : Java.Lang.Object, IInterpolator
-	{
-		public float GetInterpolation(float input) => input;
-	}
-
 	public class AccelerateDecelerateInterpolator : Java.Lang.Object, IInterpolator
 	{
 		public float GetInterpolation(float input) => (float)(Math.Cos((input + 1) * Math.PI) / 2.0 + 0.5);
-	}
-
-	public class DecelerateInterpolator : Java.Lang.Object, IInterpolator
-	{
-		public DecelerateInterpolator() { }
-		public DecelerateInterpolator(float factor) { Factor = factor; }
-		public float Factor { get; } = 1f;
-		public float GetInterpolation(float input) => Factor == 1f ? 1f - (1f - input) * (1f - input) : (float)(1.0 - Math.Pow(1.0 - input, 2 * Factor));
-	}
-
-	public class AccelerateInterpolator : Java.Lang.Object, IInterpolator
-	{
-		public float GetInterpolation(float input) => input * input;
 	}
 
 	/// <summary>A view animation: runs for its duration on the main looper and raises start and end.</summary>
@@ -1712,8 +1809,6 @@ namespace Android.Views.Animations
 			_pending = null;
 		}
 
-		public enum Dimension { Absolute = 0, RelativeToSelf = 1, RelativeToParent = 2 }
-
 		public interface IAnimationListener : IJavaObject
 		{
 			void OnAnimationStart(Animation animation);
@@ -1738,34 +1833,6 @@ namespace Android.Views.Animations
 			public AnimationRepeatEventArgs(Animation animation) { Animation = animation; }
 			public Animation Animation { get; }
 		}
-	}
-
-	public class AlphaAnimation : Animation
-	{
-		public AlphaAnimation(float fromAlpha, float toAlpha) { FromAlpha = fromAlpha; ToAlpha = toAlpha; }
-		public float FromAlpha { get; }
-		public float ToAlpha { get; }
-	}
-
-	public class TranslateAnimation : Animation
-	{
-		public TranslateAnimation(float fromXDelta, float toXDelta, float fromYDelta, float toYDelta)
-		{
-			FromXDelta = fromXDelta; ToXDelta = toXDelta; FromYDelta = fromYDelta; ToYDelta = toYDelta;
-		}
-		public float FromXDelta { get; }
-		public float ToXDelta { get; }
-		public float FromYDelta { get; }
-		public float ToYDelta { get; }
-	}
-
-	public class RotateAnimation : Animation
-	{
-		public RotateAnimation(float fromDegrees, float toDegrees) { FromDegrees = fromDegrees; ToDegrees = toDegrees; }
-		public RotateAnimation(float fromDegrees, float toDegrees, Dimension pivotXType, float pivotXValue, Dimension pivotYType, float pivotYValue)
-			: this(fromDegrees, toDegrees) { }
-		public float FromDegrees { get; }
-		public float ToDegrees { get; }
 	}
 
 	public static class AnimationUtils

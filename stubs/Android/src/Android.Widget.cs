@@ -22,7 +22,26 @@ namespace Android.Widget
 
 	public enum ToastLength { Short = 0, Long = 1 }
 
-	public enum TextAlignment { Inherit = 0, Gravity = 1, TextStart = 2, TextEnd = 3, Center = 4, ViewStart = 5, ViewEnd = 6 }
+	public enum ListPopupWindowInputMethodMode { FromFocusable = 0, Needed = 1, NotNeeded = 2 }
+
+	/// <summary>A text view with a checked state (list rows).</summary>
+	[Register("android/widget/CheckedTextView")]
+	public class CheckedTextView : TextView, ICheckable
+	{
+		private bool _checked;
+		public CheckedTextView(Context context) : base(context) { }
+		public CheckedTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+		public bool Checked
+		{
+			get => _checked;
+			set
+			{
+				_checked = value;
+				RefreshDrawableState();
+			}
+		}
+		public void Toggle() => Checked = !Checked;
+	}
 
 
 	/// <summary>Stacks its children, each placed by its gravity.</summary>
@@ -442,6 +461,9 @@ namespace Android.Widget
 		public void SetOnEditorActionListener(IOnEditorActionListener l) => _editorActionListener = l;
 
 		public string Hint { get; set; }
+
+		/// <summary>The error shown on the field (null when none).</summary>
+		public virtual string Error { get; set; }
 		public ICharSequence HintFormatted { get => Hint == null ? null : new Java.Lang.String(Hint); set => Hint = value?.ToString(); }
 		public void SetHint(int resid) => Hint = Resources.GetString(resid);
 		public float TextSize { get; set; } = 14f;
@@ -474,7 +496,6 @@ namespace Android.Widget
 		public IMovementMethod MovementMethod { get; set; }
 		public ITransformationMethod TransformationMethod { get; set; }
 		public bool LinksClickable { get; set; } = true;
-		public new TextAlignment TextAlignment { get; set; }
 		public bool CursorVisible { get; private set; } = true;
 		public void SetCursorVisible(bool visible) => CursorVisible = visible;
 		public void SetAllCaps(bool allCaps) => AllCaps = allCaps;
@@ -689,17 +710,6 @@ namespace Android.Widget
 		public Switch(Context context) : base(context) { }
 		public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
 		protected Switch(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-	}
-
-	[Register("android/widget/RadioButton")]
-	public class RadioButton : CompoundButton
-	{
-		public RadioButton(Context context) : base(context) { }
-		public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-		public override void Toggle()
-		{
-			if (!Checked) Checked = true;
-		}
 	}
 
 	/// <summary>An image: a drawable, a resource id or a bitmap, with its tint and scale type.</summary>
@@ -1129,6 +1139,16 @@ namespace Android.Widget
 
 		public Java.Lang.Object GetItemAtPosition(int position) => _adapter?.GetItem(position);
 
+		/// <summary>The position of the item whose view is, or contains, view; InvalidPosition if none.</summary>
+		public int GetPositionForView(View view)
+		{
+			for (var v = view; v != null; v = v.Parent as View)
+			{
+				if (v.Parent == this) return IndexOfChild(v);
+			}
+			return InvalidPosition;
+		}
+
 		protected virtual View CreateItemView(int position, View convertView) => _adapter.GetView(position, convertView, this);
 
 		private void Populate()
@@ -1197,6 +1217,8 @@ namespace Android.Widget
 	{
 		public const int PositionPromptAbove = 0;
 		public const int PositionPromptBelow = 1;
+		public const int PromptPositionAbove = PositionPromptAbove;
+		public const int PromptPositionBelow = PositionPromptBelow;
 		public const int MatchParent = -1;
 		public const int WrapContent = -2;
 		public const int InputMethodNeeded = 1;
@@ -1217,7 +1239,7 @@ namespace Android.Widget
 		public int HorizontalOffset { get; set; }
 		public int VerticalOffset { get; set; }
 		public int PromptPosition { get; set; } = PositionPromptAbove;
-		public int InputMethodMode { get; set; }
+		public ListPopupWindowInputMethodMode InputMethodMode { get; set; }
 		public bool Modal { get; set; }
 		public GravityFlags DropDownGravity { get; set; }
 		public View PromptView { get; set; }

@@ -236,7 +236,8 @@ namespace AndroidX.Fragment.App
 		public Bundle Arguments { get; set; }
 		public string Tag { get; internal set; }
 		public int Id => ContainerId;
-		public View View { get; private set; }
+		public virtual View View => _view;
+		private View _view;
 		public FragmentActivity Activity => Manager?.HostActivity;
 		public virtual Context Context => Activity;
 		public Resources Resources => RequireContext().Resources;
@@ -308,13 +309,13 @@ namespace AndroidX.Fragment.App
 		internal void PerformCreateView(ViewGroup container)
 		{
 			var inflater = LayoutInflater.From(RequireContext());
-			View = OnCreateView(inflater, container, SavedState);
-			if (View != null)
+			_view = OnCreateView(inflater, container, SavedState);
+			if (_view != null)
 			{
 				_viewLifecycleOwner = new ViewLifecycle();
-				if (container != null && View.Parent == null) container.AddView(View);
-				if (IsHidden) View.Visibility = ViewStates.Gone;
-				OnViewCreated(View, SavedState);
+				if (container != null && _view.Parent == null) container.AddView(_view);
+				if (IsHidden) _view.Visibility = ViewStates.Gone;
+				OnViewCreated(_view, SavedState);
 				OnActivityCreated(SavedState);
 				OnViewStateRestored(SavedState);
 				_viewLifecycleOwner.Registry.HandleLifecycleEvent(AndroidX.Lifecycle.Lifecycle.Event.OnCreate);
@@ -364,8 +365,8 @@ namespace AndroidX.Fragment.App
 			_childFragmentManager?.DispatchState(StateCreated);
 			_viewLifecycleOwner?.Registry.HandleLifecycleEvent(AndroidX.Lifecycle.Lifecycle.Event.OnDestroy);
 			OnDestroyView();
-			if (View?.Parent is ViewGroup parent) parent.RemoveView(View);
-			View = null;
+			if (_view?.Parent is ViewGroup parent) parent.RemoveView(_view);
+			_view = null;
 			_viewLifecycleOwner = null;
 			State = StateCreated;
 		}

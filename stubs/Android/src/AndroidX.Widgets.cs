@@ -96,6 +96,13 @@ namespace AndroidX.Core.View
 		public bool DispatchNestedPreFling(float velocityX, float velocityY) => _parent?.OnNestedPreFling(_view, velocityX, velocityY) ?? false;
 	}
 
+	public static class GravityCompat
+	{
+		public const int Start = (int)GravityFlags.Start;
+		public const int End = (int)GravityFlags.End;
+		public const int RelativeLayoutDirection = (int)GravityFlags.RelativeLayoutDirection;
+	}
+
 	public static class ViewCompat
 	{
 		public static void SetElevation(Android.Views.View view, float elevation) => view.Elevation = elevation;
@@ -863,6 +870,8 @@ namespace AndroidX.ConstraintLayout.Widget
 			public int BottomToBottom { get; set; } = Unset;
 			public int BottomToTop { get; set; } = Unset;
 			public int LeftToLeft { get => StartToStart; set => StartToStart = value; }
+			public int LeftToRight { get => StartToEnd; set => StartToEnd = value; }
+			public int RightToLeft { get => EndToStart; set => EndToStart = value; }
 			public int RightToRight { get => EndToEnd; set => EndToEnd = value; }
 			public float HorizontalBias { get; set; } = 0.5f;
 			public float VerticalBias { get; set; } = 0.5f;

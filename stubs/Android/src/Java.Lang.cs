@@ -12,6 +12,15 @@ namespace Java.Interop
 	/// <summary>A peer of a Java object.</summary>
 	public interface IJavaPeerable : IDisposable
 	{
+		JniObjectReference PeerReference { get; }
+	}
+
+	/// <summary>A reference to a Java object: valid until the object is disposed.</summary>
+	public readonly struct JniObjectReference
+	{
+		public JniObjectReference(IntPtr handle) { Handle = handle; }
+		public IntPtr Handle { get; }
+		public bool IsValid => Handle != IntPtr.Zero;
 	}
 
 	/// <summary>Exports a method to Java under the given name (used for JavaScript bridges).</summary>
@@ -46,6 +55,7 @@ namespace Java.Lang
 		}
 
 		public IntPtr Handle => _handle;
+		public JniObjectReference PeerReference => new JniObjectReference(_handle);
 
 		public bool IsDisposed => _handle == IntPtr.Zero;
 
@@ -73,6 +83,9 @@ namespace Java.Lang
 		public static implicit operator Object(double value) => new Double(value);
 
 		public static explicit operator string(Object value) => value?.ToString();
+
+		/// <summary>An array of Java objects as one Java object (a Java array).</summary>
+		public static implicit operator Object(Object[] value) => value == null ? null : new Android.Runtime.JavaArray(value);
 		public static explicit operator int(Object value) => ((Integer)value).IntValue();
 		public static explicit operator bool(Object value) => ((Boolean)value).BooleanValue();
 		public static explicit operator long(Object value) => ((Long)value).LongValue();
@@ -208,6 +221,8 @@ namespace Java.Lang
 		public Throwable(IntPtr handle, JniHandleOwnership transfer) { }
 
 		public IntPtr Handle => _peer.Handle;
+		public JniObjectReference PeerReference => _peer.PeerReference;
+		public Class Class => Class.FromType(GetType());
 		public virtual string LocalizedMessage => Message;
 		public Throwable Cause => InnerException as Throwable;
 

@@ -632,8 +632,8 @@ namespace _Microsoft.Android.Resource.Designer
 			public const int slider = 0x7f0901c4;
 			public const int sliderWithOneThumb = 0x7f0901c5;
 			public const int sparkChartCanvasView = 0x7f0901c6;
-			public const int sparkChartPeriod = 0x7f0901c7;
-			public const int sparkChartPeriodTextView = 0x7f0901c8;
+			public const int sparkChartPeriodTextView = 0x7f0901c7;
+			public const int sparkChartPeriodсomboBox = 0x7f0901c8;
 			public const int spreadTextView = 0x7f0901c9;
 			public const int startDividerView = 0x7f0901ca;
 			public const int start_following_image_view = 0x7f0901cb;

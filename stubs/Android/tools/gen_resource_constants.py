@@ -1,4 +1,5 @@
 #!/usr/bin/env python3
+# Stand-in for the Android platform: the resource designer step of the Android build (aapt).
 """Stand-in for the Android build's resource designer (aapt): writes ResourceConstant.cs with an id for
 every resource name the app refers to (Resource.Layout.x, Resource.Id.y, ...) and, once the part has them,
 every file under res/layout and every @+id/ in those files.
@@ -6,7 +7,7 @@ Usage: python3 gen_resource_constants.py [APP_SRC_DIR ...]   (default: ../../009
 import os, re, sys
 here = os.path.dirname(os.path.abspath(__file__))
 roots = sys.argv[1:] or [os.path.join(here, '..', '..', '..', '009_MobileDroidmiriNex')]
-use = re.compile(r'(?<![A-Za-z0-9_.])(?:Mobile\.Droid\.miriNex\.)?(?:Resource|Resources|R)\.([A-Z][A-Za-z]*)\.([A-Za-z_][A-Za-z_0-9]*)')
+use = re.compile(r'(?<![\w.])(?:Mobile\.Droid\.miriNex\.)?(?:Resource|Resources|R)\.([A-Z][A-Za-z]*)\.([^\W\d]\w*)')
 kinds = ['Animation', 'Animator', 'Attribute', 'Boolean', 'Color', 'Dimension', 'Drawable', 'Font', 'Id', 'Integer',
          'Layout', 'Menu', 'Mipmap', 'Raw', 'String', 'Style', 'Styleable', 'Xml']
 folder_kind = {'layout': 'Layout', 'drawable': 'Drawable', 'anim': 'Animation', 'animator': 'Animator', 'menu': 'Menu',

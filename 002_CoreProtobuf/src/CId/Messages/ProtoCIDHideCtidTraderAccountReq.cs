@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,7 +8,8 @@ using System.Diagnostics;
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    public class ProtoCIDHideCtidTraderAccountReq : IExtensible, IHasPayloadType
+    [DebuggerDisplay("CtidTraderAccountId:{CtidTraderAccountId};IsHidden:{IsHidden}")]
+    public class ProtoCIDHideCtidTraderAccountReq : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +26,18 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"ctidTraderAccountId")]
+        public long CtidTraderAccountId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"isHidden")]
+        public bool IsHidden { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(CtidTraderAccountId, nameof(CtidTraderAccountId))
+                .Property(IsHidden, nameof(IsHidden));
+        }
     }
 }

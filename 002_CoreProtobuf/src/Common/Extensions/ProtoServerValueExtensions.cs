@@ -25,6 +25,11 @@ namespace Core.Protobuf.Common.Extensions
             return (double)quote.ToDecimalFromServerQuote();
         }
 
+        public static double ToDoubleFromServerQuote(this ulong quote)
+        {
+            return (double)(quote / ServerQuoteScale);
+        }
+
         public static decimal ToPercentFromServerPercent(this long serverPercent)
         {
             return serverPercent / ServerPercentScale;

@@ -24,6 +24,12 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"strategyProviderId", IsPacked = true)]
+        public long[] StrategyProviderId { get; set; } = global::System.Array.Empty<long>();
+
+        [ProtoMember(3, IsRequired = true, Name = @"fromTimestamp")]
+        public long FromTimestamp { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

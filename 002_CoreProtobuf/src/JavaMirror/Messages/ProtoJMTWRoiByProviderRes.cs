@@ -24,6 +24,9 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"roi")]
+        public List<ProtoJMTWRoiByProvider> Roi { get; } = new List<ProtoJMTWRoiByProvider>();
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -24,6 +24,15 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"trader")]
+        public List<ProtoJMTrader> Trader { get; } = new List<ProtoJMTrader>();
+
+        [ProtoMember(3, IsRequired = true, Name = @"fromTimestamp")]
+        public long FromTimestamp { get; set; }
+
+        [ProtoMember(4, IsRequired = true, Name = @"toTimestamp")]
+        public long ToTimestamp { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -74,6 +74,9 @@ namespace Core.Protobuf.Server.Common
         /// </summary>
         RET_TOKEN_REVOKED = 160,
         RET_TOKEN_EXPIRED = 161,
+        RET_ACCESS_DENIED = 162,
+        INVALID_REQUEST = 163,
+        ALREADY_LOGGED_IN = 164,
     }
 
     /// <summary>

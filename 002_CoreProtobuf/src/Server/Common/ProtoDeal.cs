@@ -11,7 +11,7 @@ namespace Core.Protobuf.Server.Common
     /// A fill of an order. Volumes and stakes are in cents; prices are plain doubles.
     /// </summary>
     [ProtoContract()]
-    [DebuggerDisplay("CreateTimestamp:{CreateTimestamp};DealId:{DealId};DealStatus:{DealStatus};ExecutionPrice:{ExecutionPrice};ExecutionTimestamp:{ExecutionTimestamp};FilledVolume:{FilledVolume};MeasurementUnits:{MeasurementUnits};OrderId:{OrderId};PositionId:{PositionId};RejectReason:{RejectReason};SpreadBetting:{SpreadBetting};Stake:{Stake};SymbolId:{SymbolId};TradeSide:{TradeSide};Volume:{Volume}")]
+    [DebuggerDisplay("ClosePositionDetail:{ClosePositionDetail};CreateTimestamp:{CreateTimestamp};DealId:{DealId};DealStatus:{DealStatus};ExecutionPrice:{ExecutionPrice};ExecutionTimestamp:{ExecutionTimestamp};FilledVolume:{FilledVolume};MeasurementUnits:{MeasurementUnits};OrderId:{OrderId};PositionId:{PositionId};RejectReason:{RejectReason};SpreadBetting:{SpreadBetting};Stake:{Stake};SymbolId:{SymbolId};TradeSide:{TradeSide};Volume:{Volume}")]
     public class ProtoDeal : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
@@ -108,6 +108,9 @@ namespace Core.Protobuf.Server.Common
         public void ResetRejectReason() => __pbn__RejectReason = null;
         private string __pbn__RejectReason;
 
+        [ProtoMember(16, Name = @"closePositionDetail")]
+        public ProtoClosePositionDetail ClosePositionDetail { get; set; }
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(DealId, nameof(DealId))
@@ -124,7 +127,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(SpreadBetting, ShouldSerializeSpreadBetting(), nameof(SpreadBetting))
                 .Property(Stake, ShouldSerializeStake(), nameof(Stake))
                 .Property(MeasurementUnits, ShouldSerializeMeasurementUnits(), nameof(MeasurementUnits))
-                .Property(RejectReason, ShouldSerializeRejectReason(), nameof(RejectReason));
+                .Property(RejectReason, ShouldSerializeRejectReason(), nameof(RejectReason))
+                .Property(ClosePositionDetail, nameof(ClosePositionDetail));
         }
     }
 }

@@ -8,7 +8,7 @@ using System.Diagnostics;
 namespace Core.Protobuf.Server.Common
 {
     /// <summary>
-    /// A tick bar: Low is the low price and the Delta* fields are added to it; prices are in
+    /// A tick bar: Low is the low price and the unsigned Delta* fields are added to it; prices are in
     /// 1/100000 of a unit.
     /// </summary>
     [ProtoContract()]
@@ -23,16 +23,16 @@ namespace Core.Protobuf.Server.Common
         public ProtoTickbarPeriod Period { get; set; }
 
         [ProtoMember(2, IsRequired = true, Name = @"low")]
-        public long Low { get; set; }
+        public ulong Low { get; set; }
 
         [ProtoMember(3, IsRequired = true, Name = @"deltaOpen")]
-        public long DeltaOpen { get; set; }
+        public ulong DeltaOpen { get; set; }
 
         [ProtoMember(4, IsRequired = true, Name = @"deltaHigh")]
-        public long DeltaHigh { get; set; }
+        public ulong DeltaHigh { get; set; }
 
         [ProtoMember(5, IsRequired = true, Name = @"deltaClose")]
-        public long DeltaClose { get; set; }
+        public ulong DeltaClose { get; set; }
 
         [ProtoMember(6, IsRequired = true, Name = @"createTimestamp")]
         public long CreateTimestamp { get; set; }

@@ -9,7 +9,6 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.Promises.Requests;
 using Core.Tools.Timers;
 using Core.Tools.Timers.PowerConsumingTimer;
-using Core.Tools.Timers.Timer;
 
 namespace Mobile.Connection.Connection.Services
 {

@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using Mobile.Connection.Connection.Channel.Messages;
 using Mobile.Connection.Connection.PipelineManagement;
 using Core.Tools.Timers.PowerConsumingTimer;
-using Core.Tools.Timers.Timer;
 
 namespace Mobile.Connection.Connection.Services
 {

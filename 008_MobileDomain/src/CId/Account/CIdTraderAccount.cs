@@ -16,6 +16,24 @@ namespace Mobile.Domain.CId.Account
         /// </summary>
         private long _balanceVersion;
 
+        /// <summary>
+        /// The form the account-server translator uses: parameters named after the message's
+        /// fields.
+        /// </summary>
+        public CIdTraderAccount(long ctidTraderAccountId, long traderLogin, string accountName, string plantId, string environment,
+            decimal? balance, bool isOnline, string brokerName, string brokerTitle, string depositCurrency, uint depositCurrencyDigits,
+            int leverage, bool isLive, DateTime traderRegistrationTimestamp, AccountType traderAccountType, AccountStatus accountStatus,
+            AccountAccessRights accessRights, bool swapFree, bool limitedRisk, long? subAccountOf, long? traderId, bool groupEnabled,
+            bool isFollowingEnabledInGroup, bool isHidden, bool isFakeSpreadBetting, string sharedWith, string ownerNickname,
+            bool temporaryUnavailable, bool oauthBroker, DateTime utcCreateTimestamp, string traderToken, AccountLifetimeType lifetimeType)
+            : this(ctidTraderAccountId, traderLogin, accountName, plantId, environment, balance, isOnline, brokerName, brokerTitle,
+                depositCurrency, depositCurrencyDigits, leverage, isLive, traderRegistrationTimestamp, traderAccountType, accountStatus,
+                accessRights, swapFree, limitedRisk, subAccountOf, traderId, groupEnabled, isFollowingEnabledInGroup, isHidden,
+                isFakeSpreadBetting, sharedWith, ownerNickname, temporaryUnavailable, oauthBroker, utcCreateTimestamp, traderToken,
+                (AccountLifetimeType?)lifetimeType)
+        {
+        }
+
         public CIdTraderAccount(
             long ctidTraderAccountId,
             long traderLogin, 

@@ -19,5 +19,6 @@ public enum ConnectionResult
 {
     Connected,
     Timeout,
-    OtherError
+    OtherError,
+    ConnectionCanceled = 3,
 }

@@ -1,4 +1,3 @@
-using Core.Binding.Annotation.Changed;
 using Core.Container;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Localization;

@@ -1,7 +1,6 @@
 using Core.Container;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.Threading.SafeFields;
-using Core.Tools.Threading.SafeFields.ChangesTracking;
 using Mobile.Domain.Blotter;
 using Mobile.ViewModels.Base;
 

@@ -1,5 +1,4 @@
 using System;
-using Core.Binding.Annotation.Changed;
 using Core.Container;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Localization;

@@ -2,7 +2,6 @@ using System;
 using Core.Container;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.Threading.SafeFields;
-using Core.Tools.Threading.SafeFields.ChangesTracking;
 using Mobile.Domain.Blotter;
 using Mobile.ViewModels.Base;
 using System.ComponentModel;

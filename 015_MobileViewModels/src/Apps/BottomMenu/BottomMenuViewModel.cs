@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Container;
-using Core.Tools.Application.Exceptions.Extensions;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Threading;
 using Core.Tools.Threading.SafeFields;

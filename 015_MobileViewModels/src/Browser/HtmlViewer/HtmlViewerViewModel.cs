@@ -1,9 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Commands.Sync;
 using Mobile.ViewModels.Controls.WebView;
-using Mobile.ViewModels.Resources;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Validation;
 using Core.Binding.Core;

@@ -1,6 +1,5 @@
 using System;
 using Mobile.ViewModels.Controls.WebView;
-using Mobile.ViewModels.Resources;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Services.Navigation;
 using Core.Binding.Interaction;

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Chart.Controllers;
 using Mobile.Domain.ChartFrames;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Events;

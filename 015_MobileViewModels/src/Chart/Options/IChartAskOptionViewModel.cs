@@ -10,7 +10,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Options
 {
-    public interface IChartAskOptionViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface IChartAskOptionViewModel : IChartBooleanOptionViewModel
     {
         string Name { get; }
     }

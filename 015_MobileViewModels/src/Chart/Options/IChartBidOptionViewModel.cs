@@ -10,7 +10,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Options
 {
-    public interface IChartBidOptionViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface IChartBidOptionViewModel : IChartBooleanOptionViewModel
     {
         string Name { get; }
     }

@@ -11,7 +11,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Options
 {
-    public interface IChartGridOptionViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface IChartGridOptionViewModel : IChartBooleanOptionViewModel
     {
         string Name { get; }
     }

@@ -11,7 +11,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Options
 {
-    public interface IChartIndicatorTitlesOptionViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface IChartIndicatorTitlesOptionViewModel : IChartBooleanOptionViewModel
     {
         string Name { get; }
     }

@@ -11,7 +11,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Options
 {
-    public interface IChartLocalBooleanOptionViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface IChartLocalBooleanOptionViewModel : IChartBooleanOptionViewModel
     {
         string Name { get; }
     }

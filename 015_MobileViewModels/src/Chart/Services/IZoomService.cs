@@ -1,5 +1,4 @@
 using Core.Container;
-using Mobile.ViewModels.Chart.Content;
 using System;
 
 namespace Mobile.ViewModels.Chart.Services;

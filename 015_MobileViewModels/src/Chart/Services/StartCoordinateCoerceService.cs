@@ -1,6 +1,5 @@
 using Core.Container;
 using Mobile.ViewModels.Chart.Context;
-using Mobile.ViewModels.Chart.Content;
 using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.ViewModels.Chart.Services;

@@ -1,6 +1,5 @@
 using System;
 using Core.Container;
-using Mobile.ViewModels.Chart.Content;
 
 namespace Mobile.ViewModels.Chart.Services;
 

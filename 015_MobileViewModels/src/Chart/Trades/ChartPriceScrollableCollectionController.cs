@@ -1,3 +1,5 @@
+using Mobile.Domain.Instrumentation;
+using Mobile.Domain.Geometry;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Dispatcher;

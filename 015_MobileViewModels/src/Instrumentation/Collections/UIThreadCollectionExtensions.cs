@@ -13,5 +13,13 @@ namespace Mobile.ViewModels.Instrumentation.Collections
         {
             return new UIThreadCollection<T>(InfrastructureServices.UIThreadDispatcher, source);
         }
+
+        /// <summary>
+        /// A UI-thread copy of the expandable adapter; disposing the copy disposes the adapter.
+        /// </summary>
+        public static IExpandableCollectionAdapter AsUIThreadCollection(this IExtendedExpandableCollectionAdapter source)
+        {
+            return new UIThreadExpandableCollectionAdapter(InfrastructureServices.UIThreadDispatcher, source);
+        }
     }
 }

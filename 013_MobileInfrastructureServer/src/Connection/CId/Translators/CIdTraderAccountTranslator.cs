@@ -3,6 +3,7 @@ using Core.Protobuf.Common.Extensions;
 using Core.Protobuf.CId.Messages;
 using Core.Tools.Time;
 using Mobile.Domain.CId.Account;
+using Mobile.Domain.Account;
 using Mobile.Domain.TestInstrumentation;
 using Mobile.Infrastructure.Server.Extensions;
 using Mobile.Infrastructure.Server.Translators;
@@ -56,7 +57,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Translators
             string sharedWith = protoObject.SharedWith;
             string ownerNickname = protoObject.OwnerNickname;
             bool temporaryUnavailable = protoObject.TemporaryUnavailable;
-            string oAuthBroker = protoObject.OAuthBroker;
+            bool oAuthBroker = protoObject.OAuthBroker;
             DateTime creationTime = UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoObject.UtcCreateTimestamp);
             string traderToken = protoObject.TraderToken;
             // The presence flag goes with the value, so an absent lifetime type can be told apart

@@ -11,4 +11,6 @@ public interface IProxyQualityService
     void AddError( IProxyInfo proxyInfo );
     void MarkConnected( IProxyInfo proxyInfo );
     bool HasAnyConnectedProxy();
+    bool WasConnected( IProxyInfo proxyInfo );
+    bool HasErrors( IProxyInfo proxyInfo );
 }

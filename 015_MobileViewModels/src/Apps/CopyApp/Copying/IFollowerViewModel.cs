@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Core.Binding.Core;
 using Core.Tools.NotifyPropertyChanged;
-using Mobile.Domain.Common;
-using Mobile.ViewModels.Apps.CopyApp.RoiChart.Items.Performance;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.ValueSources.Threading;
 

@@ -9,8 +9,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory
     using LocalizedStrings;
     using Base;
     using Domain.Traders;
-    using ValueSources;
-    using ValueSources.Threading;
+    using Mobile.ViewModels.ValueSources;
+    using Mobile.ViewModels.ValueSources.Threading;
 
     /// <summary>
     /// Row view model for one past copy deal. Every value is read once in the constructor, so later

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Performance;
+using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Copy.StrategyProviders.History;

@@ -12,8 +12,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory
     using LocalizedStrings;
     using Base;
     using Domain.Traders;
-    using ValueSources;
-    using ValueSources.Threading;
+    using Mobile.ViewModels.ValueSources;
+    using Mobile.ViewModels.ValueSources.Threading;
 
     public interface ICopyDealViewModel : INotifyPropertyChanged, IDisposable
     {

@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory
     using Domain.Symbols;
     using Instrumentation.Formatting;
     using Mobile.ViewModels.Commands.Navigation;
-    using ValueSources;
+    using Mobile.ViewModels.ValueSources;
 
     public interface ICopyDealViewModelFactory
     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mobile.Annotations;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Copy.Equity;
 using Mobile.Domain.Copy.Roi;

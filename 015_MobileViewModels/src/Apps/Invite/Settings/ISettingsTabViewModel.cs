@@ -18,7 +18,7 @@ using Domain.CId.Configurations;
 using Domain.Localization;
 using LocalizedStrings;
 using Services.Navigation;
-using ValueSources;
+using Mobile.ViewModels.ValueSources;
 
 public interface ISettingsTabViewModel : INotifyPropertyChanged, IDisposable
 {

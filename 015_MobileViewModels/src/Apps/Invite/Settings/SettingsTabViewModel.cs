@@ -15,7 +15,7 @@ using Domain.CId.Configurations;
 using Domain.Localization;
 using LocalizedStrings;
 using Services.Navigation;
-using ValueSources;
+using Mobile.ViewModels.ValueSources;
 
 [Export(InstanceKind.SingleGlobal, new[] { typeof(ISettingsTabViewModel), typeof(SettingsTabViewModel) })]
 public sealed class SettingsTabViewModel : TabViewModel, ISettingsTabViewModel

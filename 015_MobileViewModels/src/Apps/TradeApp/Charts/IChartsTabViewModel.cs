@@ -1,7 +1,6 @@
 using System;
 using Core.Binding.Core;
 using Core.Container;
-using Core.Tools.Application.UI;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Application;
 using Mobile.Domain.Chart.Workspaces;

@@ -4,7 +4,6 @@ using Core.Binding.Core;
 using Core.Container;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
-using Core.Tools.Factories;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.SafeFields;

@@ -3,7 +3,6 @@ using System.Linq;
 using Core.Binding.Core;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.SafeFields;
-using Core.Tools.Threading.SafeFields.ChangesTracking;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.Domain.Repositories.Collections.Sorting;

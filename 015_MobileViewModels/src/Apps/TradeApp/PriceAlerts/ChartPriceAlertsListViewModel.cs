@@ -10,11 +10,9 @@ using Mobile.Domain.User;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ParametersFactory;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Controls.Progress;
-using Mobile.ViewModels.Controls.StickyErrors;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Navigation;
-using Mobile.ViewModels.Symbols.Alerts.ListItems;
 using Mobile.ViewModels.ValueSources;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts

@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
-using Core.Binding.Container;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.NotifyPropertyChanged;
+using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.CId.EmailAlerts;
@@ -15,8 +15,6 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Tablet;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Async;
-using Mobile.ViewModels.Controls.Chart;
-using Mobile.ViewModels.ValueSources.ForSymbol;
 using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Core.Binding.Container;
 using Core.Binding.Core;
 using Core.Container;
 using Core.Tools.Cancellation;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Core.Binding.Container;
 using Core.Binding.Core;
 using Core.Container;
 using Core.Tools.Cancellation;
@@ -21,7 +20,6 @@ using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ParametersFactory;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert;
-using Mobile.ViewModels.Apps.Widgets.AlertsWidgets;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Base.TabToolbarItems;
@@ -34,7 +32,6 @@ using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.ValueSources;
-using Mobile.ViewModels.ValueSources.ForSymbol;
 using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts

@@ -16,5 +16,7 @@ public interface IUIThreadDrawingRepository : IDisposable
     IRepositoryItems<IUIThreadDrawing> Items { get; }
     void Create(ICreateDrawingMessage message);
     void UpdateSettings(IUpdateUIThreadDrawingSettingsMessage updateUIThreadDrawingSettingsMessage);
+    void UpdatePoints(IUpdateUIThreadDrawingPointsMessage updateUIThreadDrawingPointsMessage);
+    void UpdateSelectedShape(UpdateUiThreadDrawingSelectedShapeMessage updateUiThreadDrawingSelectedShapeMessage);
     void Delete(IDeleteUIThreadDrawingMessage message);
 }

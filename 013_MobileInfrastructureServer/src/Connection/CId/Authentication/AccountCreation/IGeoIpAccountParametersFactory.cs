@@ -4,7 +4,7 @@ using Mobile.Domain.Repositories.Countries;
 
 namespace Mobile.Infrastructure.Server.Connection.CId.Authentication.AccountCreation
 {
-    public interface IGeoIpAccountParametersFactory
+    public interface IGeoIpAccountParametersFactory : IReadyStatusProvider
     {
         CreateDefaultLinkedAccountParams GetParamsByGeoIp(ICountry country);
     }

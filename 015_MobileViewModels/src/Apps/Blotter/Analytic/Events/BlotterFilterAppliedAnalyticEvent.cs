@@ -2,7 +2,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Mobile.Domain.Analytic.Events;
 using Mobile.ViewModels.Apps.Blotter.Filter;
-using Mobile.ViewModels.Filter.FilterValue;
 
 namespace Mobile.ViewModels.Apps.Blotter.Analytic.Events;
 

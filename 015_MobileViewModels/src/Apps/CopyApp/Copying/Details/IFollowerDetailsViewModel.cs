@@ -1,5 +1,4 @@
 using Core.Binding.Core;
-using Mobile.Domain.Copy.Followers.CopyingManagement.Pause;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Controls.ActionButton;
 using Mobile.ViewModels.Controls.ActionMenu;

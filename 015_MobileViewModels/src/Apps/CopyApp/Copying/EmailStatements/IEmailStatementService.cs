@@ -1,6 +1,5 @@
 using Core.Tools.Cancellation;
 using Mobile.Domain.Copy.Followers;
-using Mobile.Domain.Copy.Reporting;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.EmailStatements;
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Core.Binding.Core;
 using Core.Container;
-using Core.Tools.Userfy18;
 using Mobile.Domain.CId.Account;
 using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Copy.Followers.Account;
@@ -10,7 +9,6 @@ using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector.Items;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Helpers.TradingHistoryDeals.Account;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment;
 

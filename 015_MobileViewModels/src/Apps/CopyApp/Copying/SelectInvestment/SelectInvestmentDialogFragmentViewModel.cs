@@ -1,6 +1,5 @@
 using System;
 using Core.Container;
-using Core.Tools.Userfy18;
 using JetBrains.Annotations;
 using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
 using Mobile.Domain.Parameters;

@@ -15,10 +15,6 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying;
 
-public interface IStartCopyingErrorsViewModelValidator : IAbstractValidator, IDisposable
+public interface IStartCopyingErrorsViewModelValidator : IAbstractValidator
 {
-	void OnCurrentCultureChanged();
-	UIThreadCollection<IWarningViewModel> ErrorViewModels { get; }
-	bool CanStartCopy { get; }
-	string ErrorText { get; }
 }

@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems
 {
     using Core.Container;
 
-    public interface IFollowerDetailsHistoryTabViewModelToolbarItemsProvider : INotifyPropertyChanged, IDisposable
+    public interface IFollowerDetailsHistoryTabViewModelToolbarItemsProvider : ICopyDealsHistoryTabViewModelToolbarItemsProvider
     {
     }
 }

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems
     using System;
     using Core.Container;
 
-    public interface IStrategyDetailsHistoryTabViewModelToolbarItemsProvider : INotifyPropertyChanged, IDisposable
+    public interface IStrategyDetailsHistoryTabViewModelToolbarItemsProvider : ICopyDealsHistoryTabViewModelToolbarItemsProvider
     {
     }
 }

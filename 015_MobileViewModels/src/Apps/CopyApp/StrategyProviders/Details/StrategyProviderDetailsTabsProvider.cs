@@ -6,7 +6,6 @@ using Core.Tools.Extensions;
 using Mobile.Domain.Copy.Positions;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Copy.StrategyProviders.History;
-using Mobile.Domain.Instrumentation.Extensions;
 using Mobile.ViewModels.Apps.CopyApp.DealsHistory;
 using Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems;
 using Mobile.ViewModels.Apps.CopyApp.Positions;

@@ -12,7 +12,7 @@ using Domain.Localization;
 using Domain.Parameters;
 using Domain.Services.App;
 using LocalizedStrings;
-using ValueSources;
+using Mobile.ViewModels.ValueSources;
 using Services;
 using Services.Navigation;
 

@@ -17,7 +17,7 @@ using Domain.Localization;
 using Domain.Parameters;
 using Domain.Services.App;
 using LocalizedStrings;
-using ValueSources;
+using Mobile.ViewModels.ValueSources;
 using Services;
 using Services.Navigation;
 

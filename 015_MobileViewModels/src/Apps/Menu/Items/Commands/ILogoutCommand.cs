@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Commands.Async;
 namespace Mobile.ViewModels.Apps.Menu.Items.Commands;
 
 using System.Threading.Tasks;
@@ -5,6 +6,6 @@ using Core.Container;
 using Domain.Application;
 using ViewModels.Commands.Async;
 
-public interface ILogoutCommand
+public interface ILogoutCommand : IAsyncMobileCommand
 {
 }

@@ -4,7 +4,6 @@ using Core.Tools.Cancellation;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Localization;
-using Mobile.Domain.Localization.Keys;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Services;

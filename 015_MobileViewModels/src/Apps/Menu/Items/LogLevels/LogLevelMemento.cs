@@ -1,11 +1,8 @@
 using Mobile.Domain.Instrumentation;
-using Mobile.ViewModels.Persistence.Memento;
-using Mobile.ViewModels.Persistence.Memento.ParameterizedMaps;
 using Core.Mapper;
 using Core.Mapper.Configuration;
 using Core.Protobuf.Common;
 using Mobile.Domain.Persistence;
-using Mobile.Domain.Protobuf.Descriptions;
 
 namespace Mobile.ViewModels.Apps.Menu.Items.LogLevels
 {

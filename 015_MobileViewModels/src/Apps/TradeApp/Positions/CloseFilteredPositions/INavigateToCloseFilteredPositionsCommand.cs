@@ -10,6 +10,6 @@ using StrongInject;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions;
 
-public interface INavigateToCloseFilteredPositionsCommand
+public interface INavigateToCloseFilteredPositionsCommand : INavigationCommand
 {
 }

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.NotifyPropertyChanged;
-using Core.Tools.ReadOnlyCollections;
 using Core.Tools.Threading.Dispatcher;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Application.Ready;

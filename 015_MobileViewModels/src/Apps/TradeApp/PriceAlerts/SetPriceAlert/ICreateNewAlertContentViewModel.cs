@@ -2,7 +2,6 @@ using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
 using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Commands.Navigation;
-using Mobile.ViewModels.Controls.ProtoComments;
 using Mobile.ViewModels.Controls.SymbolSelector;
 using Mobile.ViewModels.Validation;
 

@@ -1,8 +1,6 @@
-using Core.Tools.SwitchOptionLogic;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation;
 using Mobile.ViewModels.Services.Navigation.CloseScreen;
-using Mobile.ViewModels.Technical;
 
 namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert
 {

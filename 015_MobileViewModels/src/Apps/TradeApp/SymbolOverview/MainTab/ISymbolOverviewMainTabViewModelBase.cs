@@ -1,5 +1,4 @@
 using Mobile.Domain.Async;
-using Mobile.Domain.Symbols.Info;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details;

@@ -1,5 +1,4 @@
 using Mobile.Domain.Async;
-using Mobile.Domain.Symbols.Info;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Controls.ActionButton;

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Commands.Async;
 using System;
 using System.Threading.Tasks;
 using Core.Container;
@@ -8,7 +9,7 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Commands
 {
-	public interface IAddSymbolsCommand
+	public interface IAddSymbolsCommand : IAsyncMobileCommand
 	{
 	}
 }

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Commands.Async;
 using System;
 using System.Threading.Tasks;
 using Core.Container;
@@ -7,7 +8,7 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Commands
 {
-	public interface IEditSymbolsCommand
+	public interface IEditSymbolsCommand : IAsyncMobileCommand
 	{
 	}
 }

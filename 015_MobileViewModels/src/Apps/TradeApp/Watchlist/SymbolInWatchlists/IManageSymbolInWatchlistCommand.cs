@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists
 {
-    public interface IManageSymbolInWatchlistCommand : IDisposable
+    public interface IManageSymbolInWatchlistCommand : IAsyncMobileCommand
     {
     }
 }

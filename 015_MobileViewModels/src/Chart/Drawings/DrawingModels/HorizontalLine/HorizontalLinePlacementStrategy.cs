@@ -1,3 +1,4 @@
+using Mobile.Domain.Geometry;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.Domain.Drawings.Selection;

@@ -10,7 +10,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
 
-public interface IExtendedDrawingLevelViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IExtendedDrawingLevelViewModel : IDrawingLevelViewModel, INotifyPropertyChanged
 {
     bool IsDisplayed { get; set; }
     double Percentage { get; set; }

@@ -1,3 +1,4 @@
+using Mobile.Domain.Chart.Settings.Json;
 using Core.Container;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Analytic;

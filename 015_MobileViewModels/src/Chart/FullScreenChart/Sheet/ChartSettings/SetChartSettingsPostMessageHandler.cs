@@ -1,3 +1,4 @@
+using Mobile.Domain.Chart.Settings.Json;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;

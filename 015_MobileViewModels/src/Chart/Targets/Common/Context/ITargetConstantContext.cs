@@ -6,7 +6,7 @@ using System;
 
 namespace Mobile.ViewModels.Chart.Targets.Common.Context
 {
-    public interface ITargetConstantContext<TTarget> : IDisposable
+    public interface ITargetConstantContext<TTarget> : ITargetContext<TTarget>, IDisposable
     {
         TTarget Target { get; }
         event Action? TargetChanged;

@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Chart.Trades;
 using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
@@ -7,7 +8,7 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice;
 
-public interface IOrderEntryPriceValidatableValueSource : IValueSourcePerDependency<double?>
+public interface IOrderEntryPriceValidatableValueSource : IEntryPriceValidatableValueSource
 {
     void SetDirtyValue(double? dirtyValue);
     bool IsValidValue { get; }

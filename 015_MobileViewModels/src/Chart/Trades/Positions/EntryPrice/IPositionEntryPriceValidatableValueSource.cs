@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Chart.Trades;
 using Core.Container;
 using Core.Tools.Threading;
 using Mobile.Domain.Trading.Positions;
@@ -6,7 +7,7 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
 
-public interface IPositionEntryPriceValidatableValueSource : IValueSourcePerDependency<double?>
+public interface IPositionEntryPriceValidatableValueSource : IEntryPriceValidatableValueSource
 {
     void SetDirtyValue(double? dirtyValue);
     bool IsValidValue { get; }

@@ -12,9 +12,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.ActionMenu.MenuItems
 {
-    public interface IAddFundsMenuItemViewModel : INotifyPropertyChanged, IDisposable
+    public interface IAddFundsMenuItemViewModel : IActionMenuItemViewModel
     {
-        string Caption { get; }
-        IMobileCommand Command { get; }
     }
 }

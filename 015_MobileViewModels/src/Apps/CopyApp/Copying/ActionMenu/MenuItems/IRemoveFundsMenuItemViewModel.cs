@@ -10,9 +10,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.ActionMenu.MenuItems
 {
-    public interface IRemoveFundsMenuItemViewModel : INotifyPropertyChanged, IDisposable
+    public interface IRemoveFundsMenuItemViewModel : IActionMenuItemViewModel
     {
-        string Caption { get; }
-        IMobileCommand Command { get; }
     }
 }

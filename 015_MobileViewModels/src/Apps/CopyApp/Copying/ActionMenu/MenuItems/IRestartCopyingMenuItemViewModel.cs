@@ -13,9 +13,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.ActionMenu.MenuItems
 {
-    public interface IRestartCopyingMenuItemViewModel : INotifyPropertyChanged, IDisposable
+    public interface IRestartCopyingMenuItemViewModel : IActionMenuItemViewModel
     {
-        string Caption { get; }
-        IMobileCommand Command { get; }
     }
 }

@@ -13,9 +13,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.ActionMenu.MenuItems
 {
-    public interface ISetEquityStopLossMenuItemViewModel : INotifyPropertyChanged, IDisposable
+    public interface ISetEquityStopLossMenuItemViewModel : IActionMenuItemViewModel
     {
-        string Caption { get; }
-        IMobileCommand Command { get; }
     }
 }

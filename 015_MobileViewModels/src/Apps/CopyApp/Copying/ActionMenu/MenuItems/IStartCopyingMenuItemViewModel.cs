@@ -10,10 +10,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.ActionMenu.MenuItems
 {
-    public interface IStartCopyingMenuItemViewModel : INotifyPropertyChanged, IDisposable
+    public interface IStartCopyingMenuItemViewModel : IActionMenuItemViewModel
     {
-        string Caption { get; }
-        string Subtitle { get; }
-        IMobileCommand Command { get; }
     }
 }

@@ -11,9 +11,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.ActionMenu.MenuItems
 {
-    public interface IStopCopyingMenuItemViewModel : INotifyPropertyChanged, IDisposable
+    public interface IStopCopyingMenuItemViewModel : IActionMenuItemViewModel
     {
-        string Caption { get; }
-        IMobileCommand Command { get; }
     }
 }

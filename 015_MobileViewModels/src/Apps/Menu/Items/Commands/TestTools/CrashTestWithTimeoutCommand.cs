@@ -4,7 +4,6 @@ using System;
 using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Timers.PowerConsumingTimer;
-using Core.Tools.Timers.Timer;
 using ViewModels.Commands;
 
 [Export(InstanceKind.SingleGlobal, new[] { typeof(ICrashTestWithTimeoutCommand) })]

@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 namespace Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools;
 
 using System;
@@ -6,7 +7,7 @@ using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
 using ViewModels.Commands;
 
-public interface ICheckRaiseEventWithoutSubscribersCommand
+public interface ICheckRaiseEventWithoutSubscribersCommand : IMobileCommand
 {
     event Action EventWithoutSubscribers;
 }

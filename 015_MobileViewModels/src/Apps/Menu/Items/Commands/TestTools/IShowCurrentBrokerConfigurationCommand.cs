@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 namespace Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools;
 
 using Core.Container;
@@ -7,6 +8,6 @@ using LocalizedStrings;
 using Services.Dialogs;
 using ViewModels.Commands;
 
-public interface IShowCurrentBrokerConfigurationCommand
+public interface IShowCurrentBrokerConfigurationCommand : IMobileCommand
 {
 }

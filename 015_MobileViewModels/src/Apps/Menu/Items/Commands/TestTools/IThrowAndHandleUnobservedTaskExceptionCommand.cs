@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 namespace Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools;
 
 using System.Threading;
@@ -8,6 +9,6 @@ using Instrumentation.Exceptions;
 using ViewModels.Commands;
 using ViewModels.TestTools.GC;
 
-public interface IThrowAndHandleUnobservedTaskExceptionCommand
+public interface IThrowAndHandleUnobservedTaskExceptionCommand : IMobileCommand
 {
 }

@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 namespace Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools;
 
 using Chart;
@@ -5,6 +6,6 @@ using Core.Container;
 using Services;
 using ViewModels.Commands;
 
-public interface IToggleChartTestToolsCommand
+public interface IToggleChartTestToolsCommand : IMobileCommand
 {
 }

@@ -1,9 +1,10 @@
+using Core.Binding.Core;
 namespace Mobile.ViewModels.Apps.Menu.Items.Commands.TestTools;
 
 using Core.Container;
 using ViewModels.Commands;
 using ViewModels.TestTools.PerformanceMonitor;
 
-public interface ITogglePerformanceMonitorCommand
+public interface ITogglePerformanceMonitorCommand : IMobileCommand
 {
 }

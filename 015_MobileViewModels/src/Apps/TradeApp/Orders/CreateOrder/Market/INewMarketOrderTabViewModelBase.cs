@@ -28,7 +28,6 @@ using Mobile.ViewModels.Controls.Base.StopLoss;
 using Mobile.ViewModels.Controls.Base.LanmeTor;
 using Mobile.ViewModels.Controls.SymbolSelector;
 using Mobile.ViewModels.Localization;
-using Mobile.ViewModels.OrderForm.Extensions;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Deeplink;
 using Mobile.ViewModels.Services.Navigation;

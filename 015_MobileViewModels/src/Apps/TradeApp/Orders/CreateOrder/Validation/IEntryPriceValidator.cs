@@ -6,7 +6,6 @@ using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Trade;
 using Mobile.Domain.Traders;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Orders.Price;
 using StrongInject;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation;

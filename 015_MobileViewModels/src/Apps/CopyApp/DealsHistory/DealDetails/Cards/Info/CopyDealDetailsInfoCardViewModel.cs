@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using Mobile.Domain.Copy.StrategyProviders.History;
 using Mobile.Domain.Deals;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Info;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.DealDetails;
 using Mobile.ViewModels.DealDetails.Info;

@@ -2,8 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Mobile.Domain.Async;
 using Mobile.Domain.Copy.StrategyProviders;
-using Mobile.Domain.Instrumentation.Extensions;
-using Mobile.Domain.Settings;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using Core.Container;

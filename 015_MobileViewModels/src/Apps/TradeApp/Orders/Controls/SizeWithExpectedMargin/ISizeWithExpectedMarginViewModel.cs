@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using Mobile.ViewModels.Validation;
 
-namespace Mobile.ViewModels.Apps.TradeApp.Orders.Margin;
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin;
 
 /// <summary>
 /// The size editor of a new order with the margin the order would need.

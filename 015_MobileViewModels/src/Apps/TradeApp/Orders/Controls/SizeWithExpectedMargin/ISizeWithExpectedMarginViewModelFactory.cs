@@ -1,7 +1,7 @@
 using Mobile.Domain.Context;
 using Mobile.Domain.Traders;
 
-namespace Mobile.ViewModels.Apps.TradeApp.Orders.Margin;
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin;
 
 public interface ISizeWithExpectedMarginViewModelFactory
 {

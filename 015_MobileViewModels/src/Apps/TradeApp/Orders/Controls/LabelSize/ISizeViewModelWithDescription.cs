@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls;
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.LabelSize;
 
 /// <summary>
 /// A size editor with a text that describes the size.

@@ -1,0 +1,7 @@
+
+namespace Mobile.Views.Drawings;
+
+public interface ITriangleRenderer
+{
+    void Render(ITriangleRenderingModel renderingModel, in DrawingsRendererArgs drawingArgs);
+}

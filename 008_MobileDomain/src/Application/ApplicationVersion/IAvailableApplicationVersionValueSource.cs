@@ -1,0 +1,8 @@
+using Mobile.Domain.ValueSources;
+
+namespace Mobile.Domain.Application.ApplicationVersion
+{
+    public interface IAvailableApplicationVersionValueSource : IValueSource<string>
+    {
+    }
+}

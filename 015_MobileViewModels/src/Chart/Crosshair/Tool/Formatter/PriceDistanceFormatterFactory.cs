@@ -1,0 +1,11 @@
+using Core.Container;
+using Mobile.ViewModels.Chart.Panels.ScalePrecision;
+
+namespace Mobile.ViewModels.Chart.Crosshair.Tool.Formatter;
+
+[Export(InstanceKind.SingleInstance, typeof(IPriceDistanceFormatterFactory))]
+public sealed class PriceDistanceFormatterFactory : IPriceDistanceFormatterFactory
+{
+    public IPriceDistanceFormatter CreateFromScalePrecision(IScalePrecisionValueSource scalePrecisionValueSource) =>
+        new ScalePrecisionPriceDistanceFormatter(scalePrecisionValueSource);
+}

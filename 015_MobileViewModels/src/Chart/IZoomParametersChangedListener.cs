@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart;
+
+public interface IZoomParametersChangedListener
+{
+    void OnZoomParametersChanged();
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Options
+{
+    public interface IChartTargetsOptionViewModel : IChartBooleanOptionViewModel
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace Mobile.ViewModels.Instrumentation.Collections
+{
+    /// <summary>
+    /// A group of an expandable list: its items show under it while it is expanded.
+    /// IsExpandedChanged passes the group itself.
+    /// </summary>
+    public interface IExpandableGroup<T>
+    {
+        bool IsExpanded { get; }
+
+        IEnumerable<T> Items { get; }
+
+        event Action<IExpandableGroup<T>> IsExpandedChanged;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Validation.Dialogs
+{
+    public interface IDialogTextValidator
+    {
+        string GetErrorMessage(string value);
+    }
+}
