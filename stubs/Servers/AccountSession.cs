@@ -32,6 +32,31 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				case ProtoCHPayloadType.CH_GET_SESSION_ID_REQ:
 					Channel.Post(new ProtoCHGetSessionIdRes { SessionId = _sessionId }, id);
 					return;
+				case ProtoCHPayloadType.CID_ALLOWED_APPLICATION_VERSION_REQ:
+					ProtoChannel.Read<ProtoCIDAllowedApplicationVersionReq>(message);
+					Channel.Post(new ProtoCIDAllowedApplicationVersionRes { ApplicationVersion = world.MinimumAppVersion }, id);
+					return;
+				case ProtoCHPayloadType.CH_AUTH_CTID_REQ:
+					var login = ProtoChannel.Read<ProtoCHAuthCtidReq>(message);
+					var user = world.Users.FirstOrDefault(u => u.Matches(login.Login ?? ""));
+					if (user == null) Channel.Post(new ProtoErrorRes { ErrorCode = "CH_CTID_NOT_FOUND", Description = "No such account id" }, id);
+					else if (!user.Accepts(login.Password ?? "")) Channel.Post(new ProtoErrorRes { ErrorCode = "CH_PASSWORD_INVALID", Description = "Wrong password" }, id);
+					else
+					{
+						var token = SignIn(user);
+						Channel.Post(new ProtoCHAuthCtidRes { UserId = user.Id, AuthToken = token, Email = user.Email, Nickname = user.Nickname }, id);
+					}
+					return;
+				case ProtoCHPayloadType.CH_CTID_TOKEN_AUTH_REQ:
+					var tokenLogin = ProtoChannel.Read<ProtoCHCtidTokenAuthReq>(message);
+					if (tokenLogin.AuthToken == null || !world.UserTokens.TryGetValue(tokenLogin.AuthToken, out var known))
+						Channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = "Unknown or revoked token" }, id);
+					else
+					{
+						_user = known;
+						Channel.Post(new ProtoCHCtidTokenAuthRes { UserId = known.Id, AuthToken = tokenLogin.AuthToken, Email = known.Email, Nickname = known.Nickname }, id);
+					}
+					return;
 			}
 			if (_user == null)
 			{
@@ -42,14 +67,51 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 		}
 	}
 
+	/// <summary>A password login: a new token that later connections may log in with.</summary>
+	private string SignIn(User user)
+	{
+		var token = World.NewToken();
+		world.UserTokens[token] = user;
+		_user = user;
+		return token;
+	}
+
+#pragma warning disable CS0612 // Leverage is obsolete in the message but still read by the app.
+	private ProtoCHCtidTraderAccount ToProto(TraderAccount a) => new()
+	{
+		CtidTraderAccountId = a.CtidTraderAccountId, PlantId = a.Environment, TraderLogin = a.Login, Live = a.Live, BrokerName = a.BrokerName,
+		BrokerTitle = a.BrokerName, ShortBrokerTitle = a.BrokerName, DepositCurrency = a.DepositAsset.Name, TraderRegistrationTimestamp = a.Registered,
+		UtcCreateTimestamp = a.Registered, Leverage = a.Leverage, LeverageInCents = a.Leverage * 100, Balance = a.Balance, MoneyDigits = TraderAccount.MoneyDigits,
+		DepositCurrencyDigits = (uint)a.DepositAsset.Digits, Online = true, GroupEnabled = true, IsHidden = a.Hidden, UserId = a.UserId, TraderId = a.TraderId,
+		AccountName = a.Name, Environment = a.Environment, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = _user.Nickname,
+	};
+#pragma warning restore CS0612
+
 	private void HandleAuthorized(ProtoMessage message, string id)
 	{
 		switch ((ProtoCHPayloadType)message.PayloadType)
 		{
+			case ProtoCHPayloadType.CH_CTID_TRADER_ACCOUNT_LIST_REQ:
+				var accounts = new ProtoCHCtidTraderAccountListRes();
+				accounts.CtidTraderAccount.AddRange(_user.Accounts.Select(ToProto));
+				Channel.Post(accounts, id);
+				break;
+			case ProtoCHPayloadType.CH_GET_TRADER_ACCOUNT_AUTH_TOKEN_REQ:
+				var tokenRequest = ProtoChannel.Read<ProtoCHGetTraderAccountAuthTokenReq>(message);
+				if (!OwnAccount(tokenRequest.CtidTraderAccountId, id)) return;
+				var tradingToken = World.NewToken();
+				world.TradingTokens[tradingToken] = world.FindAccount(tokenRequest.CtidTraderAccountId);
+				Channel.Post(new ProtoCHGetTraderAccountAuthTokenRes { AuthToken = tradingToken }, id);
+				break;
+			case ProtoCHPayloadType.CID_USER_LOGOUT_REQ:
+				var logout = ProtoChannel.Read<ProtoCIDUserLogoutReq>(message);
+				if (logout.AuthToken != null) world.UserTokens.Remove(logout.AuthToken);
+				_user = null;
+				break;
 			case ProtoCHPayloadType.CH_CRUD_PRICE_ALERT_REQ:
 				var crud = ProtoChannel.Read<ProtoCHCrudPriceAlertReq>(message);
 				if (!OwnAccount(crud.CtidTraderAccountId, id)) return;
-				var alert = crud.PriceAlert;
+				var alert = crud.PriceAlert ?? throw new ArgumentException("No price alert in the request");
 				var existing = _user.PriceAlerts.FirstOrDefault(a => a.Id == alert.Id);
 				switch (crud.Action)
 				{
@@ -91,7 +153,7 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				Channel.Post(new ProtoCIDHideCtidTraderAccountRes(), id);
 				break;
 			case ProtoCHPayloadType.CH_UPDATE_NOTIFICATION_REQ:
-				var update = ProtoChannel.Read<ProtoCHUpdateNotificationReq>(message).Notification;
+				var update = ProtoChannel.Read<ProtoCHUpdateNotificationReq>(message).Notification ?? throw new ArgumentException("No notification in the request");
 				var index = _user.Notifications.FindIndex(n => n.Id == update.Id);
 				if (index < 0)
 				{

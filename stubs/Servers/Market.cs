@@ -166,8 +166,8 @@ public sealed class MarketSymbol
 		var low = ticks.Min(t => t.Bid);
 		return new ProtoTickbar
 		{
-			Period = period, Low = low, DeltaOpen = ticks[0].Bid - low, DeltaHigh = ticks.Max(t => t.Bid) - low,
-			DeltaClose = ticks[^1].Bid - low, CreateTimestamp = ticks[0].Time, Volume = ticks.Count,
+			Period = period, Low = (ulong)low, DeltaOpen = (ulong)(ticks[0].Bid - low), DeltaHigh = (ulong)(ticks.Max(t => t.Bid) - low),
+			DeltaClose = (ulong)(ticks[^1].Bid - low), CreateTimestamp = ticks[0].Time, Volume = ticks.Count,
 		};
 	}
 }

@@ -56,6 +56,16 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				case ProtoCSPayloadType.PROTO_CS_V1_TRADER_TOKEN_AUTH_REQ:
 					Authenticate(ProtoChannel.Read<ProtoCSv1TraderAuthTokenReq>(message), id);
 					return;
+				case ProtoCSPayloadType.PROTO_TRADER_AUTH_TOKEN_REQ:
+					var legacy = ProtoChannel.Read<ProtoTraderAuthTokenReq>(message);
+					if (legacy.Token == null || !world.TradingTokens.TryGetValue(legacy.Token, out var account) || account.Login != legacy.Login)
+						Channel.Post(new ProtoTraderAuthTokenErrorRes { ErrorCode = ProtoResultCode.RET_TOKEN_REVOKED }, id);
+					else
+					{
+						Account = account;
+						Channel.Post(new ProtoTraderAuthTokenRes { ServerTimeOffs = 0, ServerTimeZone = "UTC", Live = account.Live }, id);
+					}
+					return;
 			}
 			if ((ProtoPayloadType)message.PayloadType == ProtoPayloadType.EvtHeartbeat) return;
 			if (Account == null)
@@ -101,7 +111,7 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				Channel.Post(new ProtoReadyAccountRes { Trader = account.ToProtoTrader() }, id);
 				break;
 			case ProtoCSPayloadType.PROTO_READY_GROUP_REQ:
-				var group = new ProtoGroup { GroupId = 1, Name = account.Live ? "Live" : "Demo", Enabled = true, HasAccess = true, MarginCall = 0.8, MarginStopout = account.StopOutLevel };
+				var group = new ProtoGroup { GroupId = 1, Name = account.Live ? "Live" : "Demo", Enabled = true, HasAccess = true, MarginStopout = account.StopOutLevel };
 				group.Symbol.AddRange(market.Symbols.Select(s => new ProtoGroupSymbol { SymbolId = s.Id, Enabled = true }));
 				Channel.Post(new ProtoReadyGroupRes { Group = group }, id);
 				break;
@@ -152,7 +162,7 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				break;
 			case ProtoCSPayloadType.PROTO_GET_TICKDATA_REQ:
 				var tickRequest = ProtoChannel.Read<ProtoGetTickDataReq>(message);
-				var tickSymbol = (tickRequest.SymbolId != 0 ? market.Find(tickRequest.SymbolId) : market.Find(tickRequest.Symbol)) ?? throw new ArgumentException("Symbol not found");
+				var tickSymbol = market.Find(tickRequest.SymbolId) ?? throw new ArgumentException($"Symbol {tickRequest.SymbolId} not found");
 				var to = tickRequest.ToTimestamp == 0 ? now : tickRequest.ToTimestamp;
 				var max = tickRequest.MaxRows > 0 ? tickRequest.MaxRows : 5000;
 				var ticks = tickSymbol.Ticks.Where(t => t.Time >= tickRequest.FromTimestamp && t.Time <= to).ToList();

@@ -41,6 +41,8 @@ public sealed class World
 	/// <summary>One lock for all state; timers and sessions take it before reading or changing anything.</summary>
 	public object Gate { get; } = new();
 	public Market Market { get; }
+	/// <summary>The lowest app version the account server allows; empty for no minimum.</summary>
+	public string MinimumAppVersion { get; set; } = "";
 	public List<User> Users { get; } = [];
 	public Dictionary<string, User> UserTokens { get; } = [];
 	public Dictionary<string, TraderAccount> TradingTokens { get; } = [];
@@ -126,6 +128,12 @@ public sealed class World
 		}
 	}
 
-	public static SeedData LoadSeed(string path) =>
-		path == null ? SeedData.Default() : JsonSerializer.Deserialize<SeedData>(File.ReadAllText(path), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+	/// <summary>The seed file, or the built-in demo set; a file without symbols gets the built-in symbols.</summary>
+	public static SeedData LoadSeed(string path)
+	{
+		if (path == null) return SeedData.Default();
+		var seed = JsonSerializer.Deserialize<SeedData>(File.ReadAllText(path), new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+		if (seed.Symbols.Count == 0) seed.Symbols = SeedData.Default().Symbols;
+		return seed;
+	}
 }

@@ -20,6 +20,13 @@ namespace Mobile.Domain.Drawings
         FibonacciExpansion,
         FibonacciTimezones,
         FibonacciFan, 
-        RiskReward
+        RiskReward,
+
+        /// <summary>
+        /// Other names of the members above, as some callers spell them.
+        /// </summary>
+        FibonacciTimeZone = FibonacciTimezones,
+        TextDrawing = Text,
+        VericalLine = VerticalLine
     }
 }

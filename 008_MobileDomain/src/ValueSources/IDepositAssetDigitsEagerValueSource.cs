@@ -3,6 +3,6 @@ namespace Mobile.Domain.ValueSources;
 /// <summary>
 /// The digits of the selected account's deposit asset (2 until it is known).
 /// </summary>
-public interface IDepositAssetDigitsEagerValueSource : IEagerValueSource<int>
+public interface IDepositAssetDigitsEagerValueSource : IValueSource<int>
 {
 }

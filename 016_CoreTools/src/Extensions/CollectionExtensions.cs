@@ -23,6 +23,8 @@ public static class CollectionExtensions
 
     public static bool IsEmpty<T>(this IEnumerable<T> items) => !items.Any();
 
+    public static bool IsNotEmpty<T>(this IEnumerable<T> items) => items.Any();
+
     /// <summary>
     /// The items' ToString joined by the separator (", " by default); null items give "null".
     /// </summary>

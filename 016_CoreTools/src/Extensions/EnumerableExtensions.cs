@@ -31,4 +31,15 @@ public static class EnumerableExtensions
         var comparer = EqualityComparer<T>.Default;
         return items.Where(candidate => !comparer.Equals(candidate, item));
     }
+
+    /// <summary>
+    /// The items that are not null.
+    /// </summary>
+    public static IEnumerable<T> ExceptNull<T>(this IEnumerable<T> items) where T : class => items.Where(item => item is not null);
+
+    /// <summary>
+    /// The values of the items that have one.
+    /// </summary>
+    public static IEnumerable<T> ExceptNull<T>(this IEnumerable<T?> items) where T : struct =>
+        items.Where(item => item.HasValue).Select(item => item!.Value);
 }

@@ -25,4 +25,9 @@ public static class ObjectExtensions
     public static bool NotIn<T>(this T value, params T[] values) => !values.Contains(value);
 
     public static void DisposeIfDisposable<T>(this T value) => (value as IDisposable)?.Dispose();
+
+    /// <summary>
+    /// The value cast to T; a value of another type throws InvalidCastException, null stays null.
+    /// </summary>
+    public static T CastTo<T>(this object value) => (T)value;
 }

@@ -24,6 +24,15 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        /// <summary>
+        /// The e-mail or nickname of the account id.
+        /// </summary>
+        [ProtoMember(2, IsRequired = true, Name = @"login")]
+        public string Login { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"password")]
+        public string Password { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

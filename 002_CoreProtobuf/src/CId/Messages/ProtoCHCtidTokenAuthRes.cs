@@ -24,6 +24,18 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"userId")]
+        public long UserId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"authToken")]
+        public string AuthToken { get; set; }
+
+        [ProtoMember(4, Name = @"email")]
+        public string Email { get; set; }
+
+        [ProtoMember(5, Name = @"nickname")]
+        public string Nickname { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

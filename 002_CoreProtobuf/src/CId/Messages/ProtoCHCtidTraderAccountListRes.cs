@@ -24,6 +24,9 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"ctidTraderAccount")]
+        public List<ProtoCHCtidTraderAccount> CtidTraderAccount { get; } = new List<ProtoCHCtidTraderAccount>();
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -24,6 +24,12 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        /// <summary>
+        /// The lowest version the server allows; empty when it sets no minimum.
+        /// </summary>
+        [ProtoMember(2, Name = @"applicationVersion")]
+        public string ApplicationVersion { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

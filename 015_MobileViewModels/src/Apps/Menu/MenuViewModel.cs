@@ -3,6 +3,7 @@ using System.Threading;
 using Core.Tools.Threading.Dispatcher;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Application.ApplicationVersion;
+using Mobile.ViewModels.Apps.Menu.Items;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Services;

@@ -1,4 +1,5 @@
 using Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying;
+using Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying.Validation;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying;
 

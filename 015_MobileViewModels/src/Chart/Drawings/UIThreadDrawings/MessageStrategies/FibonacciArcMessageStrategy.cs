@@ -1,3 +1,4 @@
+using Mobile.Domain.Extensions;
 using System.Linq;
 using Core.Container;
 using Mobile.Domain.Drawings.FibonacciArc;

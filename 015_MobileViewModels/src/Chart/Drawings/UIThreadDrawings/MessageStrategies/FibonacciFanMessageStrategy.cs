@@ -1,3 +1,4 @@
+using Mobile.Domain.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Container;
