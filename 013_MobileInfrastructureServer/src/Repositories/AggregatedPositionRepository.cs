@@ -6,7 +6,6 @@ using Core.Tools.Extensions;
 using Mobile.Domain.Application.Events.Simple;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Instrumentation;
-using Mobile.Domain.Instrumentation.Logging;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Trade.Calculations;

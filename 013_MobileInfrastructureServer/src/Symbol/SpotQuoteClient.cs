@@ -13,7 +13,6 @@ using Domain.Application.Ready;
 using Domain.Connection;
 using Domain.Performance.Trackers;
 using Domain.Promises;
-using Domain.Promises.Extensions;
 using Domain.Promises.Requests;
 using Domain.Symbols.Quotes;
 using Mobile.Domain.Extensions;

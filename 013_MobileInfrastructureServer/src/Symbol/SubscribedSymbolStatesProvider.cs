@@ -10,7 +10,6 @@ using Core.Tools.Extensions;
 using Domain.Application.Ready;
 using Domain.Extensions;
 using Domain.Promises;
-using Domain.Promises.Extensions;
 using Domain.Symbols;
 using Domain.Symbols.Quotes;
 using Domain.Symbols.TradingSessions;

@@ -2,7 +2,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Core.Protobuf.Server.Interfaces;
-using Core.Tools.Logging;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Connection.Tasks;

@@ -39,7 +39,11 @@ public abstract class PageViewModel<TParameter> : ViewModelWithValidation, IPage
 
     protected IMainThreadDispatcher MainThreadDispatcher { get; }
 
-    public abstract string Title { get; }
+    /// <summary>
+    /// Null unless a page overrides it: several pages (the symbol overview, test tools) show no title of
+    /// their own.
+    /// </summary>
+    public virtual string Title => null;
 
     public abstract string AnalyticScreenId { get; }
 

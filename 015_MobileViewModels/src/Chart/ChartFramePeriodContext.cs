@@ -8,7 +8,6 @@ using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Chart;
 using Mobile.Domain.ChartFrames;
 using Mobile.Domain.Connection.Promises;
-using Mobile.Domain.Requests;
 using Mobile.Domain.TrendBars;
 
 namespace Mobile.ViewModels.Chart;

@@ -1,6 +1,5 @@
 using Core.Container;
 using Core.Tools.Threading;
-using Mobile.Domain.Requests;
 using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Chart;

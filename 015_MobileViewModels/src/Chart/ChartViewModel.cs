@@ -16,7 +16,6 @@ using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Context.ViewPort;
 using Mobile.ViewModels.Chart.DataSource;
-using Mobile.ViewModels.Chart.LazyLoading;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Services;
 using Mobile.ViewModels.Chart.Symbol;

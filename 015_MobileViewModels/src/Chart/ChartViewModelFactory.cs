@@ -15,11 +15,9 @@ using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Context.ViewPort;
 using Mobile.ViewModels.Chart.DataSource;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
-using Mobile.ViewModels.Chart.LazyLoading;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Services;
 using Mobile.ViewModels.Chart.Symbol;
-using Mobile.ViewModels.Chart.Timeframes;
 
 namespace Mobile.ViewModels.Chart;
 

@@ -22,6 +22,7 @@ namespace Android.Content.Res
 	{
 		private static readonly object _sync = new object();
 		private static Dictionary<int, (string kind, string name)> _names;
+		private static bool _hasDesigner;
 		private static Dictionary<(string kind, string name), int> _ids;
 		private static readonly Dictionary<(string kind, string name), string> _values = new Dictionary<(string, string), string>();
 		private static readonly Dictionary<string, (string parent, Dictionary<string, string> items)> _styles = new Dictionary<string, (string, Dictionary<string, string>)>();
@@ -48,10 +49,14 @@ namespace Android.Content.Res
 
 		private static void EnsureIds()
 		{
-			if (_names != null) return;
+			if (_names != null && _hasDesigner) return;
 			var names = new Dictionary<int, (string, string)>();
 			var ids = new Dictionary<(string, string), int>();
-			foreach (var root in new[] { typeof(_Microsoft.Android.Resource.Designer.ResourceConstant), typeof(Android.Resource) })
+			// The app's designer class is generated into the app's assembly at build time (stubs/Android/build).
+			var designer = AppDomain.CurrentDomain.GetAssemblies()
+				.Select(a => a.GetType("_Microsoft.Android.Resource.Designer.ResourceConstant", false))
+				.FirstOrDefault(t => t != null);
+			foreach (var root in new[] { designer, typeof(Android.Resource) }.Where(t => t != null))
 			{
 				foreach (var nested in root.GetNestedTypes())
 				{
@@ -67,6 +72,7 @@ namespace Android.Content.Res
 			}
 			_names = names;
 			_ids = ids;
+			_hasDesigner = designer != null;
 		}
 
 		public static bool TryGetName(int id, out string kind, out string name)

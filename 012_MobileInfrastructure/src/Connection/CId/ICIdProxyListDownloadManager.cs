@@ -1,7 +1,8 @@
+using Mobile.Infrastructure.Connection.BestProxy;
 
 namespace Mobile.Infrastructure.Connection.CId
 {
-	public interface ICIdProxyListDownloadManager
+	public interface ICIdProxyListDownloadManager : IProxyListDownloadManager
 	{
 	}
 }

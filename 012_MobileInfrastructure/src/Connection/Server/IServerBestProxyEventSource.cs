@@ -1,8 +1,11 @@
+using Mobile.Domain.Connection.NewBPA;
 
 namespace Mobile.Infrastructure.Connection.Server
 {
-    public interface IServerBestProxyEventSource
+    /// <summary>
+    /// Tells the trading server's proxy list downloader that a new list is needed.
+    /// </summary>
+    public interface IServerBestProxyEventSource : IBestProxyEventSource
     {
-        void Disposeispose ();
     }
 }

@@ -1,7 +1,8 @@
+using Mobile.Infrastructure.Connection.BestProxy;
 
 namespace Mobile.Infrastructure.Connection.Server
 {
-    public interface IServerProxyListDownloadManager
+    public interface IServerProxyListDownloadManager : IProxyListDownloadManager
     {
     }
 }

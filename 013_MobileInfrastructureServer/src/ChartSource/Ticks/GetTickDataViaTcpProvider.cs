@@ -1,3 +1,4 @@
+using Mobile.Infrastructure.Server.Chunks;
 using Core.Protobuf.Server.Common;
 using Mobile.Connection.Requesters;
 using Mobile.Domain.Chart;

@@ -1,7 +1,6 @@
 using System;
 using Mobile.AlgoModel.Chart;
 using Mobile.AlgoModel.DataManager;
-using Mobile.AlgoModel.Indicators.ObjectSettings;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.ChartFrames;
@@ -11,19 +10,14 @@ using Mobile.Domain.User;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Chart.Axes;
 using Mobile.ViewModels.Chart.Colors;
-using Mobile.ViewModels.Chart.Colors.DarkMode;
 using Mobile.ViewModels.Chart.Context.ViewPort;
 using Mobile.ViewModels.Chart.Controllers;
 using Mobile.ViewModels.Chart.DataSource;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
-using Mobile.ViewModels.Chart.Events;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Services;
-using Mobile.ViewModels.Chart.Support;
 using Mobile.ViewModels.Chart.Symbol;
-using Mobile.ViewModels.Messages;
 using Core.Container;
-using Core.Tools.Asserts;
 using Core.Tools.Threading;
 using Mobile.Domain.Chart.Crosshair;
 
@@ -69,7 +63,7 @@ namespace Mobile.ViewModels.Chart.Context
         {
             // The resulting context raises its change events through UI-thread events and is meant
             // to be used on that thread, so creation is restricted to it.
-            Asserts.ThreadAssert.IsUI();
+            Core.Tools.Threading.Asserts.ThreadAssert.IsUI();
 
             return new ChartContext(
                 symbolName: symbolName,

@@ -1,7 +1,6 @@
 using Mobile.ViewModels.Chart.Controllers;
 using Mobile.Domain.ChartFrames;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Chart.Events;
 using Core.Container;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.Threading.SafeFields;

@@ -1,7 +1,4 @@
 using Mobile.Domain.TestInstrumentation;
-using Mobile.ViewModels.Chart.Support;
-using Mobile.ViewModels.Messages;
-using Core.Tools.Asserts;
 using Core.Tools.Threading;
 using Core.Tools.Threading.SafeFields;
 using System;

@@ -1,12 +1,6 @@
-using Mobile.AlgoModel.Indicators.ObjectSettings;
 using Mobile.Domain.TestInstrumentation;
 using Mobile.Domain.User;
-using Mobile.ViewModels.Chart.Colors.DarkMode;
 using Mobile.ViewModels.Chart.Controllers;
-using Mobile.ViewModels.Chart.Events;
-using Mobile.ViewModels.Chart.Support;
-using Mobile.ViewModels.Messages;
-using Core.Tools.Asserts;
 using Core.Tools.Threading;
 using Mobile.Domain.Chart.Crosshair;
 using System;

@@ -1,5 +1,4 @@
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Chart.Events;
 using Core.Container;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.ChartFrames;

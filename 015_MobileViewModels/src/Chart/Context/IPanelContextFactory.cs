@@ -1,5 +1,4 @@
 using Core.Container;
-using Core.Tools.Asserts;
 using Core.Tools.Guid;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Panels.ScalePrecision;

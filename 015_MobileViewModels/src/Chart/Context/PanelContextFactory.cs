@@ -2,7 +2,6 @@ using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Panels.ScalePrecision;
 using Mobile.ViewModels.Chart.Services;
 using Core.Container;
-using Core.Tools.Asserts;
 using Core.Tools.Guid;
 
 namespace Mobile.ViewModels.Chart.Context

@@ -2,7 +2,6 @@ using Core.Tools.Application.Instrumentation.Log;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Geometry;
 using Mobile.ViewModels.Chart.Panels.Lines;
-using Mobile.ViewModels.Chart.Panels.PriceAxis;
 using Mobile.Domain.Geometry;
 using Mobile.Domain.TestInstrumentation;
 using Mobile.ViewModels.Chart.Crosshair;
@@ -11,7 +10,6 @@ using Mobile.ViewModels.Base.MvcAbstractions;
 using Mobile.ViewModels.Chart.Extensions;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
-using Mobile.Domain.Optional;
 using System;
 
 namespace Mobile.ViewModels.Chart.Controllers;

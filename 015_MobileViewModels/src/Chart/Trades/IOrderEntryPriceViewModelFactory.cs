@@ -9,7 +9,7 @@ using Mobile.ViewModels.Chart.Trades.PendingOrders;
 
 namespace Mobile.ViewModels.Chart.Trades
 {
-	public interface IOrderEntryPriceViewModelFactory
+	public interface IOrderEntryPriceViewModelFactory : IEntryPriceViewModelFactory<IPendingOrderEntryPriceViewModel, IOrder>
 	{
 		IPendingOrderEntryPriceViewModel Create(IOrder order, IPanelContext panelContext, IEntryPriceValidatableValueSource entryPriceValidatableValueSource);
 	}

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Chart.Trades.PendingOrders;
 
 namespace Mobile.ViewModels.Chart.Trades
 {
-	public interface IOrderPrototypeEntryPriceViewModelFactory
+	public interface IOrderPrototypeEntryPriceViewModelFactory : IEntryPriceViewModelFactory<IPendingOrderEntryPriceViewModel, IOrder>
 	{
 		IPendingOrderEntryPriceViewModel Create(IOrder order, IPanelContext panelContext, IEntryPriceValidatableValueSource entryPriceValidatableValueSource);
 	}

@@ -7,7 +7,7 @@ using System;
 
 namespace Mobile.ViewModels.Chart.Trades
 {
-	public interface IPositionEntryPriceViewModelFactory
+	public interface IPositionEntryPriceViewModelFactory : IEntryPriceViewModelFactory<IPositionEntryPriceViewModel, IPosition>
 	{
 		IPositionEntryPriceViewModel Create(IPosition position, IPanelContext panelContext, IEntryPriceValidatableValueSource entryPriceValidatableValueSource);
 	}

@@ -5,7 +5,6 @@ using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Account;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Chart;
-using Mobile.Domain.Chart.Instrumentation;
 using Mobile.Domain.Context;
 using Mobile.Domain.Drawings.Beam;
 using Mobile.Domain.Drawings.Fillable.Ellipse;

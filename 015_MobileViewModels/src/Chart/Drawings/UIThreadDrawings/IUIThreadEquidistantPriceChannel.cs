@@ -1,5 +1,5 @@
 using Mobile.Domain.Drawings.Beam;
-using Mobile.Domain.Drawings.EquidistantPriceChannel;
+using Mobile.Domain.Drawings.EquidistantChannel;
 using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;

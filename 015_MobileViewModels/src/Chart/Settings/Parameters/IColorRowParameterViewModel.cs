@@ -1,5 +1,4 @@
 using Core.Binding.Core;
-using Core.Tools.Collections.Dictionary;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.SafeFields;
 using Mobile.ViewModels.Base;

@@ -9,6 +9,6 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems;
 
-public interface IFollowerDetailsHistoryFilterViewModel : INotifyPropertyChanged, IDisposable
+public interface IFollowerDetailsHistoryFilterViewModel : ICopyHistoryFilterViewModel, INotifyPropertyChanged, IDisposable
 {
 }

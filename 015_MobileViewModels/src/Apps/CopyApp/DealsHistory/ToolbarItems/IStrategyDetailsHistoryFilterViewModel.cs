@@ -9,6 +9,6 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems;
 
-public interface IStrategyDetailsHistoryFilterViewModel : INotifyPropertyChanged, IDisposable
+public interface IStrategyDetailsHistoryFilterViewModel : ICopyHistoryFilterViewModel, INotifyPropertyChanged, IDisposable
 {
 }

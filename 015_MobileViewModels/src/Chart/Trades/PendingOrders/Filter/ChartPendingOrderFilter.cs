@@ -1,9 +1,7 @@
 using System;
-using Core.Binding.Interfaces;
 using Core.GuiSettings.Interfaces.Options;
 using Core.Tools.Extensions;
 using Mobile.Domain.Repositories.Collections.Filtering;
-using Mobile.Domain.Terminal;
 using Mobile.Domain.Terminal.Accounts;
 using Mobile.Domain.Trading.Orders;
 using Mobile.ViewModels.Chart.Context;

@@ -1,8 +1,6 @@
-using Core.Binding.Interfaces;
 using Core.GuiSettings.Interfaces.Options;
 using Core.Tools.Extensions;
 using Mobile.Domain.Repositories.Collections.Filtering;
-using Mobile.Domain.Terminal;
 using Mobile.Domain.Terminal.Accounts;
 using Mobile.ViewModels.Chart.Context;
 using System;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Mobile.Domain;
 using Mobile.Domain.Context;
 using Mobile.Domain.Extensions;
-using Mobile.Domain.PriceAdapters;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Protection.LanmeTor;
 using Mobile.Domain.ValueSources;

@@ -8,7 +8,7 @@ using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
 {
-    public interface IChartPendingOrderProtectionViewModelFactory
+    public interface IChartPendingOrderProtectionViewModelFactory : IChartProtectionViewModelFactory<IPendingOrderProtection>
     {
         IChartProtectionViewModel Create(IPendingOrderProtection pendingOrderProtection, IEntryPriceValidatableValueSource entryPriceValidatableValueSource, IPanelContext panelContext);
     }

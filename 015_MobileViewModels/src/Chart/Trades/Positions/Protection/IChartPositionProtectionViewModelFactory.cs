@@ -6,7 +6,7 @@ using System;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection;
 
-public interface IChartPositionProtectionViewModelFactory
+public interface IChartPositionProtectionViewModelFactory : IChartProtectionViewModelFactory<IPositionProtection>
 {
     IChartProtectionViewModel Create(IPositionProtection positionProtection, IEntryPriceValidatableValueSource entryPriceValidatableValueSource, IPanelContext panelContext);
 }

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems.
 
 public interface IStrategyProvidersViewModeService
 {
-    bool UseCard { get; set; }
+    bool UseCard { get; }
     event Action? UseCardChanged;
     void Switch();
 }

@@ -1,0 +1,10 @@
+using Mobile.ViewModels.Base.Tabs;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Positions;
+
+/// <summary>
+/// The open positions tab of a strategy provider or follower.
+/// </summary>
+public interface ICopyPositionsTabViewModel : ITabViewModel
+{
+}

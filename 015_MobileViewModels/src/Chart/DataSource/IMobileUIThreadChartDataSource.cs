@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.DataSource;
+
+public interface IMobileUIThreadChartDataSource : IUIThreadChartDataSource
+{
+}

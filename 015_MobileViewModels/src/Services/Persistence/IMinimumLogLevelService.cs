@@ -1,0 +1,13 @@
+using Mobile.Domain.Instrumentation;
+
+namespace Mobile.ViewModels.Services.Persistence;
+
+/// <summary>
+/// The lowest level that is written to the log; the level set is kept between runs.
+/// </summary>
+public interface IMinimumLogLevelService
+{
+    LogLevelEnum MinimumLogLevel { get; }
+
+    void SetMinimumLogLevel(LogLevelEnum logLevel);
+}
