@@ -22,4 +22,7 @@ public static class DelegateExtensions
 
     public static void Raise(this PropertyChangedEventHandler handler, object sender, PropertyChangedEventArgs args) =>
         handler?.Invoke(sender, args);
+
+    public static void Raise(this PropertyChangedEventHandler handler, object sender, string propertyName) =>
+        handler?.Invoke(sender, new PropertyChangedEventArgs(propertyName));
 }

@@ -1,3 +1,4 @@
+using Core.Protobuf.Server.Common;
 using Mobile.Domain.TickData;
 
 namespace Mobile.Infrastructure.Server.ChartSource.Ticks;

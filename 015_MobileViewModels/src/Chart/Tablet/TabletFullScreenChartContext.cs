@@ -1,3 +1,4 @@
+using Core.Tools.Extensions;
 using System.Diagnostics.CodeAnalysis;
 using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Repositories;

@@ -15,5 +15,9 @@ namespace Mobile.ViewModels.ValueSources.Profit;
 public interface IProfitValuesFactory
 {
     IValueSourcePerDependency<decimal?> GrossProfitInDepositAsset(ISymbol symbol, Size size, decimal pips);
+    /// <summary>
+    /// The gross profit of the size moving by the pips, as a percentage of the account balance.
+    /// </summary>
+    IValueSourcePerDependency<string> GrossProfitInBalancePercentageAsString(ISymbol symbol, Size size, decimal pips);
     IFormattedGrossProfitInDepositAssetValueSource GrossProfitInDepositAsset(ISymbolContext symbolContext, ISizeContext sizeContext, IEstimatedPriceValueSource estimatedPriceValueSource, IEntryPriceValueSource entryPriceValueSource, IContext<TradeSide> tradeSideContext);
 }

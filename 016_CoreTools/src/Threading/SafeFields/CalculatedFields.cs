@@ -8,6 +8,6 @@ namespace Core.Tools.Threading.SafeFields;
 /// </summary>
 public static class CalculatedFields
 {
-    public static ICalculatedField<T> CreateCalculatedField<T>(IViewModel owner, string propertyName, Func<T> calculate, T initialValue = default) =>
+    public static ICalculatedField<T> CreateCalculatedField<T>(this IViewModel owner, string propertyName, Func<T> calculate, T initialValue = default) =>
         new CalculatedField<T>(owner, propertyName, calculate, initialValue);
 }

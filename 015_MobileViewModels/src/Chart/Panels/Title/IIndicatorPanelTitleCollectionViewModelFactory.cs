@@ -4,7 +4,7 @@ using Mobile.ViewModels.Chart.Panels.Indicators;
 
 namespace Mobile.ViewModels.Chart.Panels.Title;
 
-public interface IIndicatorPanelTitleCollectionViewModelFactory
+public interface IIndicatorPanelTitleCollectionViewModelFactory : IPanelTitleCollectionViewModelShortFactory
 {
     IPanelTitleCollectionViewModel Create(IPanelContext panelContext, IUIThreadIndicatorInstanceRepository uiThreadIndicatorInstanceRepository);
 }

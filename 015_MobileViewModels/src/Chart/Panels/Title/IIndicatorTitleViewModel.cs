@@ -8,7 +8,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Panels.Title;
 
-public interface IIndicatorTitleViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IIndicatorTitleViewModel : IPanelTitleViewModel, IViewModel, INotifyPropertyChanged, IDisposable
 {
     Colors.IChartColorsForUIThreadViewModel ColorsViewModel { get; }
     string? Title { get; }

@@ -9,7 +9,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Panels.Title;
 
-public interface IIndicatorValueUIThreadViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IIndicatorValueUIThreadViewModel : IPanelValueViewModel, IViewModel, INotifyPropertyChanged, IDisposable
 {
     bool IsVisible { get; }
     Argb Argb { get; }

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Chart.Panels.Indicators;
 
 namespace Mobile.ViewModels.Chart.Panels.Title
 {
-    public interface IMainPanelTitleCollectionViewModelFactory
+    public interface IMainPanelTitleCollectionViewModelFactory : IPanelTitleCollectionViewModelShortFactory
     {
         IPanelTitleCollectionViewModel Create(IPanelContext panelContext, IUIThreadIndicatorInstanceRepository uiThreadIndicatorInstanceRepository);
     }

@@ -9,7 +9,7 @@ using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Panels.Title
 {
-    public interface ISpotPricesTitleViewModel : IDisposable
+    public interface ISpotPricesTitleViewModel : IPanelTitleViewModel, IDisposable
     {
         string Title { get; }
         IPanelValueViewModel[] Values { get; }

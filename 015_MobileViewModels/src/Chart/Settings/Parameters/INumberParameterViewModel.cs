@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Settings.Parameters;
 
-public interface INumberParameterViewModel<T> : IViewModel, INotifyPropertyChanged, IViewModelWithValidation, IDisposable
+public interface INumberParameterViewModel<T> : IViewModel, INotifyPropertyChanged, IViewModelWithValidation, IDisposable where T : struct
 {
 	T Value { get; set; }
 	T? MinValue { get; }

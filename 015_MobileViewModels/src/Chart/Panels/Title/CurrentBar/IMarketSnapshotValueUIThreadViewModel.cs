@@ -14,7 +14,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
 {
-    public interface IMarketSnapshotValueUIThreadViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface IMarketSnapshotValueUIThreadViewModel : IPanelValueViewModel, IViewModel, INotifyPropertyChanged, IDisposable
     {
         Argb Argb { get; }
         string DisplayValue { get; }

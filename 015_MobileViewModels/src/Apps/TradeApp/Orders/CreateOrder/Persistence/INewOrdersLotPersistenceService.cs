@@ -7,7 +7,7 @@ using Mobile.ViewModels.Orders.Create.Persistence;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence;
 
-public interface INewOrdersLotPersistenceService
+public interface INewOrdersLotPersistenceService : Mobile.ViewModels.Orders.Create.Persistence.INewOrdersPersistenceService
 {
     bool TryGetDefaultValueFor(ISymbol symbol, DefaultOrderSizeGroup group, out decimal value);
     void SetDefaultValue(ISymbol symbol, DefaultOrderSizeGroup group, decimal value);
