@@ -25,6 +25,13 @@ namespace Core.Protobuf.Social
                 case (uint)ProtoSocialPayloadType.PROTO_SL_PROFILE_HAS_CHANGES_EVENT: return typeof(ProtoSLProfileHasChangesEvent);
                 case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_PURCHASES_RES: return typeof(ProtoSLAlgoAccessListRes);
                 case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_ACCESS_CHANGE_EVENT: return typeof(ProtoSLAlgoAccessChangeEvent);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_NEW_INVITED_TRADER_EVENT: return typeof(ProtoSLNewInvitedTraderEvent);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_ATTRIBUTE_REQ: return typeof(ProtoSLAttributeReq);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_ATTRIBUTE_RES: return typeof(ProtoSLAttributeRes);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_GET_MY_PARTNER_REQ: return typeof(ProtoSLGetMyPartnerReq);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_GET_MY_PARTNER_RES: return typeof(ProtoSLGetMyPartnerRes);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_GET_MY_INVITED_TRADERS_REQ: return typeof(ProtoSLGetMyInvitedTradersReq);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_GET_MY_INVITED_TRADERS_RES: return typeof(ProtoSLGetMyInvitedTradersRes);
                 case (uint)ProtoSocialPayloadType.PROTO_V1_PROFILE_REQ: return typeof(ProtoSLv1ProfileReq);
                 case (uint)ProtoSocialPayloadType.PROTO_V1_PROFILE_RES: return typeof(ProtoSLv1ProfileRes);
                 default: return null;

@@ -5,6 +5,7 @@ using Core.Tools.Cancellation;
 using Core.Tools.Tasks;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Async;
+using Mobile.Droid.Infrastructure.Application;
 using Mobile.Infrastructure.Services;
 
 namespace Mobile.Droid.Infrastructure.Services

@@ -6,7 +6,6 @@ using Core.Tools.Cancellation;
 using Core.Tools.Performance;
 using Core.Tools.Extensions;
 using Mobile.Infrastructure;
-using Mobile.ViewModels.Views;
 
 namespace Mobile.Droid.Infrastructure.Views
 {

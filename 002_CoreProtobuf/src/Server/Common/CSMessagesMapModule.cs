@@ -183,6 +183,10 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_GET_POSITION_UNREALIZED_PNL_RES: return typeof(ProtoGetPositionUnrealizedPnLRes);
                 case (uint)ProtoCSPayloadType.PROTO_CS_V1_TRADER_TOKEN_AUTH_REQ: return typeof(ProtoCSv1TraderAuthTokenReq);
                 case (uint)ProtoCSPayloadType.PROTO_CS_V1_TRADER_TOKEN_AUTH_RES: return typeof(ProtoCSv1TraderAuthTokenRes);
+                case (uint)ProtoCSPayloadType.PROTO_ASSET_BY_ID_REQ: return typeof(ProtoAssetByIdReq);
+                case (uint)ProtoCSPayloadType.PROTO_ASSET_BY_ID_RES: return typeof(ProtoAssetByIdRes);
+                case (uint)ProtoCSPayloadType.PROTO_SYMBOL_BY_NAME_REQ: return typeof(ProtoSymbolByNameReq);
+                case (uint)ProtoCSPayloadType.PROTO_SYMBOL_BY_NAME_RES: return typeof(ProtoSymbolByNameRes);
                 default: return null;
             }
         }

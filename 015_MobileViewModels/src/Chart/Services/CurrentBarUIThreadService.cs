@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Chart.Services
         void Initialize(IChartContext chartContext);
     }
 
-    [Register(typeof(ICurrentBarUIThreadService), Scope.SingleInstance)]
+    [Register(typeof(CurrentBarUIThreadService), Scope.SingleInstance, typeof(ICurrentBarUIThreadService))]
     public class CurrentBarUIThreadService : ICurrentBarUIThreadService, IDisposable
     {
         private int? _index;

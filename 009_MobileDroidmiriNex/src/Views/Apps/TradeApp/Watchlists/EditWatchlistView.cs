@@ -7,7 +7,7 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Layouts.TopToBottom;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist;
-using R = miriNex.Droid.Resource;
+using R = Mobile.Droid.miriNex.Resource;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists;
 

@@ -6,7 +6,7 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Layouts;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.AgreementConfirm;
-using R = miriNex.Droid.Resource;
+using R = Mobile.Droid.miriNex.Resource;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists;
 

@@ -1,0 +1,7 @@
+namespace Mobile.Droid.Infrastructure.Services
+{
+	public interface IAnimationContext
+	{
+		bool IsChartAnimationEnabled { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Droid.Infrastructure.Services
+{
+	/// <summary>
+	/// Collects garbage when the system asks the app to free memory.
+	/// </summary>
+	public interface IDroidMemoryCleanupUIThreadService
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Droid.Infrastructure.Services
+{
+	public interface IOneTimeOperationSchedulerFactory
+	{
+		IOneTimeOperationScheduler Create(string labelForLogs);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google
+{
+	public interface IGoogleTokenReceiverFactory
+	{
+		IGoogleTokenReceiver Create();
+	}
+}
