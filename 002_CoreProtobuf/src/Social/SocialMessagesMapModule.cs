@@ -23,6 +23,7 @@ namespace Core.Protobuf.Social
                 case (uint)ProtoSocialPayloadType.PROTO_SL_PROFILE_UNSUBSCRIBE_REQ: return typeof(ProtoSLProfileUnSubscribeReq);
                 case (uint)ProtoSocialPayloadType.PROTO_SL_PROFILE_UNSUBSCRIBE_RES: return typeof(ProtoSLProfileUnSubscribeRes);
                 case (uint)ProtoSocialPayloadType.PROTO_SL_PROFILE_HAS_CHANGES_EVENT: return typeof(ProtoSLProfileHasChangesEvent);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_PURCHASES_REQ: return typeof(ProtoSLAlgoAccessListReq);
                 case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_PURCHASES_RES: return typeof(ProtoSLAlgoAccessListRes);
                 case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_ACCESS_CHANGE_EVENT: return typeof(ProtoSLAlgoAccessChangeEvent);
                 case (uint)ProtoSocialPayloadType.PROTO_SL_NEW_INVITED_TRADER_EVENT: return typeof(ProtoSLNewInvitedTraderEvent);
@@ -34,6 +35,8 @@ namespace Core.Protobuf.Social
                 case (uint)ProtoSocialPayloadType.PROTO_SL_GET_MY_INVITED_TRADERS_RES: return typeof(ProtoSLGetMyInvitedTradersRes);
                 case (uint)ProtoSocialPayloadType.PROTO_V1_PROFILE_REQ: return typeof(ProtoSLv1ProfileReq);
                 case (uint)ProtoSocialPayloadType.PROTO_V1_PROFILE_RES: return typeof(ProtoSLv1ProfileRes);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_KEY_REQ: return typeof(ProtoSLAlgoKeyReq);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_KEY_RES: return typeof(ProtoSLAlgoKeyRes);
                 default: return null;
             }
         }

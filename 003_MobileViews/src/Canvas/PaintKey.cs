@@ -40,6 +40,14 @@ public readonly struct PaintKey : IEquatable<PaintKey>
         IsItalic = isItalic;
     }
 
+    /// <summary>
+    /// The form the trend bar drawers use: colour, width, fill and antialiasing, the rest default.
+    /// </summary>
+    public PaintKey(Argb argb, float strokeWidth, FillType fillType, bool useAntialiasing)
+        : this(argb, strokeWidth, fillType, antiAlias: useAntialiasing)
+    {
+    }
+
     public Argb Argb { get; }
 
     public float StrokeWidth { get; }

@@ -4,7 +4,7 @@ using Mobile.Domain.ChartFrames;
 
 namespace Mobile.Views.TrendBars
 {
-    public interface ITrendBarDrawerFactory : Mobile.Views.TrendBars.ITrendBarDrawerFactory
+    public interface ITrendBarDrawerFactory
     {
         Mobile.Views.TrendBars.ITrendBarsDrawer Create(Mobile.Domain.Chart.ChartPlotType chartPlotType, Mobile.Domain.Application.Themes.Theme theme, Mobile.Domain.ChartFrames.ChartFramePeriod chartFramePeriod);
     }

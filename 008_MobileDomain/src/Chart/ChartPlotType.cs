@@ -13,5 +13,12 @@ public enum ChartPlotType
 
 	Dots,
 
-	Area
+	Area,
+
+	/// <summary>
+	/// Bars and CandleSticks under the names the trend bar drawers and the plot type sheet use.
+	/// </summary>
+	Bar = Bars,
+
+	Candle = CandleSticks
 }

@@ -14,6 +14,7 @@ public interface IDateTimeTransformationCalculator
     double GetPixelByDateTime(IDateTimeTransformation dateTimeTransformation, DateTime dateTime);
     double GetPixelByDateTime(IDateTimeTransformation dateTimeTransformation, DateTime dateTime, RoundedTo roundedTo);
     DateTime GetDateTimeByPixel(IDateTimeTransformation dateTimeTransformation, double pixel);
+    double GetIndexByPixel(IDateTimeTransformation dateTimeTransformation, double pixel);
     DateTime GetUserDateTimeByIndex(int index);
     DateTime GetDateTimeByIndex(int index);
     double? GetAbsolutePixelByDateTime(IDateTimeTransformation dateTimeTransformation, DateTime dateTime);

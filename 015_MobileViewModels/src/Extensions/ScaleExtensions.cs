@@ -26,6 +26,8 @@ namespace Mobile.ViewModels.Extensions
 
         public static double ToPixels(this int diu) => diu * PixelsPerDiu;
 
+        public static double ToPixels(this float diu) => diu * PixelsPerDiu;
+
         public static float ToPixelsFloat(this double diu) => (float)ToPixels(diu);
 
         public static float ToPixelsFloat(this int diu) => (float)ToPixels(diu);

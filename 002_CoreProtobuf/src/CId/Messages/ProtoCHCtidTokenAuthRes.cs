@@ -7,7 +7,7 @@ using System.Diagnostics;
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    public class ProtoCHCtidTokenAuthRes : IExtensible, IHasPayloadType
+    public class ProtoCHCtidTokenAuthRes : IExtensible, IHasPayloadType, IProtoCHAuthCtidRes
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -35,6 +35,23 @@ namespace Core.Protobuf.CId.Messages
 
         [ProtoMember(5, Name = @"nickname")]
         public string Nickname { get; set; }
+
+        /// <summary>
+        /// The full profile of the user, when the server sends it.
+        /// </summary>
+        [ProtoMember(6, Name = @"profile")]
+        public ProtoCHCtidProfile Profile { get; set; }
+
+        [ProtoMember(7, Name = @"inappToken")]
+        [DefaultValue("")]
+        public string InappToken
+        {
+            get => __pbn__InappToken ?? "";
+            set => __pbn__InappToken = value;
+        }
+        public bool ShouldSerializeInappToken() => __pbn__InappToken != null;
+        public void ResetInappToken() => __pbn__InappToken = null;
+        private string __pbn__InappToken;
 
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

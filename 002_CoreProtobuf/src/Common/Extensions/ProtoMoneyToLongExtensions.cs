@@ -29,10 +29,5 @@ namespace Core.Protobuf.Common.Extensions
         {
             return isSpecified ? cents.ToMoneyFromCents() : null;
         }
-
-        public static long? ToLongIfSpecified(this long value, bool isSpecified)
-        {
-            return isSpecified ? value : null;
-        }
     }
 }

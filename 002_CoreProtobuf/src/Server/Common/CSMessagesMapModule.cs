@@ -187,6 +187,25 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_ASSET_BY_ID_RES: return typeof(ProtoAssetByIdRes);
                 case (uint)ProtoCSPayloadType.PROTO_SYMBOL_BY_NAME_REQ: return typeof(ProtoSymbolByNameReq);
                 case (uint)ProtoCSPayloadType.PROTO_SYMBOL_BY_NAME_RES: return typeof(ProtoSymbolByNameRes);
+                case (uint)ProtoCSPayloadType.PROTO_GET_DYNAMIC_LEVERAGE_RES: return typeof(ProtoGetDynamicLeverageByIDRes);
+                case (uint)ProtoCSPayloadType.PROTO_INTRODUCED_TRADER_LIST_REQ: return typeof(ProtoIntroducedTraderListReq);
+                case (uint)ProtoCSPayloadType.PROTO_GET_TRENDBARS_REQ: return typeof(ProtoGetTrendbarsReq);
+                case (uint)ProtoCSPayloadType.PROTO_POSITION_DETAILS_RES: return typeof(ProtoPositionDetailsRes);
+                case (uint)ProtoCSPayloadType.PROTO_TRADER_PRICE_SNAPSHOT_REQ: return typeof(ProtoTraderGetPriceSnapshotReq);
+                case (uint)ProtoCSPayloadType.PROTO_GET_TRENDBARS_RES: return typeof(ProtoGetTrendbarsRes);
+                case (uint)ProtoCSPayloadType.PROTO_FAVORITE_LIGHT_SYMBOL_LIST_RES: return typeof(ProtoFavoriteLightSymbolsRes);
+                case (uint)ProtoCSPayloadType.PROTO_GET_RANGE_REQ: return typeof(ProtoGetRangebarReq);
+                case (uint)ProtoCSPayloadType.PROTO_GET_DYNAMIC_LEVERAGE_REQ: return typeof(ProtoGetDynamicLeverageByIDReq);
+                case (uint)ProtoCSPayloadType.PROTO_INTRODUCING_BROKER_DEAL_LIST_REQ: return typeof(ProtoIntroducingBrokerDealListReq);
+                case (uint)ProtoCSPayloadType.PROTO_INTRODUCED_TRADER_LIST_RES: return typeof(ProtoIntroducedTraderListRes);
+                case (uint)ProtoCSPayloadType.PROTO_GET_RANGE_RES: return typeof(ProtoGetRangebarRes);
+                case (uint)ProtoCSPayloadType.PROTO_POSITION_MARGIN_CHANGED_EVENT: return typeof(ProtoMarginChangedEvent);
+                case (uint)ProtoCSPayloadType.PROTO_XGET_ACCOUNT_HISTORY_RES: return typeof(ProtoXGetAccountHistoryRes);
+                case (uint)ProtoCSPayloadType.PROTO_XGET_ACCOUNT_HISTORY_REQ: return typeof(ProtoXGetAccountHistoryReq);
+                case (uint)ProtoCSPayloadType.PROTO_TRADER_PRICE_SNAPSHOT_RES: return typeof(ProtoTraderGetPriceSnapshotRes);
+                case (uint)ProtoCSPayloadType.PROTO_FAVORITE_LIGHT_SYMBOL_LIST_REQ: return typeof(ProtoFavoriteLightSymbolsReq);
+                case (uint)ProtoCSPayloadType.PROTO_INTRODUCING_BROKER_DEAL_LIST_RES: return typeof(ProtoIntroducingBrokerDealListRes);
+                case (uint)ProtoCSPayloadType.PROTO_GET_TICKBARS_RES: return typeof(ProtoGetTickbarsRes);
                 default: return null;
             }
         }

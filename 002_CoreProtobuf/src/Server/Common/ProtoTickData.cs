@@ -12,7 +12,7 @@ namespace Core.Protobuf.Server.Common
     /// </summary>
     [ProtoContract()]
     [DebuggerDisplay("Tick:{Tick};Timestamp:{Timestamp}")]
-    public class ProtoTickData : IExtensible, ILoggableProtoObject, IStampable, ITickDataInServerFormat
+    public class ProtoTickData : IExtensible, ILoggableProtoObject, IStampable, IId, ITickDataInServerFormat
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -25,6 +25,11 @@ namespace Core.Protobuf.Server.Common
         public long Tick { get; set; }
 
         public System.DateTime GetCreationStamp() => UnixTimeFormatHelper.GetDateTimeFromMilliseconds(Timestamp);
+
+        /// <summary>
+        /// A tick has no id of its own; its timestamp identifies it within one symbol's stream.
+        /// </summary>
+        public long GetId() => Timestamp;
 
         public void Log(IProtoLogBuilder builder)
         {

@@ -9,7 +9,6 @@ using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Symbol;
 using Mobile.ViewModels.Controls.ActionButton.Floating;
-using Mobile.ViewModels.Dialogs.SelectDrawingTypeDialog;
 using Mobile.ViewModels.Services.Application;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Navigation;

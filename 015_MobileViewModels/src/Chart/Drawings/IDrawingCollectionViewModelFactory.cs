@@ -3,7 +3,6 @@ using Core.Tools.Cancellation;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.ViewModels.Chart.Symbol;
-using Mobile.ViewModels.Dialogs.SelectDrawingTypeDialog;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Services.Application;
 using Mobile.ViewModels.Services.Dialogs;

@@ -16,7 +16,6 @@ using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Async.Factories;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Services.Deeplink;
-using Service.Core.Client.Utils.Model;
 using Core.Binding.Core;
 using Core.Tools.NotifyPropertyChanged;
 using Mobile.ViewModels.Commands.Async;

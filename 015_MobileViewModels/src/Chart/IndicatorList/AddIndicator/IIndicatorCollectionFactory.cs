@@ -1,7 +1,6 @@
 using Core.Container;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Indicators.Attributes;
-using Mobile.Tools.Reflection.Attributes;
 using Mobile.ViewModels.Chart.IndicatorList.AddIndicator.RecentlyUsed;
 using Mobile.ViewModels.Extensions;
 using Core.Tools.Extensions;

@@ -4,7 +4,6 @@ using Core.Tools.Threading.Dispatcher;
 using Mobile.AlgoModel.Indicators;
 using Mobile.AlgoModel.Metadata;
 using Mobile.ViewModels.Chart.Panels.Indicators.DataSeries;
-using Mobile.ViewModels.Chart.Panels.Indicators.Lines;
 using System;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.ViewModels.Chart.Context;

@@ -10,7 +10,6 @@ using Mobile.Domain.Trading.Signals;
 using Mobile.Domain.Trading.Signals.Common;
 using Mobile.Domain.Trading.Signals.TradingCentral;
 using Mobile.ViewModels.Chart.Targets.Common.Settings;
-using Mobile.ViewModels.Chart.Targets.TradingCentral.Levels.Factories;
 using System;
 using System.Collections.Generic;
 using Mobile.ViewModels.Base;

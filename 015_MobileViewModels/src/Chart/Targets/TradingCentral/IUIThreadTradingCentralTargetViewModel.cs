@@ -1,4 +1,3 @@
-using Core.Tools.Containers.General;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.ViewModels.Chart.Threading;
 using System;

@@ -1,7 +1,6 @@
 using Core.Container;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Trading.Orders;
-using Mobile.ViewModels.Apps.TradeApp.Orders.Modify;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice;
 using Mobile.ViewModels.Chart.Trades.PendingOrders.Protection;

@@ -1,9 +1,9 @@
+using Mobile.ViewModels.Dialogs.ColorPicker.Custom;
 using Core.Container;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Controls.ColorPicker;
-using Mobile.ViewModels.Dialogs.ColorPicker.Custom;
 using Mobile.ViewModels.Dialogs.ColorPicker.Standard.Palette;
 using Mobile.Domain.Chart;
 using Mobile.ViewModels.Chart.Settings.Parameters;

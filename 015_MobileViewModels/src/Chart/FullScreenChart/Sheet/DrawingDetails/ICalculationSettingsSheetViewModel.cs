@@ -3,7 +3,6 @@ using Core.Tools.Extensions;
 using Mobile.Domain.Context;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.RiskReward;
-using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.RiskReward;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 using Mobile.ViewModels.Validation;

@@ -5,8 +5,6 @@ using Mobile.Domain.User;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
 using Mobile.ViewModels.Chart.Drawings;
-using Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.Coordinates;
-using Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.RiskReward;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Services.Dialogs;

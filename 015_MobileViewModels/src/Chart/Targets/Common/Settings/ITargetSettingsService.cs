@@ -1,6 +1,5 @@
 using Core.Container;
 using Core.Tools.Extensions;
-using Mobile.Domain.Chart.Levels;
 using System;
 
 namespace Mobile.ViewModels.Chart.Targets.Common.Settings

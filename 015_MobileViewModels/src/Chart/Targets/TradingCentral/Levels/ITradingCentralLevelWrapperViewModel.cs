@@ -1,5 +1,4 @@
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Signals.Targets.Levels;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Context;
 using Core.Tools.NotifyPropertyChanged;

@@ -1,7 +1,5 @@
-using Core.GuiSettings.Interfaces.Options;
 using Core.Tools.Extensions;
 using Mobile.Domain.Repositories.Collections.Filtering;
-using Mobile.Domain.Terminal.Accounts;
 using Mobile.ViewModels.Chart.Context;
 using System;
 using Mobile.Domain.Trading.Orders;

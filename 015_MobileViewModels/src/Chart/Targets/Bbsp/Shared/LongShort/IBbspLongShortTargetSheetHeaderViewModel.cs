@@ -1,4 +1,3 @@
-using Mobile.ViewModels.Chart.Targets.Bbsp.Details;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Services.Navigation;
 using Core.Binding.Core;

@@ -1,7 +1,6 @@
 using Mobile.Domain.Context;
 using Mobile.Domain.Traders;
 using Mobile.ViewModels.Chart.Targets.Common.Trade.DataProvider;
-using Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Mobile.Domain.ValueSources;

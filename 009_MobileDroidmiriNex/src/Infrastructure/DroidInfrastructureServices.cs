@@ -1,0 +1,60 @@
+using Mobile.Droid.Infrastructure.Application;
+using Mobile.Droid.Infrastructure.Views;
+using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
+using Mobile.Droid.miriNex.Infrastructure.Localization;
+using Mobile.Droid.miriNex.Infrastructure.Pushes;
+using Mobile.Droid.miriNex.Navigation;
+using Mobile.Droid.miriNex.Services.Cache;
+using Mobile.Droid.miriNex.Services.MainActivity;
+using Mobile.Infrastructure.Pushes.Token;
+using Mobile.Infrastructure.Services;
+using Mobile.ViewModels.Chart.Services;
+using Mobile.ViewModels.Localization;
+using Mobile.ViewModels.Services.Browser;
+using Mobile.ViewModels.Services.Navigation.BackStack;
+using Mobile.ViewModels.Services.Navigation.Registry;
+
+namespace Mobile.Droid.Infrastructure;
+
+/// <summary>
+/// The Android services that views, activities and other classes Android creates itself (and so
+/// cannot have injected) reach statically. The composition root sets every property once the
+/// container is built; until then they are null. Lives in the app assembly because several
+/// services are the app's own classes.
+/// </summary>
+public static class DroidInfrastructureServices
+{
+    public static IViewActionScheduler ViewActionScheduler { get; set; }
+
+    public static IBindingBehaviorFactory BindingBehaviorFactory { get; set; }
+
+    public static IForegroundUIThreadApplicationState ForegroundUIThreadApplicationState { get; set; }
+
+    public static IUIThreadMainActivityProvider UIThreadMainActivityProvider { get; set; }
+
+    public static IActivityResultsService ActivityResultsService { get; set; }
+
+    public static IDataContextBundleService DataContextBundleService { get; set; }
+
+    public static IActiveTabViewModelRegistry ActiveTabViewModelRegistry { get; set; }
+
+    public static IUIThreadBackStack UIThreadBackStack { get; set; }
+
+    public static IBrowserService BrowserService { get; set; }
+
+    public static ICurrentCultureUIThreadNotificationService CurrentCultureUIThreadNotificationService { get; set; }
+
+    public static ILtrControlsGravityService LtrControlsGravityService { get; set; }
+
+    public static IGestureCoordinator GestureCoordinator { get; set; }
+
+    public static IYTransformationCalculationService YTransformationCalculationService { get; set; }
+
+    public static PaintCache PaintCache { get; set; }
+
+    public static IPushReceiver PushReceiver { get; set; }
+
+    public static IPushTokenRefreshEventSource PushTokenRefreshEventSource { get; set; }
+
+    public static ISendFirebaseEventOnUrlChangedMainThreadService SendFirebaseEventOnUrlChangedMainThreadService { get; set; }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Droid.Infrastructure.Views
+{
+	/// <summary>
+	/// Marks a fragment shown as a dialog over the current screen.
+	/// </summary>
+	public interface IDialogFragment
+	{
+	}
+}
