@@ -1,3 +1,4 @@
+using System;
 using Android.Views;
 using Core.Binding.Converters;
 using Mobile.Droid.miriNex.Extensions;

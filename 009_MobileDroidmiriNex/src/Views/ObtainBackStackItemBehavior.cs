@@ -1,3 +1,4 @@
+using System;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Frozen;
 
 namespace Mobile.Droid.miriNex.Views;

@@ -1,3 +1,4 @@
+using System;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Droid.Infrastructure.Views;

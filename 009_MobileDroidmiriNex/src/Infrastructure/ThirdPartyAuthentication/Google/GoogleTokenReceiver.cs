@@ -1,3 +1,5 @@
+using System.Threading.Tasks;
+using System;
 using Android.Accounts;
 using Android.App;
 using Android.Content;

@@ -1,3 +1,4 @@
+using System;
 using Android.Runtime;
 using Android.Views;
 using Core.Binding.BindingContext;

@@ -1,3 +1,4 @@
+using System;
 using AndroidX.RecyclerView.Widget;
 using Android.Runtime;
 using Android.Views;

@@ -1,3 +1,4 @@
+using System;
 using Android.Runtime;
 using AndroidX.RecyclerView.Widget;
 using Core.Tools.InfrastructureServices;

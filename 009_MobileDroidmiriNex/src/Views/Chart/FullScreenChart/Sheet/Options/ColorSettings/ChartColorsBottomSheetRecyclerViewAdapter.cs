@@ -1,3 +1,4 @@
+using System;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager2.Widget;
