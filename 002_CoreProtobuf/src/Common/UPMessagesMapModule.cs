@@ -33,6 +33,8 @@ namespace Core.Protobuf.Common
                 case (uint)ProtoDSPayloadType.PROTO_UPS_V1_SUBSCRIBE_CHART_RES: return typeof(ProtoUPSv1ChartSubscribeRes);
                 case (uint)ProtoDSPayloadType.PROTO_UPS_V1_UNSUBSCRIBE_SHARED_CHART_REQ: return typeof(ProtoUPSv1SharedChartUnSubscribeReq);
                 case (uint)ProtoDSPayloadType.PROTO_UPS_V1_UNSUBSCRIBE_SHARED_CHART_RES: return typeof(ProtoUPSv1SharedChartUnSubscribeRes);
+                case (uint)ProtoDSPayloadType.PROTO_UPS_V1_WORKSPACE_DELETE_REQ: return typeof(ProtoUPSv1WorkspaceDeleteReq);
+                case (uint)ProtoDSPayloadType.PROTO_UPS_V1_WORKSPACE_DELETE_RES: return typeof(ProtoUPSv1WorkspaceDeleteRes);
                 default: return null;
             }
         }

@@ -46,6 +46,12 @@ namespace Core.Protobuf.Social
         [ProtoMember(9, Name = @"protectedForUser")]
         public bool ProtectedForUser { get; set; }
 
+        /// <summary>
+        /// Whether traders invited by the owner may get the algorithm.
+        /// </summary>
+        [ProtoMember(10, Name = @"availableForInvitees")]
+        public bool AvailableForInvitees { get; set; }
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(AlgorithmId, nameof(AlgorithmId))
@@ -54,7 +60,8 @@ namespace Core.Protobuf.Social
                 .Property(ProductTitle, nameof(ProductTitle))
                 .Property(HashSum, nameof(HashSum))
                 .Property(WithSourceCode, nameof(WithSourceCode))
-                .Property(ProtectedForUser, nameof(ProtectedForUser));
+                .Property(ProtectedForUser, nameof(ProtectedForUser))
+                .Property(AvailableForInvitees, nameof(AvailableForInvitees));
         }
     }
 }

@@ -37,6 +37,11 @@ namespace Core.Protobuf.Social
                 case (uint)ProtoSocialPayloadType.PROTO_V1_PROFILE_RES: return typeof(ProtoSLv1ProfileRes);
                 case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_KEY_REQ: return typeof(ProtoSLAlgoKeyReq);
                 case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_KEY_RES: return typeof(ProtoSLAlgoKeyRes);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_CRUD_ALGO_REQ: return typeof(ProtoSLCrudAlgoReq);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_CRUD_ALGO_RES: return typeof(ProtoSLCrudAlgoRes);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_HAS_CHANGES_EVENT: return typeof(ProtoSLAlgoHasChangesEvent);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_SEARCH_REQ: return typeof(ProtoSLAlgoSearchReq);
+                case (uint)ProtoSocialPayloadType.PROTO_SL_ALGO_SEARCH_RES: return typeof(ProtoSLAlgoSearchRes);
                 default: return null;
             }
         }

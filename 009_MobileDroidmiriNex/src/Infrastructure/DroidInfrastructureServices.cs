@@ -4,8 +4,6 @@ using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
 using Mobile.Droid.miriNex.Infrastructure.Localization;
 using Mobile.Droid.miriNex.Infrastructure.Pushes;
 using Mobile.Droid.miriNex.Navigation;
-using Mobile.Droid.miriNex.Services.Cache;
-using Mobile.Droid.miriNex.Services.MainActivity;
 using Mobile.Infrastructure.Pushes.Token;
 using Mobile.Infrastructure.Services;
 using Mobile.ViewModels.Chart.Services;
@@ -20,17 +18,17 @@ namespace Mobile.Droid.Infrastructure;
 /// The Android services that views, activities and other classes Android creates itself (and so
 /// cannot have injected) reach statically. The composition root sets every property once the
 /// container is built; until then they are null. Lives in the app assembly because several
-/// services are the app's own classes.
+/// services are the app's own classes. The members whose types need the main
+/// activity or the chart canvas are in DroidInfrastructureServices.MainActivity.cs and
+/// DroidInfrastructureServices.Paint.cs.
 /// </summary>
-public static class DroidInfrastructureServices
+public static partial class DroidInfrastructureServices
 {
     public static IViewActionScheduler ViewActionScheduler { get; set; }
 
     public static IBindingBehaviorFactory BindingBehaviorFactory { get; set; }
 
     public static IForegroundUIThreadApplicationState ForegroundUIThreadApplicationState { get; set; }
-
-    public static IUIThreadMainActivityProvider UIThreadMainActivityProvider { get; set; }
 
     public static IActivityResultsService ActivityResultsService { get; set; }
 
@@ -49,8 +47,6 @@ public static class DroidInfrastructureServices
     public static IGestureCoordinator GestureCoordinator { get; set; }
 
     public static IYTransformationCalculationService YTransformationCalculationService { get; set; }
-
-    public static PaintCache PaintCache { get; set; }
 
     public static IPushReceiver PushReceiver { get; set; }
 

@@ -1,3 +1,4 @@
+using Core.Binding.BindingContext;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Android.OS;

@@ -4,7 +4,7 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
-using Mobile.Droid.miriNex.Services.DroidInfrastructureServices;
+using Mobile.Droid.Infrastructure;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Services.Navigation.BackStack;

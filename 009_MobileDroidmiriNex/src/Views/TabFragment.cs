@@ -1,6 +1,6 @@
 using Android.OS;
 using Core.Tools.Extensions;
-using Mobile.Droid.miriNex.Services.DroidInfrastructureServices;
+using Mobile.Droid.Infrastructure;
 using Mobile.ViewModels.Base.Tabs;
 
 namespace Mobile.Droid.miriNex.Views;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Base;
 /// InitializeAsync(TParameter, token); IsInitialized turns true when that completes. A new
 /// initialization cancels the previous one, and so does Dispose.
 /// </summary>
-public abstract class PageViewModel<TParameter> : ViewModelWithValidation, IPageViewModel, IInitializableViewModel, ITitleProvider, IAnalyticIdProvider
+public abstract class PageViewModel<TParameter> : ViewModelWithPropagatedValidation, IPageViewModel, IInitializableViewModel, ITitleProvider, IAnalyticIdProvider
 {
     private readonly IPrivateCancellationTokenFactory _privateCancellationTokenFactory;
     private IPrivateCancellationToken _initializationCancellationToken;

@@ -12,4 +12,5 @@ public interface IValidationAdapter : IDisposable
     void InvalidateErrors();
     void OnBeforePropertyChanged(string? propertyName);
     void OnAfterPropertyChanged(string? propertyName);
+    IErrors GetErrors();
 }

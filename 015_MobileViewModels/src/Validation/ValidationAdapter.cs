@@ -66,6 +66,22 @@ public class ValidationAdapter : IValidationAdapter, ICurrentCultureChangedListe
     return null;
   }
 
+  public IErrors GetErrors()
+  {
+    // Only visible errors are collected, the first one of each property, as GetError gives them.
+    var propertyErrors = new Dictionary<string, string>();
+    foreach (var propertyName in ValidationErrors.Select(error => error.PropertyName).Distinct())
+    {
+      var error = GetError(propertyName);
+      if (!string.IsNullOrEmpty(error))
+      {
+        propertyErrors[propertyName] = error;
+      }
+    }
+
+    return new Errors(Array.Empty<string>(), propertyErrors);
+  }
+
   public IEnumerable<string> GetPropertiesIncludedInValidation()
   {
     return _abstractValidator.GetAllPropertiesIncludedInValidation();

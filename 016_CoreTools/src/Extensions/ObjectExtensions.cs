@@ -20,6 +20,11 @@ public static class ObjectExtensions
 
     public static T[] AsArray<T>(this T item) => [item];
 
+    /// <summary>
+    /// The result of func applied to the value, so a value can be transformed inside an expression.
+    /// </summary>
+    public static TResult Let<T, TResult>(this T value, Func<T, TResult> func) => func(value);
+
     public static bool In<T>(this T value, params T[] values) => values.Contains(value);
 
     public static bool NotIn<T>(this T value, params T[] values) => !values.Contains(value);

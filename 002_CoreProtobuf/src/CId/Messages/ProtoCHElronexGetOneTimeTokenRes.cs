@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.CId.Messages
 {
+    /// <summary>
+    /// Response with a token that signs the user in once on the broker's site.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoCHElronexGetOneTimeTokenRes : IExtensible, IHasPayloadType
+    [DebuggerDisplay("OneTimeToken:{OneTimeToken}")]
+    public class ProtoCHElronexGetOneTimeTokenRes : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,14 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"oneTimeToken")]
+        public string OneTimeToken { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.SecureProperty(OneTimeToken, nameof(OneTimeToken));
+        }
     }
 }

@@ -42,12 +42,40 @@ namespace Core.Protobuf.CId.Messages
         public void ResetUtcLastUpdateTimestamp() => __pbn__UtcLastUpdateTimestamp = null;
         private long? __pbn__UtcLastUpdateTimestamp;
 
+        /// <summary>
+        /// Whether the alert is sent by e-mail.
+        /// </summary>
+        [ProtoMember(5, Name = @"sendEmail")]
+        public bool SendEmail
+        {
+            get => __pbn__SendEmail.GetValueOrDefault();
+            set => __pbn__SendEmail = value;
+        }
+        public bool ShouldSerializeSendEmail() => __pbn__SendEmail != null;
+        public void ResetSendEmail() => __pbn__SendEmail = null;
+        private bool? __pbn__SendEmail;
+
+        /// <summary>
+        /// Whether the alert is sent as a push notification.
+        /// </summary>
+        [ProtoMember(6, Name = @"sendPush")]
+        public bool SendPush
+        {
+            get => __pbn__SendPush.GetValueOrDefault();
+            set => __pbn__SendPush = value;
+        }
+        public bool ShouldSerializeSendPush() => __pbn__SendPush != null;
+        public void ResetSendPush() => __pbn__SendPush = null;
+        private bool? __pbn__SendPush;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(Id, nameof(Id))
                 .Property(CtidTraderAccountId, nameof(CtidTraderAccountId))
                 .Property(Message, ShouldSerializeMessage(), nameof(Message))
-                .TimestampProperty(UtcLastUpdateTimestamp, ShouldSerializeUtcLastUpdateTimestamp(), nameof(UtcLastUpdateTimestamp));
+                .TimestampProperty(UtcLastUpdateTimestamp, ShouldSerializeUtcLastUpdateTimestamp(), nameof(UtcLastUpdateTimestamp))
+                .Property(SendEmail, ShouldSerializeSendEmail(), nameof(SendEmail))
+                .Property(SendPush, ShouldSerializeSendPush(), nameof(SendPush));
         }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,13 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.CId.Messages
 {
+    /// <summary>
+    /// Stops sharing a trading account of the user; without ShareWith every share of the account is
+    /// revoked.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoCHRevokeSharedAccountAccessReq : IExtensible, IHasPayloadType
+    [DebuggerDisplay("CtidTraderAccountId:{CtidTraderAccountId};ShareWith:{ShareWith}")]
+    public class ProtoCHRevokeSharedAccountAccessReq : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +30,26 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"ctidTraderAccountId")]
+        public long CtidTraderAccountId { get; set; }
+
+        [ProtoMember(3, Name = @"shareWith")]
+        [DefaultValue("")]
+        public string ShareWith
+        {
+            get => __pbn__ShareWith ?? "";
+            set => __pbn__ShareWith = value;
+        }
+        public bool ShouldSerializeShareWith() => __pbn__ShareWith != null;
+        public void ResetShareWith() => __pbn__ShareWith = null;
+        private string __pbn__ShareWith;
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(CtidTraderAccountId, nameof(CtidTraderAccountId))
+                .Property(ShareWith, ShouldSerializeShareWith(), nameof(ShareWith));
+        }
     }
 }

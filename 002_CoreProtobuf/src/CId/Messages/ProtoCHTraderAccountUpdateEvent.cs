@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.CId.Messages
 {
+    /// <summary>
+    /// A trading account linked to the cTID was added, modified or removed.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoCHTraderAccountUpdateEvent : IExtensible, IHasPayloadType
+    [DebuggerDisplay("Action:{Action};CtidTraderAccount:{CtidTraderAccount}")]
+    public class ProtoCHTraderAccountUpdateEvent : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,18 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"action")]
+        public ProtoCHTraderAccountUpdateAction Action { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"ctidTraderAccount")]
+        public ProtoCHCtidTraderAccount CtidTraderAccount { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(Action, nameof(Action))
+                .Property(CtidTraderAccount, nameof(CtidTraderAccount));
+        }
     }
 }

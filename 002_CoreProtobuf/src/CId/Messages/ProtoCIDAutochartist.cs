@@ -30,7 +30,14 @@ namespace Core.Protobuf.CId.Messages
         private int? __pbn__Interval;
 
         [ProtoMember(2, Name = @"type")]
-        public ProtoCIDAutochartistType Type { get; set; }
+        public ProtoCIDAutochartistType Type
+        {
+            get => __pbn__Type.GetValueOrDefault();
+            set => __pbn__Type = value;
+        }
+        public bool ShouldSerializeType() => __pbn__Type != null;
+        public void ResetType() => __pbn__Type = null;
+        private ProtoCIDAutochartistType? __pbn__Type;
 
         [ProtoMember(3, Name = @"symbol")]
         [DefaultValue("")]

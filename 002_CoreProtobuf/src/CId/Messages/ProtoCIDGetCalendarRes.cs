@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,11 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.CId.Messages
 {
+    /// <summary>
+    /// Response to ProtoCIDGetCalendarReq: the economic calendar events, oldest first.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoCIDGetCalendarRes : IExtensible, IHasPayloadType
+    public class ProtoCIDGetCalendarRes : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +28,14 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"news")]
+        public List<ProtoCIDNews> News { get; } = new List<ProtoCIDNews>();
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.ListProperty(News, nameof(News));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,6 +7,9 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.CId.Messages
 {
+    /// <summary>
+    /// Response to ProtoCIDSetAgreementConfirmationReq.
+    /// </summary>
     [ProtoContract()]
     public class ProtoCIDSetAgreementConfirmationRes : IExtensible, IHasPayloadType
     {

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,13 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Request for the funds a copy account can withdraw; for a subaccount the unrealized fees are
+    /// returned only when asked.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMAvailableFundsReq : IExtensible, IHasPayloadType
+    [DebuggerDisplay("PlantId:{PlantId};ReturnUnrealizedFeesForSubaccount:{ReturnUnrealizedFeesForSubaccount};TraderLogin:{TraderLogin}")]
+    public class ProtoJMAvailableFundsReq : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +30,29 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"traderLogin")]
+        public long TraderLogin { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"plantId")]
+        public string PlantId { get; set; }
+
+        [ProtoMember(4, Name = @"returnUnrealizedFeesForSubaccount")]
+        public bool ReturnUnrealizedFeesForSubaccount
+        {
+            get => __pbn__ReturnUnrealizedFeesForSubaccount.GetValueOrDefault();
+            set => __pbn__ReturnUnrealizedFeesForSubaccount = value;
+        }
+        public bool ShouldSerializeReturnUnrealizedFeesForSubaccount() => __pbn__ReturnUnrealizedFeesForSubaccount != null;
+        public void ResetReturnUnrealizedFeesForSubaccount() => __pbn__ReturnUnrealizedFeesForSubaccount = null;
+        private bool? __pbn__ReturnUnrealizedFeesForSubaccount;
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(TraderLogin, nameof(TraderLogin))
+                .Property(PlantId, nameof(PlantId))
+                .Property(ReturnUnrealizedFeesForSubaccount, ShouldSerializeReturnUnrealizedFeesForSubaccount(), nameof(ReturnUnrealizedFeesForSubaccount));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Turns the e-mailed statements of a copying account on or off.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMChangeSendOwnStatementReq : IExtensible, IHasPayloadType
+    [DebuggerDisplay("SendOwnStatement:{SendOwnStatement};StrategyFollowerId:{StrategyFollowerId}")]
+    public class ProtoJMChangeSendOwnStatementReq : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,18 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"strategyFollowerId")]
+        public long StrategyFollowerId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"sendOwnStatement")]
+        public bool SendOwnStatement { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(StrategyFollowerId, nameof(StrategyFollowerId))
+                .Property(SendOwnStatement, nameof(SendOwnStatement));
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace Core.Protobuf.JavaMirror.Messages
     /// are in units of 10^-MoneyDigits.
     /// </summary>
     [ProtoContract()]
-    [DebuggerDisplay("ClosedVolume:{ClosedVolume};Commission:{Commission};EntryPrice:{EntryPrice};IntroducingBrokerCommission:{IntroducingBrokerCommission};MirroringCommission:{MirroringCommission};MoneyDigits:{MoneyDigits};PnlConversionRate:{PnlConversionRate};PositionOpenTimestamp:{PositionOpenTimestamp};Profit:{Profit};Swap:{Swap}")]
+    [DebuggerDisplay("Balance:{Balance};BalanceVersion:{BalanceVersion};ClosedVolume:{ClosedVolume};Commission:{Commission};EntryPrice:{EntryPrice};IntroducingBrokerCommission:{IntroducingBrokerCommission};MirroringCommission:{MirroringCommission};MoneyDigits:{MoneyDigits};PnlConversionRate:{PnlConversionRate};PositionOpenTimestamp:{PositionOpenTimestamp};Profit:{Profit};Swap:{Swap}")]
     public class ProtoJMClosePositionDetail : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
@@ -106,6 +106,32 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
         private uint? __pbn__MoneyDigits;
 
+        /// <summary>
+        /// Account balance after the close.
+        /// </summary>
+        [ProtoMember(11, Name = @"balance")]
+        public long Balance
+        {
+            get => __pbn__Balance.GetValueOrDefault();
+            set => __pbn__Balance = value;
+        }
+        public bool ShouldSerializeBalance() => __pbn__Balance != null;
+        public void ResetBalance() => __pbn__Balance = null;
+        private long? __pbn__Balance;
+
+        /// <summary>
+        /// Raised by every balance change; a lower version is stale.
+        /// </summary>
+        [ProtoMember(12, Name = @"balanceVersion")]
+        public long BalanceVersion
+        {
+            get => __pbn__BalanceVersion.GetValueOrDefault();
+            set => __pbn__BalanceVersion = value;
+        }
+        public bool ShouldSerializeBalanceVersion() => __pbn__BalanceVersion != null;
+        public void ResetBalanceVersion() => __pbn__BalanceVersion = null;
+        private long? __pbn__BalanceVersion;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(ClosedVolume, nameof(ClosedVolume))
@@ -117,7 +143,9 @@ namespace Core.Protobuf.JavaMirror.Messages
                 .Property(MirroringCommission, ShouldSerializeMirroringCommission(), nameof(MirroringCommission))
                 .Property(PnlConversionRate, ShouldSerializePnlConversionRate(), nameof(PnlConversionRate))
                 .TimestampProperty(PositionOpenTimestamp, ShouldSerializePositionOpenTimestamp(), nameof(PositionOpenTimestamp))
-                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits));
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
+                .Property(Balance, ShouldSerializeBalance(), nameof(Balance))
+                .Property(BalanceVersion, ShouldSerializeBalanceVersion(), nameof(BalanceVersion));
         }
     }
 }

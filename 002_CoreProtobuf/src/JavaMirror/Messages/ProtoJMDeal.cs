@@ -9,11 +9,11 @@ using System.Diagnostics;
 namespace Core.Protobuf.JavaMirror.Messages
 {
     /// <summary>
-    /// A deal of the copy history of an account. Volumes are in cents of units; ClosePositionDetail
-    /// is set for closing deals only.
+    /// A deal of the copy history of an account. Volumes are in cents of units;
+    /// PositionCloseDetails is set for closing deals only.
     /// </summary>
     [ProtoContract()]
-    [DebuggerDisplay("BaseToUsdConversionRate:{BaseToUsdConversionRate};Channel:{Channel};ClosePositionDetail:{ClosePositionDetail};CreateTimestamp:{CreateTimestamp};DealId:{DealId};DealStatus:{DealStatus};ExecutionPrice:{ExecutionPrice};ExecutionTimestamp:{ExecutionTimestamp};FilledUsdVolume:{FilledUsdVolume};FilledVolume:{FilledVolume};LotSize:{LotSize};MoneyDigits:{MoneyDigits};PositionId:{PositionId};PositionOpenTimestamp:{PositionOpenTimestamp};Symbol:{Symbol};TradeSide:{TradeSide}")]
+    [DebuggerDisplay("BaseToUsdConversionRate:{BaseToUsdConversionRate};Channel:{Channel};CreateTimestamp:{CreateTimestamp};DealId:{DealId};DealStatus:{DealStatus};ExecutionPrice:{ExecutionPrice};ExecutionTimestamp:{ExecutionTimestamp};FilledUsdVolume:{FilledUsdVolume};FilledVolume:{FilledVolume};LotSize:{LotSize};MoneyDigits:{MoneyDigits};PositionCloseDetails:{PositionCloseDetails};PositionId:{PositionId};PositionOpenTimestamp:{PositionOpenTimestamp};Symbol:{Symbol};TradeSide:{TradeSide}")]
     public class ProtoJMDeal : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
@@ -89,8 +89,8 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetChannel() => __pbn__Channel = null;
         private string __pbn__Channel;
 
-        [ProtoMember(12, Name = @"closePositionDetail")]
-        public ProtoJMClosePositionDetail ClosePositionDetail { get; set; }
+        [ProtoMember(12, Name = @"positionCloseDetails")]
+        public ProtoJMClosePositionDetail PositionCloseDetails { get; set; }
 
         [ProtoMember(13, IsRequired = true, Name = @"createTimestamp")]
         public long CreateTimestamp { get; set; }
@@ -132,7 +132,7 @@ namespace Core.Protobuf.JavaMirror.Messages
                 .Property(FilledUsdVolume, ShouldSerializeFilledUsdVolume(), nameof(FilledUsdVolume))
                 .Property(ExecutionPrice, ShouldSerializeExecutionPrice(), nameof(ExecutionPrice))
                 .Property(Channel, ShouldSerializeChannel(), nameof(Channel))
-                .Property(ClosePositionDetail, nameof(ClosePositionDetail))
+                .Property(PositionCloseDetails, nameof(PositionCloseDetails))
                 .TimestampProperty(CreateTimestamp, nameof(CreateTimestamp))
                 .TimestampProperty(PositionOpenTimestamp, ShouldSerializePositionOpenTimestamp(), nameof(PositionOpenTimestamp))
                 .TimestampProperty(ExecutionTimestamp, nameof(ExecutionTimestamp))

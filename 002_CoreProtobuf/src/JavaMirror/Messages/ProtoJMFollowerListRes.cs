@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,11 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Response to ProtoJMFollowerListReq.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMFollowerListRes : IExtensible, IHasPayloadType
+    public class ProtoJMFollowerListRes : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +28,14 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"follower")]
+        public List<ProtoJMFollower> Follower { get; } = new List<ProtoJMFollower>();
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.ListProperty(Follower, nameof(Follower));
+        }
     }
 }

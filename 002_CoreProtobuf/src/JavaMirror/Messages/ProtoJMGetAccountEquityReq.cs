@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Request for the current equity of a copy account.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMGetAccountEquityReq : IExtensible, IHasPayloadType
+    [DebuggerDisplay("PlantId:{PlantId};TraderLogin:{TraderLogin}")]
+    public class ProtoJMGetAccountEquityReq : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,18 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"plantId")]
+        public string PlantId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"traderLogin")]
+        public long TraderLogin { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(PlantId, nameof(PlantId))
+                .Property(TraderLogin, nameof(TraderLogin));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Response to ProtoJMGetAccountEquityReq. Equity is in units of 10^-MoneyDigits.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMGetAccountEquityRes : IExtensible, IHasPayloadType
+    [DebuggerDisplay("Equity:{Equity};MoneyDigits:{MoneyDigits}")]
+    public class ProtoJMGetAccountEquityRes : IExtensible, IHasPayloadType, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,26 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"equity")]
+        public long Equity { get; set; }
+
+        [ProtoMember(3, Name = @"moneyDigits")]
+        [DefaultValue(2)]
+        public uint MoneyDigits
+        {
+            get => __pbn__MoneyDigits ?? 2;
+            set => __pbn__MoneyDigits = value;
+        }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+        private uint? __pbn__MoneyDigits;
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(Equity, nameof(Equity))
+                .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits));
+        }
     }
 }

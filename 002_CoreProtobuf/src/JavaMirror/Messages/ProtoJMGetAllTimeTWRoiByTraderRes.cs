@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Response to ProtoJMGetAllTimeTWRoiByTraderReq; the return is in hundredths of a percent.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMGetAllTimeTWRoiByTraderRes : IExtensible, IHasPayloadType
+    [DebuggerDisplay("TraderAllTimeTWRoi:{TraderAllTimeTWRoi}")]
+    public class ProtoJMGetAllTimeTWRoiByTraderRes : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,14 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"traderAllTimeTWRoi")]
+        public long TraderAllTimeTWRoi { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(TraderAllTimeTWRoi, nameof(TraderAllTimeTWRoi));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Response to ProtoJMGetConversionRateReq: one unit of FromAsset is Rate units of ToAsset.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMGetConversionRateRes : IExtensible, IHasPayloadType
+    [DebuggerDisplay("Rate:{Rate}")]
+    public class ProtoJMGetConversionRateRes : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,14 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"rate")]
+        public double Rate { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(Rate, nameof(Rate));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,13 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Request for the daily follower counts of a strategy provider between two times (Unix
+    /// milliseconds).
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMGetFollowersChartReq : IExtensible, IHasPayloadType
+    [DebuggerDisplay("FromTimestamp:{FromTimestamp};StrategyProviderId:{StrategyProviderId};ToTimestamp:{ToTimestamp}")]
+    public class ProtoJMGetFollowersChartReq : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +30,22 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"strategyProviderId")]
+        public long StrategyProviderId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"fromTimestamp")]
+        public long FromTimestamp { get; set; }
+
+        [ProtoMember(4, IsRequired = true, Name = @"toTimestamp")]
+        public long ToTimestamp { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(StrategyProviderId, nameof(StrategyProviderId))
+                .TimestampProperty(FromTimestamp, nameof(FromTimestamp))
+                .TimestampProperty(ToTimestamp, nameof(ToTimestamp));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Response to ProtoJMGetProviderFinancialHistoryReq, oldest day first, with commissions taken
+    /// out of the equity.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMGetProviderFinancialHistoryRes : IExtensible, IHasPayloadType
+    public class ProtoJMGetProviderFinancialHistoryRes : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,14 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"financialHistoryCommissionAdjusted")]
+        public List<ProtoJMFinancialHistoryEntry> FinancialHistoryCommissionAdjusted { get; } = new List<ProtoJMFinancialHistoryEntry>();
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.ListProperty(FinancialHistoryCommissionAdjusted, nameof(FinancialHistoryCommissionAdjusted));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Response to ProtoJMGetTraderInitialBalanceReq; Balance is in cents.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMGetTraderInitialBalanceRes : IExtensible, IHasPayloadType
+    [DebuggerDisplay("Balance:{Balance}")]
+    public class ProtoJMGetTraderInitialBalanceRes : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,14 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"balance")]
+        public long Balance { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(Balance, nameof(Balance));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,12 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Ends a subscription made with ProtoJMSubscribeProviderExecutionEventsReq.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMUnsubscribeProviderExecutionEventsReq : IExtensible, IHasPayloadType
+    [DebuggerDisplay("StrategyProviderId:{StrategyProviderId}")]
+    public class ProtoJMUnsubscribeProviderExecutionEventsReq : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +29,14 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"strategyProviderId")]
+        public long StrategyProviderId { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(StrategyProviderId, nameof(StrategyProviderId));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,8 +7,13 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Moves money from a copying account back to its parent account; Amount is in units of
+    /// 10^-digits of the deposit currency.
+    /// </summary>
     [ProtoContract()]
-    public class ProtoJMWithdrawInvestmentReq : IExtensible, IHasPayloadType
+    [DebuggerDisplay("Amount:{Amount};NewWay:{NewWay};StrategyFollowerId:{StrategyFollowerId}")]
+    public class ProtoJMWithdrawInvestmentReq : IExtensible, IHasPayloadType, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -24,6 +30,29 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"strategyFollowerId")]
+        public long StrategyFollowerId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"amount")]
+        public long Amount { get; set; }
+
+        [ProtoMember(4, Name = @"newWay")]
+        public bool NewWay
+        {
+            get => __pbn__NewWay.GetValueOrDefault();
+            set => __pbn__NewWay = value;
+        }
+        public bool ShouldSerializeNewWay() => __pbn__NewWay != null;
+        public void ResetNewWay() => __pbn__NewWay = null;
+        private bool? __pbn__NewWay;
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
+
+        public void Log(IProtoLogBuilder builder)
+        {
+            builder.Property(StrategyFollowerId, nameof(StrategyFollowerId))
+                .Property(Amount, nameof(Amount))
+                .Property(NewWay, ShouldSerializeNewWay(), nameof(NewWay));
+        }
     }
 }

@@ -206,6 +206,26 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_FAVORITE_LIGHT_SYMBOL_LIST_REQ: return typeof(ProtoFavoriteLightSymbolsReq);
                 case (uint)ProtoCSPayloadType.PROTO_INTRODUCING_BROKER_DEAL_LIST_RES: return typeof(ProtoIntroducingBrokerDealListRes);
                 case (uint)ProtoCSPayloadType.PROTO_GET_TICKBARS_RES: return typeof(ProtoGetTickbarsRes);
+                case (uint)ProtoCSPayloadType.PROTO_EVICT_TRADER_REQ: return typeof(ProtoEvictTraderReq);
+                case (uint)ProtoCSPayloadType.PROTO_EVICT_TRADER_RES: return typeof(ProtoEvictTraderRes);
+                case (uint)ProtoCSPayloadType.PROTO_MANAGER_CLOSE_POSITION_REQ: return typeof(ProtoManagerClosePositionReq);
+                case (uint)ProtoCSPayloadType.PROTO_PRICE_FILTERS_SETTINGS_CHANGED_EVENT: return typeof(ProtoPriceFiltersSettingsChangedEvent);
+                case (uint)ProtoCSPayloadType.PROTO_PRICE_FILTERS_SETTINGS_REQ: return typeof(ProtoPriceFiltersSettingsReq);
+                case (uint)ProtoCSPayloadType.PROTO_PRICE_FILTERS_SETTINGS_RES: return typeof(ProtoPriceFiltersSettingsRes);
+                case (uint)ProtoCSPayloadType.PROTO_PROXY_CONNECTED_EVENT: return typeof(ProtoProxyConnectedEvent);
+                case (uint)ProtoCSPayloadType.PROTO_PROXY_DISCONNECTED_EVENT: return typeof(ProtoProxyDisconnectedEvent);
+                case (uint)ProtoCSPayloadType.PROTO_PROXY_INFO_LIST_REQ: return typeof(ProtoProxyInfoListReq);
+                case (uint)ProtoCSPayloadType.PROTO_PROXY_INFO_LIST_RES: return typeof(ProtoProxyInfoListRes);
+                case (uint)ProtoCSPayloadType.PROTO_TRADER_LOGON_EVENT: return typeof(ProtoTraderLogonEvent);
+                case (uint)ProtoCSPayloadType.PROTO_TRADER_LOGOUT_EVENT: return typeof(ProtoTraderLogoutEvent);
+                case (uint)ProtoCSPayloadType.PROTO_PRICE_FILTERS_SETTINGS_UPDATE_REQ: return typeof(ProtoUpdatePriceFiltersSettingsReq);
+                case (uint)ProtoCSPayloadType.PROTO_PRICE_FILTERS_SETTINGS_UPDATE_RES: return typeof(ProtoUpdatePriceFiltersSettingsRes);
+                case (uint)ProtoCSPayloadType.PROTO_SYMBOL_BY_AUTOCHARTIST_ALIAS_REQ: return typeof(ProtoSymbolByAutochartistAliasReq);
+                case (uint)ProtoCSPayloadType.PROTO_SYMBOL_BY_AUTOCHARTIST_ALIAS_RES: return typeof(ProtoSymbolByAutochartistAliasRes);
+                case (uint)ProtoCSPayloadType.PROTO_SYMBOLS_FOR_CONVERSION_REQ: return typeof(ProtoGetSymbolsForConversionReq);
+                case (uint)ProtoCSPayloadType.PROTO_SYMBOLS_FOR_CONVERSION_RES: return typeof(ProtoGetSymbolsForConversionRes);
+                case (uint)ProtoCSPayloadType.PROTO_TRADER_REQUEST_IB_BECOMING_REQ: return typeof(ProtoTraderRequestIbBecomingReq);
+                case (uint)ProtoCSPayloadType.PROTO_TRADER_REQUEST_IB_BECOMING_RES: return typeof(ProtoTraderRequestIbBecomingRes);
                 default: return null;
             }
         }

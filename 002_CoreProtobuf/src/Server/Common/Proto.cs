@@ -1223,6 +1223,8 @@ namespace Core.Protobuf.Social
         UPDATE = 2,
         UPDATE_DIFF = 3,
         DELETE = 4,
+        Create = CREATE,
+        Update = UPDATE,
     }
 
     [global::ProtoBuf.ProtoContract()]

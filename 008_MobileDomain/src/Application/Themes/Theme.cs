@@ -6,5 +6,6 @@ public enum Theme
   /// Light is 0, so default(Theme) is Light.
   /// </summary>
   Light = 0,
-  Dark = 1
+  Dark = 1,
+  Slate = 2
 }

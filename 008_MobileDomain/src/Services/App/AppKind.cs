@@ -11,6 +11,9 @@ namespace Mobile.Domain.Services.App
         Blotter,
         FundsManagement,
         Algo,
-        Invite
+        Invite,
+        Deposit = FundsManagement,
+        FundsManagementApp = FundsManagement,
+        Invites = Invite
     }
 }

@@ -1,7 +1,7 @@
 using Android.Views;
 using Android.Widget;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
-using Mobile.Droid.miriNex.CoreBinding.BindingContext;
+using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;

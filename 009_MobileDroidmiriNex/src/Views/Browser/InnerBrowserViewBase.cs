@@ -3,7 +3,7 @@ using Android.OS;
 using Android.Views;
 using Core.Tools;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
-using Mobile.Droid.miriNex.CoreBinding.BindingContext;
+using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.Droid.miriNex.Views.WebView;

@@ -7,4 +7,8 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp;
 /// </summary>
 public class FundsManagementViewModelParameters : TabbedViewModelInitParameters<FundsManagementTabKind>
 {
+    /// <summary>
+    /// Asks for the app to open expanded even over a full-screen chart.
+    /// </summary>
+    public bool NeedsToBeExpandedOnFullscreenChart { get; set; }
 }

@@ -36,6 +36,7 @@ namespace Mobile.ViewModels.Services.Navigation
 		public async Task NavigateTo(AppKind appKind, object parameters, IPublicCancellationToken publicCancellationToken)
 		{
 			_logger.Info($"{nameof(NavigateTo)}: {appKind}");
+			publicCancellationToken ??= PublicCancellationToken.None;
 
 			if (appKind == AppKind.FundsManagement)
 			{

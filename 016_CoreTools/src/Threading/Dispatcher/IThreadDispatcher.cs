@@ -15,6 +15,8 @@ public interface IThreadDispatcher
     Task ExecuteAsync(Func<Task> action, string actionName, DispatcherPriority priority = DispatcherPriority.Normal,
         IPublicCancellationToken cancellation = null);
 
+    Task ExecuteAsync(Action action, string actionName, DispatcherPriority priority, CancellationToken cancellationToken);
+
     Task TryExecuteSyncOrSchedule(Action action, string actionName = null, DispatcherPriority priority = DispatcherPriority.Normal,
         IPublicCancellationToken cancellationToken = null);
 

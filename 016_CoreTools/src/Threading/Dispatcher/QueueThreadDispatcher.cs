@@ -49,6 +49,11 @@ public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDisp
         return Enqueue(action, actionName, priority, cancellation?.SystemThreadingToken ?? CancellationToken.None);
     }
 
+    public Task ExecuteAsync(Action action, string actionName, DispatcherPriority priority, CancellationToken cancellationToken)
+    {
+        return Enqueue(ToAsync(action), actionName, priority, cancellationToken);
+    }
+
     public Task TryExecuteSyncOrSchedule(Action action, string actionName = null, DispatcherPriority priority = DispatcherPriority.Normal,
         IPublicCancellationToken cancellationToken = null)
     {

@@ -1,3 +1,4 @@
+using Core.Binding.BindingContext;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;

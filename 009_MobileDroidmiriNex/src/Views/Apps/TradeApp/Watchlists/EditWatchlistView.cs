@@ -1,3 +1,4 @@
+using Core.Binding.BindingContext;
 using Android.OS;
 using AndroidX.RecyclerView.Widget;
 using Android.Runtime;

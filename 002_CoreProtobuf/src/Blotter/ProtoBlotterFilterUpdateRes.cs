@@ -1,0 +1,34 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Blotter
+{
+    /// <summary>
+    /// Response to ProtoBlotterFilterUpdateReq; it carries nothing but success.
+    /// </summary>
+    [ProtoContract()]
+    public class ProtoBlotterFilterUpdateRes : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCHPayloadType.CID_BLOTTER_FILTER_UPDATE_RES)]
+        public ProtoCHPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCHPayloadType.CID_BLOTTER_FILTER_UPDATE_RES;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCHPayloadType? __pbn__PayloadType;
+
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

@@ -1,0 +1,33 @@
+using Core.Protobuf.Common;
+using Core.Protobuf.Server.Interfaces;
+using ProtoBuf;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace Core.Protobuf.Server.Common
+{
+    /// <summary>
+    /// Response to ProtoTraderRequestIbBecomingReq: the request was recorded.
+    /// </summary>
+    [ProtoContract()]
+    public class ProtoTraderRequestIbBecomingRes : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_TRADER_REQUEST_IB_BECOMING_RES)]
+        public ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_TRADER_REQUEST_IB_BECOMING_RES;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        private ProtoCSPayloadType? __pbn__PayloadType;
+
+        uint IHasPayloadType.PayloadType => (uint)PayloadType;
+    }
+}

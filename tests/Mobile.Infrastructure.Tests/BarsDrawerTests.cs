@@ -1,0 +1,85 @@
+using System.Reflection;
+using Core.Tools.System;
+using Mobile.AlgoModel.DataManager;
+using Mobile.Domain.DataSeries;
+using Mobile.ViewModels.Chart;
+using Mobile.ViewModels.Chart.Colors;
+using Mobile.ViewModels.Chart.Context.ViewPort;
+using Mobile.Views.Canvas;
+using Mobile.Views.TrendBars;
+
+namespace Mobile.Infrastructure.Tests;
+
+public class BarsDrawerTests
+{
+    [Fact]
+    public void RegularBarsDrawerDrawsWickOpenAndCloseTicksOfEachVisibleBar()
+    {
+        var up = new Argb(255, 0, 200, 0);
+        var down = new Argb(255, 200, 0, 0);
+        var colors = Fake<IChartColorConfiguration>.Create(("get_BullBarChart", _ => up), ("get_BearBarChart", _ => down));
+
+        // Three bars: up (10 -> 12), down (12 -> 11), flat (11 -> 11).
+        double[] open = [10, 12, 11], high = [13, 12.5, 11.5], low = [9, 10.5, 10.5], close = [12, 11, 11];
+        var dataManager = Fake<IUIThreadReadOnlyDataManager>.Create(
+            ("get_RecordCount", _ => 3),
+            ("get_Open", _ => Series(open)), ("get_High", _ => Series(high)), ("get_Low", _ => Series(low)), ("get_Close", _ => Series(close)));
+
+        var viewPort = Fake<IViewPort>.Create(("get_XCoordinate", _ => new ChartXCoordinate(0, 0)), ("get_MaxVisibleIndex", _ => 2));
+        var zoom = Fake<IZoomParameters>.Create(("get_BarWidthPixels", _ => 9.0), ("get_WickWidthPixels", _ => 1.0));
+        // x = 100 + 20 * index; y = (20 - price) * 10.
+        var calculator = Fake<IDateTimeTransformationCalculator>.Create(("GetPixelByIndex", args => 100 + 20 * (double)args[1]));
+        var yTransformation = Fake<IYTransformation>.Create(("GetPixelByPrice", args => (20 - (double)args[0]) * 10));
+        var lines = new List<(float X0, float Y0, float X1, float Y1, PaintKey Paint)>();
+        var canvas = Fake<IPixelCanvas>.Create(("DrawLine", args =>
+        {
+            lines.Add(((float)args[0], (float)args[1], (float)args[2], (float)args[3], (PaintKey)args[4]));
+            return null;
+        }));
+
+        var args = new DrawingArgs(viewPort, zoom, dataManager, Fake<IDateTimeTransformation>.Create(), yTransformation, false, canvas, calculator);
+        ITrendBarsDrawer drawer = new RegularBarsDrawer(colors);
+        drawer.Draw(in args);
+
+        Assert.Equal(9, lines.Count);
+        // Bar 0 at x 100: wick high 13 -> low 9, open tick 4 px to the left at 10, close tick 4 px to the right at 12.
+        Assert.Equal((100f, 70f, 100f, 110f), (lines[0].X0, lines[0].Y0, lines[0].X1, lines[0].Y1));
+        Assert.Equal((96f, 100f, 100f, 100f), (lines[1].X0, lines[1].Y0, lines[1].X1, lines[1].Y1));
+        Assert.Equal((100f, 80f, 104f, 80f), (lines[2].X0, lines[2].Y0, lines[2].X1, lines[2].Y1));
+        // Bar 1 at x 120 is a down bar, bar 2 at x 140 is flat and keeps the previous colour.
+        Assert.Equal((120f, 75f, 120f, 95f), (lines[3].X0, lines[3].Y0, lines[3].X1, lines[3].Y1));
+        Assert.Equal((140f, 85f, 140f, 95f), (lines[6].X0, lines[6].Y0, lines[6].X1, lines[6].Y1));
+        Assert.All(lines.Take(3), line => Assert.Equal(new PaintKey(up, 1f, FillType.Stroke), line.Paint));
+        Assert.All(lines.Skip(3), line => Assert.Equal(new PaintKey(down, 1f, FillType.Stroke), line.Paint));
+    }
+
+    private static IReadOnlyDataSeries<double> Series(double[] values) =>
+        Fake<IReadOnlyDataSeries<double>>.Create(("get_Item", args => values[(int)args[0]]), ("get_Count", _ => values.Length));
+}
+
+/// <summary>
+/// An implementation of any interface whose listed members run the given functions; every other
+/// member returns the default of its type.
+/// </summary>
+public class Fake<T> : DispatchProxy where T : class
+{
+    private Dictionary<string, Func<object[], object>> _members = new();
+
+    public static T Create(params (string Name, Func<object[], object> Body)[] members)
+    {
+        var proxy = DispatchProxy.Create<T, Fake<T>>();
+        ((Fake<T>)(object)proxy)._members = members.ToDictionary(m => m.Name, m => m.Body);
+        return proxy;
+    }
+
+    protected override object Invoke(MethodInfo targetMethod, object[] args)
+    {
+        if (_members.TryGetValue(targetMethod.Name, out var body))
+        {
+            return body(args);
+        }
+
+        var type = targetMethod.ReturnType;
+        return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+    }
+}
