@@ -3,7 +3,7 @@ using System.Diagnostics;
 namespace Mobile.Domain.ChartSource;
 
 [DebuggerDisplay("bid:{Bid} ask:{Ask}")]
-public readonly struct ChartQuote(DateTime time, double? bid, double? ask, bool isTrustedServerTime)
+public readonly struct ChartQuote(DateTime time, double? bid, double? ask, bool isTrustedServerTime = true)
     : IEquatable<ChartQuote>
 {
     public DateTime Time { get; } = time;

@@ -6,6 +6,23 @@ namespace Mobile.Domain.ChartSource;
 public partial class TrendBarsSourceData
 {
     /// <summary>
+    /// Same as Add(TrendBar), for callers that pass the bar with the in modifier.
+    /// </summary>
+    public void Add(in TrendBar trendBar)
+    {
+        TrendBar bar = trendBar;
+        Add(bar);
+    }
+
+    /// <summary>
+    /// Same as Add with the open time passed by reference, as the aggregators keep it in a field.
+    /// </summary>
+    public void Add(ref DateTimeKey openTime, double open, double high, double low, double close, double volume)
+    {
+        Add(openTime, open, high, low, close, volume);
+    }
+
+    /// <summary>
     /// Appends a bar, or replaces the last bar when it has the same open time. A bar older than the
     /// last one is ignored, so OpenTime stays sorted.
     /// </summary>

@@ -69,8 +69,8 @@ public partial class TrendBarsSourceData: IChartSourceData
         _volume.AddRange(volume);
     }
 
-    public TrendBarsSourceData(int capacity)
-        : this(capacity, false)
+    public TrendBarsSourceData(int expectedCandleCount)
+        : this(expectedCandleCount, false)
     {
     }
 

@@ -1,6 +1,7 @@
 using Core.Tools.Extensions;
 using Core.Protobuf.Server.Common;
 using Core.Tools.Timers.PowerConsumingTimer;
+using Mobile.Domain.ChartSource;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Symbols;

@@ -4,6 +4,7 @@ using System.Threading;
 using Core.Protobuf;
 using Core.Protobuf.Common;
 using Mobile.Connection.Chunks;
+using Mobile.Connection.Requesters;
 using Mobile.Domain.Promises;
 using Core.Tools.Extensions;
 

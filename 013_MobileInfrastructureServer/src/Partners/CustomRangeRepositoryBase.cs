@@ -1,5 +1,4 @@
 using System;
-using Core.Collections;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Repositories.Collections;
 using Core.Tools.Extensions;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Accounts
 {
-    public interface IAccountSharingStatusGroupViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface IAccountSharingStatusGroupViewModel : ITradingAccountGroupedViewModel, IViewModel, INotifyPropertyChanged, IDisposable
     {
         string Title { get; }
     }

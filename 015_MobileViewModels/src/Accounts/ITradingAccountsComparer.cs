@@ -12,7 +12,6 @@ using Mobile.ViewModels.Services.Analytic;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
-using Mobile.ViewModels.StrongInject;
 
 namespace Mobile.ViewModels.Accounts;
 

@@ -9,7 +9,7 @@ using Mobile.Domain.Repositories.Collections.Sorting;
 
 namespace Mobile.ViewModels.Accounts
 {
-	public interface ITradingAccountsGroupedViewModelCollection : IDisposable
+	public interface ITradingAccountsGroupedViewModelCollection : IViewModelCollection<ITradingAccountGroupedViewModel>, INotifyCollectionChanged
 	{
 		event NotifyCollectionChangedEventHandler? CollectionChanged;
 		IEnumerator<ITradingAccountGroupedViewModel> GetEnumerator();

@@ -4,7 +4,6 @@ using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Timers;
 using Core.Tools.Timers.PowerConsumingTimer;
-using Core.Tools.Timers.Timer;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Chart.ChartSource;
 using Mobile.Infrastructure.Server.ChartSource.RangeBars;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using Core.Tools.Extensions;
 using Core.Tools.Timers.PowerConsumingTimer;
-using Core.Tools.Timers.Timer;
 using Core.Tools.Timers;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Chart.ChartSource;

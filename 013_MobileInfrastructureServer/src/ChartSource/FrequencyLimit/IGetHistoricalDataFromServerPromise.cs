@@ -7,6 +7,6 @@ using Mobile.Infrastructure.Server.Repositories.TrendBars;
 
 namespace Mobile.Infrastructure.Server.ChartSource.FrequencyLimit;
 
-public interface IGetHistoricalDataFromServerPromise<TResult> : IExecutablePromise<TResult>
+public interface IGetHistoricalDataFromServerPromise<out TResult> : IExecutablePromise<TResult> where TResult : PromiseResult
 {
 }

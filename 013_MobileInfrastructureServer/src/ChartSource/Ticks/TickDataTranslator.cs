@@ -1,3 +1,4 @@
+using Core.Protobuf.Common.Extensions;
 using Core.Protobuf.Server.Common;
 using Mobile.Domain.TickData;
 

@@ -5,7 +5,6 @@ using Core.Protobuf.Server.Common;
 using Core.Tools.Time;
 using Mobile.Connection.Translators;
 using Mobile.Domain.Partner;
-using Mobile.Domain.ServerTime;
 
 namespace Mobile.Infrastructure.Server.Partners.IntroducedTraders
 {

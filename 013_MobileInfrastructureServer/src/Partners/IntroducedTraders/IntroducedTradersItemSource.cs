@@ -1,6 +1,7 @@
 using Core.Container;
 using Core.Protobuf.Server.Common;
 using Mobile.Connection.Chunks;
+using Mobile.Connection.Requesters;
 using Mobile.Domain.Partner;
 using Mobile.Domain.Promises;
 

@@ -1,5 +1,6 @@
 using System.Threading;
 using Mobile.Domain.Promises;
+using Mobile.Infrastructure.Server.ChartSource.FrequencyLimit;
 
 namespace Mobile.Infrastructure.Server.Repositories.TrendBars
 {

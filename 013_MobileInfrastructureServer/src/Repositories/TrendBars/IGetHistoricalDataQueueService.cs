@@ -1,4 +1,5 @@
 using Mobile.Domain.Promises;
+using Mobile.Infrastructure.Server.ChartSource.FrequencyLimit;
 using System.Threading;
 
 namespace Mobile.Infrastructure.Server.Repositories.TrendBars;

@@ -1,5 +1,6 @@
 using System;
 using Mobile.Domain.Promises;
+using Mobile.Infrastructure.Server.ChartSource.FrequencyLimit;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.TrendBars;
 

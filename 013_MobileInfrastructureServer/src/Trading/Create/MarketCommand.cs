@@ -6,11 +6,9 @@ using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Trade;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading.Commands;
-using Mobile.Domain.Trading.Exceptions;
 using Mobile.Domain.Trading.Orders;
 using Mobile.Infrastructure.Server.Translators;
 using Core.Protobuf.Server.Common;
-using Core.Tools.Math;
 
 namespace Mobile.Infrastructure.Server.Trading.Create
 {

@@ -13,7 +13,6 @@ using Mobile.Infrastructure.Server.Extensions;
 using Core.Protobuf.Common.Extensions;
 using Core.Protobuf.Server.Common;
 using Core.Tools.Extensions;
-using Core.Tools.Math;
 
 namespace Mobile.Infrastructure.Server.Trading.Create
 {

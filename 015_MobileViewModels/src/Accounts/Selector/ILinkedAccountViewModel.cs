@@ -18,7 +18,7 @@ using Mobile.ViewModels.Services;
 
 namespace Mobile.ViewModels.Accounts.Selector;
 
-public interface ILinkedAccountViewModel : IDisposable
+public interface ILinkedAccountViewModel : ITradingAccountItemViewModel, IDisposable
 {
     IBrokerLogoViewModel BrokerLogoViewModel { get; }
     bool TemporaryUnavailable { get; }
@@ -28,6 +28,7 @@ public interface ILinkedAccountViewModel : IDisposable
     string TitleWithBrokerName { get; }
     ICIdTraderAccount Account { get; }
     bool HasName { get; }
+    string Title { get; }
     LinkedAccountIconType IconType { get; }
     bool IsSwapFree { get; }
     string ShortDetailsText { get; }

@@ -17,6 +17,6 @@ namespace Mobile.Domain.Repositories.Collections.Dictionary
         /// MaybeNull lets callers pass null as the default, so the returned item may be null.
         /// </summary>
         [return: MaybeNull]
-        TItem GetItemOrDefault(TKey key, TItem defaultItem);
+        TItem GetItemOrDefault(TKey key, TItem defaultItem = default);
     }
 }

@@ -9,7 +9,6 @@ using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.CId.EmailAlerts;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Connection.Tasks;
-using Mobile.Domain.Connection.Tasks.Extensions;
 using Mobile.Domain.CId.EmailAlerts.PriceAlerts;
 using Mobile.Domain.Symbols;
 using Mobile.Infrastructure.Server.Connection.CId.Factories;

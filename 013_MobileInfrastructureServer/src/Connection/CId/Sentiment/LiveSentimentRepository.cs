@@ -4,7 +4,6 @@ using Core.Protobuf.CId.Messages;
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.CId.Sentiments;
-using Mobile.Domain.CId.Sentiments.EventArgs;
 using Mobile.Domain.Symbols.Quotes;
 using static Core.Container.InstanceKind;
 using ExportAttribute = Core.Container.ExportAttribute;

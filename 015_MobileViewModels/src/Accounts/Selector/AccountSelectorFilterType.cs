@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Accounts.Selector;
+
+public enum AccountSelectorFilterType
+{
+    AllAccounts,
+    Live
+}
