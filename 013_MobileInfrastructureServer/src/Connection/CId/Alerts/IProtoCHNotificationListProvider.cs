@@ -1,4 +1,3 @@
-using Core.Protobuf.CId.Client;
 using Core.Protobuf.CId.Messages;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;

@@ -1,5 +1,4 @@
 using Core.Container;
-using Core.Protobuf.CId.Client;
 using Core.Protobuf.CId.Messages;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
