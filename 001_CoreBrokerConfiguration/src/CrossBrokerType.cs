@@ -15,4 +15,11 @@ public enum CrossBrokerType
     CrossBrokerTandC = 3,
     Enabled = BigCrossBroker,
     Oauth = 4,
+    NotSupported = NotCrossBroker,
+    Ctrader = BigCrossBroker,
+    White = BigCrossBroker,
+    None = NotCrossBroker,
+    No = NotCrossBroker,
+    Generic = BigCrossBroker,
+    InAppPurchases = BigCrossBroker,
 }

@@ -18,5 +18,7 @@ public enum MarketUrlType
 
     Website = 4,
 
-    AppStore = 5
+    AppStore = 5,
+
+    Play = GooglePlay
 }

@@ -8,7 +8,6 @@ using Mobile.AlgoModel.Filter;
 using Mobile.AlgoModel.Indicators;
 using Mobile.AlgoModel.Metadata;
 using Mobile.AlgoModel.Series;
-using Mobile.AlgoModel.Signal;
 using Mobile.AlgoModel.SymbolsApi.Big;
 namespace Mobile.AlgoModel
 {

@@ -1,14 +1,23 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Android.App;
 using Android.Runtime;
+using Core.Container;
+using Core.Tools;
 using Core.Tools.Application.Instrumentation.Log;
+using Mobile.Domain.Application.Configuration;
+using Mobile.Droid.Infrastructure;
+using Mobile.Infrastructure.Application.Startup;
+using Mobile.Infrastructure.Application.Startup.Main;
 
 namespace Mobile.Droid.miriNex;
 
 /// <summary>
 /// The app's Application class: Android creates it before any activity, and it lives as long as
-/// the process. Its synchronization context posts to the main looper.
+/// the process. Its synchronization context posts to the main looper. OnCreate builds the container, fills
+/// DroidInfrastructureServices and starts the initializer on the main thread.
 /// </summary>
 [Application(Name = "mobile.droid.ctrader.DroidApplication")]
 public class DroidApplication : Application, IDroidApplication
@@ -29,5 +38,21 @@ public class DroidApplication : Application, IDroidApplication
     {
         _logger.Info("Performance | DroidApplication OnCreate started");
         base.OnCreate();
+
+        Container = CompositionRoot.Create([typeof(DroidApplication).Assembly]);
+        Container.RegisterInstance<IDroidApplication>(this);
+        Container.RegisterInstance<IBuildConfiguration>(DroidBuildConfiguration.Instance);
+        Container.RegisterInstance(DroidBuildConfiguration.Instance);
+        Container.RegisterInstance<IPrecompiledBrokerConfigurationSetProvider>(new DroidPrecompiledBrokerConfigurationSetProvider());
+        foreach (var property in typeof(DroidInfrastructureServices).GetProperties(BindingFlags.Public | BindingFlags.Static)
+                     .Where(p => p.CanWrite && Container.IsRegistered(p.PropertyType)))
+        {
+            property.SetValue(null, Container.Resolve(property.PropertyType));
+        }
+
+        var initializer = Container.Resolve<IMainApplicationInitializer>();
+        InfrastructureServices.MainThreadDispatcher.ExecuteAsync(initializer.BeginInitializeAsync, nameof(IMainApplicationInitializer.BeginInitializeAsync));
     }
+
+    public static ExportContainer Container { get; private set; }
 }

@@ -35,8 +35,8 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     /// Null leaves the proxy count to whatever the consumer does when no count is configured.
     /// </summary>
     int? IBuildConfiguration.NewBpaProxyCount => null;
-    string IBuildConfiguration.ServerPlistUrl => "https://splist.platform-cloud.example/cs/broker/plist";
-    string IBuildConfiguration.CidPlistUrl => "https://splist.platform-cloud.example/cid/broker/plist";
+    string IBuildConfiguration.ServerPlistUrl => Environment.GetEnvironmentVariable( "MOBILE_SERVER_PLIST_URL" ) ?? "https://splist.platform-cloud.example/cs/broker/plist";
+    string IBuildConfiguration.CidPlistUrl => Environment.GetEnvironmentVariable( "MOBILE_CID_PLIST_URL" ) ?? "https://splist.platform-cloud.example/cid/broker/plist";
     string IBuildConfiguration.NewBpaProxyListUrl => "https://plist.platform-cloud.example/cs/broker/plist";
     string IBuildConfiguration.NewBpaConnectionsTestUrl => "";
     /// <summary>
@@ -52,12 +52,12 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     string IBuildConfiguration.ProductName => "CysaRel Markets cTrader";
     string IBuildConfiguration.OriginalImmutableSimplifiedName => "cysarelmarkets";
     string IBuildConfiguration.OriginalBrokerName => "CysaRel Markets";
-    bool IBuildConfiguration.IsLcgBroker => false;
+    bool IBuildConfiguration.IsElronexBroker => false;
     /// <summary>
     /// Auto-properties with no initializer return their default: null here, false, zero or null for
     /// the others declared this way below.
     /// </summary>
-    Mobile.Domain.Application.Configuration.Elronex.ILcgBrokerInfo IBuildConfiguration.LcgBrokerInfo { get; }
+    Mobile.Domain.Application.Configuration.Elronex.IElronexBrokerInfo IBuildConfiguration.ElronexBrokerInfo { get; }
     string IBuildConfiguration.CTraderIdName => "cTrader ID";
     string IBuildConfiguration.ObdaViaUrl => "https://obdavia3.platform-net.example/hello/";
     string IBuildConfiguration.ObdaViaTroubleshootingUrl => "https://obdavia3.platform-net.example/troubleshooting/";

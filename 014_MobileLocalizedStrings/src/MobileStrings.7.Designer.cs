@@ -3474,5 +3474,14 @@ namespace Mobile.LocalizedStrings {
                 return ResourceManager.GetString("YouStopped_0_Strategy", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The platform is undergoing scheduled maintenance. It will be available again in:.
+        /// </summary>
+        public static string MaintenanceModeMessage {
+            get {
+                return ResourceManager.GetString("MaintenanceModeMessage", resourceCulture);
+            }
+        }
     }
 }

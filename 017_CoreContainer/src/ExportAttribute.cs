@@ -46,6 +46,12 @@ public class ExportAttribute : Attribute
         _exportedTypes = [nonSharedType];
     }
 
+    public ExportAttribute(LifetimeScope lifetimeScope, Type nonSharedType)
+    {
+        Kind = lifetimeScope == LifetimeScope.Transient ? InstanceKind.PerDependency : InstanceKind.SingleInstance;
+        _exportedTypes = [nonSharedType];
+    }
+
     public ExportAttribute(Type type, Type secondType, InstanceKind kind)
     {
         Kind = kind;

@@ -27,6 +27,13 @@ public sealed class ExportContainer
                     Register(type, export);
                 }
             }
+            foreach (var module in SafeTypes(assembly))
+            {
+                foreach (var register in module.GetCustomAttributesData().Where(a => a.AttributeType.FullName == "StrongInject.RegisterAttribute"))
+                {
+                    RegisterModuleEntry(register);
+                }
+            }
         }
         RegisterInstance(this);
     }
@@ -65,6 +72,33 @@ public sealed class ExportContainer
             contracts = [type, .. type.GetInterfaces().Where(i => i.IsPublic || i.IsNestedPublic)];
         }
         var registration = new Registration(type, export.Kind.IsPerDependency(), c => c.CreateInstance(type, []));
+        foreach (var contract in contracts.Distinct())
+        {
+            Add(contract.IsGenericType && type.IsGenericTypeDefinition ? contract.GetGenericTypeDefinition() : contract, registration);
+        }
+    }
+
+    /// <summary>
+    /// A StrongInject module's <c>[Register(typeof(Implementation), Scope, typeof(Contract)...)]</c>: registered like an
+    /// export; Scope.InstancePerDependency makes a new instance for each dependency, any other scope one instance.
+    /// </summary>
+    private void RegisterModuleEntry(CustomAttributeData register)
+    {
+        var arguments = register.ConstructorArguments;
+        if (arguments.Count == 0 || arguments[0].Value is not Type type || type.IsAbstract)
+        {
+            return;
+        }
+        var perDependency = arguments.Any(a => a.ArgumentType.FullName == "StrongInject.Scope" && Enum.GetName(a.ArgumentType, a.Value) == "InstancePerDependency");
+        var contracts = arguments.Where(a => a.ArgumentType == typeof(Type[]))
+            .SelectMany(a => (IEnumerable<CustomAttributeTypedArgument>)a.Value)
+            .Select(a => (Type)a.Value)
+            .ToList();
+        if (contracts.Count == 0)
+        {
+            contracts.Add(type);
+        }
+        var registration = new Registration(type, perDependency, c => c.CreateInstance(type, []));
         foreach (var contract in contracts.Distinct())
         {
             Add(contract.IsGenericType && type.IsGenericTypeDefinition ? contract.GetGenericTypeDefinition() : contract, registration);

@@ -33,6 +33,8 @@ public sealed class PendingOrder
 	public long Expiration { get; set; }
 	public long RelativeStopLoss { get; set; }
 	public long RelativeTakeProfit { get; set; }
+	public double StopLoss { get; set; }
+	public double TakeProfit { get; set; }
 	public long Created { get; init; }
 	public long Updated { get; set; }
 	public ProtoOrderStatus Status { get; set; } = ProtoOrderStatus.ORDER_STATUS_ACCEPTED;
@@ -71,6 +73,9 @@ public sealed class TraderAccount
 	public ProtoTrader ToProtoTrader() => new()
 	{
 		TraderId = TraderId, Login = Login, Balance = Balance, MoneyDigits = MoneyDigits, AccountType = ProtoAccountType.GROSS, BrokerName = BrokerName,
+		LeverageInCents = (uint)(Leverage * 100), AccessRights = ProtoAccessRights.FullAccess, RegistrationTimestamp = Registered,
+		// Every balance change adds one history entry, so the count orders the balances; the margin check sums all positions.
+		BalanceVersion = BalanceHistory.Count, MarginStopOutLevel = StopOutLevel * 100, TotalMarginCalculationType = ProtoTotalMarginCalculationType.SUM,
 	};
 
 	// ---- money ----
@@ -101,7 +106,7 @@ public sealed class TraderAccount
 			Price = p.Price, UtcLastUpdateTimestamp = p.Updated,
 		};
 		if (p.StopLoss is { } sl) proto.StopLoss = sl;
-		if (p.TakeProfit is { } tp) proto.TakeProfit = tp;
+		if (p.TakeProfit is { } tp) proto.LanmeTor = tp;
 		return proto;
 	}
 
@@ -183,6 +188,7 @@ public sealed class TraderAccount
 		{
 			Id = world.NextId(), Symbol = symbol, Side = request.TradeSide, Type = request.OrderType == ProtoOrderType.STOP_LIMIT ? ProtoOrderType.STOP : request.OrderType,
 			Volume = request.Volume, TriggerPrice = trigger, RelativeStopLoss = request.RelativeStopLoss, RelativeTakeProfit = request.RelativeLanmeTor,
+			StopLoss = request.StopLoss, TakeProfit = request.LanmeTor,
 			TimeInForce = request.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE ? ProtoTimeInForce.GOOD_TILL_DATE : ProtoTimeInForce.GOOD_TILL_CANCEL,
 			Expiration = request.ExpirationTimestamp, Created = now, Updated = now,
 		};
@@ -201,6 +207,8 @@ public sealed class TraderAccount
 		};
 		if (order.RelativeStopLoss > 0) position.StopLoss = Math.Round(price - position.Sign * order.RelativeStopLoss / 100000d, symbol.Digits);
 		if (order.RelativeTakeProfit > 0) position.TakeProfit = Math.Round(price + position.Sign * order.RelativeTakeProfit / 100000d, symbol.Digits);
+		if (order.RelativeStopLoss <= 0 && order.StopLoss > 0) position.StopLoss = order.StopLoss;
+		if (order.RelativeTakeProfit <= 0 && order.TakeProfit > 0) position.TakeProfit = order.TakeProfit;
 		Positions[position.Id] = position;
 		Orders.Remove(order.Id);
 		order.Status = ProtoOrderStatus.ORDER_STATUS_FILLED;
@@ -256,6 +264,11 @@ public sealed class TraderAccount
 			Positions.Remove(position.Id);
 		}
 		var deal = Deal(world, order.Id, position.Id, position.Symbol, side, volume, price, now);
+		deal.ClosePositionDetail = new ProtoClosePositionDetail
+		{
+			EntryPrice = position.Price, Profit = ToCents(profit), NetProfit = ToCents(profit), ClosedVolume = volume, MoneyDigits = MoneyDigits,
+			OffsetDealTimestamp = position.OpenTime,
+		};
 		ChangeBalance(world, ToCents(profit), now);
 		order.Status = ProtoOrderStatus.ORDER_STATUS_FILLED;
 		var filledOrder = ToProto(order);

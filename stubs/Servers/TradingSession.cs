@@ -127,6 +127,15 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				symbols.Symbol.AddRange((ids.Length == 0 ? market.Symbols : ids.Select(market.Find).Where(s => s != null)).Select(s => s.ToProto()));
 				Channel.Post(symbols, id);
 				break;
+			case ProtoCSPayloadType.PROTO_SYMBOL_BY_NAME_REQ:
+				var byName = new ProtoSymbolByNameRes();
+				byName.Symbol.AddRange(ProtoChannel.Read<ProtoSymbolByNameReq>(message).SymbolName.Select(market.Find).Where(s => s != null).Select(s => s.ToProto()));
+				Channel.Post(byName, id);
+				break;
+			case ProtoCSPayloadType.PROTO_SYMBOL_BY_AUTOCHARTIST_ALIAS_REQ:
+				// The stand-in's symbols have no Autochartist aliases.
+				Channel.Post(new ProtoSymbolByAutochartistAliasRes(), id);
+				break;
 			case ProtoCSPayloadType.PROTO_ASSET_LIST_REQ:
 				var assets = new ProtoAssetListRes();
 				assets.Asset.AddRange(market.Assets.Select(a => a.ToProto()));
@@ -249,7 +258,7 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 		var samePosition = deals.Where(d => d.PositionId == deal.PositionId && d.DealId != deal.DealId).ToList();
 		var opening = deals.First(d => d.PositionId == deal.PositionId);
 		var result = new ProtoDealOffsetListRes();
-		static ProtoLightOffsetDeal Light(ProtoDeal d) => new() { DealId = d.DealId, FilledVolume = d.FilledVolume, ExecutionTimestamp = d.ExecutionTimestamp, ExecutionPrice = d.ExecutionPrice };
+		static ProtoDealOffset Light(ProtoDeal d) => new() { DealId = d.DealId, Volume = d.FilledVolume, ExecutionTimestamp = d.ExecutionTimestamp, ExecutionPrice = d.ExecutionPrice };
 		if (deal == opening) result.OffsetBy.AddRange(samePosition.Where(d => d.TradeSide != deal.TradeSide).Select(Light));
 		else result.Offsetting.Add(Light(opening));
 		return result;

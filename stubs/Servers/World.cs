@@ -79,7 +79,7 @@ public sealed class World
 	public void Attach(AccountSession session) { lock (Gate) _accountSessions.Add(session); }
 	public void Detach(AccountSession session) { lock (Gate) _accountSessions.Remove(session); }
 
-	/// <summary>Price alerts whose price the bid crossed in the last step fire once: a notification to the user's account sessions.</summary>
+	/// <summary>Price alerts whose condition the watched price (bid or ask) meets fire once: a notification to the user's account sessions.</summary>
 	private void FireAlerts(MarketSymbol symbol, long now)
 	{
 		foreach (var user in Users)
@@ -87,7 +87,8 @@ public sealed class World
 			foreach (var alert in user.PriceAlerts.Where(a => string.Equals(a.SymbolName, symbol.Name, StringComparison.OrdinalIgnoreCase)).ToList())
 			{
 				var price = symbol.Round(alert.Price);
-				if (symbol.PreviousBid == symbol.Bid || (symbol.PreviousBid - price) * (symbol.Bid - price) > 0) continue;
+				var watched = alert.QuoteType == ProtoCHPriceAlertQuoteType.ASK ? symbol.Ask : symbol.Bid;
+				if (alert.ConditionType == ProtoCHPriceAlertConditionType.LESS_OR_EQUAL ? watched > price : watched < price) continue;
 				user.PriceAlerts.Remove(alert);
 				var text = string.IsNullOrEmpty(alert.AlertMessage) ? $"{symbol.Name} reached {alert.Price}" : alert.AlertMessage;
 				var notification = new ProtoCHNotification { Id = NextId(), CtidTraderAccountId = alert.CtidTraderAccountId, Message = text, UtcLastUpdateTimestamp = now };

@@ -48,6 +48,38 @@ public readonly struct PaintKey : IEquatable<PaintKey>
     {
     }
 
+    /// <summary>
+    /// Colour and fill type only, the rest default; the form the handle dots use.
+    /// </summary>
+    public PaintKey(Argb argb, FillType type)
+        : this(argb, fillType: type)
+    {
+    }
+
+    /// <summary>
+    /// The long form the drawing frame renderers use. The miter limit counts only with
+    /// useMiterLimit; continuity between blocks, clipping by the shape area and dynamic text size
+    /// are hints this key does not carry.
+    /// </summary>
+    public PaintKey(
+        Argb color,
+        float width,
+        FillType fillType,
+        bool isAntialias,
+        int continuityBetweenBlocks,
+        LineType lineType,
+        Cap? cap,
+        bool useMiterLimit,
+        ColorFilterSettings colorFilterSettings,
+        float miterLimit,
+        LineJoin lineJoin,
+        bool clipByCurrentRenderShapeArea,
+        bool useTextDynamicSize)
+        : this(color, width, fillType, isAntialias, lineType: lineType, cap: cap, colorFilterSettings: colorFilterSettings,
+            strokeMiter: useMiterLimit ? miterLimit : 0, lineJoin: lineJoin)
+    {
+    }
+
     public Argb Argb { get; }
 
     public float StrokeWidth { get; }

@@ -1,8 +1,7 @@
-
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciExpansion;
 namespace Mobile.Views.Drawings;
 
 public interface IFibonacciExpansionRenderer
 {
-    void Render(IFibonacciExpansionRenderingModel renderingModel, in DrawingsRendererArgs drawingArgs);
     void Render(IFibonacciExpansionRenderingModel renderingModel, in DrawingsRendererArgs drawingArgs);
 }

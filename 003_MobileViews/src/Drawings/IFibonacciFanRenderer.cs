@@ -1,8 +1,7 @@
-
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciFan;
 namespace Mobile.Views.Drawings;
 
 public interface IFibonacciFanRenderer
 {
-    void Render(IFibonacciFanRenderingModel renderingModel, in DrawingsRendererArgs drawingArgs);
     void Render(IFibonacciFanRenderingModel renderingModel, in DrawingsRendererArgs drawingArgs);
 }

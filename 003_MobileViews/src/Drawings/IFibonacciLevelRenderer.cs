@@ -6,6 +6,4 @@ public interface IFibonacciLevelRenderer
 {
     void Render(ILevelRenderingModel level, in DrawingsRendererArgs drawingArgs);
     void FillBetweenLevels(ILevelRenderingModel level1, ILevelRenderingModel level2, int opacityPercent, in DrawingsRendererArgs drawingArgs);
-    void Render(ILevelRenderingModel level, in DrawingsRendererArgs drawingArgs);
-    void FillBetweenLevels(ILevelRenderingModel level1, ILevelRenderingModel level2, int opacityPercent, in DrawingsRendererArgs drawingArgs);
 }

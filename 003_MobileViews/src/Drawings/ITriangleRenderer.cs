@@ -1,4 +1,4 @@
-
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.Triangle;
 namespace Mobile.Views.Drawings;
 
 public interface ITriangleRenderer

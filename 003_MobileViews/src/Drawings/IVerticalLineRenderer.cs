@@ -1,4 +1,4 @@
-
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.VerticalLine;
 namespace Mobile.Views.Drawings;
 
 public interface IVerticalLineRenderer

@@ -6,5 +6,10 @@ namespace Mobile.AlgoModel.DataManager;
 public enum SingleItemChangedEventArgsAction
 {
     Updating,
-    Inserting
+    Inserting,
+
+    /// <summary>
+    /// The chart's name for an insert: a new bar is added, so the one before it has closed.
+    /// </summary>
+    BarClosed = Inserting
 }

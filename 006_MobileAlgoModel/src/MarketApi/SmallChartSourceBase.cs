@@ -184,6 +184,6 @@ public abstract class SmallChartSourceBase<TData> : ISmallChartSource
         // 300 and 600 leaves Count at 500.
         _limitedCount = entranceCount < OriginalCount
             ? entranceCount
-            : default;
+            : null;
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Core.Tools.Common;
 using JetBrains.Annotations;
 using Mobile.AlgoModel.DataManager;
 using Mobile.Domain.DataSeries;

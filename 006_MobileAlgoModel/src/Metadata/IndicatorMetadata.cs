@@ -20,6 +20,18 @@ public class IndicatorMetadata : IIndicatorMetadata
     public bool IsPercentage { get; init; }
     public IndicatorGroupType Group { get; init; } = IndicatorGroupType.Other;
 
+    /// <summary>
+    /// When the indicator was last added to a chart, as the recently-used list records it; 0 when
+    /// it never was.
+    /// </summary>
+    public long LastAccessTimestamp { get; set; }
+
+    /// <summary>
+    /// Every parameter's default value, keyed by its JSON name as indicator settings store it.
+    /// </summary>
+    public IEnumerable<KeyValuePair<string, object>> GetDefaultParameterValues() =>
+        Parameters.Select(parameter => new KeyValuePair<string, object>(parameter.JsonPropertyName, parameter.DefaultValue));
+
     public override string ToString()
     {
         return $"{Name} ({TypeGuid})";

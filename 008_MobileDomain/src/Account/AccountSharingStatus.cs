@@ -6,5 +6,8 @@ namespace Mobile.Domain.Account
         SharedByMe,
         SharedWithMe,
         SharedAccount = SharedWithMe,
+        Success = SharedWithMe,
+        NotShared = Unshared,
+        None = Unshared,
     }
 }

@@ -1,9 +1,11 @@
+using Mobile.Domain.Application.Ready;
+
 namespace Mobile.Domain.Account;
 
 /// <summary>
 /// Runs one account creation at a time and reports how it went.
 /// </summary>
-public interface ICreateAccountController
+public interface ICreateAccountController : IReadyStatusProviderExtended
 {
     event Action Started;
 

@@ -6,6 +6,7 @@ namespace Mobile.Domain.AgreementConfirmation
   /// </summary>
   public enum AgreementType
   {
-    CTraderEula
+    CTraderEula,
+    Eula = CTraderEula,
   }
 }

@@ -11,4 +11,12 @@ public enum AlgoType
   Indicator,
   Plugin,
   WebPlugin,
+  Unspecified = Unknown,
+  Robot = Bot,
+  cBot = Bot,
+  Cfd = Indicator,
+  Adviser = Plugin,
+  Individual = WebPlugin,
+  WebViewPlugin = WebPlugin,
+  WebView = WebPlugin,
 }

@@ -8,4 +8,6 @@ public enum EncryptedWith
   FailedToDefine = 0,
   DefaultKey = 1,
   UserKey = 2,
+  None = FailedToDefine,
+  AnonymousRsa = UserKey,
 }

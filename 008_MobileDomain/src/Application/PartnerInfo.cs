@@ -7,7 +7,7 @@ namespace Mobile.Domain.Application
 	/// </summary>
 	public class PartnerInfo : IPartnerInfo
 	{
-		public PartnerInfo(string referralUrlBase, RedirectDestination[] redirectDestinations)
+		public PartnerInfo(string referralUrlBase, params RedirectDestination[] redirectDestinations)
 		{
 			RedirectDestinations = redirectDestinations;
 			ReferralUrlBase = referralUrlBase;

@@ -7,6 +7,8 @@ namespace Mobile.Domain.Autochartist
     {
         Channel,
         Fibonacci,
-        KeyLevel
+        KeyLevel,
+        TechnicalAnalysis = Channel,
+        Support = KeyLevel,
     }
 }

@@ -10,7 +10,7 @@ namespace Mobile.Domain.Blotter
     /// HasUpdates and HasMoreHistory are value sources, so callers can observe them before calling
     /// the matching request methods.
     /// </summary>
-    public interface IBlotterItemRepository : ILoadingStatusProvider
+    public interface IBlotterItemRepository : ILoadingStatusProvider, IReadyStatusProvider
     {
         IRepositoryItems<IBlotterItem> Items { get; }
         IValueSource<bool> HasUpdates { get; }

@@ -6,6 +6,7 @@ namespace Mobile.Domain.Bonuses
     public enum BonusType
     {
         Deposit,
-        Withdrawal
+        Withdrawal,
+        Withdraw = Withdrawal,
     }
 }

@@ -6,6 +6,7 @@ namespace Mobile.Domain.CId
     public enum CIdAccountRegistrationMethod
     {
         Email = 0,
+        EmailOrPhonePassword = Email,
         Facebook = 1,
         Google = 2,
         Apple = 3

@@ -8,5 +8,12 @@ public enum ChartOption
 {
     ManualDrawingPlacement = 0x800,
 
-    Vibration = 0x1000
+    Vibration = 0x1000,
+
+    /// <summary>
+    /// Names the option sheets and the drawing set-up dialog use for the same two bits.
+    /// </summary>
+    ManualDrawingAccessEnabled = ManualDrawingPlacement,
+    PointByPointDrawing = ManualDrawingPlacement,
+    AlertsVibrationEnabled = Vibration
 }

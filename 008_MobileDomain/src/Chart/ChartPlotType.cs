@@ -20,5 +20,13 @@ public enum ChartPlotType
 	/// </summary>
 	Bar = Bars,
 
-	Candle = CandleSticks
+	Candle = CandleSticks,
+	BarChart = Bars,
+	CandleStick = CandleSticks,
+	LineCharts = Line,
+	DotsChart = Dots,
+	AreaChart = Area,
+	Point = Dots,
+	Candles = CandleSticks,
+	Lines = Line,
 }

@@ -9,5 +9,13 @@ public enum ChartFramePeriodType
 	TickFrame,
 	RenkoFrame,
 	RangeFrame,
-	HeikinAshiFrame
+	HeikinAshiFrame,
+	TimeBar = TimeFrame,
+	TickBar = TickFrame,
+	Renko = RenkoFrame,
+	Range = RangeFrame,
+	HeikenAshiBar = HeikinAshiFrame,
+	Second = TimeFrame,
+	Minute = TickFrame,
+	Year = HeikinAshiFrame,
 }

@@ -6,7 +6,7 @@ namespace Mobile.Domain.Context;
 /// <summary>
 /// The trade side of a protection, kept in step with the protection's updates.
 /// </summary>
-public interface ITradeSideContext : IDisposable
+public interface ITradeSideContext : IContext<TradeSide>, IDisposable
 {
     TradeSide Value { get; set; }
 

@@ -9,5 +9,11 @@ namespace Mobile.Domain.Copy
         FilteredStrategiesRequestsAllowed,
         FollowersRequestsAllowed,
         AllRequestsAllowed,
+        NotAvailable = RequestsDisabled,
+        Enabled = AllRequestsAllowed,
+        Available = AllRequestsAllowed,
+        ProviderIsAvailable = AllRequestsAllowed,
+        OnlyCopyTrading = FollowersRequestsAllowed,
+        PerformingSlowerThanUsual = FilteredStrategiesRequestsAllowed,
     }
 }

@@ -6,6 +6,7 @@ namespace Mobile.Domain.Deals
     public enum AdditionalChannel : int
     {
         CrossBroker,
-        SharedAccount
+        SharedAccount,
+        Shared = SharedAccount,
     }
 }

@@ -10,7 +10,7 @@ namespace Mobile.Domain.Extensions
         /// first IsReadyChanged, without rechecking IsReady. Cancelling before then drops the
         /// subscription and never runs it.
         /// </summary>
-        public static void InvokeOnceWhenReady(this IReadyStatusProvider readyStatusProvider, Action action, CancellationToken cancellationToken)
+        public static void InvokeOnceWhenReady(this IReadyStatusProvider readyStatusProvider, Action action, CancellationToken cancellationToken = default)
         {
             if (readyStatusProvider.IsReady)
             {

@@ -14,5 +14,11 @@ public enum TradeCommand
     BuyStopLimit = 6,
     SellStopLimit = 7,
     BuyMarketOnOpen = 8,
-    SellMarketOnOpen = 9
+    SellMarketOnOpen = 9,
+    TCBuy = Buy,
+    TCSell = Sell,
+    TCBuyStop = BuyStop,
+    TCSellStop = SellStop,
+    TCBuyStopLimit = BuyStopLimit,
+    TCSellStopLimit = SellStopLimit,
 }

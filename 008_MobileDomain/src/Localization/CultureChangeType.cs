@@ -5,5 +5,5 @@ public enum CultureChangeType
     /// <summary>
     /// ByUser is 0; ApplyCulture takes this to tell user changes apart from automatic ones.
     /// </summary>
-    ByUser, Automatically
+    ByUser, Automatically, Programmatically
 }

@@ -15,7 +15,7 @@ public interface ICurrentCultureService
     /// Stores a culture name without applying it; ApplyCurrentCulture applies it later.
     /// </summary>
     void ChangeCurrentCultureNameWithoutApplying(string value);
-    void ApplyCulture(string cultureName, CultureChangeType changeType);
+    void ApplyCulture(string cultureName, CultureChangeType changeType = CultureChangeType.ByUser);
     string GetCurrentCultureName();
     string GetShortCurrentCultureName();
     void ApplyCurrentCulture();

@@ -9,6 +9,10 @@ namespace Mobile.Domain.PopupNotifications
         Success,
         Error,
         Partial,
-        Information
+        Information,
+        Info = Information,
+        Normal = Information,
+        Warning = Partial,
+        PriorityAlert = Error,
     }
 }

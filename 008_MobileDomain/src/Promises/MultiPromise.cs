@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
+using Mobile.Domain.Connection.Promises;
 
 namespace Mobile.Domain.Promises;
 
@@ -19,5 +20,14 @@ public class MultiPromise
         where TResult : PromiseResult
     {
         return new MultiPromise<TResult>(promises, cancellationToken);
+    }
+
+    /// <summary>
+    /// Server requests whose replies differ in type, waited for together; each counts by its plain
+    /// ServerResult.
+    /// </summary>
+    public static MultiPromise<ServerResult> CreateFrom(params IPromise<ServerResult>[] promises)
+    {
+        return new MultiPromise<ServerResult>(promises, CancellationToken.None);
     }
 }

@@ -11,6 +11,15 @@ namespace Mobile.Domain.Promises;
 /// </summary>
 public static class PromiseExtensions
 {
+    /// <summary>
+    /// Marks a promise whose result the caller does not wait for: it runs on and completes on its
+    /// own, and nothing is chained on it.
+    /// </summary>
+    public static void IgnoreMethodResult<TResult>(this IPromise<TResult> promise)
+    {
+        _ = promise;
+    }
+
     public static IPromise<TResult> OnCompleted<TResult>(this IPromise<TResult> promise, Action<TResult> onCompleted)
     {
         promise.Completed += onCompleted;

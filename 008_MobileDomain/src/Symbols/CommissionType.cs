@@ -11,6 +11,10 @@ namespace Mobile.Domain.Symbols
 
         PercentageOfTradingVolume = 2,
 
-        QuoteCurrencyPerOneLot = 3
+        QuoteCurrencyPerOneLot = 3,
+        MoneyPerLot = UsdPerOneLot,
+        PerMillionUsdVolume = UsdPerMillionUsdVolume,
+        PercentageOfVolume = PercentageOfTradingVolume,
+        QuoteCurrencyPerLot = QuoteCurrencyPerOneLot,
     }
 }

@@ -7,5 +7,7 @@ namespace Mobile.Domain.Symbols
     {
         Asset,
         QuoteAsset,
+        Volume = Asset,
+        Money = QuoteAsset,
     }
 }

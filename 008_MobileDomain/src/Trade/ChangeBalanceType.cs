@@ -45,7 +45,10 @@ namespace Mobile.Domain.Trade
         BalanceWithdrawInactivityFee = 35,
         BalanceDepositTransfer = 36,
         BalanceWithdrawTransfer = 37,
-        BalanceDepositConvertedBonus = 38
+        BalanceDepositConvertedBonus = 38,
+        RewardPartner = BalanceDepositPartnerCommission,
+        RewardPartnerFirst = BalanceDepositPartnerSharedPercentageFromBroker,
+        RewardPartnerNext = BalanceDepositPartnerSharedPercentageFromSubPartner,
 
     }
 }

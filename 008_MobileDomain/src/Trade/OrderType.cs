@@ -52,5 +52,6 @@ namespace Mobile.Domain.Trade
 		/// </summary>
 		MarketOnOpen,
 		FillOrKill = 8,
+		AtMarketWithPriceProtection,
 	}
 }

@@ -60,5 +60,6 @@ namespace Mobile.Domain.Trading
 		PositionLockedByBroker = 38,
 		PositionLockedByProvider = 39,
 		NoMoney = TradeNoMoney,
+		ERROR_NOT_ENOUGH_BALANCE = TradeNoMoney,
 	}
 }

@@ -31,5 +31,11 @@ namespace Mobile.Domain.Trading
 		Rejected,
 		Done = Complete,
 		NotExecuted = 5,
+		Completed = Complete,
+		Executed = Complete,
+		Executing = InProgress,
+		Pending = InProgress,
+		Failed = Error,
+		NotSent = NotExecuted,
 	}
 }

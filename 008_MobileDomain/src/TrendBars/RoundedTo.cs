@@ -11,6 +11,13 @@ namespace Mobile.Domain.TrendBars
         /// <summary>
         /// To whichever neighbour is nearer; a tie goes left.
         /// </summary>
-        AutomaticWithPriorityLeft
+        AutomaticWithPriorityLeft,
+        /// <summary>
+        /// Names the chart's date/time calculations use: down is the bar on the left, up the bar on
+        /// the right, nearest the nearer neighbour.
+        /// </summary>
+        Down = Left,
+        Up = Right,
+        Nearest = AutomaticWithPriorityLeft
     }
 }

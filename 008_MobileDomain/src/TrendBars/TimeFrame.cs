@@ -34,6 +34,9 @@ namespace Mobile.Domain.TrendBars
         Day3 = 25,
         
 		Weekly = 12,
-		Monthly = 13
+		Monthly = 13,
+		Day = Daily,
+		Week = Weekly,
+		Month = Monthly,
 	}
 }

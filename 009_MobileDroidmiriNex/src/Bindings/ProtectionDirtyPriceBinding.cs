@@ -2,7 +2,6 @@ using Core.Binding;
 using Core.Binding.Bindings;
 using Core.Tools;
 using Core.Tools.Cancellation;
-using Core.Tools.Disposable;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Dispatcher;
 

@@ -4,7 +4,6 @@ using Android.Graphics;
 using Android.Widget;
 
 using Core.Binding;
-using Core.Binding.Logging;
 using Core.Tools.Application;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;

@@ -2,6 +2,7 @@ using System;
 using Android.Content;
 using Android.Content.Res;
 using Android.Util;
+using Mobile.Domain.Application.Themes;
 
 namespace Mobile.Droid.miriNex.Extensions
 {
@@ -21,6 +22,13 @@ namespace Mobile.Droid.miriNex.Extensions
             return context.ObtainStyledAttributes(attrs, sortedAttributeIds);
         }
 
-        public static Resources.Theme GetTheme(this Context context) => context.Theme;
+        /// <summary>
+        /// The app theme the context shows: dark in night mode, light otherwise.
+        /// </summary>
+        public static Theme GetTheme(this Context context)
+        {
+            var uiMode = context.Resources?.Configuration?.UiMode ?? UiMode.NightNo;
+            return (uiMode & UiMode.NightMask) == UiMode.NightYes ? Theme.Dark : Theme.Light;
+        }
     }
 }

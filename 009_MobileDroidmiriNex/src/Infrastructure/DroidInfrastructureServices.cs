@@ -1,4 +1,7 @@
 using Mobile.Droid.Infrastructure.Application;
+using Mobile.Droid.Infrastructure.Navigation;
+using Mobile.Droid.Infrastructure.Services;
+using Mobile.Droid.Infrastructure.Services.SharedPreferences;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
 using Mobile.Droid.miriNex.Infrastructure.Localization;
@@ -53,4 +56,14 @@ public static partial class DroidInfrastructureServices
     public static IPushTokenRefreshEventSource PushTokenRefreshEventSource { get; set; }
 
     public static ISendFirebaseEventOnUrlChangedMainThreadService SendFirebaseEventOnUrlChangedMainThreadService { get; set; }
+
+    public static IUIThreadNavigationEvents UIThreadNavigationEvents { get; set; }
+
+    public static IBackStackSynchronizationServiceFactory BackStackSynchronizationServiceFactory { get; set; }
+
+    public static IBackPressedUIThreadHandler BackPressedUIThreadHandler { get; set; }
+
+    public static IDroidCachedCultureUIThreadService DroidCachedCultureUIThreadService { get; set; }
+
+    public static IClearBundleIfNeededService ClearBundleIfNeededService { get; set; }
 }

@@ -1,6 +1,7 @@
 using System;
 using Core.Container;
 using Mobile.Domain.CId.Account;
+using Mobile.Infrastructure.Persistence.Mementoes;
 using Mobile.Infrastructure.Server.PersistingMechanism.Users;
 
 namespace Mobile.Infrastructure.Account
@@ -9,7 +10,7 @@ namespace Mobile.Infrastructure.Account
     /// Holds the accounts memento lazily, so it is created only on first access of the Lazy value.
     /// </summary>
     [Export(typeof(ICidTraderAccountsPersistenceService))]
-    public class CidTraderAccountsPersistenceService : ICidTraderAccountsPersistenceService
+    public partial class CidTraderAccountsPersistenceService : ICidTraderAccountsPersistenceService
     {
         private readonly Lazy<CidTraderAccountsMemento> _cidTraderAccountsMementoLazy;
         private readonly ICIdTraderAccountMementoTranslator _cIdTraderAccountMementoTranslator;

@@ -1,3 +1,4 @@
+using Core.Protobuf.Social;
 using Core.Tools.Cancellation;
 using Mobile.Domain.Connection.Tasks;
 using Mobile.Infrastructure.Algo.AlgoFileProcessing;

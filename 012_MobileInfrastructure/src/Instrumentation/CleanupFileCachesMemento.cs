@@ -1,6 +1,5 @@
 using Core.Mapper.Configuration;
 using Mobile.Domain.Persistence;
-using Mobile.Domain.Persistence.Mapping;
 
 namespace Mobile.Infrastructure.Instrumentation;
 

@@ -3,6 +3,7 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using Core.Container;
 using Mobile.Domain.Chart.Settings;
+using Mobile.Domain.Chart.Settings.Json;
 
 namespace Mobile.Infrastructure.PostMessages;
 

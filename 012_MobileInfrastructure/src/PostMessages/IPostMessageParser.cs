@@ -1,4 +1,5 @@
 using Mobile.Domain.Chart.Settings;
+using Mobile.Domain.Chart.Settings.Json;
 
 namespace Mobile.Infrastructure.PostMessages
 {

@@ -6,6 +6,7 @@ using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain;
 using Mobile.Domain.Chart.Settings;
+using Mobile.Domain.Chart.Settings.Json;
 using Mobile.Infrastructure.WebView;
 using Mobile.ViewModels.Apps.CommonPages.EmbeddedWebView;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartSettings;

@@ -5,6 +5,7 @@ using System.Text.Json.Nodes;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.Domain.Chart.Settings;
+using Mobile.Domain.Chart.Settings.Json;
 using Mobile.Domain.Drawings.Magnet;
 
 namespace Mobile.Infrastructure.PostMessages;

@@ -11,11 +11,11 @@ namespace Mobile.Infrastructure.Services;
 public class ActiveStateClockService : IActiveStateClockService
 {
     private readonly Event<ISecondPassedEventListener> _secondPassedEvent;
-    private readonly ActiveStateMainThreadTimer.IActiveStateMainThreadTimer _timer;
+    private readonly IActiveStateMainThreadTimer _timer;
     private readonly ITimeService _timeService;
     private DateTime? _currentDate;
 
-    public ActiveStateClockService(ActiveStateMainThreadTimer.IActiveStateMainThreadTimerFactory timerFactory, ITimeService timeService)
+    public ActiveStateClockService(IActiveStateMainThreadTimerFactory timerFactory, ITimeService timeService)
     {
         _timeService = timeService;
         // Null while server time is unknown.

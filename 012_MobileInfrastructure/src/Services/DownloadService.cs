@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Services
     /// Base downloader. The public methods return null on failure instead of throwing, and log the
     /// cause. Subclasses decide how a response body becomes bytes.
     /// </summary>
-    public abstract class DownloadService : Connection.Http.IDownloadService
+    public abstract class DownloadService : Mobile.Connection.Http.IDownloadService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(DownloadService));
         /// <summary>

@@ -28,7 +28,7 @@ namespace Mobile.Infrastructure.Symbols
         /// Charts are processed sequentially in repository order. A failed lookup records the name
         /// and continues, and charts sharing a symbol yield repeated entries.
         /// </summary>
-        public async Task<(IReadOnlyCollection<ISymbol> symbols, IReadOnlyCollection<string> failedSymbolNames)> LoadAsync(
+        public async Task<(IReadOnlyCollection<ISymbol>, IReadOnlyCollection<string>)> LoadAsync(
             IPublicCancellationToken publicCancellationToken)
         {
             // No lookups are made until the symbol repository is ready.

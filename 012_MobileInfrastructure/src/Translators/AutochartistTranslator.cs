@@ -68,7 +68,7 @@ public class AutochartistTranslator : IAutochartistTranslator
         // Built for every type, not only Fibonacci, so it holds whichever targets were set.
         var fibTargets = new FibonacciAutochartistTargets(target3, target5, target6, target7, target10, target12, target16);
 
-        return new Autochartist(type, proto.Interval, proto.Symbol, url, patternEndTime, direction, length, volumeIncrease, predictionpricefrom, pattern, trend,
+        return new Domain.Autochartist.Autochartist(type, proto.Interval, proto.Symbol, url, patternEndTime, direction, length, volumeIncrease, predictionpricefrom, pattern, trend,
             initialtrend, uniformity, breakout, quality, clarity, price, timesymmetry, pricesymmetry, fibTargets);
     }
 }

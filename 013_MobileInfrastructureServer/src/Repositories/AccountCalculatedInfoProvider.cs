@@ -2,7 +2,7 @@ using Core.Container;
 using Core.Tools.Extensions;
 using JetBrains.Annotations;
 using Mobile.Domain.Account;
-using Mobile.Domain.Application.Instrumentation.Performance;
+using Core.Tools.Application.Instrumentation.Performance;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Listeners;
 using Mobile.Domain.Trade.Calculations;

@@ -11,6 +11,7 @@ using Mobile.Domain.Application;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Deals;
+using Mobile.Domain.Promises;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Time;
 using Mobile.Domain.Trading.Deals;

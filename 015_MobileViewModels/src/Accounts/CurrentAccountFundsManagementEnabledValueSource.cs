@@ -10,6 +10,7 @@ using Mobile.Domain.User;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Apps.FundsManagementApp;
 using Mobile.ViewModels.Services;
+using EnvironmentType = Mobile.Domain.Account.EnvironmentType;
 
 namespace Mobile.ViewModels.Accounts
 {

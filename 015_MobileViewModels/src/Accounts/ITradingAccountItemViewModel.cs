@@ -1,9 +1,10 @@
 using System;
 using Mobile.Domain.Account;
+using System.ComponentModel;
 
 namespace Mobile.ViewModels.Accounts
 {
-    public interface ITradingAccountItemViewModel : ITradingAccountGroupedViewModel
+    public interface ITradingAccountItemViewModel : ITradingAccountGroupedViewModel, INotifyPropertyChanged
     {
         AccountSharingStatus AccountSharingStatus { get; }
         bool IsFirstInGroup { get; set; }

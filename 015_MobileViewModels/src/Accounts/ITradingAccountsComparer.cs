@@ -15,7 +15,7 @@ using Core.Tools.Extensions;
 
 namespace Mobile.ViewModels.Accounts;
 
-public interface ITradingAccountsComparer
+public interface ITradingAccountsComparer : IItemsComparer<ITradingAccountViewModel>
 {
     int Compare(ITradingAccountViewModel leftViewModel, ITradingAccountViewModel rightViewModel);
 }

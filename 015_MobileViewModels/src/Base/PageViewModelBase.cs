@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Base;
 /// rather than initialized with a navigation parameter. Initialization is complete at once unless
 /// a page supplies its own task.
 /// </summary>
-public abstract class PageViewModelBase : ViewModelWithValidation, INavigatableViewModel, ITitleProvider, IAnalyticIdProvider, IAsyncInitialization
+public abstract class PageViewModelBase : ViewModelWithPropagatedValidation, INavigatableViewModel, ITitleProvider, IAnalyticIdProvider, IAsyncInitialization
 {
     protected PageViewModelBase(IAbstractValidator validator,
                                 IValidationAdapterFactory validationAdapterFactory,

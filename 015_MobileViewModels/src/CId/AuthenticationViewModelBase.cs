@@ -17,10 +17,11 @@ using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.Progress;
 using Mobile.ViewModels.TestTools.TroubleshootingClickCommand;
 using Mobile.ViewModels.Validation;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 using Core.Tools.Application.Instrumentation.Log;
 
 namespace Mobile.ViewModels.CId;
+
+using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 /// <summary>
 /// Base for login screens. It runs an authentication request under a busy flag and a loader, then
@@ -86,7 +87,7 @@ public abstract class AuthenticationViewModelBase : ViewModelWithValidation, IAu
     /// Maintenance mode disposes the loader and clears ProgressItem, so a login result arriving
     /// afterwards is ignored by HandleLoginResult.
     /// </summary>
-    private void OnMaintenanceModeChanged(MaintenanceMode maintenanceMode)
+    private void OnMaintenanceModeChanged(Mobile.Domain.MaintenanceMode.MaintenanceMode maintenanceMode)
     {
         if (maintenanceMode.IsMaintenanceMode)
         {

@@ -6,5 +6,16 @@ namespace Mobile.ViewModels.Chart;
 public enum ChartSize
 {
     Embedded,
-    FullScreen
+    FullScreen,
+
+    /// <summary>
+    /// A small snapshot chart (e.g. a chip or a deal preview): no indicator panels, no titles.
+    /// </summary>
+    Preview,
+
+    /// <summary>
+    /// Other names used for the sizes above.
+    /// </summary>
+    Full = FullScreen,
+    Small = Preview
 }

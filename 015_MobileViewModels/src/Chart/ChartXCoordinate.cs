@@ -17,6 +17,14 @@ public readonly struct ChartXCoordinate
     }
 
 
+    /// <summary>
+    /// The left edge of the bar at index (no pixel offset).
+    /// </summary>
+    public ChartXCoordinate(int index) : this(index, 0d)
+    {
+    }
+
+
     public bool Equals(ChartXCoordinate other)
     {
         // double.Equals, unlike ==, treats NaN as equal to NaN, so a coordinate always equals

@@ -13,6 +13,7 @@ using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.PickerPage;
+using Core.Binding.Core;
 using AccountType = Core.GuiSettings.Model.AccountCreation.AccountType;
 
 namespace Mobile.ViewModels.CreateAccount

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.CreateAccount
 {
-    public interface IBrokerSeparatorSelectorViewModel
+    public interface IBrokerSeparatorSelectorViewModel : IBrokerSelectorViewModel
     {
     }
 }

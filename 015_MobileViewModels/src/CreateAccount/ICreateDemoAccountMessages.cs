@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.CreateAccount
 {
-    public interface ICreateDemoAccountMessages
+    public interface ICreateDemoAccountMessages : ICreateAccountMessages
     {
         string CanNotCreateAccount { get; }
     }

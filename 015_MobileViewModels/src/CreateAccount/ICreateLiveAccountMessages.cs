@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.CreateAccount
 {
-    public interface ICreateLiveAccountMessages
+    public interface ICreateLiveAccountMessages : ICreateAccountMessages
     {
         string CanNotCreateAccount { get; }
     }

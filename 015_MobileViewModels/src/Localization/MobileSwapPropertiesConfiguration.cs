@@ -1,3 +1,4 @@
+using Mobile.LocalizedStrings;
 namespace Mobile.ViewModels.Localization;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using Mobile.Domain.Application.Configuration;
+using Mobile.Domain.Account;
 namespace Mobile.ViewModels.Localization;
 
 [Export(typeof(ISymbolSizePropertiesConfiguration))]

@@ -1,3 +1,5 @@
+using Mobile.Domain.Traders;
+using Mobile.LocalizedStrings;
 namespace Mobile.ViewModels.Localization;
 
 [Export(typeof(ITradeSideLocalizationService))]

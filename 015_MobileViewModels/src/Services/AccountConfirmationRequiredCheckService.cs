@@ -2,7 +2,6 @@ using Core.BrokerConfiguration;
 using Core.Container;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Connection;
-using NullGuard;
 
 namespace Mobile.ViewModels.Services;
 

@@ -1,6 +1,5 @@
 using Core.Container;
 using Core.Tools.Cancellation;
-using Core.Tools.Threading.Operation;
 using Mobile.Domain.Algo;
 using Mobile.Domain.Async;
 using Mobile.Domain.Invite;

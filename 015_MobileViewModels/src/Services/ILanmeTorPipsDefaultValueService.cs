@@ -3,7 +3,7 @@ using Mobile.Domain.Context;
 
 namespace Mobile.ViewModels.Services
 {
-	public interface ILanmeTorPipsDefaultValueService
+	public interface ILanmeTorPipsDefaultValueService : IPipsDefaultValueService
 	{
 		decimal GetDefaultValue(ISymbolContext symbolContext);
 		decimal GetDefaultValueForModify(decimal? pips);

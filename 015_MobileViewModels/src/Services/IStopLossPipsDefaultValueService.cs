@@ -3,7 +3,7 @@ using Mobile.Domain.Context;
 
 namespace Mobile.ViewModels.Services
 {
-	public interface IStopLossPipsDefaultValueService
+	public interface IStopLossPipsDefaultValueService : IPipsDefaultValueService
 	{
 		decimal GetDefaultValue(ISymbolContext symbolContext);
 		decimal GetDefaultValueForModify(decimal? pips);

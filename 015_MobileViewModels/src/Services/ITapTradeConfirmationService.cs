@@ -11,7 +11,8 @@ namespace Mobile.ViewModels.Services;
 public enum TapTradeMode
 {
     Instantly,
-    WithConfirmation
+    WithConfirmation,
+    Direct = Instantly,
 }
 
 public interface ITapTradeConfirmationService

@@ -5,7 +5,6 @@ using Mobile.Domain.Account;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Persistence;
 using Mobile.Domain.Persistence.Initialization;
-using Mobile.Domain.Reactive;
 using Mobile.Domain.User;
 using Mobile.ViewModels.Persistence.Mementoes;
 

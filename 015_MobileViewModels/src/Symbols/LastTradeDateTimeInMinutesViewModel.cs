@@ -4,6 +4,7 @@ using Mobile.Domain.Time;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Symbols.Info;
+using Mobile.Domain.Listeners;
 
 namespace Mobile.ViewModels.Symbols
 {
@@ -13,7 +14,8 @@ namespace Mobile.ViewModels.Symbols
     /// </summary>
     public sealed class LastTradeDateTimeInMinutesViewModel
         : ViewModel,
-            ISymbolFuturesSettingsValueViewModel
+            ISymbolFuturesSettingsValueViewModel,
+            IUpdatedEventListener
     {
         private readonly ISymbol _symbol;
         private readonly IUserTimeService _userTimeService;

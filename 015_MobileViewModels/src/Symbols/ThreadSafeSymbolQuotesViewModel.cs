@@ -12,7 +12,8 @@ namespace Mobile.ViewModels.Symbols
     /// </summary>
     public class ThreadSafeSymbolQuotesViewModel
         : ViewModel,
-            IMobileSymbolQuotesViewModel
+            IMobileSymbolQuotesViewModel,
+            IQuotesChangedListener
     {
         private readonly ICalculatedField<Quote?> _ask;
         private readonly ICalculatedField<Quote?> _bid;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.ValueSources;
 public sealed class CurrentAccountIsSharedWithMeValueSource(
     ICurrentTraderAccountProvider currentTraderAccountProvider,
     ILastLoggedInUserInformationService lastLoggedInUserInformationService,
-    ISharingStatusDetectionService sharingStatusDetectionService) : ValueSource<bool?>, ICurrentAccountIsSharedWithMeValueSource
+    ISharingStatusDetectionService sharingStatusDetectionService) : ValueSourcePerDependency<bool?>, ICurrentAccountIsSharedWithMeValueSource
 {
     private readonly ICurrentTraderAccountProvider _currentTraderAccountProvider = currentTraderAccountProvider;
 

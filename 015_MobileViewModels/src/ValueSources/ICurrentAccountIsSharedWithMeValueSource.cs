@@ -2,6 +2,6 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.ValueSources;
 
-public interface ICurrentAccountIsSharedWithMeValueSource : IValueSource<bool?>
+public interface ICurrentAccountIsSharedWithMeValueSource : IValueSourcePerDependency<bool?>
 {
 }

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.ValueSources;
 /// A bindable view of a value source: Value is the source's current value, and a change of it is
 /// announced through PropertyChanged.
 /// </summary>
-public interface IValueSourceViewModel<T> : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IValueSourceViewModel<out T> : IViewModel, INotifyPropertyChanged, IDisposable
 {
     T Value { get; }
 }

@@ -17,4 +17,10 @@ public interface IAppServicesInitializedTaskProvider
     /// they already are).
     /// </summary>
     void ExecuteInMainThreadWhenInitialized(Action action, string actionName);
+
+    /// <summary>
+    /// Called by the initializer once the application-wide instances are in place; the task completes when
+    /// the services are marked initialized.
+    /// </summary>
+    void StartInitializing();
 }

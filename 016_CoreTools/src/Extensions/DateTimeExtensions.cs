@@ -89,4 +89,9 @@ public static class DateTimeExtensions
         DateTime.SpecifyKind(
             TimeZoneInfo.ConvertTimeFromUtc(DateTime.SpecifyKind(dateTimeInUtc, DateTimeKind.Utc), timeZone),
             DateTimeKind.Local);
+
+    /// <summary>
+    /// The number of days in the month of the date, e.g. 29 for any day of February 2024.
+    /// </summary>
+    public static int GetDaysInMonth(this DateTime dateTime) => DateTime.DaysInMonth(dateTime.Year, dateTime.Month);
 }

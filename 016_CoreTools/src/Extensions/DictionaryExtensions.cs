@@ -28,6 +28,13 @@ public static class DictionaryExtensions
         return value;
     }
 
+    /// <summary>
+    /// The value under the key; when there is none, a new TValue (zero for a number) is stored and
+    /// returned.
+    /// </summary>
+    public static TValue GetOrCreateItem<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key) where TValue : new() =>
+        ((IDictionary<TKey, TValue>)dictionary).GetOrCreateItem(key, () => new TValue());
+
     public static TValue GetOrCreateItem<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key, Func<TValue> factory) =>
         ((IDictionary<TKey, TValue>)dictionary).GetOrCreateItem(key, factory);
 

@@ -24,6 +24,12 @@ public static class EnumerableExtensions
     }
 
     /// <summary>
+    /// Index of the first item equal to <paramref name="value"/>, or -1.
+    /// </summary>
+    public static int IndexOf<T>(this IEnumerable<T> items, T value) =>
+        items.IndexOf(item => EqualityComparer<T>.Default.Equals(item, value));
+
+    /// <summary>
     /// The items without those equal to item (a null item removes nothing but nulls).
     /// </summary>
     public static IEnumerable<T> Except<T>(this IEnumerable<T> items, T item)

@@ -30,4 +30,14 @@ public static class ListExtensions
 
         return result;
     }
+
+    /// <summary>
+    /// Removes the items that match and returns them, in list order.
+    /// </summary>
+    public static IReadOnlyCollection<T> RemoveMatchingItems<T>(this List<T> list, Predicate<T> match)
+    {
+        var removed = list.FindAll(match);
+        list.RemoveAll(match);
+        return removed;
+    }
 }

@@ -32,4 +32,14 @@ public static class NumberExtensions
     public static float ToFloat(this decimal value) => (float)value;
 
     public static float ToFloat(this int value) => value;
+
+    /// <summary>
+    /// The smallest multiple of ten that is not below the value: 23 gives 30, 30 stays 30, -7 gives 0.
+    /// </summary>
+    public static decimal RoundUpToNextTen(this decimal value) => Math.Ceiling(value / 10m) * 10m;
+
+    /// <summary>
+    /// The largest multiple of ten that is not above the value: 27 gives 20, 30 stays 30, -7 gives -10.
+    /// </summary>
+    public static decimal RoundDownToNextTen(this decimal value) => Math.Floor(value / 10m) * 10m;
 }

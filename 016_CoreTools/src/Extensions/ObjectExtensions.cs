@@ -31,6 +31,10 @@ public static class ObjectExtensions
 
     public static void DisposeIfDisposable<T>(this T value) => (value as IDisposable)?.Dispose();
 
+    public static bool IsNull<T>(this T value) where T : class => value == null;
+
+    public static bool IsNotNull<T>(this T value) where T : class => value != null;
+
     /// <summary>
     /// The value cast to T; a value of another type throws InvalidCastException, null stays null.
     /// </summary>

@@ -68,6 +68,36 @@ public static class TaskExtensions
     }
 
     /// <summary>
+    /// The task's result (which may itself be null), or null when it was cancelled.
+    /// </summary>
+    public static async Task<T> HandleCancellationForNullable<T>(this Task<T> task) where T : class
+    {
+        try
+        {
+            return await task.ConfigureAwait(true);
+        }
+        catch (OperationCanceledException)
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// The task's nullable result, or null when it was cancelled.
+    /// </summary>
+    public static async Task<T?> HandleCancellationForValueTypeResult<T>(this Task<T?> task) where T : struct
+    {
+        try
+        {
+            return await task.ConfigureAwait(true);
+        }
+        catch (OperationCanceledException)
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
     /// Lets a task run on without being awaited; a failure is observed, so it is not rethrown as
     /// an unobserved exception.
     /// </summary>

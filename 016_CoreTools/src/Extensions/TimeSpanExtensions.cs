@@ -24,4 +24,25 @@ public static class TimeSpanExtensions
             ? timeSpan.ToString(@"h\:mm\:ss\.fff", culture)
             : timeSpan.ToString(@"d\.hh\:mm\:ss\.fff", culture);
     }
+
+    /// <summary>
+    /// A time-zone offset as a signed number of hours, with minutes only when there are some:
+    /// "+2", "-3:30", "+0".
+    /// </summary>
+    public static string GetFormattedOffset(this TimeSpan offset)
+    {
+        var culture = global::System.Globalization.CultureInfo.InvariantCulture;
+        var sign = offset < TimeSpan.Zero ? "-" : "+";
+        var duration = offset.Duration();
+        var hours = ((int)duration.TotalHours).ToString(culture);
+
+        return duration.Minutes == 0
+            ? sign + hours
+            : sign + hours + ":" + duration.Minutes.ToString("00", culture);
+    }
+
+    /// <summary>
+    /// The short name of a time-zone offset: "UTC+2", "UTC-3:30", "UTC+0".
+    /// </summary>
+    public static string GetShortOffsetName(this TimeSpan offset) => "UTC" + offset.GetFormattedOffset();
 }

@@ -32,6 +32,20 @@ public static class SystemTrace
     }
 
     /// <summary>
+    /// As Measure(getName), but InfoElapsedTime measures even while SystemTrace is disabled and logs
+    /// at info level.
+    /// </summary>
+    public static IDisposable Measure(Func<string> getName, SystemTraceLoggingMode loggingMode)
+    {
+        if (loggingMode == SystemTraceLoggingMode.InfoElapsedTime)
+        {
+            return new Measurement(getName(), logAsInfo: true);
+        }
+
+        return Measure(getName);
+    }
+
+    /// <summary>
     /// Names the block after the calling file (its class) and member.
     /// </summary>
     public static IDisposable MeasureThis([CallerMemberName] string memberName = "", [CallerFilePath] string callerFilePath = "")
@@ -50,12 +64,14 @@ public static class SystemTrace
     private sealed class Measurement : IDisposable
     {
         private readonly string _name;
+        private readonly bool _logAsInfo;
         private readonly long _startTimestamp;
         private int _disposed;
 
-        public Measurement(string name)
+        public Measurement(string name, bool logAsInfo = false)
         {
             _name = name;
+            _logAsInfo = logAsInfo;
             _startTimestamp = Stopwatch.GetTimestamp();
         }
 
@@ -67,7 +83,15 @@ public static class SystemTrace
             }
 
             var elapsed = Stopwatch.GetElapsedTime(_startTimestamp);
-            _logger.Trace($"{_name} took {elapsed.TotalMilliseconds:0.###} ms");
+            var message = $"{_name} took {elapsed.TotalMilliseconds:0.###} ms";
+            if (_logAsInfo)
+            {
+                _logger.Info(message);
+            }
+            else
+            {
+                _logger.Trace(message);
+            }
         }
     }
 

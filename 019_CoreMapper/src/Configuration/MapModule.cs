@@ -13,4 +13,21 @@ public abstract class MapModule
     {
         _factories.Add(mapFactory);
     }
+
+    /// <summary>
+    /// Registers the map of the type T; the map built by the factory must map T.
+    /// </summary>
+    protected void Register<T>(Func<IClassMap> mapFactory)
+    {
+        _factories.Add(() =>
+        {
+            var map = mapFactory();
+            if (map.MappedType != typeof(T))
+            {
+                throw new InvalidOperationException($"The map registered for {typeof(T).Name} maps {map.MappedType.Name}.");
+            }
+
+            return map;
+        });
+    }
 }

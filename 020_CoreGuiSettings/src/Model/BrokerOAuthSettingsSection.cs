@@ -37,4 +37,8 @@ public class BrokerOAuthSettingsSection : ISettingsSection
     public int InAppDemoAccountDefaultLeverage { get; set; }
 
     public decimal InAppDemoAccountDefaultDeposit { get; set; }
+
+    public AccountCreationMethod FirstDemoAccountCreationMethod { get; set; }
+
+    public EnvironmentType FirstAccountType { get; set; }
 }

@@ -456,6 +456,35 @@ namespace Android.Webkit
 			});
 		}
 	}
+
+	/// <summary>Maps file extensions to MIME types (a fixed table of common types).</summary>
+	public sealed class MimeTypeMap : Java.Lang.Object
+	{
+		private static readonly Dictionary<string, string> _types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+		{
+			["txt"] = "text/plain", ["csv"] = "text/csv", ["html"] = "text/html", ["htm"] = "text/html", ["pdf"] = "application/pdf",
+			["json"] = "application/json", ["zip"] = "application/zip", ["png"] = "image/png", ["jpg"] = "image/jpeg",
+			["jpeg"] = "image/jpeg", ["gif"] = "image/gif", ["webp"] = "image/webp", ["bmp"] = "image/bmp", ["mp4"] = "video/mp4",
+			["mp3"] = "audio/mpeg", ["doc"] = "application/msword", ["xls"] = "application/vnd.ms-excel",
+			["docx"] = "application/vnd.openxmlformats-officedocument.wordprocessingml.document",
+			["xlsx"] = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet",
+		};
+
+		public static MimeTypeMap Singleton { get; } = new MimeTypeMap();
+
+		public static string GetFileExtensionFromUrl(string url)
+		{
+			if (string.IsNullOrEmpty(url)) return string.Empty;
+			var path = url.Split('#')[0].Split('?')[0];
+			var name = path.Substring(path.LastIndexOf('/') + 1);
+			var dot = name.LastIndexOf('.');
+			return dot >= 0 ? name.Substring(dot + 1) : string.Empty;
+		}
+
+		public string GetMimeTypeFromExtension(string extension) => extension != null && _types.TryGetValue(extension, out var type) ? type : null;
+
+		public string GetExtensionFromMimeType(string mimeType) => mimeType == null ? null : _types.FirstOrDefault(p => p.Value == mimeType).Key;
+	}
 }
 
 namespace Android.Widget

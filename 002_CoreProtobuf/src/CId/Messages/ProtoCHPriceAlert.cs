@@ -11,7 +11,7 @@ namespace Core.Protobuf.CId.Messages
     /// A price alert of an account on one symbol.
     /// </summary>
     [ProtoContract()]
-    [DebuggerDisplay("AlertMessage:{AlertMessage};CtidTraderAccountId:{CtidTraderAccountId};Id:{Id};Price:{Price};ShowAlert:{ShowAlert};SymbolName:{SymbolName}")]
+    [DebuggerDisplay("AlertMessage:{AlertMessage};CtidTraderAccountId:{CtidTraderAccountId};Id:{Id};Price:{Price};ShowAlert:{ShowAlert};SymbolName:{SymbolName};QuoteType:{QuoteType};ConditionType:{ConditionType}")]
     public class ProtoCHPriceAlert : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
@@ -58,6 +58,28 @@ namespace Core.Protobuf.CId.Messages
         public void ResetShowAlert() => __pbn__ShowAlert = null;
         private bool? __pbn__ShowAlert;
 
+        [ProtoMember(7, Name = @"quoteType")]
+        [DefaultValue(ProtoCHPriceAlertQuoteType.BID)]
+        public ProtoCHPriceAlertQuoteType QuoteType
+        {
+            get => __pbn__QuoteType ?? ProtoCHPriceAlertQuoteType.BID;
+            set => __pbn__QuoteType = value;
+        }
+        public bool ShouldSerializeQuoteType() => __pbn__QuoteType != null;
+        public void ResetQuoteType() => __pbn__QuoteType = null;
+        private ProtoCHPriceAlertQuoteType? __pbn__QuoteType;
+
+        [ProtoMember(8, Name = @"conditionType")]
+        [DefaultValue(ProtoCHPriceAlertConditionType.GREATER_OR_EQUAL)]
+        public ProtoCHPriceAlertConditionType ConditionType
+        {
+            get => __pbn__ConditionType ?? ProtoCHPriceAlertConditionType.GREATER_OR_EQUAL;
+            set => __pbn__ConditionType = value;
+        }
+        public bool ShouldSerializeConditionType() => __pbn__ConditionType != null;
+        public void ResetConditionType() => __pbn__ConditionType = null;
+        private ProtoCHPriceAlertConditionType? __pbn__ConditionType;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(Id, ShouldSerializeId(), nameof(Id))
@@ -65,7 +87,9 @@ namespace Core.Protobuf.CId.Messages
                 .Property(SymbolName, nameof(SymbolName))
                 .Property(Price, nameof(Price))
                 .Property(AlertMessage, ShouldSerializeAlertMessage(), nameof(AlertMessage))
-                .Property(ShowAlert, ShouldSerializeShowAlert(), nameof(ShowAlert));
+                .Property(ShowAlert, ShouldSerializeShowAlert(), nameof(ShowAlert))
+                .Property(QuoteType, ShouldSerializeQuoteType(), nameof(QuoteType))
+                .Property(ConditionType, ShouldSerializeConditionType(), nameof(ConditionType));
         }
     }
 }

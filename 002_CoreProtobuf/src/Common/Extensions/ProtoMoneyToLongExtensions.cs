@@ -25,6 +25,11 @@ namespace Core.Protobuf.Common.Extensions
             return cents / 100m;
         }
 
+        public static decimal ToMoneyFromCents(this int cents)
+        {
+            return cents / 100m;
+        }
+
         public static decimal? ToMoneyFromCentsIfSpecified(this long cents, bool isSpecified)
         {
             return isSpecified ? cents.ToMoneyFromCents() : null;

@@ -588,6 +588,8 @@ namespace Core.Protobuf.Server.Common
         SYMBOL_DISTANCE_IN_PERCENTAGE = 2,
         minDistance = 3,
         maxDistance = 4,
+        PROTO_SYMBOL_DISTANCE_TYPE_POINTS = SYMBOL_DISTANCE_IN_POINTS,
+        PROTO_SYMBOL_DISTANCE_TYPE_PERCENTAGE = SYMBOL_DISTANCE_IN_PERCENTAGE,
     }
 
     /// <summary>
@@ -966,6 +968,10 @@ namespace Core.Protobuf.Social
         INDICATOR = 2,
         PLUGIN = 3,
         WEB_PLUGIN = 4,
+        AlgoTypeBot = BOT,
+        AlgoTypeCfd = INDICATOR,
+        AlgoTypeAdviser = PLUGIN,
+        AlgoTypeIndividual = WEB_PLUGIN,
     }
 
     /// <summary>

@@ -25,14 +25,14 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        [ProtoMember(2, Name = @"statistics")]
-        public List<ProtoCalculateTradeStatistics> Statistics { get; } = new List<ProtoCalculateTradeStatistics>();
+        [ProtoMember(2, Name = @"statistic")]
+        public List<ProtoCalculateTradeStatistics> Statistic { get; } = new List<ProtoCalculateTradeStatistics>();
 
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
 
         public void Log(IProtoLogBuilder builder)
         {
-            builder.ListProperty(Statistics, nameof(Statistics));
+            builder.ListProperty(Statistic, nameof(Statistic));
         }
     }
 }

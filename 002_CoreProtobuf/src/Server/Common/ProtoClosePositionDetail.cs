@@ -12,7 +12,7 @@ namespace Core.Protobuf.Server.Common
     /// closed size in cents.
     /// </summary>
     [ProtoContract()]
-    [DebuggerDisplay("ClosedStake:{ClosedStake};ClosedVolume:{ClosedVolume};Commission:{Commission};DepositToIbDepositRate:{DepositToIbDepositRate};EntryPrice:{EntryPrice};Equity:{Equity};IntroducingBrokerCommission:{IntroducingBrokerCommission};MaxEquity:{MaxEquity};MinEquity:{MinEquity};MirroringCommission:{MirroringCommission};MoneyDigits:{MoneyDigits};OffsetDealTimestamp:{OffsetDealTimestamp};PnlConversionFee:{PnlConversionFee};PocketCommission:{PocketCommission};PocketMarkup:{PocketMarkup};Profit:{Profit};QuoteToDepositConversionRate:{QuoteToDepositConversionRate};StopLossTriggerMethod:{StopLossTriggerMethod};Swap:{Swap}")]
+    [DebuggerDisplay("ClosedStake:{ClosedStake};ClosedVolume:{ClosedVolume};Commission:{Commission};DepositToIbDepositRate:{DepositToIbDepositRate};EntryPrice:{EntryPrice};Equity:{Equity};IntroducingBrokerCommission:{IntroducingBrokerCommission};MaxEquity:{MaxEquity};MinEquity:{MinEquity};MirroringCommission:{MirroringCommission};MoneyDigits:{MoneyDigits};OffsetDealTimestamp:{OffsetDealTimestamp};PnlConversionFee:{PnlConversionFee};PocketCommission:{PocketCommission};PocketMarkup:{PocketMarkup};Profit:{Profit};QuoteToDepositConversionRate:{QuoteToDepositConversionRate};StopLossTriggerMethod:{StopLossTriggerMethod};Swap:{Swap};StopLoss:{StopLoss};LanmeTor:{LanmeTor};NetProfit:{NetProfit}")]
     public class ProtoClosePositionDetail : IExtensible, ILoggableProtoObject, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
@@ -174,6 +174,36 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(19, IsRequired = true, Name = @"moneyDigits")]
         public uint MoneyDigits { get; set; }
 
+        [ProtoMember(20, Name = @"stopLoss")]
+        public double StopLoss
+        {
+            get => __pbn__StopLoss.GetValueOrDefault();
+            set => __pbn__StopLoss = value;
+        }
+        public bool ShouldSerializeStopLoss() => __pbn__StopLoss != null;
+        public void ResetStopLoss() => __pbn__StopLoss = null;
+        private double? __pbn__StopLoss;
+
+        [ProtoMember(21, Name = @"lanmeTor")]
+        public double LanmeTor
+        {
+            get => __pbn__LanmeTor.GetValueOrDefault();
+            set => __pbn__LanmeTor = value;
+        }
+        public bool ShouldSerializeLanmeTor() => __pbn__LanmeTor != null;
+        public void ResetLanmeTor() => __pbn__LanmeTor = null;
+        private double? __pbn__LanmeTor;
+
+        [ProtoMember(22, Name = @"netProfit")]
+        public long NetProfit
+        {
+            get => __pbn__NetProfit.GetValueOrDefault();
+            set => __pbn__NetProfit = value;
+        }
+        public bool ShouldSerializeNetProfit() => __pbn__NetProfit != null;
+        public void ResetNetProfit() => __pbn__NetProfit = null;
+        private long? __pbn__NetProfit;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(EntryPrice, nameof(EntryPrice))
@@ -194,7 +224,10 @@ namespace Core.Protobuf.Server.Common
                 .Property(StopLossTriggerMethod, ShouldSerializeStopLossTriggerMethod(), nameof(StopLossTriggerMethod))
                 .TimestampProperty(OffsetDealTimestamp, ShouldSerializeOffsetDealTimestamp(), nameof(OffsetDealTimestamp))
                 .Property(PnlConversionFee, ShouldSerializePnlConversionFee(), nameof(PnlConversionFee))
-                .Property(MoneyDigits, nameof(MoneyDigits));
+                .Property(MoneyDigits, nameof(MoneyDigits))
+                .Property(StopLoss, ShouldSerializeStopLoss(), nameof(StopLoss))
+                .Property(LanmeTor, ShouldSerializeLanmeTor(), nameof(LanmeTor))
+                .Property(NetProfit, ShouldSerializeNetProfit(), nameof(NetProfit));
         }
     }
 }

@@ -64,7 +64,7 @@ namespace Core.Protobuf.Server.Common
         private string __pbn__Channel;
 
         [ProtoMember(6, Name = @"additionalChannel")]
-        public List<string> AdditionalChannel { get; } = new List<string>();
+        public List<ProtoAdditionalChannel> AdditionalChannel { get; } = new List<ProtoAdditionalChannel>();
 
         [ProtoMember(7, Name = @"method")]
         [DefaultValue("")]
@@ -98,14 +98,14 @@ namespace Core.Protobuf.Server.Common
         private bool? __pbn__CheckTolerance;
 
         [ProtoMember(10, Name = @"closeWithPID")]
-        public bool CloseWithPID
+        public long CloseWithPID
         {
             get => __pbn__CloseWithPID.GetValueOrDefault();
             set => __pbn__CloseWithPID = value;
         }
         public bool ShouldSerializeCloseWithPID() => __pbn__CloseWithPID != null;
         public void ResetCloseWithPID() => __pbn__CloseWithPID = null;
-        private bool? __pbn__CloseWithPID;
+        private long? __pbn__CloseWithPID;
 
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
 

@@ -11,7 +11,7 @@ namespace Core.Protobuf.Server.Common
     /// A fill of an order. Volumes and stakes are in cents; prices are plain doubles.
     /// </summary>
     [ProtoContract()]
-    [DebuggerDisplay("ClosePositionDetail:{ClosePositionDetail};CreateTimestamp:{CreateTimestamp};DealId:{DealId};DealStatus:{DealStatus};ExecutionPrice:{ExecutionPrice};ExecutionTimestamp:{ExecutionTimestamp};FilledVolume:{FilledVolume};MeasurementUnits:{MeasurementUnits};OrderId:{OrderId};PositionId:{PositionId};RejectReason:{RejectReason};SpreadBetting:{SpreadBetting};Stake:{Stake};SymbolId:{SymbolId};TradeSide:{TradeSide};Volume:{Volume}")]
+    [DebuggerDisplay("ClosePositionDetail:{ClosePositionDetail};CreateTimestamp:{CreateTimestamp};DealId:{DealId};DealStatus:{DealStatus};DealType:{DealType};ExecutionPrice:{ExecutionPrice};ExecutionTimestamp:{ExecutionTimestamp};FilledVolume:{FilledVolume};MeasurementUnits:{MeasurementUnits};OrderId:{OrderId};PositionId:{PositionId};RejectReason:{RejectReason};SpreadBetting:{SpreadBetting};Stake:{Stake};SymbolId:{SymbolId};TradeSide:{TradeSide};Volume:{Volume}")]
     public class ProtoDeal : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
@@ -111,6 +111,17 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(16, Name = @"closePositionDetail")]
         public ProtoClosePositionDetail ClosePositionDetail { get; set; }
 
+        [ProtoMember(17, Name = @"dealType")]
+        [DefaultValue(ProtoDealType.MARKET_DEAL)]
+        public ProtoDealType DealType
+        {
+            get => __pbn__DealType ?? ProtoDealType.MARKET_DEAL;
+            set => __pbn__DealType = value;
+        }
+        public bool ShouldSerializeDealType() => __pbn__DealType != null;
+        public void ResetDealType() => __pbn__DealType = null;
+        private ProtoDealType? __pbn__DealType;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(DealId, nameof(DealId))
@@ -128,7 +139,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(Stake, ShouldSerializeStake(), nameof(Stake))
                 .Property(MeasurementUnits, ShouldSerializeMeasurementUnits(), nameof(MeasurementUnits))
                 .Property(RejectReason, ShouldSerializeRejectReason(), nameof(RejectReason))
-                .Property(ClosePositionDetail, nameof(ClosePositionDetail));
+                .Property(ClosePositionDetail, nameof(ClosePositionDetail))
+                .Property(DealType, ShouldSerializeDealType(), nameof(DealType));
         }
     }
 }

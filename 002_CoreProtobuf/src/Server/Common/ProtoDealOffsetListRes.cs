@@ -26,10 +26,10 @@ namespace Core.Protobuf.Server.Common
         private ProtoCSPayloadType? __pbn__PayloadType;
 
         [ProtoMember(2, Name = @"offsetBy")]
-        public List<ProtoLightOffsetDeal> OffsetBy { get; } = new List<ProtoLightOffsetDeal>();
+        public List<ProtoDealOffset> OffsetBy { get; } = new List<ProtoDealOffset>();
 
         [ProtoMember(3, Name = @"offsetting")]
-        public List<ProtoLightOffsetDeal> Offsetting { get; } = new List<ProtoLightOffsetDeal>();
+        public List<ProtoDealOffset> Offsetting { get; } = new List<ProtoDealOffset>();
 
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
 

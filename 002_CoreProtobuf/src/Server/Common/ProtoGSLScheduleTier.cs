@@ -19,7 +19,7 @@ namespace Core.Protobuf.Server.Common
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
         [ProtoMember(1, IsRequired = true, Name = @"startTime")]
-        public long StartTime { get; set; }
+        public int StartTime { get; set; }
 
         [ProtoMember(2, IsRequired = true, Name = @"multiplier")]
         public long Multiplier { get; set; }

@@ -13,7 +13,7 @@ namespace Core.Protobuf.Server.Common
     /// </summary>
     [ProtoContract()]
     [DebuggerDisplay("BaseSlippagePrice:{BaseSlippagePrice};Channel:{Channel};CheckTolerance:{CheckTolerance};Comment:{Comment};DesiredVWAP:{DesiredVWAP};ExpirationTimestamp:{ExpirationTimestamp};GuaranteedStopLoss:{GuaranteedStopLoss};Label:{Label};LimitPrice:{LimitPrice};Method:{Method};OrderType:{OrderType};PositionId:{PositionId};RelativeLanmeTor:{RelativeLanmeTor};RelativeStopLoss:{RelativeStopLoss};SlippageInPoints:{SlippageInPoints};Stake:{Stake};StopLossTriggerMethod:{StopLossTriggerMethod};StopPrice:{StopPrice};SymbolId:{SymbolId};TimeInForce:{TimeInForce};TradeSide:{TradeSide};TrailingStopLoss:{TrailingStopLoss};Volume:{Volume}")]
-    public class ProtoNewOrderReq : IExtensible, IHasPayloadType, ILoggableProtoObject
+    public class ProtoNewOrderReq : IExtensible, IHasPayloadType, ILoggableProtoObject, IProtoAmendOrderRequest
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -71,7 +71,7 @@ namespace Core.Protobuf.Server.Common
         private string __pbn__Channel;
 
         [ProtoMember(8, Name = @"additionalChannel")]
-        public List<string> AdditionalChannel { get; } = new List<string>();
+        public List<ProtoAdditionalChannel> AdditionalChannel { get; } = new List<ProtoAdditionalChannel>();
 
         [ProtoMember(9, Name = @"method")]
         [DefaultValue("")]
@@ -248,6 +248,37 @@ namespace Core.Protobuf.Server.Common
         public void ResetSlippageInPoints() => __pbn__SlippageInPoints = null;
         private int? __pbn__SlippageInPoints;
 
+        [ProtoMember(26, Name = @"stopLoss")]
+        public double StopLoss
+        {
+            get => __pbn__StopLoss.GetValueOrDefault();
+            set => __pbn__StopLoss = value;
+        }
+        public bool ShouldSerializeStopLoss() => __pbn__StopLoss != null;
+        public void ResetStopLoss() => __pbn__StopLoss = null;
+        private double? __pbn__StopLoss;
+
+        [ProtoMember(27, Name = @"lanmeTor")]
+        public double LanmeTor
+        {
+            get => __pbn__LanmeTor.GetValueOrDefault();
+            set => __pbn__LanmeTor = value;
+        }
+        public bool ShouldSerializeLanmeTor() => __pbn__LanmeTor != null;
+        public void ResetLanmeTor() => __pbn__LanmeTor = null;
+        private double? __pbn__LanmeTor;
+
+        [ProtoMember(28, Name = @"stopTriggerMethod")]
+        [DefaultValue(ProtoOrderTriggerMethod.TRADE)]
+        public ProtoOrderTriggerMethod StopTriggerMethod
+        {
+            get => __pbn__StopTriggerMethod ?? ProtoOrderTriggerMethod.TRADE;
+            set => __pbn__StopTriggerMethod = value;
+        }
+        public bool ShouldSerializeStopTriggerMethod() => __pbn__StopTriggerMethod != null;
+        public void ResetStopTriggerMethod() => __pbn__StopTriggerMethod = null;
+        private ProtoOrderTriggerMethod? __pbn__StopTriggerMethod;
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
 
         public void Log(IProtoLogBuilder builder)
@@ -267,6 +298,9 @@ namespace Core.Protobuf.Server.Common
                 .Property(TimeInForce, ShouldSerializeTimeInForce(), nameof(TimeInForce))
                 .TimestampProperty(ExpirationTimestamp, ShouldSerializeExpirationTimestamp(), nameof(ExpirationTimestamp))
                 .Property(PositionId, ShouldSerializePositionId(), nameof(PositionId))
+                .Property(StopLoss, ShouldSerializeStopLoss(), nameof(StopLoss))
+                .Property(LanmeTor, ShouldSerializeLanmeTor(), nameof(LanmeTor))
+                .Property(StopTriggerMethod, ShouldSerializeStopTriggerMethod(), nameof(StopTriggerMethod))
                 .Property(RelativeStopLoss, ShouldSerializeRelativeStopLoss(), nameof(RelativeStopLoss))
                 .Property(RelativeLanmeTor, ShouldSerializeRelativeLanmeTor(), nameof(RelativeLanmeTor))
                 .Property(StopLossTriggerMethod, ShouldSerializeStopLossTriggerMethod(), nameof(StopLossTriggerMethod))

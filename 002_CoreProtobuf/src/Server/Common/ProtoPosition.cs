@@ -11,7 +11,7 @@ namespace Core.Protobuf.Server.Common
     /// An open or closed position; symbol, side and volume are in TradeData.
     /// </summary>
     [ProtoContract()]
-    [DebuggerDisplay("PositionId:{PositionId};PositionStatus:{PositionStatus};Price:{Price};StopLoss:{StopLoss};TakeProfit:{TakeProfit};TradeData:{TradeData};UtcLastUpdateTimestamp:{UtcLastUpdateTimestamp}")]
+    [DebuggerDisplay("PositionId:{PositionId};PositionStatus:{PositionStatus};Price:{Price};StopLoss:{StopLoss};LanmeTor:{LanmeTor};TradeData:{TradeData};UtcLastUpdateTimestamp:{UtcLastUpdateTimestamp}")]
     public class ProtoPosition : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
@@ -40,15 +40,15 @@ namespace Core.Protobuf.Server.Common
         public void ResetStopLoss() => __pbn__StopLoss = null;
         private double? __pbn__StopLoss;
 
-        [ProtoMember(6, Name = @"takeProfit")]
-        public double TakeProfit
+        [ProtoMember(6, Name = @"lanmeTor")]
+        public double LanmeTor
         {
-            get => __pbn__TakeProfit.GetValueOrDefault();
-            set => __pbn__TakeProfit = value;
+            get => __pbn__LanmeTor.GetValueOrDefault();
+            set => __pbn__LanmeTor = value;
         }
-        public bool ShouldSerializeTakeProfit() => __pbn__TakeProfit != null;
-        public void ResetTakeProfit() => __pbn__TakeProfit = null;
-        private double? __pbn__TakeProfit;
+        public bool ShouldSerializeLanmeTor() => __pbn__LanmeTor != null;
+        public void ResetLanmeTor() => __pbn__LanmeTor = null;
+        private double? __pbn__LanmeTor;
 
         [ProtoMember(7, Name = @"utcLastUpdateTimestamp")]
         public long UtcLastUpdateTimestamp
@@ -67,7 +67,7 @@ namespace Core.Protobuf.Server.Common
                 .Property(PositionStatus, nameof(PositionStatus))
                 .Property(Price, nameof(Price))
                 .Property(StopLoss, ShouldSerializeStopLoss(), nameof(StopLoss))
-                .Property(TakeProfit, ShouldSerializeTakeProfit(), nameof(TakeProfit))
+                .Property(LanmeTor, ShouldSerializeLanmeTor(), nameof(LanmeTor))
                 .TimestampProperty(UtcLastUpdateTimestamp, ShouldSerializeUtcLastUpdateTimestamp(), nameof(UtcLastUpdateTimestamp));
         }
     }

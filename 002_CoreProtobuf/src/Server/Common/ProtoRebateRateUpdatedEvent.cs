@@ -30,7 +30,7 @@ namespace Core.Protobuf.Server.Common
         public long TraderId { get; set; }
 
         [ProtoMember(3, IsRequired = true, Name = @"rebateRate")]
-        public long RebateRate { get; set; }
+        public int RebateRate { get; set; }
 
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
 

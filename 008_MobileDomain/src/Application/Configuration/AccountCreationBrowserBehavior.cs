@@ -18,5 +18,11 @@ public enum AccountCreationBrowserBehavior
   /// <summary>
   /// The external, default browser of the device is being opened.
   /// </summary>
-  ExternalBrowser
+  ExternalBrowser,
+
+  SloveniaVersion,
+
+  WebViewAndAsyncOperationCancelOnCommand,
+
+  Internal = InnerPage
 }

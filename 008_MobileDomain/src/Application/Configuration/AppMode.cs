@@ -6,5 +6,7 @@ public enum AppMode
   /// Phone is 0, so an unset AppMode reads as Phone.
   /// </summary>
   Phone = 0,
-  TabletOrDesktop = 1
+  TabletOrDesktop = 1,
+  Tablet = TabletOrDesktop,
+  Smartphone = Phone
 }

@@ -48,5 +48,16 @@ namespace Mobile.Domain.Blotter.Events
         BrokerMessageOpenAffectedSymbolsWithImage,
         BrokerMessageCreateNewOrder,
         BrokerMessageCreateNewOrderWithImage,
+        EconomicCalendarWithImage,
+
+        CopyStrategyCreated = CopyStrategyProviderCreated,
+        CopyStrategyChanged = CopyStrategyProviderChanged,
+        CopyStrategyRemoved = CopyStrategyProviderRemoved,
+        BrokerMessageAffectedSymbols = BrokerMessageOpenAffectedSymbols,
+        BrokerMessageAffectedSymbolsWithImage = BrokerMessageOpenAffectedSymbolsWithImage,
+        TradingCentralSignal = Target,
+        TradingCentralItem = Target,
+        AutochartistSignal = Autochartist,
+        AutochartistItem = Autochartist,
     }
 }

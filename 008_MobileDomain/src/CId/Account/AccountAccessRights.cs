@@ -23,5 +23,6 @@ public enum AccountAccessRights
 	/// <summary>
 	/// No login - no access at all
 	/// </summary>
-	NoLogin
+	NoLogin,
+	CancelOnly = CloseOnly,
 }

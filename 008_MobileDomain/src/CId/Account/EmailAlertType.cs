@@ -29,5 +29,18 @@ public enum EmailAlertType
 
 	MarginLevelThreshold2 = 62,
 
-	MarginLevelThreshold3 = 63
+	MarginLevelThreshold3 = 63,
+
+	// Names the alerts settings use for the types above.
+	LanmeTor = LanmeTorHit,
+
+	StopLoss = StopLossHit,
+
+	DepositsAndWithdrawals = DepositWithdraw,
+
+	StopOut = StopOutLevel,
+
+	PriceAlerts = PriceAlert,
+
+	BrokerNotifications = CustomBrokerPush
 }

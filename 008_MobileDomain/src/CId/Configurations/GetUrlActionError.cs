@@ -6,5 +6,10 @@ public enum GetUrlActionError
 	/// Unspecified is the zero value; there is no None member here.
 	/// </summary>
 	Unspecified,
-	BaseUrlIsEmptyOrNull
+	BaseUrlIsEmptyOrNull,
+
+	/// <summary>
+	/// The chart settings URL service's name for a missing base URL.
+	/// </summary>
+	InvalidBaseUrl = BaseUrlIsEmptyOrNull
 }

@@ -17,5 +17,18 @@ public enum ChartSettingTypes
 	Grid,
 	IndicatorTitles,
 	Targets,
-	PeriodSeparators
+	PeriodSeparators,
+	ChartColor,
+	ShowHistoricalPositions,
+	ShowActivePositions,
+	ShowHistoricalOrders,
+	ShowActiveOrders,
+	ShowHistoricalInvestorDeals,
+	ShowMarketMakerIndicator,
+	ShowPriceAlert,
+	ShowMarketClosingTimeIndicator,
+	ShowMarketOpeningTimeIndicator,
+	ShowProfitLossIndicator,
+	ShowCloseByIndicator,
+	ShowDealMap
 }

@@ -9,5 +9,7 @@ public enum AttachmentStatus
 	ReadyToDownload,
 	Downloading,
 	Exists,
-	Failed
+	Failed,
+	Downloaded = Exists,
+	None = ReadyToDownload,
 }

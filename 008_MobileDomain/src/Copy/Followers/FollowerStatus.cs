@@ -10,5 +10,10 @@ namespace Mobile.Domain.Copy.Followers
         Stopped,
         Error,
         Deleted,
+        FollowingAndCopyOperationsPaused,
+        FollowingAndOpeningPositionsPaused,
+        FollowingAndCopyOperationsStopped,
+        FollowingActive = Started,
+        StoppedFollowing = Stopped,
     }
 }

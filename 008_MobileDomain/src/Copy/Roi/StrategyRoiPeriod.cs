@@ -11,6 +11,8 @@ namespace Mobile.Domain.Copy.Roi
         OneMonth,
         ThreeMonths,
         SixMonths,
-        OneYear
+        OneYear,
+        AllTime = All,
+        Monthly = OneMonth,
     }
 }

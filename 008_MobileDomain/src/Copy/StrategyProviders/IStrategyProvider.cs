@@ -12,7 +12,13 @@ namespace Mobile.Domain.Copy.StrategyProviders
     {
         ToAll,
         ToAllFollowersAndOwner,
-        ToOwner
+        ToOwner,
+        JmVisible = ToAll,
+        JmVisibleForFollowers = ToAllFollowersAndOwner,
+        JmHidden = ToOwner,
+        Anyone = ToAll,
+        FollowersOnly = ToAllFollowersAndOwner,
+        OnlyMe = ToOwner,
     }
     public enum PrivacySettings : int
     {
@@ -24,7 +30,15 @@ namespace Mobile.Domain.Copy.StrategyProviders
     /// </summary>
     public enum StrategyProviderStatus : int
     {
-        Started, Stopped, Deleted, Disabled
+        Started, Stopped, Deleted, Disabled,
+        Updated,
+        Unknown,
+        Active = Started,
+        Running = Started,
+        Approved = Started,
+        Paused = Disabled,
+        Closed = Deleted,
+        Removed = Deleted,
     }
     public interface IStrategyProvider : INotifyUpdated, IDomainObjectWithId
     {

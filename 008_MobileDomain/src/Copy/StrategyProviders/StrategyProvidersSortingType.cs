@@ -8,6 +8,13 @@ namespace Mobile.Domain.Copy.StrategyProviders
         Roi,
         Copiers,
         CopyingCapitals,
-        Rank
+        Rank,
+        RoiDescending = Roi,
+        InvestorsCountDescending = Copiers,
+        Followers = Copiers,
+        TotalInvestorFundsDescending = CopyingCapitals,
+        FundsInManagement = CopyingCapitals,
+        RankDescending = Rank,
+        Profitability = Rank,
     }
 }

@@ -7,5 +7,14 @@ public enum MagnetType
     /// </summary>
     Disabled = 0,
     Weak = 1,
-    Strong = 2
+    Strong = 2,
+
+    /// <summary>
+    /// Names the chart settings and drawing code use for the same three values.
+    /// </summary>
+    None = Disabled,
+    NoMagnet = Disabled,
+    NotUse = Disabled,
+    UseAnchors = Weak,
+    UseAnchorsAndHigh = Strong
 }

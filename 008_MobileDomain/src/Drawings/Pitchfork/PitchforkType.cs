@@ -10,5 +10,16 @@ public enum PitchforkType
     /// </summary>
     Andrews = 0,
     Schiff = 1,
-    ModifiedSchiff = 2
+    ModifiedSchiff = 2,
+
+    /// <summary>
+    /// A pitchfork drawn without its A-B line; no drawing type creates it yet.
+    /// </summary>
+    Speed = 3,
+
+    /// <summary>
+    /// Names the pitchfork geometry uses: Original is Andrews' pitchfork, Modified the modified Schiff one.
+    /// </summary>
+    Original = Andrews,
+    Modified = ModifiedSchiff
 }

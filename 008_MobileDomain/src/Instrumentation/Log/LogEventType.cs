@@ -7,5 +7,8 @@ public enum LogEventType
     /// </summary>
     Regular,
     Critical,
-    MemoryCritical
+    MemoryCritical,
+    Unknown = Regular,
+    Crash = Critical,
+    CrashLikeOutOfMemory = MemoryCritical,
 }

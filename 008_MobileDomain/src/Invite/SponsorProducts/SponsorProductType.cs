@@ -8,5 +8,6 @@ public enum SponsorProductType
     Platform = 0, 
     Strategy = 1, 
     SharedChart = 2, 
-    Algo = 3
+    Algo = 3,
+    AlgoInfo = Algo,
 }

@@ -8,7 +8,7 @@ namespace Mobile.Domain.Repositories.Assets
     public interface IAssetRepository : IReadyStatusProviderExtended
     {        
         IPromise<AssetPromiseResult> GetAssetByIdAsync(long assetId, CancellationToken token);
-        IPromise<AssetPromiseResult> GetAssetByNameAsync(string assetName, CancellationToken token);
+        IPromise<AssetPromiseResult> GetAssetByNameAsync(string assetName, CancellationToken token = default);
         /// <summary>
         /// Synchronous membership check on an asset object, unlike the promise-based lookups by id
         /// or name.

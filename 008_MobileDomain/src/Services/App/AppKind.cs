@@ -12,8 +12,13 @@ namespace Mobile.Domain.Services.App
         FundsManagement,
         Algo,
         Invite,
+        None,
         Deposit = FundsManagement,
         FundsManagementApp = FundsManagement,
-        Invites = Invite
+        Invites = Invite,
+        TradeApp = Trade,
+        TradeTerminal = Trade,
+        Automate = Algo,
+        CopyApp = Copy,
     }
 }

@@ -19,5 +19,6 @@ namespace Mobile.Domain.Trade.History
         LastYear = 7,
         AllHistory = 8,
         CustomRange = 9,
+        ThisWeek = CurrentWeek,
     }
 }

@@ -7,5 +7,7 @@ namespace Mobile.Domain.Trade.History
     {
         Ascending = 0,
         Descending = 1,
+        Desc = Descending,
+        Asc = Ascending,
     }
 }

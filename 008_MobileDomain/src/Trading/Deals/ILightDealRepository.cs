@@ -1,4 +1,5 @@
 using System;
+using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Deals;
 using Mobile.Domain.Repositories;
 using Mobile.Domain.Repositories.Collections;
@@ -8,7 +9,7 @@ namespace Mobile.Domain.Trading.Deals;
 /// <summary>
 /// It helps to load all deals (closed) by specified filters
 /// </summary>
-public interface ILightDealRepository : ILoadingStatusProvider
+public interface ILightDealRepository : ILoadingStatusProvider, IReadyStatusProviderBase
 {
     IRepositoryItems<IClosingLightDeal> Items { get; }
     /// <summary>

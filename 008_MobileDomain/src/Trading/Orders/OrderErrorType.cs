@@ -7,6 +7,9 @@ namespace Mobile.Domain.Trading.Orders
     {
         Unknown = 0,
         ShortTradingNotAllowed = 1,
-        TradeNoMoney = 2
+        TradeNoMoney = 2,
+        NoShortTradingAllowed = ShortTradingNotAllowed,
+        NoMargin = TradeNoMoney,
+        None = Unknown,
     }
 }

@@ -7,6 +7,11 @@ namespace Mobile.Domain.Trading.Positions
     {
         Positive,
         Negative,
-        Zero
+        Zero,
+
+        /// <summary>
+        /// The balance line's name for Zero: neither profit nor loss.
+        /// </summary>
+        Neutral = Zero
     }
 }

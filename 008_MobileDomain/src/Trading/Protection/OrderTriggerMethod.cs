@@ -8,6 +8,7 @@ namespace Mobile.Domain.Trading.Protection
         Trade = 0,
         Opposite = 1,
         DoubleTrade = 2,
-        DoubleOpposite = 3
+        DoubleOpposite = 3,
+        Last = Trade,
     }
 }

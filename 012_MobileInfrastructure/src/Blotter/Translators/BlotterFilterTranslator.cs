@@ -6,7 +6,6 @@ using Mobile.Domain.Application;
 using Mobile.Domain.Blotter;
 using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Blotter.Filter;
-using Mobile.Domain.Blotter.Sources;
 using Mobile.Domain.CId.Account;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Repositories.Account;

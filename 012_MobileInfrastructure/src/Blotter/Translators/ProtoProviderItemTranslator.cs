@@ -6,6 +6,7 @@ using Mobile.Domain.CId.Account;
 using System.Threading.Tasks;
 using static Core.Protobuf.Common.Extensions.ProtoMoneyDigitsExtensions;
 using static Core.Protobuf.Common.Extensions.ProtoMoneyToLongExtensions;
+using static Core.Protobuf.Common.Extensions.ProtoServerValueExtensions;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {

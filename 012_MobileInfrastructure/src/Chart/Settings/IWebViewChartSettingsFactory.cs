@@ -1,3 +1,4 @@
+using Mobile.Domain.Chart.Settings.Json;
 using Mobile.Domain.Chart.Settings;
 
 namespace Mobile.Infrastructure.Chart.Settings

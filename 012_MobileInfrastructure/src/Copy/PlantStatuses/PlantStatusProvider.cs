@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Container;
-using Core.Container.Dependency;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Domain.Async;

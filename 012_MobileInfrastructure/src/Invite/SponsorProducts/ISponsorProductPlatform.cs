@@ -2,7 +2,7 @@ using Mobile.Domain.Invite.SponsorProducts;
 
 namespace Mobile.Infrastructure.Invite.SponsorProducts;
 
-public interface ISponsorProductPlatform
+public interface ISponsorProductPlatform : ISponsorProduct
 {
 	SponsorProductType ProductType { get; }
 	long Id { get; }

@@ -4,7 +4,6 @@ using Core.Container;
 using Core.Tools.Extensions;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Invite.SponsorProducts;
-using Mobile.Domain.StrategyProviders;
 using Mobile.ViewModels.Services;
 
 namespace Mobile.Infrastructure.Invite.SponsorProducts;

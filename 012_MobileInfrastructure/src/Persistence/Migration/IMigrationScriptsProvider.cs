@@ -1,3 +1,4 @@
+using Core.Mapper;
 
 namespace Mobile.Infrastructure.Persistence.Migration;
 

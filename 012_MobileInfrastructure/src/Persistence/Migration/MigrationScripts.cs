@@ -1,3 +1,4 @@
+using Core.Mapper;
 using Core.Container;
 using Mobile.Infrastructure.Persistence.Migration.Migrations;
 

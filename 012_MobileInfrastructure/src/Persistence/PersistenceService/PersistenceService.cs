@@ -14,7 +14,6 @@ using Mobile.Domain.Persistence;
 using Mobile.Domain.Persistence.Initialization;
 using Mobile.Infrastructure.FileManagement;
 using Mobile.Infrastructure.Persistence.Migration;
-using Mobile.Infrastructure.Persistence.Translators;
 
 namespace Mobile.Infrastructure.Persistence.PersistenceService;
 

@@ -45,7 +45,7 @@ public class SendEmailService: ISendEmailService
 
 			try
 			{
-				await Email.ComposeAsync(message);
+				await Microsoft.Maui.ApplicationModel.Communication.Email.ComposeAsync(message);
 				taskCompletionSource.TrySetResult(true);
 			}
 			catch (Exception exception)

@@ -14,7 +14,12 @@ namespace Mobile.Infrastructure.WebView.Plugins
         OpenInternalUrlReq = 2103,
         OpenInternalUrlRes = 2104,
 
-        PublicErrorRes = 2500
+        PublicErrorRes = 2500,
+
+        SendServerDataResp = SendServerDataRes,
+        ExternalEvent = ServerDataEvent,
+        OpenInternalUrlResp = OpenInternalUrlRes,
+        Error = PublicErrorRes
     }
 
     public interface IPluginMessageParser

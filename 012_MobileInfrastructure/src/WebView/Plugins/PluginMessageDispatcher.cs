@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using Core.Container;
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
+using Mobile.Domain.Plugin.Request;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Cancellation;

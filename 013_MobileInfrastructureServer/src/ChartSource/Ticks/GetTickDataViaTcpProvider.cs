@@ -5,6 +5,7 @@ using Mobile.Domain.Chart;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.TickData;
+using Mobile.Infrastructure.Server.Ticks;
 
 namespace Mobile.Infrastructure.Server.ChartSource.Ticks;
 

@@ -21,7 +21,7 @@ namespace Mobile.Infrastructure.Server.Symbol.Conversions
 
 		[Obsolete("Use async await instead")]
 		public GetSymbolsForConversionPromise(IAsset from, IAsset to, IRequestSender requestSender, ISymbolRepository symbolRepository)
-		: base(null)
+		: base((System.Threading.CancellationToken?)null)
 		{
 			if (from == null)
 			{

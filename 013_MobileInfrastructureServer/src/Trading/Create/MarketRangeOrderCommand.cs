@@ -150,8 +150,8 @@ namespace Mobile.Infrastructure.Server.Trading.Create
                 InvokeRejected(executionEvent.Deal.RejectReason);
             }
             else if (executionType is ProtoExecutionType.orderrejected or ProtoExecutionType.orderbroken or ProtoExecutionType.orderexpired 
-                     && order != null && order.ExecutedVolume == 0 && executionEvent.ErrorCode.TranslateToDomain() != ErrorCode.PositionLockedByBroker
-                     && executionEvent.ErrorCode.TranslateToDomain() != ErrorCode.PositionLockedByProvider)
+                     && order != null && order.ExecutedVolume == 0 && executionEvent.ErrorCode.TranslateToDomain() != Mobile.Domain.Trading.ErrorCode.PositionLockedByBroker
+                     && executionEvent.ErrorCode.TranslateToDomain() != Mobile.Domain.Trading.ErrorCode.PositionLockedByProvider)
             {
                 // Reached only when nothing was executed and the error is not a broker or provider
                 // position lock. Locked positions drop through to the trade-error or MrfError

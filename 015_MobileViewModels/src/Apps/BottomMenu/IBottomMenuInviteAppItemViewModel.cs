@@ -14,7 +14,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.BottomMenu
 {
-    public interface IBottomMenuInviteAppItemViewModel : INotifyPropertyChanged, IDisposable
+    public interface IBottomMenuInviteAppItemViewModel : INotifyPropertyChanged, IDisposable, IBottomMenuItemViewModel
     {
         string Caption { get; }
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Core.Binding.Binding;
 using Core.Binding.Core;
 using Core.Container;
 using Core.Tools.Cancellation;
@@ -23,7 +22,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.CId.Lcg;
 
-public interface ILcgResetPasswordViewModel : IViewModel, INotifyPropertyChanged, IViewModelWithValidation, IDisposable
+public interface ILcgResetPasswordViewModel : IViewModel, INotifyPropertyChanged, IViewModelWithValidation, IDisposable, INavigatableViewModel
 {
     bool IsRequestFailedWithError { get; }
     string Email { get; set; }

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Core.Binding.Binding;
 using Core.Binding.Core;
 using Core.Container;
 using Core.Tools.Cancellation;

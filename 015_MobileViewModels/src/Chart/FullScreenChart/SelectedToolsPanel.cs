@@ -11,5 +11,10 @@ public enum SelectedToolsPanel
     Order,
     Drawing,
     RiskReward,
-    PriceAlert
+    PriceAlert,
+
+    /// <summary>
+    /// No special tools panel is open: the main one shows.
+    /// </summary>
+    None = Main
 }

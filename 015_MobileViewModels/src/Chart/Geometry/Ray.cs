@@ -22,4 +22,19 @@ public readonly struct Ray
     public PixelCoordinates StartPoint { get; }
 
     public DirectionVector Direction { get; }
+
+    /// <summary>
+    /// Where the ray meets the line, or null when it runs parallel to it or the line lies behind
+    /// the ray's start.
+    /// </summary>
+    public PixelCoordinates? CalculateCrossPointWithLine(Line line)
+    {
+        var pointOnRay = new PixelCoordinates(StartPoint.X + Direction.XProjection, StartPoint.Y + Direction.YProjection);
+        var crossPoint = LineMath.CalculateLinesCrossPoint(new Line(StartPoint, pointOnRay), line);
+        if (crossPoint == null)
+            return null;
+
+        var alongRay = (crossPoint.Value.X - StartPoint.X) * Direction.XProjection + (crossPoint.Value.Y - StartPoint.Y) * Direction.YProjection;
+        return alongRay >= 0 ? crossPoint : null;
+    }
 }

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.Options
     [Export(typeof(IMagnetTypeOptionViewModel), InstanceKind.Factory)]
     public sealed class MagnetTypeOptionViewModel : ViewModel, IMagnetTypeOptionViewModel
     {
-        private static readonly MagnetType[] _magnetTypes = Enum.GetValues<MagnetType>();
+        private static readonly MagnetType[] _magnetTypes = Enum.GetValues<MagnetType>().Distinct().ToArray();
         private readonly IChartSettingsPersistenceService _chartSettingsPersistenceService;
 
         public MagnetTypeOptionViewModel(IChartSettingsPersistenceService chartSettingsPersistenceService)

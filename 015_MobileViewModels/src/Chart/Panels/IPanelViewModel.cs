@@ -23,7 +23,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Panels;
 
-public interface IPanelViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IPanelViewModel : IViewModel, INotifyPropertyChanged, IDisposable, IPriceTransformationChangedListener, Controllers.IDateTimeTransformationChangedListener
 {
     IIsPeriodSeparatorsVisibleViewModel IsPeriodSeparatorsVisibleViewModel { get; }
     IChartLoadingStatusViewModel LoadingStatusViewModel { get; }

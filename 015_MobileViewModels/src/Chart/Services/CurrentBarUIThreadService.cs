@@ -6,7 +6,7 @@ using System;
 
 namespace Mobile.ViewModels.Chart.Services
 {
-    public interface ICurrentBarUIThreadService
+    public interface ICurrentBarUIThreadService : IDisposable
     {
         int? Index { get; }
         event Action? Changed;

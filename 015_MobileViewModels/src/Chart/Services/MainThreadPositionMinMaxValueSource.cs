@@ -5,7 +5,7 @@ using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Services;
 
-public class MainThreadPositionMinMaxValueSource : ValueSourcePerDependency<MinMax?>, IMainThreadPositionMinMaxValueSource
+public partial class MainThreadPositionMinMaxValueSource : ValueSourcePerDependency<MinMax?>, IMainThreadPositionMinMaxValueSource
 {
     private readonly long? _positionId;
     private readonly IPositionRepository _positionRepository;

@@ -6,6 +6,7 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Mobile.Domain.Async;
 using Mobile.Domain.Extensions;
+using Mobile.Domain.Promises;
 using Mobile.Domain.Symbols;
 
 namespace Mobile.ViewModels.Chart.Symbol

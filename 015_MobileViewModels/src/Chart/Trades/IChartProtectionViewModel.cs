@@ -7,7 +7,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Trades;
 
-public interface IChartProtectionViewModel : IBoundsViewModel, IViewModel, INotifyPropertyChanged, IDisposable
+public interface IChartProtectionViewModel : IBoundsViewModel, IDraggableObject, IViewModel, INotifyPropertyChanged, IDisposable
 {
     bool CanModifyProtection { get; }
     IChartColorsForUIThreadViewModel ColorsViewModel { get; }

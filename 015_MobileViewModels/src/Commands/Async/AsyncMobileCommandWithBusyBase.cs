@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Threading.Tasks;
 using Mobile.Domain.Async;
-using Mobile.ViewModels.Commands.Async.Busy;
 
 namespace Mobile.ViewModels.Commands.Async;
 

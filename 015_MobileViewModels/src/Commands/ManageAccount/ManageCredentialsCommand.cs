@@ -10,9 +10,10 @@ using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Services.Browser;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Settings;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Commands.ManageAccount;
+
+using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 /// <summary>
 /// Opens the page for changing account credentials in a browser. With broker OAuth it uses an OAuth

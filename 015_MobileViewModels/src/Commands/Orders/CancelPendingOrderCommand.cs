@@ -12,6 +12,7 @@ using Mobile.Domain.Trading.Delete;
 using Mobile.Domain.Trading.Orders;
 using Mobile.Domain.ValueSources;
 using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using Mobile.ViewModels.Services.Dialogs;
 

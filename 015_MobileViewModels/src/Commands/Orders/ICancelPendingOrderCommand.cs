@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Mobile.ViewModels.Commands.Async;
 
 namespace Mobile.ViewModels.Commands.Orders
 {

@@ -5,5 +5,5 @@ namespace Mobile.ViewModels.Controls.Alerts;
 /// </summary>
 public interface IAlertMessageService
 {
-    void ShowAlert(string title, AlertMessageIcon? icon);
+    void ShowAlert(string title, AlertMessageIcon? icon = null);
 }

@@ -9,11 +9,9 @@ using Mobile.Domain.Trading.Positions;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Options;
 using Mobile.ViewModels.CId;
-using Mobile.ViewModels.CId.Elronex;
 using Mobile.ViewModels.CreateAccount;
 using Mobile.ViewModels.CreateAccount.Demo;
 using Mobile.ViewModels.CreateAccount.Live;
-using Mobile.ViewModels.DynamicTrader;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using static Mobile.LocalizedStrings.MobileStrings;
 

@@ -4,7 +4,6 @@ using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Account;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.DynamicTrader;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using static Mobile.LocalizedStrings.MobileStrings;
 

@@ -5,7 +5,6 @@ using Mobile.Domain.Account;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.DynamicTrader;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using static Mobile.LocalizedStrings.MobileStrings;
 

@@ -1,10 +1,6 @@
 using Core.Container;
 using Mobile.Domain.Parameters;
-using Mobile.Domain.Trading.Bonuses;
 using Mobile.ViewModels.Apps.TradeApp.Bonuses;
-using Mobile.ViewModels.CId.Elronex.VerifyAccount;
-using Mobile.ViewModels.CId.Verification;
-using Mobile.ViewModels.DynamicTrader;
 
 namespace Mobile.ViewModels.Controls.BalanceLine;
      

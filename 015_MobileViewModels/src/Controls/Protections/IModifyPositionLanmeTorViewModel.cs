@@ -2,6 +2,6 @@ using System;
 
 namespace Mobile.ViewModels.Controls.Protections;
 
-public interface IModifyPositionLanmeTorViewModel
+public interface IModifyPositionLanmeTorViewModel : IModifyPositionProtectionViewModel
 {
 }

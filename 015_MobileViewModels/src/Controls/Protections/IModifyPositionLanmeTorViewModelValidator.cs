@@ -1,7 +1,8 @@
 using System;
+using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Controls.Protections;
 
-public interface IModifyPositionLanmeTorViewModelValidator : IDisposable
+public interface IModifyPositionLanmeTorViewModelValidator : IAbstractValidator, IDisposable
 {
 }

@@ -1,8 +1,9 @@
 using System;
+using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Controls.Protections
 {
-    public interface IModifyPositionStopLossViewModelValidator : IDisposable
+    public interface IModifyPositionStopLossViewModelValidator : IAbstractValidator, IDisposable
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.CreateAccount.Demo;
 
-public interface ICreateDemoAccountDefaultLeverageProvider
+public interface ICreateDemoAccountDefaultLeverageProvider : ICreateAccountDefaultLeverageProvider
 {
 	int? Leverage { get; }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.CreateAccount.Live
 {
-    public interface ICreateLiveAccountDefaultLeverageProvider
+    public interface ICreateLiveAccountDefaultLeverageProvider : ICreateAccountDefaultLeverageProvider
     {
         int? Leverage { get; }
     }

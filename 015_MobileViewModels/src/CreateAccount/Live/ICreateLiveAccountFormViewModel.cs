@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.ViewModels.CreateAccount.Live
 {
-    public interface ICreateLiveAccountFormViewModel : IDisposable
+    public interface ICreateLiveAccountFormViewModel : IDisposable, ICreateAccountFormViewModel
     {
         string Summary { get; }
     }

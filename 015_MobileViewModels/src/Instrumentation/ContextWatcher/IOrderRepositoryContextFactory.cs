@@ -1,4 +1,6 @@
 using Mobile.Domain.Trading.Orders;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Context;
 
 namespace Mobile.ViewModels.Instrumentation.ContextWatcher;
 

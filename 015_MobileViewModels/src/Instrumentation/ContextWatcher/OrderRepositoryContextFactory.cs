@@ -1,5 +1,8 @@
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Trading.Orders;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Context;
+using Mobile.Domain.Extensions;
 
 namespace Mobile.ViewModels.Instrumentation.ContextWatcher;
 

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 namespace Mobile.ViewModels.Instrumentation.Exceptions;
 
 [Export(typeof(IStackTraceCleaner))]

@@ -1,3 +1,6 @@
+using Mobile.Domain.Deals;
+using Mobile.LocalizedStrings;
+using System.Globalization;
 namespace Mobile.ViewModels.Instrumentation.Formatting;
 
 [Export(typeof(IChannelFormatter))]

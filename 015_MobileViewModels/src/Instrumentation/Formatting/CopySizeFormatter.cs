@@ -1,3 +1,5 @@
+using Mobile.Domain.Copy;
+using Mobile.Domain.Sizes;
 namespace Mobile.ViewModels.Instrumentation.Formatting;
 
 [Export(typeof(ICopySizeFormatter))]

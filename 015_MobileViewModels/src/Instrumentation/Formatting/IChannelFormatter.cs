@@ -1,3 +1,4 @@
+using Mobile.Domain.Deals;
 namespace Mobile.ViewModels.Instrumentation.Formatting;
 
 public interface IChannelFormatter

@@ -1,3 +1,4 @@
+using Mobile.Domain.Sizes;
 namespace Mobile.ViewModels.Instrumentation.Formatting;
 
 public interface IFakeStakeFormatter

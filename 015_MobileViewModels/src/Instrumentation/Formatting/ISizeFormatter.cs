@@ -1,4 +1,5 @@
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Sizes;
 
 namespace Mobile.ViewModels.Instrumentation.Formatting;
 

@@ -5,5 +5,5 @@ namespace Mobile.ViewModels.Instrumentation.Formatting;
 /// </summary>
 public interface IStakeFormatter
 {
-    string Format(decimal stake, string depositAssetDisplayName, bool includeAssetName);
+    string Format(decimal stake, string depositAssetDisplayName, bool includeAssetName = true);
 }

@@ -1,6 +1,8 @@
+using Core.Tools.Extensions;
 using System.Globalization;
 using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Extensions;
+using Mobile.Domain.Extensions;
 
 namespace Mobile.ViewModels.Instrumentation.Formatting;
 

@@ -1,3 +1,5 @@
+using Mobile.Domain.Extensions;
+using Mobile.LocalizedStrings;
 namespace Mobile.ViewModels.Instrumentation.Formatting;
 
 public static class QuantityFormatExtensions

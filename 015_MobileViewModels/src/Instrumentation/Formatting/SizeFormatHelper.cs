@@ -1,5 +1,8 @@
+using System.Globalization;
 using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Services.AssetClass;
+using Mobile.Domain.Copy;
+using Mobile.Domain.Extensions;
 using Math = System.Math;
 
 namespace Mobile.ViewModels.Instrumentation.Formatting;

@@ -1,6 +1,7 @@
 using Mobile.Domain.Symbols;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Services.AssetClass;
+using Mobile.Domain.Sizes;
 
 namespace Mobile.ViewModels.Instrumentation.Formatting;
 

@@ -1,3 +1,4 @@
+using Core.Container;
 namespace Mobile.ViewModels.Instrumentation.ThreadZone;
 
 [Export(typeof(IUIThreadZoneDetector))]

@@ -1,5 +1,4 @@
 using Core.Tools.Extensions;
-using Mobile.AlgoModel.Instrumentation.ValueStorage;
 
 namespace Mobile.ViewModels.Instrumentation.ValueStorage;
 

@@ -1,6 +1,5 @@
 using Core.Mapper.Configuration;
 using Mobile.Domain;
-using Mobile.Domain.Features;
 using Mobile.Domain.Persistence;
 
 namespace Mobile.ViewModels.Persistence.Mementoes;

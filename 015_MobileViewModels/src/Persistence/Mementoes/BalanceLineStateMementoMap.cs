@@ -1,7 +1,5 @@
 using Core.Mapper.Configuration;
 using Core.Mapper.Converters;
-using Mobile.Domain.EnumHelpers;
-using Mobile.Domain.Features;
 using Mobile.Domain.Persistence;
 using Mobile.ViewModels.Controls.BalanceLine;
 

@@ -1,4 +1,3 @@
-using Mobile.Domain.EnumHelpers;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Drawings.Magnet;
 using Core.Mapper.Configuration;

@@ -1,5 +1,4 @@
 using Mobile.Domain.Persistence;
-using Mobile.Domain.Persistence.Mementoes.Maps;
 
 namespace Mobile.ViewModels.Persistence.Mementoes;
 

@@ -1,5 +1,4 @@
 using Mobile.Domain;
-using Mobile.Domain.Features;
 using Mobile.Domain.Persistence;
 using Core.Mapper.Configuration;
 using Core.Mapper.Converters;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Plugins.PluginsPanel;
 
-public interface IAddPluginButtonViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IAddPluginButtonViewModel : IViewModel, INotifyPropertyChanged, IDisposable, IPluginButtonViewModel
 {
     string Title { get; }
     byte[] IconBytes { get; }

@@ -4,7 +4,6 @@ using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Account;
 using Mobile.Domain.Application.Ready;
-using Mobile.Domain.Repositories.Symbols;
 using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Persistence.Mementoes;
 

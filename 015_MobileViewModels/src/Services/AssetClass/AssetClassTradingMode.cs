@@ -11,6 +11,9 @@ namespace Mobile.ViewModels.Services.AssetClass
 	{
 		Lots = 0,
 		Units = 1 << 0,
-		FakeSpreadBetting = 1 << 1
+		FakeSpreadBetting = 1 << 1,
+		Lot = Lots,
+		TradInLotsMode = Lots,
+		TradInUnitsMode = Units,
 	}
 }

@@ -10,5 +10,9 @@ namespace Mobile.ViewModels.Services.Dialogs
 		Neutral,
 		Undefined,
 		DoNotAskAgain,
+		Ok = Positive,
+		Accept = Positive,
+		Cancel = Negative,
+		Close = Undefined,
 	}
 }

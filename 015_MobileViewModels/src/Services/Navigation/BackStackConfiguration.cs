@@ -13,7 +13,7 @@ public class BackStackConfiguration : IBackStackConfiguration
 {
     public IReadOnlyList<IBackStackConfigurationItem> BackStack { get; }
 
-    public BackStackConfiguration(IEnumerable<IBackStackConfigurationItem> backStack)
+    public BackStackConfiguration(params IEnumerable<IBackStackConfigurationItem> backStack)
     {
         // The source sequence is copied, so later changes to it do not reach BackStack.
         BackStack = new ReadOnlyCollection<IBackStackConfigurationItem>(new List<IBackStackConfigurationItem>(backStack));

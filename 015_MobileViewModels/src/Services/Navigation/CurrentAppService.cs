@@ -1,5 +1,6 @@
 using Core.Container;
 using Core.Tools;
+using Core.Tools.Extensions;
 using Mobile.Domain.Services.App;
 using Mobile.Domain.Services.Apps;
 using System;

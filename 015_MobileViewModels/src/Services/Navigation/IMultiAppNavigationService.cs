@@ -7,6 +7,6 @@ namespace Mobile.ViewModels.Services.Navigation
 {
 	public interface IMultiAppNavigationService
 	{
-		Task NavigateTo(AppKind appKind, object parameters = null, IPublicCancellationToken publicCancellationToken = null);
+		Task NavigateTo(AppKind appKind, object parameters = null, IPublicCancellationToken cancellationToken = null);
 	}
 }

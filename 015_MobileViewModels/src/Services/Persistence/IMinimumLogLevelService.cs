@@ -10,4 +10,9 @@ public interface IMinimumLogLevelService
     LogLevelEnum MinimumLogLevel { get; }
 
     void SetMinimumLogLevel(LogLevelEnum logLevel);
+
+    /// <summary>
+    /// Raised after the minimum level has changed; handlers read MinimumLogLevel again.
+    /// </summary>
+    event Action MinimumLogLevelInvalidated;
 }

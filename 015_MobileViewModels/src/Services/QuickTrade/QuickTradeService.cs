@@ -8,7 +8,7 @@ using Mobile.Domain.Persistence;
 
 namespace Mobile.ViewModels.Services.QuickTrade
 {
-    public interface IQuickTradeService : QuickTradeMode.IOwner, IDisposable
+    public interface IQuickTradeService : IDisposable
     {
         bool IsQuickTradeEnabled { get; set; }
 

@@ -7,9 +7,9 @@ using Mobile.Domain.Connection;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Accounts.EmailConfirmation;
 using Mobile.ViewModels.Base.Tabs;
-using Mobile.ViewModels.PushNotifications.Deferring;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.ValueSources;
+using Core.Tools.Threading.SafeFields;
 
 namespace Mobile.ViewModels.Settings.Alerts
 {

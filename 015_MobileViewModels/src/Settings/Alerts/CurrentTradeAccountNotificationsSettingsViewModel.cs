@@ -3,7 +3,6 @@ using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.SafeFields;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.PushNotifications.Deferring;
 
 namespace Mobile.ViewModels.Settings.Alerts
 {

@@ -1,6 +1,5 @@
 using System;
 using Core.Container;
-using Mobile.Domain.Authentication;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Dialogs;

@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Settings.Tabs
     /// Consumers wait for IsReady before reading FilteredTabViewModels and TabTypeByKind.
     /// </summary>
     [Export(typeof(ISettingsTabProvider))]
-    public class SettingsTabProvider : ReadyStatusProviderBase, ISettingsTabProvider
+    public class SettingsTabProvider : ReadyStatusProviderBase, ISettingsTabProvider, ICurrentCultureChangedListener
     {
         private readonly ITradingAccountSwitchedEventSource _accountSwitchedEventSource;
         private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

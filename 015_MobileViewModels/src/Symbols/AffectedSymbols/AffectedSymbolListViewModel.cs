@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using Core.Container;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading.Dispatcher;
-using Mobile.Domain.Currency;
 using Mobile.Domain.Symbols.AffectedSymbols;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Instrumentation.Collections;

@@ -6,6 +6,7 @@ using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.TestInstrumentation;
+using Mobile.Domain.Promises;
 
 namespace Mobile.ViewModels.Symbols.Watcher
 {

@@ -1,6 +1,7 @@
+using Core.Binding.Core;
 namespace Mobile.ViewModels.TestTools.BugTemplate
 {
-    public interface IShareBugTemplateLinkCommand : IDisposable
+    public interface IShareBugTemplateLinkCommand : IDisposable, IMobileCommand
     {
     }
 }

@@ -1,6 +1,7 @@
+using Core.Binding.Core;
 namespace Mobile.ViewModels.TestTools.BugTemplate
 {
-    public interface IShowPromptReviewDialogCommand : IDisposable
+    public interface IShowPromptReviewDialogCommand : IDisposable, IMobileCommand
     {
     }
 }

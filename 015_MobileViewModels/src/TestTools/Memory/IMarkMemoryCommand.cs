@@ -1,7 +1,8 @@
 using System;
+using Core.Binding.Core;
 
 namespace Mobile.ViewModels.TestTools.Memory;
 
-public interface IMarkMemoryCommand : IDisposable
+public interface IMarkMemoryCommand : IDisposable, IMobileCommand
 {
 }

@@ -1,8 +1,9 @@
 using System;
+using Core.Binding.Core;
 
 namespace Mobile.ViewModels.TestTools.Memory
 {
-    public interface IMemoryReportCommand : IDisposable
+    public interface IMemoryReportCommand : IDisposable, IMobileCommand
     {
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using Core.Binding.Core;
 using Core.Container;
-using Core.Tools.Enums;
 using Mobile.Domain.MemoryProfiling;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services;

@@ -12,10 +12,11 @@ using Mobile.ViewModels.Services;
 using Mobile.ViewModels.TestTools.Memory;
 using Mobile.ViewModels.TestTools.MemoryTraffic.Tabs.Allocations;
 using System.ComponentModel;
+using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.TestTools.MemoryTraffic;
 
-public interface IMemoryTrafficAllocationDetailsViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IMemoryTrafficAllocationDetailsViewModel : IViewModel, INotifyPropertyChanged, IDisposable, INavigatableViewModel
 {
     string AnalyticScreenId { get; }
     string Title { get; }

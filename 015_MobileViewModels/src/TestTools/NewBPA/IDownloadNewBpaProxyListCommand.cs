@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
+using Core.Binding.Core;
 
 namespace Mobile.ViewModels.TestTools.NewBPA
 {
-	public interface IDownloadNewBpaProxyListCommand : IDisposable
+	public interface IDownloadNewBpaProxyListCommand : IDisposable, IMobileCommand
 	{
 	}
 }

@@ -1,5 +1,6 @@
+using Core.Binding.Core;
 namespace Mobile.ViewModels.TestTools.UIThreadPolicyViolation;
 
-public interface IUIThreadPolicyViolationToggleCommand : IDisposable
+public interface IUIThreadPolicyViolationToggleCommand : IDisposable, IMobileCommand
 {
 }

@@ -19,5 +19,9 @@ public interface IProfitValuesFactory
     /// The gross profit of the size moving by the pips, as a percentage of the account balance.
     /// </summary>
     IValueSourcePerDependency<string> GrossProfitInBalancePercentageAsString(ISymbol symbol, Size size, decimal pips);
+    /// <summary>
+    /// The same share of the balance as a number (percent), before formatting.
+    /// </summary>
+    IValueSourcePerDependency<decimal?> GrossProfitInBalancePercentage(ISymbol symbol, Size size, decimal pips);
     IFormattedGrossProfitInDepositAssetValueSource GrossProfitInDepositAsset(ISymbolContext symbolContext, ISizeContext sizeContext, IEstimatedPriceValueSource estimatedPriceValueSource, IEntryPriceValueSource entryPriceValueSource, IContext<TradeSide> tradeSideContext);
 }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.ValueSources.Threading;
 
-public interface IThreadSafeValueSourceViewModel<T> : IValueSourceViewModel<T>, IViewModel, INotifyPropertyChanged, IDisposable
+public interface IThreadSafeValueSourceViewModel<out T> : IValueSourceViewModel<T>, IViewModel, INotifyPropertyChanged, IDisposable
 {
     T Value { get; }
     event Action ValueSourceInvalidated;

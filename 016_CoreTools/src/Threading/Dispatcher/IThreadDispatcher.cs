@@ -17,6 +17,17 @@ public interface IThreadDispatcher
 
     Task ExecuteAsync(Action action, string actionName, DispatcherPriority priority, CancellationToken cancellationToken);
 
+    /// <summary>
+    /// Runs the function on the dispatcher's thread and gives back its result.
+    /// </summary>
+    async Task<T> ExecuteAsync<T>(Func<T> function, string actionName, DispatcherPriority priority = DispatcherPriority.Normal,
+        IPublicCancellationToken cancellation = null)
+    {
+        T result = default;
+        await ExecuteAsync(() => { result = function(); }, actionName, priority, cancellation);
+        return result;
+    }
+
     Task TryExecuteSyncOrSchedule(Action action, string actionName = null, DispatcherPriority priority = DispatcherPriority.Normal,
         IPublicCancellationToken cancellationToken = null);
 

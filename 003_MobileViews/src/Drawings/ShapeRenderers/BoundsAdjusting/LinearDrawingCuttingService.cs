@@ -2,7 +2,6 @@ using Core.Tools.Extensions;
 using Mobile.Domain.Drawings.Geometry;
 using Mobile.Domain.Geometry;
 using Mobile.Views.Canvas;
-using Mobile.Views.Chart.Geometry;
 using Mobile.ViewModels.Chart.Geometry;
 using Bounds = Mobile.ViewModels.Chart.Geometry.Bounds;
 
@@ -37,8 +36,8 @@ public static class LinearDrawingCuttingService
 		// Only reached when at least one end lies outside, so a returned cross point is where the
 		// segment enters or leaves the bounds.
 		var segmentCrossPoints = SegmentMath.CalculateCrossPointsWithBounds(new Segment(start, end), ref canvasBounds);
-		var firstCrossPoint = segmentCrossPoints.firstCrossPoint;
-		var secondCrossPoint = segmentCrossPoints.secondCrossPoint;
+		var firstCrossPoint = segmentCrossPoints.First;
+		var secondCrossPoint = segmentCrossPoints.Second;
 
 		if (firstCrossPoint == null && secondCrossPoint == null)
 		{

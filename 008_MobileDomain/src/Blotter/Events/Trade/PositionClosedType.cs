@@ -7,6 +7,8 @@ namespace Mobile.Domain.Blotter.Events.Trade
     {
         ClosedByUser,
         ClosedByStopOut,
-        ClosedByProtection
+        ClosedByProtection,
+        ClosedBySmartStopOut = ClosedByStopOut,
+        TriggeredStopLossOrLanmeTor = ClosedByProtection
     }
 }

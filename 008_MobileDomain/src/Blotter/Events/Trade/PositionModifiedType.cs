@@ -8,6 +8,8 @@ namespace Mobile.Domain.Blotter.Events.Trade
         VolumeIncreased,
         VolumeDecreased,
         Reversed,
-        ByStopOut
+        ByStopOut,
+        DirectionChanged = Reversed,
+        ModifiedBySmartStopOut = ByStopOut
     }
 }

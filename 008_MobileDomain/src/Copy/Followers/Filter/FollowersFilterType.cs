@@ -14,6 +14,8 @@ namespace Mobile.Domain.Copy.Followers.Filter
         
         StoppedByMe = 2,
         
-        RemovedByProvider = 4
+        RemovedByProvider = 4,
+        Paused = 8,
+        Stopped = StoppedByMe,
     }
 }

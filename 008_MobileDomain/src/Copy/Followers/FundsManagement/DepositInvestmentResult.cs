@@ -7,6 +7,10 @@ namespace Mobile.Domain.Copy.Followers.FundsManagement
         /// </summary>
         Success,
         NotEnoughMoney,
-        UnspecifiedError
+        UnspecifiedError,
+        Error = UnspecifiedError,
+        FundsAdded = Success,
+        Done = Success,
+        NotEnoughBalance = NotEnoughMoney,
     }
 }

@@ -8,6 +8,11 @@ namespace Mobile.Domain.Copy.Followers.FundsManagement
         /// </summary>
         Success,
         InsufficientFunds,
-        UnspecifiedError
+        UnspecifiedError,
+        NotEnoughFundsExceptOpenPositions = InsufficientFunds,
+        Error = UnspecifiedError,
+        Removed = Success,
+        InsufficientFundsToRemoveFunds = InsufficientFunds,
+        CantRemoveFunds = UnspecifiedError,
     }
 }

@@ -21,6 +21,15 @@ namespace Mobile.Infrastructure.Blotter.Translators.BrokerMessages {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BlotterBrokerMessageEventTranslator));
         private readonly ISymbolRepository _symbolRepository;
 
+        public BlotterBrokerMessageEventTranslator(ISymbolRepository symbolRepository) {
+            _symbolRepository = symbolRepository;
+            DomainItemTypes = [
+                BlotterItemType.BrokerMessageNews, BlotterItemType.BrokerMessageNewsWithImage,
+                BlotterItemType.BrokerMessageOpenAffectedSymbols, BlotterItemType.BrokerMessageOpenAffectedSymbolsWithImage,
+                BlotterItemType.BrokerMessageCreateNewOrder, BlotterItemType.BrokerMessageCreateNewOrderWithImage
+            ];
+        }
+
         public override ProtoBlotterItemType ProtoItemType => ProtoBlotterItemType.BrokerMessage;
 
         public override BlotterItemType[] DomainItemTypes { get; }

@@ -36,19 +36,19 @@ public class BlotterCopyFollowingCreatedEventTranslator : BlotterPayloadTranslat
 
         // ROI is not read from this record, so the entry gets an empty ROI list and a zero rate.
         return new CopyFollowingCreatedBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
-            type: protoBlotterItem.ItemType.ToString(),
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
 
-            eventInfo: new CopyInvestmentEventInfo(
+            copyInvestmentEventInfo: new CopyInvestmentEventInfo(
                 strategyProviderName: protoPayload.StrategyProviderName,
-                roiList: Array.Empty<Domain.Copy.Roi.Roi>(),
-                twroiRate: 0M,
+                rois: Array.Empty<Domain.Copy.Roi.Roi>(),
+                allTimeTwroiRate: 0M,
                 depositCurrency: protoPayload.DepositCurrency,
-                depositCurrencyDigit: traderAccount?.DepositCurrencyDigits,
-                investment: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
+                depositCurrencyDigits: traderAccount?.DepositCurrencyDigits,
+                amount: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
                 followerId: protoPayload.StrategyFollowerId,
-                traderAccount: traderAccount
+                subTraderAccount: traderAccount
                 ));
     }
 }

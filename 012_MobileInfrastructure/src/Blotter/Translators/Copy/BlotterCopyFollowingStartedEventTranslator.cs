@@ -45,19 +45,19 @@ public class BlotterCopyFollowingStartedEventTranslator : BlotterPayloadTranslat
         // The date comes from UtcItemTimestamp read as Unix milliseconds. The type is the proto
         // enum's name, not the domain type.
         return new CopyFollowingStartedBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
-            type: protoBlotterItem.ItemType.ToString(),
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
 
-            eventInfo: new CopyInvestmentEventInfo(
+            copyInvestmentEventInfo: new CopyInvestmentEventInfo(
                 strategyProviderName: protoPayload.StrategyProviderName,
-                roiList: roi,
-                twroiRate: allTimeTwroiRate,
+                rois: roi,
+                allTimeTwroiRate: allTimeTwroiRate,
                 depositCurrency: protoPayload.DepositCurrency,
-                depositCurrencyDigit: traderAccount?.DepositCurrencyDigits,
-                investment: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
+                depositCurrencyDigits: traderAccount?.DepositCurrencyDigits,
+                amount: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
                 followerId: protoPayload.StrategyFollowerId,
-                traderAccount: traderAccount
+                subTraderAccount: traderAccount
                 ));
     }
 }

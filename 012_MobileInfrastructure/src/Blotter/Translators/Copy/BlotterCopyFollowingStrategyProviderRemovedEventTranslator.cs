@@ -47,19 +47,19 @@ public class BlotterCopyFollowingStrategyProviderRemovedEventTranslator
 
         // The timestamp is in Unix milliseconds, so 86,400,000 maps to one day after the epoch.
         return new CopyFollowingStrategyProviderRemovedBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
-            type: protoBlotterItem.ItemType.ToString(),
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
 
             eventInfo: new CopyInvestmentEventInfo(
                 strategyProviderName: protoPayload.StrategyProviderName,
-                roiList: roi,
-                twroiRate: allTimeTwroiRate,
+                rois: roi,
+                allTimeTwroiRate: allTimeTwroiRate,
                 depositCurrency: protoPayload.DepositCurrency,
-                depositCurrencyDigit: traderAccount?.DepositCurrencyDigits,
-                investment: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
+                depositCurrencyDigits: traderAccount?.DepositCurrencyDigits,
+                amount: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
                 followerId: protoPayload.StrategyFollowerId,
-                traderAccount: traderAccount
+                subTraderAccount: traderAccount
                 ));
     }
 }

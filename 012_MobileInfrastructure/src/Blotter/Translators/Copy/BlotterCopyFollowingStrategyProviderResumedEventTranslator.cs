@@ -47,19 +47,19 @@ public class BlotterCopyFollowingStrategyProviderResumedEventTranslator
 
         // The type is the name of the proto item type, not the domain type listed above.
         return new CopyFollowingStrategyProviderResumedBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
-            type: protoBlotterItem.ItemType.ToString(),
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
 
             eventInfo: new CopyInvestmentEventInfo(
                 strategyProviderName: protoPayload.StrategyProviderName,
-                roiList: roi,
-                twroiRate: allTimeTwroiRate,
+                rois: roi,
+                allTimeTwroiRate: allTimeTwroiRate,
                 depositCurrency: protoPayload.DepositCurrency,
-                depositCurrencyDigit: traderAccount?.DepositCurrencyDigits,
-                investment: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
+                depositCurrencyDigits: traderAccount?.DepositCurrencyDigits,
+                amount: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
                 followerId: protoPayload.StrategyFollowerId,
-                traderAccount: traderAccount
+                subTraderAccount: traderAccount
                 ));
     }
 }

@@ -46,19 +46,19 @@ public class BlotterCopyFollowingStrategyProviderStoppedEventTranslator
 
         // Investment uses the record's own precision rather than the account's digits.
         return new CopyFollowingStrategyProviderStoppedBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
-            type: protoBlotterItem.ItemType.ToString(),
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
 
             eventInfo: new CopyInvestmentEventInfo(
                 strategyProviderName: protoPayload.StrategyProviderName,
-                roiList: roi,
-                twroiRate: allTimeTwroiRate,
+                rois: roi,
+                allTimeTwroiRate: allTimeTwroiRate,
                 depositCurrency: protoPayload.DepositCurrency,
-                depositCurrencyDigit: traderAccount?.DepositCurrencyDigits,
-                investment: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
+                depositCurrencyDigits: traderAccount?.DepositCurrencyDigits,
+                amount: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
                 followerId: protoPayload.StrategyFollowerId,
-                traderAccount: traderAccount
+                subTraderAccount: traderAccount
                 ));
     }
 }

@@ -39,18 +39,18 @@ public sealed class BlotterCopyPaidCommissionsEventTranslator : BlotterPayloadTr
 
         // Every amount, fees and balance alike, is scaled by this record's own precision.
         return new CopyPaidCommissionsBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: date,
-            type: protoBlotterItem.ItemType.ToString(),
-            totalFee: protoPayload.ToMoneyWithPrecision(protoPayload.TotalFee),
-            balanceHistoryId: balanceHistoryId,
-            balance: protoPayload.ToMoneyWithPrecision(protoPayload.Balance),
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: date,
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
+            receivedAmount: protoPayload.ToMoneyWithPrecision(protoPayload.TotalFee),
+            transactionId: balanceHistoryId,
+            currentBalance: protoPayload.ToMoneyWithPrecision(protoPayload.Balance),
             currency: protoPayload.Currency,
             strategyProviderName: protoPayload.StrategyProviderName,
             strategyProviderId: protoPayload.StrategyProviderId,
             managementFee: protoPayload.ToMoneyWithPrecision(protoPayload.ManagementFee),
             performanceFee: protoPayload.ToMoneyWithPrecision(protoPayload.PerformanceFee),
             followerId: protoPayload.FollowerId,
-            traderAccount: traderAccount);
+            subAccountTraderAccount: traderAccount);
     }
 }

@@ -38,18 +38,18 @@ public sealed class BlotterCopyReceivedCommissionsEventTranslator
         // The balance-history id is passed as sent, while the paid entry formats it. All amounts
         // use this record's precision.
         return new CopyReceivedCommissionsBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
-            type: protoBlotterItem.ItemType.ToString(),
-            totalFee: protoPayload.ToMoneyWithPrecision(protoPayload.TotalFee),
-            balanceHistoryId: protoPayload.BalanceHistoryId,
-            balance: protoPayload.ToMoneyWithPrecision(protoPayload.Balance),
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
+            receivedAmount: protoPayload.ToMoneyWithPrecision(protoPayload.TotalFee),
+            transactionId: protoPayload.BalanceHistoryId,
+            currentBalance: protoPayload.ToMoneyWithPrecision(protoPayload.Balance),
             currency: protoPayload.Currency,
             strategyProviderName: protoPayload.StrategyProviderName,
             strategyProviderId: protoPayload.StrategyProviderId,
             managementFee: protoPayload.ToMoneyWithPrecision(protoPayload.ManagementFee),
             performanceFee: protoPayload.ToMoneyWithPrecision(protoPayload.PerformanceFee),
             volumeFee: protoPayload.ToMoneyWithPrecision(protoPayload.VolumeFee),
-            traderAccount: traderAccount);
+            subTraderAccount: traderAccount);
     }
 }

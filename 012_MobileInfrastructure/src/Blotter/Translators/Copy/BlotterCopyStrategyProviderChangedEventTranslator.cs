@@ -42,9 +42,9 @@ public sealed class BlotterCopyStrategyProviderChangedEventTranslator : BlotterP
         var strategyEventInfo = await _protoProviderItemTranslator.Translate(protoPayload, traderAccount, cancellationToken);
 
         return new CopyStrategyChangedBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
-            type: protoBlotterItem.ItemType.ToString(),
-            strategyEventInfo: strategyEventInfo);
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
+            eventInfo: strategyEventInfo);
     }
 }

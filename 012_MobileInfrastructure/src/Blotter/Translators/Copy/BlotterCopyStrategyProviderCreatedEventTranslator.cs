@@ -44,9 +44,9 @@ public sealed class BlotterCopyStrategyProviderCreatedEventTranslator : BlotterP
         var strategyEventInfo = await _protoProviderItemTranslator.Translate(protoPayload, traderAccount, cancellationToken);
 
         return new CopyStrategyCreatedBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
-            type: protoBlotterItem.ItemType.ToString(),
-            strategyEventInfo: strategyEventInfo);
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
+            eventInfo: strategyEventInfo);
     }
 }

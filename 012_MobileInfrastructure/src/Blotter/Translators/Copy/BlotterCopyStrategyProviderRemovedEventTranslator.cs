@@ -42,9 +42,9 @@ public sealed class BlotterCopyStrategyProviderRemovedEventTranslator : BlotterP
 
         // The date is read as Unix milliseconds.
         return new CopyStrategyRemovedBlotterItem(
-            id: protoBlotterItem.ItemId,
-            date: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
-            type: protoBlotterItem.ItemType.ToString(),
-            strategyEventInfo: strategyEventInfo);
+            dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+            utcItemTime: UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp),
+            analyticItemType: protoBlotterItem.ItemType.ToString(),
+            eventInfo: strategyEventInfo);
     }
 }

@@ -102,10 +102,10 @@ public sealed class StrategyProviderFinancialHistoryRequestService : ReadyStatus
 	private Equity[] TranslateResponse(Core.Protobuf.JavaMirror.Messages.ProtoJMGetProviderFinancialHistoryRes response) =>
 		response.FinancialHistoryCommissionAdjusted.Select(entry => new Equity(
 				entry.Timestamp.GetDateTimeFromMilliseconds(),
-				entry.Equity.ToMoneyFromCents(),
-				entry.Balance.ToMoneyFromCents(),
-				entry.MinEquity.ToMoneyFromCents(),
-				entry.MaxEquity.ToMoneyFromCents()))
+				(double)entry.Equity.ToMoneyFromCents(),
+				(double)entry.Balance.ToMoneyFromCents(),
+				(double)entry.MinEquity.ToMoneyFromCents(),
+				(double)entry.MaxEquity.ToMoneyFromCents()))
 			.ToArray();
 
 	public override void Dispose()

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Container;
-using Core.Container.Dependency;
 using Core.Protobuf.JavaMirror.Messages;
 using Core.Tools;
 using Core.Tools.Cancellation;

@@ -10,11 +10,8 @@ using Mobile.Domain.ChartFrames;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Magnet;
-using Mobile.Domain.Properties;
 using Mobile.Domain.TickCharts;
 using Mobile.Domain.TrendBars;
-using Mobile.Infrastructure.Protocol.Abstractions;
-using Mobile.Infrastructure.SystemAbstractions.FileManagement;
 
 namespace Mobile.Infrastructure.Persistence.Migration.Migrations;
 

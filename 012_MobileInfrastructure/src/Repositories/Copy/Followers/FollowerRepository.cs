@@ -9,7 +9,6 @@ using Mobile.Domain.Async;
 using Mobile.Domain.Copy;
 using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Copy.Followers.Account;
-using Mobile.Domain.Model.Followers;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.ViewModels.Apps.CopyApp.Copying;

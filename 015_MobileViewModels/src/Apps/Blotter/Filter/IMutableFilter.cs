@@ -16,6 +16,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Filter
         IReadOnlyList<ICIdTraderAccount> DisabledAccounts { get; }
         IReadOnlyCollection<string> TradingCentralAliases { get; }
         IReadOnlyCollection<string> AutochartistAliases { get; }
+        IReadOnlyDictionary<string, bool> BrokerMessages { get; }
         IOrderedEnumerable<ICIdTraderAccount> FilterAccounts { get; }
         IReadOnlyList<BlotterItemType> ExcludedTypes { get; }
         bool GetTypeOptionValue(IEnumerable<BlotterItemType> itemTypes);

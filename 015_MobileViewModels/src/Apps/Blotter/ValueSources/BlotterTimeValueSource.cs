@@ -20,6 +20,36 @@ namespace Mobile.ViewModels.Apps.Blotter.ValueSources
         private readonly IActiveStateMainThreadTimer _timer;
         private readonly IUserTimeService _timeService;
 
+        /// <summary>
+        /// The text is relative to now, so it is recalculated every minute, and when the time
+        /// service becomes ready, the user's time offset changes or the culture changes.
+        /// </summary>
+        public BlotterTimeValueSource(IBlotterItem item,
+                                      IUserTimeService timeService,
+                                      IShortMonthFormatService shortMonthFormatService,
+                                      IActiveStateMainThreadTimerFactory activeStateMainThreadTimerFactory,
+                                      ICurrentCultureService currentCultureService)
+        {
+            _item = item;
+            _timeService = timeService;
+            _shortMonthFormatService = shortMonthFormatService;
+            _currentCultureService = currentCultureService;
+            _timer = activeStateMainThreadTimerFactory.CreateActiveStateMainThreadTimer(Invalidate, TimeSpan.FromMinutes(1), isEnabled: true);
+            _timeService.IsReadyChangedEvent.AddListener(this);
+            _timeService.UserTimeOffsetChangedEvent.AddListener(this);
+            _currentCultureService.CurrentCultureChangedEvent.AddListener(this);
+        }
+
+        public override void Dispose()
+        {
+            _timer.Tick -= Invalidate;
+            _timer.Dispose();
+            _timeService.IsReadyChangedEvent.RemoveListener(this);
+            _timeService.UserTimeOffsetChangedEvent.RemoveListener(this);
+            _currentCultureService.CurrentCultureChangedEvent.RemoveListener(this);
+            base.Dispose();
+        }
+
         public void OnCurrentCultureChanged()
         {
             Invalidate();

@@ -13,9 +13,10 @@ using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Services.Browser;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Validation;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying;
+
+using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 /// <summary>
 /// Transient: each start-copying request gets a fresh page with unticked boxes and a new countdown.

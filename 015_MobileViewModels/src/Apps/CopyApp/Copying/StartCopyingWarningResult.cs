@@ -6,6 +6,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying
         /// Other is 0, so an unset result never counts as Ok.
         /// </summary>
         Other = 0,
-        Ok = 1
+        Ok = 1,
+        Canceled = Other,
     }
 }

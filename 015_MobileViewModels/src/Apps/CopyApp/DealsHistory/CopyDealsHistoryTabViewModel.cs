@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory;
 /// event, and Dispose releases all three.
 /// </summary>
 [Export(InstanceKind.Transient, typeof(ICopyDealsHistoryTabViewModel))]
-public sealed class CopyDealsHistoryTabViewModel : TabViewModel, ICopyDealsHistoryTabViewModel
+public sealed class CopyDealsHistoryTabViewModel : TabViewModel, ICopyDealsHistoryTabViewModel, ICurrentCultureChangedListener
 {
     private readonly ICopyDealsLoader _copyDealsLoader;
     private readonly ICurrentCultureService _currentCultureService;

@@ -26,7 +26,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory;
 
-public interface ICopyDealsHistoryTabViewModel : INotifyPropertyChanged, IDisposable
+public interface ICopyDealsHistoryTabViewModel : INotifyPropertyChanged, IDisposable, ITabViewModel
 {
     UIThreadCollection<ICopyDealViewModel> Items { get; }
     string RealizedPLFormatted { get; }

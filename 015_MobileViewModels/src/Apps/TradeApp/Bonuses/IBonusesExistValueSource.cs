@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
 {
-    public interface IBonusesExistValueSource : IDisposable
+    public interface IBonusesExistValueSource : IValueSource<bool>, IDisposable
     {
         bool Value { get; }
         void OnCollectionChanged();

@@ -1,5 +1,6 @@
 using Core.Binding;
 using Core.Container;
+using Mobile.Domain.Promises;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading.Dispatcher;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
 /// Alert list screen. CountChanged signals a new Count, and IsListEmpty and IsCancelAllVisible are
 /// separate flags for the view.
 /// </summary>
-public interface IPriceAlertsListViewModel : IScreenWithToolbar
+public interface IPriceAlertsListViewModel : IScreenWithToolbar, IDisposable
 {
 	UIThreadCollection<IPriceAlertViewModel> Items { get; }
 

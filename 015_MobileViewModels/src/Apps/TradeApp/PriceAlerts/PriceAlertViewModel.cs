@@ -5,6 +5,7 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.Threading.SafeFields;
+using Mobile.Domain.Promises;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.CId.EmailAlerts;

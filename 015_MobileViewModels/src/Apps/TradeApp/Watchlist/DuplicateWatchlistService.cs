@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Container;
+using Mobile.Domain.Promises;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
 using Mobile.Domain.Account;

@@ -1,6 +1,7 @@
 using Core.Container;
 using Mobile.Domain.CId.Watchlist;
 using Mobile.Domain.Connection;
+using Mobile.Domain.Extensions;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Watchlist;
 using Mobile.ViewModels.Apps.TradeApp.Orders.DailyChange;

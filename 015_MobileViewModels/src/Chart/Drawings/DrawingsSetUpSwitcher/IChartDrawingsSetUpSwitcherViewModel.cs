@@ -12,7 +12,7 @@ using Mobile.ViewModels.Commands.Async;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingsSetUpSwitcher
 {
-    public interface IChartDrawingsSetUpSwitcherViewModel : IDisposable
+    public interface IChartDrawingsSetUpSwitcherViewModel : IDialogViewModel, IDisposable
     {
         string Title { get; }
         string AnalyticScreenId { get; }

@@ -1,3 +1,4 @@
+using Mobile.Domain.Drawings.Beam;
 using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
@@ -5,7 +6,7 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 /// <summary>
 /// A straight line between two points: trend line, ray or arrow line.
 /// </summary>
-public interface IUIThreadBeamBase : IUIThreadDrawing
+public interface IUIThreadBeamBase : IUIThreadDrawing, IDrawingWithShowAngleOption
 {
     IPoint StartPoint { get; set; }
 

@@ -4,7 +4,7 @@ using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
-public interface IUIThreadEquidistantPriceChannel : IUIThreadDrawing
+public interface IUIThreadEquidistantPriceChannel : IUIThreadDrawing, IDrawingWithShowAngleOption
 {
     bool ShowAngle { get; set; }
     IPoint StartPoint { get; set; }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Binding.Core;
-using Core.Tools.Collections.Dictionary;
 using Core.Tools.Extensions;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.System;

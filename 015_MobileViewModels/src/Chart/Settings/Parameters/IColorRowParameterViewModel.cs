@@ -15,7 +15,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Settings.Parameters;
 
-public interface IColorRowParameterViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IColorRowParameterViewModel : IViewModel, INotifyPropertyChanged, IDisposable, IColorOwner
 {
 	Argb Argb { get; }
 }

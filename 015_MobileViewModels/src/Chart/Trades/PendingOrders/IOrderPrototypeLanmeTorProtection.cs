@@ -6,7 +6,7 @@ using Mobile.Domain.Protection;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders;
 
-public interface IOrderPrototypeLanmeTorProtection : IProtection, IDisposable
+public interface IOrderPrototypeLanmeTorProtection : IPendingOrderProtection, IDisposable
 {
     string Title { get; }
     ProtectionType ProtectionType { get; }

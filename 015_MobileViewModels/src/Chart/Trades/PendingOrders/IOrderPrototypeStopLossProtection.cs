@@ -7,7 +7,7 @@ using Mobile.Domain.Protection;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders;
 
-public interface IOrderPrototypeStopLossProtection : IProtection, IDisposable
+public interface IOrderPrototypeStopLossProtection : IPendingOrderProtection, IDisposable
 {
     string Title { get; }
     ProtectionType ProtectionType { get; }

@@ -5,6 +5,7 @@ using Mobile.Domain.CId.ELRONEX;
 using Mobile.Domain.GuiSettings;
 using Core.GuiSettings.Model;
 using Core.GuiSettings.Model.AccountCreation;
+using EnvironmentType = Mobile.Domain.Account.EnvironmentType;
 
 namespace Mobile.ViewModels.CreateAccount.Demo.ELRONEX;
 

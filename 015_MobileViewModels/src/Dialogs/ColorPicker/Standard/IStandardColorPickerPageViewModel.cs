@@ -2,11 +2,12 @@ using System;
 using System.Threading.Tasks;
 using Core.Binding.Core;
 using Core.Tools.System;
+using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Controls.ColorPicker.Standard;
 
 namespace Mobile.ViewModels.Dialogs.ColorPicker.Standard;
 
-public interface IStandardColorPickerPageViewModel : IDisposable
+public interface IStandardColorPickerPageViewModel : IInitializableViewModel, IDisposable
 {
     string AnalyticScreenId { get; }
     IStandardColorPickerViewModel StandardColorPickerViewModel { get; }

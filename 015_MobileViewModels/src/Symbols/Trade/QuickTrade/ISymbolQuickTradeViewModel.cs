@@ -8,5 +8,11 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
     /// </summary>
     public interface ISymbolQuickTradeViewModel : INotifyPropertyChanged, IDisposable
     {
+        /// <summary>
+        /// Starts following the quotes while the buttons are shown; Deactivate stops it.
+        /// </summary>
+        void Activate();
+
+        void Deactivate();
     }
 }

@@ -17,7 +17,7 @@ public interface IPerformanceMeasure
     /// </summary>
     PerformanceEventLevel LevelWithChildren { get; }
 
-    IPerformanceMeasure RootMeasure { get; }
+    IRootPerformanceMeasure RootMeasure { get; }
 
     IReadOnlyList<IPerformanceMeasure> InnerMeasures { get; }
 

@@ -101,7 +101,7 @@ public sealed class StartupPerformanceService
         }
     }
 
-    private sealed class PerformanceMeasure : IPerformanceMeasure, IDisposable
+    private sealed class PerformanceMeasure : IRootPerformanceMeasure, IDisposable
     {
         private readonly StartupPerformanceService _owner;
         private readonly List<IPerformanceMeasure> _innerMeasures = new();
@@ -151,7 +151,7 @@ public sealed class StartupPerformanceService
             }
         }
 
-        public IPerformanceMeasure RootMeasure => Parent == null ? this : Parent.RootMeasure;
+        public IRootPerformanceMeasure RootMeasure => Parent == null ? this : Parent.RootMeasure;
 
         public IReadOnlyList<IPerformanceMeasure> InnerMeasures
         {

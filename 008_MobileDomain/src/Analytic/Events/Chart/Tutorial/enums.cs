@@ -13,6 +13,11 @@ namespace Mobile.Domain.Analytic.Events.Chart.Tutorial
   public enum ChartTutorialStartedMethod
   {
     Automatically,
-    Manual
+    Manual,
+
+    /// <summary>
+    /// Started from the chart settings sheet; reported as "settings".
+    /// </summary>
+    Settings
   }
 }

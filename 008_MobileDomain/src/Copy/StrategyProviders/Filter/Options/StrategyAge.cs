@@ -10,6 +10,7 @@ namespace Mobile.Domain.Copy.StrategyProviders.Filter.Options
         MoreThanOneMonth,
         MoreThanThreeMonths,
         MoreThanSixMonths,
-        MoreThanOneYear
+        MoreThanOneYear,
+        All = Any,
     }
 }

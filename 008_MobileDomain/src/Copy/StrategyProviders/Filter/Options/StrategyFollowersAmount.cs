@@ -10,6 +10,7 @@ namespace Mobile.Domain.Copy.StrategyProviders.Filter.Options
         FromFifty,
         FromOneHundred,
         FromTwoHundredAndFifty,
-        FromFiveHundred
+        FromFiveHundred,
+        All = FromZero,
     }
 }

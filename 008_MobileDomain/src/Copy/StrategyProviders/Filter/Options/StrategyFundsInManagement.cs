@@ -11,6 +11,7 @@ namespace Mobile.Domain.Copy.StrategyProviders.Filter.Options
         FromFiftyThousand,
         FromOneHundredThousand,
         FromFiveHundredThousand,
-        FromOneMillion
+        FromOneMillion,
+        All = FromZero,
     }
 }

@@ -7,6 +7,8 @@ namespace Mobile.Domain.Copy.StrategyProviders.Filter.Options
     {
         All,
         Demo,
-        Live
+        Live,
+        Investor = All,
+        Real = Live,
     }
 }

@@ -11,6 +11,7 @@ namespace Mobile.Domain.Copy.StrategyProviders.Filter.Options
         MoreThanTenPercents,
         MoreThanFifteenPercents,
         MoreThanTwentyFiveFivePercents,
-        MoreThanFiftyPercents
+        MoreThanFiftyPercents,
+        All = Any,
     }
 }

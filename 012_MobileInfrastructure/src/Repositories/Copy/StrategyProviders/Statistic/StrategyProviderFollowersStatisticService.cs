@@ -1,6 +1,7 @@
 using Core.Protobuf.JavaMirror.Messages;
 using Core.Container;
 using Core.Tools.Cancellation;
+using Core.Tools.Extensions;
 using Core.Tools.Time;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Copy.StrategyProviders;

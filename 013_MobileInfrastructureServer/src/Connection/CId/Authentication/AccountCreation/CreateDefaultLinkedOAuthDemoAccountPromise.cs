@@ -1,6 +1,7 @@
 using System.Threading;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Account;
+using EnvironmentType = Mobile.Domain.Account.EnvironmentType;
 using Mobile.Domain.Async;
 using Mobile.Domain.Connection;
 using Core.GuiSettings.Model;

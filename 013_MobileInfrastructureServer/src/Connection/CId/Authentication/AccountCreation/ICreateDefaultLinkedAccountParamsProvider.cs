@@ -4,7 +4,7 @@ using Mobile.Domain.CId.Geo;
 
 namespace Mobile.Infrastructure.Server.Connection.CId.Authentication.AccountCreation
 {
-    public interface ICreateDefaultLinkedAccountParamsProvider
+    public interface ICreateDefaultLinkedAccountParamsProvider : IReadyStatusProvider
     {
         CreateDefaultLinkedAccountParams CreateForAccountType(EnvironmentType environmentType);
     }

@@ -1,12 +1,13 @@
 using Core.Binding.Core;
 using Mobile.ViewModels.Instrumentation.Collections;
+using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping;
 
 /// <summary>
 /// View Model for broker account grouping
 /// </summary>
-public interface IBrokerViewModel : IExpandableGroup<IExpandableParentAccountViewModel>
+public interface IBrokerViewModel : IExpandableGroup<IExpandableParentAccountViewModel>, INotifyPropertyChanged
 {
     /// <summary>
     /// Gets name of the account

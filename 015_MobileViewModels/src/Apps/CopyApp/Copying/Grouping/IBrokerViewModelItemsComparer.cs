@@ -4,7 +4,7 @@ using Mobile.Domain.Repositories.Collections.Sorting;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
 {
-    public interface IBrokerViewModelItemsComparer
+    public interface IBrokerViewModelItemsComparer : IItemsComparer<IExpandableParentAccountViewModel>
     {
         int Compare(IExpandableParentAccountViewModel left, IExpandableParentAccountViewModel right);
     }

@@ -2,13 +2,14 @@ using Core.Binding.Core;
 using Mobile.Domain.CId.Account;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector.Items;
 using Mobile.ViewModels.Instrumentation.Collections;
+using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping;
 
 /// <summary>
 /// Grouping element of a parent account for group view
 /// </summary>
-public interface IExpandableParentAccountViewModel : IExpandableGroup<IFollowerViewModel>
+public interface IExpandableParentAccountViewModel : IExpandableGroup<IFollowerViewModel>, INotifyPropertyChanged
 {
     /// <summary>
     /// Gets name of the account

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector.Items;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment;
 
-public interface ISelectInvestmentAccountViewModelComparer
+public interface ISelectInvestmentAccountViewModelComparer : IItemsComparer<ISelectInvestmentAccountViewModel>
 {
     int Compare(ISelectInvestmentAccountViewModel left, ISelectInvestmentAccountViewModel right);
 }

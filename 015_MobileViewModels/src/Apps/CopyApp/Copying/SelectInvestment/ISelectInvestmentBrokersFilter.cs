@@ -8,7 +8,7 @@ using StrongInject;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment
 {
-    public interface ISelectInvestmentBrokersFilter
+    public interface ISelectInvestmentBrokersFilter : IRepositoryItemsFilter<BrokerAccountSelectorItem>
     {
         bool MatchesTheFilter(BrokerAccountSelectorItem broker);
         event Action Changed;

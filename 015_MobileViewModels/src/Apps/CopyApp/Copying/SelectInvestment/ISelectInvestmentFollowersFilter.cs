@@ -10,7 +10,7 @@ using Mobile.Domain.Repositories.Collections.Filtering;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment
 {
-    public interface ISelectInvestmentFollowersFilter
+    public interface ISelectInvestmentFollowersFilter : IRepositoryItemsFilter<IFollower>
     {
         bool MatchesTheFilter(IFollower follower);
         event Action Changed;

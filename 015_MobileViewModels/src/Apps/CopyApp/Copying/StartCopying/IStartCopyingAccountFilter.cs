@@ -9,7 +9,7 @@ using Mobile.Domain.Repositories.Collections.Filtering;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying
 {
-    public interface IStartCopyingAccountFilter : IDisposable
+    public interface IStartCopyingAccountFilter : IDisposable, IRepositoryItemsFilter<ICIdTraderAccount>
     {
         bool MatchesTheFilter(ICIdTraderAccount account);
         event Action Changed;

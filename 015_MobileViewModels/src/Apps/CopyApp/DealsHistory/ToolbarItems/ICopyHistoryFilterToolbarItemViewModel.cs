@@ -1,4 +1,5 @@
 using System;
+using Mobile.ViewModels.Base.TabToolbarItems;
 
 namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems
 {
@@ -10,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems
     using Mobile.ViewModels.Commands.Navigation;
     using Mobile.ViewModels.Services.Navigation;
 
-    public interface ICopyHistoryFilterToolbarItemViewModel : IDisposable
+    public interface ICopyHistoryFilterToolbarItemViewModel : IDisposable, IToolbarItemViewModel
     {
         TabToolbarItemKind Kind { get; }
         string Title { get; }

@@ -9,6 +9,6 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems;
 
-public interface IFollowerDetailsHistoryFilterToolbarItemViewModel : INotifyPropertyChanged, IDisposable
+public interface IFollowerDetailsHistoryFilterToolbarItemViewModel : INotifyPropertyChanged, IDisposable, ICopyHistoryFilterToolbarItemViewModel
 {
 }

@@ -9,6 +9,6 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems;
 
-public interface IStrategyDetailsHistoryFilterToolbarItemViewModel : INotifyPropertyChanged, IDisposable
+public interface IStrategyDetailsHistoryFilterToolbarItemViewModel : INotifyPropertyChanged, IDisposable, ICopyHistoryFilterToolbarItemViewModel
 {
 }

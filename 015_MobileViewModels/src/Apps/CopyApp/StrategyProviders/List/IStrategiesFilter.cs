@@ -5,7 +5,7 @@ using Mobile.Domain.Repositories.Collections.Filtering;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List;
 
-public interface IStrategiesFilter
+public interface IStrategiesFilter : IRepositoryItemsFilter<IStrategyProvider>
 {
     bool MatchesTheFilter(IStrategyProvider strategyProvider);
     event Action? Changed;

@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
+using Mobile.ViewModels.Symbols.Info.Providers;
 
 namespace Mobile
 {
-	public interface IStopLossLanmeTorPropertiesProvider
+	public interface IStopLossLanmeTorPropertiesProvider : ISymbolPropertiesProvider
 	{
 	}
 }

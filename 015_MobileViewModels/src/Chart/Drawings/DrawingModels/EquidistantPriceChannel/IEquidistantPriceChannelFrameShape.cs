@@ -6,8 +6,12 @@ using Mobile.Domain.Geometry;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.EquidistantPriceChannel;
 
-public interface IEquidistantPriceChannelFrameShape
+public interface IEquidistantPriceChannelFrameShape : IShape
 {
+	PixelCoordinates MainStartPixelCoordinates { get; set; }
+	PixelCoordinates MainEndPixelCoordinates { get; set; }
+	PixelCoordinates AdditionalStartPixelCoordinates { get; set; }
+	PixelCoordinates AdditionalEndPixelCoordinates { get; set; }
 	bool ExtendToInfinity { get; set; }
 	ShapeMovingInteractionKind MovingInteractionKind { get; }
 	PixelCoordinates CenterPixelCoordinates { get; }

@@ -16,6 +16,7 @@ public interface IBeamAngleService
 {
     void AdjustTextShape<T>(ITextShape textShape, T drawingWithAngle) where T : IUIThreadDrawing, IDrawingWithShowAngleOption;
     void AdjustTextShapeToEndPoint(ITextShape textShape, IThreePointsLineModel sourceLine);
+    void AdjustTextShapeToMiddlePoint(ITextShape textShape, IThreePointsLineModel sourceLine);
     ITextShape CreateTextShape(PixelCoordinates startPixelCoordinates, PixelCoordinates endPixelCoordinates, IUIThreadBeamBase beam);
     ITextShape CreateTextShape(PixelCoordinates startPixelCoordinates, PixelCoordinates endPixelCoordinates, IUIThreadEquidistantPriceChannel uiThreadEquidistantPriceChannel);
 }

@@ -5,7 +5,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
 
-public interface IDrawingLevelGroupViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IDrawingLevelGroupViewModel : IViewModel, INotifyPropertyChanged, IDisposable, IDrawingLevelViewModel
 {
     string Header { get; }
 }

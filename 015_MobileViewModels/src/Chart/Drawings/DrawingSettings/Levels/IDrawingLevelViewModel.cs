@@ -4,11 +4,9 @@ using Core.Tools.NotifyPropertyChanged;
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
 
 /// <summary>
-/// A level of a drawing (Fibonacci, pitchfork) in the levels list: shown or hidden, at Percentage.
+/// A row of a drawing's levels list (Fibonacci, pitchfork): a group header
+/// (IDrawingLevelGroupViewModel) or a level (IExtendedDrawingLevelViewModel).
 /// </summary>
 public interface IDrawingLevelViewModel : IViewModel, IDisposable
 {
-    bool IsDisplayed { get; set; }
-
-    double Percentage { get; set; }
 }

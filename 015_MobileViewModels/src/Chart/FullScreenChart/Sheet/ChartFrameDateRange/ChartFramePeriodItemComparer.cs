@@ -2,6 +2,7 @@ using System;
 using Core.Container;
 using Mobile.Domain.ChartFrames;
 using Mobile.Domain.Repositories.Collections.Sorting;
+using Mobile.Domain.TrendBars;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange;
 

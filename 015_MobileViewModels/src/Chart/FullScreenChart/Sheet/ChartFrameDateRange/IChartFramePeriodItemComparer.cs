@@ -5,7 +5,7 @@ using System;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange;
 
-public interface IChartFramePeriodItemComparer
+public interface IChartFramePeriodItemComparer : IItemsComparer<IChartFramePeriodViewModelBase>
 {
 	int Compare(IChartFramePeriodViewModelBase? x, IChartFramePeriodViewModelBase? y);
 }

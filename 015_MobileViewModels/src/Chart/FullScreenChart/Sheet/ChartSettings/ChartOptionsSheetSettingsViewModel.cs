@@ -1,4 +1,3 @@
-using Core.Binding.RelayCommands.Chain;
 using Core.Container;
 using Core.Tools.Application.Configuration;
 using Mobile.Domain.Analytic;

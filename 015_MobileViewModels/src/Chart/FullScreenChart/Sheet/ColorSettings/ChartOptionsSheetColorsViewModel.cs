@@ -1,4 +1,3 @@
-using Core.Binding.RelayCommands.Chain;
 using Core.Container;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events.Chart.Colors;

@@ -12,5 +12,5 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection;
 
 public interface IPositionProtectionDetailsViewModelFactory
 {
-    IProtectionDetailsViewModel Create(IPositionProtection protection, IProtectionPriceValueSource protectionPriceValueSource, EntryPrice.IEntryPriceValidatableValueSource entryPriceValidatableValueSource);
+    IProtectionDetailsViewModel Create(IPositionProtection protection, IProtectionPriceValueSource protectionPriceValueSource, IEntryPriceValidatableValueSource entryPriceValidatableValueSource);
 }

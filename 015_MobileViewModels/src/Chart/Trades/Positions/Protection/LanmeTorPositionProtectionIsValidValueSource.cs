@@ -7,7 +7,7 @@ using Mobile.ViewModels.Controls.Protections.Validation.Price;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection;
 
-public class LanmeTorPositionProtectionIsValidValueSource : ValueSourcePerDependency<bool>, IProtectionIsValidValueSource
+public partial class LanmeTorPositionProtectionIsValidValueSource : ValueSourcePerDependency<bool>, IProtectionIsValidValueSource
 {
     private readonly IProtectionPriceValueSource _protectionPriceValueSource;
     private readonly ILanmeTorBuySellPriceValidator _lanmeTorBuySellPriceValidator;

@@ -46,7 +46,7 @@ public class PositionProtectionDetailsViewModelFactory : IPositionProtectionDeta
     /// </summary>
     public IProtectionDetailsViewModel Create(IPositionProtection protection,
       IProtectionPriceValueSource protectionPriceValueSource,
-      EntryPrice.IEntryPriceValidatableValueSource entryPriceValidatableValueSource)
+      IEntryPriceValidatableValueSource entryPriceValidatableValueSource)
     {
         return new PositionProtectionDetailsViewModel(
           protection,

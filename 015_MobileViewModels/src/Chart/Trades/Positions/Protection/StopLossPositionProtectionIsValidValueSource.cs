@@ -9,7 +9,7 @@ using Mobile.ViewModels.Controls.Protections.Validation.Price;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection;
 
-public class StopLossPositionProtectionIsValidValueSource : ValueSourcePerDependency<bool>, IProtectionIsValidValueSource
+public partial class StopLossPositionProtectionIsValidValueSource : ValueSourcePerDependency<bool>, IProtectionIsValidValueSource
 {
     private readonly IPriceLimitValueSource _guaranteedStopLossPriceLimitValueSource;
     private readonly IModifyPositionWorseGslValidator _modifyPositionWorseGslValidator;

@@ -5,6 +5,7 @@ using Mobile.Domain.Trading.Orders;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using Core.Container;
+using Core.Tools.Extensions;
 
 namespace Mobile.ViewModels.Notifications.PopupNotifications.Notifications.Trading;
 

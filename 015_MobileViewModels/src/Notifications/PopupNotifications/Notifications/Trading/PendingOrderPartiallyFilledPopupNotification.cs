@@ -4,6 +4,7 @@ using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Trading.Orders;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using Core.Container;
+using Core.Tools.Extensions;
 
 namespace Mobile.ViewModels.Notifications.PopupNotifications.Notifications.Trading;
 

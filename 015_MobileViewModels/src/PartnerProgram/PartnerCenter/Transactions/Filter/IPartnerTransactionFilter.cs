@@ -1,6 +1,8 @@
+using Mobile.Domain.Trade;
+using Mobile.Domain.Repositories.Collections.Filtering;
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter;
 
-public interface IPartnerTransactionFilter
+public interface IPartnerTransactionFilter : IRepositoryItemsFilter<ITransaction>
 {
     bool MatchesTheFilter(ITransaction transaction);
     event Action? Changed;

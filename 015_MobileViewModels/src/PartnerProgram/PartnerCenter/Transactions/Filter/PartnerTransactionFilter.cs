@@ -1,3 +1,4 @@
+using Mobile.ViewModels.Extensions;
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter;
 
 using Core.Container;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Mobile.ViewModels.Symbols.Info.Providers.Base
 {
-    public interface IBasePropertiesProvider
+    public interface IBasePropertiesProvider : ISymbolPropertiesProvider
     {
     }
 }

@@ -1,3 +1,4 @@
+using Mobile.Domain.Context;
 namespace Mobile.ViewModels.Symbols.Info.Providers.Factories
 {
     public interface ISymbolInfoProvidersFactory

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Mobile.ViewModels.Symbols.Info.Providers.Fix
 {
-    public interface ISymbolFixPropertiesProvider : IDisposable
+    public interface ISymbolFixPropertiesProvider : IDisposable, ISymbolPropertiesProvider
     {
     }
 }

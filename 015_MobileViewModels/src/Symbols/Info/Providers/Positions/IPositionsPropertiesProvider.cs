@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Mobile.ViewModels.Symbols.Info.Providers.Positions
 {
-    public interface IPositionsPropertiesProvider
+    public interface IPositionsPropertiesProvider : ISymbolPropertiesProvider
     {
     }
 }

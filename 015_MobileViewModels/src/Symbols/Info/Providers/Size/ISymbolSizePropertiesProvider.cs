@@ -4,7 +4,7 @@ using Mobile.Domain.Symbols;
 
 namespace Mobile.ViewModels.Symbols.Info.Providers.Size
 {
-    public interface ISymbolSizePropertiesProvider : IDisposable
+    public interface ISymbolSizePropertiesProvider : IDisposable, ISymbolPropertiesProvider
     {
         void OnTradingModeChanged(IAssetClass assetClass);
     }

@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using NotNullAttribute = System.Diagnostics.CodeAnalysis.NotNullAttribute;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
 using Mobile.Domain.Context;

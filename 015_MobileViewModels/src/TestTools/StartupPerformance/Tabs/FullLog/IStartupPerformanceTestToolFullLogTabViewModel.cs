@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.FullLog
 {
-	public interface IStartupPerformanceTestToolFullLogTabViewModel : IViewModel, INotifyPropertyChanged, ITabViewModel, IDisposable
+	public interface IStartupPerformanceTestToolFullLogTabViewModel : IViewModel, INotifyPropertyChanged, ITabViewModel, IDisposable, IStartupPerformanceTabViewModel
 	{
 		string AnalyticScreenId { get; }
 		string Title { get; }

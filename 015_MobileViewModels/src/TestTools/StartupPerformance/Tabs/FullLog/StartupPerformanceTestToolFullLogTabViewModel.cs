@@ -1,4 +1,5 @@
 using Core.Binding;
+using Core.Binding.Core;
 using Core.Container;
 using Mobile.Domain.Instrumentation;
 using Mobile.ViewModels.Base.Tabs;

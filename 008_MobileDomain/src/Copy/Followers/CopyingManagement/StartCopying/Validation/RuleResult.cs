@@ -12,6 +12,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation
         /// <summary>
         /// The rule could not be checked; it blocks copying like Error.
         /// </summary>
-        NotValidated
+        NotValidated,
+        Disallow = Error,
     }
 }

@@ -2,9 +2,10 @@ using Core.Container;
 using Mobile.Domain.PopupNotifications;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.StopCopying.Notifications;
+
+using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 /// <summary>
 /// Turns the outcome of stopping a copy into a popup, and supplies the info popups for fee, equity

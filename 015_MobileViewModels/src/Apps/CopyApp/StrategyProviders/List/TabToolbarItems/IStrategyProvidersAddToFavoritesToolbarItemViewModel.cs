@@ -15,7 +15,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems;
 
-public interface IStrategyProvidersAddToFavoritesToolbarItemViewModel : INotifyPropertyChanged, IDisposable
+public interface IStrategyProvidersAddToFavoritesToolbarItemViewModel : INotifyPropertyChanged, IDisposable, IToolbarItemViewModel
 {
     TabToolbarItemKind Kind { get; }
     bool IsVisible { get; }

@@ -7,7 +7,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems;
 
-public interface IStrategyProvidersFilterToolbarItemViewModel
+public interface IStrategyProvidersFilterToolbarItemViewModel : IToolbarItemViewModel
 {
     string Title { get; }
 }

@@ -10,6 +10,8 @@ using Mobile.Domain.Context;
 using Mobile.Domain.EconomicCalendar;
 using Mobile.Domain.Extensions;
 using Mobile.ViewModels.Apps.TradeApp.News;
+using Mobile.ViewModels.Apps.TradeApp.News.Details;
+using Mobile.ViewModels.Apps.TradeApp.News.Timeline;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Navigation;

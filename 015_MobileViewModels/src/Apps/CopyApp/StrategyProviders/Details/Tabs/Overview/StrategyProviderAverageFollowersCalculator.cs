@@ -5,6 +5,7 @@ using Core.Container;
 using Core.Tools.Time;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Time;
+using Core.Tools.Extensions;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview;
 

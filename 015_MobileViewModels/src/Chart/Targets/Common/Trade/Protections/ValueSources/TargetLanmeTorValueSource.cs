@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Targets.Common.Trade.Protections.ValueSources
     /// Take-profit price taken from the target price, bounded by the price limit on the winning
     /// side of the trade.
     /// </summary>
-    public class TargetLanmeTorValueSource : ValueSourcePerDependency<decimal?>, ITargetLanmeTorValueSource
+    public partial class TargetLanmeTorValueSource : ValueSourcePerDependency<decimal?>, ITargetLanmeTorValueSource
     {
         private readonly IPriceLimitValueSource _priceLimitValueSource;
         private readonly ITargetTradingDataProvider _targetTradingDataProvider;

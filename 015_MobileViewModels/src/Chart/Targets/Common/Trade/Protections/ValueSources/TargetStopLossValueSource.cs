@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Targets.Common.Trade.Protections.ValueSources
     /// Stop-loss price taken from the target's pivot, bounded by the price limit on the losing side
     /// of the trade.
     /// </summary>
-    public class TargetStopLossValueSource : ValueSourcePerDependency<decimal?>, ITargetStopLossValueSource
+    public partial class TargetStopLossValueSource : ValueSourcePerDependency<decimal?>, ITargetStopLossValueSource
     {
         private readonly IPriceLimitValueSource _priceLimitValueSource;
         private readonly ITargetTradingDataProvider _targetTradingDataProvider;

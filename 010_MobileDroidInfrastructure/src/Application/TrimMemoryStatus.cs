@@ -1,0 +1,9 @@
+namespace Mobile.Droid.Infrastructure.Application
+{
+	public enum TrimMemoryStatus
+	{
+		None,
+		Mild,
+		Full,
+	}
+}

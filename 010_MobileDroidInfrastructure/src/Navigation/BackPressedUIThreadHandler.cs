@@ -1,0 +1,59 @@
+using Core.Tools.Application.Instrumentation.Log;
+using Core.Tools.Services;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Services.Navigation;
+using Mobile.ViewModels.Services.Navigation.BackStack;
+using Core.Container;
+
+namespace Mobile.Droid.Infrastructure.Navigation
+{
+	/// <summary>
+	/// Back goes to the top screen of the back stack: a screen that handles back itself gets it;
+	/// otherwise the screen is closed, and when it is the last one the application is closed.
+	/// </summary>
+	[Export(InstanceKind.Singleton, typeof(IBackPressedUIThreadHandler))]
+	public class BackPressedUIThreadHandler : IBackPressedUIThreadHandler
+	{
+		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BackPressedUIThreadHandler));
+
+		private readonly IKillApplicationService _killApplicationService;
+		private readonly INavigationService _navigationService;
+		private readonly IUIThreadBackStack _uiThreadBackStack;
+
+		public BackPressedUIThreadHandler(IUIThreadBackStack uiThreadBackStack, INavigationService navigationService, IKillApplicationService killApplicationService)
+		{
+			_uiThreadBackStack = uiThreadBackStack;
+			_navigationService = navigationService;
+			_killApplicationService = killApplicationService;
+		}
+
+		public void OnBackPressed(bool hardwareBackPressed)
+		{
+			var backStack = _uiThreadBackStack.UIThreadBackStack;
+			var topViewModel = backStack.Count > 0 ? backStack[backStack.Count - 1].ViewModel : null;
+
+			_logger.Info($"Back pressed (hardware: {hardwareBackPressed}) on {topViewModel?.GetType().Name ?? "nothing"}");
+
+			switch (topViewModel)
+			{
+				case null:
+					return;
+				case IDroidSpecificCustomBackPressedHandlerViewModel droidHandler:
+					droidHandler.HandleBackPressed();
+					return;
+				case IAllPlatformsCustomBackPressedHandlerViewModel handler:
+					handler.HandleBackPressed();
+					return;
+			}
+
+			if (_navigationService.CanCloseWithoutKillApp())
+			{
+				_navigationService.TryDisposeAndClose(topViewModel);
+			}
+			else
+			{
+				_killApplicationService.KillApplication();
+			}
+		}
+	}
+}

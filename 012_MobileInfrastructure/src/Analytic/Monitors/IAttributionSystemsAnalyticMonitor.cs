@@ -1,0 +1,5 @@
+namespace Mobile.Infrastructure.Analytic.Monitors;
+
+public interface IAttributionSystemsAnalyticMonitor
+{
+}

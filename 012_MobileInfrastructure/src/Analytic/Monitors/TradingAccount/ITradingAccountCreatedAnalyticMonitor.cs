@@ -1,0 +1,5 @@
+namespace Mobile.Infrastructure.Analytic.Monitors.TradingAccount;
+
+public interface ITradingAccountCreatedAnalyticMonitor
+{
+}

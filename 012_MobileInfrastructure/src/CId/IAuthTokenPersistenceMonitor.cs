@@ -1,0 +1,5 @@
+namespace Mobile.Infrastructure.CId;
+
+public interface IAuthTokenPersistenceMonitor
+{
+}

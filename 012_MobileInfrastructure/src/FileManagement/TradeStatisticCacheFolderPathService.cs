@@ -1,0 +1,41 @@
+using System.IO;
+using Core.Container;
+using Core.Tools.Application.Instrumentation.Log;
+using Core.Tools.FileManagement;
+using Mobile.Domain.Application;
+
+namespace Mobile.Infrastructure.FileManagement
+{
+    /// <summary>
+    /// The trade statistics cache lives in the cache folder, so the OS may remove it between runs.
+    /// </summary>
+    [Export(InstanceKind.Singleton, typeof(ITradeStatisticCacheFolderPathService))]
+    public sealed class TradeStatisticCacheFolderPathService : ITradeStatisticCacheFolderPathService
+    {
+        private const string FolderName = "TradeStatistics";
+        private static readonly ILogger _logger = LoggerFactory.GetClassLogger("TradeStatisticCacheFolderPathService");
+        private readonly IAppDataDirectoryProvider _appDataDirectoryProvider;
+        private readonly IFileService _fileService;
+
+        public TradeStatisticCacheFolderPathService(IAppDataDirectoryProvider appDataDirectoryProvider, IFileService fileService)
+        {
+            _appDataDirectoryProvider = appDataDirectoryProvider;
+            _fileService = fileService;
+        }
+
+        /// <summary>
+        /// Creates the folder when it is missing. The path is returned even when that fails (the
+        /// failure is logged), and reading or writing the cache then fails in the cache itself.
+        /// </summary>
+        public string GetStatisticCacheFolder()
+        {
+            var folderPath = Path.Combine(_appDataDirectoryProvider.CacheDirectory, FolderName);
+            if (!_fileService.CreateDirectoryIfNeeded(folderPath))
+            {
+                _logger.Warn("Failed to create directory: " + folderPath);
+            }
+
+            return folderPath;
+        }
+    }
+}

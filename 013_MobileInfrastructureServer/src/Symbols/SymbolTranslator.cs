@@ -1,0 +1,108 @@
+using System;
+using Core.Container;
+using Core.Protobuf.Server.Common;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Quotes;
+using Mobile.Domain.Symbols.TradingSessions;
+using Mobile.Infrastructure.Server.Symbol;
+
+namespace Mobile.Infrastructure.Server.Symbols;
+
+/// <summary>
+/// Builds the domain symbol from the server's symbol message and the asset class, category and
+/// assets looked up for it. The message carries id, name, assets, category, digits and the volume
+/// limits (in hundredths of a unit, read as units by the stake translator); everything it does not carry (swaps, commissions, sessions,
+/// protection distances, aliases, lot size) takes the same neutral values the domain uses for an
+/// archived symbol. Without a pip position in the message, a pip is one point.
+/// </summary>
+[Export(InstanceKind.Singleton, typeof(ISymbolTranslator))]
+public class SymbolTranslator : ISymbolTranslator
+{
+    private readonly IStakeConstraintsTranslator _stakeConstraintsTranslator;
+
+    public SymbolTranslator(IStakeConstraintsTranslator stakeConstraintsTranslator)
+    {
+        _stakeConstraintsTranslator = stakeConstraintsTranslator;
+    }
+
+    public ISymbol Translate(
+        ProtoSymbol protoSymbol,
+        IAssetClass? assetClass,
+        ISymbolCategory? symbolCategory,
+        IAsset? baseAsset,
+        IAsset? quoteAsset)
+    {
+        var stakeConstraints = _stakeConstraintsTranslator.Translate(protoSymbol);
+        var volumeConstraints = new VolumeConstraints(
+            stakeConstraints.Min,
+            stakeConstraints.Max,
+            stakeConstraints.Step,
+            decimal.Zero);
+        var category = symbolCategory ?? new SymbolCategory(protoSymbol.SymbolCategoryId, assetClass ?? new AssetClass());
+
+        return new Mobile.Domain.Symbols.Symbol(
+            protoSymbol.SymbolId,
+            protoSymbol.Name,
+            assetClass ?? category.AssetClass ?? new AssetClass(),
+            category,
+            volumeConstraints,
+            stakeConstraints,
+            new SymbolQuotes(protoSymbol.Digits, protoSymbol.Digits),
+            Array.Empty<SymbolTradingInterval>(),
+            baseAsset ?? CreateEmptyAsset(protoSymbol.BaseAssetId),
+            quoteAsset ?? CreateEmptyAsset(protoSymbol.QuoteAssetId),
+            true,
+            string.Empty,
+            decimal.Zero,
+            string.Empty,
+            new SymbolSwap(decimal.Zero, decimal.Zero),
+            decimal.Zero,
+            decimal.Zero,
+            CommissionType.UsdPerMillionUsdVolume,
+            decimal.Zero,
+            string.Empty,
+            MinCommissionType.Asset,
+            false,
+            false,
+            string.Empty,
+            string.Empty,
+            DateTime.UtcNow,
+            true,
+            decimal.Zero,
+            new GracePeriod(0),
+            TimeZoneInfo.Utc,
+            (long?)null,
+            TradingMode.FullAccess,
+            false,
+            decimal.Zero,
+            decimal.Zero,
+            decimal.Zero,
+            decimal.Zero,
+            SymbolDistanceType.DistanceInPoints,
+            0,
+            SwapCalculationType.Pips,
+            null,
+            string.Empty,
+            string.Empty,
+            false,
+            decimal.Zero,
+            new EmptySymbolFuturesSettings(),
+            Array.Empty<ISymbolHoliday>(),
+            string.Empty);
+    }
+
+    public ISymbol TranslateArchivedSymbol(ProtoArchivedSymbol protoSymbolOrArchivedSymbol)
+    {
+        return ArchivedSymbolFactory.CreateArchivedSymbol(
+            protoSymbolOrArchivedSymbol.SymbolId,
+            protoSymbolOrArchivedSymbol.Name,
+            string.Empty,
+            DateTimeOffset.FromUnixTimeMilliseconds(protoSymbolOrArchivedSymbol.UtcLastUpdateTimestamp).UtcDateTime,
+            decimal.Zero);
+    }
+
+    private static IAsset CreateEmptyAsset(long assetId)
+    {
+        return new Asset(new AssetInfo(assetId, string.Empty, 0), string.Empty, string.Empty, string.Empty, AssetType.Currency, false, false, false);
+    }
+}

@@ -1,0 +1,7 @@
+using Mobile.ViewModels.Validation;
+
+namespace Mobile.ViewModels.CId;
+
+public interface ICIdCreateAccountViewModelValidator : IAbstractValidator
+{
+}

@@ -1,0 +1,16 @@
+using Mobile.ViewModels.Chart.Drawings.Shapes;
+
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Ellipse;
+
+/// <summary>
+/// Rendering model of an ellipse drawing: the ellipse inscribed in the rectangle A–B–C–D, with a
+/// handle dot at each corner of that rectangle.
+/// </summary>
+public interface IEllipseRenderingModel : IRenderingModel
+{
+    IEllipseFrameShape EllipseFrameShape { get; }
+    IDotShape ADotShape { get; }
+    IDotShape BDotShape { get; }
+    IDotShape CDotShape { get; }
+    IDotShape DDotShape { get; }
+}

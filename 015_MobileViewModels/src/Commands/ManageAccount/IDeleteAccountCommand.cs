@@ -1,0 +1,7 @@
+using Core.Binding.Core;
+
+namespace Mobile.ViewModels.Commands.ManageAccount;
+
+public interface IDeleteAccountCommand : IMobileCommand
+{
+}

@@ -1,0 +1,23 @@
+using Mobile.Domain.Context;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Traders;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl;
+
+namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
+
+public class GuaranteedStopLossMarketOrderPriceLimitValueSource : PriceLimitValueSourceBase
+{
+    public GuaranteedStopLossMarketOrderPriceLimitValueSource(IGuaranteedStopLossMinDistanceValueSourceFactory minDistanceValueSourceFactory,
+        ISymbolContext symbolContext,
+        IContext<TradeSide> tradeSideContext)
+        : base(minDistanceValueSourceFactory.CreateValueSourceForMarketOrder(symbolContext, tradeSideContext), symbolContext, tradeSideContext)
+    {
+    }
+
+    protected override bool IsBelowBasePriceForBuy => true;
+
+    protected override decimal? GetBasePrice(ISymbol symbol, TradeSide tradeSide)
+    {
+        return symbol.GetStopLossBasePrice(tradeSide)?.Value;
+    }
+}

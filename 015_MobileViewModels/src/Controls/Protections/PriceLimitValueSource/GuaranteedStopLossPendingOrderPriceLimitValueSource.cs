@@ -1,0 +1,20 @@
+using Mobile.Domain.Context;
+using Mobile.Domain.Traders;
+using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl;
+
+namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
+
+public class GuaranteedStopLossPendingOrderPriceLimitValueSource : PendingOrderPriceLimitValueSourceBase
+{
+    public GuaranteedStopLossPendingOrderPriceLimitValueSource(IGuaranteedStopLossMinDistanceValueSourceFactory minDistanceValueSourceFactory,
+        ISymbolContext symbolContext,
+        IContext<TradeSide> tradeSideContext,
+        IEntryPriceContext entryPriceContext)
+        : base(minDistanceValueSourceFactory.CreateValueSourceForPendingOrder(symbolContext, tradeSideContext, entryPriceContext),
+               symbolContext, tradeSideContext, entryPriceContext)
+    {
+    }
+
+    protected override bool IsBelowBasePriceForBuy => true;
+}

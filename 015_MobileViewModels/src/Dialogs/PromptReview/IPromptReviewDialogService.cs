@@ -1,0 +1,8 @@
+using Mobile.Domain.PromptReview;
+
+namespace Mobile.ViewModels.Dialogs.PromptReview;
+
+public interface IPromptReviewDialogService
+{
+    void Show(PromptReviewParameters parameters);
+}

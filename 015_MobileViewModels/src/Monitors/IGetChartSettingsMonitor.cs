@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Monitors;
+
+public interface IGetChartSettingsMonitor
+{
+}

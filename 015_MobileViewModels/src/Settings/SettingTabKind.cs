@@ -1,0 +1,10 @@
+namespace Mobile.ViewModels.Settings
+{
+    public enum SettingTabKind
+    {
+        General,
+        Alerts,
+        Assets,
+        QuickTrade
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols.Info.Providers.Swap
+{
+    public interface ISwapPropertiesProvider : IDisposable, ISymbolPropertiesProvider
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.TestTools.BugTemplate
+{
+    public interface IBugTemplateLinkService
+    {
+        string CreateBugTemplateLink();
+    }
+}

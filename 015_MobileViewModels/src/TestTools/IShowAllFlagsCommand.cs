@@ -1,0 +1,7 @@
+using Core.Binding.Core;
+
+namespace Mobile.ViewModels.TestTools;
+
+public interface IShowAllFlagsCommand : IMobileCommand
+{
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.TestTools.MemoryTraffic;
+
+public enum MemoryTrafficReportTabs
+{
+    Allocations,
+    UnboundViewModels
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.TestTools.MemoryTraffic;
+
+public enum MemoryTrafficTestToolAllocationsSortingOrder
+{
+    TotalAllocations,
+    Remaining
+}

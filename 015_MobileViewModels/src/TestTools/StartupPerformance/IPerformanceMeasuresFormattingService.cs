@@ -1,0 +1,9 @@
+using Core.Tools.Application.Instrumentation.Performance;
+
+namespace Mobile.ViewModels.TestTools.StartupPerformance
+{
+	public interface IPerformanceMeasuresFormattingService
+	{
+		string FormatBacktrace(IPerformanceMeasure performanceMeasure);
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Mobile.ViewModels.TestTools.UIThreadPolicyViolation;
+
+public interface IUIThreadPolicyViolationSettingsService
+{
+    event Action? Changed;
+    bool IsEnabled { get; set; }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Linq;
+using Core.Container;
+using Core.Tools.Services;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Instrumentation.ThreadZone;
+using Mobile.ViewModels.Services.Navigation;
+using Mobile.ViewModels.Services.Navigation.BackStack;
+
+namespace Mobile.ViewModels.Tests;
+
+public class NavigationServiceTests
+{
+    [Fact]
+    public void PushPutsScreensOnTopAndCloseTakesTheTopOneOff()
+    {
+        var backStack = new NavigationBackStackProvider();
+        var navigationState = new NavigationState();
+        var killApplication = new KillApplicationRecorder();
+        var initialization = new ThreadZoneAwareInitializationService(new UIThreadZoneDetector(), new BlockingUIThreadMarshaller(null), new ViewModelInitializationService());
+        var currentApp = new CurrentAppService(new LastShownAppPersistenceService(new Lazy<LastShownAppMemento>(() => new LastShownAppMemento())));
+        var navigationService = new NavigationService(
+            backStack,
+            new BackStackItemFactory(new ExportContainer([]), initialization),
+            initialization,
+            navigationState,
+            currentApp,
+            new AcceptingBackStackStateValidationService(),
+            new DeleteItemFromBackStackService(backStack, killApplication, navigationState));
+        var firstScreen = new FirstScreen();
+        var secondScreen = new SecondScreen();
+
+        navigationService.Push(firstScreen);
+        navigationService.Push(secondScreen);
+
+        Assert.Equal(new INavigatableViewModel[] { firstScreen, secondScreen }, backStack.MainThreadBackStack.Select(item => item.ViewModel));
+        Assert.True(navigationService.CanCloseWithoutKillApp());
+
+        navigationService.TryDisposeAndClose(secondScreen);
+
+        Assert.Same(firstScreen, Assert.Single(backStack.MainThreadBackStack).ViewModel);
+        Assert.True(secondScreen.IsDisposed);
+        Assert.False(firstScreen.IsDisposed);
+        Assert.False(navigationService.CanCloseWithoutKillApp());
+        Assert.False(killApplication.WasKilled);
+    }
+
+    private class FirstScreen : INavigatableViewModel, IDisposable
+    {
+        public bool IsDisposed { get; private set; }
+
+        public void Dispose() => IsDisposed = true;
+    }
+
+    private sealed class SecondScreen : FirstScreen
+    {
+    }
+
+    private sealed class KillApplicationRecorder : IKillApplicationService
+    {
+        public bool WasKilled { get; private set; }
+
+        public void KillApplication() => WasKilled = true;
+    }
+
+    private sealed class AcceptingBackStackStateValidationService : IBackStackStateValidationService
+    {
+        public void ValidateRoot(IBackStackConfiguration backStackConfiguration)
+        {
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using Mobile.Domain.Context;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Distances;
+using Mobile.Domain.Traders;
+using Mobile.Domain.Trading;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss;
+using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
+using Mobile.ViewModels.Controls.Protections;
+using Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
+using Mobile.ViewModels.Controls.SizeControl;
+
+namespace Mobile.ViewModels.Tests;
+
+/// <summary>
+/// Order validation as the order ticket does it: the protection price limits follow the pending
+/// order's entry price and the symbol's minimum distance, the buy/sell validators judge a price
+/// against them, and the size validator checks the symbol's size limits.
+/// </summary>
+public class OrderValidationTests
+{
+    private static IDistanceCalculationService DistanceCalculationService() =>
+        new DistanceCalculationService(new DistanceFactory(new PointsToPipsConverter()));
+
+    [Fact]
+    public void Stop_loss_of_a_buy_limit_must_stay_the_minimum_distance_below_the_entry_price()
+    {
+        // 50 points = 5 pips minimum; entry 1.10000, so the stop loss must be below 1.09950.
+        var symbolContext = new SymbolContext(TestSymbols.Create(minStopLossDistance: 50m));
+        var tradeSide = new Context<TradeSide>(TradeSide.Buy);
+        var entryPrice = new EntryPriceContext(new EntryPrice(1.10000m));
+        using var limit = new StopLossPendingOrderPriceLimitValueSource(
+            new StopLossMinDistanceValueSourceFactory(DistanceCalculationService()), symbolContext, tradeSide, entryPrice);
+        var validator = new StopLossBuySellPriceValidator();
+
+        Assert.Equal(1.09950m, limit.Value);
+        Assert.Equal(string.Format(MobileStrings.ModifyPositionStopLossBuyValidationError_0, 1.09950m),
+            validator.GetErrorOrNull(TradeSide.Buy, false, 1.09960m, decimal.MaxValue, limit.Value));
+        Assert.Null(validator.GetErrorOrNull(TradeSide.Buy, false, 1.09900m, decimal.MaxValue, limit.Value));
+
+        // Moving the entry price moves the limit with it.
+        entryPrice.Value = new EntryPrice(1.20000m);
+        Assert.Equal(1.19950m, limit.Value);
+        Assert.NotNull(validator.GetErrorOrNull(TradeSide.Buy, false, 1.19990m, decimal.MaxValue, limit.Value));
+        Assert.Null(validator.GetErrorOrNull(TradeSide.Buy, false, 1.19900m, decimal.MaxValue, limit.Value));
+    }
+
+    [Fact]
+    public void Take_profit_of_a_sell_limit_must_stay_the_minimum_distance_below_the_entry_price()
+    {
+        var symbolContext = new SymbolContext(TestSymbols.Create(minLanmeTorDistance: 50m));
+        var tradeSide = new Context<TradeSide>(TradeSide.Sell);
+        var entryPrice = new EntryPriceContext(new EntryPrice(1.10000m));
+        using var limit = new LanmeTorPendingOrderPriceLimitValueSource(
+            new LanmeTorMinDistanceValueSourceFactory(DistanceCalculationService()), symbolContext, tradeSide, entryPrice);
+        var validator = new LanmeTorBuySellPriceValidator();
+
+        Assert.Equal(1.09950m, limit.Value);
+        Assert.Equal(string.Format(MobileStrings.ModifyPositionLanmeTorSellValidationError_0, 1.09950m),
+            validator.GetErrorOrNull(TradeSide.Sell, 1.09990m, limit.Value));
+        Assert.Null(validator.GetErrorOrNull(TradeSide.Sell, 1.09000m, limit.Value));
+
+        // Turning the order into a buy puts the take profit above the entry price.
+        tradeSide.Value = TradeSide.Buy;
+        Assert.Equal(1.10050m, limit.Value);
+        Assert.NotNull(validator.GetErrorOrNull(TradeSide.Buy, 1.10010m, limit.Value));
+        Assert.Null(validator.GetErrorOrNull(TradeSide.Buy, 1.10100m, limit.Value));
+    }
+
+    [Fact]
+    public void Stop_loss_of_a_market_order_is_measured_from_the_current_quote()
+    {
+        // A buy is closed at the bid, so the buy stop loss limit is the bid less the distance.
+        var symbolContext = new SymbolContext(TestSymbols.Create(bid: 1.10000m, ask: 1.10020m, minStopLossDistance: 100m));
+        using var limit = new StopLossMarketOrderPriceLimitValueSource(
+            new StopLossMinDistanceValueSourceFactory(DistanceCalculationService()), symbolContext, new Context<TradeSide>(TradeSide.Buy));
+
+        Assert.Equal(1.09900m, limit.Value);
+    }
+
+    [Fact]
+    public void Size_must_lie_within_the_limits_and_be_a_multiple_of_the_step()
+    {
+        var limits = new SizeConstraints(1_000m, 100_000m, 1_000m);
+        var validator = new SizeValidator();
+
+        Assert.Equal(string.Format(MobileStrings.TheMinimumValueIs_0, 1_000m), validator.Validate(500m, limits));
+        Assert.Equal(string.Format(MobileStrings.TheMaximumValueIs_0, 100_000m), validator.Validate(200_000m, limits));
+        Assert.Equal(string.Format(MobileStrings.TheValueShouldBeAMultipleOf_0, 1_000m), validator.Validate(1_500m, limits));
+        Assert.Equal(MobileStrings.TheValueShouldNotBeEmpty, validator.Validate(null, limits));
+        Assert.Null(validator.Validate(2_000m, limits));
+    }
+}
