@@ -6,9 +6,11 @@ using Android.App;
 using Android.Runtime;
 using Core.Container;
 using Core.Tools;
+using Core.Tools.Application.Configuration;
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Droid.Infrastructure;
+using Mobile.Droid.miriNex.Infrastructure.Container;
 using Mobile.Infrastructure.Application.Startup;
 using Mobile.Infrastructure.Application.Startup.Main;
 
@@ -39,19 +41,25 @@ public class DroidApplication : Application, IDroidApplication
         _logger.Info("Performance | DroidApplication OnCreate started");
         base.OnCreate();
 
+        DroidExportAttributesAssertionService.AssertIfNeeded();
         Container = CompositionRoot.Create([typeof(DroidApplication).Assembly]);
         Container.RegisterInstance<IDroidApplication>(this);
         Container.RegisterInstance<IBuildConfiguration>(DroidBuildConfiguration.Instance);
+        Container.RegisterInstance<IShowDevelopmentFeatures>(DroidBuildConfiguration.Instance);
         Container.RegisterInstance(DroidBuildConfiguration.Instance);
         Container.RegisterInstance<IPrecompiledBrokerConfigurationSetProvider>(new DroidPrecompiledBrokerConfigurationSetProvider());
-        foreach (var property in typeof(DroidInfrastructureServices).GetProperties(BindingFlags.Public | BindingFlags.Static)
-                     .Where(p => p.CanWrite && Container.IsRegistered(p.PropertyType)))
-        {
-            property.SetValue(null, Container.Resolve(property.PropertyType));
-        }
 
-        var initializer = Container.Resolve<IMainApplicationInitializer>();
-        InfrastructureServices.MainThreadDispatcher.ExecuteAsync(initializer.BeginInitializeAsync, nameof(IMainApplicationInitializer.BeginInitializeAsync));
+        // The services are created on the main thread, where they live.
+        InfrastructureServices.MainThreadDispatcher.ExecuteAsync(() =>
+        {
+            foreach (var property in typeof(DroidInfrastructureServices).GetProperties(BindingFlags.Public | BindingFlags.Static)
+                         .Where(p => p.CanWrite && Container.IsRegistered(p.PropertyType)))
+            {
+                property.SetValue(null, Container.Resolve(property.PropertyType));
+            }
+
+            Container.Resolve<IMainApplicationInitializer>().BeginInitializeAsync();
+        }, nameof(IMainApplicationInitializer.BeginInitializeAsync));
     }
 
     public static ExportContainer Container { get; private set; }

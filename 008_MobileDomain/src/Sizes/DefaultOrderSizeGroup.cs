@@ -9,6 +9,8 @@ namespace Mobile.Domain.Sizes
         Autochartist,
         TradingCentral,
         QuickTradePanel,
-        CreateOrder
+        CreateOrder,
+
+        Order = CreateOrder
     }
 }

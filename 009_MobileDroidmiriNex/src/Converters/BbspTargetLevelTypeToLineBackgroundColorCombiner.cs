@@ -3,7 +3,6 @@ using Android.Views;
 using Core.Binding.Combiners;
 using Core.Tools.System;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Views.Chart.Targets.Bbsp;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.ViewModels.Chart.Targets.Bbsp.Levels;
 

@@ -1,10 +1,8 @@
-using Core.Container;
 using Mobile.Droid.ViewModels.Navigation.BackStack;
 using Mobile.ViewModels.Services.Navigation.BackStack;
 
 namespace Mobile.Droid.miriNex.Navigation;
 
-[Export(InstanceKind.Singleton, typeof(IBackStackSynchronizationServiceFactory))]
 public class BackStackSynchronizationServiceFactory : IBackStackSynchronizationServiceFactory
 {
     private readonly IUIThreadBackStack _uiThreadBackStack;

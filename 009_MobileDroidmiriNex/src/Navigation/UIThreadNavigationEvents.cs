@@ -1,5 +1,4 @@
 using System;
-using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
@@ -11,7 +10,6 @@ namespace Mobile.Droid.miriNex.Navigation;
 /// Raises the change on the UI thread, then passes it to the main thread's
 /// AfterUIBackStackChanged, which navigation commands wait for.
 /// </summary>
-[Export(InstanceKind.Singleton, typeof(IUIThreadNavigationEvents))]
 public class UIThreadNavigationEvents : IUIThreadNavigationEvents
 {
     private readonly IMainThreadDispatcher _mainThreadDispatcher;

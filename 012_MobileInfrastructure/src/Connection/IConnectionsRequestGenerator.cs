@@ -1,7 +1,4 @@
 using Mobile.Domain.Connection;
-using Mobile.Domain.KnownAccount;
-using Mobile.Domain.Sessions;
-using Core.Protobuf.CId.Authentication;
 
 namespace Mobile.Infrastructure.Connection
 {

@@ -1,7 +1,6 @@
 using Mobile.Domain.Localization;
 using Mobile.ViewModels.CId;
 using Mobile.ViewModels.Services.Navigation;
-using Mobile.ViewModels.Presentation;
 
 namespace Mobile.Infrastructure.Localization
 {

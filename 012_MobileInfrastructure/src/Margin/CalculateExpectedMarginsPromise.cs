@@ -6,7 +6,6 @@ using Core.Protobuf.Common.Extensions;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Promises;
-using Mobile.Domain.Promises.Extensions;
 using Mobile.Domain.Promises.Requests;
 
 namespace Mobile.Infrastructure.Margin

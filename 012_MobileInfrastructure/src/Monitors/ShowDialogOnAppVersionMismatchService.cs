@@ -8,7 +8,6 @@ using Mobile.Domain.Application;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Async;
 using Mobile.Domain.Services;
-using Mobile.Domain.StringUtils.Extensions;
 using Mobile.Infrastructure.Application.States;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Services.Dialogs;

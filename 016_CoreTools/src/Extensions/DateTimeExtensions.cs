@@ -94,4 +94,9 @@ public static class DateTimeExtensions
     /// The number of days in the month of the date, e.g. 29 for any day of February 2024.
     /// </summary>
     public static int GetDaysInMonth(this DateTime dateTime) => DateTime.DaysInMonth(dateTime.Year, dateTime.Month);
+
+    /// <summary>
+    /// The same clock time marked as UTC.
+    /// </summary>
+    public static DateTime ToUtcKind(this DateTime dateTime) => DateTime.SpecifyKind(dateTime, DateTimeKind.Utc);
 }

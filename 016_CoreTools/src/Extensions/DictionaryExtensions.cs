@@ -40,4 +40,10 @@ public static class DictionaryExtensions
 
     public static TValue GetOrCreateItem<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key, Func<TKey, TValue> factory) =>
         ((IDictionary<TKey, TValue>)dictionary).GetOrCreateItem(key, () => factory(key));
+
+    /// <summary>
+    /// The entries as "key=value" pairs separated by commas, for logs.
+    /// </summary>
+    public static string AsString<TKey, TValue>(this IDictionary<TKey, TValue> dictionary) =>
+        string.Join(", ", dictionary.Select(pair => $"{pair.Key}={pair.Value}"));
 }

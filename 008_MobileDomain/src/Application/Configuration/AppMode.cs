@@ -8,5 +8,6 @@ public enum AppMode
   Phone = 0,
   TabletOrDesktop = 1,
   Tablet = TabletOrDesktop,
-  Smartphone = Phone
+  Smartphone = Phone,
+  Mobile = Phone
 }

@@ -1,5 +1,6 @@
 using Android.Content;
 using Mobile.Infrastructure.PlatformSpecificSettings;
+using Mobile.Droid.Infrastructure.Services.SharedPreferences;
 using System;
 using System.Globalization;
 

@@ -10,7 +10,6 @@ using Android.Util;
 using Android.Views;
 using Core.Binding.Core;
 using Mobile.Droid.miriNex.Views.Controls.HtmlTextView.TagsAndStyles;
-using Mobile.Domain.Common.Core;
 
 namespace Mobile.Droid.miriNex.Views.CId;
 

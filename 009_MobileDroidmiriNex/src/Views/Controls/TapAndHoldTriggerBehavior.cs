@@ -6,7 +6,6 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
-using Core.Tools.Timers.Timer;
 using Core.Tools.Timers.UIThreadTimer;
 using Java.Lang;
 using Mobile.Infrastructure;

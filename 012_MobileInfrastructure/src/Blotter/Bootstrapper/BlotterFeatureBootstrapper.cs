@@ -1,6 +1,5 @@
 using System;
 using Core.Container;
-using Core.Tools.AppDomain;
 using Mobile.Domain.Blotter.Filter.Update;
 using Mobile.Infrastructure.Features;
 using Mobile.ViewModels.Apps.Blotter;

@@ -2,7 +2,6 @@ using System.Linq;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
-using Core.Tools.Feature.FeatureParameters;
 using Mobile.Domain.Chart.JsonObjects;
 
 namespace Mobile.Infrastructure.Chart.Complementers;

@@ -1,6 +1,3 @@
-using Core.Tools.Domain;
-using Core.Tools.JSON;
-using Core.Tools.Xml;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Performance.Trackers;

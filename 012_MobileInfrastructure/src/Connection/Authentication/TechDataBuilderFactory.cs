@@ -9,7 +9,6 @@ using Mobile.Domain.Parameters;
 using Mobile.Domain.User;
 using Mobile.Infrastructure.Server.Connections.BestProxy;
 using Mobile.Infrastructure.Server.Connections.Server;
-using Mobile.ViewModels.Json.OAuth;
 using Mobile.ViewModels.Services;
 using System;
 using System.Collections.Generic;

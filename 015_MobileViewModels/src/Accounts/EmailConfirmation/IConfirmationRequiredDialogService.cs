@@ -1,8 +1,10 @@
 using System.Threading.Tasks;
+using Core.Tools.Cancellation;
 
 namespace Mobile.ViewModels.Accounts.EmailConfirmation
 {
     public interface IConfirmationRequiredDialogService
     {
+        Task ShowForInteractWithStrategies(IPublicCancellationToken publicCancellationToken);
     }
 }

@@ -7,7 +7,6 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Async;
-using Mobile.Domain.Async.Exceptions;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Connection.NewBPA;
 using Mobile.Domain.Extensions;

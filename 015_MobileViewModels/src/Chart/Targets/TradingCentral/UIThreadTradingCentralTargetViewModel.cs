@@ -2,7 +2,6 @@ using System;
 
 using Core.Container;
 using Core.Tools.Cancellation;
-using Core.Tools.Containers.General;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Threading;

@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using Core.Container;
 using Mobile.ViewModels.Controls.Base;
-using Mobile.ViewModels.Settings.Base.Protection;
 using Mobile.ViewModels.Validation;
 using Mobile.ViewModels.Validation.Protection;
 

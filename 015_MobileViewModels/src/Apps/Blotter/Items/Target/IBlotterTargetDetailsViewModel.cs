@@ -7,7 +7,6 @@ using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Chart.Targets.Common.Context;
 using Mobile.ViewModels.Chart.Targets.Common.Trade;
 using Mobile.ViewModels.Chart.Targets.Common.Trade.DataProvider;
-using Mobile.ViewModels.Chart.Targets.TradingCentral.Details;
 using Mobile.ViewModels.Chart.Targets.TradingCentral.Trade.DataProvider;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Application;

@@ -1,7 +1,6 @@
 using System;
 using Core.Container;
 using Core.Tools.Extensions;
-using Mobile.Domain.Chart.Levels;
 
 namespace Mobile.ViewModels.Chart.Targets.Common.Settings
 {

@@ -1,7 +1,6 @@
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Context;
-using Mobile.ViewModels.Signals.Targets.Levels;
 
 namespace Mobile.ViewModels.Chart.Targets.TradingCentral.Levels;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Core.Binding.Extensions;
 using Core.Mapper.Configuration;
-using Mobile.Domain.CustomColorPalette;
 using Mobile.Domain.Persistence;
 
 namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Palette;
