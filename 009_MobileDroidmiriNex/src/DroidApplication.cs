@@ -8,7 +8,9 @@ using Core.Container;
 using Core.Tools;
 using Core.Tools.Application.Configuration;
 using Core.Tools.Application.Instrumentation.Log;
+using Mobile.cTrader;
 using Mobile.Domain.Application.Configuration;
+using Mobile.Domain.Connection;
 using Mobile.Droid.Infrastructure;
 using Mobile.Droid.miriNex.Infrastructure.Container;
 using Mobile.Infrastructure.Application.Startup;
@@ -48,6 +50,7 @@ public class DroidApplication : Application, IDroidApplication
         Container.RegisterInstance<IShowDevelopmentFeatures>(DroidBuildConfiguration.Instance);
         Container.RegisterInstance(DroidBuildConfiguration.Instance);
         Container.RegisterInstance<IPrecompiledBrokerConfigurationSetProvider>(new DroidPrecompiledBrokerConfigurationSetProvider());
+        Container.RegisterInstance<IProxyListsBuildConfiguration>(new ProxyListsBuildConfiguration());
 
         // The services are created on the main thread, where they live.
         InfrastructureServices.MainThreadDispatcher.ExecuteAsync(() =>

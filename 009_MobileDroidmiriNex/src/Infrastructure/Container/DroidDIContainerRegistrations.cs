@@ -16,6 +16,9 @@ using Mobile.Droid.miriNex.Navigation;
 using Mobile.Droid.miriNex.Views;
 using Mobile.Infrastructure.Analytic.CustomInAppEvents;
 using Mobile.Infrastructure.Configuration;
+using Mobile.Infrastructure.Network;
+using Mobile.Connection.Http;
+using Mobile.Droid.miriNex.Services.Network;
 using Core.Tools.Application.Instrumentation;
 using Mobile.ViewModels.Services.Analytic;
 using StrongInject;
@@ -39,6 +42,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(DroidDeviceInfoProvider), Scope.SingleInstance, typeof(IDeviceInfoProvider))]
 	[Register(typeof(PushReceiver), Scope.SingleInstance, typeof(IPushReceiver))]
 	[Register(typeof(DroidPlatformSpecificSettingsStorage), Scope.SingleInstance, typeof(IPlatformSpecificSettingsStorage))]
+	[Register(typeof(DroidHttpClientFactory), Scope.SingleInstance, typeof(IHttpClientFactory))]
+	[Register(typeof(DroidDownloadService), Scope.SingleInstance, typeof(IDownloadService))]
 	public sealed class DroidDIContainerRegistrations
 	{
 	}

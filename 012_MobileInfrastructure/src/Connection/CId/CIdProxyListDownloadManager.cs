@@ -1,5 +1,4 @@
 using Core.Container;
-using Mobile.Domain.Analytic.Timeouts;
 using Mobile.Infrastructure.Connection.BestProxy;
 using Mobile.Infrastructure.Connection.BestProxy.Core;
 using Mobile.Infrastructure.Network;

@@ -1,7 +1,7 @@
 
 namespace Mobile.Infrastructure.Connection.CId
 {
-	public interface ICIdBpaUrlProvider
+	public interface ICIdBpaUrlProvider : BestProxy.IBpaUrlProvider
 	{
 		string ProxyListUrl { get; }
 	}

@@ -1,7 +1,7 @@
 
 namespace Mobile.Infrastructure.Connection.Server
 {
-    public interface IServerBpaUrlProvider
+    public interface IServerBpaUrlProvider : BestProxy.IBpaUrlProvider
     {
         string ProxyListUrl { get; }
     }
