@@ -1,5 +1,4 @@
 using System;
-using Core.Container;
 using Core.Tools.Application;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.Threading.Dispatcher;
@@ -44,7 +43,6 @@ namespace Mobile.Droid.miriNex.Infrastructure.App;
 /// a launch with a link is started by MainActivity once the services are initialized. The singletons that
 /// need nothing from each other are warmed up in parallel first.
 /// </summary>
-[Export(InstanceKind.Singleton, typeof(IMainApplicationInitializer))]
 public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
 {
     private readonly Lazy<IApplicationStartupHandler> _applicationStartupHandlerLazy;

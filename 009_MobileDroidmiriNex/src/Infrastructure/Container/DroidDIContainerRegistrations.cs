@@ -7,6 +7,7 @@ using Mobile.Droid.miriNex.Configuration;
 using Mobile.Droid.miriNex.Infrastructure.FirebaseServices;
 using Mobile.Droid.miriNex.Infrastructure.App;
 using Mobile.Droid.miriNex.Infrastructure.Instrumentation;
+using Mobile.Droid.miriNex.Infrastructure.Network;
 using Mobile.Droid.miriNex.Infrastructure.Persistence;
 using Mobile.Droid.miriNex.Infrastructure.Pushes;
 using Mobile.Domain.Application.Configuration;
@@ -16,6 +17,8 @@ using Mobile.Droid.miriNex.Navigation;
 using Mobile.Droid.miriNex.Views;
 using Mobile.Infrastructure.Analytic.CustomInAppEvents;
 using Mobile.Infrastructure.Configuration;
+using Mobile.Infrastructure.Application.Startup.Main;
+using Mobile.Droid.miriNex.Services;
 using Mobile.Infrastructure.Network;
 using Mobile.Connection.Http;
 using Mobile.Droid.miriNex.Services.Network;
@@ -44,6 +47,11 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(DroidPlatformSpecificSettingsStorage), Scope.SingleInstance, typeof(IPlatformSpecificSettingsStorage))]
 	[Register(typeof(DroidHttpClientFactory), Scope.SingleInstance, typeof(IHttpClientFactory))]
 	[Register(typeof(DroidDownloadService), Scope.SingleInstance, typeof(IDownloadService))]
+	[Register(typeof(DroidConnectivity), Scope.SingleInstance, typeof(IConnectivity))]
+	[Register(typeof(DroidConnectivityValueSource), Scope.SingleInstance, typeof(IConnectivityMainThreadValueSource))]
+	[Register(typeof(DroidConnectivityInfoLogger), Scope.SingleInstance, typeof(IDroidConnectivityInfoLogger))]
+	[Register(typeof(MimeTypeDetectionService), Scope.SingleInstance, typeof(IMimeTypeDetectionService))]
+	[Register(typeof(DroidMainApplicationInitializer), Scope.SingleInstance, typeof(IMainApplicationInitializer))]
 	public sealed class DroidDIContainerRegistrations
 	{
 	}
