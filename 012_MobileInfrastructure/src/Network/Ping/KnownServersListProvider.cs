@@ -7,11 +7,12 @@ namespace Mobile.Infrastructure.Network.Ping
     public class KnownServersListProvider : IKnownServersListProvider
     {
         /// <summary>
-        /// Always returns the same static set of five addresses. The list never changes at runtime.
+        /// The static set of five addresses, unless the setting MOBILE_KNOWN_SERVERS (environment, comma
+        /// separated) names others. The list never changes at runtime.
         /// </summary>
         public IReadOnlyCollection<string> GetList()
         {
-            return _ipAddresses;
+            return System.Environment.GetEnvironmentVariable("MOBILE_KNOWN_SERVERS")?.Split(',') ?? _ipAddresses;
         }
 
         private static readonly string[] _ipAddresses = new[]
