@@ -19,6 +19,4 @@ public sealed class AttributionSystemsAnalyticMonitor : IAttributionSystemsAnaly
             ? []
             : handlersFactory().ToList();
     }
-
-    public int HandlerCount => _handlers.Count;
 }

@@ -22,10 +22,6 @@ public abstract class DispatcherEventsLogCounter : IDisposable
         _timer = new Timer(_ => Probe(), null, DispatcherPerformanceCountersSettings.Interval, DispatcherPerformanceCountersSettings.Interval);
     }
 
-    public long Count => Interlocked.Read(ref _count);
-
-    public TimeSpan LongestWait => _longestWait;
-
     private void Probe()
     {
         var postedAt = DateTime.UtcNow;
