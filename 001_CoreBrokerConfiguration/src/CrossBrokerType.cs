@@ -22,4 +22,16 @@ public enum CrossBrokerType
     No = NotCrossBroker,
     Generic = BigCrossBroker,
     InAppPurchases = BigCrossBroker,
+    OneTradingAccount = BigCrossBroker,
+    Hosted = SmallCrossBroker,
+    /// <summary>
+    /// Builds whose other-broker accounts come through OAuth; there an OAuth account may need its
+    /// email confirmed.
+    /// </summary>
+    ForeignExchange = Oauth,
+    Ralnetia = Oauth,
+    Fp = 5,
+    Disabled = NotCrossBroker,
+    GroupOfBrokers = SmallCrossBroker,
+    FullCrossBroker = BigCrossBroker,
 }

@@ -20,5 +20,9 @@ public enum MarketUrlType
 
     AppStore = 5,
 
-    Play = GooglePlay
+    Play = GooglePlay,
+
+    Google = GooglePlay,
+
+    Apple = AppStore
 }

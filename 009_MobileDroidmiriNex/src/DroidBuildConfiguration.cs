@@ -59,6 +59,7 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     /// </summary>
     Mobile.Domain.Application.Configuration.Elronex.IElronexBrokerInfo IBuildConfiguration.ElronexBrokerInfo { get; }
     string IBuildConfiguration.CTraderIdName => "cTrader ID";
+    string IBuildConfiguration.MiriNexIdName => "miriNex ID";
     string IBuildConfiguration.ObdaViaUrl => "https://obdavia3.platform-net.example/hello/";
     string IBuildConfiguration.ObdaViaTroubleshootingUrl => "https://obdavia3.platform-net.example/troubleshooting/";
     int IBuildConfiguration.MemoryLogMaxMessages => 10000;

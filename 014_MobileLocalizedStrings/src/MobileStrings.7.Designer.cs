@@ -3483,5 +3483,77 @@ namespace Mobile.LocalizedStrings {
                 return ResourceManager.GetString("MaintenanceModeMessage", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This month.
+        /// </summary>
+        public static string ThisMonth {
+            get {
+                return ResourceManager.GetString("ThisMonth", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Previous month.
+        /// </summary>
+        public static string PreviousMonth {
+            get {
+                return ResourceManager.GetString("PreviousMonth", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to All history.
+        /// </summary>
+        public static string AllHistory {
+            get {
+                return ResourceManager.GetString("AllHistory", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The condition is already met.
+        /// </summary>
+        public static string PriceValidation_TheConditionIsAlreadyMet {
+            get {
+                return ResourceManager.GetString("PriceValidation_TheConditionIsAlreadyMet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Double tap mode: Trade quickly by double-tapping the chart to create a quick trade based on the tap location (above/below current price)..
+        /// </summary>
+        public static string QuickTradeSettings_DoubleTapModeDescription {
+            get {
+                return ResourceManager.GetString("QuickTradeSettings_DoubleTapModeDescription", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to By enabling quick trade, you agree that your quick trade orders are sent without further confirmation to.
+        /// </summary>
+        public static string QuickTradeSettings_AgreementHeader {
+            get {
+                return ResourceManager.GetString("QuickTradeSettings_AgreementHeader", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Due to mobile version performance limitations, you can only use up to {0} drawings per symbol. Please remove some drawings before adding new ones.
+        /// </summary>
+        public static string DrawingsLimit_YouCanOnlyUseUpTo__0__DrawingsPerSymbol {
+            get {
+                return ResourceManager.GetString("DrawingsLimit_YouCanOnlyUseUpTo__0__DrawingsPerSymbol", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The price alert could not be created. Please try again..
+        /// </summary>
+        public static string PriceAlertCouldNotBeCreated {
+            get {
+                return ResourceManager.GetString("PriceAlertCouldNotBeCreated", resourceCulture);
+            }
+        }
     }
 }

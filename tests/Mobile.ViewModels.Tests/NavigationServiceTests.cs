@@ -49,6 +49,10 @@ public class NavigationServiceTests
     {
         public bool IsDisposed { get; private set; }
 
+        public string AnalyticScreenId => GetType().Name;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged { add { } remove { } }
+
         public void Dispose() => IsDisposed = true;
     }
 

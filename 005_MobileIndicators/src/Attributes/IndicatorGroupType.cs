@@ -11,6 +11,7 @@ namespace Mobile.Indicators.Attributes
         Volatility,
         Volume,
         Other,
+        [System.ComponentModel.Browsable(false)]
         Invisible
     }
 }

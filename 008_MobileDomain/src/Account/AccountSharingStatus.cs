@@ -9,5 +9,6 @@ namespace Mobile.Domain.Account
         Success = SharedWithMe,
         NotShared = Unshared,
         None = Unshared,
+        New = 3,
     }
 }

@@ -16,5 +16,6 @@ namespace Mobile.Domain.Account
         LimitedRisk = Limited,
         Cash = 6,
         Crypto = 7,
+        Sandbox = Demo,
     }
 }

@@ -6,7 +6,7 @@ namespace Mobile.Domain.Account
 {
     public interface ISendEmailConfirmationRequestService : IReadyStatusProviderExtended
     {
-        Task<(bool result, Error? error)> SendEmailConfirmationRequest(IPublicCancellationToken cancellationToken);
-        Task<(bool result, Error? error)> SendEmailConfirmationRequestForApplicationBroker(IPublicCancellationToken cancellationToken);
+        Task<(bool Succeeded, Error? Error)> SendEmailConfirmationRequest(IPublicCancellationToken cancellationToken);
+        Task<(bool Succeeded, Error? Error)> SendEmailConfirmationRequestForApplicationBroker(IPublicCancellationToken cancellationToken);
     }
 }

@@ -7,7 +7,7 @@ namespace Mobile.Domain.Bonuses
     /// <summary>
     /// Exposes items together with the loading status from ILoadingStatusProvider.
     /// </summary>
-    public interface IBonusTransactionRepository : ILoadingStatusProvider
+    public interface IBonusTransactionRepository : ILoadingStatusProvider, IReadyStatusProviderBase
     {
         IRepositoryItems<IBonusTransaction> Items { get; }
     }

@@ -11,6 +11,13 @@ namespace Mobile.Domain.Broker
         Color0A84FF,
         Color32D74B,
         ColorFF9F0A,
-        Color8E8E93
+        Color8E8E93,
+        Red = ColorFF375F,
+        Purple = ColorBF5AF2,
+        Indigo = Color5E5CE6,
+        Blue = Color0A84FF,
+        Green = Color32D74B,
+        Orange = ColorFF9F0A,
+        Gray = Color8E8E93
     }
 }

@@ -6,6 +6,14 @@ namespace Mobile.Domain.Chart;
 [Flags]
 public enum ChartOption
 {
+    WatermarkVisible = 0x1,
+
+    ShowAlgolab = 0x2,
+
+    AutoPlaceDrawingsFromContextMenu = 0x4,
+
+    ExperimentalMobileVibrationEnabled = 0x2000,
+
     ManualDrawingPlacement = 0x800,
 
     Vibration = 0x1000,

@@ -29,4 +29,9 @@ public enum ChartPlotType
 	Point = Dots,
 	Candles = CandleSticks,
 	Lines = Line,
+
+	/// <summary>
+	/// Heikin-Ashi bars are drawn as candlesticks: a switch into a Heikin-Ashi period selects candles.
+	/// </summary>
+	HeikinAshi = CandleSticks,
 }

@@ -10,6 +10,7 @@ namespace Mobile.Domain.Connection
 		AccountDisabled,
 		Unknown,
 		AccountNotFound,
-		DepositCurrencyInvalid
+		DepositCurrencyInvalid,
+		DepositCurrencyIsInvalid = DepositCurrencyInvalid
 	}
 }

@@ -35,5 +35,10 @@ namespace Mobile.Domain.Connection {
 		ResetCredentialsError = 28,
 		UnknownTraderAccount = 29,
 		UserInitiated = 30,
+		Failure = Error,
+		None = 31,
+		InternetUnavailable = 32,
+		MaintenanceStarted = MaintenancePeriodStarted,
+		MaintenanceFinished = MaintenancePeriodEnded,
 	}
 }

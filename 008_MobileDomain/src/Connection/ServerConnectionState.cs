@@ -6,5 +6,6 @@ namespace Mobile.Domain.Connection {
 		Disconnected,
 		Authenticated,
 		AccountListAccepted = 2,
+		NotConnected = Disconnected,
 	}
 }

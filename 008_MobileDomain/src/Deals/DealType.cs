@@ -6,6 +6,11 @@ namespace Mobile.Domain.Deals
     public enum DealType : int
     {
         Market,
-        Limit
+        Limit,
+        /// <summary>
+        /// A triggered stop loss fills as a market deal, a triggered take profit as a limit deal.
+        /// </summary>
+        StopLoss = Market,
+        LanmeTor = Limit
     }
 }

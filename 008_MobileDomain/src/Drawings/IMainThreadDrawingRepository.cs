@@ -7,7 +7,7 @@ namespace Mobile.Domain.Drawings
     public interface IMainThreadDrawingRepository : IDisposable
     {
         IRepositoryItems<IMainThreadDrawing> Items { get; }
-        void AddDrawing(string symbolName, DrawingInfoBase drawingType, bool addedFromChart);
+        void AddDrawing(string symbolName, DrawingInfoBase drawingType, bool addedFromChart = false);
         void DuplicateDrawing(string originalDrawingId);
         /// <summary>
         /// Takes the prototype's id, not the drawing object.

@@ -14,5 +14,20 @@ public enum ShapeInterIcons: int
     RiskRewardBuyLimit,
     RiskRewardSellLimit,
     RiskRewardBuyStopLimit,
-    RiskRewardSellStopLimit
+    RiskRewardSellStopLimit,
+
+    /// <summary>
+    /// Other names of the members above, as the risk/reward calculation spells them: Invalid is no
+    /// icon, RatioIcon the pin that marks the value the calculation mode keeps fixed.
+    /// </summary>
+    Invalid = None,
+    RatioIcon = Pin,
+    BuyMarketIcon = RiskRewardBuyMarket,
+    SellMarketIcon = RiskRewardSellMarket,
+    BuyStopIcon = RiskRewardBuyStop,
+    SellStopIcon = RiskRewardSellStop,
+    BuyLimitIcon = RiskRewardBuyLimit,
+    SellLimitIcon = RiskRewardSellLimit,
+    BuyStopLimitIcon = RiskRewardBuyStopLimit,
+    SellStopLimitIcon = RiskRewardSellStopLimit
 }

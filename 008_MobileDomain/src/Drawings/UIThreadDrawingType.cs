@@ -27,6 +27,8 @@ namespace Mobile.Domain.Drawings
         /// </summary>
         FibonacciTimeZone = FibonacciTimezones,
         TextDrawing = Text,
-        VericalLine = VerticalLine
+        VericalLine = VerticalLine,
+        TrendLines = Beam,
+        UiThreadArrowLine = ArrowLine
     }
 }

@@ -21,4 +21,9 @@ public enum TradeCommand
     TCSellStop = SellStop,
     TCBuyStopLimit = BuyStopLimit,
     TCSellStopLimit = SellStopLimit,
+    /// <summary>
+    /// Balance and credit operations of the legacy command set; they are not orders.
+    /// </summary>
+    TCBalance = 10,
+    TCCredit = 11,
 }

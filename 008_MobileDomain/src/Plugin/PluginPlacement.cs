@@ -7,6 +7,12 @@ namespace Mobile.Domain.Plugin
     {
         TradeAppBottomSheet,
         SymbolOverviewBottomSheet,
-        SymbolOverviewEmbedded
+        SymbolOverviewEmbedded,
+        BottomSheet = SymbolOverviewBottomSheet,
+        SymbolOverview = SymbolOverviewEmbedded,
+        MarketOverviewWatchlist = TradeAppBottomSheet,
+        MarketWatchSymbolBottomSheet = SymbolOverviewBottomSheet,
+        MarketWatchSymbolEdgeButtonBadge = SymbolOverviewEmbedded,
+        TradeTabBottomSheet = TradeAppBottomSheet
     }
 }

@@ -10,7 +10,10 @@ namespace Mobile.Domain.Sizes
         TradingCentral,
         QuickTradePanel,
         CreateOrder,
+        TwoSizes,
 
-        Order = CreateOrder
+        Order = CreateOrder,
+        none = None,
+        MarketRegular = QuickTradePanel
     }
 }

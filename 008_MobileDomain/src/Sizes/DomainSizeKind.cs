@@ -6,6 +6,12 @@ namespace Mobile.Domain.Sizes
         /// One member covers both lots and units; UISizeKind splits them apart.
         /// </summary>
         LotOrUnit,
-        Stake
+        Stake,
+        Units = LotOrUnit,
+        Maximum = Stake,
+        Volume = LotOrUnit,
+        EquityOrQuantity = LotOrUnit,
+        ByVolume = LotOrUnit,
+        ByStake = Stake
     }
 }

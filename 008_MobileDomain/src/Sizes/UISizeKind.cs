@@ -8,6 +8,13 @@ namespace Mobile.Domain.Sizes
         /// <summary>
         /// Kept distinct from Stake; DomainSizeKind has no matching member.
         /// </summary>
-        FakeStake
+        FakeStake,
+        Units = Unit,
+        Lots = Lot,
+        Volume = Stake,
+        Money = Stake,
+        CP = Stake,
+        Pip = FakeStake,
+        Bc = FakeStake
     }
 }

@@ -9,5 +9,6 @@ namespace Mobile.Domain.Symbols
         DistanceInPercentage,
         Min = 2,
         Max = 3,
+        Pips = DistanceInPoints,
     }
 }

@@ -44,5 +44,13 @@ namespace Mobile.Domain.Symbols
                     return null;
             }
         }
+
+        /// <summary>
+        /// The price a market range order is measured from: the current entry price of the side
+        /// (Ask for buy, Bid for sell). Without a quote it is 0, which the server reads as "no base
+        /// price".
+        /// </summary>
+        public static decimal GetBaseSlippagePrice(this ISymbol symbolModel, TradeSide tradeSide) =>
+            symbolModel.GetMarketOrderEntryPrice(tradeSide) ?? 0m;
     }
 }

@@ -13,6 +13,11 @@ namespace Mobile.Domain.Trade
 		/// <summary>
 		/// Position is fully closed.
 		/// </summary>
-		Closed
+		Closed,
+
+		/// <summary>
+		/// Created on the server but not filled yet (POSITION_STATUS_CREATED).
+		/// </summary>
+		New
 	}
 }

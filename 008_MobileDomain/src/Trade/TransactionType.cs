@@ -8,5 +8,6 @@ namespace Mobile.Domain.Trade
         Deposit,
         Withdraw,
         ClosePosition,
+        Debit = Withdraw,
     }
 }

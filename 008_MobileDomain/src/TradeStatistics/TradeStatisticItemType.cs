@@ -11,6 +11,10 @@ namespace Mobile.Domain.TradeStatistics
 		TotalTime,
 		MoneyWithUsdSignAsPrefix,
 		MoneyWithPrecisionOfDepositAsset,
-		MoneyWithPrecision8
+		MoneyWithPrecision8,
+		Decimal,
+		Timespan = TotalTime,
+		DepositCurrency = MoneyWithPrecisionOfDepositAsset,
+		TradableCurrency = MoneyWithPrecision8
 	}
 }

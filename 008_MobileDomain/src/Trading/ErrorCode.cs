@@ -61,5 +61,16 @@ namespace Mobile.Domain.Trading
 		PositionLockedByProvider = 39,
 		NoMoney = TradeNoMoney,
 		ERROR_NOT_ENOUGH_BALANCE = TradeNoMoney,
+		InsufficientFunds = TradeNoMoney,
+		AbnormalVolume = TradeBadVolume,
+		MarketsClosed = TradeMarketClosed,
+		InstrumentIsHalted = CHSymbolHasBeenDisabled,
+		TradingForTheAccountIsHalted = TradeDisable,
+		TooManyPendingOrders = TooManyPositions,
+		ExceededMaxNetVolumeError = MaxExposureReached,
+		GuaranteedStopLossNotAllowed = WorseGslNotAllowed,
+		UserError = InvalidData,
+		TechnicalError = TechProblem,
+		BROKER_OFFLINE = 40,
 	}
 }

@@ -5,5 +5,6 @@ public enum TradeOperationResult
     /// <summary>
     /// Successful is 0, so an uninitialized value reads as success.
     /// </summary>
-    Successful, Error
+    Successful, Error,
+    Success = Successful
 }

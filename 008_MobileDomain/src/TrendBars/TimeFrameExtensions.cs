@@ -292,6 +292,11 @@ namespace Mobile.Domain.TrendBars
             }
         }
 
+        /// <summary>
+        /// The short name shown on time frame buttons, as ToShortName.
+        /// </summary>
+        public static string ToShortDisplayName(this TimeFrame timeFrame) => timeFrame.ToShortName();
+
         public static string ToLongName(this TimeFrame timeFrame)
         {
             switch (timeFrame)

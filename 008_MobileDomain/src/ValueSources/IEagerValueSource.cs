@@ -6,6 +6,6 @@ namespace Mobile.Domain.ValueSources;
 /// Re-reads its value on each invalidation of what it wraps and raises its own invalidation only on
 /// a change. Disposing it unsubscribes from the wrapped source.
 /// </summary>
-public interface IEagerValueSource<out TValue> : IValueSource<TValue>, IDisposable
+public interface IEagerValueSource<out TValue> : IValueSourcePerDependency<TValue>
 {
 }

@@ -25,8 +25,6 @@ using Mobile.Droid.miriNex.Views.Chart.Trades.Protection;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.Droid.miriNex.Views.Controls.ComboBoxes;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
-using Mobile.Droid.miriNex.Views.Controls.Spinners;
-using Mobile.Droid.miriNex.Views.TradingButtons.Controls;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.ViewModels.Instrumentation.Collections;
 using AndroidTextView = Android.Widget.TextView;

@@ -27,5 +27,16 @@ namespace Mobile.Droid.miriNex.Extensions
 
             return result;
         }
+
+        /// <summary>
+        /// An enum attribute (flags included) read as its integer value; defValue when absent.
+        /// </summary>
+        public static TEnum GetEnum<TEnum>(this TypedArray array, int attributeIndex, TEnum defValue)
+            where TEnum : struct, System.Enum
+        {
+            var value = array.GetInt(attributeIndex, System.Convert.ToInt32(defValue));
+
+            return (TEnum)System.Enum.ToObject(typeof(TEnum), value);
+        }
     }
 }

@@ -4,5 +4,5 @@ namespace Mobile.Droid.Infrastructure;
 
 public static partial class DroidInfrastructureServices
 {
-    public static PaintCache PaintCache { get; set; }
+    public static PaintCache PaintCache { get; set; } = PaintCache.Instance;
 }

@@ -66,4 +66,11 @@ public static partial class DroidInfrastructureServices
     public static IDroidCachedCultureUIThreadService DroidCachedCultureUIThreadService { get; set; }
 
     public static IClearBundleIfNeededService ClearBundleIfNeededService { get; set; }
+
+    /// <summary>
+    /// Makes the tap-and-hold behavior of a button (the view and the delay between repeated
+    /// triggers while it is held). Needs no container, so it is set here.
+    /// </summary>
+    public static System.Func<Android.Views.View, System.TimeSpan, Mobile.Droid.miriNex.Views.Controls.TapAndHoldTriggerBehavior> TapAndHoldTriggerBehaviorFactory { get; set; }
+        = (view, delayBetweenTriggers) => new Mobile.Droid.miriNex.Views.Controls.TapAndHoldTriggerBehavior(view, delayBetweenTriggers);
 }

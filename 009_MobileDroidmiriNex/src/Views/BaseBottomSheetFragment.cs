@@ -2,7 +2,6 @@ using System;
 using Android.OS;
 using Android.Views;
 using Core.Tools.Extensions;
-using Mobile.Domain.Common;
 using Mobile.Infrastructure;
 using ViewExtensions = Mobile.Droid.miriNex.Extensions.ViewExtensions;
 

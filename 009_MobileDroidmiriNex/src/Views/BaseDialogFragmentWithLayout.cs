@@ -10,9 +10,9 @@ using Core.Tools.Performance;
 using Google.Android.Material.Dialog;
 using Mobile.Domain.MemoryProfiling;
 using Mobile.Droid.miriNex.Infrastructure.Views;
+using Mobile.Droid.Infrastructure;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.ViewModels.Dialogs.Base;
-using Mobile.ViewModels.Services.Localization;
 
 namespace Mobile.Droid.miriNex.Views;
 

@@ -17,6 +17,7 @@ using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.CoreBinding.Views;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Infrastructure.Views;
+using Mobile.Droid.Infrastructure;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Infrastructure;
 using Mobile.ViewModels.Localization;

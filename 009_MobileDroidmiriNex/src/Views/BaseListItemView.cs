@@ -9,6 +9,7 @@ using Mobile.Droid.miriNex.CoreBinding.Views;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Infrastructure.Views;
 using Mobile.Droid.Infrastructure.Views;
+using Mobile.Droid.Infrastructure;
 
 namespace Mobile.Droid.miriNex.Views
 {

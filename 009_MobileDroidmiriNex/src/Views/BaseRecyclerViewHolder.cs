@@ -3,6 +3,7 @@ using Core.Tools.Extensions;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Localization;
+using Mobile.Droid.Infrastructure;
 
 namespace Mobile.Droid.miriNex.Views
 {

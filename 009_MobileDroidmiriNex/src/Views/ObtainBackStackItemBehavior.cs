@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;

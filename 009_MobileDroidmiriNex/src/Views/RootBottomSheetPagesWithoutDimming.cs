@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Frozen;
+using System.Collections.Generic;
 
 namespace Mobile.Droid.miriNex.Views;
 

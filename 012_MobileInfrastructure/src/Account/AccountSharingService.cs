@@ -8,6 +8,7 @@ using Mobile.Domain.CId.Account;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Connection.Tasks;
 using Mobile.Infrastructure.Extensions;
+using Mobile.Infrastructure.Server.Account;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.Domain.Application.Ready;

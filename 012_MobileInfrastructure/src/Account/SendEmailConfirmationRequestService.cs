@@ -34,7 +34,7 @@ namespace Mobile.Infrastructure.Account
             _buildConfiguration = buildConfiguration;
         }
 
-        public async Task<(bool result, Error? error)> SendEmailConfirmationRequest(IPublicCancellationToken cancellationToken)
+        public async Task<(bool Succeeded, Error? Error)> SendEmailConfirmationRequest(IPublicCancellationToken cancellationToken)
         {
             // Uses the currently selected broker's name and asks for a redirect to "Mobile".
             var protoCIdSendConfirmationEmailReq = new ProtoCIDSendConfirmationEmailReq
@@ -47,7 +47,7 @@ namespace Mobile.Infrastructure.Account
             return (requestResult.Succeed, requestResult.Error);
         }
 
-        public async Task<(bool result, Error? error)> SendEmailConfirmationRequestForApplicationBroker(IPublicCancellationToken cancellationToken)
+        public async Task<(bool Succeeded, Error? Error)> SendEmailConfirmationRequestForApplicationBroker(IPublicCancellationToken cancellationToken)
         {
             // Uses the app build's own broker name instead of the current broker, and sets no
             // redirect app name.

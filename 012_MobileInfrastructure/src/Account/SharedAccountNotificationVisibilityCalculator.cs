@@ -5,6 +5,7 @@ using Core.Container;
 using Mobile.Domain.Account;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Parameters;
+using Mobile.Infrastructure.Server.Account;
 
 namespace Mobile.Infrastructure.Account
 {

@@ -1,5 +1,6 @@
 using Core.Container;
 using Mobile.Domain.CId.Account;
+using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Repositories.Account;
 using Mobile.Infrastructure.Server.Connection.CId;
 
@@ -14,14 +15,14 @@ public sealed class TraderAccountsCacheManager : ITraderAccountsCacheManager
 {
     private readonly IAccountsFromAllBrokersRepository _accountsFromAllBrokersRepository;
     private readonly ICachedTraderAccountsFromAllBrokersRepository _cachedTraderAccountsFromAllBrokersRepository;
-    private readonly ICIdLoginPersistenceManager _cIdLoginPersistenceManager;
+    private readonly ICIdLoginPersistenceService _cIdLoginPersistenceManager;
     private readonly ICidTraderAccountsPersistenceService _cidTraderAccountsPersistenceService;
 
     public TraderAccountsCacheManager(
         ICidTraderAccountsPersistenceService cidTraderAccountsPersistenceService,
         IAccountsFromAllBrokersRepository accountsFromAllBrokersRepository,
         ICachedTraderAccountsFromAllBrokersRepository cachedTraderAccountsFromAllBrokersRepository,
-        ICIdLoginPersistenceManager cIdLoginPersistenceManager)
+        ICIdLoginPersistenceService cIdLoginPersistenceManager)
     {
         _cidTraderAccountsPersistenceService = cidTraderAccountsPersistenceService;
         _accountsFromAllBrokersRepository = accountsFromAllBrokersRepository;

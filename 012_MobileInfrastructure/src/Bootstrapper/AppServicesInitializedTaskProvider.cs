@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Core.Container;
 using Core.Tools.Application;
+using Core.Tools.Cancellation;
 using Core.Tools.Threading.Dispatcher;
 
 namespace Mobile.Infrastructure.Bootstrapper;
@@ -40,5 +41,16 @@ public sealed class AppServicesInitializedTaskProvider : IAppServicesInitialized
     public void ExecuteInMainThreadWhenInitialized(Action action, string actionName)
     {
         _initialized.Task.ContinueWith(_ => _mainThreadDispatcher.ExecuteAsync(action, actionName), TaskScheduler.Default);
+    }
+
+    public void ExecuteInMainThreadWhenInitialized(Action action, string actionName, IPublicCancellationToken cancellationToken)
+    {
+        ExecuteInMainThreadWhenInitialized(() =>
+        {
+            if (cancellationToken?.IsCanceled != true)
+            {
+                action();
+            }
+        }, actionName);
     }
 }

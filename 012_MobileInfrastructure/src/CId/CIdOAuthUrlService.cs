@@ -37,7 +37,7 @@ namespace Mobile.Infrastructure.CId
         private readonly IBuildConfiguration _buildConfiguration;
         private readonly ICIdCommunicator _cIdCommunicator;
         private readonly ICIdLoggedInUserService _cIdLoggedInUserService;
-        private readonly ICIdLoginPersistenceManager _cIdLoginPersistenceManager;
+        private readonly ICIdLoginPersistenceService _cIdLoginPersistenceManager;
         private readonly ICurrentTraderAccountProvider _currentTraderAccountProvider;
         private readonly IPartnerIdValueSource _partnerIdValueSource;
         private readonly IPlatformKindProvider _platformKindProvider;
@@ -53,7 +53,7 @@ namespace Mobile.Infrastructure.CId
             ICurrentTraderAccountProvider currentTraderAccountProvider,
             ICIdCommunicator cIdCommunicator,
             ICIdCurrentProxyInfoProvider icIdCurrentProxyInfoProvider,
-            ICIdLoginPersistenceManager cIdLoginPersistenceManager,
+            ICIdLoginPersistenceService cIdLoginPersistenceManager,
             IPartnerIdValueSource partnerIdValueSource,
             IPartnerIdLoader partnerIdLoader) : base(
             cIdCommunicator,

@@ -7,7 +7,6 @@ using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.CId.Authentication;
-using Mobile.Domain.Connection.Status;
 using Mobile.Domain.JsonSerialization;
 
 namespace Mobile.Infrastructure.Chart;

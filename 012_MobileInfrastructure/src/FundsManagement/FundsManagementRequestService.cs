@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Amplitude.Experiment;
 using Core.Container;
 using Core.Protobuf.Common.Extensions;
 using Core.Protobuf.Server.Common;

@@ -30,7 +30,6 @@ using Mobile.Infrastructure.Partner;
 using Mobile.Infrastructure.Persistence.Mementoes;
 using Mobile.Infrastructure.PromptReview;
 using Mobile.Infrastructure.Pushes.Token.Holder;
-using Mobile.Infrastructure.Server.Chart.IndicatorsDiscoverChart;
 using Mobile.Infrastructure.Server.ChartSource.Cache;
 using Mobile.Infrastructure.Server.Connection.CId.Alerts;
 using Mobile.Infrastructure.Server.Connection.CId.Authentication;

@@ -1,7 +1,6 @@
 using System;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.Async.Extensions;
 using Core.Tools.Cancellation;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Async;

@@ -8,7 +8,14 @@ namespace Mobile.Infrastructure.WebView
         Algo,
         Invite,
         MobileWeb,
-        Unknown
+        Unknown,
+
+        /// <summary>
+        /// Names used by the Android bridge: a message not meant for the app is Unknown, and the
+        /// general MobileWeb/… commands (such as the page's ready handshake) are MobileWeb.
+        /// </summary>
+        NotHandled = Unknown,
+        MiscCommands = MobileWeb
     }
 
     public interface IWebViewMessageTypeParser

@@ -1,6 +1,7 @@
 using Core.Mapper.Configuration;
 using Mobile.Infrastructure.Server.ChartSource.Cache;
 using Mobile.Infrastructure.Server.Connection.CId.Authentication;
+using Mobile.Infrastructure.Server.Connection.CId.Watchlist;
 using Mobile.Infrastructure.Server.PersistingMechanism.Mappings;
 using Mobile.Infrastructure.Server.PersistingMechanism.Mappings.Hub.Alerts;
 
@@ -19,6 +20,7 @@ namespace Mobile.Infrastructure.Server.PersistingMechanism
 			Register(() => new CIdTraderAccountMementoMap());
 			Register(() => new CIdMarginCallValuesMementoMap());
 			Register(() => new ChartSourceFileCachePathProviderMementoMap());
+			Register(() => new WatchlistCollectionStateRootMementoMap());
 		}
 	}
 }

@@ -169,7 +169,7 @@ public class TradingAccountsViewModel : ViewModel, INavigatableViewModel, ITitle
     {
         // The first two sort keys depend on the current account, so the order goes stale when it
         // changes.
-        _sortedViewModelCollection.Sort(isNeedToNotifyUpdate: false);
+        _sortedViewModelCollection.Sort(reset: false);
     }
 
     public IUIThreadCollection<ITradingAccountGroupedViewModel> Accounts { get; }
@@ -190,7 +190,7 @@ public class TradingAccountsViewModel : ViewModel, INavigatableViewModel, ITitle
     private void OnAccountUpdated(ICIdTraderAccount account)
     {
         // Sorts before raising the event, so handlers see the new order.
-        _sortedViewModelCollection.Sort(isNeedToNotifyUpdate: false);
+        _sortedViewModelCollection.Sort(reset: false);
         AccountsUpdated.Raise();
     }
     public event Action AccountsUpdated;

@@ -16,12 +16,16 @@ public class MobileRelayCommand : MobileCommandBase
     private readonly bool _disableWhileExecuting;
     private bool _isExecuting;
 
-    public MobileRelayCommand(Action executeAction, Func<bool>? canExecute = null, bool disableWhileExecuting = false)
-        : base(true, canExecute == null && !disableWhileExecuting)
+    /// <remarks>
+    /// A command of a modeless dialog is disabled while it runs, like one with disableWhileExecuting.
+    /// </remarks>
+    public MobileRelayCommand(Action executeAction, Func<bool>? canExecute = null, bool disableWhileExecuting = false,
+        bool modelessDialogCommand = false)
+        : base(true, canExecute == null && !disableWhileExecuting && !modelessDialogCommand)
     {
         _executeAction = executeAction ?? throw new ArgumentNullException(nameof(executeAction));
         _canExecute = canExecute;
-        _disableWhileExecuting = disableWhileExecuting;
+        _disableWhileExecuting = disableWhileExecuting || modelessDialogCommand;
     }
 
     protected sealed override bool CanExecuteForMainThread()

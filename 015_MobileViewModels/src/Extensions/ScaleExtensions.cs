@@ -33,5 +33,10 @@ namespace Mobile.ViewModels.Extensions
         public static float ToPixelsFloat(this int diu) => (float)ToPixels(diu);
 
         public static float ToPixelsFloat(this float diu) => (float)ToPixels(diu);
+
+        /// <summary>
+        /// Inverse of ToPixels: physical pixels to device-independent units.
+        /// </summary>
+        public static double ToDiu(this double pixels) => pixels / PixelsPerDiu;
     }
 }

@@ -53,7 +53,7 @@ public class ActiveScreenTitleProvider : IActiveScreenTitleProvider, IDisposable
 
     private void TrySetTitle()
     {
-        _titleProvider = _topViewModelService.NavigatableViewModelExceptOverlays;
+        _titleProvider = _topViewModelService.NavigatableViewModelExceptOverlays as ITitleProvider;
         // With no screen on top, Title keeps its previous value and Changed is not raised.
         if (_titleProvider != null)
         {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Mobile.ViewModels.TestTools;
 
-public interface ITestToolsViewModel : IDisposable
+public interface ITestToolsViewModel : Mobile.ViewModels.Base.INavigatableViewModel, IDisposable
 {
     IUIThreadCollection<ITestToolsItemViewModel> Items { get; }
     string AnalyticScreenId { get; }

@@ -16,7 +16,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.WhatsNew;
 
-public interface IWhatsNewViewModel : INotifyPropertyChanged, IDisposable
+public interface IWhatsNewViewModel : INavigatableViewModel, INotifyPropertyChanged, IDisposable
 {
     string Title { get; }
     string AnalyticScreenId { get; }

@@ -1,3 +1,5 @@
+using Core.Tools.Cancellation;
+
 namespace Core.Tools.Application;
 
 /// <summary>
@@ -17,6 +19,11 @@ public interface IAppServicesInitializedTaskProvider
     /// they already are).
     /// </summary>
     void ExecuteInMainThreadWhenInitialized(Action action, string actionName);
+
+    /// <summary>
+    /// As above; the action is skipped when the token is canceled before it runs.
+    /// </summary>
+    void ExecuteInMainThreadWhenInitialized(Action action, string actionName, IPublicCancellationToken cancellationToken);
 
     /// <summary>
     /// Called by the initializer once the application-wide instances are in place; the task completes when

@@ -65,4 +65,15 @@ public static class CollectionExtensions
         second.CopyTo(result, first.Length);
         return result;
     }
+
+    /// <summary>
+    /// A new array with the items of the first collection followed by those of the second.
+    /// </summary>
+    public static T[] ConcatArrays<T>(this ICollection<T> first, ICollection<T> second)
+    {
+        var result = new T[first.Count + second.Count];
+        first.CopyTo(result, 0);
+        second.CopyTo(result, first.Count);
+        return result;
+    }
 }

@@ -27,7 +27,6 @@ public static class NumberToTimeSpanExtensions
 
     public static TimeSpan Hour(this int value) => TimeSpan.FromHours(value);
 
-    public static TimeSpan Days(this int value) => TimeSpan.FromDays(value);
-
-    public static TimeSpan Day(this int value) => TimeSpan.FromDays(value);
+    // Days and Day of an int come from Mobile.Domain.Time.TimeSpanBuilder; defining them here too
+    // makes calls ambiguous where both namespaces are imported.
 }

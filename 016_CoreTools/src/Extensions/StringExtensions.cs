@@ -77,4 +77,33 @@ public static class StringExtensions
     /// over two lines.
     /// </summary>
     public static string UseNonBreakingSpace(this string value) => value?.Replace(' ', '\u00A0');
+
+    /// <summary>
+    /// The text with every '/' removed, so "EUR/USD" becomes "EURUSD". Null stays null.
+    /// </summary>
+    public static string RemoveSlashes(this string value) => value?.Replace("/", string.Empty);
+
+    /// <summary>
+    /// Whether the value contains the text, ignoring case. A null value contains nothing; a null
+    /// text is not looked for.
+    /// </summary>
+    public static bool CaseInsensitiveContains(this string value, string text) =>
+        value != null && text != null && value.Contains(text, StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>
+    /// The number the text holds, read in the current culture and then the invariant one;
+    /// <paramref name="defaultValue"/> when it holds none.
+    /// </summary>
+    public static decimal ParseDecimalOrDefault(this string value, decimal defaultValue)
+    {
+        if (string.IsNullOrWhiteSpace(value))
+            return defaultValue;
+
+        const global::System.Globalization.NumberStyles styles = global::System.Globalization.NumberStyles.Number;
+        if (decimal.TryParse(value, styles, global::System.Globalization.CultureInfo.CurrentCulture, out var result)
+            || decimal.TryParse(value, styles, global::System.Globalization.CultureInfo.InvariantCulture, out result))
+            return result;
+
+        return defaultValue;
+    }
 }

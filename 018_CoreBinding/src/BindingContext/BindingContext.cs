@@ -2,7 +2,7 @@ using Core.Binding.Bindings;
 
 namespace Core.Binding.BindingContext;
 
-public class BindingContext : IBindingContext
+public class BindingContext : IBindingContext, IDataContextConsumer
 {
     private readonly List<IBinding> _bindings = new();
     private object _dataContext;
@@ -27,7 +27,11 @@ public class BindingContext : IBindingContext
         }
     }
 
-    public bool RaiseOnDataContextChange { get; set; }
+    /// <summary>
+    /// On until a binding behavior that is done with the view turns it off: the Android context
+    /// moves its bindings to a new data context only while this is set.
+    /// </summary>
+    public bool RaiseOnDataContextChange { get; set; } = true;
 
     public void RegisterBinding(IBinding binding)
     {

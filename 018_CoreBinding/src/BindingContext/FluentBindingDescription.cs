@@ -75,6 +75,15 @@ public class FluentBindingDescription<TTarget, TSource>
         return Combine(combiner, sourcePath1, sourcePath2, sourcePath3);
     }
 
+    /// <summary>
+    /// Combining where the combiner's source types are not those of the paths' expressions (e.g. a
+    /// generic combiner over two bool paths); the combiner receives the paths' values.
+    /// </summary>
+    public FluentBindingDescription<TTarget, TSource> ByCombining(IValueCombiner combiner, LambdaExpression sourcePath1, LambdaExpression sourcePath2)
+    {
+        return Combine(combiner, sourcePath1, sourcePath2);
+    }
+
     public FluentBindingDescription<TTarget, TSource> WithConversion(IValueConverter converter, object converterParameter = null)
     {
         _description.Converter = converter;

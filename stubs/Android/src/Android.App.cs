@@ -524,6 +524,7 @@ namespace Android.App
 		public Android.Widget.RemoteViews BigContentView { get; internal set; }
 		public List<(int icon, string title, PendingIntent intent)> Actions { get; } = new List<(int, string, PendingIntent)>();
 		public string BigText { get; internal set; }
+		public long When { get; internal set; }
 	}
 
 	/// <summary>Keeps the channels and the notifications that are showing.</summary>

@@ -638,10 +638,46 @@ namespace Android.Content.PM
 
 		public bool HasSystemFeature(string name) => false;
 
+		/// <summary>The launch intent of an installed package (MAIN, LAUNCHER, aimed at that package); null when the package is not installed.</summary>
+		public Intent GetLaunchIntentForPackage(string packageName)
+		{
+			lock (_packages)
+			{
+				if (packageName != AppIdentity.PackageNameValue && !_packages.ContainsKey(packageName))
+					return null;
+			}
+			return new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).SetPackage(packageName);
+		}
+
+		private readonly List<(string packageName, string action, string scheme)> _activities = new List<(string, string, string)>();
+
+		/// <summary>The host installs an activity of another app that handles an action (and, when given, a data scheme).</summary>
+		public void RegisterActivity(string packageName, string action, string scheme = null)
+		{
+			lock (_activities) _activities.Add((packageName, action, scheme));
+		}
+
+		public IList<ResolveInfo> QueryIntentActivities(Intent intent, int flags)
+		{
+			var scheme = intent?.Data?.Scheme;
+			lock (_activities)
+				return _activities
+					.Where(a => a.action == intent?.Action && (a.scheme == null || string.Equals(a.scheme, scheme, StringComparison.OrdinalIgnoreCase)))
+					.Select(a => new ResolveInfo(a.packageName))
+					.ToList();
+		}
+
 		public class NameNotFoundException : Java.Lang.Exception
 		{
 			public NameNotFoundException(string message) : base(message) { }
 		}
+	}
+
+	/// <summary>An activity that can handle an intent.</summary>
+	public class ResolveInfo : Java.Lang.Object
+	{
+		public ResolveInfo(string packageName) { ResolvePackageName = packageName; }
+		public string ResolvePackageName { get; }
 	}
 
 	[Flags]

@@ -1045,6 +1045,13 @@ namespace Android.Widget
 		}
 	}
 
+	/// <summary>An array adapter of typed items.</summary>
+	public class ArrayAdapter<T> : ArrayAdapter
+	{
+		public ArrayAdapter(Context context, int resource) : base(context, resource) { }
+		public void Add(T item) => base.Add(item);
+	}
+
 	/// <summary>A list of an adapter's items, by position.</summary>
 	public abstract class AdapterView : ViewGroup
 	{

@@ -251,6 +251,7 @@ namespace AndroidX.Core.App
 			public Builder AddAction(int icon, string title, PendingIntent intent) { _notification.Actions.Add((icon, title, intent)); return this; }
 			public Builder SetColor(int argb) => this;
 			public Builder SetOnlyAlertOnce(bool onlyAlertOnce) => this;
+			public Builder SetWhen(long when) { _notification.When = when; return this; }
 
 			public Notification Build()
 			{
@@ -405,7 +406,7 @@ namespace AndroidX.AppCompat.Widget
 			{
 				var child = GetChildAt(i);
 				if (child.Visibility == ViewStates.Gone) continue;
-				var gravity = (child.LayoutParameters as LayoutParams)?.Gravity ?? GravityFlags.NoGravity;
+				var gravity = (GravityFlags)((child.LayoutParameters as LayoutParams)?.Gravity ?? (int)GravityFlags.NoGravity);
 				var y = (b - t - child.MeasuredHeight) / 2;
 				if (((int)Android.Views.Gravity.GetAbsoluteGravity(gravity, LayoutDirection) & 7) == 5)
 				{
@@ -423,7 +424,7 @@ namespace AndroidX.AppCompat.Widget
 		public new class LayoutParams : AndroidX.AppCompat.App.ActionBar.LayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
-			public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = gravity; }
+			public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height) { Gravity = (int)gravity; }
 			public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
 			public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
 		}
@@ -535,7 +536,7 @@ namespace AndroidX.AppCompat.App
 				if (source is LayoutParams a) Gravity = a.Gravity;
 			}
 			public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
-			public GravityFlags Gravity { get; set; }
+			public int Gravity { get; set; }
 		}
 	}
 

@@ -258,6 +258,12 @@ namespace Java.Lang
 		public IllegalArgumentException(string message) : base(message) { }
 	}
 
+	public class IndexOutOfBoundsException : RuntimeException
+	{
+		public IndexOutOfBoundsException() { }
+		public IndexOutOfBoundsException(string message) : base(message) { }
+	}
+
 	public class Error : Throwable
 	{
 		public Error() { }

@@ -7,7 +7,7 @@ using System.Diagnostics;
 namespace Core.Protobuf.CId.Messages
 {
     [ProtoContract()]
-    public class ProtoCHElronexGetOneTimeTokenReq : IExtensible, IHasPayloadType
+    public class ProtoCHElronexGetOneTimeTokenReq : IExtensible, IHasPayloadType, IElronexRequestWithBrokerId, IElronexRequestWithClientId
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -23,6 +23,12 @@ namespace Core.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, IsRequired = true, Name = @"brokerId")]
+        public string BrokerId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"clientId")]
+        public string ClientId { get; set; }
 
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

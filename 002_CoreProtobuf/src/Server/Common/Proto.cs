@@ -456,6 +456,8 @@ namespace Core.Protobuf.Server.Common
         BALANCE_RESERVED_1 = 40,
         BALANCE_RESERVED_2 = 41,
         BALANCE_RESERVED_3 = 42,
+        Deposit = BALANCE_DEPOSIT,
+        Withdraw = BALANCE_WITHDRAW,
     }
 
     [global::ProtoBuf.ProtoContract()]

@@ -26,14 +26,14 @@ namespace Core.Protobuf.Server.Common
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCSPayloadType? __pbn__PayloadType;
 
-        [ProtoMember(2, IsRequired = true, Name = @"symbolId")]
-        public long SymbolId { get; set; }
+        [ProtoMember(2, Name = @"symbolId", IsPacked = true)]
+        public long[] SymbolId { get; set; } = System.Array.Empty<long>();
 
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
 
         public void Log(IProtoLogBuilder builder)
         {
-            builder.Property(SymbolId, nameof(SymbolId));
+            builder.ListProperty(SymbolId, nameof(SymbolId));
         }
     }
 }

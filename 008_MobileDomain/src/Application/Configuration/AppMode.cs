@@ -9,5 +9,15 @@ public enum AppMode
   TabletOrDesktop = 1,
   Tablet = TabletOrDesktop,
   Smartphone = Phone,
-  Mobile = Phone
+  Mobile = Phone,
+  Trade = TabletOrDesktop,
+  Advanced = TabletOrDesktop,
+  /// <summary>
+  /// No device reports it, so the advanced controls show everywhere.
+  /// </summary>
+  QuickTrader = 2,
+  /// <summary>
+  /// A demonstration build; no device reports it, so the instrument picker it enables stays off.
+  /// </summary>
+  Demo = 3
 }

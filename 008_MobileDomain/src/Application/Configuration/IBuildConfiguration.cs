@@ -44,6 +44,11 @@ public interface IBuildConfiguration : IShowDevelopmentFeatures
 
   string CTraderIdName { get; }
 
+  /// <summary>
+  /// The product's name for the sign-in ID, as the login screen writes it ("Create a {0}").
+  /// </summary>
+  string MiriNexIdName { get; }
+
   IPartnerInfo PartnerInfo { get; }
 
   bool IgnoreTradingAccountAccessRightsForSymbolStatus { get; }

@@ -17,6 +17,11 @@ public class Event<TListener> : MemoryTrackingObject, IEvent<TListener>
     private readonly ThreadKind _threadKind;
     private readonly int? _ownerThreadId;
     /// <summary>
+    /// Set for events that are subscribed on their own thread but raised by a dispatcher on
+    /// another one, so a raise is not checked against the thread kind.
+    /// </summary>
+    private readonly bool _isDispatching;
+    /// <summary>
     /// Created on first AddListener and dropped again when the last listener is removed, so events
     /// without listeners hold no collection.
     /// </summary>
@@ -30,8 +35,9 @@ public class Event<TListener> : MemoryTrackingObject, IEvent<TListener>
     /// With forceBeTrigerredOnSameThread, raising the event from a thread other than the one that
     /// created it is reported as a DevError.
     /// </summary>
-    public Event(ThreadKind threadKind, bool enableMemoryOptimization = true, bool forceBeTrigerredOnSameThread = false)
+    public Event(ThreadKind threadKind, bool enableMemoryOptimization = true, bool forceBeTrigerredOnSameThread = false, bool isDispatching = false)
     {
+        _isDispatching = isDispatching;
         _threadKind = threadKind;
         _enableMemoryOptimization = enableMemoryOptimization;
         _ownerThreadId = forceBeTrigerredOnSameThread ? Environment.CurrentManagedThreadId : null;
@@ -83,7 +89,10 @@ public class Event<TListener> : MemoryTrackingObject, IEvent<TListener>
 
     public void ForEachListener(Action<TListener> action)
     {
-        ThreadAssert.AlwaysThreadIs(_threadKind);
+        if (!_isDispatching)
+        {
+            ThreadAssert.AlwaysThreadIs(_threadKind);
+        }
         if (_ownerThreadId.HasValue && _ownerThreadId.Value != Environment.CurrentManagedThreadId)
         {
             Core.Tools.Application.Instrumentation.Log.LoggerFactory.GetClassLogger("Event")

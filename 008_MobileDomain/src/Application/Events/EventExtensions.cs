@@ -11,4 +11,14 @@ public static class EventExtensions
         @event.RemoveListener(subscriber);
         @event.AddListener(subscriber);
     }
+
+    /// <summary>
+    /// Adds a listener that may have several raises merged into one callback. These events are
+    /// raised synchronously, one callback per raise, so there is never a backlog to merge and the
+    /// listener is added as a unique one.
+    /// </summary>
+    public static void AddListener<T>(this IEvent<T> @event, T listener, bool compressEvents)
+    {
+        @event.AddListener(listener, verifyListenerIsUnique: true);
+    }
 }

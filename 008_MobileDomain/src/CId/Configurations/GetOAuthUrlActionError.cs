@@ -8,5 +8,17 @@ public enum GetOAuthUrlActionError
     Unspecified,
     BaseUrlIsEmptyOrNull,
     InAppTokenError,
-    None
+    ExpiredAccessTokenAndFailedToRefreshAccessToken,
+    None,
+    /// <summary>
+    /// The access token could not be used or refreshed: the user has to log in again.
+    /// </summary>
+    AccessTokenInvalid = ExpiredAccessTokenAndFailedToRefreshAccessToken,
+    TokenExpiredError = ExpiredAccessTokenAndFailedToRefreshAccessToken,
+    FrontendReloginNeeded = ExpiredAccessTokenAndFailedToRefreshAccessToken,
+    BrokerUserLoggedInOAuthDisabled = ExpiredAccessTokenAndFailedToRefreshAccessToken,
+    WrongSettings = 5,
+    RequestError = 6,
+    AuthorizationError = 7,
+    RequestSuccess = None
 }

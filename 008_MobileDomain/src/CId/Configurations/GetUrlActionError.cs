@@ -11,5 +11,10 @@ public enum GetUrlActionError
 	/// <summary>
 	/// The chart settings URL service's name for a missing base URL.
 	/// </summary>
-	InvalidBaseUrl = BaseUrlIsEmptyOrNull
+	InvalidBaseUrl = BaseUrlIsEmptyOrNull,
+	UrlIsNotDefined = 2,
+	WrongSettings = 3,
+	NotReady = 4,
+	RequestError = 5,
+	UserIsNotLoggedIn = 6
 }

@@ -29,5 +29,5 @@ public interface ICIdOAuthUrlService : IReadyStatusProvider
 	/// Unlike the fixed getters, takes the base URL from the caller; failures come back as
 	/// GetOAuthUrlActionError values.
 	/// </summary>
-	Task<GetOAuthUrlActionResult> GetOAuthUrl(string baseUrl, bool isTraderLogin, IPublicCancellationToken token);
+	Task<GetOAuthUrlActionResult> GetOAuthUrl(string baseUrl, bool withPrompt, IPublicCancellationToken token);
 }

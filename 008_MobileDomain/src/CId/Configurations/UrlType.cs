@@ -9,5 +9,11 @@ public enum UrlType
 
 	InvitePartner,
 
-	InvitedTraders
+	InvitedTraders,
+
+	Settings = InviteSettings,
+
+	PartnersIndex = InvitePartner,
+
+	Invited = InvitedTraders
 }

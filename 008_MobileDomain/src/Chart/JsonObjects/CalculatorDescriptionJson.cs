@@ -7,12 +7,27 @@ public enum RiskRewardCalculationMode
 {
 	Risk,
 	Reward,
-	Size
+	Size,
+
+	/// <summary>
+	/// Other names of the members above, as the risk/reward drawing code spells them.
+	/// </summary>
+	RiskMode = Risk,
+	RewardMode = Reward,
+	SizeMode = Size,
+	PositionOutcome = Risk,
+	RiskReward = Reward,
+	Distance = Size
 }
 
 public enum RiskRewardProfitType
 {
 	Cash,
 	Equity,
-	Balance
+	Balance,
+
+	/// <summary>
+	/// A fixed money amount, as the risk/reward calculation spells Cash.
+	/// </summary>
+	USD = Cash
 }

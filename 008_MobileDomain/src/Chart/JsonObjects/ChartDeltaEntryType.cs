@@ -43,4 +43,15 @@ public enum ChartDeltaEntryType
 
 	[EnumMember(Value = "UpdateCollection")]
 	UpdateCollection,
+
+	// Names the upload uses for the same entries. Declared after the originals, which keep the
+	// names written to JSON.
+	GeneralSettings = UpdateGeneralSettings,
+	ChartOptions = UpdateChartOptions,
+	Collection = UpdateCollection,
+	ChartColors = UpdateChartColors,
+	ChartPanel = UpdatePanel,
+	Indicator = UpdateIndicator,
+	DrawingAdded = UpdateDrawing,
+	CBot = UpdateBot,
 }

@@ -9,6 +9,6 @@ namespace Mobile.Domain.Copy.Conversions
         /// A null rate must be handled as its own case; it is not the same as zero.
         /// </summary>
         Task<decimal?> LoadConversionRateAsync(ConversionRateDepositInfo from, ConversionRateDepositInfo to, IPublicCancellationToken cancellationToken);
-        Task<decimal?> LoadConversionRateToUsdAsync(ConversionRateDepositInfo from, IPublicCancellationToken cancellationToken);
+        Task<decimal?> LoadConversionRateToUsdAsync(ConversionRateDepositInfo to, IPublicCancellationToken cancellationToken);
     }
 }

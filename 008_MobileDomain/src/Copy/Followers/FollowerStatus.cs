@@ -15,5 +15,19 @@ namespace Mobile.Domain.Copy.Followers
         FollowingAndCopyOperationsStopped,
         FollowingActive = Started,
         StoppedFollowing = Stopped,
+        SubscriptionIsCreated = Started,
+        CopyActive = Started,
+        StoppingOperation = Stopping,
+        /// <summary>
+        /// The server has no separate states for a stop-out or a stop awaiting a restart: both are Stopped.
+        /// </summary>
+        CloseAndStopOut = Stopped,
+        ClosedAndWaitForSignal = Stopped,
+        FullyStopped = Stopped,
+        /// <summary>
+        /// A subscription whose start failed waits for funds: the server reports it as Error.
+        /// </summary>
+        PendingSubscribe = Error,
+        StartCopyingFailed = Error,
     }
 }

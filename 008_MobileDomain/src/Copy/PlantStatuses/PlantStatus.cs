@@ -9,6 +9,18 @@ namespace Mobile.Domain.Copy.PlantStatuses
         Full,
         Isolated,
         Guest,
-        Unknown
+        Unknown,
+        /// <summary>
+        /// The broker's copy service is inactive: the server reports no known status.
+        /// </summary>
+        Inactive = Unknown,
+        /// <summary>
+        /// A plant that may copy only strategies of its own broker.
+        /// </summary>
+        Provider = Isolated,
+        /// <summary>
+        /// A plant that cannot copy any strategy.
+        /// </summary>
+        Recommend = Guest
     }
 }

@@ -7,6 +7,7 @@ namespace Mobile.Domain.Protection.StopLoss
     {
         None,
         Disabled,
-        FullAccess
+        FullAccess,
+        Enabled = FullAccess
     }
 }

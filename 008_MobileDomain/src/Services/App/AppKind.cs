@@ -13,6 +13,7 @@ namespace Mobile.Domain.Services.App
         Algo,
         Invite,
         None,
+        Level2,
         Deposit = FundsManagement,
         FundsManagementApp = FundsManagement,
         Invites = Invite,
@@ -20,5 +21,10 @@ namespace Mobile.Domain.Services.App
         TradeTerminal = Trade,
         Automate = Algo,
         CopyApp = Copy,
+        Home = Trade,
+        Reports = Blotter,
+        Rewards = Invite,
+        Help = Chat,
+        Wallet = FundsManagement,
     }
 }

@@ -5,6 +5,6 @@ namespace Mobile.Domain.Symbols.Quotes
         /// <summary>
         /// Keep the returned subscription in order to unsubscribe later.
         /// </summary>
-        ISubscription SubscribeToSymbols(long[] symbols);
+        ISubscription SubscribeToSymbols(params long[] symbols);
     }
 }

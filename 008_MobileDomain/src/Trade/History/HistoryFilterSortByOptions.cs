@@ -11,5 +11,6 @@ namespace Mobile.Domain.Trade.History
         Direction = 3,
         Size = 4,
         NetPL = 5,
+        CloseTime = ClosingTime,
     }
 }

@@ -9,5 +9,6 @@ namespace Mobile.Domain.Trade.History
         Descending = 1,
         Desc = Descending,
         Asc = Ascending,
+        ByDescending = Descending,
     }
 }

@@ -9,5 +9,9 @@ namespace Mobile.Domain.Trading.Orders
         PartialFill,
         ProtectionUpdate = 2,
         Unknown = 3,
+        /// <summary>
+        /// A fill of an order that stays pending.
+        /// </summary>
+        Filled = PartialFill,
     }
 }

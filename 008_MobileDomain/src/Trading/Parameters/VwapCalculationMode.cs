@@ -6,6 +6,11 @@ namespace Mobile.Domain.Trading.Parameters
         /// CacheData is zero, so an unset mode means cached data.
         /// </summary>
         CacheData = 0,
-        LiveData
+        LiveData,
+        ClosePosition = LiveData,
+        ReversePosition = LiveData,
+        None = CacheData,
+        Update = LiveData,
+        AllVolume = LiveData
     }
 }

@@ -10,5 +10,11 @@ namespace Mobile.Domain.Trading.Protection
         DoubleTrade = 2,
         DoubleOpposite = 3,
         Last = Trade,
+        Side = Trade,
+        DoubleSide = DoubleTrade,
+        Bid = Opposite,
+        LastTrade = DoubleOpposite,
+        TwoTrade = DoubleTrade,
+        TwoOpposite = DoubleOpposite,
     }
 }

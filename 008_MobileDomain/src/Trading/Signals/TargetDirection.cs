@@ -10,5 +10,7 @@ namespace Mobile.Domain.Trading.Signals
         Neutral = 2,
         Bullish = Long,
         Bearish = Short,
+        LorentzianUp = Long,
+        LorentzianDown = Short,
     }
 }

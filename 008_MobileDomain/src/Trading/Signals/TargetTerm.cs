@@ -8,5 +8,9 @@ namespace Mobile.Domain.Trading.Signals
         Intraday,
         ShortTerm,
         LongTerm = 2,
+        /// <summary>
+        /// Targets on the daily chart: daily periods map to ShortTerm (ChartFramePeriodExtensions).
+        /// </summary>
+        Day = ShortTerm,
     }
 }

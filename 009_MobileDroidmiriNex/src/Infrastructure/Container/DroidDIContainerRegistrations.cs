@@ -24,6 +24,41 @@ using Mobile.Connection.Http;
 using Mobile.Droid.miriNex.Services.Network;
 using Core.Tools.Application.Instrumentation;
 using Mobile.ViewModels.Services.Analytic;
+using Mobile.Infrastructure.FileManagement;
+using Mobile.Droid.miriNex.Infrastructure.UIEvents;
+using Mobile.Droid.miriNex.Infrastructure.ActivityLifecycle;
+using Mobile.Infrastructure.Services;
+using Core.Tools.Services;
+using Mobile.Domain.Application;
+using Mobile.Droid.miriNex.Infrastructure.App.States;
+using Mobile.Infrastructure.Application;
+using Mobile.Droid.Infrastructure.Application;
+using Mobile.Droid.miriNex.Infrastructure.GooglePlayServices;
+using Mobile.Infrastructure.Instrumentation.Log;
+using Mobile.Domain.Instrumentation.Log;
+using Mobile.Infrastructure.Instrumentation.ExceptionRecognizer;
+using Mobile.Droid.miriNex.Infrastructure.WebViewsInfrastructure;
+using Mobile.ViewModels.Services.WebViews;
+using Mobile.Droid.miriNex.Services.WebViews;
+using Mobile.Droid.miriNex.Services.MainActivity;
+using Mobile.Droid.ViewModels.Navigation;
+using Mobile.Droid.Infrastructure.Navigation;
+using Mobile.Infrastructure.Instrumentation;
+using Mobile.Domain.Network;
+using Mobile.Droid.miriNex.Exceptions;
+using Core.Tools.Application.Exceptions;
+using Mobile.Droid.miriNex.Services.FileProvider;
+using Mobile.Droid.Infrastructure.Services.FileProvider;
+using Mobile.Infrastructure.Pushes;
+using Mobile.Infrastructure.Pushes.Token;
+using Mobile.Droid.miriNex.Infrastructure.Notifications;
+using Mobile.Infrastructure.Notifications;
+using Mobile.Droid.ViewModels.Settings.Alerts;
+using Mobile.Droid.miriNex.Infrastructure.FacebookServices.Authentication;
+using Mobile.Domain.CId.ThirdPartyAuthentication;
+using Mobile.Droid.miriNex.Infrastructure.Chat;
+using Mobile.Domain.Chat.Attachments;
+using Mobile.Droid.Infrastructure.Chat.Attachments;
 using StrongInject;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Container
@@ -47,11 +82,42 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(DroidPlatformSpecificSettingsStorage), Scope.SingleInstance, typeof(IPlatformSpecificSettingsStorage))]
 	[Register(typeof(DroidHttpClientFactory), Scope.SingleInstance, typeof(IHttpClientFactory))]
 	[Register(typeof(DroidDownloadService), Scope.SingleInstance, typeof(IDownloadService))]
+	[Register(typeof(AndroidRequestLogger), Scope.InstancePerDependency, typeof(Mobile.Connection.Connection.Pipelines.Logger.IRequestLogger))]
 	[Register(typeof(DroidConnectivity), Scope.SingleInstance, typeof(IConnectivity))]
 	[Register(typeof(DroidConnectivityValueSource), Scope.SingleInstance, typeof(IConnectivityMainThreadValueSource))]
 	[Register(typeof(DroidConnectivityInfoLogger), Scope.SingleInstance, typeof(IDroidConnectivityInfoLogger))]
 	[Register(typeof(MimeTypeDetectionService), Scope.SingleInstance, typeof(IMimeTypeDetectionService))]
 	[Register(typeof(DroidMainApplicationInitializer), Scope.SingleInstance, typeof(IMainApplicationInitializer))]
+	[Register(typeof(DroidAppDataDirectoryProvider), Scope.SingleInstance, typeof(IAppDataDirectoryProvider))]
+	[Register(typeof(DroidKeyboardUIThreadEventsSource), Scope.SingleInstance, typeof(IKeyboardUIThreadEventsSource))]
+	[Register(typeof(ActivitiesLifecycleEventsSource), Scope.SingleInstance, typeof(IActivitiesLifecycleEventsSource), typeof(IActivitiesLifecycleUIThreadEventsSource))]
+	[Register(typeof(KillApplicationService), Scope.SingleInstance, typeof(IKillApplicationService))]
+	[Register(typeof(DroidPlatformStoreService), Scope.SingleInstance, typeof(IPlatformStoreService))]
+	[Register(typeof(AliveApplicationState), Scope.SingleInstance, typeof(IAliveApplicationState))]
+	[Register(typeof(ActivitiesLifecycleBasedApplicationLifecycleEventsSource), Scope.SingleInstance, typeof(IApplicationLifecycleEventsSource), typeof(IApplicationLifecycleUIThreadEventsSource))]
+	[Register(typeof(GooglePlayServicesAvailabilityService), Scope.SingleInstance, typeof(IGooglePlayServicesAvailabilityService))]
+	[Register(typeof(DroidConsoleLogTarget), Scope.InstancePerDependency, typeof(IConsoleLogEventsTarget))]
+	[Register(typeof(DroidLogServiceFactory), Scope.SingleInstance, typeof(ILogServiceFactory))]
+	[Register(typeof(DroidExceptionRecognizer), Scope.SingleInstance, typeof(IExceptionRecognizer))]
+	[Register(typeof(DroidWebViewsCacheService), Scope.SingleInstance, typeof(IDroidWebViewsCacheService))]
+	[Register(typeof(DroidWebViewFactory), Scope.SingleInstance, typeof(IWebViewFactory<DroidWebViewWrapper>))]
+	[Register(typeof(MainActivityProvider), Scope.SingleInstance, typeof(IUIThreadMainActivityProvider), typeof(IMainThreadMainActivityProvider))]
+	[Register(typeof(FinishActivityService), Scope.SingleInstance, typeof(IFinishActivityService))]
+	[Register(typeof(TopFragmentUIThreadService), Scope.SingleInstance, typeof(ITopFragmentUIThreadService))]
+	[Register(typeof(DroidExceptionHandler), Scope.SingleInstance, typeof(IMobileExceptionHandler))]
+	[Register(typeof(DroidPublicSettingsGetRequestExceptionHandler), Scope.SingleInstance, typeof(IPublicSettingsGetRequestExceptionHandler))]
+	[Register(typeof(DroidNetworkConnectivityProvider), Scope.SingleInstance, typeof(INetworkConnectivityProvider))]
+	[Register(typeof(ExceptionReasonExtractor), Scope.SingleInstance, typeof(IExceptionReasonExtractor))]
+	[Register(typeof(FileProviderWrapper), Scope.SingleInstance, typeof(IFileProviderWrapper))]
+	[Register(typeof(PushTokenLibrary), Scope.SingleInstance, typeof(IPushTokenLibrary))]
+	[Register(typeof(PushTokenSource), Scope.SingleInstance, typeof(IPushTokenSource))]
+	[Register(typeof(PlatformNotificationService), Scope.SingleInstance, typeof(IPlatformNotificationService))]
+	[Register(typeof(NotificationsDefaultChannelProvider), Scope.SingleInstance, typeof(INotificationsDefaultChannelProvider))]
+	[Register(typeof(DeviceNotificationsSettingsProvider), Scope.SingleInstance, typeof(IDeviceNotificationsSettingsProvider))]
+	[Register(typeof(DummyFacebookTokenProvider), Scope.SingleInstance, typeof(IFacebookTokenProvider))]
+	[Register(typeof(DroidChatAttachmentStorageLocationProvider), Scope.SingleInstance, typeof(IChatAttachmentStorageLocationProvider))]
+	[Register(typeof(MediaStoreDownloadsCollectionService), Scope.SingleInstance, typeof(IMediaStoreDownloadsCollectionService))]
+	[Register(typeof(DroidSharedAttachmentReader), Scope.SingleInstance, typeof(IDroidSharedAttachmentReader))]
 	public sealed class DroidDIContainerRegistrations
 	{
 	}

@@ -1,5 +1,6 @@
 using Android.Widget;
 using Core.Binding;
+using BindingContext = Core.Binding.BindingContext;
 using Google.Android.Material.Button;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views;

@@ -6,6 +6,7 @@ using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Application.Instrumentation.Performance;
 using Core.Tools.Extensions;
 using Firebase.Crashlytics;
+using Mobile.Droid.Infrastructure;
 using Mobile.Droid.miriNex.Services;
 using Mobile.Infrastructure;
 using Mobile.Infrastructure.Exceptions;

@@ -1,6 +1,5 @@
 using System;
 using Core.Tools.FileManagement;
-using Core.Tools.FileSystem.Context;
 using Core.Tools.Tasks;
 using Mobile.Domain.Application;
 using Mobile.Domain.Application.Configuration;
@@ -8,7 +7,6 @@ using Mobile.Infrastructure.Application;
 using Mobile.Infrastructure.FileManagement;
 using Mobile.Infrastructure.Instrumentation;
 using Mobile.Infrastructure.Instrumentation.Log;
-using Mobile.ViewModels.Instrumentation.LogService;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Instrumentation;
 

@@ -1,6 +1,7 @@
 using Android.App;
 using Core.Tools.Application.Instrumentation.Log;
 using Firebase.Messaging;
+using Mobile.Droid.Infrastructure;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Pushes
 {

@@ -1,6 +1,6 @@
 using Android.Graphics;
 using Android.Text;
-using Core.Tools.CodeHelpers;
+using Mobile.Droid.Infrastructure;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Views.Canvas;
 using static Mobile.Droid.miriNex.Extensions.ColorExtensions;
@@ -23,6 +23,18 @@ namespace Mobile.Droid.miriNex.Services.Cache
         private PaintCache()
         {
         }
+
+        private readonly System.Collections.Generic.Dictionary<PaintKey, Paint> _paints = new();
+
+        /// <summary>
+        /// The paint stored for an equal key, if any.
+        /// </summary>
+        public bool TryGetValue(in PaintKey paintKey, out Paint paint) => _paints.TryGetValue(paintKey, out paint);
+
+        /// <summary>
+        /// Stores a paint for a key; a key that is already stored throws.
+        /// </summary>
+        public void Add(in PaintKey paintKey, Paint paint) => _paints.Add(paintKey, paint);
 
         /// <summary>
         /// Returned paints are shared by every caller with an equal key. Changing one changes

@@ -1,4 +1,5 @@
 using Android.Content;
+using Android.Runtime;
 using Android.Util;
 using Android.Widget;
 using Core.Binding.BindingContext;

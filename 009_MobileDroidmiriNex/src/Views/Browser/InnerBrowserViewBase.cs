@@ -2,6 +2,7 @@ using System;
 using Android.OS;
 using Android.Views;
 using Core.Tools;
+using Core.Tools.Extensions;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
@@ -10,7 +11,6 @@ using Mobile.Droid.miriNex.Views.WebView;
 using Mobile.Droid.miriNex.Views.WebView.JavaScriptBridges;
 using Core.Binding.Interaction;
 using Core.Binding.BindingContext;
-using Mobile.Droid.miriNex.Bindings.ValueResolvers;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Controls.WebView;
 

@@ -2,6 +2,7 @@ using Android.OS;
 using Android.Views;
 using Android.Webkit;
 using Core.Tools;
+using Core.Tools.Extensions;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;

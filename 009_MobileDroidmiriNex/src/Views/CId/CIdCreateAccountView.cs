@@ -17,12 +17,9 @@ using Mobile.ViewModels.CId;
 using Mobile.ViewModels.Controls.SelectLanguageControl;
 
 using MobileStrings = Mobile.LocalizedStrings.MobileStrings;
-using Mobile.Droid.miriNex.Controls.Delegates;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Utils;
 using Mobile.Droid.miriNex.Views.Controls;
-using Mobile.Droid.miriNex.Views.Information;
 
 namespace Mobile.Droid.miriNex.Views.CId;
 

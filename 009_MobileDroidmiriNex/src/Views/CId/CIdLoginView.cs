@@ -6,9 +6,7 @@ using Core.Tools.Extensions;
 using Google.Android.Material.TextField;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Platform;
 using Mobile.Droid.miriNex.Views.Controls;
-using Mobile.Domain.Common.Core;
 using Mobile.ViewModels.CId;
 
 namespace Mobile.Droid.miriNex.Views.CId

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;

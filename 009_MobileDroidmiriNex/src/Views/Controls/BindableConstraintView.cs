@@ -29,6 +29,11 @@ public abstract class BindableConstraintView<TView, TViewModel> : ConstraintLayo
     private IBindingBehavior _bindingBehavior;
     private bool _isAttachedToWindow;
 
+    protected BindableConstraintView(Context context)
+        : this(context, null)
+    {
+    }
+
     protected BindableConstraintView(Context context, IAttributeSet attributeSet)
         : base(context, attributeSet)
     {

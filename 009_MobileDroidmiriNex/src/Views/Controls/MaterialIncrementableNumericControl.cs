@@ -15,11 +15,10 @@ using Core.Tools.Extensions;
 using Google.Android.Material.TextField;
 using JetBrains.Annotations;
 using Mobile.Domain.Symbols;
-using Mobile.Droid.miriNex.Behaviors;
-using Mobile.Droid.miriNex.DialogFragments;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.ViewModels.Extensions;
+using Mobile.Droid.Infrastructure;
 using Math = System.Math;
 
 namespace Mobile.Droid.miriNex.Views.Controls;

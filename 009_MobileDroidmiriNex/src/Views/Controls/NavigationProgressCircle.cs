@@ -9,12 +9,10 @@ using Core.Binding.BindingContext;
 using Core.Binding.Converters;
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.Droid.miriNex.Converters;
-using Mobile.Droid.miriNex.Views.Main.Progress;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Droid.miriNex.Extensions;
 using BindingSetExtensions = Mobile.Droid.miriNex.Extensions.BindingSetExtensions;
 using Mobile.Droid.ViewModels.Main.Progress;
-using Mobile.Droid.miriNex.Config;
 
 namespace Mobile.Droid.miriNex.Views.Controls
 {

@@ -16,6 +16,7 @@ using Mobile.Domain.Traders;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Extensions;
+using Mobile.Droid.Infrastructure;
 
 namespace Mobile.Droid.miriNex.Views.Controls
 {

@@ -13,6 +13,7 @@ using Mobile.ViewModels.Controls;
 using Mobile.ViewModels.Controls.SymbolSelector;
 using System.Linq;
 using Mobile.Droid.miriNex.Infrastructure;
+using Mobile.Droid.Infrastructure;
 
 namespace Mobile.Droid.miriNex.Views.Controls
 {

@@ -1,3 +1,5 @@
+using System;
+using Android.Content;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;

@@ -336,7 +336,7 @@ public class MainActivity : BindableActivity, IMainActivity, ViewTreeObserver.IO
         {
             await AppServicesInitializedTaskProvider.InitializedTask;
 
-            _branchLaunchUrlListener = BranchLaunchUrlListener;
+            _branchLaunchUrlListener = CommonInfrastructureServices.BranchLaunchUrlListener;
             _branchLaunchUrlListener.Invalidated += OnBranchBranchLaunchUrlListenerInvalidated;
 
             OnBranchBranchLaunchUrlListenerInvalidated();
@@ -495,11 +495,11 @@ public class MainActivity : BindableActivity, IMainActivity, ViewTreeObserver.IO
         {
             await AppServicesInitializedTaskProvider.InitializedTask;
 
-            FragmentManagerAdapter fragmentManagerAdapter = new(SupportFragmentManager, UIThreadNavigationEvents);
+            FragmentManagerAdapter fragmentManagerAdapter = new(SupportFragmentManager, DroidInfrastructureServices.UIThreadNavigationEvents);
 
-            MainActivityFragmentActivator mainActivityFragmentActivator = new(this, DataContextBundleService);
+            MainActivityFragmentActivator mainActivityFragmentActivator = new(this, DroidInfrastructureServices.DataContextBundleService);
 
-            _backStackSynchronizationService = BackStackSynchronizationServiceFactory.Create(mainActivityFragmentActivator, fragmentManagerAdapter, _fragmentTransactionAvailabilityService);
+            _backStackSynchronizationService = DroidInfrastructureServices.BackStackSynchronizationServiceFactory.Create(mainActivityFragmentActivator, fragmentManagerAdapter, _fragmentTransactionAvailabilityService);
         }
     }
 
@@ -575,7 +575,7 @@ public class MainActivity : BindableActivity, IMainActivity, ViewTreeObserver.IO
     {
         await AppServicesInitializedTaskProvider.InitializedTask;
 
-        var mainMenuVisibilityService = MainMenuVisibilityService;
+        var mainMenuVisibilityService = CommonInfrastructureServices.MainMenuVisibilityService;
         if (_hasDrawer is false && mainMenuVisibilityService.IsOpened)
         {
             mainMenuVisibilityService.IsOpened = false;
@@ -646,7 +646,7 @@ public class MainActivity : BindableActivity, IMainActivity, ViewTreeObserver.IO
     {
         if (needToInflate && _navigationView.IsLayoutInflated is false)
         {
-            ViewActionScheduler.InvokeOrSchedule(() => _navigationView?.InflateOnDemand(), nameof(MenuNavigationView) + "." + nameof(MenuNavigationView.InflateOnDemand),
+            DroidInfrastructureServices.ViewActionScheduler.InvokeOrSchedule(() => _navigationView?.InflateOnDemand(), nameof(MenuNavigationView) + "." + nameof(MenuNavigationView.InflateOnDemand),
                 InflatePriority.Immediate, _startupCancellationTokenSource.PublicToken);
         }
     }
@@ -772,8 +772,8 @@ public class MainActivity : BindableActivity, IMainActivity, ViewTreeObserver.IO
             if (pushEvent is not null)
             {
                 AppServicesInitializedTaskProvider.ExecuteInMainThreadWhenInitialized(() =>
-                        AnalyticService.Track(new OpenedByPushAnalyticEvent(pushEvent)),
-                    nameof(MainActivity) + "." + nameof(AnalyticService.Track));
+                        CommonInfrastructureServices.AnalyticService.Track(new OpenedByPushAnalyticEvent(pushEvent)),
+                    nameof(MainActivity) + "." + nameof(CommonInfrastructureServices.AnalyticService.Track));
             }
 
             // Intent is replaced so later reads of Intent see the new one, since Android does not
@@ -826,7 +826,7 @@ public class MainActivity : BindableActivity, IMainActivity, ViewTreeObserver.IO
 
                 Logger.Info("Firebase dynamic link received. Deeplink = " + deeplink);
 
-                deeplink = FirebaseDynamicLinkTranslator.Translate(deeplink);
+                deeplink = CommonInfrastructureServices.FirebaseDynamicLinkTranslator.Translate(deeplink);
 
                 Logger.Info("Translated deeplink = " + deeplink);
 
@@ -848,7 +848,7 @@ public class MainActivity : BindableActivity, IMainActivity, ViewTreeObserver.IO
     /// </summary>
     private static void SaveDynamicLinkDeeplinkInCache(string deepLink)
     {
-        AppServicesInitializedTaskProvider.ExecuteInMainThreadWhenInitialized(() => FirebaseDynamicLinksSetter.SetLink(deepLink),
+        AppServicesInitializedTaskProvider.ExecuteInMainThreadWhenInitialized(() => CommonInfrastructureServices.FirebaseDynamicLinksSetter.SetLink(deepLink),
             nameof(MainActivity) + "." + nameof(SaveDynamicLinkDeeplinkInCache));
     }
 
@@ -896,7 +896,7 @@ public class MainActivity : BindableActivity, IMainActivity, ViewTreeObserver.IO
     {
         ScreenAnalyticStaticService.TrackScreen("Menu");
 
-        MainThreadDispatcher.ExecuteAsync(() => AnalyticService.Track(new BurgerMenuIconEvent()), "Main menu button analytics");
+        MainThreadDispatcher.ExecuteAsync(() => CommonInfrastructureServices.AnalyticService.Track(new BurgerMenuIconEvent()), "Main menu button analytics");
     }
 
     protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)

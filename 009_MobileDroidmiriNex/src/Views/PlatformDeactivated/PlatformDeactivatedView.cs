@@ -1,3 +1,4 @@
+using System;
 using Android.Graphics;
 using Android.OS;
 using Android.Text;
@@ -11,9 +12,6 @@ using Core.Tools.Extensions;
 using Debug = System.Diagnostics.Debug;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Infrastructure.SessionNavigation;
-using Mobile.Droid.miriNex.Infrastructure.SessionNavigation.Core.Interfaces;
-using Mobile.Droid.miriNex.Resources;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.PlatformDeactivatedPage;

@@ -8,6 +8,7 @@ using Android.Webkit;
 using Core.Tools;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;
+using Mobile.Droid.Infrastructure;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Services.WebViews;

@@ -4,6 +4,7 @@ using Android.Net;
 using Android.Runtime;
 using Android.Webkit;
 using Java.Lang;
+using Mobile.Droid.Infrastructure;
 using Mobile.Droid.miriNex.Infrastructure.ActivityResultsHandling;
 
 namespace Mobile.Droid.miriNex.Views.WebView

@@ -1,6 +1,7 @@
 using System.Reflection;
 using Core.Container;
 using Core.Tools;
+using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Threading;
 using Core.Tools.Threading.Dispatcher;
 
@@ -23,6 +24,8 @@ public static class CompositionRoot
         container.RegisterInstance(uiThreadDispatcher);
         InfrastructureServices.MainThreadDispatcher = mainThreadDispatcher;
         InfrastructureServices.UIThreadDispatcher = uiThreadDispatcher;
+        // Errors that services report go to the log.
+        container.RegisterInstance<IErrorReporter>(LoggerFactory.GetClassLogger("ErrorReporter"));
 
         container.Resolve<CommonInfrastructureServices>();
         return container;
@@ -51,7 +54,29 @@ public static class CompositionRoot
             }
         }
 
-        return found.Values;
+        // Each assembly after those it references, so that a platform's registration of a contract comes last and wins.
+        var ordered = new List<Assembly>();
+        void Visit(Assembly assembly)
+        {
+            if (!found.Remove(assembly.GetName().Name!))
+            {
+                return;
+            }
+
+            foreach (var reference in assembly.GetReferencedAssemblies().Where(r => found.ContainsKey(r.Name!)))
+            {
+                Visit(found[reference.Name!]);
+            }
+
+            ordered.Add(assembly);
+        }
+
+        foreach (var assembly in found.Values.ToList())
+        {
+            Visit(assembly);
+        }
+
+        return ordered;
     }
 
     private static bool IsProgramAssembly(string name) =>

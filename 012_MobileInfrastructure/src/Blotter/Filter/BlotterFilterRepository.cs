@@ -11,7 +11,6 @@ using Mobile.Domain.Async;
 using Mobile.Domain.Blotter.Filter;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Connection;
-using Mobile.Domain.Connection.Protobuf;
 using Mobile.Domain.Connection.Tasks;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.User;
@@ -24,7 +23,7 @@ namespace Mobile.Infrastructure.Blotter.Filter;
 /// account provider are ready, then follows server push events.
 /// </summary>
 [Export(typeof(IBlotterFilterRepository))]
-public class BlotterFilterRepository : ReadyStatusProviderBase, IBlotterFilterRepository
+public class BlotterFilterRepository : ReadyStatusProviderBase, IBlotterFilterRepository, IIsReadyChangedListener
 {
 	private static readonly ILogger _logger = LoggerFactory.GetClassLogger("BlotterFilterRepository");
 

@@ -1,6 +1,4 @@
-using async_protocol;
 using Core.Container;
-using Core.Domain.Primitives.Entity;
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Server.Common;
 using Core.Tools.Application.Instrumentation;

@@ -77,7 +77,7 @@ public sealed class CopyDeepLinkParser : SpecificPrefixDeepLinkParserBase
         {
             return Task.FromResult(BackStackConfigurationFactory.CopyApp.CreateWithStrategy(strategyId))!;
         }
-        else if (!long.TryParse(queryParameters[InviteLinkIdParameterKey], out var inviteId))
+        if (!long.TryParse(queryParameters[InviteLinkIdParameterKey], out var inviteId))
         {
             return Task.FromResult(BackStackConfigurationFactory.CopyApp.CreateWithStrategy(strategyId))!;
         }

@@ -69,7 +69,7 @@ public sealed partial class PluginDeepLinkParser : SpecificPrefixDeepLinkParserB
                     ),
                     new BackStackConfigurationItem(
                         typeof(IPluginBottomSheetViewModel),
-                        new PluginBottomSheetParameters(id, PluginPlacement.TradeTabBottomSheet)
+                        new PluginBottomSheetParameters(id, PluginPlacement.TradeTabBottomSheet, null)
                     )
                 ]);
             // Both symbol overview placements always open on EURUSD. The sheet is stacked above

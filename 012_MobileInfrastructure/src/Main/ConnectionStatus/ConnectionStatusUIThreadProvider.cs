@@ -1,6 +1,5 @@
 using System;
 using Core.Container;
-using Core.Tools.Logging;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Connection;

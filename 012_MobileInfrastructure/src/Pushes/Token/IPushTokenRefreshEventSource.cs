@@ -6,5 +6,10 @@ namespace Mobile.Infrastructure.Pushes.Token
         /// Carries no token, so handlers must fetch the new value themselves.
         /// </summary>
         event System.Action Refreshed;
+
+        /// <summary>
+        /// Called when the platform reports a new push token; raises Refreshed.
+        /// </summary>
+        void OnTokenRefresh();
     }
 }

@@ -1,5 +1,6 @@
 using Mobile.Infrastructure.Server.Chunks;
 using Core.Protobuf.Server.Common;
+using Core.Tools.Extensions;
 using Mobile.Connection.Requesters;
 using Mobile.Domain.Chart;
 using Mobile.Domain.Promises;
@@ -72,7 +73,7 @@ public class GetTickDataViaTcpProvider : IGetTickDataViaTcpProvider
             .ContinueWith(
                 result => _backgroundPromiseExecutor.ExecuteInThreadPool(
                     () => TranslateAndOrderPromiseResult(result.Value)),
-                _ => new BackgroundPromiseResult<ITickData[]>(false, Array.Empty<ITickData>()))
+                _ => new BackgroundPromiseResult<ITickData[]>(false, Array.Empty<ITickData>(), null))
             .OnSuccess(OnChunkyRequesterItemsLoaded)
             .OnFailure(OnChunkyRequesterItemsLoadFailed);
     }

@@ -31,6 +31,36 @@ public sealed class EnabledLinkedAccountRepository : ReadyStatusWrapper, IEnable
     public IRepositoryItems<ICIdTraderAccount> Accounts => _filteredAccounts;
     public event Action<ICIdTraderAccount>? AccountUpdated;
 
+    public EnabledLinkedAccountRepository(
+        IAvailableTradingAccountsRepository availableTradingAccountsRepository,
+        IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory,
+        IBuildConfiguration buildConfiguration,
+        IEnabledAccountService enabledAccountService,
+        ISharingStatusDetectionService sharingStatusDetectionService,
+        IBrokerIsSuspendedProvider brokerIsSuspendedProvider)
+        : base(availableTradingAccountsRepository)
+    {
+        _availableTradingAccountsRepository = availableTradingAccountsRepository;
+        _buildConfiguration = buildConfiguration;
+        _enabledAccountService = enabledAccountService;
+        _sharingStatusDetectionService = sharingStatusDetectionService;
+        _brokerIsSuspendedProvider = brokerIsSuspendedProvider;
+
+        _filteredAccounts = filteredRepositoryItemsCollectionFactory.Create(_availableTradingAccountsRepository.Accounts,
+            new RepositoryItemsRelayFilter<ICIdTraderAccount>(IsAccountLoginable));
+
+        _availableTradingAccountsRepository.AccountUpdated += OnAccountUpdated;
+        _brokerIsSuspendedProvider.Changed += _filteredAccounts.Refresh;
+    }
+
+    public override void Dispose()
+    {
+        _availableTradingAccountsRepository.AccountUpdated -= OnAccountUpdated;
+        _brokerIsSuspendedProvider.Changed -= _filteredAccounts.Refresh;
+        _filteredAccounts.Dispose();
+        base.Dispose();
+    }
+
     private bool IsAccountLoginable(ICIdTraderAccount account)
     {
         return _enabledAccountService.IsEnabled(account)

@@ -22,6 +22,30 @@ public sealed class LoginableLinkedAccountRepository : ReadyStatusWrapper, ILogi
     private readonly IEnabledLinkedAccountRepository _enabledLinkedAccountRepository;
     private readonly IFilteredRepositoryItemsCollection<ICIdTraderAccount> _filteredAccounts;
 
+    public LoginableLinkedAccountRepository(
+        IEnabledLinkedAccountRepository enabledLinkedAccountRepository,
+        IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory,
+        IBuildConfiguration buildConfiguration,
+        ICIdLoginService cIdLoginService)
+        : base(enabledLinkedAccountRepository)
+    {
+        _enabledLinkedAccountRepository = enabledLinkedAccountRepository;
+        _buildConfiguration = buildConfiguration;
+        _cIdLoginService = cIdLoginService;
+
+        _filteredAccounts = filteredRepositoryItemsCollectionFactory.Create(_enabledLinkedAccountRepository.Accounts,
+            new RepositoryItemsRelayFilter<ICIdTraderAccount>(IsAccountLoginable));
+
+        _enabledLinkedAccountRepository.AccountUpdated += OnAccountUpdated;
+    }
+
+    public override void Dispose()
+    {
+        _enabledLinkedAccountRepository.AccountUpdated -= OnAccountUpdated;
+        _filteredAccounts.Dispose();
+        base.Dispose();
+    }
+
     public IRepositoryItems<ICIdTraderAccount> Accounts => _filteredAccounts;
 
     /// <summary>

@@ -27,8 +27,8 @@ namespace Mobile.Infrastructure.Server.Connections.CId;
 /// successful login stores the tokens in the login service; a refused one raises LoginError and
 /// leaves the user logged out. Runs on the main thread.
 /// </summary>
-[Export(InstanceKind.Single, typeof(ICIdMainConnectionManager), typeof(ICIdMainConnectionStatusProvider), typeof(ICIdLoggedInUserService), typeof(ICIdCommunicator))]
-public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnectionManager, IDisposable
+[Export(InstanceKind.Single, typeof(ICIdMainConnectionManager), typeof(ICIdMainConnectionStatusProvider), typeof(ICIdLoggedInUserService), typeof(ICIdCommunicator), typeof(ICIdCurrentProxyInfoProvider))]
+public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnectionManager, ICIdCurrentProxyInfoProvider, IDisposable
 {
 	private const string NotConnectedErrorCode = "CID_NOT_CONNECTED";
 
@@ -74,6 +74,10 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 	public bool IsReconnected { get; private set; }
 
 	public IVariableValueSource<ICIdConnectionStatus> Status => _status;
+
+	public string? CurrentProxyName => _connection?.CurrentProxyName;
+
+	public int CurrentProxyPort => _connection?.CurrentProxyPort ?? 0;
 
 	public event Action<CIdLoggedInEventArgs> LoggedIn;
 

@@ -1,8 +1,9 @@
 using System;
+using Mobile.Domain.Repositories.Collections.Sorting;
 
 namespace Mobile.ViewModels.Accounts.Selector
 {
-    public interface ILinkedAccountViewModelComparer
+    public interface ILinkedAccountViewModelComparer : IItemsComparer<ILinkedAccountViewModel>
     {
     }
 }

@@ -25,6 +25,8 @@ using Mobile.ViewModels.Services;
 
 namespace Mobile.ViewModels.Accounts.Selector;
 
+using TestTools = Core.Tools.Application.Instrumentation.TestTools;
+
 /// <summary>
 /// Picker over the linked accounts. The selection follows the last logged-in login. Setting
 /// CurrentAccount to an entry with an Account starts a login to it. If that login fails, the
@@ -80,7 +82,7 @@ public sealed class LinkedAccountsSelectorViewModel : Base.ViewModel, ILinkedAcc
 
     // Grouping is used only when both build flags are on. Otherwise the sorted collection is
     // wrapped directly. The wrapper adds the dummy entry.
-    _accounts = defaultItemCollectionWrapperFactory.Create(AccountsGroupingIsEnabled ? tradingAccountsGroupedViewModelCollectionFactory(_sortedViewModels) : _sortedViewModels, _dummyLinkedAccountViewModel);
+    _accounts = defaultItemCollectionWrapperFactory.Create<ITradingAccountGroupedViewModel>(AccountsGroupingIsEnabled ? tradingAccountsGroupedViewModelCollectionFactory(_sortedViewModels) : _sortedViewModels, _dummyLinkedAccountViewModel);
     Accounts = _accounts.AsUIThreadCollection();
     // GetCurrentAccount reads _accounts, so _accounts must be assigned before this line.
     _currentAccountField = ThreadSafeFields.CreateMutable(this, GetCurrentAccount(), OnCurrentAccountChanged);

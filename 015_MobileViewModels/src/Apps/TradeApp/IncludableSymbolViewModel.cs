@@ -5,6 +5,7 @@ using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.Threading.SafeFields;
+using Mobile.Domain;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.Application.Ready;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart;
 /// Shared full-screen chart screen covering chart, tools panel, sheets and alerts. It is navigated
 /// to with FullScreenChartViewModelParameters and hides the action bar.
 /// </summary>
-public interface IFullScreenChartViewModelBase : INavigatableViewModelWithParameter<FullScreenChartViewModelParameters>, IHidesActionBar
+public interface IFullScreenChartViewModelBase : INavigatableViewModelWithParameter<FullScreenChartViewModelParameters>, IInitializableViewModel, IHidesActionBar
 {
     IChartViewModel ChartViewModel { get; }
     IChartToolsPanelViewModel ChartToolsPanelViewModel { get; }

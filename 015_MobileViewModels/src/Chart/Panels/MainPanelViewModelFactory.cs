@@ -13,7 +13,6 @@ using Mobile.ViewModels.Chart.Panels.Title;
 using Mobile.ViewModels.Chart.Services;
 using Mobile.ViewModels.Chart.Targets.Bbsp;
 using Mobile.ViewModels.Chart.Targets.TradingCentral;
-using Mobile.AlgoModel.Candles.SymbolPeriod;
 using Mobile.AlgoModel.DataManager;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.Domain.Application.Configuration;

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Chart.Symbol;
 
 namespace Mobile.ViewModels.Chart.PriceAlerts;
 
-public class AlertConditionValueSource : ValueSourcePerDependency<ConditionType>, IAlertConditionValueSource
+public partial class AlertConditionValueSource : ValueSourcePerDependency<ConditionType>, IAlertConditionValueSource
 {
     private readonly IPriceAlert _priceAlert;
     private readonly IPriceAlertConditionCalculationService _priceAlertConditionCalculationService;

@@ -26,14 +26,14 @@ public class ChartPriceScrollableViewModelTapService : IChartPriceScrollableView
     {
         // Order of checks is take profit, then stop loss, then details, so where the widened zones
         // overlap take profit wins. Hidden protections are never hit.
-        if (chartTradeViewModel.LanmeTor.State != ChartPriceScrollableState.Hidden)
+        if (chartTradeViewModel.LanmeTor.State != ProtectionViewModelState.NotExistedNotVisible)
         {
             var bounds = chartTradeViewModel.LanmeTor.Bounds.Inflate(inflateDelta);
             if (bounds.Contains(pixelCoordinates.X, pixelCoordinates.Y))
                 return PriceScrollableViewModelTap.TappedOnLanmeTorProtection;
         }
 
-        if (chartTradeViewModel.StopLoss.State != ChartPriceScrollableState.Hidden)
+        if (chartTradeViewModel.StopLoss.State != ProtectionViewModelState.NotExistedNotVisible)
         {
             var bounds = chartTradeViewModel.StopLoss.Bounds.Inflate(inflateDelta);
             if (bounds.Contains(pixelCoordinates.X, pixelCoordinates.Y))

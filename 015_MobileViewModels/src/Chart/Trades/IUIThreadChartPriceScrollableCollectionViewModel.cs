@@ -14,7 +14,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Trades
 {
-    public interface IUIThreadChartPriceScrollableCollectionViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface IUIThreadChartPriceScrollableCollectionViewModel : IViewModel, INotifyPropertyChanged, IDisposable, IReadyStatusProvider
     {
         event Action IsReadyChanged;
         bool IsReady { get; }

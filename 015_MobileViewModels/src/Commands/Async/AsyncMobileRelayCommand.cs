@@ -14,15 +14,19 @@ public class AsyncMobileRelayCommand : AsyncMobileCommandBase, IAsyncMobileRelay
 {
     private readonly Func<bool>? _canExecute;
     private readonly Func<Task> _executeAction;
+    private readonly bool _disableWhileExecuting;
+    private bool _isExecuting;
 
-    public AsyncMobileRelayCommand(Func<Task> executeAction, Func<bool>? canExecute = null, bool defaultCanExecuteValueBeforeCalculationInMainThread = true) : base(defaultCanExecuteValueBeforeCalculationInMainThread)
+    public AsyncMobileRelayCommand(Func<Task> executeAction, Func<bool>? canExecute = null, bool defaultCanExecuteValueBeforeCalculationInMainThread = true,
+        bool disableWhileExecuting = false) : base(defaultCanExecuteValueBeforeCalculationInMainThread)
     {
         // The execute delegate is required; the predicate may be null.
         _executeAction = executeAction ?? throw new ArgumentNullException(nameof(executeAction));
         _canExecute = canExecute;
+        _disableWhileExecuting = disableWhileExecuting;
     }
 
-    protected sealed override bool CanExecuteAlwaysTrue => _canExecute == null;
+    protected sealed override bool CanExecuteAlwaysTrue => _canExecute == null && !_disableWhileExecuting;
 
     public override event EventHandler CanExecuteChanged
     {
@@ -34,12 +38,32 @@ public class AsyncMobileRelayCommand : AsyncMobileCommandBase, IAsyncMobileRelay
     {
         // Reached only when a predicate exists, because a null predicate makes
         // CanExecuteAlwaysTrue true.
+        if (_isExecuting)
+        {
+            return false;
+        }
+
         return _canExecute?.Invoke() ?? true;
     }
 
     protected sealed override Task ExecuteForMainThread()
     {
-        return _executeAction();
+        return _disableWhileExecuting ? ExecuteDisabledWhileRunningAsync() : _executeAction();
+    }
+
+    private async Task ExecuteDisabledWhileRunningAsync()
+    {
+        _isExecuting = true;
+        RaiseCanExecuteChanged();
+        try
+        {
+            await _executeAction();
+        }
+        finally
+        {
+            _isExecuting = false;
+            RaiseCanExecuteChanged();
+        }
     }
 
 }

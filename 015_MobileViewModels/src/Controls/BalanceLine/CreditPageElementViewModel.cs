@@ -61,8 +61,7 @@ public class CreditPageElementViewModel : ViewModel, ICreditPageElementViewModel
         return _tradingAccountInfoRepository is
                {
                    IsReady: true,
-                   TradingAccountInfo.NonWithdrawableBonus.HasValue: true,
-                   TradingAccountInfo.NonWithdrawableBonus.Value: not 0,
+                   TradingAccountInfo.NonWithdrawableBonus: not null and not 0,
                    
                } && _depositAssetProvider.IsReady;
     }

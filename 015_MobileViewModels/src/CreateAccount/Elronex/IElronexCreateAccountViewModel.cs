@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.CreateAccount.Elronex;
 
-public interface IElronexCreateAccountViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IElronexCreateAccountViewModel : IViewModel, Mobile.ViewModels.Base.INavigatableViewModel, INotifyPropertyChanged, IDisposable
 {
 	IMobileCommand DemoAccountPageCommand { get; }
 	IMobileCommand LiveAccountPageCommand { get; }

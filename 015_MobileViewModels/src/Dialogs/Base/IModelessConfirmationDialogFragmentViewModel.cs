@@ -3,7 +3,7 @@ using Core.Binding.Core;
 
 namespace Mobile.ViewModels.Dialogs.Base
 {
-    public interface IModelessConfirmationDialogFragmentViewModel : IDisposable
+    public interface IModelessConfirmationDialogFragmentViewModel : IConfirmationDialogFragmentViewModelBase
     {
         IMobileCommand TouchedOutsideCommand { get; }
         string AnalyticScreenId { get; }

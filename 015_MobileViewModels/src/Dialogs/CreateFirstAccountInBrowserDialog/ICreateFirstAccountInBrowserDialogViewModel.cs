@@ -15,7 +15,7 @@ using Mobile.ViewModels.Commands;
 
 namespace Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog
 {
-    public interface ICreateFirstAccountInBrowserDialogViewModel : IDisposable
+    public interface ICreateFirstAccountInBrowserDialogViewModel : Mobile.ViewModels.Dialogs.Base.IDialogViewModel, IDisposable
     {
         string AnalyticScreenId { get; }
         IMobileCommand OpenLiveAccountCommand { get; }

@@ -22,6 +22,15 @@ namespace Mobile.ViewModels.Instrumentation.Collections
         private readonly List<T> _defaultCollection;
         private readonly IViewModelCollection<T> _originalCollection;
 
+        protected DefaultItemCollectionWrapperWithoutNotifyCollectionChanged(IViewModelCollection<T> originalCollection, T defaultItem)
+        {
+            ThreadAssert.IsMain();
+
+            _originalCollection = originalCollection;
+            _defaultCollection = new List<T> { defaultItem };
+            _originalCollection.Changed += OnOriginalCollectionChanged;
+        }
+
         public event PropertyChangedEventHandler PropertyChanged;
 
         public IEnumerator<T> GetEnumerator()

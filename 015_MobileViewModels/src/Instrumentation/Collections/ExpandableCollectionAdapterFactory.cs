@@ -13,6 +13,11 @@ namespace Mobile.ViewModels.Instrumentation.Collections
         {
             return new ExpandableCollectionAdapter<T>(originalCollection);
         }
+
+        public IExtendedExpandableCollectionAdapter Create(IEnumerable originalCollection)
+        {
+            return Create<object>(originalCollection);
+        }
     
     }
 }

@@ -10,5 +10,9 @@ namespace Mobile.ViewModels.Instrumentation.Collections
     /// </summary>
     public interface IUIThreadCollection<out T> : IReadOnlyList<T>, INotifyCollectionChanged, IDisposable
     {
+        /// <summary>
+        /// Raised on the UI thread once a change of the source has been applied and announced.
+        /// </summary>
+        event Action UpdateFinished;
     }
 }

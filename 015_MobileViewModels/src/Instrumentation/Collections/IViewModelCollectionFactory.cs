@@ -13,6 +13,12 @@ namespace Mobile.ViewModels.Instrumentation.Collections
     {
         IViewModelCollection<TViewModel> Create<TModel, TViewModel>(IRepositoryItems<TModel> source, Func<TModel, TViewModel> viewModelFactory);
 
+        /// <summary>
+        /// The equaler tells which view model belongs to a removed item.
+        /// </summary>
+        IViewModelCollection<TViewModel> Create<TModel, TViewModel>(IRepositoryItems<TModel> source, Func<TModel, TViewModel> viewModelFactory,
+                                                                    Func<TModel, TViewModel, bool> equaler);
+
         ISortedViewModelCollection<TViewModel> CreateSorted<TModel, TViewModel>(IRepositoryItems<TModel> source, Func<TModel, TViewModel> viewModelFactory,
                                                                               IItemsComparer<TViewModel> comparer)
             where TViewModel : INotifyPropertyChanged;
@@ -22,6 +28,13 @@ namespace Mobile.ViewModels.Instrumentation.Collections
         /// </summary>
         ISortedViewModelCollection<TViewModel> CreateSorted<TModel, TViewModel>(IRepositoryItems<TModel> source, Func<TModel, TViewModel> viewModelFactory,
                                                                               Func<TModel, TViewModel, bool> equaler, IItemsComparer<TViewModel> comparer)
+            where TViewModel : INotifyPropertyChanged;
+
+        /// <summary>
+        /// Also sorts again when a view model raises PropertyChanged for one of the sorting properties.
+        /// </summary>
+        ISortedViewModelCollection<TViewModel> CreateSorted<TModel, TViewModel>(IRepositoryItems<TModel> source, Func<TModel, TViewModel> viewModelFactory,
+                                                                              IItemsComparer<TViewModel> comparer, params string[] sortingProperties)
             where TViewModel : INotifyPropertyChanged;
 
         /// <summary>

@@ -35,6 +35,8 @@ namespace Mobile.ViewModels.Instrumentation.Collections
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
 
+        public event Action UpdateFinished;
+
         public int Count => _items.Count;
 
         public T this[int index] => _items[index];
@@ -86,6 +88,7 @@ namespace Mobile.ViewModels.Instrumentation.Collections
 
             _items = snapshot;
             CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+            UpdateFinished?.Invoke();
         }
     }
 }

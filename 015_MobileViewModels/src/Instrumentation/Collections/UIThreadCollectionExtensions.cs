@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Instrumentation.Collections
         /// <summary>
         /// A UI-thread copy of the expandable adapter; disposing the copy disposes the adapter.
         /// </summary>
-        public static IExpandableCollectionAdapter AsUIThreadCollection(this IExtendedExpandableCollectionAdapter source)
+        public static IExpandableCollectionAdapter AsUIThreadCollection(this IExpandableCollectionAdapter source)
         {
             return new UIThreadExpandableCollectionAdapter(InfrastructureServices.UIThreadDispatcher, source);
         }

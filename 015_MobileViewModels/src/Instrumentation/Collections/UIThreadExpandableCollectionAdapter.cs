@@ -14,11 +14,11 @@ namespace Mobile.ViewModels.Instrumentation.Collections
     public class UIThreadExpandableCollectionAdapter : IExpandableCollectionAdapter
     {
         private readonly IUIThreadDispatcher _uiThreadDispatcher;
-        private readonly IExtendedExpandableCollectionAdapter _source;
+        private readonly IExpandableCollectionAdapter _source;
         private object[] _items;
         private bool _isDisposed;
 
-        public UIThreadExpandableCollectionAdapter(IUIThreadDispatcher uiThreadDispatcher, IExtendedExpandableCollectionAdapter source)
+        public UIThreadExpandableCollectionAdapter(IUIThreadDispatcher uiThreadDispatcher, IExpandableCollectionAdapter source)
         {
             _uiThreadDispatcher = uiThreadDispatcher;
             _source = source;

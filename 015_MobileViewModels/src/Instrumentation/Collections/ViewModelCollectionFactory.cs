@@ -30,6 +30,12 @@ namespace Mobile.ViewModels.Instrumentation.Collections
             return new ViewModelCollectionWithoutEqualer<TModel, TViewModel>(source, viewModelFactory, ThreadKind.Main);
         }
 
+        public IViewModelCollection<TViewModel> Create<TModel, TViewModel>(IRepositoryItems<TModel> source, Func<TModel, TViewModel> viewModelFactory,
+                                                                           Func<TModel, TViewModel, bool> equaler)
+        {
+            return new ViewModelCollectionWithEqualer<TModel, TViewModel>(source, viewModelFactory, equaler, ThreadKind.Main);
+        }
+
         public ISortedViewModelCollection<TViewModel> CreateSorted<TModel, TViewModel>(IRepositoryItems<TModel> source, Func<TModel, TViewModel> viewModelFactory,
                                                                                      IItemsComparer<TViewModel> comparer)
             where TViewModel : INotifyPropertyChanged
@@ -43,6 +49,13 @@ namespace Mobile.ViewModels.Instrumentation.Collections
         {
             var viewModels = new ViewModelCollectionWithEqualer<TModel, TViewModel>(source, viewModelFactory, equaler, ThreadKind.Main);
             return CreateSorted(viewModels, comparer);
+        }
+
+        public ISortedViewModelCollection<TViewModel> CreateSorted<TModel, TViewModel>(IRepositoryItems<TModel> source, Func<TModel, TViewModel> viewModelFactory,
+                                                                                     IItemsComparer<TViewModel> comparer, params string[] sortingProperties)
+            where TViewModel : INotifyPropertyChanged
+        {
+            return new SortedViewModelCollection<TViewModel>(Create(source, viewModelFactory), comparer, sortingProperties, _mainThreadDispatcher);
         }
 
         public ISortedViewModelCollection<TViewModel> CreateSorted<TViewModel>(IViewModelCollection<TViewModel> source, IItemsComparer<TViewModel> comparer)

@@ -26,7 +26,7 @@ public static class MoneyFormatHelper
         return string.Format(GetMoneyWithCurrencyFormatString(depositAsset), value).UseNonBreakingSpace();
     }
 
-    public static string FormatMoneyWithPrecisionAndGroupSeparator(decimal value, int digits, string groupSeparator = CurrencyGroupSeparator, bool isRoundUp = false)
+    public static string FormatMoneyWithPrecisionAndGroupSeparator(this decimal value, int digits, string groupSeparator = CurrencyGroupSeparator, bool isRoundUp = false)
     {
         // The value is reduced to digits places first, so the currency format below, set to the
         // same digit count, has nothing left to round.

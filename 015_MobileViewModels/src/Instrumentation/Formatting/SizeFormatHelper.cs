@@ -73,6 +73,14 @@ public static class SizeFormatHelper
         return AddAssetName(volumeString, measurementUnits, baseAssetType);
     }
 
+    /// <summary>
+    /// The short number followed by the measurement units, as for assets that are not currencies.
+    /// </summary>
+    public static string GetShortVolume(this decimal volume, string measurementUnits)
+    {
+        return GetShortVolume(volume, measurementUnits, AssetType.Other);
+    }
+
     public static string GetShortVolume(this decimal volume, CultureInfo cultureInfo = null)
     {
         return GetShortVolume(volume, string.Empty, AssetType.Other, cultureInfo);

@@ -3,7 +3,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Plugins.PluginsPanel;
 
-public interface IPluginButtonsControlViewModel : IViewModel
+public interface IPluginButtonsControlViewModel : IViewModel, IDisposable
 {
     /// <summary>
     /// Buttons sit in a UIThreadCollection, which the name ties to the UI thread.

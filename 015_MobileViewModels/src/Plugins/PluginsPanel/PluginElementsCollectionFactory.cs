@@ -1,6 +1,7 @@
 using Core.Container;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Plugin;
+using Mobile.Domain.Repositories.Collections;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Navigation;
 
@@ -43,5 +44,14 @@ public sealed class PluginElementsCollectionFactory : IPluginElementsCollectionF
     {
         return new AddPluginButtonViewModel(_mobileRelayCommandFactory, _pluginModelFactory, _pluginRepository,
                                             _navigationService, _analyticService, _topViewModelService);
+    }
+
+    /// <summary>
+    /// The entry is a plain object, not an IPluginInfo, so a view model factory over the joined
+    /// collection can tell it from the plugins.
+    /// </summary>
+    public IRepositoryItems<object> CreateAddPluginButtonCollection()
+    {
+        return new RepositoryItemsCollection<object>(new[] { new object() });
     }
 }

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Services.Dialogs
 		/// <summary>
 		/// Value is true for the positive button, false for the negative one.
 		/// </summary>
-		Task<DialogResult<bool>> ShowConfirmationAsync(string title, string message, string positiveButtonText, string negativeButtonText);
+		Task<DialogResult<bool>> ShowConfirmationAsync(string title, string text, string confirmButtonText, string cancelButtonText);
 
 		/// <summary>
 		/// Like ShowConfirmationAsync, but the dialog cannot be dismissed by tapping outside it.

@@ -41,6 +41,14 @@ public static class BackStackConfigurationFactory
     public static class TradeApp
     {
         /// <summary>
+        /// The trade app alone, on its default screen.
+        /// </summary>
+        public static IBackStackConfiguration Create()
+        {
+            return Create<TradeAppViewModel>();
+        }
+
+        /// <summary>
         /// TradeAppViewModel is its own root, so the stack has one item.
         /// </summary>
         public static IBackStackConfiguration Create(TradeAppViewModelParameters parameter)

@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Services.Navigation;
 /// first match wins, so reordering them changes the result.
 /// </summary>
 [Export(typeof(IFundsManagementActionCalculator))]
-public sealed class FundsManagementActionCalculator : IFundsManagementActionCalculator
+public sealed partial class FundsManagementActionCalculator : IFundsManagementActionCalculator
 {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(FundsManagementActionCalculator));
 

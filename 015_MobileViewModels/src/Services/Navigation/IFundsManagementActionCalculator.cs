@@ -13,4 +13,6 @@ namespace Mobile.ViewModels.Services.Navigation;
 public interface IFundsManagementActionCalculator
 {
     Task<FundsManagementAction> GetAvailableFundsManagementAction(object? parameters, IPublicCancellationToken publicCancellationToken);
+
+    Task<FundsManagementAction> Calculate(object? parameters, FundsManagementActionMode mode);
 }

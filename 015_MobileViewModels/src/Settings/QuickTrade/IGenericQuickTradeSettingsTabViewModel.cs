@@ -3,7 +3,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Settings.QuickTrade
 {
-    public interface IGenericQuickTradeSettingsTabViewModel : IDisposable
+    public interface IGenericQuickTradeSettingsTabViewModel : IQuickTradeSettingsTabViewModel, IDisposable
     {
         IQuickTradeMarketRangeViewModel MarketRangeViewModel { get; }
     }

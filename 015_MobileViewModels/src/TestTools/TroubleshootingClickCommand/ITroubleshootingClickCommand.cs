@@ -1,7 +1,7 @@
-using System;
+using Core.Binding.Core;
 
 namespace Mobile.ViewModels.TestTools.TroubleshootingClickCommand;
 
-public interface ITroubleshootingClickCommand : IDisposable
+public interface ITroubleshootingClickCommand : IMobileCommand
 {
 }

@@ -23,7 +23,7 @@ public class NotionalVolumeValueSource : ValueSourcePerDependency<decimal?>, IDe
         _deferExchanger = depositDeferExchangerFactory.CreateExchanger(symbol.QuoteAsset, ExchangeDirection.OppositeToQuotes);
         // Asks for the current state at once, so a rate already available is picked up without
         // waiting for a change.
-        _deferExchanger.ChangedEvent.AddListener(this, notifyCurrentValue: true);
+        _deferExchanger.ChangedEvent.AddListener(this);
     }
 
     void IDeferExchangerChangedListener.OnDeferExchangerChanged(IDeferExchanger deferExchanger)

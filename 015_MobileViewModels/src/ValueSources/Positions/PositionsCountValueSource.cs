@@ -19,7 +19,7 @@ public class PositionsCountValueSource : ValueSourcePerDependency<int>, IPositio
         _positionRepository = positionRepository;
         // Asks for a notification with the current contents, so the count starts out in sync with
         // the repository.
-        _positionRepository.Positions.ItemsEvents.AddListener(this, notifyCurrentValue: true);
+        _positionRepository.Positions.ItemsEvents.AddListener(this);
     }
 
     public void OnCollectionCleared()

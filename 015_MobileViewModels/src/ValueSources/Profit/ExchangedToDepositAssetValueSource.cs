@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.ValueSources.Profit;
 /// Converts the inner amount into the deposit currency. The result is null while the exchanger
 /// cannot convert or the inner amount is null.
 /// </summary>
-public sealed class ExchangedToDepositAssetValueSource : ValueSourcePerDependency<decimal?>, IDeferExchangerChangedListener
+public sealed partial class ExchangedToDepositAssetValueSource : ValueSourcePerDependency<decimal?>, IDeferExchangerChangedListener
 {
     protected override decimal? CalculateValue()
     {

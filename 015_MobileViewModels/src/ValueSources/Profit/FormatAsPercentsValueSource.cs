@@ -2,7 +2,7 @@ using Mobile.Domain.ValueSources;
 
 namespace Mobile.ViewModels.ValueSources.Profit;
 
-public class FormatAsPercentsValueSource : ValueSourcePerDependency<string>
+public partial class FormatAsPercentsValueSource : ValueSourcePerDependency<string>
 {
     private readonly IValueSourcePerDependency<decimal?> _percentsValueSource;
 

@@ -50,6 +50,7 @@ public sealed partial class FormattedGrossProfitInDepositAssetValueSource : Valu
         _depositDeferExchangerWrapperFactory = depositDeferExchangerWrapperFactory;
         _estimatedPriceValueSource = estimatedPriceValueSource;
         _entryPriceValueSource = entryPriceValueSource;
+        StartCalculations();
     }
 
     /// <summary>

@@ -8,13 +8,13 @@ namespace Core.Tools.Threading.SafeFields;
 /// </summary>
 public static class CalculatedFields
 {
-    public static ICalculatedField<T> CreateCalculatedField<T>(this IViewModel owner, string propertyName, Func<T> calculate, T initialValue = default) =>
+    public static ICalculatedField<T> CreateCalculatedField<T>(IViewModel owner, string propertyName, Func<T> calculate, T initialValue = default) =>
         new CalculatedField<T>(owner, propertyName, calculate, initialValue);
 
     /// <summary>
     /// As above; onChanged runs after each Refresh that changes the value.
     /// </summary>
-    public static ICalculatedField<T> CreateCalculatedField<T>(this IViewModel owner, string propertyName, Func<T> calculate, Action onChanged)
+    public static ICalculatedField<T> CreateCalculatedField<T>(IViewModel owner, string propertyName, Func<T> calculate, Action onChanged)
     {
         var field = new CalculatedField<T>(owner, propertyName, calculate, default);
         field.Changed += onChanged;

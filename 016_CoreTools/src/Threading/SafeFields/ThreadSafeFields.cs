@@ -8,18 +8,18 @@ namespace Core.Tools.Threading.SafeFields;
 /// </summary>
 public static class ThreadSafeFields
 {
-    public static IThreadSafeField<T> CreateMutable<T>(this IViewModel owner) => new ThreadSafeField<T>(owner, default, null);
+    public static IThreadSafeField<T> CreateMutable<T>(IViewModel owner) => new ThreadSafeField<T>(owner, default, null);
 
-    public static IThreadSafeField<T> CreateMutable<T>(this IViewModel owner, T defaultValue) => new ThreadSafeField<T>(owner, defaultValue, null);
+    public static IThreadSafeField<T> CreateMutable<T>(IViewModel owner, T defaultValue) => new ThreadSafeField<T>(owner, defaultValue, null);
 
-    public static IThreadSafeField<T> CreateMutable<T>(this IViewModel owner, Action<T> onChanged) => new ThreadSafeField<T>(owner, default, onChanged);
+    public static IThreadSafeField<T> CreateMutable<T>(IViewModel owner, Action<T> onChanged) => new ThreadSafeField<T>(owner, default, onChanged);
 
-    public static IThreadSafeField<T> CreateMutable<T>(this IViewModel owner, Action onChanged) =>
+    public static IThreadSafeField<T> CreateMutable<T>(IViewModel owner, Action onChanged) =>
         new ThreadSafeField<T>(owner, default, onChanged == null ? null : _ => onChanged());
 
-    public static IThreadSafeField<T> CreateMutable<T>(this IViewModel owner, T initialValue, Action<T> onChanged) =>
+    public static IThreadSafeField<T> CreateMutable<T>(IViewModel owner, T initialValue, Action<T> onChanged) =>
         new ThreadSafeField<T>(owner, initialValue, onChanged);
 
-    public static IThreadSafeField<T> CreateMutable<T>(this IViewModel owner, T initialValue, Action onChanged) =>
+    public static IThreadSafeField<T> CreateMutable<T>(IViewModel owner, T initialValue, Action onChanged) =>
         new ThreadSafeField<T>(owner, initialValue, onChanged == null ? null : _ => onChanged());
 }

@@ -1,15 +1,9 @@
 namespace Mobile.Domain.Blotter.Events.FxStreetNews;
 
 /// <summary>
-/// A news article shown in the blotter: title, picture, short summary and the full text as HTML.
+/// A news article shown in the blotter: title, picture, short summary and the full text as HTML
+/// (the members of IBlotterNewsItem).
 /// </summary>
-public interface IFxStreetNewsItem : IBlotterItem
+public interface IFxStreetNewsItem : IBlotterNewsItem
 {
-    string Title { get; }
-
-    string ImageUrl { get; }
-
-    string Summary { get; }
-
-    string HtmlDescription { get; }
 }

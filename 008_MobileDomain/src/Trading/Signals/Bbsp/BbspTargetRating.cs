@@ -11,5 +11,6 @@ namespace Mobile.Domain.Trading.Signals.Bbsp
         Star = Low,
         DoubleStar = Good,
         TripleStar = Strong,
+        High = Strong,
     }
 }

@@ -8,7 +8,6 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Droid.miriNex.Views.GestureRecognizers;
 using Mobile.Droid.miriNex.Views.WebView;
-using Mobile.Droid.Infrastructure.Extensions;
 
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Extensions;

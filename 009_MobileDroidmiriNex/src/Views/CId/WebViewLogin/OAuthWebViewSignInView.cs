@@ -8,8 +8,9 @@ using Core.Binding.Core;
 using Core.Binding.Interaction;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
-using Core.Tools.InfrastructureServices;
+using static Core.Tools.InfrastructureServices;
 using Core.Tools.Threading.Dispatcher;
+using Mobile.Droid.Infrastructure.Views;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.Droid.miriNex.Views.WebView;
@@ -19,6 +20,8 @@ using Mobile.ViewModels.CId.WebView;
 using Mobile.ViewModels.Services.Dialogs;
 
 namespace Mobile.Droid.miriNex.Views.CId.WebViewLogin;
+
+using WebView = Android.Webkit.WebView;
 
 /// <summary>
 /// Hosts the broker's web login page in a WebView. It reports each visited URL to the view model

@@ -2,6 +2,7 @@ using Android.Views;
 using Android.Widget;
 using Core.Tools.Extensions;
 using Mobile.Droid.miriNex.Services.WebViews;
+using Mobile.Droid.Infrastructure;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.ViewModels.Apps.CommonPages.EmbeddedWebView;
 

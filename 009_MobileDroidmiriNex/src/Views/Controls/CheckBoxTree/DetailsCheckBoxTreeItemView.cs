@@ -4,6 +4,7 @@ using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
 using Mobile.ViewModels.Controls.CheckBoxTree;
+using Mobile.Droid.miriNex.Extensions;
 
 namespace Mobile.Droid.miriNex.Views.Controls.CheckBoxTree;
 

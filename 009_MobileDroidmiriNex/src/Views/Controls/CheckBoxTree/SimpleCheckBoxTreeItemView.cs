@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Mobile.ViewModels.Controls.CheckBoxTree;
+using Mobile.Droid.miriNex.Extensions;
 
 namespace Mobile.Droid.miriNex.Views.Controls.CheckBoxTree;
 

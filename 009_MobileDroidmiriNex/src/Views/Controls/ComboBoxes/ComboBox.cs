@@ -3,6 +3,7 @@ using System.Collections;
 using System.Linq;
 using Android.App;
 using Android.Content;
+using Android.Content.Res;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
@@ -15,6 +16,7 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Infrastructure;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.ViewModels.Controls;
+using Mobile.Droid.Infrastructure;
 using DisposableTypedArray = Mobile.Droid.miriNex.Extensions.AndroidContextExtensions.DisposableTypedArray;
 using Object = Java.Lang.Object;
 

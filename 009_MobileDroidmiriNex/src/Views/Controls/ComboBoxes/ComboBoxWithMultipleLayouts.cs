@@ -10,9 +10,11 @@ using Android.Views;
 using Android.Widget;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Core.Tools.Application.Instrumentation.Log;
+using Core.Binding.Extensions;
 using Core.Tools.Extensions;
 using Core.Tools.States;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.Infrastructure;
 using Java.Lang;
 
 namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes;

@@ -6,6 +6,7 @@ using Mobile.Domain.Application;
 using Mobile.Infrastructure;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Services.Dialogs;
+using Mobile.Droid.Infrastructure;
 using System;
 using Core.Tools.Time;
 

@@ -13,8 +13,6 @@ using Google.Android.Material;
 using Google.Android.Material.Tabs;
 using Google.Android.Material.TextView;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Resources;
-using Mobile.Droid.miriNex.Services.PartnerProgram;
 using Mobile.Droid.miriNex.Views.PartnerProgram.SimpleShare;
 using Mobile.ViewModels.PartnerProgram.PartnerCenter;
 

@@ -3,7 +3,8 @@ using Core.Binding.BindingContext;
 using Google.Android.Material.Button;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Resources;
+using Android.Views;
+using Android.Widget;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.PartnerProgram.SimpleShare;
 

@@ -1,8 +1,10 @@
 using Core.Binding.BindingContext;
+using Core.Tools.Extensions;
 using Mobile.Droid.miriNex.CoreBinding;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Resources;
+using Android.Views;
+using Android.Widget;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Plugins.ManagePlugins;
 

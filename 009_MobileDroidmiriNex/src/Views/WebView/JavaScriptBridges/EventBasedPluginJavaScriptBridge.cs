@@ -1,3 +1,5 @@
+using System;
+using System.Threading;
 using Android.Webkit;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Threading.Dispatcher;

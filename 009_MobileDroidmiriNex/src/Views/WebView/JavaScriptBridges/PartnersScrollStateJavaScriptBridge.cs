@@ -1,3 +1,4 @@
+using System;
 using Android.Webkit;
 using Core.Tools.Application.Instrumentation.Log;
 using Java.Interop;

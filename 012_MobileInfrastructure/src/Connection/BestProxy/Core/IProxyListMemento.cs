@@ -3,7 +3,7 @@ using Mobile.Domain.Persistence;
 
 namespace Mobile.Infrastructure.Connection.BestProxy.Core
 {
-    public interface IProxyListMemento
+    public interface IProxyListMemento : IRootMemento
     {
         /// <summary>
         /// Mutable list with a setter, holding the persisted proxy entries.

@@ -58,7 +58,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Alerts
 			{
 				EmailAlertType.MarginLevelThreshold1 => CreateDefaultMarginCall(emailAlertType, _defaultMarginLevelsProvider.DefaultMarginLevels.Max()),
 				EmailAlertType.MarginLevelThreshold2 => CreateDefaultMarginCall(emailAlertType, _defaultMarginLevelsProvider.RestrictedMarginLevel),
-				EmailAlertType.MarginLevelThreshold3 => CreateDefaultMarginCall(emailAlertType, _tradingAccountInfo.MarginStopoutLevel),
+				EmailAlertType.MarginLevelThreshold3 => CreateDefaultMarginCall(emailAlertType, _tradingAccountInfo.MarginStopoutLevel.GetValueOrDefault()),
 				_ => emailAlertType.HandleUnknownEnumValue(CreateDefaultMarginCall(emailAlertType, _defaultMarginLevelsProvider.DefaultMarginLevels.Max()), nameof(DefaultMarginCallsProvider))
 			};
 		}

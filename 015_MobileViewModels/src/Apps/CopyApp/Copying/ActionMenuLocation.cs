@@ -7,5 +7,9 @@ public enum ActionMenuLocation
 {
     CopyingTab = 0,
     FollowerDetailsScreen = 1,
-    StrategyProviderDetails = 2
+    StrategyProviderDetails = 2,
+    /// <summary>
+    /// The follower card at the bottom of the copying tab.
+    /// </summary>
+    BottomSection = CopyingTab
 }

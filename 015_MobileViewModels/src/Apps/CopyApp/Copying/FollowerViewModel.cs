@@ -67,7 +67,7 @@ public sealed class FollowerViewModel : ViewModel, IFollowerViewModel, ICurrentC
 
         Follower = follower;
         _strategyProvider = follower.StrategyProvider;
-        _followerEquityValueSource = followerEquityValueSourceFactory.CreateFollowerEquityValueSource(follower, depositCurrency, depositCurrencyDigits);
+        _followerEquityValueSource = followerEquityValueSourceFactory.Create(follower);
         // A null equity value is shown as zero in the deposit currency, formatted to its number of
         // digits.
         _equityTextField = CalculatedFields.CreateCalculatedField(this, "EquityText", () => moneyFormatter.FormatWithPrecisionAndPrefixAsSign(_followerEquityValueSource.Value ?? 0, depositCurrency, depositCurrencyDigits));
@@ -82,24 +82,24 @@ public sealed class FollowerViewModel : ViewModel, IFollowerViewModel, ICurrentC
         // Menu items are built for the bottom section. This view model owns the provider and
         // disposes it.
         _actionMenuItemsProvider = followerActionMenuItemsProviderFactory(follower, ActionMenuLocation.BottomSection);
-        ActionMenuItems = _actionMenuItemsProvider.ActionMenuItems;
+        ActionMenuItems = _actionMenuItemsProvider.MenuItems;
         _isActionMenuButtonVisibleField = CalculatedFields.CreateCalculatedField(this, nameof(IsActionMenuButtonVisible), CalculateIsActionMenuButtonVisible);
         // Starts empty and is filled only by UpdateVisibleActionMenuItems when an item's
         // visibility changes.
         _visibleActionMenuItems = new FastObservableCollection<IViewModel>();
-        VisibleActionMenuItems = _visibleActionMenuItems;
+        VisibleActionMenuItems = _visibleActionMenuItems.AsUIThreadCollection();
 
         ((INotifyUpdated)follower).Updated += OnFollowerUpdated;
         ((INotifyUpdated)_strategyProvider).Updated += OnStrategyProviderUpdated;
 
         _followerEquityValueSource.Invalidated += RefreshEquityTextField;
-        _currentCultureService.CurrentCultureChangedEvent.SetListener(this);
+        _currentCultureService.CurrentCultureChangedEvent.AddListener(this);
 
         // Every subscription made here is undone in Dispose. Add and remove them in pairs.
         foreach (var item in ActionMenuItems.OfType<IActionMenuItemViewModel>())
             item.IsVisibleChanged += ActionMenuItemIsVisibleChanged;
 
-        AllTimeRoiViewModel = followerAllTimeRoiValueSourceFactory.CreateThreadSafeValueSourceViewModel(follower, "AllTimeRoiViewModel");
+        AllTimeRoiViewModel = new DisposableThreadSafeValueSourceViewModel<decimal?>(followerAllTimeRoiValueSourceFactory.Create(follower));
         ShowDetailsCommand = navigationCommandFactory.Create<FollowerDetailsViewModelParameters>(ShowDetails);
     }
 

@@ -62,11 +62,11 @@ public sealed class StartCopyingWarningPageViewModel : PageViewModel<StartCopyin
         _navigationService = navigationService;
         _browserViewModelFactory = browserViewModelFactory;
         // Every checkbox change re-evaluates whether the start button can execute.
-        _checkbox1Field = ThreadSafeFields.CreateMutable(this, RefreshCommandCanExecute);
-        _checkbox2Field = ThreadSafeFields.CreateMutable(this, RefreshCommandCanExecute);
-        _checkbox3Field = ThreadSafeFields.CreateMutable(this, RefreshCommandCanExecute);
-        _checkbox4Field = ThreadSafeFields.CreateMutable(this, RefreshCommandCanExecute);
-        _checkbox5Field = ThreadSafeFields.CreateMutable(this, RefreshCommandCanExecute);
+        _checkbox1Field = ThreadSafeFields.CreateMutable<bool>(this, RefreshCommandCanExecute);
+        _checkbox2Field = ThreadSafeFields.CreateMutable<bool>(this, RefreshCommandCanExecute);
+        _checkbox3Field = ThreadSafeFields.CreateMutable<bool>(this, RefreshCommandCanExecute);
+        _checkbox4Field = ThreadSafeFields.CreateMutable<bool>(this, RefreshCommandCanExecute);
+        _checkbox5Field = ThreadSafeFields.CreateMutable<bool>(this, RefreshCommandCanExecute);
 
         // Subscribed before starting so no tick is missed. The task is not awaited; progress
         // arrives only through Updated.

@@ -17,7 +17,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.Invite.InvitedTraders
 {
-    public interface IInvitedTradersTabViewModel : INotifyPropertyChanged, IDisposable
+    public interface IInvitedTradersTabViewModel : IInviteTabViewModel, INotifyPropertyChanged, IDisposable
     {
         string AnalyticScreenId { get; }
         string Title { get; }

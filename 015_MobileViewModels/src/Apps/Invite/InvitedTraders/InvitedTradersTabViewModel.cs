@@ -59,7 +59,7 @@ namespace Mobile.ViewModels.Apps.Invite.InvitedTraders
                 GetInvitedTradersUrl);
             GoBackViewInteraction = viewInteractionFactory();
 
-            _canGoBack = this.CreateMutable();
+            _canGoBack = this.CreateMutable<bool>();
       
             // Initial load. If the service is not ready yet this does nothing, and the
             // IsReadyChanged subscription above loads it later.

@@ -20,7 +20,7 @@ using LocalizedStrings;
 using Services.Navigation;
 using Mobile.ViewModels.ValueSources;
 
-public interface ISettingsTabViewModel : INotifyPropertyChanged, IDisposable
+public interface ISettingsTabViewModel : IInviteTabViewModel, ITabViewModel, Mobile.ViewModels.Controls.WebView.IWebViewContainer, INotifyPropertyChanged, IDisposable
 {
     string AnalyticScreenId { get; }
     string Title { get; }

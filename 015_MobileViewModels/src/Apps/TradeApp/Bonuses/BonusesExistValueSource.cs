@@ -1,5 +1,6 @@
 using Core.Container;
 using Core.Tools.Threading;
+using Mobile.Domain;
 using Mobile.Domain.Bonuses;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.ValueSources;

@@ -12,6 +12,7 @@ using Mobile.Domain.Async;
 using Mobile.Domain.Chart;
 using Mobile.Domain.ChartFrames;
 using Mobile.Domain.Context;
+using Mobile.Domain.Promises;
 using Mobile.Domain.Symbols;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;

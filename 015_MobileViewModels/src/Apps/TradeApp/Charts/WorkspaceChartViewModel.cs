@@ -58,7 +58,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Charts
             PendingOrdersVisibilityMode.Visible,
             chartViewModelFactory: chartViewModelFactory,
             showFavoriteChartFramePeriodDialogCommandFactory: showFavoriteChartFramePeriodDialogCommandFactory,
-            timeFrameViewModelFactory: timeFrameViewModelFactory,
+            chartFramePeriodViewModelFactory: timeFrameViewModelFactory,
             taskSchedulersProvider: taskSchedulersProvider,
             navigationCommandFactory: navigationCommandFactory,
             navigationService: navigationService,

@@ -1,5 +1,6 @@
 using Core.Container;
 using Core.Tools.Extensions;
+using Mobile.Domain;
 using Mobile.Domain.Symbols.TradingSessions;
 using Mobile.Domain.Symbols;
 using System;
@@ -19,7 +20,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
     /// the calculator's readiness changes.
     /// </summary>
     [Export(InstanceKind.Dependency, typeof(IMarketDepthTradingAvailabilityViewModel))]
-    public sealed class MarketDepthTradingAvailabilityViewModel : ViewModel, IMarketDepthTradingAvailabilityViewModel
+    public sealed class MarketDepthTradingAvailabilityViewModel : ViewModel, IMarketDepthTradingAvailabilityViewModel, ISecondPassedEventListener
     {
         private readonly IActiveStateClockService _clockService;
         private readonly ICalculatedField<string> _startTimeOfNextSessionText;

@@ -15,6 +15,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 		Positions,
 		Orders,
 		PriceAlerts,
-		History
+		History,
+		/// <summary>
+		/// The overview tab carries the symbol's trade controls.
+		/// </summary>
+		Trade = Overview
 	}
 }

@@ -13,5 +13,9 @@ public enum TradeTabs
     PriceAlerts,
     History,
     Transactions,
-    Bonuses
+    Bonuses,
+    /// <summary>
+    /// The tab that shows what a trade produced: the positions.
+    /// </summary>
+    Trade = Positions
 }

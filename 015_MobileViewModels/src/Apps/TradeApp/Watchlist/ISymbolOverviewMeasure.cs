@@ -6,6 +6,6 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist;
 /// </summary>
 public interface ISymbolOverviewMeasure
 {
-    void StartInMainThread(string symbolName);
+    Task StartInMainThread(string symbolName);
     void StopInUiThread();
 }

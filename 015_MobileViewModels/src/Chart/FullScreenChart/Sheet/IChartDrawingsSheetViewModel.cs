@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet;
 /// Bottom sheet for adding drawings. It has one Select command per SelectedDrawingGroup value, and
 /// the Add commands are async and grouped by tab.
 /// </summary>
-public interface IChartDrawingsSheetViewModel : IViewModel
+public interface IChartDrawingsSheetViewModel : IViewModel, IDisposable
 {
     SelectedDrawingGroup SelectedDrawingGroup { get; }
 

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet;
 /// Has one Set command per plot type. SelectedChartPlotType is read-only here, so changes go
 /// through the commands.
 /// </summary>
-public interface IChartPlotTypeSheetViewModel : IViewModel
+public interface IChartPlotTypeSheetViewModel : IViewModel, IDisposable
 {
     IMobileCommand SetBarsCommand { get; }
     IMobileCommand SetCandleSticksCommand { get; }

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet;
 /// <summary>
 /// Quick trade sheet content that exposes only the wrapped trade-with-info view model.
 /// </summary>
-public interface IChartSymbolTradeSheetViewModel : IViewModel
+public interface IChartSymbolTradeSheetViewModel : IViewModel, IDisposable
 {
     ISymbolTradeWithInfoViewModel SymbolTradeWithInfoViewModel { get; }
 }

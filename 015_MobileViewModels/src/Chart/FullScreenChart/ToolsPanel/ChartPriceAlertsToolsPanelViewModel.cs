@@ -19,8 +19,6 @@ using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Commands.Async.Factories;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Services.Deeplink;
-using Service.Core.Client.Utils.Model;
-using ChartSheetKind = Service.Core.Client.Constants.ChartSheetKind;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel;
 
@@ -39,7 +37,7 @@ public sealed class ChartPriceAlertsToolsPanelViewModel : ViewModel, IChartPrice
     private readonly ISymbolRepository _symbolRepository;
     private readonly IThreadSafeChartContext _threadSafeChartContext;
     private readonly IPriceAlertDeepLinkCreator _priceAlertDeepLinkCreator;
-    private readonly Services.IShareLinkService _shareLinkService;
+    private readonly Mobile.ViewModels.Services.IShareLinkService _shareLinkService;
     /// <summary>
     /// Blocks a second duplicate while one is still running. Every early return in
     /// DuplicatePriceAlert resets it, and any new exit path must reset it too.
@@ -51,7 +49,7 @@ public sealed class ChartPriceAlertsToolsPanelViewModel : ViewModel, IChartPrice
         IMobileRelayCommandFactory mobileRelayCommandFactory,
         IAsyncMobileRelayCommandFactory asyncMobileRelayCommandFactory,
         IPrivateCancellationTokenFactory privateCancellationTokenFactory,
-        IPriceAlertDeepLinkCreator priceAlertDeepLinkCreator, Services.IShareLinkService shareLinkService)
+        IPriceAlertDeepLinkCreator priceAlertDeepLinkCreator, Mobile.ViewModels.Services.IShareLinkService shareLinkService)
     {
         _symbolRepository = symbolRepository;
         _priceAlertService = priceAlertService;

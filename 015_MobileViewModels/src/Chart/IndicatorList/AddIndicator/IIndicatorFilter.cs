@@ -7,7 +7,7 @@ using System;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
 {
-    public interface IIndicatorFilter
+    public interface IIndicatorFilter : IRepositoryItemsFilter<IndicatorMetadata>
     {
         bool MatchesTheFilter(IndicatorMetadata metadata);
         event Action Changed;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Mobile.AlgoModel.Indicators.LineStyles;
+using Mobile.AlgoModel.Indicators.Parameters;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.Domain.DataSeries;
 
@@ -17,6 +18,11 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators
 		IReadOnlyList<IndicatorDataSeries> DataSeries { get; }
 
 		IUIThreadLineStyles Lines { get; }
+
+		/// <summary>
+		/// The parameter values of the indicator as the UI thread shows them.
+		/// </summary>
+		IUIThreadReadOnlyParameterValues ParameterValues { get; }
 
 		IIndicatorYTransformation YTransformation { get; }
 

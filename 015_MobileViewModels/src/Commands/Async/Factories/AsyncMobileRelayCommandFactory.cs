@@ -13,9 +13,14 @@ namespace Mobile.ViewModels.Commands.Async.Factories;
 [Export(InstanceKind.SingleInstancePerTopLevelResolve, typeof(IAsyncMobileRelayCommandFactory))]
 public class AsyncMobileRelayCommandFactory : IAsyncMobileRelayCommandFactory
 {
+    /// <remarks>
+    /// A command of a modeless dialog is disabled while it runs, so a second tap cannot complete
+    /// or close the dialog twice.
+    /// </remarks>
     public IAsyncMobileRelayCommand Create(Func<Task> executeAction, Func<bool>? canExecuteAction = null,
-        bool defaultCanExecuteValueBeforeCalculationInMainThread = true)
+        bool defaultCanExecuteValueBeforeCalculationInMainThread = true, bool modelessDialogCommand = false)
     {
-        return new AsyncMobileRelayCommand(executeAction, canExecuteAction, defaultCanExecuteValueBeforeCalculationInMainThread);
+        return new AsyncMobileRelayCommand(executeAction, canExecuteAction, defaultCanExecuteValueBeforeCalculationInMainThread,
+            disableWhileExecuting: modelessDialogCommand);
     }
 }

@@ -31,4 +31,21 @@ public class AsyncMobileRelayCommandWithBusyFactory : IAsyncMobileRelayCommandWi
     {
         return Create(executeAction, null);
     }
+
+    /// <summary>
+    /// A task that does not run instantly first yields, so it starts after the executing call.
+    /// </summary>
+    public IAsyncMobileRelayCommandWithBusy Create(Func<Task> executeAction, Func<bool>? canExecute, bool runTaskInstantly,
+        bool defaultCanExecuteValueBeforeCalculationInMainThread = true)
+    {
+        Func<Task> action = runTaskInstantly
+            ? executeAction
+            : async () =>
+            {
+                await Task.Yield();
+                await executeAction();
+            };
+
+        return Create(action, canExecute, defaultCanExecuteValueBeforeCalculationInMainThread);
+    }
 }

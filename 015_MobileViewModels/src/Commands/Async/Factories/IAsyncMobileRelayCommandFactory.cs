@@ -7,5 +7,5 @@ namespace Mobile.ViewModels.Commands.Async.Factories;
 public interface IAsyncMobileRelayCommandFactory
 {
     IAsyncMobileRelayCommand Create(Func<Task> executeAction, Func<bool>? canExecuteAction = null,
-        bool defaultCanExecuteValueBeforeCalculationInMainThread = true);
+        bool defaultCanExecuteValueBeforeCalculationInMainThread = true, bool modelessDialogCommand = false);
 }

@@ -10,4 +10,10 @@ public interface IAsyncMobileRelayCommandWithBusyFactory
         bool defaultCanExecuteValueBeforeCalculationInMainThread = true);
 
     IAsyncMobileRelayCommandWithBusy Create(Func<Task> executeAction);
+
+    /// <summary>
+    /// With runTaskInstantly false the task starts only after the executing call has returned.
+    /// </summary>
+    IAsyncMobileRelayCommandWithBusy Create(Func<Task> executeAction, Func<bool>? canExecute, bool runTaskInstantly,
+        bool defaultCanExecuteValueBeforeCalculationInMainThread = true);
 }

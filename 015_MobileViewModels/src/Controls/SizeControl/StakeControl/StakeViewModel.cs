@@ -14,7 +14,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Controls.SizeControl.StakeControl;
 
-public sealed class StakeViewModel : AbstractSizeViewModel, IStakeViewModel
+public sealed partial class StakeViewModel : AbstractSizeViewModel, IStakeViewModel
 {
     private readonly ICalculatedField<string> _labelCalculatedField;
     private readonly ISymbolNameTranslatorService _symbolNameTranslatorService;

@@ -42,6 +42,12 @@ public class MenuItemsObservableCollectionFactory : IMenuItemsObservableCollecti
             remove => _uiThreadCollection.CollectionChanged -= value;
         }
 
+        public event Action UpdateFinished
+        {
+            add => _uiThreadCollection.UpdateFinished += value;
+            remove => _uiThreadCollection.UpdateFinished -= value;
+        }
+
         public int Count => _uiThreadCollection.Count;
 
         public IMenuItemViewModelBase this[int index] => _uiThreadCollection[index];

@@ -57,7 +57,7 @@ namespace Mobile.ViewModels.Settings.EmailAlerts.MarginCallAlerts
 
 		private System.Collections.Generic.IEnumerable<decimal> GetAllMarginLevels()
 		{
-			var stopOutLevel = _tradingAccountInfoRepository.TradingAccountInfo.MarginStopoutLevel;
+			var stopOutLevel = _tradingAccountInfoRepository.TradingAccountInfo.MarginStopoutLevel ?? decimal.Zero;
 			// A zero stop-out level is not added, and the defaults are returned unchanged.
 			if (stopOutLevel == decimal.Zero)
 			{

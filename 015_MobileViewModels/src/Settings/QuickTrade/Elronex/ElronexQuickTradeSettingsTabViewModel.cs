@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Immutable;
 using Mobile.Domain.Parameters;
-using Mobile.Domain.Parameters.Brokers;
 using Mobile.Domain.Persistence;
-using Mobile.ViewModels.Account.AccountInfo;
 using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.PickerPage;
 using Mobile.ViewModels.Services.QuickTrade;

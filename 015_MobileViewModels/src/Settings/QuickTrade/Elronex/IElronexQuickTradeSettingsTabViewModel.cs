@@ -3,7 +3,7 @@ using System.Collections.Immutable;
 
 namespace Mobile.ViewModels.Settings.QuickTrade.Elronex
 {
-	public interface IElronexQuickTradeSettingsTabViewModel : IDisposable
+	public interface IElronexQuickTradeSettingsTabViewModel : IQuickTradeSettingsTabViewModel, IDisposable
 	{
 		bool IsMarketOrderEnabled { get; set; }
 		bool IsStopLossEnabled { get; }

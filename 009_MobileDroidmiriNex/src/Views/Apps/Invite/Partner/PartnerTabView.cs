@@ -10,7 +10,6 @@ using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
 using Mobile.Domain.CId.Configurations;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.Infrastructure.Extensions;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.Droid.miriNex.Views.GestureRecognizers;

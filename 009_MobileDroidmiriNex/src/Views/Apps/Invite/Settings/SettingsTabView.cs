@@ -7,7 +7,6 @@ using Core.Binding.Bindings;
 using Mobile.Domain.CId.Configurations;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.WebView.JavaScriptBridges;
-using Mobile.Droid.Infrastructure.Extensions;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Infrastructure;
 using Mobile.ViewModels;

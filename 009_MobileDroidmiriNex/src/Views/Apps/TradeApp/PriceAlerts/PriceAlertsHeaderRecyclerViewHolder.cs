@@ -1,6 +1,6 @@
 using Android.Widget;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
-using Mobile.Infrastructure.CommonInfrastructureServices;
+using static Mobile.Infrastructure.CommonInfrastructureServices;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
 {

@@ -1,7 +1,7 @@
 using System;
 using Android.Runtime;
 using AndroidX.RecyclerView.Widget;
-using Core.Tools.InfrastructureServices;
+using static Core.Tools.InfrastructureServices;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView.Listeners;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist;

@@ -159,12 +159,12 @@ public sealed class AddFundsViewModel : AddFundsViewModelBase, IAddFundsViewMode
       .HandleCancellationForValueTypeResult();
     // Dispose cancels this token, so a screen closed mid-request shows no notification, sends no
     // analytics and does not navigate.
-    if (CancellationToken.IsCanceled)
+    if (CancellationToken.IsCanceled || depositResult is null)
       return;
 
     // The notification is shown for every result, failures included; only Done goes on to
     // analytics, navigation and reset.
-    ShowAddFundsNotification(depositResult, follower);
+    ShowAddFundsNotification(depositResult.Value, follower);
     if (depositResult != DepositInvestmentResult.Done)
       return;
 

@@ -4,9 +4,10 @@ using Core.Container;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.PlantStatuses
 {
-    public interface IPlantStatusTooltipNotification
+    /// <summary>
+    /// The tooltip that explains a plant status; its caption and description are the popup's.
+    /// </summary>
+    public interface IPlantStatusTooltipNotification : ISingleStatePopupNotification
     {
-        string Caption { get; }
-        string Description { get; }
     }
 }

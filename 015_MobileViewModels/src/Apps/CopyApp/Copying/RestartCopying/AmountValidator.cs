@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying
     {
         public AmountVariableValueSource() 
             : base(
-                value: decimal.Zero, 
+                initialValue: decimal.Zero, 
                 threadKind: Core.Tools.Threading.ThreadKind.Main)
         {}
     }

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying;
 /// <summary>
 /// Same shape as IStartCopyingWarningsViewModel, but a separate type for the restart screen.
 /// </summary>
-public interface IRestartCopyingWarningsViewModel : IViewModel, INotifyPropertyChanged
+public interface IRestartCopyingWarningsViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
     IUIThreadCollection<IWarningViewModel> WarningViewModels { get; }
 }

@@ -147,14 +147,14 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying
         {
             return await _copyingManagementService
                 .RestartCopyingAsync(follower, cIdTraderAccount, equityStopLoss, cancellationToken)
-                .HandleCancellationForValueTypeResult();
+                .HandleCancellationForValueTypeResult() ?? default;
         }
         
         private async Task<DepositInvestmentResult> TryAddFunds(IFollower follower, decimal amount, IPublicCancellationToken cancellationToken)
         {
             return await _followerFundsManagementService
                 .AddFundsAsync(follower, amount, cancellationToken)
-                .HandleCancellationForValueTypeResult();
+                .HandleCancellationForValueTypeResult() ?? DepositInvestmentResult.UnspecifiedError;
         }
         
         private void ShowCopyNotStartedNotification()

@@ -324,7 +324,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying
                     followerAccount,
                     MinEquityStopLoss.NotNull(),
                     CancellationToken.PublicToken)
-                .HandleCancellationForValueTypeResult())
+                .HandleCancellationForValueTypeResult() == true)
             {
                 // On success the back stack is rebuilt to lead to this follower's details. The
                 // amount is then cleared.

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying;
 /// <summary>
 /// View model presenting fees for Start copy page
 /// </summary>
-public interface IStartCopyingFeesViewModel : IViewModel, INotifyPropertyChanged
+public interface IStartCopyingFeesViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
     /// <summary>
     /// Gets min investment string

@@ -23,7 +23,7 @@ using Mobile.Domain.Promises;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions;
 
-public interface ICloseFilteredPositionsViewModel : INotifyPropertyChanged, IDisposable
+public interface ICloseFilteredPositionsViewModel : INotifyPropertyChanged, IDisposable, INavigatableViewModel
 {
 	bool IsBuyTradeSideSelected { get; set; }
 	bool IsSellTradeSideSelected { get; set; }

@@ -15,5 +15,6 @@ public interface IPositionsFilter
     bool IsSellTradeSideSelected { get; set; }
     bool IsNetPnLProfitableSelected { get; set; }
     bool IsNetPnLLosingSelected { get; set; }
+    IList<long> SelectedSymbolModelIds { get; set; }
     event Action? Changed;
 }

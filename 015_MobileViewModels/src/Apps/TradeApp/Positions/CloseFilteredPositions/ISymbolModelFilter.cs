@@ -6,7 +6,7 @@ using Mobile.Domain.Symbols;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions;
 
-public interface ISymbolModelFilter
+public interface ISymbolModelFilter : IRepositoryItemsFilter<ISymbol>
 {
     bool MatchesTheFilter(ISymbol item);
     string? Text { get; set; }

@@ -1,5 +1,6 @@
 using Core.Container;
 using Mobile.ViewModels.Chart.Panels.ScalePrecision;
+using Mobile.ViewModels.Chart.Symbol;
 
 namespace Mobile.ViewModels.Chart.Crosshair.Tool.Formatter;
 
@@ -8,4 +9,7 @@ public sealed class PriceDistanceFormatterFactory : IPriceDistanceFormatterFacto
 {
     public IPriceDistanceFormatter CreateFromScalePrecision(IScalePrecisionValueSource scalePrecisionValueSource) =>
         new ScalePrecisionPriceDistanceFormatter(scalePrecisionValueSource);
+
+    public IPriceDistanceFormatter CreateFromDigitsInfo(IChartSymbolWrapper symbolWrapper) =>
+        new DigitsInfoPriceDistanceFormatter(symbolWrapper);
 }

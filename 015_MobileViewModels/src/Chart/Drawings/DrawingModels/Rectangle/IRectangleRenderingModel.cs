@@ -1,3 +1,4 @@
+using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Rectangle;
@@ -12,4 +13,9 @@ public interface IRectangleRenderingModel : IRenderingModel
     IDotShape BDotShape { get; }
     IDotShape CDotShape { get; }
     IDotShape DDotShape { get; }
+
+    /// <summary>
+    /// Moves the frame to the opposite corners A and C; B and D follow from them.
+    /// </summary>
+    void SetCorners(PixelCoordinates aPixelCoordinates, PixelCoordinates cPixelCoordinates);
 }

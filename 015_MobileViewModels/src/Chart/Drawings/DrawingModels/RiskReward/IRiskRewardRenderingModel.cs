@@ -19,8 +19,16 @@ public interface IRiskRewardRenderingModel : IRenderingModel
     IDotShape A1DotShape { get; }
     IDotShape BDotShape { get; }
     IDotShape CDotShape { get; }
+    /// <summary>
+    /// Right end of the entry line.
+    /// </summary>
+    IDotShape C1DotShape { get; }
+    /// <summary>
+    /// The line whose drag is checked against the valid sizes.
+    /// </summary>
+    RiskRewardMovingLineType InvalidSizeMovingLineType { get; set; }
     Argb DominantColor { get; }
-    double Size { get; set; }
+    decimal Size { get; set; }
     bool IsReadyForRendering { get; set; }
     RiskRewardValidSizeYCoordinates ValidSizeYCoordinates { get; set; }
     double MinStepFromMiddleLine { get; set; }

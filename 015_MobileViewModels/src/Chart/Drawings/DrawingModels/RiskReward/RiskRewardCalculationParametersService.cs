@@ -5,6 +5,7 @@ using Core.Tools.Extensions;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Account;
 using Mobile.Domain.Assets.DepositAsset;
+using Mobile.Domain.Application.Events;
 using Mobile.Domain.Async;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Drawings;
@@ -659,7 +660,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.RiskReward
                                             IUIThreadTransformationsProvider uiThreadTransformationsProvider,
                                             IThreadSafeChartSymbol symbol)
         {
-            double minPixels = _pipsCalculationService.CalculatePriceFromPips(1, symbol.DigitsInfo.PipSize);
+            double minPixels = _pipsCalculationService.CalculatePriceFromPips(1, symbol.DigitsInfo.PipSize).ToDouble();
             double minPixelsProperty = uiThreadTransformationsProvider.GetPixelDistanceFromPriceDistance(minPixels);
             riskRewardRenderingModel.MinStepFromMiddleLine = minPixelsProperty;
         }

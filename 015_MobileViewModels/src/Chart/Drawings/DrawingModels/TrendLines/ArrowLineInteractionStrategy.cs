@@ -2,7 +2,6 @@ using Core.Container;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.DrawingModels.DrawingPlacement;
-using Mobile.ViewModels.Chart.Drawings.DrawingModels.Points;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.Geometry;

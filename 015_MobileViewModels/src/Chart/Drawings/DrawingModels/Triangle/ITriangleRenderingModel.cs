@@ -1,3 +1,4 @@
+using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Triangle;
@@ -11,4 +12,9 @@ public interface ITriangleRenderingModel : IRenderingModel
     IDotShape DotAShape { get; }
     IDotShape DotBShape { get; }
     IDotShape DotCShape { get; }
+
+    /// <summary>
+    /// Moves the three corners and the frame with them.
+    /// </summary>
+    void SetPoints(PixelCoordinates aPixelCoordinates, PixelCoordinates bPixelCoordinates, PixelCoordinates cPixelCoordinates);
 }

@@ -9,4 +9,6 @@ public interface IVerticalLineRenderingModel : IRenderingModel
 {
     ILineShape LineShape { get; }
     IDotShape CentralDot { get; }
+    void UpdateCoordinates(double x, double top, double bottom);
+    void UpdateX(double newX);
 }

@@ -47,7 +47,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange
             // Items come from the persisted favourites. Each one gets a view model built with this
             // sheet's chart and JSON contexts.
             ISortedViewModelCollection<IFavoriteChartFramePeriodViewModel> viewModelCollection =
-                viewModelCollectionFactory.CreateSorted(
+                viewModelCollectionFactory.CreateSorted<Mobile.Domain.ChartFrames.ChartFramePeriod, IFavoriteChartFramePeriodViewModel>(
                     favoriteChartFramePeriodPersistenceService.Items,
                     item => favoriteChartFramePeriodViewModelFactory.Create(
                         item,

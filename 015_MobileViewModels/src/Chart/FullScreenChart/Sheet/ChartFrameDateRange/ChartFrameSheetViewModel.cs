@@ -5,7 +5,7 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange
 {
-    public interface IChartFrameSheetViewModel : IBottomSheetViewModel, Services.Analytic.IAnalyticIdProvider
+    public interface IChartFrameSheetViewModel : IBottomSheetViewModel, Mobile.ViewModels.Services.Analytic.IAnalyticIdProvider
     {
         IChartFramePeriodSheetViewModel Periods { get; }
         IChartFrameDateRangeSheetViewModel DateRanges { get; }

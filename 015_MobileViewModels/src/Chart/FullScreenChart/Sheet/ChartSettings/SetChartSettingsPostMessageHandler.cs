@@ -1,3 +1,4 @@
+using ChartSettingsJson = Mobile.Domain.Chart.Settings.Json.ChartSettingsRootDto;
 using Mobile.Domain.Chart.Settings.Json;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;

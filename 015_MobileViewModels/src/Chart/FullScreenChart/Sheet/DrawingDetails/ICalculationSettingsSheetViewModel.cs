@@ -14,7 +14,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails
 {
-    public interface ICalculationSettingsSheetViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface ICalculationSettingsSheetViewModel : IViewModelWithValidation, IViewModel, INotifyPropertyChanged, IDisposable
     {
         void Initialize();
         UIThreadCollection<IDrawingParametersSheetParameterViewModel> Parameters { get; }

@@ -14,7 +14,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Targets.TradingCentral.Settings;
 
-public interface ITargetSettingsViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface ITargetSettingsViewModel : IViewModel, INavigatableViewModel, INotifyPropertyChanged, IDisposable
 {
     bool DisplayAllSupportResistances { get; set; }
     string Title { get; }

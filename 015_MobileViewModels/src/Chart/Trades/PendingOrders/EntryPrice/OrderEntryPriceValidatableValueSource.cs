@@ -56,7 +56,7 @@ public class OrderEntryPriceValidatableValueSource : ValueSourcePerDependency<do
     /// A null dirty value means no edit. For example, with dirty null and EntryPrice 1.2345 the
     /// value is 1.2345.
     /// </summary>
-    protected override double? CalculateValue() => _dirtyValue ?? _order.EntryPrice;
+    protected override double? CalculateValue() => _dirtyValue ?? (double)_order.EntryPrice;
 
     public override void Dispose()
     {

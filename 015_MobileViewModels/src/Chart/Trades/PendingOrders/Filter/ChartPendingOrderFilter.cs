@@ -1,8 +1,6 @@
 using System;
-using Core.GuiSettings.Interfaces.Options;
 using Core.Tools.Extensions;
 using Mobile.Domain.Repositories.Collections.Filtering;
-using Mobile.Domain.Terminal.Accounts;
 using Mobile.Domain.Trading.Orders;
 using Mobile.ViewModels.Chart.Context;
 
@@ -27,7 +25,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Filter
             // Visibility is checked first, then the show-all option or the selected item, then the
             // symbol. The object casts make this a reference comparison, so an overloaded == on
             // the order type is not used.
-            if (_chartContext.PendingOrdersVisibility == ChartOrdersOptionEnum.VisiblePendingOrders)
+            if (_chartContext.PendingOrdersVisibility == PendingOrdersVisibilityMode.Visible)
                 if ((_chartContext.ThreadSafeChartContext.ChartOrdersOptionContext.MainThreadValue || (object)order == (object)_chartContext.ThreadSafeChartContext.SelectedPriceScrollableItemContext.MainThreadValue))
                     return order.SymbolName == _chartContext.SymbolName;
             return false;

@@ -5,6 +5,7 @@ using Mobile.Domain.Context;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Protection.LanmeTor;
+using Mobile.Domain.Promises;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Context;
@@ -85,7 +86,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
                 nameof(EntryPrice),
                 GetEntryPrice);
 
-            _protectionPriceField = CalculatedFields.CreateCalculatedField<double>(
+            _protectionPriceField = CalculatedFields.CreateCalculatedField<double?>(
                 this,
                 nameof(ProtectionPrice),
                 () => _protectionPriceValueSource.Value);

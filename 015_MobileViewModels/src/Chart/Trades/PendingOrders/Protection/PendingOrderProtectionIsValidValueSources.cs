@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
     /// True when the current line price passes the stop-loss rules for the trade side, the
     /// guaranteed flag and both limits.
     /// </summary>
-    public class StopLossPendingOrderProtectionIsValidValueSource : ValueSourcePerDependency<bool>, IProtectionIsValidValueSource
+    public partial class StopLossPendingOrderProtectionIsValidValueSource : ValueSourcePerDependency<bool>, IProtectionIsValidValueSource
     {
         private readonly IPriceLimitValueSource _guaranteedStopLossPriceLimitValueSource;
         private readonly IProtectionPriceValueSource _protectionPriceValueSource;
@@ -51,7 +51,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
     /// True when the current line price passes the take-profit rules for the trade side and its
     /// limit.
     /// </summary>
-    public class LanmeTorPendingOrderProtectionIsValidValueSource : ValueSourcePerDependency<bool>, IProtectionIsValidValueSource
+    public partial class LanmeTorPendingOrderProtectionIsValidValueSource : ValueSourcePerDependency<bool>, IProtectionIsValidValueSource
     {
         private readonly IEntryPriceContextDisposable _entryPriceContextDisposable;
         private readonly IProtectionPriceValueSource _protectionPriceValueSource;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection;
 /// Estimates the gross profit at the protection price in the deposit currency. It is null while the
 /// deposit asset is not ready, no exchange is possible, or the rate or price is missing.
 /// </summary>
-public class PendingOrderGrossProfitValueSource : ValueSourcePerDependency<decimal?>, IProtectionGrossProfitValueSource, IDeferExchangerChangedListener, IIsReadyChangedListener
+public partial class PendingOrderGrossProfitValueSource : ValueSourcePerDependency<decimal?>, IProtectionGrossProfitValueSource, IDeferExchangerChangedListener, IIsReadyChangedListener
 {
     private readonly IDeferExchangerFactory _deferExchangerFactory;
     private readonly IDepositAssetProvider _depositAssetProvider;

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection;
 /// Estimates gross profit in the deposit currency for an open position's protection price. It uses
 /// the position's own quote-to-deposit rate instead of an exchanger.
 /// </summary>
-public class PositionGrossProfitValueSource : ValueSourcePerDependency<decimal?>, IProtectionGrossProfitValueSource, IDeferExchangerChangedListener, IIsReadyChangedListener
+public partial class PositionGrossProfitValueSource : ValueSourcePerDependency<decimal?>, IProtectionGrossProfitValueSource, IDeferExchangerChangedListener, IIsReadyChangedListener
 {
     private readonly IDepositAssetProvider _depositAssetProvider;
     private readonly IPosition _position;

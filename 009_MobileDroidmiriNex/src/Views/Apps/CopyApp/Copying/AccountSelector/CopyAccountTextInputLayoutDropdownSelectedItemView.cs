@@ -4,7 +4,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Core.Binding.BindingContext;
-using Core.Tools.Core;
 using Core.Tools.Extensions;
 using Google.Android.Material.TextField;
 using Mobile.Infrastructure;

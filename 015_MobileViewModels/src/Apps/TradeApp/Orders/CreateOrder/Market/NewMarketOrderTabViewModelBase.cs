@@ -259,24 +259,24 @@ public class NewMarketOrderTabViewModelBase : NewOrderBaseTabViewModel, INewMark
         // placed. TaskCompletionSource.SetResult throws if the task has already completed, so this
         // can complete only once per context.
         _afterPlaceOrderNavigationActionContext.TaskCompletionSource?.SetResult(new CreateOrderResult(
-            Success: true,
-            OrderKind: TabKind,
-            SymbolId: SymbolContext.Value.Id,
-            Volume: SizeContext.Value,
-            TradeSide: TradeSideContext.Value,
-            EntryPrice: EntryPriceContext.Value,
-            EntryPriceOrderTriggerMethod: EntryPriceContext.OrderTriggerMethod,
-            IsExpirationEnabled: _orderExpiryContext.IsEnabled,
-            Expiration: _orderExpiryContext.ExpiryDateTime,
-            Comment: CommentContext.Value,
-            IsStopLossEnabled: _stopLossContext.IsEnabled,
-            StopLossPips: _stopLossContext.PipsValue,
-            IsStopLossTrailing: _stopLossContext.IsTrailing,
-            StopLossOrderTriggerMethod: _stopLossContext.TriggerMethod,
-            IsStopLossGuaranteed: _stopLossContext.IsGuaranteed,
-            IsLanmeTorEnabled: _lanmeTorContext.IsEnabled,
-            LanmeTorPips: _lanmeTorContext.PipsValue,
-            StopLimitRange: _stopLimitRangeContext.Value));
+            didCreateOrder: true,
+            tabKind: TabKind,
+            symbolId: SymbolContext.Value.Id,
+            size: SizeContext.Value,
+            tradeSide: TradeSideContext.Value,
+            entryPrice: EntryPriceContext.Value,
+            orderTriggerMethod: EntryPriceContext.OrderTriggerMethod,
+            isExpiryEnabled: _orderExpiryContext.IsEnabled,
+            expiryDateTime: _orderExpiryContext.ExpiryDateTime,
+            comment: CommentContext.Value,
+            stopLossIsEnabled: _stopLossContext.IsEnabled,
+            stopLossPipsValue: _stopLossContext.PipsValue,
+            stopLossIsTrailing: _stopLossContext.IsTrailing,
+            stopLossTriggerMethod: _stopLossContext.TriggerMethod,
+            stopLossIsGuaranteed: _stopLossContext.IsGuaranteed,
+            lanmeTorIsEnabled: _lanmeTorContext.IsEnabled,
+            lanmeTorPipsValue: _lanmeTorContext.PipsValue,
+            stopLimitRange: _stopLimitRangeContext.Value));
 
         _afterOrderPlaceNavigationService.NavigateTo(
             _afterPlaceOrderNavigationAction,

@@ -8,7 +8,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation;
 
-public interface IPendingOrderExpiryValidator
+public interface IPendingOrderExpiryValidator : IReadyStatusProviderBase
 {
     string? ValidateDate(bool isEnabled, DateTime expiryDate);
     string? ValidateTime(bool isEnabled, DateTime expiryDate, TimeSpan expiryTime);

@@ -26,6 +26,35 @@ public class PlaceOrderButtonDescriptionForPendingOrderValueSource
     private readonly IContext<TradeSide> _tradeSideContext;
     private readonly ITradeSideLocalizationService _tradeSideLocalizationService;
 
+    public PlaceOrderButtonDescriptionForPendingOrderValueSource(
+        PendingOrderType pendingOrderType,
+        IContext<TradeSide> tradeSideContext,
+        ISymbolContext symbolContext,
+        ISizeContext sizeContext,
+        ISizeFormatter sizeFormatter,
+        ITradeSideLocalizationService tradeSideLocalizationService)
+    {
+        _pendingOrderType = pendingOrderType;
+        _tradeSideContext = tradeSideContext;
+        _symbolContext = symbolContext;
+        _sizeContext = sizeContext;
+        _sizeFormatter = sizeFormatter;
+        _tradeSideLocalizationService = tradeSideLocalizationService;
+
+        // The title names the side, the size and the symbol, so a change of any of the three
+        // contexts recomputes it.
+        _tradeSideContext.ValueChanged += Invalidate;
+        _symbolContext.ValueChanged += Invalidate;
+        _sizeContext.ValueChanged += Invalidate;
+    }
+
+    public override void Dispose()
+    {
+        _tradeSideContext.ValueChanged -= Invalidate;
+        _symbolContext.ValueChanged -= Invalidate;
+        _sizeContext.ValueChanged -= Invalidate;
+        base.Dispose();
+    }
 
     protected override string? CalculateValue()
     {

@@ -5,7 +5,7 @@ using Core.Container;
 
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards;
 
-public interface ISymbolOverviewEmbeddedPluginsFilter
+public interface ISymbolOverviewEmbeddedPluginsFilter : IRepositoryItemsFilter<IPluginInfo>
 {
     bool MatchesTheFilter(IPluginInfo item);
     event Action? Changed;

@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards;
 /// Card for one plugin's embedded web page; its address is rebuilt whenever theme, language or
 /// instrument changes.
 /// </summary>
-public class PluginCardViewModel : ViewModel, IPluginCardViewModel
+public class PluginCardViewModel : ViewModel, IPluginCardViewModel, ICurrentCultureChangedListener
 {
     /// <summary>
     /// Height used when the plugin gives no screen fraction for the bottom sheet, e.g. 0.35 of the

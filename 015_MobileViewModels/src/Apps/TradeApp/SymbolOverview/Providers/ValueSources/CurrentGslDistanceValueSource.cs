@@ -26,6 +26,32 @@ public class CurrentGslDistanceValueSource : ValueSourcePerDependency<decimal?>,
     private readonly ITimeService _timeService;
     private GslSchedule? _gslSchedule;
 
+    public CurrentGslDistanceValueSource(
+        ITimeService timeService,
+        IGslScheduleService gslScheduleService,
+        ISymbol symbolModel,
+        IGslScheduleRepository gslScheduleRepository,
+        IActiveStateClockService activeStateClockService)
+    {
+        _timeService = timeService;
+        _gslScheduleService = gslScheduleService;
+        _symbolModel = symbolModel;
+        _gslScheduleRepository = gslScheduleRepository;
+        _activeStateClockService = activeStateClockService;
+
+        // The multiplier depends on the server time, so the value is recomputed every second.
+        _activeStateClockService.SecondPassed += ActiveStateClockServiceOnSecondPassed;
+        _gslScheduleRepository.IsReadyChanged += GslScheduleRepositoryOnIsReadyChanged;
+        RequestScheduleIfNeeded();
+    }
+
+    public override void Dispose()
+    {
+        _activeStateClockService.SecondPassed -= ActiveStateClockServiceOnSecondPassed;
+        _gslScheduleRepository.IsReadyChanged -= GslScheduleRepositoryOnIsReadyChanged;
+        base.Dispose();
+    }
+
     /// <summary>
     /// Invalidating forces CalculateValue to read server time again, so the multiplier can change
     /// while the schedule stays the same.

@@ -27,19 +27,26 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters
             SheetDrawingParameterIcon icon,
             SelectedShape selectedShape,
             TDrawing drawing,
-            bool isGroupStarter = false)
+            bool isGroupStarter = false,
+            bool isSingleParameter = false)
         {
             _createParameters = createParameters;
             _selectedShape = selectedShape;
             _drawing = drawing;
             Icon = icon;
             IsGroupStarter = isGroupStarter;
+            IsSingleParameter = isSingleParameter;
             TapCommand = mobileRelayCommandFactory.Create(OnTapped);
         }
 
         public SheetDrawingParameterIcon Icon { get; }
 
         public bool IsGroupStarter { get; }
+
+        /// <summary>
+        /// True when the entry holds one field (such as a distance) rather than a time and price pair.
+        /// </summary>
+        public bool IsSingleParameter { get; }
 
         public IMobileCommand TapCommand { get; }
 

@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details
 {
-    public interface IPositionPrototypeDetailsViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+    public interface IPositionPrototypeDetailsViewModel : IPositionDetailsViewModel, IViewModel, INotifyPropertyChanged, IDisposable
     {
         bool IsExpanded { get; }
     }

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Instrumentation.Formatting;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details;
 
-public class ProfitFormattedWithPrefixValueSource : ValueSourcePerDependency<string>
+public partial class ProfitFormattedWithPrefixValueSource : ValueSourcePerDependency<string>
 {
     private readonly IDepositAssetProvider _depositAssetProvider;
     private readonly IMoneyFormatter _moneyFormatter;

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Instrumentation.Formatting;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection.Details;
 
-public class ProtectionProfitFormattedWithPrefixValueSource : ValueSourcePerDependency<string>, IProtectionProfitFormattedWithPrefixValueSource,
+public partial class ProtectionProfitFormattedWithPrefixValueSource : ValueSourcePerDependency<string>, IProtectionProfitFormattedWithPrefixValueSource,
   IUpdatedEventListener
 {
     private readonly IDepositAssetProvider _depositAssetProvider;

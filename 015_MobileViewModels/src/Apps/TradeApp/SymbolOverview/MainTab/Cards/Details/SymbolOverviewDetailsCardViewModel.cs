@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details;
 
 /// <summary>Represents a Symbol Overview Details card.</summary>
 [Export(InstanceKind.InstancePerDependency, typeof(ISymbolOverviewDetailsCardViewModel))]
-public sealed class SymbolOverviewDetailsCardViewModel : ViewModel, ISymbolOverviewDetailsCardViewModel {
+public sealed class SymbolOverviewDetailsCardViewModel : ViewModel, ISymbolOverviewDetailsCardViewModel, ICurrentCultureChangedListener {
 	private readonly ICurrentCultureService _currentCultureService;
 	private readonly IMainThreadDispatcher _mainThreadDispatcher;
 	private readonly ICalculatedField<bool> _isInvertedRateVisible;

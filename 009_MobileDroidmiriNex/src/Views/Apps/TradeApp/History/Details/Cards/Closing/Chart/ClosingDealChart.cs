@@ -18,7 +18,7 @@ using Mobile.Droid.miriNex.Views.Chart;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.Droid.miriNex.Views.Themes;
 using Mobile.Views.Canvas;
-using Mobile.Infrastructure.CommonInfrastructureServices;
+using static Mobile.Infrastructure.CommonInfrastructureServices;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing;
 using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Chart.Context.ViewPort;

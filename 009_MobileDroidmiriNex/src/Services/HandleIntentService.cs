@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Mobile.Droid.miriNex.Infrastructure.DeepLinks;
+
+namespace Mobile.Droid.miriNex.Services;
+
+/// <summary>
+/// Reads the launch URI from the intents the main activity receives: a deep link (data URI or the
+/// Branch launch URL) is the URI itself, any other launch is a plain start (an empty URI). Intents
+/// that share something with the app (ACTION_SEND) are read by HandleIntentActionSend.
+/// </summary>
+public static class HandleIntentService
+{
+    private const string DeepLinkParameterName = "deeplink";
+
+    private static readonly IReadOnlyDictionary<string, string> NoParameters = new Dictionary<string, string>();
+
+    public static HandleIntentResult HandleIntent(Intent intent)
+    {
+        if (intent is null || IsSendAction(intent))
+        {
+            return new HandleIntentResult(null, NoParameters);
+        }
+
+        var parameters = IntentParameterTranslator.Translate(intent);
+        var launchUri = parameters.TryGetValue(DeepLinkParameterName, out var deepLink) ? deepLink : string.Empty;
+
+        return new HandleIntentResult(launchUri, new Dictionary<string, string>(parameters));
+    }
+
+    /// <summary>
+    /// For a shared text that is an absolute URI, that URI; for anything else shared, a plain
+    /// start; null when the intent shares nothing.
+    /// </summary>
+    public static string HandleIntentActionSend(Intent intent)
+    {
+        if (intent is null || !IsSendAction(intent))
+        {
+            return null;
+        }
+
+        var text = intent.GetStringExtra(Intent.ExtraText)?.Trim();
+
+        return !string.IsNullOrEmpty(text) && Uri.TryCreate(text, UriKind.Absolute, out _) ? text : string.Empty;
+    }
+
+    private static bool IsSendAction(Intent intent) =>
+        intent.Action is Intent.ActionSend or Intent.ActionSendMultiple;
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Infrastructure.Blotter.Initialize
+{
+    /// <summary>
+    /// Initializes the blotter app the first time it is selected.
+    /// </summary>
+    public interface IBlotterAppInitializationService : IAppInitializationService
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Ellipse;
+
+public interface IEllipseInteractionStrategy : IRenderingModelInteractionStrategy
+{
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciArc;
+
+public interface IFibonacciArcPlacementStrategy : DrawingPlacement.IDrawingPlacementStrategy
+{
+}

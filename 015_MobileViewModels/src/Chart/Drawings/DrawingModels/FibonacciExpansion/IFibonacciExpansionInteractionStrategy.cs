@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciExpansion;
+
+public interface IFibonacciExpansionInteractionStrategy : IRenderingModelInteractionStrategy
+{
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciFan;
+
+public interface IFibonacciFanPlacementStrategy : DrawingPlacement.IDrawingPlacementStrategy
+{
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciRetracement;
+
+public interface IFibonacciRetracementInteractionStrategy : IRenderingModelInteractionStrategy
+{
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciTimezones;
+
+public interface IFibonacciTimezonesPlacementStrategy : DrawingPlacement.IDrawingPlacementStrategy
+{
+}

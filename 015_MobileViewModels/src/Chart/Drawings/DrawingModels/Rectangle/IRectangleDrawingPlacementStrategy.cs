@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Rectangle;
+
+public interface IRectangleDrawingPlacementStrategy : DrawingPlacement.IDrawingPlacementStrategy
+{
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.RiskReward;
+
+public interface IRiskRewardPlacementStrategy : DrawingPlacement.IDrawingPlacementStrategy
+{
+}

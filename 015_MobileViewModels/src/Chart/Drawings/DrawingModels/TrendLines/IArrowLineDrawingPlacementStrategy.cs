@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
+
+public interface IArrowLineDrawingPlacementStrategy : DrawingPlacement.IDrawingPlacementStrategy
+{
+}

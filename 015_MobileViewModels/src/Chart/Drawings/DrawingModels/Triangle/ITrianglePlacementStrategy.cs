@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Triangle;
+
+public interface ITrianglePlacementStrategy : DrawingPlacement.IDrawingPlacementStrategy
+{
+}

@@ -1,0 +1,5 @@
+namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.VerticalLine;
+
+public interface IVerticalLineInteractionStrategy : IRenderingModelInteractionStrategy
+{
+}

@@ -1,0 +1,9 @@
+using Mobile.Domain.Context;
+using Mobile.Domain.Drawings;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
+
+public interface IRiskRewardDrawingSettingsSheetViewModelFactory
+{
+    IRiskRewardDrawingSettingsSheetViewModel Create(IThreadSafeChartContext threadSafeChartContext, IMainThreadDrawingRepository mainThreadDrawingRepository, ISymbolContext symbolContext);
+}

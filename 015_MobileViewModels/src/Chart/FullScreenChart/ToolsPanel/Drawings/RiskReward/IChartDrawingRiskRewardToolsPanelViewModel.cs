@@ -1,0 +1,8 @@
+namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.RiskReward;
+
+/// <summary>
+/// Tools panel that follows the selected drawing; built by IChartDrawingToolsPanelViewModelFactory.
+/// </summary>
+public interface IChartDrawingRiskRewardToolsPanelViewModel : IChartDrawingToolsPanelViewModel
+{
+}

@@ -1,0 +1,11 @@
+using Core.Tools.NotifyPropertyChanged;
+using System.ComponentModel;
+
+namespace Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet;
+
+/// <summary>
+/// Bottom sheet of the full-screen chart for the selected Trading Central target.
+/// </summary>
+public interface ITradingCentralChartTargetSheetViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+{
+}
