@@ -264,6 +264,12 @@ namespace Java.Lang
 		public IndexOutOfBoundsException(string message) : base(message) { }
 	}
 
+	public class SecurityException : RuntimeException
+	{
+		public SecurityException() { }
+		public SecurityException(string message) : base(message) { }
+	}
+
 	public class Error : Throwable
 	{
 		public Error() { }

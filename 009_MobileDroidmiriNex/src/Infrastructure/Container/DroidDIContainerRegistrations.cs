@@ -59,6 +59,8 @@ using Mobile.Domain.CId.ThirdPartyAuthentication;
 using Mobile.Droid.miriNex.Infrastructure.Chat;
 using Mobile.Domain.Chat.Attachments;
 using Mobile.Droid.Infrastructure.Chat.Attachments;
+using Mobile.Droid.miriNex.Services.Browser;
+using Mobile.ViewModels.Services.Browser;
 using StrongInject;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Container
@@ -106,6 +108,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(TopFragmentUIThreadService), Scope.SingleInstance, typeof(ITopFragmentUIThreadService))]
 	[Register(typeof(DroidExceptionHandler), Scope.SingleInstance, typeof(IMobileExceptionHandler))]
 	[Register(typeof(DroidPublicSettingsGetRequestExceptionHandler), Scope.SingleInstance, typeof(IPublicSettingsGetRequestExceptionHandler))]
+	[Register(typeof(DroidBrowserService), Scope.SingleInstance, typeof(IBrowserService))]
 	[Register(typeof(DroidNetworkConnectivityProvider), Scope.SingleInstance, typeof(INetworkConnectivityProvider))]
 	[Register(typeof(ExceptionReasonExtractor), Scope.SingleInstance, typeof(IExceptionReasonExtractor))]
 	[Register(typeof(FileProviderWrapper), Scope.SingleInstance, typeof(IFileProviderWrapper))]

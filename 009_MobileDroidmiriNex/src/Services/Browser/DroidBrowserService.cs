@@ -1,6 +1,5 @@
 using Android.Content;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.CodeHelpers;
 using Java.Lang;
 using Mobile.ViewModels.Services.Browser;
 using Mobile.ViewModels.Services.Navigation;

@@ -26,18 +26,13 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
     /// live bar of the initial load.
     /// </summary>
     [Export(InstanceKind.TransientLazy)]
-    public sealed class RangeChartSource : ChartSourceBase<TrendBarsSourceData>, ILiveQuoteListener
+    public sealed class RangeChartSource : AggregatedBarsChartSourceBase<IRangeBarAggregator>
     {
-        public const int BarsCountPerRequest = 500;
-
         private readonly IGetBarsHistoryPromiseRetryScheduler _retryScheduler;
         private readonly IProtoRangeBarTranslator _protoRangeBarTranslator;
         private readonly IRangeBarAggregatorFactory _rangeBarAggregatorFactory;
         private readonly RangeFramePeriod _rangeFramePeriod;
         private readonly IServerCommunicator _serverCommunicator;
-
-        private IRangeBarAggregator _aggregator;
-        private ISymbol _symbolModel;
 
         public RangeChartSource(string symbolName,
             ChartFramePeriod framePeriod,
@@ -52,16 +47,8 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
             IProtoRangeBarTranslator protoRangeBarTranslator,
             IRangeBarAggregatorFactory rangeBarAggregatorFactory,
             IGetBarsHistoryPromiseRetryScheduler retryScheduler)
-            : base(
-                symbolName,
-                framePeriod,
-                new TrendBarsSourceData(BarsCountPerRequest),
-                cacheProvider,
-                symbolRepository,
-                chartSourceTokenFactory,
-                spotQuoteSubscriptionManager,
-                timeStampSubscriptionManager,
-                privateCancellationTokenFactory,
+            : base(symbolName, framePeriod, cacheProvider, symbolRepository, spotQuoteSubscriptionManager,
+                timeStampSubscriptionManager, chartSourceTokenFactory, privateCancellationTokenFactory,
                 chartGoToDateTimeMediator)
         {
             _rangeFramePeriod = (RangeFramePeriod)framePeriod;
@@ -71,41 +58,10 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
             _retryScheduler = retryScheduler;
         }
 
-        public override void InvokeCommand(IChartSourceCommand command)
-        {
-            command.Handle(Data);
-        }
-
-        /// <summary>
-        /// Quotes are taken only once the initial load has created the aggregator.
-        /// </summary>
-        public void HandleLiveQuote(ChartQuote chartQuote)
-        {
-            if (Error.HasValue || !IsInitialLoaded || _aggregator == null)
-            {
-                return;
-            }
-
-            _aggregator.Apply(chartQuote);
-            Publish(_aggregator.Flush());
-        }
-
-        protected override void OnLiveDataUpdate(bool isNewBar)
-        {
-            if (_aggregator != null)
-            {
-                Publish(_aggregator.Flush());
-            }
-        }
-
         protected override async Task<ChartSourcePromiseResult> OnInitialLoad(ISymbol symbolModel,
             CancellationToken cancellationToken, DateTime? customStartDateTime = null)
         {
-            _aggregator = null;
-            _symbolModel = symbolModel;
-
-            PromiseResult subscribed = await UnsubscribeFromQuotesAndSubscribeAgain(symbolModel, cancellationToken);
-            if (!subscribed.Succeed)
+            if (!await RestartLiveQuotes(symbolModel, cancellationToken))
             {
                 return ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.TimeOut);
             }
@@ -121,21 +77,24 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
         protected override IPromise<ChartSourcePromiseResult> OnHistoryLoad(ISymbol symbolModel,
             CancellationToken cancellationToken)
         {
-            if (Count == 0)
-            {
-                throw new InvalidOperationException();
-            }
-
-            return RequestHistory(symbolModel, null, Data.OpenTime[0].DateTime.AddMilliseconds(-1), BarsCountPerRequest,
+            return RequestHistory(symbolModel, null, GetOlderHistoryEndTime(), BarsCountPerRequest,
                     alwaysTakeLastBarAsLive: false, cancellationToken)
                 .ConvertResult(ToChartSourceResult);
         }
 
         protected override void CreateLiveTrendbarAndApplyScheduledQuotes(TrendBar resultLiveTrendBar)
         {
-            _aggregator = _rangeBarAggregatorFactory.Create(_symbolModel, _rangeFramePeriod, resultLiveTrendBar);
-            Publish(_aggregator.Flush());
+            Aggregator = _rangeBarAggregatorFactory.Create(SymbolModel, _rangeFramePeriod, resultLiveTrendBar);
+            PublishAggregate();
         }
+
+        protected override bool Apply(IRangeBarAggregator aggregator, ChartQuote chartQuote)
+        {
+            aggregator.Apply(chartQuote);
+            return true;
+        }
+
+        protected override IAggregateResult Flush(IRangeBarAggregator aggregator) => aggregator.Flush();
 
         private IPromise<ChartSourceWithLiveDataPromiseResult<TrendBar>> RequestHistory(ISymbol symbolModel,
             DateTime? fromTimestamp, DateTime endTime, int? count, bool alwaysTakeLastBarAsLive,
@@ -154,11 +113,6 @@ namespace Mobile.Infrastructure.Server.ChartSource.RangeBars
             return result is { Succeed: true }
                 ? ChartSourcePromiseResult.CreateSuccess(result.Data, result.HasMoreData, result.LiveData)
                 : ChartSourcePromiseResult.CreateFailed(result?.Error ?? ChartSourceErrorType.Unknown);
-        }
-
-        private void Publish(IAggregateResult aggregateResult)
-        {
-            OnLiveDataUpdated(aggregateResult.Result, aggregateResult.IsNewBar);
         }
     }
 }

@@ -23,18 +23,14 @@ namespace Mobile.Infrastructure.Server.ChartSource.RenkoBars;
 /// unfinished brick's quote of the newest page starts the aggregator that live quotes go through.
 /// </summary>
 [Export(InstanceKind.TransientLazy)]
-public sealed class RenkoChartSource : ChartSourceBase<TrendBarsSourceData>, ILiveQuoteListener
+public sealed class RenkoChartSource : AggregatedBarsChartSourceBase<IRenkoBarAggregator>
 {
-    public const int BarsCountPerRequest = 500;
-
     private readonly IProtoRenkoBidTranslator _protoRenkoBidTranslator;
     private readonly IRenkoBarAggregatorFactory _renkoBarAggregatorFactory;
     private readonly RenkoFramePeriod _renkoFramePeriod;
     private readonly IServerCommunicator _serverCommunicator;
 
-    private IRenkoBarAggregator _aggregator;
     private ChartQuote? _initialLiveQuote;
-    private ISymbol _symbolModel;
 
     public RenkoChartSource(string symbolName,
         ChartFramePeriod framePeriod,
@@ -48,16 +44,8 @@ public sealed class RenkoChartSource : ChartSourceBase<TrendBarsSourceData>, ILi
         IServerCommunicator serverCommunicator,
         IProtoRenkoBidTranslator protoRenkoBidTranslator,
         IRenkoBarAggregatorFactory renkoBarAggregatorFactory)
-        : base(
-            symbolName,
-            framePeriod,
-            new TrendBarsSourceData(BarsCountPerRequest),
-            cacheProvider,
-            symbolRepository,
-            chartSourceTokenFactory,
-            spotQuoteSubscriptionManager,
-            timeStampSubscriptionManager,
-            privateCancellationTokenFactory,
+        : base(symbolName, framePeriod, cacheProvider, symbolRepository, spotQuoteSubscriptionManager,
+            timeStampSubscriptionManager, chartSourceTokenFactory, privateCancellationTokenFactory,
             chartGoToDateTimeMediator)
     {
         _renkoFramePeriod = (RenkoFramePeriod)framePeriod;
@@ -66,52 +54,11 @@ public sealed class RenkoChartSource : ChartSourceBase<TrendBarsSourceData>, ILi
         _renkoBarAggregatorFactory = renkoBarAggregatorFactory;
     }
 
-    public override void InvokeCommand(IChartSourceCommand command)
-    {
-        command.Handle(Data);
-    }
-
-    /// <summary>
-    /// Quotes are taken only once the initial load has created the aggregator.
-    /// </summary>
-    public void HandleLiveQuote(ChartQuote chartQuote)
-    {
-        if (Error.HasValue || !IsInitialLoaded || _aggregator == null)
-        {
-            return;
-        }
-
-        try
-        {
-            _aggregator.Apply(chartQuote);
-        }
-        catch (OverflowException)
-        {
-            // More bricks from one quote than the aggregator allows: the data cannot be shown.
-            Error = ChartSourceErrorType.InvalidData;
-            return;
-        }
-
-        Publish(_aggregator.Flush(withLive: true));
-    }
-
-    protected override void OnLiveDataUpdate(bool isNewBar)
-    {
-        if (_aggregator != null)
-        {
-            Publish(_aggregator.Flush(withLive: true));
-        }
-    }
-
     protected override async Task<ChartSourcePromiseResult> OnInitialLoad(ISymbol symbolModel,
         CancellationToken cancellationToken, DateTime? customStartDateTime = null)
     {
-        _aggregator = null;
         _initialLiveQuote = null;
-        _symbolModel = symbolModel;
-
-        PromiseResult subscribed = await UnsubscribeFromQuotesAndSubscribeAgain(symbolModel, cancellationToken);
-        if (!subscribed.Succeed)
+        if (!await RestartLiveQuotes(symbolModel, cancellationToken))
         {
             return ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.TimeOut);
         }
@@ -131,21 +78,33 @@ public sealed class RenkoChartSource : ChartSourceBase<TrendBarsSourceData>, ILi
     protected override IPromise<ChartSourcePromiseResult> OnHistoryLoad(ISymbol symbolModel,
         CancellationToken cancellationToken)
     {
-        if (Count == 0)
-        {
-            throw new InvalidOperationException();
-        }
-
-        return RequestHistory(symbolModel, null, Data.OpenTime[0].DateTime.AddMilliseconds(-1), BarsCountPerRequest,
+        return RequestHistory(symbolModel, null, GetOlderHistoryEndTime(), BarsCountPerRequest,
                 cancellationToken)
             .ConvertResult(ToChartSourceResult);
     }
 
     protected override void CreateLiveTrendbarAndApplyScheduledQuotes(TrendBar resultLiveTrendBar)
     {
-        _aggregator = _renkoBarAggregatorFactory.Create(_symbolModel, _renkoFramePeriod, _initialLiveQuote);
-        Publish(_aggregator.Flush(withLive: true));
+        Aggregator = _renkoBarAggregatorFactory.Create(SymbolModel, _renkoFramePeriod, _initialLiveQuote);
+        PublishAggregate();
     }
+
+    protected override bool Apply(IRenkoBarAggregator aggregator, ChartQuote chartQuote)
+    {
+        try
+        {
+            aggregator.Apply(chartQuote);
+            return true;
+        }
+        catch (OverflowException)
+        {
+            // More bricks from one quote than the aggregator allows: the data cannot be shown.
+            Error = ChartSourceErrorType.InvalidData;
+            return false;
+        }
+    }
+
+    protected override IAggregateResult Flush(IRenkoBarAggregator aggregator) => aggregator.Flush(withLive: true);
 
     private IPromise<ChartSourceWithLiveDataPromiseResult<ChartQuote?>> RequestHistory(ISymbol symbolModel,
         DateTime? fromTimestamp, DateTime endTime, int? count, CancellationToken cancellationToken)
@@ -159,10 +118,5 @@ public sealed class RenkoChartSource : ChartSourceBase<TrendBarsSourceData>, ILi
         return result is { Succeed: true }
             ? ChartSourcePromiseResult.CreateSuccess(result.Data, result.HasMoreData)
             : ChartSourcePromiseResult.CreateFailed(result?.Error ?? ChartSourceErrorType.Unknown);
-    }
-
-    private void Publish(IAggregateResult aggregateResult)
-    {
-        OnLiveDataUpdated(aggregateResult.Result, aggregateResult.IsNewBar);
     }
 }

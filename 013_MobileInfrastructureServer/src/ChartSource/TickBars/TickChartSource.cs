@@ -26,17 +26,13 @@ namespace Mobile.Infrastructure.Server.ChartSource.TickBars;
 /// tick bar aggregator started from that current bar.
 /// </summary>
 [Export(InstanceKind.TransientLazy)]
-public sealed class TickChartSource : ChartSourceBase<TrendBarsSourceData>, ILiveQuoteListener
+public sealed class TickChartSource : AggregatedBarsChartSourceBase<ITickBarAggregator>
 {
-    public const int BarsCountPerRequest = 500;
-
     private readonly IProtoTickBarTranslator _protoTickBarTranslator;
     private readonly IServerCommunicator _serverCommunicator;
     private readonly ITickBarAggregatorFactory _tickBarAggregatorFactory;
     private readonly TickFramePeriod _tickFramePeriod;
     private readonly IPowerConsumingMainThreadTimerFactory _timerFactory;
-
-    private ITickBarAggregator _aggregator;
 
     public TickChartSource(string symbolName,
         ChartFramePeriod framePeriod,
@@ -51,16 +47,8 @@ public sealed class TickChartSource : ChartSourceBase<TrendBarsSourceData>, ILiv
         IProtoTickBarTranslator protoTickBarTranslator,
         ITickBarAggregatorFactory tickBarAggregatorFactory,
         IPowerConsumingMainThreadTimerFactory timerFactory)
-        : base(
-            symbolName,
-            framePeriod,
-            new TrendBarsSourceData(BarsCountPerRequest),
-            cacheProvider,
-            symbolRepository,
-            chartSourceTokenFactory,
-            spotQuoteSubscriptionManager,
-            timeStampSubscriptionManager,
-            privateCancellationTokenFactory,
+        : base(symbolName, framePeriod, cacheProvider, symbolRepository, spotQuoteSubscriptionManager,
+            timeStampSubscriptionManager, chartSourceTokenFactory, privateCancellationTokenFactory,
             chartGoToDateTimeMediator)
     {
         _tickFramePeriod = (TickFramePeriod)framePeriod;
@@ -70,40 +58,10 @@ public sealed class TickChartSource : ChartSourceBase<TrendBarsSourceData>, ILiv
         _timerFactory = timerFactory;
     }
 
-    public override void InvokeCommand(IChartSourceCommand command)
-    {
-        command.Handle(Data);
-    }
-
-    /// <summary>
-    /// Quotes are taken only once the initial load has created the aggregator.
-    /// </summary>
-    public void HandleLiveQuote(ChartQuote chartQuote)
-    {
-        if (Error.HasValue || !IsInitialLoaded || _aggregator == null)
-        {
-            return;
-        }
-
-        _aggregator.Apply(chartQuote);
-        Publish(_aggregator.Flush());
-    }
-
-    protected override void OnLiveDataUpdate(bool isNewBar)
-    {
-        if (_aggregator != null)
-        {
-            Publish(_aggregator.Flush());
-        }
-    }
-
     protected override async Task<ChartSourcePromiseResult> OnInitialLoad(ISymbol symbolModel,
         CancellationToken cancellationToken, DateTime? customStartDateTime = null)
     {
-        _aggregator = null;
-
-        PromiseResult subscribed = await UnsubscribeFromQuotesAndSubscribeAgain(symbolModel, cancellationToken);
-        if (!subscribed.Succeed)
+        if (!await RestartLiveQuotes(symbolModel, cancellationToken))
         {
             return ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.TimeOut);
         }
@@ -132,24 +90,22 @@ public sealed class TickChartSource : ChartSourceBase<TrendBarsSourceData>, ILiv
     protected override IPromise<ChartSourcePromiseResult> OnHistoryLoad(ISymbol symbolModel,
         CancellationToken cancellationToken)
     {
-        if (Count == 0)
-        {
-            throw new InvalidOperationException();
-        }
-
         return new GetTickBarsHistoryPromise(symbolModel, _tickFramePeriod, null,
-            Data.OpenTime[0].DateTime.AddMilliseconds(-1), BarsCountPerRequest, _serverCommunicator,
+            GetOlderHistoryEndTime(), BarsCountPerRequest, _serverCommunicator,
             _protoTickBarTranslator, cancellationToken);
     }
 
     protected override void CreateLiveTrendbarAndApplyScheduledQuotes(TrendBar resultLiveTrendBar)
     {
-        _aggregator = _tickBarAggregatorFactory.Create(_tickFramePeriod, resultLiveTrendBar);
-        Publish(_aggregator.Flush());
+        Aggregator = _tickBarAggregatorFactory.Create(_tickFramePeriod, resultLiveTrendBar);
+        PublishAggregate();
     }
 
-    private void Publish(IAggregateResult aggregateResult)
+    protected override bool Apply(ITickBarAggregator aggregator, ChartQuote chartQuote)
     {
-        OnLiveDataUpdated(aggregateResult.Result, aggregateResult.IsNewBar);
+        aggregator.Apply(chartQuote);
+        return true;
     }
+
+    protected override IAggregateResult Flush(ITickBarAggregator aggregator) => aggregator.Flush();
 }

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Chart.Geometry;
 
 namespace Mobile.ViewModels.Chart.Drawings.Shapes;
 
-public interface IEllipseFrameShape : IShape
+public interface IEllipseFrameShape : IBoundingBoxFrameShape
 {
     PixelCoordinates APixelCoordinates { get; set; }
     PixelCoordinates CPixelCoordinates { get; set; }

@@ -4,7 +4,7 @@ using Mobile.Domain.Geometry;
 
 namespace Mobile.ViewModels.Chart.Drawings.Shapes
 {
-    public interface IRectangleFrameShape : IShape
+    public interface IRectangleFrameShape : IBoundingBoxFrameShape
     {
         PixelCoordinates APixelCoordinates { get; set; }
         PixelCoordinates CPixelCoordinates { get; set; }

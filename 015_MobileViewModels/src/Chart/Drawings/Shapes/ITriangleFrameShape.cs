@@ -4,7 +4,7 @@ using Mobile.Domain.Geometry;
 
 namespace Mobile.ViewModels.Chart.Drawings.Shapes
 {
-    public interface ITriangleFrameShape : IShape
+    public interface ITriangleFrameShape : IFillableFrameShape
     {
         PixelCoordinates PixelACoordinates { get; set; }
         PixelCoordinates PixelBCoordinates { get; set; }

@@ -3,8 +3,6 @@ using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
-public interface IUIThreadRectangle : IUIThreadFillableDrawing
+public interface IUIThreadRectangle : IUIThreadBoundingBoxDrawing
 {
-    IPoint APoint { get; set; }
-    IPoint CPoint { get; set; }
 }

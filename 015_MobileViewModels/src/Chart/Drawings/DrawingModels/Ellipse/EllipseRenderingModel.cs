@@ -1,113 +1,26 @@
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Selection;
-using Mobile.Domain.Geometry;
-using Mobile.ViewModels.Chart.Drawings.DrawingModels.DrawingPlacement;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.BoundingBox;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
-using Mobile.ViewModels.Chart.Geometry;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Ellipse;
 
 /// <summary>
-/// A and C are opposite corners; B sits at (A.X, C.Y) and D at (C.X, A.Y). The bounds come from
-/// A and C whichever way round they lie.
+/// The bounding-box model of an ellipse; only a SelectedEllipse selects its corners or frame.
 /// </summary>
-public sealed class EllipseRenderingModel : IEllipseRenderingModel
+public sealed class EllipseRenderingModel : BoundingBoxRenderingModel, IEllipseRenderingModel
 {
     public EllipseRenderingModel(string instanceId, IEllipseFrameShape ellipseFrameShape,
         IDotShape aDotShape, IDotShape bDotShape, IDotShape cDotShape, IDotShape dDotShape)
+        : base(instanceId, ellipseFrameShape, aDotShape, bDotShape, cDotShape, dDotShape)
     {
-        InstanceId = instanceId;
         EllipseFrameShape = ellipseFrameShape;
-        ADotShape = aDotShape;
-        BDotShape = bDotShape;
-        CDotShape = cDotShape;
-        DDotShape = dDotShape;
-        SetCorners(ellipseFrameShape.APixelCoordinates, ellipseFrameShape.CPixelCoordinates);
     }
-
-    /// <summary>
-    /// Finished by default, so models of existing ellipses are not in placement.
-    /// </summary>
-    public TwoPointsPlacementState PlacementState { get; set; } = TwoPointsPlacementState.Finished;
 
     public IEllipseFrameShape EllipseFrameShape { get; }
-    public IDotShape ADotShape { get; }
-    public IDotShape BDotShape { get; }
-    public IDotShape CDotShape { get; }
-    public IDotShape DDotShape { get; }
 
-    public string InstanceId { get; }
-    public bool IsLocked { get; set; }
-    public UIThreadDrawingType DrawingType => UIThreadDrawingType.Ellipse;
-    public Bounds RenderingBounds => Boundary;
-    public Bounds TapBounds => Boundary;
+    public override UIThreadDrawingType DrawingType => UIThreadDrawingType.Ellipse;
 
-    public IShape SelectedShape { get; private set; }
-
-    private Bounds Boundary
-    {
-        get
-        {
-            var a = ADotShape.PixelCoordinates;
-            var c = CDotShape.PixelCoordinates;
-            return Bounds.CreateByRectCoordinates(
-                a.X <= c.X ? a.X : c.X,
-                a.Y <= c.Y ? a.Y : c.Y,
-                a.X <= c.X ? c.X : a.X,
-                a.Y <= c.Y ? c.Y : a.Y);
-        }
-    }
-
-    public void SetCorners(PixelCoordinates aPixelCoordinates, PixelCoordinates cPixelCoordinates)
-    {
-        ADotShape.PixelCoordinates = aPixelCoordinates;
-        BDotShape.PixelCoordinates = new PixelCoordinates(aPixelCoordinates.X, cPixelCoordinates.Y);
-        CDotShape.PixelCoordinates = cPixelCoordinates;
-        DDotShape.PixelCoordinates = new PixelCoordinates(cPixelCoordinates.X, aPixelCoordinates.Y);
-        EllipseFrameShape.APixelCoordinates = aPixelCoordinates;
-        EllipseFrameShape.CPixelCoordinates = cPixelCoordinates;
-    }
-
-    /// <summary>
-    /// An ellipse has handles at the corners and the frame itself; a selection of an edge midpoint
-    /// or of the centre (kinds other shapes have) leaves nothing selected here.
-    /// </summary>
-    public void Select(SelectedShape selectedShape)
-    {
-        Deselect();
-
-        if (selectedShape is not SelectedEllipse selectedEllipse)
-        {
-            return;
-        }
-
-        SelectedShape = selectedEllipse.Value switch
-        {
-            RectangleSelectedShape.A => ADotShape,
-            RectangleSelectedShape.B => BDotShape,
-            RectangleSelectedShape.C => CDotShape,
-            RectangleSelectedShape.D => DDotShape,
-            RectangleSelectedShape.Frame => EllipseFrameShape,
-            _ => null
-        };
-
-        if (SelectedShape is IDotShape dotShape)
-        {
-            dotShape.IsSelected = true;
-        }
-        else if (SelectedShape is IEllipseFrameShape frameShape)
-        {
-            frameShape.IsSelected = true;
-        }
-    }
-
-    private void Deselect()
-    {
-        SelectedShape = null;
-        ADotShape.IsSelected = false;
-        BDotShape.IsSelected = false;
-        CDotShape.IsSelected = false;
-        DDotShape.IsSelected = false;
-        EllipseFrameShape.IsSelected = false;
-    }
+    protected override RectangleSelectedShape? GetSelectedCorner(SelectedShape selectedShape) =>
+        selectedShape is SelectedEllipse selectedEllipse ? selectedEllipse.Value : null;
 }

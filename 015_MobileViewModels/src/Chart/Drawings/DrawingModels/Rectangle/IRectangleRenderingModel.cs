@@ -1,4 +1,4 @@
-using Mobile.Domain.Geometry;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.BoundingBox;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Rectangle;
@@ -6,16 +6,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Rectangle;
 /// <summary>
 /// Rendering model of a rectangle drawing: the rectangle A–B–C–D with a handle dot at each corner.
 /// </summary>
-public interface IRectangleRenderingModel : IRenderingModel
+public interface IRectangleRenderingModel : IBoundingBoxRenderingModel
 {
     IRectangleFrameShape RectangleFrameShape { get; }
-    IDotShape ADotShape { get; }
-    IDotShape BDotShape { get; }
-    IDotShape CDotShape { get; }
-    IDotShape DDotShape { get; }
-
-    /// <summary>
-    /// Moves the frame to the opposite corners A and C; B and D follow from them.
-    /// </summary>
-    void SetCorners(PixelCoordinates aPixelCoordinates, PixelCoordinates cPixelCoordinates);
 }

@@ -1,5 +1,5 @@
+using System.Collections.Generic;
 using Core.Container;
-using Mobile.Domain.Chart;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
@@ -7,7 +7,6 @@ using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.Geometry;
 using Mobile.ViewModels.Chart.Panels.Drawings;
 using Mobile.ViewModels.Chart.Symbol;
-using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Triangle;
 
@@ -15,23 +14,17 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.Triangle;
 /// The triangle is stored as the price/time points of its three corners.
 /// </summary>
 [Export(typeof(ITriangleInteractionStrategy))]
-public sealed class TriangleInteractionStrategy : AbstractRenderingModelInteractionStrategy<ITriangleRenderingModel, IUIThreadTriangle>, ITriangleInteractionStrategy
+public sealed class TriangleInteractionStrategy : FillableDrawingInteractionStrategy<ITriangleRenderingModel, IUIThreadTriangle>, ITriangleInteractionStrategy
 {
     private readonly IDuplicateThreePointsRenderingModelService _duplicateThreePointsRenderingModelService;
-    private readonly ILineParametersFactory _lineParametersFactory;
-    /// <summary>
-    /// Tap tolerance is 20 dp, converted to pixels once per instance.
-    /// </summary>
-    private readonly double _maxDotsTapDistanceInPixels = 20d.ToPixels();
     private readonly ITriangleRenderingModelFactory _triangleRenderingModelFactory;
 
     public TriangleInteractionStrategy(ITriangleRenderingModelFactory triangleRenderingModelFactory,
         ILineParametersFactory lineParametersFactory,
         IDuplicateThreePointsRenderingModelService duplicateThreePointsRenderingModelService)
-        : base(UIThreadDrawingType.Triangle)
+        : base(UIThreadDrawingType.Triangle, lineParametersFactory)
     {
         _triangleRenderingModelFactory = triangleRenderingModelFactory;
-        _lineParametersFactory = lineParametersFactory;
         _duplicateThreePointsRenderingModelService = duplicateThreePointsRenderingModelService;
     }
 
@@ -70,21 +63,6 @@ public sealed class TriangleInteractionStrategy : AbstractRenderingModelInteract
             originalUIThreadDrawing.PointB,
             originalUIThreadDrawing.PointC,
             (a, b, c) => (ITriangleRenderingModel)_triangleRenderingModelFactory.Create(newUIThreadDrawing, a, b, c));
-    }
-
-    /// <summary>
-    /// Only style and lock state are refreshed here; the position is left as it is.
-    /// </summary>
-    public override void UpdateRenderingModel(ITriangleRenderingModel renderingModel, IUIThreadTriangle uiThreadDrawing,
-        IUIThreadTransformationsProvider uiThreadTransformationsProvider, Bounds screenBounds)
-    {
-        var argb = uiThreadDrawing.Argb;
-        renderingModel.TriangleFrameShape.LineParameters = _lineParametersFactory.CreateFromDrawing(uiThreadDrawing);
-        renderingModel.TriangleFrameShape.FillParameters = new FillParameters(uiThreadDrawing.FillArgb, uiThreadDrawing.FillOpacityPercent);
-        renderingModel.DotAShape.Argb = argb;
-        renderingModel.DotBShape.Argb = argb;
-        renderingModel.DotCShape.Argb = argb;
-        renderingModel.IsLocked = uiThreadDrawing.IsLocked;
     }
 
     public override void UpdateDrawingPoints(ITriangleRenderingModel renderingModel, IUIThreadTriangle uiThreadDrawing,
@@ -140,32 +118,8 @@ public sealed class TriangleInteractionStrategy : AbstractRenderingModelInteract
             transformationsProvider.GetPixelCoordinates(uiThreadDrawing.PointC));
     }
 
-    /// <summary>
-    /// Taps far outside the triangle return at once; then the dots are tested, and the frame only
-    /// when no dot matches.
-    /// </summary>
-    public override IShape? GetTappedShape(ITriangleRenderingModel renderingModel, PixelCoordinates pixelCoordinates)
-    {
-        if (!renderingModel.TapBounds.Contains(pixelCoordinates, _maxDotsTapDistanceInPixels))
-            return null;
+    protected override IFillableFrameShape GetFrameShape(ITriangleRenderingModel renderingModel) => renderingModel.TriangleFrameShape;
 
-        if (renderingModel.DotAShape.Boundary.Contains(pixelCoordinates, _maxDotsTapDistanceInPixels))
-            return renderingModel.DotAShape;
-
-        if (renderingModel.DotBShape.Boundary.Contains(pixelCoordinates, _maxDotsTapDistanceInPixels))
-            return renderingModel.DotBShape;
-
-        if (renderingModel.DotCShape.Boundary.Contains(pixelCoordinates, _maxDotsTapDistanceInPixels))
-            return renderingModel.DotCShape;
-
-        return renderingModel.TriangleFrameShape.IsTapped(pixelCoordinates) ? renderingModel.TriangleFrameShape : null;
-    }
-
-    private static bool IsPlaced(IPoint point) => point is { Price: not null, DateTime: not null };
-
-    private static void SetPoint(IPoint target, IPoint source)
-    {
-        target.Price = source.Price;
-        target.DateTime = source.DateTime;
-    }
+    protected override IEnumerable<IDotShape> GetDotShapes(ITriangleRenderingModel renderingModel) =>
+        new[] { renderingModel.DotAShape, renderingModel.DotBShape, renderingModel.DotCShape };
 }
