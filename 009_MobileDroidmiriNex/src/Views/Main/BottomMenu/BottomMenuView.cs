@@ -1,10 +1,8 @@
-using System.Collections.Specialized;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
 using Core.Binding.BindingContext;
-using Mobile.Droid.Infrastructure.Views;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.ViewModels.Apps.BottomMenu;
 using Mobile.ViewModels.Instrumentation.Collections;
@@ -16,44 +14,20 @@ namespace Mobile.Droid.miriNex.Views.Main.BottomMenu;
 /// and running its command when tapped. The buttons are rebuilt when the items change.
 /// </summary>
 [Register("ctrader.BottomMenuView")]
-public class BottomMenuView : BindableView<BottomMenuView, IBottomMenuViewModel>
+public class BottomMenuView : ItemsContainerView<BottomMenuView, IBottomMenuViewModel, IBottomMenuItemViewModel>
 {
-    private IUIThreadCollection<IBottomMenuItemViewModel> _items;
-
     public BottomMenuView(Context context, IAttributeSet attrs) : base(context, attrs)
     {
     }
 
     protected override int LayoutId => Resource.Layout.bottom_menu_view;
 
-    protected override InflatePriority InflatePriority => InflatePriority.Now;
-
-    private LinearLayout ItemsContainer => FindViewById<LinearLayout>(Resource.Id.bottomMenuItemsContainer);
+    protected override int ContainerId => Resource.Id.bottomMenuItemsContainer;
 
     public IUIThreadCollection<IBottomMenuItemViewModel> Items
     {
-        get => _items;
-        set
-        {
-            if (ReferenceEquals(_items, value))
-            {
-                return;
-            }
-
-            if (_items is not null)
-            {
-                _items.CollectionChanged -= OnItemsChanged;
-            }
-
-            _items = value;
-
-            if (_items is not null)
-            {
-                _items.CollectionChanged += OnItemsChanged;
-            }
-
-            RebuildItems();
-        }
+        get => (IUIThreadCollection<IBottomMenuItemViewModel>)ItemsSource;
+        set => ItemsSource = value;
     }
 
     protected override void CreateBindings(BindingDescriptionSet<BottomMenuView, IBottomMenuViewModel> bindingSet)
@@ -62,44 +36,16 @@ public class BottomMenuView : BindableView<BottomMenuView, IBottomMenuViewModel>
         bindingSet.Bind(this).For(v => v.Items).To(vm => vm.VisibleBottomItems).OneWay();
     }
 
-    private void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => RebuildItems();
-
-    private void RebuildItems()
+    protected override void AddItemView(LinearLayout container, IBottomMenuItemViewModel item)
     {
-        LinearLayout container = ItemsContainer;
-        if (container is null)
+        var button = new TextView(Context) { Text = item.Caption };
+        button.Click += (_, _) =>
         {
-            return;
-        }
-
-        container.RemoveAllViews();
-        if (_items is null)
-        {
-            return;
-        }
-
-        foreach (IBottomMenuItemViewModel item in _items)
-        {
-            var button = new TextView(Context) { Text = item.Caption };
-            button.Click += (_, _) =>
+            if (item.Command?.CanExecute() == true)
             {
-                if (item.Command?.CanExecute() == true)
-                {
-                    item.Command.Execute();
-                }
-            };
-            container.AddView(button, new LinearLayout.LayoutParams(0, LayoutParams.WrapContent, 1));
-        }
-    }
-
-    protected override void Dispose(bool disposing)
-    {
-        if (disposing && _items is not null)
-        {
-            _items.CollectionChanged -= OnItemsChanged;
-            _items = null;
-        }
-
-        base.Dispose(disposing);
+                item.Command.Execute();
+            }
+        };
+        container.AddView(button, new LinearLayout.LayoutParams(0, LayoutParams.WrapContent, 1));
     }
 }
