@@ -918,6 +918,69 @@ namespace Mobile.LocalizedStrings {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Price line text.
+        /// </summary>
+        public static string Chart_PriceLineText {
+            get {
+                return ResourceManager.GetString("Chart_PriceLineText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Price scale pulse.
+        /// </summary>
+        public static string Chart_PriceScalePulse {
+            get {
+                return ResourceManager.GetString("Chart_PriceScalePulse", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Crosshair line.
+        /// </summary>
+        public static string Chart_CrosshairHorLine {
+            get {
+                return ResourceManager.GetString("Chart_CrosshairHorLine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Last price line.
+        /// </summary>
+        public static string Chart_LastPriceLine {
+            get {
+                return ResourceManager.GetString("Chart_LastPriceLine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to High line.
+        /// </summary>
+        public static string Chart_DotHighLine {
+            get {
+                return ResourceManager.GetString("Chart_DotHighLine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Low line.
+        /// </summary>
+        public static string Chart_DotLowLine {
+            get {
+                return ResourceManager.GetString("Chart_DotLowLine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Mid line.
+        /// </summary>
+        public static string Chart_LineMidLine {
+            get {
+                return ResourceManager.GetString("Chart_LineMidLine", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Candlesticks.
         /// </summary>
         public static string Chart_Candlesticks {

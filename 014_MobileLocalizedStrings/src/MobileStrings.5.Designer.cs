@@ -1196,6 +1196,30 @@ namespace Mobile.LocalizedStrings {
             }
         }
         
+        public static string TargetTerm_Intraday {
+            get {
+                return ResourceManager.GetString("TargetTerm_Intraday", resourceCulture);
+            }
+        }
+        
+        public static string TargetTerm_ShortTerm {
+            get {
+                return ResourceManager.GetString("TargetTerm_ShortTerm", resourceCulture);
+            }
+        }
+        
+        public static string TargetTerm_LongTerm {
+            get {
+                return ResourceManager.GetString("TargetTerm_LongTerm", resourceCulture);
+            }
+        }
+        
+        public static string Chart_Background {
+            get {
+                return ResourceManager.GetString("Chart_Background", resourceCulture);
+            }
+        }
+        
         public static string Chart_Trades {
             get {
                 return ResourceManager.GetString("Chart_Trades", resourceCulture);

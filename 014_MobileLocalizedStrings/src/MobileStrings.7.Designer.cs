@@ -3555,5 +3555,50 @@ namespace Mobile.LocalizedStrings {
                 return ResourceManager.GetString("PriceAlertCouldNotBeCreated", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You cannot restart copying this strategy, because the collateral for copying paid strategies is over..
+        /// </summary>
+        public static string Copy_YouCannotRestartCopyingThisStrategyBecauseTheCollateralIsOver {
+            get {
+                return ResourceManager.GetString("Copy_YouCannotRestartCopyingThisStrategyBecauseTheCollateralIsOver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Your previous copy of this strategy is still stopping. Try again once it has stopped..
+        /// </summary>
+        public static string Copy_YourPreviousCopyOfThisStrategyIsStillStopping {
+            get {
+                return ResourceManager.GetString("Copy_YourPreviousCopyOfThisStrategyIsStillStopping", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Equity Stop Loss will be applied..
+        /// </summary>
+        public static string Copy_EquityStopLossWillBeApplied {
+            get {
+                return ResourceManager.GetString("Copy_EquityStopLossWillBeApplied", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Equity Stop Loss will be applied at the level of {0} {1}..
+        /// </summary>
+        public static string Copy_EquityStopLossWillBeAppliedAtTheLevelOf_0_1 {
+            get {
+                return ResourceManager.GetString("Copy_EquityStopLossWillBeAppliedAtTheLevelOf_0_1", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to When your equity falls to the Equity Stop Loss level, copying stops and all copied positions are closed. You can change the level after copying starts..
+        /// </summary>
+        public static string Copy_EquityStopLossTooltip {
+            get {
+                return ResourceManager.GetString("Copy_EquityStopLossTooltip", resourceCulture);
+            }
+        }
     }
 }

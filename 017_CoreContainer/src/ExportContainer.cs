@@ -50,7 +50,12 @@ public sealed class ExportContainer
             ? instance
             : throw new InvalidOperationException($"Nothing is exported as {contract.FullName}");
 
-    public bool IsRegistered(Type contract) => _registrations.ContainsKey(contract) || (contract.IsGenericType && _registrations.ContainsKey(contract.GetGenericTypeDefinition()));
+    /// <summary>
+    /// True when the contract is exported (or its open generic is), or it is a sequence of an exported contract.
+    /// </summary>
+    public bool IsRegistered(Type contract) => _registrations.ContainsKey(contract)
+        || (contract.IsGenericType && (_registrations.ContainsKey(contract.GetGenericTypeDefinition())
+            || (contract.GetGenericTypeDefinition() == typeof(IEnumerable<>) && _registrations.ContainsKey(contract.GetGenericArguments()[0]))));
 
     private static IEnumerable<Type> SafeTypes(Assembly assembly)
     {

@@ -1,5 +1,6 @@
-// Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id,
-// login by password or token, allowed application version, trading account list, trading tokens, price alerts.
+// Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
+// geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts,
+// hub cloud objects (watchlists).
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
 
@@ -35,6 +36,18 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				case ProtoCHPayloadType.CID_ALLOWED_APPLICATION_VERSION_REQ:
 					ProtoChannel.Read<ProtoCIDAllowedApplicationVersionReq>(message);
 					Channel.Post(new ProtoCIDAllowedApplicationVersionRes { ApplicationVersion = world.MinimumAppVersion }, id);
+					return;
+				case ProtoCHPayloadType.CID_GUI_SETTINGS_VERSION_REQ:
+					ProtoChannel.Read<ProtoCIDGuiSettingsVersionReq>(message);
+					Channel.Post(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = world.GuiSettingsVersion }, id);
+					return;
+				case ProtoCHPayloadType.CID_GET_GUI_SETTINGS_REQ:
+					ProtoChannel.Read<ProtoCIDGetGuiSettingsReq>(message);
+					Channel.Post(new ProtoCIDGetGuiSettingsRes { Settings = world.GuiSettings, CurrentVersion = world.GuiSettingsVersion }, id);
+					return;
+				case ProtoCHPayloadType.CH_GEO_IP_COUNTRY_REQ:
+					// The stand-ins run on a private network: no address has a country.
+					Channel.Post(new ProtoCHGeoIpCountryRes(), id);
 					return;
 				case ProtoCHPayloadType.CH_AUTH_CTID_REQ:
 					var login = ProtoChannel.Read<ProtoCHAuthCtidReq>(message);
@@ -84,7 +97,16 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 		UtcCreateTimestamp = a.Registered, Leverage = a.Leverage, LeverageInCents = a.Leverage * 100, Balance = a.Balance, MoneyDigits = TraderAccount.MoneyDigits,
 		DepositCurrencyDigits = (uint)a.DepositAsset.Digits, Online = true, GroupEnabled = true, IsHidden = a.Hidden, UserId = a.UserId, TraderId = a.TraderId,
 		AccountName = a.Name, Environment = a.Environment, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = _user.Nickname,
+		AccountStatus = ProtoCHCtidTraderAccountStatus.CTID_TRADER_ACCOUNT_STATUS_ACTIVE, TraderToken = IssueTradingToken(a),
 	};
+
+	/// <summary>A token that logs in to the account on the trading server.</summary>
+	private string IssueTradingToken(TraderAccount account)
+	{
+		var token = World.NewToken();
+		world.TradingTokens[token] = account;
+		return token;
+	}
 #pragma warning restore CS0612
 
 	private void HandleAuthorized(ProtoMessage message, string id)
@@ -99,9 +121,7 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 			case ProtoCHPayloadType.CH_GET_TRADER_ACCOUNT_AUTH_TOKEN_REQ:
 				var tokenRequest = ProtoChannel.Read<ProtoCHGetTraderAccountAuthTokenReq>(message);
 				if (!OwnAccount(tokenRequest.CtidTraderAccountId, id)) return;
-				var tradingToken = World.NewToken();
-				world.TradingTokens[tradingToken] = world.FindAccount(tokenRequest.CtidTraderAccountId);
-				Channel.Post(new ProtoCHGetTraderAccountAuthTokenRes { AuthToken = tradingToken }, id);
+				Channel.Post(new ProtoCHGetTraderAccountAuthTokenRes { AuthToken = IssueTradingToken(world.FindAccount(tokenRequest.CtidTraderAccountId)) }, id);
 				break;
 			case ProtoCHPayloadType.CID_USER_LOGOUT_REQ:
 				var logout = ProtoChannel.Read<ProtoCIDUserLogoutReq>(message);
@@ -152,6 +172,12 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				_user.Accounts.First(a => a.CtidTraderAccountId == hide.CtidTraderAccountId).Hidden = hide.IsHidden;
 				Channel.Post(new ProtoCIDHideCtidTraderAccountRes(), id);
 				break;
+			case ProtoCHPayloadType.CID_CHANGE_CTID_PROFILE_REQ:
+				var change = ProtoChannel.Read<ProtoCIDChangeCtidProfileReq>(message);
+				if (change.PreferredLanguage != null) _user.PreferredLanguage = change.PreferredLanguage;
+				if (change.TimezoneShift != null) _user.TimezoneShift = change.TimezoneShift;
+				Channel.Post(new ProtoCIDChangeCtidProfileRes(), id);
+				break;
 			case ProtoCHPayloadType.CH_UPDATE_NOTIFICATION_REQ:
 				var update = ProtoChannel.Read<ProtoCHUpdateNotificationReq>(message).Notification ?? throw new ArgumentException("No notification in the request");
 				var index = _user.Notifications.FindIndex(n => n.Id == update.Id);
@@ -163,6 +189,49 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				update.UtcLastUpdateTimestamp = World.Now;
 				_user.Notifications[index] = update;
 				Channel.Post(new ProtoCHUpdateNotificationRes(), id);
+				break;
+			case ProtoCHPayloadType.CH_HUB_CLOUD_GET_ALL_REQ:
+				var getAll = ProtoChannel.Read<ProtoHubCloudGetAllReq>(message);
+				var all = new ProtoHubCloudGetAllRes { Status = ProtoHubCloudOperationStatus.Success };
+				all.Item.AddRange(_user.CloudObjects.Where(o => o.Item.Type == getAll.Type).Select(o => o.Item));
+				Channel.Post(all, id);
+				break;
+			case ProtoCHPayloadType.CH_HUB_CLOUD_SEARCH_REQ:
+				var search = ProtoChannel.Read<ProtoHubCloudSearchReq>(message);
+				var found = new ProtoHubCloudSearchRes { Status = ProtoHubCloudOperationStatus.Success };
+				found.ResultItem.AddRange(_user.CloudObjects.Where(o => o.Item.Type == search.Type
+					&& search.Filter.All(f => o.Index.Any(i => i.IndexName == f.IndexName && i.IndexValue == f.IndexValue))).Select(o => o.Item));
+				Channel.Post(found, id);
+				break;
+			case ProtoCHPayloadType.CH_HUB_CLOUD_CREATE_REQ:
+				var create = ProtoChannel.Read<ProtoHubCloudCreateReq>(message);
+				if (_user.CloudObjects.Any(o => o.Item.Type == create.Type && o.Item.Key == create.Key))
+				{
+					Channel.Post(new ProtoHubCloudCreateRes { Status = ProtoHubCloudOperationStatus.ProtoHubCloudOperationStatusVersionConflict }, id);
+					return;
+				}
+				var created = new ProtoHubCloudObject { Key = create.Key, Version = 1, Data = create.Data, Type = create.Type };
+				_user.CloudObjects.Add((created, create.Index.ToList()));
+				Channel.Post(new ProtoHubCloudCreateRes { Status = ProtoHubCloudOperationStatus.Success, Key = created.Key, Version = created.Version }, id);
+				break;
+			case ProtoCHPayloadType.CH_HUB_CLOUD_UPDATE_REQ:
+				var cloudUpdate = ProtoChannel.Read<ProtoHubCloudUpdateReq>(message);
+				var toUpdate = _user.CloudObjects.FindIndex(o => o.Item.Type == cloudUpdate.Type && o.Item.Key == cloudUpdate.Key);
+				if (toUpdate < 0 || _user.CloudObjects[toUpdate].Item.Version != cloudUpdate.Version)
+				{
+					Channel.Post(new ProtoHubCloudUpdateRes { Status = toUpdate < 0 ? ProtoHubCloudOperationStatus.ProtoHubCloudOperationStatusNotFound
+						: ProtoHubCloudOperationStatus.ProtoHubCloudOperationStatusVersionConflict }, id);
+					return;
+				}
+				var updated = new ProtoHubCloudObject { Key = cloudUpdate.Key, Version = cloudUpdate.Version + 1, Data = cloudUpdate.Data, Type = cloudUpdate.Type };
+				_user.CloudObjects[toUpdate] = (updated, cloudUpdate.Index.ToList());
+				Channel.Post(new ProtoHubCloudUpdateRes { Status = ProtoHubCloudOperationStatus.Success, Key = updated.Key, Version = updated.Version }, id);
+				break;
+			case ProtoCHPayloadType.CH_HUB_CLOUD_REMOVE_REQ:
+				var remove = ProtoChannel.Read<ProtoHubCloudRemoveReq>(message);
+				var removed = _user.CloudObjects.RemoveAll(o => o.Item.Type == remove.Type && o.Item.Key == remove.Key
+					&& (!remove.ShouldSerializeVersion() || o.Item.Version == remove.Version));
+				Channel.Post(new ProtoHubCloudRemoveRes { Status = removed > 0 ? ProtoHubCloudOperationStatus.Success : ProtoHubCloudOperationStatus.ProtoHubCloudOperationStatusNotFound }, id);
 				break;
 			default:
 				Console.WriteLine($"[{Channel.Name}] no handler for payload type {message.PayloadType}");

@@ -11,7 +11,8 @@ public static class SelfSignedCertificate
 	public static X509Certificate2 Create(IEnumerable<string> names, string pemPath)
 	{
 		using var key = RSA.Create(2048);
-		var request = new CertificateRequest("CN=Stand-in servers", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+		// A name of its own: runs that trust several stand-ins at once must not mistake one's certificate for another's.
+		var request = new CertificateRequest($"CN=Stand-in servers {Guid.NewGuid():N}", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
 		request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
 		request.CertificateExtensions.Add(new X509KeyUsageExtension(X509KeyUsageFlags.DigitalSignature | X509KeyUsageFlags.KeyEncipherment | X509KeyUsageFlags.KeyCertSign, false));
 		request.CertificateExtensions.Add(new X509EnhancedKeyUsageExtension([new Oid("1.3.6.1.5.5.7.3.1")], false));

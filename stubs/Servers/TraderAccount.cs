@@ -54,7 +54,8 @@ public sealed class TraderAccount
 	public long Login { get; init; }
 	public long UserId { get; init; }
 	public bool Live { get; init; }
-	public string BrokerName { get; init; } = "Demo Broker";
+	/// <summary>The broker the stand-ins serve: the app build's own (its OriginalImmutableSimplifiedName), whose accounts the app lists.</summary>
+	public string BrokerName { get; init; } = "cysarelmarkets";
 	public string Name { get; set; } = "";
 	public MarketAsset DepositAsset { get; init; }
 	public int Leverage { get; set; } = 100;

@@ -53,6 +53,9 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				case ProtoCSPayloadType.PROTO_VERSION_REQ:
 					Channel.Post(new ProtoVersionRes { Version = "stand-in 1.0" }, id);
 					return;
+				case ProtoCSPayloadType.PROTO_SERVER_TIME_REQ:
+					Channel.Post(new ProtoServerTimeRes { Timestamp = World.Now }, id);
+					return;
 				case ProtoCSPayloadType.PROTO_CS_V1_TRADER_TOKEN_AUTH_REQ:
 					Authenticate(ProtoChannel.Read<ProtoCSv1TraderAuthTokenReq>(message), id);
 					return;

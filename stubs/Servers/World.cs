@@ -17,6 +17,11 @@ public sealed class User
 	public List<TraderAccount> Accounts { get; } = [];
 	public List<ProtoCHPriceAlert> PriceAlerts { get; } = [];
 	public List<ProtoCHNotification> Notifications { get; } = [];
+	/// <summary>The user's hub cloud objects (watchlists and their order), each with the index it was stored under.</summary>
+	public List<(ProtoHubCloudObject Item, List<ProtoHubCloudFilter> Index)> CloudObjects { get; } = [];
+	/// <summary>The profile's preferred language (two-letter code) and time offset in milliseconds, as the app last saved them.</summary>
+	public string PreferredLanguage { get; set; }
+	public long? TimezoneShift { get; set; }
 	public bool Matches(string login) =>
 		string.Equals(login, Email, StringComparison.OrdinalIgnoreCase) || string.Equals(login, Nickname, StringComparison.OrdinalIgnoreCase);
 	/// <summary>The password as typed, or its MD5 in hex.</summary>
@@ -43,6 +48,9 @@ public sealed class World
 	public Market Market { get; }
 	/// <summary>The lowest app version the account server allows; empty for no minimum.</summary>
 	public string MinimumAppVersion { get; set; } = "";
+	/// <summary>The brokers' GUI settings that the account server gives: sections as JSON under their type names (none: the app's defaults), and their version.</summary>
+	public byte[] GuiSettings { get; set; } = "{}"u8.ToArray();
+	public string GuiSettingsVersion { get; set; } = "1";
 	public List<User> Users { get; } = [];
 	public Dictionary<string, User> UserTokens { get; } = [];
 	public Dictionary<string, TraderAccount> TradingTokens { get; } = [];

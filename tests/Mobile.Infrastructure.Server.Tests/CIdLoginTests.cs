@@ -125,7 +125,7 @@ public sealed class CIdLoginTests : IClassFixture<StandInServers>
     /// The program's container over its assemblies, with the run's settings and the few services
     /// whose program implementations (parts 009, 010, 012) do not compile yet.
     /// </summary>
-    private sealed class App : IDisposable
+    internal sealed class App : IDisposable
     {
         private readonly QueueThreadDispatcher _mainThread = new("test main thread", ThreadKind.Main);
 

@@ -18,6 +18,7 @@ public sealed class StandInServers : IDisposable
     private const int PlistPort = 8443;
 
     private readonly Process _process;
+    private readonly FileStream _runLock;
     private readonly X509Certificate2 _certificate;
     private readonly string _directory;
 
@@ -28,6 +29,8 @@ public sealed class StandInServers : IDisposable
             return;
         }
 
+        // One stand-in run at a time on this machine: the test projects that start them may run in parallel.
+        _runLock = TakeRunLock();
         Address = NamespaceAddress() ?? throw new InvalidOperationException($"Namespace {Namespace} has no IPv4 address on {NamespaceInterface}");
         _directory = Directory.CreateTempSubdirectory("standins-").FullName;
         var certificatePath = Path.Combine(_directory, "servers-cert.pem");
@@ -97,9 +100,25 @@ public sealed class StandInServers : IDisposable
         }
 
         _process?.Dispose();
+        _runLock?.Dispose();
         if (_directory != null)
         {
             Directory.Delete(_directory, recursive: true);
+        }
+    }
+
+    private static FileStream TakeRunLock()
+    {
+        var path = Path.Combine(Path.GetTempPath(), $"{Namespace}.lock");
+        for (var until = DateTime.UtcNow.AddMinutes(10); ; Thread.Sleep(500))
+        {
+            try
+            {
+                return new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+            }
+            catch (IOException) when (DateTime.UtcNow < until)
+            {
+            }
         }
     }
 

@@ -71,6 +71,8 @@ namespace Mobile.Views.TrendBars
                 Mobile.Domain.Chart.ChartPlotType.Line => new Mobile.Views.TrendBars.RegularLineDrawer(chartColorConfiguration),
                 Mobile.Domain.Chart.ChartPlotType.Dots => new Mobile.Views.TrendBars.DotsDrawer(chartColorConfiguration),
                 Mobile.Domain.Chart.ChartPlotType.Area => new Mobile.Views.TrendBars.AreaDrawer(chartColorConfiguration),
+                // The closing-deal chart shows the deal's bars as candles behind its line.
+                Mobile.Domain.Chart.ChartPlotType.ClosingDealSnapshot => new Mobile.Views.TrendBars.StandardCandlesDrawer(chartColorConfiguration),
                 _ => throw new System.ArgumentOutOfRangeException("chartPlotType", chartPlotType, "Unknown trendbar drawer type"),
             };
         }

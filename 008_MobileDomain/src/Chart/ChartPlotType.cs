@@ -34,4 +34,20 @@ public enum ChartPlotType
 	/// Heikin-Ashi bars are drawn as candlesticks: a switch into a Heikin-Ashi period selects candles.
 	/// </summary>
 	HeikinAshi = CandleSticks,
+
+	/// <summary>
+	/// The names the plot type icon converter and sheet use.
+	/// </summary>
+	FilledCandlestick = CandleSticks,
+	Dot = Dots,
+
+	/// <summary>
+	/// Hollow candlesticks have an icon of their own; no trend bar drawer is written for them.
+	/// </summary>
+	HollowCandlestick = 5,
+
+	/// <summary>
+	/// The trend bars behind the closing-deal chart of a shared deal.
+	/// </summary>
+	ClosingDealSnapshot = 6,
 }

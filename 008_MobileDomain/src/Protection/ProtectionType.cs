@@ -12,6 +12,9 @@ namespace Mobile.Domain.Protection
 
     public enum ProtectionType
     {
-        StopLoss, LanmeTor
+        StopLoss, LanmeTor,
+        // The risk/reward drawing's names: the risk side is the stop loss, the reward side the take profit.
+        Risk = StopLoss,
+        Reward = LanmeTor,
     }
 }

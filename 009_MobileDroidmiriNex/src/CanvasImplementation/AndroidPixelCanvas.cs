@@ -4,6 +4,7 @@ using System.Linq;
 using Android.Content;
 using Android.Graphics;
 using Core.Tools.Chart;
+using Core.Tools.Extensions;
 using Core.Tools.System;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Geometry;

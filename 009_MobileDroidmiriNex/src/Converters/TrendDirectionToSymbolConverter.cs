@@ -1,3 +1,4 @@
+using System;
 using Core.Binding.Converters;
 using Mobile.Domain.Symbols.Trend;
 

@@ -1,3 +1,4 @@
+using System;
 using Mobile.Domain.Symbols.Trend;
 
 namespace Mobile.Droid.miriNex.Converters;

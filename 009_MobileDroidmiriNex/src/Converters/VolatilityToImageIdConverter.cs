@@ -1,3 +1,4 @@
+using System;
 using Core.Binding.Converters;
 
 namespace Mobile.Droid.miriNex.Converters;

@@ -358,9 +358,16 @@ public static class BindingSetExtensions
         ValueConverter<TSourceProperty, string> converter,
         object? converterParameter = null,
         string? fallback = null,
-        BindingMode bindMode = BindingMode.OneWay)
+        BindingMode bindMode = BindingMode.OneWay,
+        string? nullValue = null)
         where TOwningTarget : class, IBindingContextOwner
     {
+        // With nullValue, a null source value shows that text instead of going through the converter.
+        if (nullValue != null)
+        {
+            converter = new NullToTextConverter<TSourceProperty>(converter, nullValue);
+        }
+
         set.Bind(target).ForTargetBindingFactory((v) => new TextViewTextTargetBinding(v)).To(sourceText).WithConversion(converter, converterParameter).Mode(bindMode).WithFallback(fallback);
         return set;
     }
@@ -783,6 +790,17 @@ public static class BindingSetExtensions
         set.Bind(target).ForTargetBindingFactory((v) => new ViewVisibilityBinding(v)).
             To(source).WithConversion(TrueToVisibleFalseToGoneConverter.Instance, null).WithFallback(fallback ?? ViewStates.Gone);
         return set;
+    }
+
+    /// <summary>
+    /// Binds the target's visibility after the bindings chained into <paramref name="after"/> (the
+    /// target's data context, for example), so the target shows only once those are applied.
+    /// </summary>
+    public static BindingDescriptionSet<TOwningTarget, TSource> BindVisibility<TOwningTarget, TSource, TChildTarget>(this BindingDescriptionSet<TOwningTarget, TSource> set,
+        BindingDescriptionSet<TOwningTarget, TSource> after, TChildTarget target, Expression<Func<TSource, bool>> source)
+        where TOwningTarget : class, IBindingContextOwner where TChildTarget : View
+    {
+        return after.BindVisibility(target, source);
     }
 
     public static BindingDescriptionSet<TOwningTarget, TSource> BindVisibility<TOwningTarget, TSource, TChildTarget, TSourceProperty1, TSourceProperty2>(this BindingDescriptionSet<TOwningTarget, TSource> set,

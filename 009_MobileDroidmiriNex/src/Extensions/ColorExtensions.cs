@@ -8,6 +8,8 @@ namespace Mobile.Droid.miriNex.Extensions
     {
         public static Color ToAndroidColor(this Argb argb) => new Color(argb.R, argb.G, argb.B, argb.A);
 
+        public static Argb AsArgb(this Color color) => new Argb(color.A, color.R, color.G, color.B);
+
         /// <summary>
         /// The colour resource in the application's current theme.
         /// </summary>

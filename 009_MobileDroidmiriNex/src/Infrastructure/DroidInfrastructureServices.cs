@@ -49,6 +49,8 @@ public static partial class DroidInfrastructureServices
 
     public static IGestureCoordinator GestureCoordinator { get; set; }
 
+    public static Android.Views.Choreographer Choreographer => Android.Views.Choreographer.Instance;
+
     public static IYTransformationCalculationService YTransformationCalculationService { get; set; }
 
     public static IPushReceiver PushReceiver { get; set; }
@@ -66,6 +68,17 @@ public static partial class DroidInfrastructureServices
     public static IDroidCachedCultureUIThreadService DroidCachedCultureUIThreadService { get; set; }
 
     public static IClearBundleIfNeededService ClearBundleIfNeededService { get; set; }
+
+    public static Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing.Services.IClosingDealChartBarWidthCalculator ClosingDealChartBarWidthCalculator { get; set; }
+
+    public static Mobile.Droid.miriNex.Infrastructure.ActivityLifecycle.IActivitiesLifecycleUIThreadEventsSource ActivitiesLifecycleUIThreadEventsSource { get; set; }
+
+    /// <summary>
+    /// The exported receivers of Branch session parameters and errors; empty until the container fills them.
+    /// </summary>
+    public static System.Collections.Generic.IEnumerable<Mobile.Infrastructure.Conversion.IBranchParametersListener> BranchParametersListeners { get; set; } = [];
+
+    public static System.Collections.Generic.IEnumerable<Mobile.Infrastructure.Conversion.IBranchErrorListener> BranchErrorListeners { get; set; } = [];
 
     /// <summary>
     /// Makes the tap-and-hold behavior of a button (the view and the delay between repeated

@@ -1,6 +1,5 @@
 using AndroidX.Fragment.App;
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.CodeHelpers;
 using Core.Tools.Threading.Asserts;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views;

@@ -53,6 +53,10 @@ public class FragmentManagerAdapter
     {
         ThreadAssert.IsUI();
 
+        // A committed transaction runs later on the looper; until then its fragments are not in the manager's list,
+        // and a second change in between would add them again.
+        _fragmentManager.ExecutePendingTransactions();
+
         var current = BackStackFragments;
         var keptCount = 0;
         while (keptCount < current.Count && keptCount < items.Count && current[keptCount].Tag == items[keptCount].Id)

@@ -7,7 +7,8 @@ namespace Mobile.Droid.miriNex.Services;
 
 /// <summary>
 /// Reads the launch URI from the intents the main activity receives: a deep link (data URI or the
-/// Branch launch URL) is the URI itself, any other launch is a plain start (an empty URI). Intents
+/// Branch launch URL) is the URI itself, any other launch with parameters is a plain start (an empty URI), and the
+/// launcher's intent, which carries nothing, gives no URI. Intents
 /// that share something with the app (ACTION_SEND) are read by HandleIntentActionSend.
 /// </summary>
 public static class HandleIntentService
@@ -24,7 +25,10 @@ public static class HandleIntentService
         }
 
         var parameters = IntentParameterTranslator.Translate(intent);
-        var launchUri = parameters.TryGetValue(DeepLinkParameterName, out var deepLink) ? deepLink : string.Empty;
+        // An intent that carries nothing (the launcher's) asks for no start of its own: the application's initializer
+        // starts the app; one with parameters but no deep link starts it plainly.
+        var launchUri = parameters.TryGetValue(DeepLinkParameterName, out var deepLink) ? deepLink
+            : parameters.Count > 0 ? string.Empty : null;
 
         return new HandleIntentResult(launchUri, new Dictionary<string, string>(parameters));
     }

@@ -72,6 +72,15 @@ namespace Mobile.Droid.miriNex.Views
             Bind(itemView);
         }
 
+        /// <summary>
+        /// The row's view model, typed.
+        /// </summary>
+        public new T DataContext
+        {
+            get => (T)base.DataContext;
+            set => base.DataContext = value;
+        }
+
         public void ClearBindings()
         {
             // The flag resets even when there is no binding context, so the next RestoreBindings

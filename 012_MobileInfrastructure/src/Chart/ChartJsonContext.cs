@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
@@ -17,6 +18,7 @@ using Mobile.ViewModels.Chart.ChartDispatcher;
 
 namespace Mobile.Infrastructure.Chart;
 
+[Export(InstanceKind.PerDependency, typeof(IChartJsonContext))]
 public class ChartJsonContext : IChartJsonContext
 {
 	private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ChartJsonContext");

@@ -156,13 +156,11 @@ public class TradingConnection : ITradingConnection, IDisposable
         _heartbeatService.Stop();
     }
 
+    /// <summary>
+    /// Drops the pipeline without reporting it; a pipeline whose connect failed still has to go before the next one.
+    /// </summary>
     private void DisconnectSilently()
     {
-        if (_pipelineManager.State == PipelineConnectionState.Disconnected)
-        {
-            return;
-        }
-
         _disconnectSilently = true;
         _pipelineManager.Disconnect(DisconnectReason.Manually);
     }

@@ -18,7 +18,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.AgreementConfirm
 {
-    public interface IEulaViewModel : INotifyPropertyChanged, IDisposable
+    public interface IEulaViewModel : IDialogViewModel, IDisposable
     {
         string AnalyticScreenId { get; }
         IMobileCommand MoreDetailsCommand { get; }

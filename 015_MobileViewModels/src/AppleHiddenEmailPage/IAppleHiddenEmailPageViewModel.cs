@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.AppleHiddenEmailPage
 {
-    public interface IAppleHiddenEmailPageViewModel : INotifyPropertyChanged, IDisposable
+    public interface IAppleHiddenEmailPageViewModel : INavigatableViewModel, IDisposable
     {
         string Title { get; }
         string AnalyticScreenId { get; }

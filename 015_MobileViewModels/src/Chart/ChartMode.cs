@@ -9,5 +9,10 @@ public enum ChartMode
     DragDrawings,
     Crosshair,
     DragTrades,
-    PlaceDrawing
+    PlaceDrawing,
+
+    /// <summary>
+    /// The mode the chart returns to when a gesture is dropped.
+    /// </summary>
+    Default = DragOrZoom
 }

@@ -16,6 +16,11 @@ namespace Mobile.ViewModels.Converters
 		{
 		}
 
+		/// <summary>
+		/// The same conversion without a binding: the value formatted with the given format.
+		/// </summary>
+		public static string ConvertStatic(string format, object value) => Instance.TypedConvert(value, format);
+
 		protected override string TypedConvert(object value, object parameter)
 		{
 			if (value == null)

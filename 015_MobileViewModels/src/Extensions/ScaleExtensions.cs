@@ -38,5 +38,7 @@ namespace Mobile.ViewModels.Extensions
         /// Inverse of ToPixels: physical pixels to device-independent units.
         /// </summary>
         public static double ToDiu(this double pixels) => pixels / PixelsPerDiu;
+
+        public static double ToDiu(this float pixels) => pixels / PixelsPerDiu;
     }
 }

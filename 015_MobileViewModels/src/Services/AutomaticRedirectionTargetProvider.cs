@@ -39,6 +39,7 @@ public sealed class AutomaticRedirectionTargetProvider : IAutomaticRedirectionTa
 		var shouldRedirect = appToNavigateTo switch
 		{
 			AppKind.None => false,
+			AppKind.Trade => false,
 			AppKind.Copy => CheckIfRedirectionFromCopyNeeded(),
 			AppKind.Chat => CheckIfRedirectionFromChatNeeded(),
 			AppKind.Blotter => CheckIfRedirectionFromBlotterNeeded(),

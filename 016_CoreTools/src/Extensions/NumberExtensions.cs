@@ -16,6 +16,8 @@ public static class NumberExtensions
 
     public static double ToDouble(this decimal value) => (double)value;
 
+    public static double ToDouble(this int value) => value;
+
     public static decimal ToAbsDecimal(this decimal value) => Math.Abs(value);
 
     public static decimal? ToAbsDecimal(this decimal? value) => value.HasValue ? Math.Abs(value.Value) : null;

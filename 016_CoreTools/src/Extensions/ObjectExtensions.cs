@@ -7,8 +7,8 @@ public static class ObjectExtensions
     /// <summary>
     /// The value itself; a null value throws, naming the expression that gave it.
     /// </summary>
-    public static T NotNull<T>(this T value, [CallerArgumentExpression(nameof(value))] string expression = null) where T : class =>
-        value ?? throw new InvalidOperationException($"'{expression}' is null");
+    public static T NotNull<T>(this T value, [CallerArgumentExpression(nameof(value))] string expression = null) =>
+        value is null ? throw new InvalidOperationException($"'{expression}' is null") : value;
 
     public static T NotNull<T>(this T? value, [CallerArgumentExpression(nameof(value))] string expression = null) where T : struct =>
         value ?? throw new InvalidOperationException($"'{expression}' is null");

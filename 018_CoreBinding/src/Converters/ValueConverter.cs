@@ -26,6 +26,11 @@ public abstract class ValueConverter<TFrom, TTo> : IValueConverter
         return TypedConvert(ValueCast.To<TFrom>(value), parameter);
     }
 
+    /// <summary>
+    /// A direct call from code, outside a binding: no target type or culture.
+    /// </summary>
+    public object Convert(object value, object parameter) => TypedConvert(ValueCast.To<TFrom>(value), parameter);
+
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
     {
         return TypedConvertBack(ValueCast.To<TTo>(value), parameter);

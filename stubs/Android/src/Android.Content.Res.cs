@@ -577,6 +577,25 @@ namespace Android.Content.Res
 
 		public void SetLocale(Java.Util.Locale locale) => Locale = locale;
 		public void SetLocales(Android.OS.LocaleList locales) => Locales = locales;
+
+		/// <summary>The layout direction of the primary locale's script (right to left for Arabic, Hebrew, …).</summary>
+		public Android.Views.LayoutDirection LayoutDirection
+		{
+			get
+			{
+				try
+				{
+					var language = Locale?.Language;
+					return !string.IsNullOrEmpty(language) && new System.Globalization.CultureInfo(language).TextInfo.IsRightToLeft
+						? Android.Views.LayoutDirection.Rtl
+						: Android.Views.LayoutDirection.Ltr;
+				}
+				catch (System.Globalization.CultureNotFoundException)
+				{
+					return Android.Views.LayoutDirection.Ltr;
+				}
+			}
+		}
 	}
 
 	public class AssetManager : Java.Lang.Object

@@ -572,6 +572,7 @@ namespace Android.Content
 			Context.RegisterSystemService(Context.NotificationService, c => new Android.App.NotificationManager());
 			Context.RegisterSystemService(Context.LayoutInflaterService, c => new Android.Views.LayoutInflater(c));
 			Context.RegisterSystemService(Context.AccountService, c => new Android.Accounts.AccountManager());
+			Context.RegisterSystemService(Context.VibratorService, c => new Android.OS.Vibrator());
 		}
 	}
 }

@@ -88,7 +88,10 @@ namespace Android.Graphics.Drawables
 		public void SetCornerRadii(float[] radii) => CornerRadii = radii;
 		public void SetStroke(int width, Color color) { StrokeWidth = width; StrokeColor = ColorStateList.ValueOf(color); }
 		public void SetStroke(int width, ColorStateList colorStateList) { StrokeWidth = width; StrokeColor = colorStateList; }
+		public void SetShape(ShapeType shape) => Shape = (int)shape;
 	}
+
+	public enum ShapeType { Rectangle = 0, Oval = 1, Line = 2, Ring = 3 }
 
 	/// <summary>Drawables drawn one above the other.</summary>
 	public class LayerDrawable : Drawable

@@ -159,6 +159,13 @@ namespace Android.Graphics
 		public float Phase { get; }
 	}
 
+	/// <summary>Rounds the corners of the path it is drawn with.</summary>
+	public class CornerPathEffect : PathEffect
+	{
+		public CornerPathEffect(float radius) { Radius = radius; }
+		public float Radius { get; }
+	}
+
 	public class Shader : Java.Lang.Object
 	{
 		public enum TileMode { Clamp, Repeat, Mirror }

@@ -8,6 +8,25 @@ using Java.Lang;
 
 namespace Android.OS
 {
+	/// <summary>A one-shot vibration: its length in milliseconds and amplitude (1-255, or DefaultAmplitude).</summary>
+	public sealed class VibrationEffect : Java.Lang.Object
+	{
+		public const int DefaultAmplitude = -1;
+		private VibrationEffect(long milliseconds, int amplitude) { Milliseconds = milliseconds; Amplitude = amplitude; }
+		public long Milliseconds { get; }
+		public int Amplitude { get; }
+		public static VibrationEffect CreateOneShot(long milliseconds, int amplitude) => new VibrationEffect(milliseconds, amplitude);
+	}
+
+	/// <summary>The device's vibrator: off a device it keeps the vibrations it was asked for, in order.</summary>
+	public class Vibrator : Java.Lang.Object
+	{
+		private readonly List<VibrationEffect> _vibrations = new List<VibrationEffect>();
+		public virtual bool HasVibrator => true;
+		public IReadOnlyList<VibrationEffect> Vibrations { get { lock (_vibrations) return _vibrations.ToList(); } }
+		public virtual void Vibrate(VibrationEffect vibe) { lock (_vibrations) _vibrations.Add(vibe); }
+	}
+
 	public enum BuildVersionCodes
 	{
 		Base = 1, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30,

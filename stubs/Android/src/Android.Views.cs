@@ -46,6 +46,34 @@ namespace Android.Views
 		public void SetEmpty() => Rect = null;
 	}
 
+	/// <summary>Runs frame callbacks on the main looper about every 16 ms (one display frame).</summary>
+	public sealed class Choreographer : Java.Lang.Object
+	{
+		private const long FrameMillis = 16;
+		private static readonly Choreographer _instance = new();
+		private readonly Handler _handler = new(Looper.MainLooper);
+		private readonly List<IFrameCallback> _callbacks = new();
+
+		public static Choreographer Instance => _instance;
+
+		public interface IFrameCallback
+		{
+			void DoFrame(long frameTimeNanos);
+		}
+
+		public void PostFrameCallback(IFrameCallback callback)
+		{
+			_callbacks.Add(callback);
+			_handler.PostDelayed(() =>
+			{
+				if (_callbacks.Remove(callback))
+					callback.DoFrame(SystemClock.UptimeMillis() * 1_000_000);
+			}, FrameMillis);
+		}
+
+		public void RemoveFrameCallback(IFrameCallback callback) => _callbacks.Remove(callback);
+	}
+
 	/// <summary>Gives a view's outline.</summary>
 	public abstract class ViewOutlineProvider : Java.Lang.Object
 	{
@@ -166,11 +194,13 @@ namespace Android.Views
 		public int PointerCount => _pointers.Length;
 
 		private readonly List<(float x, float y, long time)> _history = new List<(float, float, long)>();
+		private readonly List<(int id, float x, float y)[]> _historyPointers = new List<(int id, float x, float y)[]>();
 
 		/// <summary>Adds an earlier sample to this move (what a batched move carries).</summary>
 		public void AddBatch(long eventTime, float x, float y)
 		{
 			_history.Add((GetX(), GetY(), EventTime));
+			_historyPointers.Add(_pointers.ToArray());
 			EventTime = eventTime;
 			SetLocation(x, y);
 		}
@@ -179,6 +209,8 @@ namespace Android.Views
 		public float GetHistoricalX(int pos) => _history[pos].x;
 		public float GetHistoricalY(int pos) => _history[pos].y;
 		public long GetHistoricalEventTime(int pos) => _history[pos].time;
+		public float GetHistoricalX(int pointerIndex, int pos) => _historyPointers[pos][pointerIndex].x;
+		public float GetHistoricalY(int pointerIndex, int pos) => _historyPointers[pos][pointerIndex].y;
 
 		public float GetX() => _pointers[0].x;
 		public float GetY() => _pointers[0].y;
@@ -271,7 +303,19 @@ namespace Android.Views
 	[Register("android/view/View")]
 	public class View : Java.Lang.Object, Drawable.ICallback
 	{
+		/// <summary>View.MeasureSpec as Android nests it, for subclasses that name it unqualified.</summary>
+		public static class MeasureSpec
+		{
+			public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => Android.Views.MeasureSpec.MakeMeasureSpec(size, mode);
+			public static MeasureSpecMode GetMode(int measureSpec) => Android.Views.MeasureSpec.GetMode(measureSpec);
+			public static int GetSize(int measureSpec) => Android.Views.MeasureSpec.GetSize(measureSpec);
+		}
+
 		public const int NoId = -1;
+		private static int _nextGeneratedId = 1;
+
+		/// <summary>An id for a view made in code: below the app's resource ids (0x7f…), never 0.</summary>
+		public static int GenerateViewId() => System.Threading.Interlocked.Increment(ref _nextGeneratedId) & 0x00FFFFFF;
 
 		private ViewStates _visibility = ViewStates.Visible;
 		private bool _enabled = true;
@@ -1529,7 +1573,7 @@ namespace Android.Views
 	public class InflateException : Java.Lang.RuntimeException
 	{
 		public InflateException(string message) : base(message) { }
-		public InflateException(string message, Exception cause) : base(message) { }
+		public InflateException(string message, Exception cause) : base(message, cause) { }
 	}
 
 	/// <summary>

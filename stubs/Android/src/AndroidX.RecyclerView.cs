@@ -39,6 +39,9 @@ namespace AndroidX.RecyclerView.Widget
 		public Adapter GetAdapter() => _adapter;
 		public LayoutManager GetLayoutManager() => _layoutManager;
 		public int ScrollState { get; private set; } = ScrollStateIdle;
+		private int? _touchSlop;
+		/// <summary>The distance a touch moves before it counts as a drag (Java's mTouchSlop).</summary>
+		public int TouchSlop { get => _touchSlop ??= ViewConfiguration.Get(Context).ScaledTouchSlop; set => _touchSlop = value; }
 		public bool HasFixedSize { get; private set; }
 		public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
 		public ItemAnimator GetItemAnimator() => _itemAnimator;

@@ -1236,6 +1236,70 @@ namespace AndroidX.ViewPager2.Widget
 	}
 }
 
+namespace AndroidX.ViewPager2.Adapter
+{
+	/// <summary>
+	/// Pages that are fragments: each page's holder is a frame with an id of its own, and the fragment of its item
+	/// (made by CreateFragment once per item id, kept by tag "f" + id) is added into that frame in the fragment manager.
+	/// </summary>
+	[Register("androidx/viewpager2/adapter/FragmentStateAdapter")]
+	public abstract class FragmentStateAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adapter
+	{
+		private readonly AndroidX.Fragment.App.FragmentManager _fragmentManager;
+
+		protected FragmentStateAdapter(AndroidX.Fragment.App.FragmentManager fragmentManager, AndroidX.Lifecycle.Lifecycle lifecycle)
+		{
+			_fragmentManager = fragmentManager;
+			Lifecycle = lifecycle;
+			HasStableIds = true;
+		}
+
+		public AndroidX.Lifecycle.Lifecycle Lifecycle { get; }
+
+		public abstract AndroidX.Fragment.App.Fragment CreateFragment(int position);
+
+		public override long GetItemId(int position) => position;
+
+		public virtual bool ContainsItem(long itemId) => itemId >= 0 && itemId < ItemCount;
+
+		public override AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
+		{
+			var frame = new FrameLayout(parent.Context) { Id = View.GenerateViewId() };
+			frame.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+			return new FragmentViewHolder(frame);
+		}
+
+		public override void OnBindViewHolder(AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder holder, int position)
+		{
+			var tag = "f" + GetItemId(position);
+			var fragment = _fragmentManager.FindFragmentByTag(tag);
+			var transaction = _fragmentManager.BeginTransaction();
+			if (fragment != null)
+			{
+				if (fragment.IsAdded && fragment.View?.Parent == holder.ItemView) return;
+				transaction.Remove(fragment);
+			}
+
+			// A fragment is made for the item only once; when its frame changes, a new one is made for the new frame.
+			transaction.Add(holder.ItemView.Id, CreateFragment(position), tag);
+			transaction.CommitAllowingStateLoss();
+		}
+
+		public override void OnViewRecycled(Java.Lang.Object holder)
+		{
+			var frame = (holder as AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder)?.ItemView;
+			var fragment = _fragmentManager.Fragments.FirstOrDefault(f => f.View != null && f.View.Parent == frame);
+			if (fragment != null && !_fragmentManager.IsDestroyed)
+				_fragmentManager.BeginTransaction().Remove(fragment).CommitAllowingStateLoss();
+		}
+
+		private sealed class FragmentViewHolder : AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder
+		{
+			public FragmentViewHolder(View itemView) : base(itemView) { }
+		}
+	}
+}
+
 namespace AndroidX.ViewPager.Widget
 {
 	/// <summary>Pages of an adapter, one shown at a time.</summary>

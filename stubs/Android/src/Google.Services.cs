@@ -354,6 +354,26 @@ namespace Android.Gms.Auth.Api.SignIn
 	{
 		public const string ActionSignIn = "com.google.android.gms.auth.GOOGLE_SIGN_IN";
 
+		/// <summary>
+		/// Without Play services the sign-in activity (part of the sign-in library) answers at once:
+		/// canceled, with the status ServiceMissing under "googleSignInStatus". With Play services the
+		/// host plays the activity.
+		/// </summary>
+		static GoogleSignIn()
+		{
+			Context.ActivityStartRequested += (_, e) =>
+			{
+				if (e.Intent?.Action != ActionSignIn || e.Context is not Activity activity || Android.Gms.Common.GoogleApiAvailability.IsInstalled)
+				{
+					return;
+				}
+
+				var result = new Intent();
+				result.PutExtra("googleSignInStatus", new Android.Gms.Common.Apis.Statuses((int)Android.Gms.Common.Apis.ConnectionResults.ServiceMissing, "Google Play services is missing"));
+				new Handler(Looper.MainLooper).Post(() => activity.DispatchActivityResult(e.RequestCode, Result.Canceled, result));
+			};
+		}
+
 		internal static GoogleSignInAccount LastSignedInAccount { get; set; }
 
 		public static GoogleSignInClient GetClient(Context context, GoogleSignInOptions options) => new GoogleSignInClient(context, options);

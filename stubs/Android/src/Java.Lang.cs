@@ -243,6 +243,7 @@ namespace Java.Lang
 	{
 		public RuntimeException() { }
 		public RuntimeException(string message) : base(message) { }
+		public RuntimeException(string message, System.Exception cause) : base(message, cause) { }
 		public RuntimeException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 	}
 

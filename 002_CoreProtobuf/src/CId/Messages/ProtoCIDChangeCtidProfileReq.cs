@@ -24,6 +24,13 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"preferredLanguage")]
+        public string PreferredLanguage { get; set; }
+
+        /// <summary>The user's time offset from UTC in milliseconds; not sent when null.</summary>
+        [ProtoMember(3, Name = @"timezoneShift")]
+        public long? TimezoneShift { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

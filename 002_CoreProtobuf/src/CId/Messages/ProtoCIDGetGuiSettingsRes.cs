@@ -24,6 +24,12 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"settings")]
+        public byte[] Settings { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"currentVersion")]
+        public string CurrentVersion { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

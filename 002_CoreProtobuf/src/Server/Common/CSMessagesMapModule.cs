@@ -31,6 +31,8 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_AMEND_POSITION_STOPLOSS_TAKE_REQ: return typeof(ProtoAmendPositionStopLossLanmeTorReq);
                 case (uint)ProtoCSPayloadType.PROTO_VERSION_REQ: return typeof(ProtoVersionReq);
                 case (uint)ProtoCSPayloadType.PROTO_VERSION_RES: return typeof(ProtoVersionRes);
+                case (uint)ProtoCSPayloadType.PROTO_SERVER_TIME_REQ: return typeof(ProtoServerTimeReq);
+                case (uint)ProtoCSPayloadType.PROTO_SERVER_TIME_RES: return typeof(ProtoServerTimeRes);
                 case (uint)ProtoCSPayloadType.PROTO_NEW_MINUTE_EVENT: return typeof(ProtoNewMinuteEvent);
                 case (uint)ProtoCSPayloadType.PROTO_GET_TICKDATA_REQ: return typeof(ProtoGetTickDataReq);
                 case (uint)ProtoCSPayloadType.PROTO_GET_TICKDATA_RES: return typeof(ProtoGetTickDataRes);

@@ -33,7 +33,10 @@ public sealed class WebSocketSslStream : ISslStream
         _readBuffer = _bufferPoolService.Rent(ReadBufferSize);
         _socket = new ClientWebSocket();
 
-        _socket.Options.AddSubProtocol(protocol);
+        if (!protocol.IsNullOrEmpty())
+        {
+            _socket.Options.AddSubProtocol(protocol);
+        }
 
         if (connectionEndPoint.Host.IsNullOrEmpty())
         {

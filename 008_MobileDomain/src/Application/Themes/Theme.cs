@@ -7,5 +7,9 @@ public enum Theme
   /// </summary>
   Light = 0,
   Dark = 1,
-  Slate = 2
+  Slate = 2,
+  /// <summary>
+  /// Follows the device: a picture made for sharing (the closing-deal chart) uses it.
+  /// </summary>
+  System = 3
 }

@@ -26,5 +26,12 @@ namespace Mobile.Domain.Services.App
         Rewards = Invite,
         Help = Chat,
         Wallet = FundsManagement,
+        Unknown = None,
+        Copying = Copy,
+        PriceRadar = 9,
+        Indices = 10,
+        MarketEssentials = 11,
+        FindersAlert = 12,
+        FindersScreen = 13,
     }
 }

@@ -7,6 +7,9 @@ namespace Mobile.Domain.Symbols.Trend
     {
         Up,
         Down,
-        Same
+        Same,
+        Flat = Same,
+        None = Same,
+        Unknown = Same
     }
 }

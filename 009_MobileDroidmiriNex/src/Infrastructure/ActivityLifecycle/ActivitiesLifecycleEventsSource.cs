@@ -23,6 +23,7 @@ public sealed class ActivitiesLifecycleEventsSource : IActivitiesLifecycleEvents
 
         _callbacks.ActivityCreated += activity => Raise(activity, UIThreadActivityCreated, MainThreadActivityCreated, nameof(IActivitiesLifecycleEventsSource.ActivityCreated));
         _callbacks.ActivityStarted += activity => Raise(activity, UIThreadActivityStarted, MainThreadActivityStarted, nameof(IActivitiesLifecycleEventsSource.ActivityStarted));
+        _callbacks.ActivityResumed += activity => UIThreadActivityResumed?.Invoke(activity);
         _callbacks.ActivityStopped += activity => Raise(activity, UIThreadActivityStopped, MainThreadActivityStopped, nameof(IActivitiesLifecycleEventsSource.ActivityStopped));
         _callbacks.ActivityDestroyed += activity => Raise(activity, UIThreadActivityDestroyed, MainThreadActivityDestroyed, nameof(IActivitiesLifecycleEventsSource.ActivityDestroyed));
 
@@ -31,6 +32,7 @@ public sealed class ActivitiesLifecycleEventsSource : IActivitiesLifecycleEvents
 
     private event Action<Activity> UIThreadActivityCreated;
     private event Action<Activity> UIThreadActivityStarted;
+    private event Action<Activity> UIThreadActivityResumed;
     private event Action<Activity> UIThreadActivityStopped;
     private event Action<Activity> UIThreadActivityDestroyed;
     private event Action<Activity> MainThreadActivityCreated;
@@ -48,6 +50,12 @@ public sealed class ActivitiesLifecycleEventsSource : IActivitiesLifecycleEvents
     {
         add => UIThreadActivityStarted += value;
         remove => UIThreadActivityStarted -= value;
+    }
+
+    event Action<Activity> IActivitiesLifecycleUIThreadEventsSource.ActivityResumed
+    {
+        add => UIThreadActivityResumed += value;
+        remove => UIThreadActivityResumed -= value;
     }
 
     event Action<Activity> IActivitiesLifecycleUIThreadEventsSource.ActivityStopped

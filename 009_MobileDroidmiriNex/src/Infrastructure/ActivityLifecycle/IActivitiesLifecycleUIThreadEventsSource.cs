@@ -12,6 +12,8 @@ public interface IActivitiesLifecycleUIThreadEventsSource
 
     event Action<Activity> ActivityStarted;
 
+    event Action<Activity> ActivityResumed;
+
     event Action<Activity> ActivityStopped;
 
     event Action<Activity> ActivityDestroyed;

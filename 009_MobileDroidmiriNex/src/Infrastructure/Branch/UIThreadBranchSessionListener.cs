@@ -10,6 +10,7 @@ using Core.Tools.Threading.Dispatcher;
 using Core.Tools.Tasks;
 using Mobile.Infrastructure;
 using Mobile.Infrastructure.Conversion;
+using Mobile.Droid.Infrastructure;
 using Java.Lang;
 using static Mobile.Infrastructure.CommonInfrastructureServices;
 using Object = Java.Lang.Object;

@@ -1,5 +1,6 @@
 using Mobile.Domain.Chart.Settings;
 using Mobile.Infrastructure.Chart;
+using Mobile.Infrastructure.Chart.Drawings;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Chart
 {

@@ -58,8 +58,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.Chat
 
         private static (float ScaledWidth, float ScaledHeight) CalculateScaledDimensions(Bitmap originalImage, CompressImageOptions compressOptions)
         {
-            // Every scale type other than Resize uses the fixed-size bounds.
-            if (compressOptions.ScaleType != ImageScaleType.Resize)
+            // Every scale type other than Ratio uses the fixed-size bounds.
+            if (compressOptions.ScaleType != ImageScaleType.Ratio)
                 return CalculateScaledDimensionsForFixedSizeMode(originalImage, compressOptions.Width, compressOptions.Height);
 
             return CalculateScaledDimensionsForRatioMode(originalImage, compressOptions.Ratio);

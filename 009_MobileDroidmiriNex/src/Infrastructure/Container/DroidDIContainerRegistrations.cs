@@ -69,6 +69,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	// DroidExportAttributesAssertionService), read by the container as the other assemblies' modules are: each
 	// maps an implementation to the interface it is resolved as, one instance per container.
 	[Register(typeof(ViewActionScheduler), Scope.SingleInstance, typeof(IViewActionScheduler))]
+	[Register(typeof(BindingBehaviorFactory), Scope.SingleInstance, typeof(IBindingBehaviorFactory))]
+	[Register(typeof(Mobile.ViewModels.Apps.Menu.MenuViewModel), Scope.InstancePerDependency, typeof(Mobile.ViewModels.Apps.Menu.IMenuViewModel))]
 	[Register(typeof(ActivityResultsService), Scope.SingleInstance, typeof(IActivityResultsService))]
 	[Register(typeof(LtrControlsGravityService), Scope.SingleInstance, typeof(ILtrControlsGravityService))]
 	[Register(typeof(DataContextBundleService), Scope.SingleInstance, typeof(IDataContextBundleService))]
@@ -109,6 +111,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(DroidExceptionHandler), Scope.SingleInstance, typeof(IMobileExceptionHandler))]
 	[Register(typeof(DroidPublicSettingsGetRequestExceptionHandler), Scope.SingleInstance, typeof(IPublicSettingsGetRequestExceptionHandler))]
 	[Register(typeof(DroidBrowserService), Scope.SingleInstance, typeof(IBrowserService))]
+	[Register(typeof(Mobile.ViewModels.Services.Application.DummyOpenedFromFullScreenChartScreensService), Scope.SingleInstance, typeof(Mobile.ViewModels.Services.Application.IOpenedFromFullScreenChartScreensService))]
+	[Register(typeof(Mobile.ViewModels.Services.Application.DefaultTabletPanelsStateService), Scope.SingleInstance, typeof(Mobile.ViewModels.Services.Application.ITabletPanelsStateService))]
 	[Register(typeof(DroidNetworkConnectivityProvider), Scope.SingleInstance, typeof(INetworkConnectivityProvider))]
 	[Register(typeof(ExceptionReasonExtractor), Scope.SingleInstance, typeof(IExceptionReasonExtractor))]
 	[Register(typeof(FileProviderWrapper), Scope.SingleInstance, typeof(IFileProviderWrapper))]
@@ -121,6 +125,14 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(DroidChatAttachmentStorageLocationProvider), Scope.SingleInstance, typeof(IChatAttachmentStorageLocationProvider))]
 	[Register(typeof(MediaStoreDownloadsCollectionService), Scope.SingleInstance, typeof(IMediaStoreDownloadsCollectionService))]
 	[Register(typeof(DroidSharedAttachmentReader), Scope.SingleInstance, typeof(IDroidSharedAttachmentReader))]
+	[Register(typeof(Mobile.Droid.miriNex.Services.DeviceMetricsProvider), Scope.SingleInstance, typeof(Mobile.Droid.ViewModels.Main.ScreenOrientation.IDeviceIdiomProvider), typeof(IDeviceMetricsProvider))]
+	[Register(typeof(Mobile.Droid.miriNex.Services.Culture.PhoneCultureService), Scope.SingleInstance, typeof(Mobile.Droid.Infrastructure.Services.Culture.IPhoneCultureService))]
+	[Register(typeof(DroidLanguageSwitchHandler), Scope.SingleInstance, typeof(Mobile.Infrastructure.Localization.ILanguageSwitchHandler))]
+	[Register(typeof(ChatAttachmentStorageProvider), Scope.SingleInstance, typeof(IChatAttachmentStorage))]
+	[Register(typeof(DroidCompressImageService), Scope.SingleInstance, typeof(ICompressImageService))]
+	[Register(typeof(Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google.GoogleTokenReceiverFactory), Scope.SingleInstance, typeof(Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google.IGoogleTokenReceiverFactory))]
+	[Register(typeof(DroidConnectivityInfoProvider), Scope.SingleInstance, typeof(IDroidConnectivityInfoProvider))]
+	[Register(typeof(DroidConnectivityTroubleshootingStateProvider), Scope.SingleInstance, typeof(ITroubleshootingServiceStateProvider))]
 	public sealed class DroidDIContainerRegistrations
 	{
 	}

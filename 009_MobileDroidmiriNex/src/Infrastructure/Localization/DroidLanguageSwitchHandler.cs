@@ -9,7 +9,6 @@ using Mobile.Droid.miriNex.Services.MainActivity;
 using Mobile.Infrastructure.Localization;
 using Mobile.ViewModels.Localization;
 using Mobile.ViewModels.Services.Navigation;
-using static Core.Tools.Tasks.TaskHelper;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Localization;
 

@@ -21,7 +21,7 @@ public class NetworkCallbackWrapper : ConnectivityManager.NetworkCallback, Droid
 
     public event System.Action Invalidated;
 
-    private static DroidNetworkLinkInfo Translate(LinkProperties linkProperties)
+    internal static DroidNetworkLinkInfo Translate(LinkProperties linkProperties)
     {
         return new DroidNetworkLinkInfo(linkProperties.InterfaceName);
     }
@@ -75,7 +75,7 @@ public class NetworkCallbackWrapper : ConnectivityManager.NetworkCallback, Droid
     /// Tests every value of the binding enums against the capabilities. The arrays therefore list
     /// exactly the flags that are set among the values those enums define.
     /// </summary>
-    private static DroidNetworkCapabilitiesInfo Translate(NetworkCapabilities networkCapabilities)
+    internal static DroidNetworkCapabilitiesInfo Translate(NetworkCapabilities networkCapabilities)
     {
         var allNetCapabilities = (NetCapability[])Enum.GetValues(typeof(NetCapability));
         var allTransportTypes = (TransportType[])Enum.GetValues(typeof(TransportType));

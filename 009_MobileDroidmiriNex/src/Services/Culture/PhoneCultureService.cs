@@ -1,5 +1,6 @@
 using Android.OS;
 using Mobile.Droid.miriNex.Infrastructure.App;
+using Mobile.Droid.miriNex.Services.MainActivity;
 using Mobile.Droid.Infrastructure.Services.Culture;
 using System;
 using System.Globalization;

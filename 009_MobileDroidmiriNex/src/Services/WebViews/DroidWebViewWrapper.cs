@@ -89,7 +89,7 @@ public class DroidWebViewWrapper
         container.AddView(webView, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, height));
     }
 
-    public void Destroy()
+    public virtual void Destroy()
     {
         if (_webView is not null)
         {

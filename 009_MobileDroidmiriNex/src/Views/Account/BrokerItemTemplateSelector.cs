@@ -1,6 +1,5 @@
 using Android.Views;
 using Mobile.Droid.miriNex.CoreBinding.Views;
-using Mobile.Droid.miriNex.CoreBinding.Views.Traits;
 using Mobile.Droid.miriNex.Views.Controls.ComboBoxes;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.CreateAccount;

@@ -3,7 +3,6 @@ using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.CoreBinding.Views;
-using Mobile.Droid.miriNex.CoreBinding.Views.Traits;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.ViewModels.Controls.SymbolSelector;
 

@@ -1,10 +1,7 @@
 using Android.OS;
 using Android.Runtime;
 using Android.Widget;
-using Core.Binding.Generated;
 using Core.Tools.Extensions;
-using Mobile.Droid.miriNex.CoreBinding.Views.Traits;
-using Mobile.Droid.miriNex.Views.Base.NavigationBar;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.AppleHiddenEmailPage;

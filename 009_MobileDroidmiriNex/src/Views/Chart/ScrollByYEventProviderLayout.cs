@@ -1,4 +1,5 @@
 using System;
+using Mobile.Droid.Infrastructure;
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;

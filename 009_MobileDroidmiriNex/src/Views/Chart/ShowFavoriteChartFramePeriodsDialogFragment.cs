@@ -35,7 +35,7 @@ namespace Mobile.Droid.miriNex.Views.Chart
 
 			RecyclerView.SetViewHolderCreator((itemView, context) => new ShowFavoriteChartFramePeriodsDialogFragmentItemHolder(itemView, context));
 
-			bindingSet.BindProperty(RecyclerView, r => r.ItemsSource, vm => vm.Items, Bindings.BindingMode.OneWay);
+			bindingSet.BindProperty(RecyclerView, r => r.ItemsSource, vm => vm.Items, Core.Binding.Bindings.BindingMode.OneWay);
 			bindingSet.BindClickAndEnability(AllPeriodsButton, vm => vm.NavigateToTabbedPeriodSelector);
 
 			// Routes the TouchedOutside event to CloseCommand, in step with
@@ -67,7 +67,7 @@ namespace Mobile.Droid.miriNex.Views.Chart
 		{
 			base.CreateBindings(view, bindingSet);
 
-			bindingSet.BindText(Title, vm => vm.Title, Bindings.BindingMode.OneWay);
+			bindingSet.BindText(Title, vm => vm.Title, Core.Binding.Bindings.BindingMode.OneWay);
 			bindingSet.BindTrueToBold(Title, t => t.IsSelected);
 			bindingSet.BindClickAndEnability(Title, vm => vm.ClickCommand);
 			// The row's Selected state follows IsSelected, so a state-dependent background can

@@ -1,6 +1,7 @@
 using System;
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.ViewModels.Base.MvcAbstractions;
+using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.Droid.miriNex.Views.Chart

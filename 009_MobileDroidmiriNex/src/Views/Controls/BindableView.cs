@@ -50,6 +50,23 @@ public abstract class BindableView<TView, TViewModel> : FrameLayout, IBindable<T
 
     protected bool IsLayoutInflated { get; private set; }
 
+    private Action _layoutInflated;
+
+    /// <summary>
+    /// Raised once the layout has been inflated; a handler added after that runs at once.
+    /// </summary>
+    public event Action LayoutInflated
+    {
+        add
+        {
+            if (IsLayoutInflated)
+                value?.Invoke();
+            else
+                _layoutInflated += value;
+        }
+        remove => _layoutInflated -= value;
+    }
+
     public IBindingContext BindingContext => _bindingContext;
 
     [Core.Binding.Attributes.SetToNullAfterBinding]
@@ -123,6 +140,10 @@ public abstract class BindableView<TView, TViewModel> : FrameLayout, IBindable<T
         ApplyStyles();
         Localize();
         OnLayoutReady();
+
+        var layoutInflated = _layoutInflated;
+        _layoutInflated = null;
+        layoutInflated?.Invoke();
 
         _bindingBehavior = DroidInfrastructureServices.BindingBehaviorFactory.Create<TView, TViewModel>((TView)this);
 

@@ -7,6 +7,7 @@ using Android.Views;
 using Core.Binding.BindingContext;
 using Core.Tools.Application.Configuration;
 using Core.Tools.Application.Instrumentation.Log;
+using Log = Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Performance;

@@ -88,7 +88,7 @@ public sealed class EntryPriceControl : BindableView<EntryPriceControl, IEntryPr
 			.BindWithValidation(
 				PriceNumericControl,
 				vm => vm.Price,
-				stepSize: vm => vm.PipSize)
+				stepSizeSource: vm => vm.PipSize)
 			.BindProperty(PriceNumericControl, v => v.DefaultValue, vm => vm.DefaultPrice);
 
 		bindingSet

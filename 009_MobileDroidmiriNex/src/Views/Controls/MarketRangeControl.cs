@@ -40,8 +40,8 @@ public class MarketRangeControl: BindableView<MarketRangeControl, IMarketRangeVi
 
         // The checkbox and IsEnabled update each other.
         bindingSet.BindChecked(
-                view: IsEnabledCheckBox,
-                property: vm => vm.IsEnabled,
+                target: IsEnabledCheckBox,
+                sourceProperty: vm => vm.IsEnabled,
                 BindingMode.TwoWay,
                 null);
 

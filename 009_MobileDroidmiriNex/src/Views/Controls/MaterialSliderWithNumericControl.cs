@@ -6,7 +6,7 @@ using Android.Util;
 using Android.Widget;
 using Core.Binding;
 using Core.Binding.BindingContext;
-using DroidInfrastructureServices = Mobile.Droid.miriNex.Services.Ui.DroidInfrastructureServices;
+using DroidInfrastructureServices = Mobile.Droid.Infrastructure.DroidInfrastructureServices;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.ViewModels.Controls.Slider;
 

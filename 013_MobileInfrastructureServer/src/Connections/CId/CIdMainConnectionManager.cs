@@ -302,15 +302,17 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 			return null;
 		}
 
-		if (_connecting == null)
+		// The task is taken before Connect: a connection that fails at once clears _connecting.
+		var connecting = _connecting?.Task;
+		if (connecting == null)
 		{
 			_connecting = new TaskCompletionSource<bool>();
+			connecting = _connecting.Task;
 			_isDisconnectedManually = false;
 			SetStatus(CIdMainConnectionState.Authenticating, null);
 			connection.Connect();
 		}
 
-		var connecting = _connecting.Task;
 		var finished = await Task.WhenAny(connecting, Task.Delay(ConnectTimeout));
 		if (finished == connecting && connecting.Result)
 		{

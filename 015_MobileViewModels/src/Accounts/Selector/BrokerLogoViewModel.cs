@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Mobile.Domain.Broker;
 
 namespace Mobile.ViewModels.Accounts.Selector;
@@ -12,6 +13,15 @@ public sealed class BrokerLogoViewModel : IBrokerLogoViewModel
 
     public bool IsVisible { get; }
     public IBrokerLogo PlatformImageWrapper { get; }
+
+    /// <summary>
+    /// The logo and its visibility never change, so nothing is ever raised.
+    /// </summary>
+    public event PropertyChangedEventHandler PropertyChanged
+    {
+        add { }
+        remove { }
+    }
 
     /// <summary>
     /// The logo itself belongs to the logo repository cache, so nothing is released here.

@@ -25,7 +25,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.Algo
 {
-    public interface IAlgoAppViewModel : INotifyPropertyChanged, IDisposable
+    public interface IAlgoAppViewModel : INavigatableViewModel, IDisposable
     {
         bool IsSecondInitializationAllowed { get; }
         bool CanGoBack { get; set; }

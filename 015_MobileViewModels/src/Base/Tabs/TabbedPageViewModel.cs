@@ -161,7 +161,7 @@ namespace Mobile.ViewModels.Base.Tabs
 		{
 			ThreadAssert.IsMain();
 			await base.InitializeAsync(parameters, cancellationToken);
-			SetSelectedTab(parameters.DesiredTabKind);
+			SetSelectedTab((parameters ?? new TInitParameter()).DesiredTabKind);
 		}
 
 		protected void AddTabs(params ITabViewModel[] tabs)

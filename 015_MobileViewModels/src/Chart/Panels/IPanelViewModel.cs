@@ -51,4 +51,7 @@ public interface IPanelViewModel : IViewModel, INotifyPropertyChanged, IDisposab
     void AddIndicator(UIThreadIndicatorSettings indicatorSettings);
     IYTransformation GetYTransformationForScaleToFit();
     void OnYTransformationChanged();
+    double[] GetHorizontalLines();
+    void SetHeightPercentageFromStorage(decimal heightPercentage);
+    bool TrySetHeightPercentageDuringResizing(decimal heightPercentage);
 }

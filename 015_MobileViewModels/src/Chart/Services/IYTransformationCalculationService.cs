@@ -6,5 +6,5 @@ namespace Mobile.ViewModels.Chart.Services;
 
 public interface IYTransformationCalculationService
 {
-    IYTransformation Calculate(MinMax? minMax, double heightInPixels, double topOffset, double bottomOffset);
+    IYTransformation Calculate(MinMax? minMax, double heightInPixels, double topOffset = 0, double bottomOffset = 0);
 }

@@ -10,5 +10,9 @@ namespace Mobile.ViewModels.Chart.Trades
 	public interface IMainThreadChartPriceScrollableCollectionViewModel : IDisposable
 	{
 		IEnumerable<IChartPriceScrollableViewModel> Items { get; }
+		/// <summary>True while more trades exist than the chart shows; the chart then shows a warning image.</summary>
+		bool IsWarningImageVisible { get; }
+		/// <summary>Tells the user why not every trade is on the chart.</summary>
+		global::Core.Binding.Core.IMobileCommand ShowLimitWarningDialogCommand { get; }
 	}
 }

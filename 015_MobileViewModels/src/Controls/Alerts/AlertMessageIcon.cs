@@ -14,5 +14,15 @@ public enum AlertMessageIcon
     SL,
     Buy,
     Sell,
-    GreenCheckMark
+    GreenCheckMark,
+    CheckMark = GreenCheckMark,
+    ErrorRound,
+    Ban,
+    TriangleWarning,
+    TriangleWarningWhite,
+    TriangleError,
+    TriangleCheckMark,
+    TriangleBan,
+    TriangleFilledOut,
+    Copy
 }

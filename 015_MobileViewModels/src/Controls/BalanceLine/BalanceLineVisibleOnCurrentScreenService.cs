@@ -43,7 +43,6 @@ using Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying;
 using Mobile.ViewModels.Apps.CopyApp.Copying.Details;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details;
-using Mobile.ViewModels.Symbols.SymbolDetailsPage;
 using Mobile.ViewModels.TestTools.HapticPattern;
 using Mobile.ViewModels.Apps.TradeApp.FindAndAddTree;
 using Mobile.ViewModels.Apps.TradeApp.FindSymbol;

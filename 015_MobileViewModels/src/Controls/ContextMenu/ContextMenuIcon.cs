@@ -6,5 +6,7 @@ namespace Mobile.ViewModels.Controls.ContextMenu;
 public enum ContextMenuIcon
 {
     Settings,
-    Alert
+    Alert,
+    Contract,
+    Expand
 }

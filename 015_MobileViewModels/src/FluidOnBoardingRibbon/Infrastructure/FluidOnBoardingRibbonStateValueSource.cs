@@ -36,6 +36,59 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
         private readonly GuiSettings.IGuiSettings<GuiModel.ProfileManagementSettingsSection> _profileManagementSettings;
         private readonly ITradingAccountInfo _tradingAccountInfo;
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;
+
+        public FluidOnBoardingRibbonStateValueSource(IAccountCalculatedInfoProvider accountCalculatedInfoProvider, IAppleHiddenEmailValueSource appleHiddenEmailValueSource,
+            IBuildConfiguration buildConfiguration, ICIdMainConnectionManager cIdMainConnectionManager,
+            ICurrentAccountRibbonVisibilityValueSource currentAccountRibbonVisibilityValueSource,
+            IFluidOnboardingShowOnCurrentScreenValueSource fluidOnboardingShowOnCurrentScreenValueSource, ICIdGuiSettingsStorage guiSettingsStorage,
+            IOAuthFluidOnBoardingRepository oAuthFluidOnBoardingRepository,
+            GuiSettings.IGuiSettings<GuiModel.ProfileManagementSettingsSection> profileManagementSettings,
+            ITradingAccountInfoRepository tradingAccountInfoRepository)
+        {
+            _accountCalculatedInfoProvider = accountCalculatedInfoProvider;
+            _appleHiddenEmailValueSource = appleHiddenEmailValueSource;
+            _buildConfiguration = buildConfiguration;
+            _cIdMainConnectionManager = cIdMainConnectionManager;
+            _currentAccountRibbonVisibilityValueSource = currentAccountRibbonVisibilityValueSource;
+            _fluidOnboardingShowOnCurrentScreenValueSource = fluidOnboardingShowOnCurrentScreenValueSource;
+            _guiSettingsStorage = guiSettingsStorage;
+            _oAuthFluidOnBoardingRepository = oAuthFluidOnBoardingRepository;
+            _profileManagementSettings = profileManagementSettings;
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _tradingAccountInfo = tradingAccountInfoRepository.TradingAccountInfo;
+
+            // Every input of CalculateValueInternal invalidates the value when it changes.
+            _fluidOnboardingShowOnCurrentScreenValueSource.Invalidated += Invalidate;
+            _appleHiddenEmailValueSource.Invalidated += Invalidate;
+            _currentAccountRibbonVisibilityValueSource.Invalidated += Invalidate;
+            _oAuthFluidOnBoardingRepository.Changed += Invalidate;
+            _oAuthFluidOnBoardingRepository.IsReadyChanged += Invalidate;
+            _profileManagementSettings.Ready += Invalidate;
+            _profileManagementSettings.NotReady += Invalidate;
+            _guiSettingsStorage.Ready += Invalidate;
+            _tradingAccountInfoRepository.Ready += Invalidate;
+            _tradingAccountInfoRepository.NotReady += Invalidate;
+            _tradingAccountInfo.Updated += Invalidate;
+            _cIdMainConnectionManager.LoggedIn += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _fluidOnboardingShowOnCurrentScreenValueSource.Invalidated -= Invalidate;
+            _appleHiddenEmailValueSource.Invalidated -= Invalidate;
+            _currentAccountRibbonVisibilityValueSource.Invalidated -= Invalidate;
+            _oAuthFluidOnBoardingRepository.Changed -= Invalidate;
+            _oAuthFluidOnBoardingRepository.IsReadyChanged -= Invalidate;
+            _profileManagementSettings.Ready -= Invalidate;
+            _profileManagementSettings.NotReady -= Invalidate;
+            _guiSettingsStorage.Ready -= Invalidate;
+            _tradingAccountInfoRepository.Ready -= Invalidate;
+            _tradingAccountInfoRepository.NotReady -= Invalidate;
+            _tradingAccountInfo.Updated -= Invalidate;
+            _cIdMainConnectionManager.LoggedIn -= Invalidate;
+            base.Dispose();
+        }
+
         public void OnUpdated() => Invalidate();
 
         /// <summary>

@@ -42,6 +42,12 @@ namespace Mobile.ViewModels.FluidOnBoardingRibbon.Infrastructure
             typeof(IMainBonusesTabViewModel),
         };
 
+        public FluidOnboardingShowOnCurrentScreenValueSource([NotNull] ITopViewModelService topViewModelService)
+        {
+            _topViewModelService = topViewModelService;
+            _topViewModelService.TabOrNavigatableViewModelChanged += (_, _) => Invalidate();
+        }
+
         protected override bool CalculateValue()
         {
             // IsInstanceOfType returns false for null, so when there is no top view model the

@@ -1,7 +1,6 @@
 namespace Mobile.ViewModels.Instrumentation.Exceptions;
-#if RELEASE
 using System;
-using Annotations;
+using JetBrains.Annotations;
 
 /// <summary>
 /// Exception type for wrapping unobserved task exception
@@ -11,4 +10,3 @@ using Annotations;
 public class UnobservedTaskExceptionToBeHandled : Exception
 {
 }
-#endif

@@ -16,6 +16,13 @@ namespace Mobile.ViewModels.Services.AppleHiddenEmail
 		private const string AppleHiddenEmailTail = "@privaterelay.appleid.com";
 		private readonly ICIdMainConnectionStatusProvider _cIdLoggedInUserService;
 
+		public AppleHiddenEmailValueSource(ICIdMainConnectionStatusProvider cIdLoggedInUserService)
+		{
+			_cIdLoggedInUserService = cIdLoggedInUserService;
+			// A new login may bring another e-mail.
+			_cIdLoggedInUserService.LoggedIn += Invalidate;
+		}
+
 		private void Invalidate(CIdLoggedInEventArgs obj)
 		{
 			Invalidate();

@@ -4,7 +4,7 @@ namespace Mobile.ViewModels.Services.Dialogs
 	/// Outcome of a dialog: IsSuccess when the user chose something, with the choice in Value;
 	/// a cancelled or dismissed dialog has no value.
 	/// </summary>
-	public readonly struct DialogResult<T>
+	public sealed class DialogResult<T>
 	{
 		public DialogResult(bool isSuccess, T value)
 		{

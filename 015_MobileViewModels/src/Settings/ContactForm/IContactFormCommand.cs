@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Settings.ContactForm
 {
-	public interface IContactFormCommand : IDisposable
+	public interface IContactFormCommand : global::Core.Binding.Core.IMobileCommand, IDisposable
 	{
 		bool IsVisible { get; }
 	}

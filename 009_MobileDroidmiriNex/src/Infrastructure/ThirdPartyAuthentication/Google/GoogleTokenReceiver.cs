@@ -268,7 +268,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google
                         // sign-out throws, the catch blocks set an error, and that error wins even
                         // though a token was obtained.
                         await SignOut(oneTapClient);
-                        TrySetResult(new RequestExternalTokenResult(true, accessToken));
+                        TrySetResult(new RequestExternalTokenResult(true, accessToken, null));
                         return;
                     }
                     catch (Android.Accounts.OperationCanceledException e)

@@ -5,6 +5,7 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView.Listeners;
 using Mobile.ViewModels.Chart.IndicatorList;
 using Decorated = Mobile.Droid.miriNex.Views.Controls.RecyclerView.DecoratedRecyclerViewBase;
 

@@ -13,10 +13,7 @@ using Mobile.Droid.miriNex.Views.Chart.Indicators.Panels;
 using Mobile.Droid.miriNex.Views.Chart.Title;
 using Mobile.Droid.miriNex.Views.Chart.XElements;
 using Mobile.ViewModels.Base.MvcAbstractions;
-using Mobile.ViewModels.Chart.CandleVisualization;
 using Mobile.ViewModels.Chart.Panels.Indicators;
-using Mobile.ViewModels.Chart.ViewPortSizeProviders;
-using Mobile.ViewModels.Chart.XElementsVisualization;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Panels;
 

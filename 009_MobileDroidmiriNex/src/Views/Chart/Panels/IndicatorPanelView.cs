@@ -15,18 +15,15 @@ using Mobile.Droid.miriNex.Views.Chart.Axes.Y;
 using Mobile.Droid.miriNex.Views.Chart.Crosshair;
 using Mobile.Droid.miriNex.Views.Chart.Panels.Resizing;
 using Mobile.Droid.miriNex.Views.Chart.Scroll;
-using Mobile.Droid.miriNex.Views.Chart.Updates;
 using Mobile.Droid.miriNex.Views.Chart.Zoom;
 using Mobile.Droid.Infrastructure;
 using Mobile.Droid.Infrastructure.Views;
-using Mobile.Droid.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Controllers;
 using Mobile.ViewModels.Chart.Crosshair.Tool;
 using Mobile.ViewModels.Chart.Drawings;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Panels.Indicators;
-using Mobile.Views.Design.Chart.Panels;
 using IPanelViewModel = Mobile.ViewModels.Chart.Panels.IPanelViewModel;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Panels;
@@ -157,7 +154,7 @@ public class IndicatorPanelView : ChartViewWithInnerControllers<IndicatorPanelVi
 	{
 		base.Prebind(viewModel);
 		// This panel view is not recycled across view models.
-		return Infrastructure.Views.BindMode.NonRecyclableView;
+		return BindMode.NonRecyclableView;
 	}
 
 	protected override void CreateControllersIfPossible(IIndicatorPanelViewModel newViewModel)

@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using Android.Views;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
-using Core.Tools.Logging;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.ViewModels.Chart.Panels;

@@ -1,4 +1,5 @@
 using System;
+using Mobile.Droid.Infrastructure;
 using Android.Views;
 using Mobile.Domain.TestInstrumentation;
 using Mobile.ViewModels.Chart;

@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Runtime;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
-using cTrader.Mobile.Views.Extensions;
 using Core.Binding.BindingContext;
 using Core.Tools.Extensions;
 using Mobile.Droid.miriNex.Extensions;

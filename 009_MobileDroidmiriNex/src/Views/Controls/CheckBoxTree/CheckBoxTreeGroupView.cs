@@ -3,14 +3,12 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using cTrader.Mobile.Views.Extensions;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
 using Core.Tools.Extensions;
 using Google.Android.Material.CheckBox;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.ViewModels.Controls.CheckBoxTree;
-using Mobile.ViewModels.Controls.CheckBoxTree.BaseContracts;
 
 namespace Mobile.Droid.miriNex.Views.Controls.CheckBoxTree;
 
@@ -80,7 +78,7 @@ public class CheckBoxTreeGroupView : BindableConstraintView<CheckBoxTreeGroupVie
                 ItemsControl,
                 v => v.ItemsSource,
                 vm => vm.Items,
-                bindingMode: BindingMode.OneWay)
+                bindMode: BindingMode.OneWay)
             .BindVisibility(ProgressBar, vm => vm.IsUpdating);
     }
 

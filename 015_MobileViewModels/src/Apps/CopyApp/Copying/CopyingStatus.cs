@@ -9,6 +9,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying
         Started = 1,
         Stopping = 2,
         Stopped = 3,
-        Error = 4
+        Error = 4,
+        PartiallyCopying = 5,
+        FullyCopying = 6,
+        StopsOut = 7,
+        SourceDisconnected = 8,
+        Disconnected = 9
     }
 }

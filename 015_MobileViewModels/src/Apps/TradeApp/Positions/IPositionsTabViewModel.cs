@@ -24,7 +24,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions
 {
-    public interface IPositionsTabViewModel : INotifyPropertyChanged, IDisposable
+    public interface IPositionsTabViewModel : ITabViewModel, IDisposable
     {
         System.Collections.Generic.IReadOnlyCollection<IToolbarItemViewModel> TabToolbarItemViewModelCollection { get; }
         string AnalyticScreenId { get; }

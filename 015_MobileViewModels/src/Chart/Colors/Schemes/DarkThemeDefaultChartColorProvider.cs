@@ -55,6 +55,25 @@ public sealed class DarkThemeDefaultChartColorProvider : IDarkThemeDefaultChartC
                    ChartColorParameter.AreaChartBidFill        => _bearFill,
                    ChartColorParameter.AreaChartAskLine        => _bull,
                    ChartColorParameter.AreaChartAskFill        => _bullFill,
+                   ChartColorParameter.PriceLineText or ChartColorParameter.CrosshairHorLine
+                       or ChartColorParameter.PriceAlertColor => _foreground,
+                   ChartColorParameter.LastPriceLine or ChartColorParameter.PriceScalePulse => _bear,
+                   ChartColorParameter.DotChartHighLine        => _bull,
+                   ChartColorParameter.DotChartLowLine         => _bear,
+                   ChartColorParameter.LineChartMidLine        => _areaChartLine,
+                   ChartColorParameter.PositionLineColor or ChartColorParameter.PendingOrderColor => _bull,
+                   ChartColorParameter.BullCandleWick or ChartColorParameter.DefaultBullCandleWick
+                       or ChartColorParameter.DefaultBullCandleBody or ChartColorParameter.DefaultBullCandleBorder
+                       or ChartColorParameter.LineBullColor or ChartColorParameter.DefaultLineBullColor
+                       or ChartColorParameter.HollowBullCandleBorder or ChartColorParameter.DefaultHollowBullCandleBorder
+                       or ChartColorParameter.HollowBullCandleWick or ChartColorParameter.DefaultHollowBullCandleWick => _bull,
+                   ChartColorParameter.BearCandleWick or ChartColorParameter.DefaultBearCandleWick
+                       or ChartColorParameter.DefaultBearCandleBody or ChartColorParameter.DefaultBearCandleBorder
+                       or ChartColorParameter.LineBearColor or ChartColorParameter.DefaultLineBearColor
+                       or ChartColorParameter.HollowBearCandleBody or ChartColorParameter.DefaultHollowBearCandleBody
+                       or ChartColorParameter.HollowBearCandleBorder or ChartColorParameter.DefaultHollowBearCandleBorder
+                       or ChartColorParameter.HollowBearCandleWick or ChartColorParameter.DefaultHollowBearCandleWick => _bear,
+                   ChartColorParameter.HollowBullCandleBody or ChartColorParameter.DefaultHollowBullCandleBody => _background,
                    _ => throw new ArgumentOutOfRangeException( nameof( parameter ), parameter, null )
                };
     }

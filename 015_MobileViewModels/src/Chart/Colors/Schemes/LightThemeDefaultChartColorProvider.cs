@@ -53,6 +53,33 @@ public sealed class LightThemeDefaultChartColorProvider : ILightThemeDefaultChar
                    ChartColorParameter.AreaChartFillHeikinAshi => _areaChartFill,
                    ChartColorParameter.LineChartLine           => _areaChartLine,
                    ChartColorParameter.LineChartFill           => _areaChartFill,
+                   ChartColorParameter.BuyDirection            => _buyLines,
+                   ChartColorParameter.SellDirection           => _sellLines,
+                   ChartColorParameter.AreaChartBidLine        => _bidLine,
+                   ChartColorParameter.AreaChartBidFill        => _bearFill,
+                   ChartColorParameter.AreaChartAskLine        => _askLine,
+                   ChartColorParameter.AreaChartAskFill        => _bullFill,
+                   ChartColorParameter.PriceLineText or ChartColorParameter.CrosshairHorLine
+                       or ChartColorParameter.PriceAlertColor => _foreground,
+                   ChartColorParameter.LastPriceLine or ChartColorParameter.PriceScalePulse => _bidPriceLine,
+                   ChartColorParameter.DotChartHighLine        => _askDot,
+                   ChartColorParameter.DotChartLowLine         => _bidDot,
+                   ChartColorParameter.LineChartMidLine        => _areaChartLine,
+                   ChartColorParameter.PositionLineColor or ChartColorParameter.PendingOrderColor => _buyLines,
+                   ChartColorParameter.BullCandleWick or ChartColorParameter.DefaultBullCandleWick
+                       or ChartColorParameter.DefaultBullCandleBorder
+                       or ChartColorParameter.HollowBullCandleBorder or ChartColorParameter.DefaultHollowBullCandleBorder
+                       or ChartColorParameter.HollowBullCandleWick or ChartColorParameter.DefaultHollowBullCandleWick => _bullOutline,
+                   ChartColorParameter.DefaultBullCandleBody
+                       or ChartColorParameter.LineBullColor or ChartColorParameter.DefaultLineBullColor => _bullFill,
+                   ChartColorParameter.BearCandleWick or ChartColorParameter.DefaultBearCandleWick
+                       or ChartColorParameter.DefaultBearCandleBorder
+                       or ChartColorParameter.HollowBearCandleBorder or ChartColorParameter.DefaultHollowBearCandleBorder
+                       or ChartColorParameter.HollowBearCandleWick or ChartColorParameter.DefaultHollowBearCandleWick => _bearOutline,
+                   ChartColorParameter.DefaultBearCandleBody
+                       or ChartColorParameter.LineBearColor or ChartColorParameter.DefaultLineBearColor
+                       or ChartColorParameter.HollowBearCandleBody or ChartColorParameter.DefaultHollowBearCandleBody => _bearFill,
+                   ChartColorParameter.HollowBullCandleBody or ChartColorParameter.DefaultHollowBullCandleBody => _background,
                    _ => throw new ArgumentOutOfRangeException( nameof( parameter ), parameter, null )
                };
     }

@@ -6,7 +6,6 @@ using System;
 using Mobile.Domain.Account;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Chart;
-using Mobile.Domain.Chart.Instrumentation;
 using Mobile.Domain.Context;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Beam;

@@ -1,6 +1,5 @@
 using Android.Widget;
 using Core.Binding.BindingContext;
-using Mobile.Droid.miriNex.Adapters.TradeApp.Positions;
 using Mobile.Droid.miriNex.Bindings;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Converters;

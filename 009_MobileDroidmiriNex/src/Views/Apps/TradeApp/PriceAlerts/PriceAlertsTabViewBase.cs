@@ -10,7 +10,6 @@ using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Main;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
-using Mobile.Views.Apps.TradeApp.PriceAlerts;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
 {

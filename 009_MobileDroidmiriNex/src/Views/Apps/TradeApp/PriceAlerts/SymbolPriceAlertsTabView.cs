@@ -1,5 +1,4 @@
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
-using Mobile.Views.Apps.TradeApp.PriceAlerts;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
 {

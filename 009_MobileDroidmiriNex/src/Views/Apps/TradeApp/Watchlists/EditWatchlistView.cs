@@ -6,7 +6,6 @@ using Android.Views;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
-using Mobile.Droid.miriNex.Views.Layouts.TopToBottom;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 using R = Mobile.Droid.miriNex.Resource;
 

@@ -4,7 +4,6 @@ using Android.Views;
 using Android.Widget;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Views.Layouts;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.AgreementConfirm;
 using R = Mobile.Droid.miriNex.Resource;

@@ -21,7 +21,6 @@ using System;
 using System.ComponentModel;
 using System.Reactive.Linq;
 using Core.Binding.BindingContext;
-using Core.Binding.Descriptions.Base;
 using Core.Tools.Threading.Dispatcher;
 using Core.Tools;
 using Resources = Mobile.Droid.miriNex.Resource;

@@ -8,7 +8,7 @@ using Google.Android.Material.BottomSheet;
 using Mobile.Domain.Chart;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Fragments;
+using BindingContext = Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet;

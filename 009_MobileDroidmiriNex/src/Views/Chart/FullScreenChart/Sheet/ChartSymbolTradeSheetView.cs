@@ -6,7 +6,7 @@ using Core.Binding;
 using Google.Android.Material.BottomSheet;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Fragments;
+using BindingContext = Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.Droid.miriNex.Views.Symbols.Trade;
 using Mobile.Droid.Infrastructure;

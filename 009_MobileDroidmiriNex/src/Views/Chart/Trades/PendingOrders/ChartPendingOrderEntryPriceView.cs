@@ -88,6 +88,7 @@ public sealed class ChartPendingOrderEntryPriceView(
 
     public bool IsValidOrder
     {
+        get => _isValidOrder;
         set
         {
             if (_isValidOrder == value)
@@ -101,6 +102,7 @@ public sealed class ChartPendingOrderEntryPriceView(
 
     public TradeSide TradeSide
     {
+        get => _tradeSide;
         set
         {
             // No equality check here, so every set recolours both subviews.

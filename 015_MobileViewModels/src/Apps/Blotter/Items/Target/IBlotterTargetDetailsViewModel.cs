@@ -11,10 +11,11 @@ using Mobile.ViewModels.Chart.Targets.TradingCentral.Trade.DataProvider;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Application;
 using System.ComponentModel;
+using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Apps.Blotter.Items.Target;
 
-public interface IBlotterTargetDetailsViewModel : INotifyPropertyChanged, IDisposable
+public interface IBlotterTargetDetailsViewModel : INavigatableViewModel, IDisposable
 {
     IReadOnlyCollection<IToolbarItemViewModel> ToolbarItems { get; }
 }

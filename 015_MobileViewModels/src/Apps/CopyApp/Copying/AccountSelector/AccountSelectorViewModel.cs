@@ -34,6 +34,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector;
 /// Lists the user's trading accounts in sorted order and keeps one selected. For that account it
 /// exposes the broker, server status and deposit currency.
 /// </summary>
+[Export(InstanceKind.PerDependency, typeof(IAccountSelectorViewModel))]
 public class AccountSelectorViewModel : ViewModel, IAccountSelectorViewModel, ISelectedAccountProvider, ICurrentCultureChangedListener
 {
     private readonly ISortedViewModelCollection<ICopyAccountSelectorItemViewModel> _accountSelectorItems;

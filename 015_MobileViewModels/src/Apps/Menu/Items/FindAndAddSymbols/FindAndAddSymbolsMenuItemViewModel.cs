@@ -1,6 +1,7 @@
 using Core.Container;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Localization;
+using Mobile.Domain.Services.App;
 using Mobile.Domain.Services.Apps;
 using Mobile.ViewModels.Apps.TradeApp.FindAndAddTree;
 using Mobile.ViewModels.Commands;
@@ -49,7 +50,7 @@ namespace Mobile.ViewModels.Apps.Menu.Items.FindAndAddSymbols
             _navigationService.Push<FindAndAddSymbolTreeViewModel, FindAndAddSymbolTreeViewModelParameters>(
                 new FindAndAddSymbolTreeViewModelParameters
                 {
-                    ShowTradeAppAfterClose = _currentAppService.SelectedApp != SelectedBroker.Parameter
+                    ShowTradeAppAfterClose = _currentAppService.SelectedApp != AppKind.TradeApp
                 }
             );
         }

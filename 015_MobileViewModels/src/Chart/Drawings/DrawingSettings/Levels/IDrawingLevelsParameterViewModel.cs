@@ -7,7 +7,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
 
-public interface IDrawingLevelsParameterViewModel : IViewModel, INotifyPropertyChanged, IDisposable
+public interface IDrawingLevelsParameterViewModel : IParameterViewModel, INotifyPropertyChanged
 {
     INavigationCommand ClickCommand { get; }
 }

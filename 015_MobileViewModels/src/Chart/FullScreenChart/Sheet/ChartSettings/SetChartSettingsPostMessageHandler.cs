@@ -87,7 +87,7 @@ public class SetChartSettingsPostMessageHandler : ISetChartSettingsPostMessageHa
 		{
 			// First throws if the DTO has no property named after an enum value;
 			// HandleSetChartColor turns that into a failure result, with handlers still detached.
-			var p = array.First((System.Reflection.PropertyInfo x) => x.Name == chartColorParameter.ToString());
+			var p = array.First((System.Reflection.PropertyInfo x) => Enum.TryParse<ChartColorParameter>(x.Name, out var named) && named == chartColorParameter);
 			var value = p.GetValue(theme.LightTheme);
 			// A null light value only skips the light side; the dark value for the same parameter
 			// is still applied.

@@ -19,4 +19,9 @@ public interface IChartColorsBottomSheetViewModel : IBottomSheetViewModel
     IMobileCommand ResetColorsCommand { get; }
 
     string GetTabTitle(int position);
+
+    /// <summary>
+    /// How many of the ChartColorsTabs pages this sheet leaves out.
+    /// </summary>
+    int ExcludedTabsCount { get; }
 }

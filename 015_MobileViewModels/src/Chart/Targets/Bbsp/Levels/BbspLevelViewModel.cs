@@ -21,7 +21,7 @@ public class BbspLevelViewModel : ViewModel, IBbspLevelViewModel
         // Converted to double for drawing. Values beyond about 15–17 significant digits lose
         // precision.
         Price = (double)price;
-        TapCommand = relayCommandFactory.Create(Tap, canExecute: null, canClosePanel: true);
+        TapCommand = relayCommandFactory.Create(Tap, canExecuteAction: null);
         
         ColorsViewModel = panelContext.ChartContext.ColorsViewModel;
     }

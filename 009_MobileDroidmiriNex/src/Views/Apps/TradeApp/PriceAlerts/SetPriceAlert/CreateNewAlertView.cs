@@ -1,19 +1,12 @@
 using Android.OS;
 using Android.Views;
-using Mobile.Droid.miriNex.Adapters;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Infrastructure;
-using Mobile.Droid.miriNex.Infrastructure.Extensions;
 using Mobile.Droid.miriNex.Views.Main;
-using Mobile.Infrastructure.Api.Apps.TradeApp.PriceAlerts.SetPriceAlert;
 using Mobile.ViewModels;
-using Mobile.ViewModels.Account.AccountSelector;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert;
 using Core.Binding.Bindings;
 using Core.Binding.BindingContext;
-using Core.Cache.Image;
-using Core.DataStructures;
-using Mobile.Droid.miriNex.CoreBinding.Binding.Resources;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts.SetPriceAlert
 {

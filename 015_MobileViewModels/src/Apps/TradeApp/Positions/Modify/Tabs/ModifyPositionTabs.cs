@@ -16,6 +16,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
 		Modify,
 		Protect,
 		Details,
-		Chart
+		Chart,
+		// The deep links name the stop loss and take profit tab this way.
+		TpAndSl = Protect
 	}
 }

@@ -15,4 +15,12 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details;
 public interface IPositionDetailsViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
     bool IsExpanded { get; }
+
+    TradeSide TradeSide { get; }
+
+    string PipsWithTitle { get; }
+
+    IThreadSafeValueSourceViewModel<string> FormattedSizeViewModel { get; }
+
+    IThreadSafeValueSourceViewModel<string> ProfitFormattedWithPrefixViewModel { get; }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager2.Widget;

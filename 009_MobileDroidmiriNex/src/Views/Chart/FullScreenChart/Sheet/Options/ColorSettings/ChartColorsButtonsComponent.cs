@@ -1,3 +1,4 @@
+using System;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;

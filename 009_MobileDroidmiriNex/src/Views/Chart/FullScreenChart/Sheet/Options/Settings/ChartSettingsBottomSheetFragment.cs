@@ -1,3 +1,4 @@
+using Mobile.Droid.Infrastructure;
 using Android.Content;
 using Android.OS;
 using Android.Views;

@@ -13,6 +13,7 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Services;
 using Mobile.Droid.miriNex.Views.Apps.TradeApp.History.Details.Cards.Closing.Chart;
 using Mobile.Droid.miriNex.Views.Extensions;
+using Mobile.Infrastructure;
 using static Mobile.Infrastructure.CommonInfrastructureServices;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing;

@@ -16,18 +16,19 @@ using Mobile.Droid.miriNex.CanvasImplementation;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Chart;
 using Mobile.Droid.miriNex.Views.Extensions;
-using Mobile.Droid.miriNex.Views.Themes;
 using Mobile.Views.Canvas;
 using static Mobile.Infrastructure.CommonInfrastructureServices;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing;
 using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Chart.Context.ViewPort;
-using Mobile.ViewModels.Themes;
 using Mobile.Views.ClosingDealChart;
 using Mobile.Views.TrendBars;
 using System.Collections.Generic;
 using System.Linq;
 using Mobile.Droid.miriNex.Services;
+using Mobile.Droid.Infrastructure;
+using Mobile.Infrastructure;
+using PointF = Core.Tools.Chart.PointF;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History.Details.Cards.Closing.Chart
 {
