@@ -75,6 +75,12 @@ public sealed class MarketSymbol
 		Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume,
 	};
 
+	public ProtoLightSymbol ToLightProto(int sortingNumber) => new()
+	{
+		SymbolId = Id, SymbolName = Name, Enabled = true, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id,
+		SymbolCategoryId = Base.AssetClassId, SortingNumber = sortingNumber, IsInPopularMarkets = true,
+	};
+
 	public long Round(double price) => (long)Math.Round(price * 100000 / PointUnits) * PointUnits;
 
 	/// <summary>One random-walk step at the given time; the bid never falls below ten points.</summary>

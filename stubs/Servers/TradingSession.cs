@@ -139,6 +139,12 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				// The stand-in's symbols have no Autochartist aliases.
 				Channel.Post(new ProtoSymbolByAutochartistAliasRes(), id);
 				break;
+			case ProtoCSPayloadType.PROTO_FAVORITE_LIGHT_SYMBOL_LIST_REQ:
+				// The broker's popular markets: every symbol of the stand-in's market, in its order.
+				var favorites = new ProtoFavoriteLightSymbolsRes();
+				favorites.Symbol.AddRange(market.Symbols.Select((s, i) => s.ToLightProto(i)));
+				Channel.Post(favorites, id);
+				break;
 			case ProtoCSPayloadType.PROTO_ASSET_LIST_REQ:
 				var assets = new ProtoAssetListRes();
 				assets.Asset.AddRange(market.Assets.Select(a => a.ToProto()));

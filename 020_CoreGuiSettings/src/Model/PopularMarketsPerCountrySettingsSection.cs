@@ -5,7 +5,7 @@ namespace Core.GuiSettings.Model;
 /// </summary>
 public class PopularMarketsPerCountrySettingsSection : ISettingsSection
 {
-    public string[] DefaultOrderedSymbolNames { get; set; }
+    public string[] DefaultOrderedSymbolNames { get; set; } = [];
 
-    public List<PopularMarketsSet> Sets { get; set; }
+    public List<PopularMarketsSet> Sets { get; set; } = [];
 }

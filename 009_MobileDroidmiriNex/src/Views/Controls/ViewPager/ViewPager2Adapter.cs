@@ -104,8 +104,8 @@ public class ViewPager2Adapter : FragmentStateAdapter
 	public override Fragment CreateFragment(int position)
 	{
 		var tabViewModel = _tabViewModels[position];
-		var viewType = _tabViewTypes.GetOrAdd(tabViewModel.GetType(), FindTabViewType)
-			?? throw new InvalidOperationException($"No tab view shows {tabViewModel.GetType().Name}");
+		// A tab that no view shows gets an empty page, so the other tabs still show.
+		var viewType = _tabViewTypes.GetOrAdd(tabViewModel.GetType(), FindTabViewType) ?? typeof(Fragment);
 
 		var fragment = (Fragment)Activator.CreateInstance(viewType);
 		// The fragment finds its view model by the key in its arguments, also when Android recreates it.

@@ -79,7 +79,7 @@ public class TradeAppViewModel : TabbedPageViewModel<TradeAppViewModelParameters
         {
             _areTabsSetUp = true;
             var tradeTabsProvider = _tradeTabsProvider.Value;
-            SetUpTabs(tradeTabsProvider.LightTabs);
+            AddTabs(tradeTabsProvider.LightTabs);
             await base.InitializeAsync(parameters, cancellationToken);
             if (cancellationToken.IsCanceled)
             {
