@@ -42,7 +42,11 @@ public class TestToolsItemBindingTests
 		Assert.Equal("Memory monitor", itemView.FindViewById<TextView>(Resource.Id.menuItemTitle).Text);
 
 		itemView.PerformClick();
-		Looper.MainLooper.RunPending();
+		// Once the app has started (another test), the command runs on the app's main-thread dispatcher.
+		for (var until = DateTime.UtcNow.AddSeconds(5); executions == 0 && DateTime.UtcNow < until; System.Threading.Thread.Sleep(10))
+		{
+			Looper.MainLooper.RunPending();
+		}
 
 		Assert.Equal(1, executions);
 	}
