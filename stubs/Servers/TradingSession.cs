@@ -145,6 +145,11 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				favorites.Symbol.AddRange(market.Symbols.Select((s, i) => s.ToLightProto(i)));
 				Channel.Post(favorites, id);
 				break;
+			case ProtoCSPayloadType.PROTO_LIGHT_SYMBOL_LIST_REQ:
+				var lightSymbols = new ProtoLightSymbolListRes();
+				lightSymbols.Symbol.AddRange(market.Symbols.Select((s, i) => s.ToLightProto(i)));
+				Channel.Post(lightSymbols, id);
+				break;
 			case ProtoCSPayloadType.PROTO_ASSET_LIST_REQ:
 				var assets = new ProtoAssetListRes();
 				assets.Asset.AddRange(market.Assets.Select(a => a.ToProto()));
@@ -189,6 +194,28 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 					.Select(t => new ProtoTickData { Timestamp = t.Time, Tick = tickRequest.Type == ProtoQuoteType.ASK ? t.Ask : t.Bid }));
 				Channel.Post(tickData, id);
 				break;
+			case ProtoCSPayloadType.PROTO_GET_TRENDBARS_REQ:
+				// Time bars from the one-minute bars of the market: from FromTimestamp, or the last Count bars, up to ToTimestamp.
+				var barsRequest = ProtoChannel.Read<ProtoGetTrendbarsReq>(message);
+				var barsSymbol = market.Find(barsRequest.SymbolId) ?? throw new ArgumentException($"Symbol {barsRequest.SymbolId} not found");
+				var periodMinutes = TrendbarMinutes(barsRequest.Period);
+				var allBars = barsSymbol.Bars(periodMinutes, barsRequest.ShouldSerializeFromTimestamp() ? barsRequest.FromTimestamp : 0, barsRequest.ToTimestamp, int.MaxValue);
+				var maxBars = barsRequest.ShouldSerializeCount() && barsRequest.Count > 0 ? (int)Math.Min(barsRequest.Count, int.MaxValue) : allBars.Count;
+				var trendbars = new ProtoGetTrendbarsRes { SymbolId = barsSymbol.Id, Period = barsRequest.Period, HasMore = allBars.Count > maxBars };
+				trendbars.Trendbar.AddRange(allBars.Skip(allBars.Count - Math.Min(maxBars, allBars.Count)).Select(b => new ProtoTrendbar
+				{
+					Period = barsRequest.Period, Volume = b.Volume, Low = b.Low, DeltaOpen = (ulong)(b.Open - b.Low), DeltaHigh = (ulong)(b.High - b.Low),
+					DeltaClose = (ulong)(b.Close - b.Low), UtcTimestampInMinutes = (uint)(b.Time / 60000),
+				}));
+				Channel.Post(trendbars, id);
+				break;
+			case ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_TIMESTAMP_REQ:
+				// Every spot event of the stand-in carries its quote time already.
+				Channel.PostEmpty((uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_TIMESTAMP_RES, id);
+				break;
+			case ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_REQ:
+				Channel.PostEmpty((uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_RES, id);
+				break;
 			case ProtoCSPayloadType.PROTO_NEW_ORDER_REQ:
 				Reply(account.NewOrder(world, ProtoChannel.Read<ProtoNewOrderReq>(message), now), id);
 				break;
@@ -203,6 +230,17 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				break;
 			case ProtoCSPayloadType.PROTO_AMEND_POSITION_STOPLOSS_TAKE_REQ:
 				Reply(account.AmendPosition(ProtoChannel.Read<ProtoAmendPositionStopLossLanmeTorReq>(message), now), id);
+				break;
+			case ProtoCSPayloadType.PROTO_XGET_ACCOUNT_HISTORY_REQ:
+				// The account's balance changes (deposits, withdrawals, closed positions) in the range.
+				var historyRequest = ProtoChannel.Read<ProtoXGetAccountHistoryReq>(message);
+				var history = new ProtoXGetAccountHistoryRes();
+				history.DepositWithdraw.AddRange(account.BalanceHistory.Where(b => b.ChangeTimestamp >= historyRequest.FromTime && b.ChangeTimestamp <= historyRequest.ToTime));
+				Channel.Post(history, id);
+				break;
+			case ProtoCSPayloadType.PROTO_BONUS_HISTORY_LIST_REQ:
+				// The stand-in grants no bonuses, so the history is empty.
+				Channel.Post(new ProtoBonusHistoryListRes { HasMore = false }, id);
 				break;
 			case ProtoCSPayloadType.PROTO_TRADER_GET_DEAL_REQ:
 				var dealId = ProtoChannel.Read<ProtoTraderGetDealReq>(message).DealId;
@@ -244,6 +282,16 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				break;
 		}
 	}
+
+	/// <summary>The length of a trend bar period in minutes (a month counts from the week it starts in).</summary>
+	private static int TrendbarMinutes(ProtoTrendbarPeriod period) => period switch
+	{
+		ProtoTrendbarPeriod.M1 => 1, ProtoTrendbarPeriod.M2 => 2, ProtoTrendbarPeriod.M3 => 3, ProtoTrendbarPeriod.M4 => 4,
+		ProtoTrendbarPeriod.M5 => 5, ProtoTrendbarPeriod.M10 => 10, ProtoTrendbarPeriod.M15 => 15, ProtoTrendbarPeriod.M30 => 30,
+		ProtoTrendbarPeriod.H1 => 60, ProtoTrendbarPeriod.H4 => 240, ProtoTrendbarPeriod.H12 => 720, ProtoTrendbarPeriod.D1 => 1440,
+		ProtoTrendbarPeriod.W1 => 10080, ProtoTrendbarPeriod.MN1 => 43200,
+		_ => throw new ArgumentOutOfRangeException(nameof(period), period, null)
+	};
 
 	/// <summary>Execution events to every session of the account (this one with the clientMsgId), or an order error event.</summary>
 	private void Reply(TradeResult result, string id)

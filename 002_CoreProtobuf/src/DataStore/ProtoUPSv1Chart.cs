@@ -40,6 +40,12 @@ namespace Core.Protobuf.DataStore
         public void ResetData() => __pbn__Data = null;
         private string __pbn__Data;
 
+        // The chart's metadata, as ProtoUPSv1ChartMetaUpdateReq sends it, and its last update time (Unix ms).
+        [ProtoMember(4, Name = @"workspace")] public string Workspace { get; set; }
+        [ProtoMember(5, Name = @"symbolName")] public string SymbolName { get; set; }
+        [ProtoMember(6, Name = @"period")] public string Period { get; set; }
+        [ProtoMember(7, Name = @"utcLastUpdateTimestamp")] public long UtcLastUpdateTimestamp { get; set; }
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(Uuid, nameof(Uuid))

@@ -148,6 +148,8 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_CS_V1_TRADER_LIST_RES: return typeof(ProtoCSv1TraderListRes);
                 case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_QUOTES_REQ: return typeof(ProtoSubscribeSpotQuotesReq);
                 case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_QUOTES_REQ: return typeof(ProtoUnsubscribeSpotQuotesReq);
+                case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_TIMESTAMP_REQ: return typeof(ProtoSubscribeSpotTimestampReq);
+                case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_REQ: return typeof(ProtoUnsubscribeSpotTimestampReq);
                 case (uint)ProtoCSPayloadType.PROTO_TRADER_GET_DEAL_REQ: return typeof(ProtoTraderGetDealReq);
                 case (uint)ProtoCSPayloadType.PROTO_TRADER_GET_DEAL_RES: return typeof(ProtoTraderGetDealRes);
                 case (uint)ProtoCSPayloadType.PROTO_POSITION_DETAILS_REQ: return typeof(ProtoPositionDetailsReq);
@@ -168,6 +170,7 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_MANAGER_SESSION_INFO_REQ: return typeof(ProtoManagerSessionInfoReq);
                 case (uint)ProtoCSPayloadType.PROTO_MANAGER_SESSION_INFO_RES: return typeof(ProtoManagerSessionInfoRes);
                 case (uint)ProtoCSPayloadType.PROTO_LIGHT_SYMBOL_LIST_REQ: return typeof(ProtoLightSymbolListReq);
+                case (uint)ProtoCSPayloadType.PROTO_LIGHT_SYMBOL_LIST_RES: return typeof(ProtoLightSymbolListRes);
                 case (uint)ProtoCSPayloadType.PROTO_MANAGER_GET_AUTH_TOKEN_REQ: return typeof(ProtoManagerGetAuthTokenReq);
                 case (uint)ProtoCSPayloadType.PROTO_MANAGER_GET_AUTH_TOKEN_RES: return typeof(ProtoManagerGetAuthTokenRes);
                 case (uint)ProtoCSPayloadType.PROTO_MANAGER_TOKEN_CHECK_REQ: return typeof(ProtoManagerTokenCheckReq);

@@ -133,6 +133,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google.GoogleTokenReceiverFactory), Scope.SingleInstance, typeof(Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google.IGoogleTokenReceiverFactory))]
 	[Register(typeof(DroidConnectivityInfoProvider), Scope.SingleInstance, typeof(IDroidConnectivityInfoProvider))]
 	[Register(typeof(DroidConnectivityTroubleshootingStateProvider), Scope.SingleInstance, typeof(ITroubleshootingServiceStateProvider))]
+	[Register(typeof(Mobile.Droid.miriNex.Views.Chart.Dimensions), Scope.SingleInstance, typeof(Mobile.ViewModels.Chart.Context.IDimensions))]
+	[Register(typeof(Mobile.Droid.miriNex.Services.Charts.AndroidChartYAxisWidthCalculationService), Scope.SingleInstance, typeof(Mobile.ViewModels.Chart.Services.IChartYAxisWidthCalculationService))]
 	public sealed class DroidDIContainerRegistrations
 	{
 	}

@@ -55,5 +55,6 @@ namespace Mobile.ViewModels.Chart.Context
         IUIThreadIndicatorService UIThreadIndicatorService { get; }
         IChartFramePeriodContext ChartFramePeriodContext { get; }
         IChartJsonContext ChartJsonContext { get; }
+        IMobileUIThreadChartDataSource UIThreadChartDataSource { get; }
     }
 }

@@ -7,12 +7,18 @@ namespace Mobile.ViewModels.Instrumentation.Collections
     /// A group of an expandable list: its items show under it while it is expanded.
     /// IsExpandedChanged passes the group itself.
     /// </summary>
-    public interface IExpandableGroup<T>
+    public interface IExpandableGroup<T> : IExpandableGroup
     {
-        bool IsExpanded { get; }
-
         IEnumerable<T> Items { get; }
 
         event Action<IExpandableGroup<T>> IsExpandedChanged;
+    }
+
+    /// <summary>
+    /// Any group of an expandable list, whatever its item type.
+    /// </summary>
+    public interface IExpandableGroup
+    {
+        bool IsExpanded { get; }
     }
 }

@@ -1,9 +1,8 @@
 using Android.OS;
-using Mobile.Domain.Charts;
+using Mobile.Domain.Chart;
 using Mobile.LocalizedStrings;
 using Core.Binding.BindingContext;
-using Mobile.ViewModels.Chart.Periods;
-using Core.Binding.Mvvm;
+using Mobile.ViewModels.Chart.Settings.Period;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
 {

@@ -1,5 +1,5 @@
-using Mobile.Domain.Charts;
-using Mobile.ViewModels.Chart.Periods;
+using Mobile.Domain.Chart;
+using Mobile.ViewModels.Chart.Settings.Period;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
 {
