@@ -17,6 +17,7 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.Instrumentation.IntelligenceLogging;
 using Mobile.Domain.Instrumentation.Log;
 using Mobile.Droid.miriNex.Configuration;
+using Mobile.Droid.miriNex.CoreBinding;
 using Mobile.Droid.Infrastructure;
 using Mobile.Droid.Infrastructure.Application.Lifecycle;
 using Mobile.Droid.Infrastructure.Views;
@@ -58,6 +59,12 @@ public class DroidApplication : Application, IDroidApplication
         DroidExportAttributesAssertionService.AssertIfNeeded();
         // The binding layer's Android parts (binding contexts of inflated layouts, target bindings of views).
         new DroidBindingInitializer().Initialize();
+        // Bindings take view model changes to the UI thread through this dispatcher (it makes itself the binding
+        // layer's instance); without a running looper they stay on the raising thread.
+        if (Looper.MainLooper.Thread != null)
+        {
+            _ = new MvxAndroidUIThreadDispatcher();
+        }
         // The UI thread is the main looper's. Without a host that runs the looper (a test that starts only the
         // application), the UI work gets a queue thread of its own.
         Container = CompositionRoot.Create([typeof(DroidApplication).Assembly],

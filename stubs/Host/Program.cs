@@ -3,7 +3,8 @@
 // MainActivity and runs PerformCreate/PerformStart/PerformResume, then runs the main looper. Whenever the activity's view
 // tree changes it prints it (view class, id name, visible text, whether disabled).
 // With --login EMAIL PASSWORD it also plays the user: once the sign-in screen shows, it types into its two text fields
-// and clicks its log-in button, through the views.
+// and clicks its log-in button, through the views; while the sign-in screen stays (the app could not reach the account
+// server yet), it clicks again every 15 seconds, up to three times, as a user would.
 // With --until ID it stops (exit code 0) once a view with that id name shows; --exit-after SECONDS stops it
 // after that time (exit code 1 when --until was given).
 // --trust CERT.pem adds a certificate (the server stand-ins' own) to the user's trusted roots, as a user of the device
@@ -70,7 +71,8 @@ catch (Exception exception)
 
 var handler = new Handler(Looper.MainLooper);
 string shown = null;
-var typed = false;
+var clicks = 0;
+var lastClick = DateTime.MinValue;
 var exitCode = 0;
 void Watch()
 {
@@ -87,12 +89,18 @@ void Watch()
 		return;
 	}
 
-	if (login != null && !typed && ViewTree.Find(activity.Window.DecorView, "LoginButton") is Button { IsShown: true } loginButton)
+	if (login != null && clicks < 3 && DateTime.UtcNow - lastClick > TimeSpan.FromSeconds(15)
+		&& ViewTree.Find(activity.Window.DecorView, "LoginButton") is Button { IsShown: true, Enabled: true } loginButton)
 	{
-		typed = true;
-		((TextInputLayout)ViewTree.Find(activity.Window.DecorView, "EmailOrMiriNexIdTextInputLayout")).EditText.Text = login;
-		((TextInputLayout)ViewTree.Find(activity.Window.DecorView, "PasswordTextInputLayout")).EditText.Text = password;
-		Console.WriteLine($"--- typed {login} and the password, clicking #LoginButton");
+		if (clicks++ == 0)
+		{
+			((TextInputLayout)ViewTree.Find(activity.Window.DecorView, "EmailOrMiriNexIdTextInputLayout")).EditText.Text = login;
+			((TextInputLayout)ViewTree.Find(activity.Window.DecorView, "PasswordTextInputLayout")).EditText.Text = password;
+			Console.WriteLine($"--- typed {login} and the password");
+		}
+
+		Console.WriteLine("--- clicking #LoginButton");
+		lastClick = DateTime.UtcNow;
 		loginButton.PerformClick();
 	}
 

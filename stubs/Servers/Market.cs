@@ -62,6 +62,8 @@ public sealed class MarketSymbol
 	public long Ask { get; private set; }
 	public long LastTime { get; private set; }
 	public long TickCount { get; private set; }
+	/// <summary>The current UTC day's bar of bids; null before the first price.</summary>
+	public Bar Day { get; private set; }
 	public List<Tick> Ticks { get; } = [];
 	public List<Bar> Minutes { get; } = [];
 	/// <summary>One server quote unit per point: a 5-digit symbol moves by 1, a 2-digit one by 1000.</summary>
@@ -73,6 +75,10 @@ public sealed class MarketSymbol
 	{
 		SymbolId = Id, Name = Name, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id, SymbolCategoryId = Base.AssetClassId,
 		Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume,
+		// A pip is the fourth (second for yen) decimal of a 5 (3) digit price, else the last digit.
+		PipPosition = Digits is 5 or 3 ? Digits - 1 : Digits,
+		// Open the whole week, so that a run on any day can trade.
+		Schedule = { new ProtoInterval { StartSecond = 0, EndSecond = 7 * 24 * 3600 } },
 	};
 
 	public ProtoLightSymbol ToLightProto(int sortingNumber) => new()
@@ -105,6 +111,9 @@ public sealed class MarketSymbol
 		if (Minutes.Count > 0 && Minutes[^1].Time == minute) Minutes[^1].Add(bid);
 		else Minutes.Add(new Bar(minute, bid));
 		if (Minutes.Count > MaxBars) Minutes.RemoveRange(0, Minutes.Count - MaxBars);
+		var day = time - time % 86_400_000;
+		if (Day?.Time == day) Day.Add(bid);
+		else Day = new Bar(day, bid);
 	}
 
 	/// <summary>Fills the bars and ticks of the past hours by running the same walk from the start price.</summary>

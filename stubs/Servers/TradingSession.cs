@@ -34,7 +34,17 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 		}
 	}
 
-	private static ProtoSpotEvent Spot(MarketSymbol symbol) => new() { SymbolId = symbol.Id, Bid = symbol.Bid, Ask = symbol.Ask, Timestamp = symbol.LastTime };
+	private static ProtoSpotEvent Spot(MarketSymbol symbol)
+	{
+		var spot = new ProtoSpotEvent { SymbolId = symbol.Id, Bid = symbol.Bid, Ask = symbol.Ask, Timestamp = symbol.LastTime };
+		if (symbol.Day is { } day)
+		{
+			spot.DailyOpen = day.Open;
+			spot.DailyHigh = day.High;
+			spot.DailyLow = day.Low;
+		}
+		return spot;
+	}
 
 	public void Handle(ProtoMessage message)
 	{

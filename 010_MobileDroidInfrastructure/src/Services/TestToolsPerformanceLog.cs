@@ -2,12 +2,13 @@ using System;
 using System.Diagnostics;
 using Core.Tools.Application.Instrumentation;
 using Core.Tools.Application.Instrumentation.Log;
+using Core.Tools.Application.Instrumentation.Performance;
 
 namespace Mobile.Droid.Infrastructure.Services
 {
 	/// <summary>
 	/// Times an operation for the test tools: while they are on, disposing the returned scope logs
-	/// the operation's name and duration; otherwise nothing is measured.
+	/// the operation's name and duration (and hands it to PerformanceSampling); otherwise nothing is measured.
 	/// </summary>
 	public static class TestToolsPerformanceLog
 	{
@@ -36,6 +37,7 @@ namespace Mobile.Droid.Infrastructure.Services
 				_isDisposed = true;
 				_stopwatch.Stop();
 				_logger.Info($"Performance | {_operationName} took {_stopwatch.ElapsedMilliseconds} ms");
+				PerformanceSampling.Add(_operationName, _stopwatch.Elapsed);
 			}
 		}
 

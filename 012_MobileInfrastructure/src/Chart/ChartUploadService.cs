@@ -49,7 +49,7 @@ public class ChartUploadService : ReadyStatusWrapper, IChartUploadService
 
         // Each delta is one JSON-serialized entry. They are added in this order: general settings,
         // options, collection, colors, panels, indicators, drawings, cBots.
-        var dataUpdateRequest = new ProtoUPSv1ChartDataUpdateReq();
+        var dataUpdateRequest = new ProtoUPSv1ChartDataUpdateReq { Uuid = chartId };
 
         dataUpdateRequest.Delta.Add(_jsonSerializationService.Serialize(_chartDeltaEntryFactory.Create(ChartDeltaEntryType.GeneralSettings,
                 chartJson.GeneralSettings.NotNull())));

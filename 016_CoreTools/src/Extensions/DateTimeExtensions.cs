@@ -82,13 +82,13 @@ public static class DateTimeExtensions
         TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(dateTime, DateTimeKind.Unspecified), timeZone);
 
     /// <summary>
-    /// The wall time of the zone at the UTC time, marked Local: the app's "local" times are the
-    /// user's chosen zone, not the device's.
+    /// The wall time of the zone at the UTC time, marked Unspecified: it is a time of the given zone,
+    /// which DateTimeWithTimeZone holds beside it (it refuses a Local one).
     /// </summary>
     public static DateTime ConvertTimeFromUtc(this DateTime dateTimeInUtc, TimeZoneInfo timeZone) =>
         DateTime.SpecifyKind(
             TimeZoneInfo.ConvertTimeFromUtc(DateTime.SpecifyKind(dateTimeInUtc, DateTimeKind.Utc), timeZone),
-            DateTimeKind.Local);
+            DateTimeKind.Unspecified);
 
     /// <summary>
     /// The number of days in the month of the date, e.g. 29 for any day of February 2024.

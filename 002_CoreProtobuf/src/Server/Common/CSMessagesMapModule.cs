@@ -150,6 +150,10 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_QUOTES_REQ: return typeof(ProtoUnsubscribeSpotQuotesReq);
                 case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_TIMESTAMP_REQ: return typeof(ProtoSubscribeSpotTimestampReq);
                 case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_REQ: return typeof(ProtoUnsubscribeSpotTimestampReq);
+                case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_QUOTES_RES: return typeof(ProtoSubscribeSpotQuotesRes);
+                case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_QUOTES_RES: return typeof(ProtoUnsubscribeSpotQuotesRes);
+                case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_TIMESTAMP_RES: return typeof(ProtoSubscribeSpotTimestampRes);
+                case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_RES: return typeof(ProtoUnsubscribeSpotTimestampRes);
                 case (uint)ProtoCSPayloadType.PROTO_TRADER_GET_DEAL_REQ: return typeof(ProtoTraderGetDealReq);
                 case (uint)ProtoCSPayloadType.PROTO_TRADER_GET_DEAL_RES: return typeof(ProtoTraderGetDealRes);
                 case (uint)ProtoCSPayloadType.PROTO_POSITION_DETAILS_REQ: return typeof(ProtoPositionDetailsReq);

@@ -9,7 +9,7 @@ namespace Core.Protobuf.Server.Common
 {
     /// <summary>
     /// A new bid and/or ask of a symbol (prices in 1/100000 of a unit), possibly with the tick bars
-    /// it completes.
+    /// it completes and the day's open, high and low.
     /// </summary>
     [ProtoContract()]
     [DebuggerDisplay("Ask:{Ask};Bid:{Bid};SymbolId:{SymbolId};Timestamp:{Timestamp}")]
@@ -66,6 +66,36 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(6, Name = @"tickbar")]
         public List<ProtoTickbar> Tickbar { get; } = new List<ProtoTickbar>();
 
+        [ProtoMember(7, Name = @"dailyOpen")]
+        public long DailyOpen
+        {
+            get => __pbn__DailyOpen.GetValueOrDefault();
+            set => __pbn__DailyOpen = value;
+        }
+        public bool ShouldSerializeDailyOpen() => __pbn__DailyOpen != null;
+        public void ResetDailyOpen() => __pbn__DailyOpen = null;
+        private long? __pbn__DailyOpen;
+
+        [ProtoMember(8, Name = @"dailyHigh")]
+        public long DailyHigh
+        {
+            get => __pbn__DailyHigh.GetValueOrDefault();
+            set => __pbn__DailyHigh = value;
+        }
+        public bool ShouldSerializeDailyHigh() => __pbn__DailyHigh != null;
+        public void ResetDailyHigh() => __pbn__DailyHigh = null;
+        private long? __pbn__DailyHigh;
+
+        [ProtoMember(9, Name = @"dailyLow")]
+        public long DailyLow
+        {
+            get => __pbn__DailyLow.GetValueOrDefault();
+            set => __pbn__DailyLow = value;
+        }
+        public bool ShouldSerializeDailyLow() => __pbn__DailyLow != null;
+        public void ResetDailyLow() => __pbn__DailyLow = null;
+        private long? __pbn__DailyLow;
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
 
         public void Log(IProtoLogBuilder builder)
@@ -74,7 +104,10 @@ namespace Core.Protobuf.Server.Common
                 .Property(Bid, ShouldSerializeBid(), nameof(Bid))
                 .Property(Ask, ShouldSerializeAsk(), nameof(Ask))
                 .TimestampProperty(Timestamp, ShouldSerializeTimestamp(), nameof(Timestamp))
-                .ListProperty(Tickbar, nameof(Tickbar));
+                .ListProperty(Tickbar, nameof(Tickbar))
+                .Property(DailyOpen, ShouldSerializeDailyOpen(), nameof(DailyOpen))
+                .Property(DailyHigh, ShouldSerializeDailyHigh(), nameof(DailyHigh))
+                .Property(DailyLow, ShouldSerializeDailyLow(), nameof(DailyLow));
         }
     }
 }

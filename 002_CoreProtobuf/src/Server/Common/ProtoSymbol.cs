@@ -8,7 +8,8 @@ using System.Diagnostics;
 namespace Core.Protobuf.Server.Common
 {
     /// <summary>
-    /// A tradable symbol. Stakes are in cents of the stake currency.
+    /// A tradable symbol. Stakes are in cents of the stake currency; the schedule lists its weekly
+    /// trading intervals.
     /// </summary>
     [ProtoContract()]
     [DebuggerDisplay("BaseAssetId:{BaseAssetId};Digits:{Digits};MaxStake:{MaxStake};MinStake:{MinStake};Name:{Name};QuoteAssetId:{QuoteAssetId};StepStake:{StepStake};SymbolCategoryId:{SymbolCategoryId};SymbolId:{SymbolId}")]
@@ -66,6 +67,19 @@ namespace Core.Protobuf.Server.Common
         public void ResetStepStake() => __pbn__StepStake = null;
         private long? __pbn__StepStake;
 
+        [ProtoMember(10, Name = @"schedule")]
+        public List<ProtoInterval> Schedule { get; } = new List<ProtoInterval>();
+
+        [ProtoMember(11, Name = @"pipPosition")]
+        public int PipPosition
+        {
+            get => __pbn__PipPosition.GetValueOrDefault();
+            set => __pbn__PipPosition = value;
+        }
+        public bool ShouldSerializePipPosition() => __pbn__PipPosition != null;
+        public void ResetPipPosition() => __pbn__PipPosition = null;
+        private int? __pbn__PipPosition;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(SymbolId, nameof(SymbolId))
@@ -76,7 +90,9 @@ namespace Core.Protobuf.Server.Common
                 .Property(Digits, nameof(Digits))
                 .Property(MinStake, ShouldSerializeMinStake(), nameof(MinStake))
                 .Property(MaxStake, ShouldSerializeMaxStake(), nameof(MaxStake))
-                .Property(StepStake, ShouldSerializeStepStake(), nameof(StepStake));
+                .Property(StepStake, ShouldSerializeStepStake(), nameof(StepStake))
+                .ListProperty(Schedule, nameof(Schedule))
+                .Property(PipPosition, ShouldSerializePipPosition(), nameof(PipPosition));
         }
     }
 }

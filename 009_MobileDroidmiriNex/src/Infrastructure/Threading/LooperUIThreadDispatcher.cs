@@ -6,15 +6,17 @@ using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
+using Core.Tools.Threading.Monitoring;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Threading;
 
 /// <summary>
 /// The UI thread dispatcher on Android: work is posted to the main looper, whose thread owns the views. Work posted
 /// from the looper's own thread with TryExecuteSyncOrSchedule runs at once. The looper runs its messages in the order
-/// posted, so the priority is not used. An exception of posted work is logged and fails the work's task.
+/// posted, so the priority is not used (except to count the queue in <see cref="Measurements"/>, with the time the
+/// looper's thread spends in the work). An exception of posted work is logged and fails the work's task.
 /// </summary>
-public sealed class LooperUIThreadDispatcher : IUIThreadDispatcher
+public sealed class LooperUIThreadDispatcher : IUIThreadDispatcher, IMeasuredDispatcher
 {
     private static readonly ILogger Logger = LoggerFactory.GetClassLogger(nameof(LooperUIThreadDispatcher));
 
@@ -26,16 +28,18 @@ public sealed class LooperUIThreadDispatcher : IUIThreadDispatcher
         ThreadAssert.RegisterUIThread(looper.Thread.ManagedThreadId);
     }
 
+    public DispatcherMeasurements Measurements { get; } = new("UI");
+
     public Task ExecuteAsync(Action action, string actionName, DispatcherPriority priority = DispatcherPriority.Normal,
         IPublicCancellationToken cancellation = null) =>
-        Post(ToAsync(action), actionName, cancellation?.SystemThreadingToken ?? CancellationToken.None);
+        Post(ToAsync(action), actionName, priority, cancellation?.SystemThreadingToken ?? CancellationToken.None);
 
     public Task ExecuteAsync(Func<Task> action, string actionName, DispatcherPriority priority = DispatcherPriority.Normal,
         IPublicCancellationToken cancellation = null) =>
-        Post(action, actionName, cancellation?.SystemThreadingToken ?? CancellationToken.None);
+        Post(action, actionName, priority, cancellation?.SystemThreadingToken ?? CancellationToken.None);
 
     public Task ExecuteAsync(Action action, string actionName, DispatcherPriority priority, CancellationToken cancellationToken) =>
-        Post(ToAsync(action), actionName, cancellationToken);
+        Post(ToAsync(action), actionName, priority, cancellationToken);
 
     public Task TryExecuteSyncOrSchedule(Action action, string actionName = null, DispatcherPriority priority = DispatcherPriority.Normal,
         IPublicCancellationToken cancellationToken = null) =>
@@ -51,7 +55,7 @@ public sealed class LooperUIThreadDispatcher : IUIThreadDispatcher
     {
         if (!_handler.Looper.IsCurrentThread)
         {
-            return Post(ToAsync(action), actionName, cancellationToken);
+            return Post(ToAsync(action), actionName, priority, cancellationToken);
         }
 
         if (cancellationToken.IsCancellationRequested)
@@ -77,13 +81,24 @@ public sealed class LooperUIThreadDispatcher : IUIThreadDispatcher
         return Task.CompletedTask;
     };
 
-    private Task Post(Func<Task> action, string actionName, CancellationToken cancellationToken)
+    private Task Post(Func<Task> action, string actionName, DispatcherPriority priority, CancellationToken cancellationToken)
     {
         var completion = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
-        _handler.Post(() => Run(action, actionName, cancellationToken, completion));
+        Measurements.OnQueued(priority);
+        _handler.Post(() =>
+        {
+            Measurements.OnDequeued(priority);
+            using (Measurements.MeasureWork(actionName))
+            {
+                Run(action, actionName, cancellationToken, completion);
+            }
+        });
         return completion.Task;
     }
 
+    /// <summary>
+    /// Returns at the work's first await, so the measurement around it covers the looper's own time.
+    /// </summary>
     private static async void Run(Func<Task> action, string actionName, CancellationToken cancellationToken, TaskCompletionSource completion)
     {
         if (cancellationToken.IsCancellationRequested)

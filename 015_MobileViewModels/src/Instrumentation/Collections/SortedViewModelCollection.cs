@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Instrumentation.Collections
     /// a property named in sortingProperties changes. Apart from item property callbacks, work is
     /// asserted to run on the main thread.
     /// </summary>
-    public sealed class SortedViewModelCollection<T> : ISortedViewModelCollection<T>
+    public sealed class SortedViewModelCollection<T> : ISortedViewModelCollection<T>, INotifyCollectionChanged
         where T : INotifyPropertyChanged
     {
         private readonly List<T> _items;

@@ -1,6 +1,7 @@
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading.Asserts;
+using Core.Tools.Threading.Monitoring;
 
 namespace Core.Tools.Threading.Dispatcher;
 
@@ -8,8 +9,9 @@ namespace Core.Tools.Threading.Dispatcher;
 /// A dispatcher with its own thread that runs queued work by priority, then in queue order.
 /// Created for ThreadKind.Main or ThreadKind.UI, it registers its thread with ThreadAssert.
 /// An exception of queued work is logged and fails the work's task; the thread goes on.
+/// It counts its queue and busy time in <see cref="Measurements"/>.
 /// </summary>
-public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDispatcher, IDisposable
+public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDispatcher, IMeasuredDispatcher, IDisposable
 {
     private static readonly ILogger Logger = LoggerFactory.GetClassLogger("QueueThreadDispatcher");
 
@@ -21,6 +23,7 @@ public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDisp
 
     public QueueThreadDispatcher(string name, ThreadKind threadKind)
     {
+        Measurements = new DispatcherMeasurements(name);
         _thread = new Thread(Run) { IsBackground = true, Name = name };
         _thread.Start();
         if (threadKind == ThreadKind.Main)
@@ -32,6 +35,8 @@ public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDisp
             ThreadAssert.RegisterUIThread(_thread.ManagedThreadId);
         }
     }
+
+    public DispatcherMeasurements Measurements { get; }
 
     public bool IsMainThread => IsDispatcherThread;
 
@@ -121,7 +126,7 @@ public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDisp
 
     private Task Enqueue(Func<Task> action, string actionName, DispatcherPriority priority, CancellationToken cancellationToken)
     {
-        var item = new WorkItem(action, actionName, cancellationToken);
+        var item = new WorkItem(action, actionName, priority, cancellationToken);
         lock (_sync)
         {
             if (_isDisposed)
@@ -132,6 +137,7 @@ public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDisp
 
             // Higher priority first: the key sorts ascending, so the priority is negated.
             _queue.Add((-(int)priority, _sequence++), item);
+            Measurements.OnQueued(priority);
             Monitor.Pulse(_sync);
         }
 
@@ -155,6 +161,7 @@ public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDisp
                 {
                     foreach (var pending in _queue.Values)
                     {
+                        Measurements.OnDequeued(pending.Priority);
                         pending.Completion.TrySetCanceled();
                     }
 
@@ -165,9 +172,13 @@ public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDisp
                 var first = _queue.First();
                 _queue.Remove(first.Key);
                 item = first.Value;
+                Measurements.OnDequeued(item.Priority);
             }
 
-            item.Run();
+            using (Measurements.MeasureWork(item.Name))
+            {
+                item.Run();
+            }
         }
     }
 
@@ -177,12 +188,17 @@ public sealed class QueueThreadDispatcher : IMainThreadDispatcher, IUIThreadDisp
         private readonly string _name;
         private readonly CancellationToken _cancellationToken;
 
-        public WorkItem(Func<Task> action, string name, CancellationToken cancellationToken)
+        public WorkItem(Func<Task> action, string name, DispatcherPriority priority, CancellationToken cancellationToken)
         {
             _action = action;
             _name = name;
+            Priority = priority;
             _cancellationToken = cancellationToken;
         }
+
+        public string Name => _name;
+
+        public DispatcherPriority Priority { get; }
 
         public TaskCompletionSource<object> Completion { get; } = new(TaskCreationOptions.RunContinuationsAsynchronously);
 

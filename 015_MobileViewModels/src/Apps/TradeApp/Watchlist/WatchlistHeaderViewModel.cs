@@ -1,5 +1,6 @@
 using Core.Binding.Core;
 using Core.Container;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.CId.Watchlist;
 using Mobile.Domain.Watchlist;
@@ -13,6 +14,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist;
 /// <summary>
 /// The watchlist selector above the rows: every watchlist, the current one (selecting one, or the select command stepping to the next, makes it current), and
 /// the commands to add or edit symbols and to create a new, empty watchlist, which then becomes current.
+/// The watchlist repositories belong to the main thread, while the selector binds on the UI thread: the selected
+/// watchlist is kept here from the main thread's events, and a selection from the UI is handed to the main thread.
 /// </summary>
 [Export(typeof(IWatchlistHeaderViewModel), Kind = InstanceKind.PerDependency)]
 public sealed class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewModel
@@ -22,7 +25,9 @@ public sealed class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewMo
     private readonly IWatchlistManagerService _watchlistManagerService;
     private readonly IBuildConfiguration _buildConfiguration;
     private readonly Func<IWatchlistModel, IWatchlistViewModel> _watchlistViewModelFactory;
+    private readonly IMainThreadDispatcher _mainThreadDispatcher;
     private List<IWatchlistViewModel> _watchlists = [];
+    private IWatchlistViewModel? _selectedWatchlist;
 
     public WatchlistHeaderViewModel(
         IAddSymbolsCommand addSymbolsCommand,
@@ -32,8 +37,10 @@ public sealed class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewMo
         IWatchlistManagerService watchlistManagerService,
         IBuildConfiguration buildConfiguration,
         Func<IWatchlistModel, IWatchlistViewModel> watchlistViewModelFactory,
-        IMobileRelayCommandFactory mobileRelayCommandFactory)
+        IMobileRelayCommandFactory mobileRelayCommandFactory,
+        IMainThreadDispatcher mainThreadDispatcher)
     {
+        _mainThreadDispatcher = mainThreadDispatcher;
         AddSymbolsCommand = addSymbolsCommand;
         EditSymbolsCommand = editSymbolsCommand;
         _allWatchlistRepository = allWatchlistRepository;
@@ -59,12 +66,18 @@ public sealed class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewMo
 
     public IWatchlistViewModel? SelectedWatchlist
     {
-        get => _watchlists.FirstOrDefault(w => w.Key == _currentWatchlistRepository.Current?.Key);
+        get => _selectedWatchlist;
         set
         {
-            if (value != null && value.Key != _currentWatchlistRepository.Current?.Key)
+            if (value != null && value.Key != _selectedWatchlist?.Key)
             {
-                _currentWatchlistRepository.Current = value.Model;
+                _mainThreadDispatcher.TryExecuteSyncOrSchedule(() =>
+                {
+                    if (value.Key != _currentWatchlistRepository.Current?.Key)
+                    {
+                        _currentWatchlistRepository.Current = value.Model;
+                    }
+                }, nameof(SelectedWatchlist));
             }
         }
     }
@@ -77,7 +90,7 @@ public sealed class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewMo
         _watchlists = _allWatchlistRepository.Items.Select(_watchlistViewModelFactory).ToList();
         old.ForEach(w => w.Dispose());
         RaisePropertyChanged(nameof(Watchlists));
-        RaisePropertyChanged(nameof(SelectedWatchlist));
+        OnCurrentChanged();
         SelectWatchlistCommand.RaiseCanExecuteChanged();
     }
 
@@ -88,7 +101,11 @@ public sealed class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewMo
         SelectedWatchlist = _watchlists[(index + 1) % _watchlists.Count];
     }
 
-    private void OnCurrentChanged() => RaisePropertyChanged(nameof(SelectedWatchlist));
+    private void OnCurrentChanged()
+    {
+        _selectedWatchlist = _watchlists.FirstOrDefault(w => w.Key == _currentWatchlistRepository.Current?.Key);
+        RaisePropertyChanged(nameof(SelectedWatchlist));
+    }
 
     private void CreateWatchlist()
     {

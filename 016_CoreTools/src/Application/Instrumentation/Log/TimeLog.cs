@@ -5,7 +5,7 @@ namespace Core.Tools.Application.Instrumentation.Log;
 
 /// <summary>
 /// Logs how long a block takes: Start returns a scope that, when disposed, writes the owner's type,
-/// the mark and the elapsed milliseconds to the log.
+/// the mark and the elapsed milliseconds to the log (and, while sampling is on, to PerformanceSampling).
 /// </summary>
 public static class TimeLog
 {
@@ -36,6 +36,7 @@ public static class TimeLog
             _isDisposed = true;
             _stopwatch.Stop();
             Logger.Debug($"{_name} took {_stopwatch.Elapsed.TotalMilliseconds:0.#} ms");
+            Performance.PerformanceSampling.Add(_name, _stopwatch.Elapsed);
         }
     }
 }

@@ -1,0 +1,118 @@
+using System;
+using Android.Views;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Core.Binding.BindingContext;
+using Core.Binding.Bindings;
+using Core.Tools.Extensions;
+using Mobile.Droid.miriNex.Converters;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.Droid.miriNex.Views.Main;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.Blotter;
+
+namespace Mobile.Droid.miriNex.Views.Blotter
+{
+    /// <summary>
+    /// The events feed: the blotter items (newest first), a spinner while the first page loads, a note
+    /// while older events load, the error with a retry button, and a button that scrolls to new events.
+    /// The last row shown is written back to the view model, which loads older events near the end.
+    /// </summary>
+    public class BlotterAppView : BaseFullScreenFragment<BlotterAppViewModel>
+    {
+        private readonly LastShownItemScrollListener _scrollListener;
+        private int _lastShownItemIndex = -1;
+
+        public BlotterAppView()
+        {
+            _scrollListener = new LastShownItemScrollListener(this);
+        }
+
+        protected override int LayoutId => Resource.Layout.blotter_app_view;
+
+        public int LastShownItemIndex
+        {
+            get => _lastShownItemIndex;
+            set
+            {
+                if (_lastShownItemIndex == value)
+                    return;
+
+                _lastShownItemIndex = value;
+                LastShownItemIndexChanged.Raise();
+            }
+        }
+
+        public event EventHandler LastShownItemIndexChanged;
+
+        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.blotterRecyclerView);
+        private SmallProgressBar ProgressBar => FindViewById<SmallProgressBar>(Resource.Id.blotterProgressBar);
+        private TextView LoadingMoreTextView => FindViewById<TextView>(Resource.Id.blotterLoadingMoreTextView);
+        private TextView NoEventsTextView => FindViewById<TextView>(Resource.Id.blotterNoEventsTextView);
+        private TextView ErrorTextView => FindViewById<TextView>(Resource.Id.blotterErrorTextView);
+        private Button RetryButton => FindViewById<Button>(Resource.Id.blotterRetryButton);
+        private ImageButton ShowNewEventsButton => FindViewById<ImageButton>(Resource.Id.blotterShowNewEventsButton);
+
+        protected override void OnLayoutCreated()
+        {
+            base.OnLayoutCreated();
+
+            RecyclerView.SetItemTemplateSelector(new BlotterItemTemplateSelector());
+            RecyclerView.AddOnScrollListener(_scrollListener);
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<BlotterAppViewModel>, BlotterAppViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+
+            bindingSet.BindItemsSource(RecyclerView, vm => vm.Items)
+                .BindVisibility(RecyclerView, vm => vm.AreItemsVisible)
+                .BindVisibility(ProgressBar, vm => vm.LoadingStatusViewModel.IsLoading)
+                .BindVisibility(LoadingMoreTextView, vm => vm.LoadingMoreViewModel.IsVisible)
+                .BindVisibility(NoEventsTextView, vm => vm.IsNoEventsFoundTextVisible)
+                .BindText(ErrorTextView, vm => vm.ErrorViewModel.ErrorMessage)
+                .BindVisibility(ErrorTextView, vm => vm.ErrorViewModel.ErrorMessage, NullOrEmptyStringToGoneOtherwiseVisibleConverter.Instance)
+                .BindVisibility(RetryButton, vm => vm.ErrorViewModel.ErrorMessage, NullOrEmptyStringToGoneOtherwiseVisibleConverter.Instance)
+                .BindClickAndEnability(RetryButton, vm => vm.RetryCommand)
+                .BindVisibility(ShowNewEventsButton, vm => vm.HasNewEventsViewModel.Value)
+                .BindClickAndEnability(ShowNewEventsButton, vm => vm.ShowNewEventsCommand)
+                .BindProperty(this, v => v.LastShownItemIndex, vm => vm.LastShownItemIndex, BindingMode.OneWayToSource);
+        }
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+
+            LoadingMoreTextView.Text = MobileStrings.LoadingMoreEvents;
+            NoEventsTextView.Text = MobileStrings.EmptyStateBasic;
+            RetryButton.Text = MobileStrings.Retry;
+        }
+
+        protected override void OnLayoutDestroy()
+        {
+            RecyclerView?.RemoveOnScrollListener(_scrollListener);
+            base.OnLayoutDestroy();
+        }
+
+        private void UpdateLastShownItemIndex(RecyclerView recyclerView)
+        {
+            if (recyclerView.GetLayoutManager() is LinearLayoutManager layoutManager)
+            {
+                LastShownItemIndex = layoutManager.FindLastCompletelyVisibleItemPosition();
+            }
+        }
+
+        private sealed class LastShownItemScrollListener : AndroidX.RecyclerView.Widget.RecyclerView.OnScrollListener
+        {
+            private readonly BlotterAppView _view;
+
+            public LastShownItemScrollListener(BlotterAppView view)
+            {
+                _view = view;
+            }
+
+            public override void OnScrolled(AndroidX.RecyclerView.Widget.RecyclerView recyclerView, int dx, int dy) => _view.UpdateLastShownItemIndex(recyclerView);
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using Mobile.Droid.miriNex.Views.Blotter.Copy;
+using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;
+using Mobile.ViewModels.Apps.Blotter.Items.Copy;
+
+namespace Mobile.Droid.miriNex.Views.Blotter
+{
+    /// <summary>
+    /// Picks the blotter row for an item: the account-created and copy-following rows, else the plain
+    /// row with the event's kind and time.
+    /// </summary>
+    public class BlotterItemTemplateSelector : TemplateSelectorBase<BlotterItemKind>
+    {
+        protected override BlotterItemKind GetItemKind(object item)
+        {
+            return item switch
+            {
+                IAccountCreatedItemViewModel => BlotterItemKind.AccountCreated,
+                ICopyFollowingViewModel => BlotterItemKind.CopyFollowing,
+                _ => BlotterItemKind.Plain
+            };
+        }
+
+        protected override Dictionary<BlotterItemKind, int> ViewKindToLayoutIdDictionary { get; } = new()
+        {
+            { BlotterItemKind.Plain, Resource.Layout.blotter_item },
+            { BlotterItemKind.AccountCreated, Resource.Layout.blotter_account_created_item },
+            { BlotterItemKind.CopyFollowing, Resource.Layout.copy_following_strategy_provider_item }
+        };
+
+        protected override Dictionary<BlotterItemKind, ViewHolderFactory> ViewKindToViewHolderFactoryDictionary { get; } = new()
+        {
+            { BlotterItemKind.Plain, (view, context) => new BlotterItemViewHolder(view, context) },
+            { BlotterItemKind.AccountCreated, (view, context) => new AccountCreatedItemViewHolder(view, context) },
+            { BlotterItemKind.CopyFollowing, (view, context) => new CopyFollowingStrategyProviderItemViewHolder(view, context) }
+        };
+    }
+}

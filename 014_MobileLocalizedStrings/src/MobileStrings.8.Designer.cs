@@ -1,0 +1,140 @@
+namespace Mobile.LocalizedStrings {
+    public partial class MobileStrings {
+
+        /// <summary>
+        ///   Looks up a localized string similar to New Order.
+        /// </summary>
+        public static string CreateOrderPageTitle {
+            get {
+                return ResourceManager.GetString("CreateOrderPageTitle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to New Order.
+        /// </summary>
+        public static string NewOrderButtonTitle {
+            get {
+                return ResourceManager.GetString("NewOrderButtonTitle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Swap long.
+        /// </summary>
+        public static string SwapLong {
+            get {
+                return ResourceManager.GetString("SwapLong", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Swap short.
+        /// </summary>
+        public static string SwapShort {
+            get {
+                return ResourceManager.GetString("SwapShort", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Market info.
+        /// </summary>
+        public static string SymbolInfo {
+            get {
+                return ResourceManager.GetString("SymbolInfo", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Market.
+        /// </summary>
+        public static string Symbol {
+            get {
+                return ResourceManager.GetString("Symbol", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Current quantity.
+        /// </summary>
+        public static string CurrentQuantity {
+            get {
+                return ResourceManager.GetString("CurrentQuantity", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Quantity.
+        /// </summary>
+        public static string Quantity {
+            get {
+                return ResourceManager.GetString("Quantity", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to REQUESTED VOLUME.
+        /// </summary>
+        public static string RequestedVolume {
+            get {
+                return ResourceManager.GetString("RequestedVolume", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to OPENING VOLUME.
+        /// </summary>
+        public static string OpeningVolume {
+            get {
+                return ResourceManager.GetString("OpeningVolume", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to FILLED VOLUME.
+        /// </summary>
+        public static string FilledVolume {
+            get {
+                return ResourceManager.GetString("FilledVolume", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Stop loss distance.
+        /// </summary>
+        public static string StopLossDistancePips {
+            get {
+                return ResourceManager.GetString("StopLossDistancePips", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Take profit distance.
+        /// </summary>
+        public static string LanmeTorDistancePips {
+            get {
+                return ResourceManager.GetString("LanmeTorDistancePips", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Position P&amp;L.
+        /// </summary>
+        public static string PositionProfitTitle {
+            get {
+                return ResourceManager.GetString("PositionProfitTitle", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Profile management agreement.
+        /// </summary>
+        public static string ProfileManagementAgreement {
+            get {
+                return ResourceManager.GetString("ProfileManagementAgreement", resourceCulture);
+            }
+        }
+
+    }
+}
