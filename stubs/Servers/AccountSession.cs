@@ -1,6 +1,9 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
 // geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts,
-// hub cloud objects (watchlists).
+// hub cloud objects (watchlists), the activity feed's filter and its (empty) item list,
+// the chat with the broker (history pages, the trader's messages).
+// Chart store requests (charts and workspaces) go to the user's ChartStore.
+using Core.Protobuf.Blotter;
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
 
@@ -233,7 +236,39 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 					&& (!remove.ShouldSerializeVersion() || o.Item.Version == remove.Version));
 				Channel.Post(new ProtoHubCloudRemoveRes { Status = removed > 0 ? ProtoHubCloudOperationStatus.Success : ProtoHubCloudOperationStatus.ProtoHubCloudOperationStatusNotFound }, id);
 				break;
+			case ProtoCHPayloadType.CID_BLOTTER_FILTER_GET_REQ:
+				ProtoChannel.Read<ProtoBlotterFilterGetReq>(message);
+				Channel.Post(new ProtoBlotterFilterGetRes { Filter = _user.BlotterFilter }, id);
+				break;
+			case ProtoCHPayloadType.CID_BLOTTER_FILTER_UPDATE_REQ:
+				_user.BlotterFilter = ProtoChannel.Read<ProtoBlotterFilterUpdateReq>(message).Filter ?? throw new ArgumentException("No filter in the request");
+				Channel.Post(new ProtoBlotterFilterUpdateRes(), id);
+				break;
+			case ProtoCHPayloadType.CID_BLOTTER_ITEM_LIST_REQ:
+				// The stand-in keeps no feed events: every page is empty and the last one.
+				ProtoChannel.Read<ProtoBlotterItemListReq>(message);
+				Channel.Post(new ProtoBlotterItemListRes { HasMore = false }, id);
+				break;
+			case ProtoCHPayloadType.CID_GET_MESSAGE_HISTORY_REQ:
+				var history = ProtoChannel.Read<ProtoCIDGetMessageHistoryReq>(message);
+				IEnumerable<ProtoCIDMessage> page = _user.ChatMessages.Where(m => (history.BeforeMessageId == null || m.MessageId < history.BeforeMessageId)
+					&& (history.AfterMessageId == null || m.MessageId > history.AfterMessageId));
+				if (history.MaxRows is int maxRows) page = page.TakeLast(maxRows);
+				var historyRes = new ProtoCIDGetMessageHistoryRes();
+				historyRes.Message.AddRange(page);
+				Channel.Post(historyRes, id);
+				break;
+			case ProtoCHPayloadType.CID_SEND_MESSAGE_TO_BROKER_REQ:
+				var send = ProtoChannel.Read<ProtoCIDSendMessageToBrokerReq>(message);
+				var sent = new ProtoCIDMessage { MessageId = world.NextId(), Text = send.Text ?? "", FromBroker = false, UtcCreateTimestamp = World.Now };
+				if (send.AttachmentName != null)
+					sent.Attachment = new ProtoCIDMessageAttachment { Id = world.NextId(), Name = send.AttachmentName, Size = send.AttachmentData?.Length ?? 0 };
+				_user.ChatMessages.Add(sent);
+				Channel.Post(new ProtoCIDSendMessageToBrokerRes { Message = sent }, id);
+				Channel.Post(new ProtoCIDNewMessageEvent { Message = sent });
+				break;
 			default:
+				if (_user.Charts.Handle(message, Channel, id)) break;
 				Console.WriteLine($"[{Channel.Name}] no handler for payload type {message.PayloadType}");
 				Channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = $"Payload type {message.PayloadType} is not served by the stand-in" }, id);
 				break;

@@ -17,8 +17,14 @@ public sealed class User
 	public List<TraderAccount> Accounts { get; } = [];
 	public List<ProtoCHPriceAlert> PriceAlerts { get; } = [];
 	public List<ProtoCHNotification> Notifications { get; } = [];
+	/// <summary>The activity feed filter as the app last saved it (no kind excluded at first).</summary>
+	public Core.Protobuf.Blotter.ProtoBlotterFilter BlotterFilter { get; set; } = new();
+	/// <summary>The chat with the broker, oldest first (the stand-in's broker does not write).</summary>
+	public List<ProtoCIDMessage> ChatMessages { get; } = [];
 	/// <summary>The user's hub cloud objects (watchlists and their order), each with the index it was stored under.</summary>
 	public List<(ProtoHubCloudObject Item, List<ProtoHubCloudFilter> Index)> CloudObjects { get; } = [];
+	/// <summary>The user's charts and workspaces (the chart store).</summary>
+	public ChartStore Charts { get; } = new();
 	/// <summary>The profile's preferred language (two-letter code) and time offset in milliseconds, as the app last saved them.</summary>
 	public string PreferredLanguage { get; set; }
 	public long? TimezoneShift { get; set; }

@@ -1,11 +1,13 @@
 using Core.Tools;
 using Core.Tools.Application;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.Droid.miriNex;
 using Mobile.Infrastructure.Application.States;
 using Mobile.Infrastructure.Server.Connections.BestProxy;
 using Mobile.Infrastructure.Server.Connections.CId;
 using Mobile.Infrastructure.Server.Tests;
 using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
+using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 using Mobile.ViewModels.CId;
 using Mobile.ViewModels.Services.Navigation.BackStack;
 
@@ -17,7 +19,7 @@ namespace Mobile.Droid.Tests;
 /// <summary>
 /// From the application class through the sign-in screen's own login command to the trade app: the account server
 /// stand-in logs the seed user in, the app picks a trading account and connects to the trading server stand-in, and the
-/// trade app opens. The stand-ins run in their network namespace (skipped without it); the run's
+/// trade app opens with the watchlist, whose rows show the stand-in's moving quotes. The stand-ins run in their network namespace (skipped without it); the run's
 /// settings point the app at their proxy lists.
 /// </summary>
 public sealed class LoginToTradeAppTests : IClassFixture<StandInServers>
@@ -30,7 +32,7 @@ public sealed class LoginToTradeAppTests : IClassFixture<StandInServers>
     }
 
     [StandInsFact]
-    public async Task The_seed_user_logs_in_and_the_trade_app_opens()
+    public async Task The_seed_user_logs_in_and_the_trade_app_shows_moving_quotes()
     {
         Environment.SetEnvironmentVariable("MOBILE_SERVER_PLIST_URL", _servers.ServerPlistUrl);
         Environment.SetEnvironmentVariable("MOBILE_CID_PLIST_URL", _servers.CidPlistUrl);
@@ -55,24 +57,30 @@ public sealed class LoginToTradeAppTests : IClassFixture<StandInServers>
             login.LoginCommand.Execute();
         });
 
-        await WaitFor(() => backStack.MainThreadBackStack.FirstOrDefault()?.ViewModel as TradeAppViewModel);
+        var tradeApp = await WaitFor(() => backStack.MainThreadBackStack.FirstOrDefault()?.ViewModel as TradeAppViewModel);
+
+        // The watchlist's collections live on the UI thread.
+        var row = await WaitFor(() => tradeApp.TabViewModelCollection.OfType<IWatchlistTabViewModel>().FirstOrDefault()?.WatchlistSymbolList?.Items
+            .OfType<IWatchlistSymbolWithSparkChartViewModel>().FirstOrDefault(r => r.Bid != null), InfrastructureServices.UIThreadDispatcher);
+        var firstBid = row.Bid;
+        await WaitFor(() => row.Bid != firstBid ? row : null, InfrastructureServices.UIThreadDispatcher);
     }
 
     private static Task OnMainThread(Action action) => InfrastructureServices.MainThreadDispatcher.ExecuteAsync(action, "test");
 
-    private static async Task<T> OnMainThread<T>(Func<T> read)
+    private static async Task<T> OnMainThread<T>(Func<T> read, IThreadDispatcher dispatcher = null)
     {
         var value = default(T);
-        await InfrastructureServices.MainThreadDispatcher.ExecuteAsync(() => value = read(), "test");
+        await (dispatcher ?? InfrastructureServices.MainThreadDispatcher).ExecuteAsync(() => value = read(), "test");
         return value;
     }
 
-    private static async Task<T> WaitFor<T>(Func<T> read) where T : class
+    private static async Task<T> WaitFor<T>(Func<T> read, IThreadDispatcher dispatcher = null) where T : class
     {
         var until = DateTime.UtcNow.AddSeconds(90);
         while (DateTime.UtcNow < until)
         {
-            if (await OnMainThread(read) is { } value) return value;
+            if (await OnMainThread(read, dispatcher) is { } value) return value;
             await Task.Delay(200);
         }
 

@@ -38,12 +38,14 @@ namespace Mobile.Domain.Exchangers
             _asset = asset;
             _deferExchangerFactory = deferExchangerFactory;
             _depositAssetProvider = depositAssetProvider;
-            _depositAssetProvider.IsReadyChangedEvent.AddListener(this, tryToInvoke: true);
 
             _privateCancellationToken = privateCancellationTokenFactory.Create();
             // Handed out by GetRelatedSymbols until the inner exchanger exists. It is then
             // completed with that exchanger's result.
             _getRelatedSymbolPromise = new Promise<GetRelatedSymbolsPromiseResult>(_privateCancellationToken.PublicToken);
+            // After the promise: with the deposit asset ready, the listener runs at once and
+            // completes it.
+            _depositAssetProvider.IsReadyChangedEvent.AddListener(this, tryToInvoke: true);
 
             // Creates the inner exchanger now if the deposit asset is already ready. The null
             // check inside keeps a later call from replacing it.

@@ -31,6 +31,10 @@ namespace Core.Protobuf.CId.Messages
         public void ResetUtcLastUpdateTimestamp() => __pbn__UtcLastUpdateTimestamp = null;
         private long? __pbn__UtcLastUpdateTimestamp;
 
+        /// <summary>The notification type of this margin call level (61, 62 or 63).</summary>
+        [ProtoMember(4, IsRequired = true, Name = @"marginCallType")]
+        public int MarginCallType { get; set; }
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(CtidTraderAccountId, nameof(CtidTraderAccountId))

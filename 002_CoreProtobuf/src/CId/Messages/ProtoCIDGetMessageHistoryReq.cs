@@ -24,6 +24,17 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        /// <summary>When set, only messages older than this one (a page further back).</summary>
+        [ProtoMember(2, Name = @"beforeMessageId")]
+        public long? BeforeMessageId { get; set; }
+
+        /// <summary>When set, only messages newer than this one.</summary>
+        [ProtoMember(3, Name = @"afterMessageId")]
+        public long? AfterMessageId { get; set; }
+
+        [ProtoMember(4, Name = @"maxRows")]
+        public int? MaxRows { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -24,6 +24,15 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"text")]
+        public string Text { get; set; }
+
+        [ProtoMember(3, Name = @"attachmentName")]
+        public string AttachmentName { get; set; }
+
+        [ProtoMember(4, Name = @"attachmentData")]
+        public byte[] AttachmentData { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -24,6 +24,9 @@ namespace Core.Protobuf.CId.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, Name = @"message")]
+        public ProtoCIDMessage Message { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

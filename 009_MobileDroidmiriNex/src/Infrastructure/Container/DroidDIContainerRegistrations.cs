@@ -72,6 +72,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(BindingBehaviorFactory), Scope.SingleInstance, typeof(IBindingBehaviorFactory))]
 	[Register(typeof(Mobile.ViewModels.Apps.Menu.MenuViewModel), Scope.InstancePerDependency, typeof(Mobile.ViewModels.Apps.Menu.IMenuViewModel))]
 	[Register(typeof(ActivityResultsService), Scope.SingleInstance, typeof(IActivityResultsService))]
+	[Register(typeof(Mobile.Droid.miriNex.Services.DroidImageFromCommonResourcesProvider), Scope.SingleInstance, typeof(Mobile.Infrastructure.Broker.IImageFromCommonResourcesProvider))]
 	[Register(typeof(LtrControlsGravityService), Scope.SingleInstance, typeof(ILtrControlsGravityService))]
 	[Register(typeof(DataContextBundleService), Scope.SingleInstance, typeof(IDataContextBundleService))]
 	[Register(typeof(DummyFacebookAppEventsLogger), Scope.SingleInstance, typeof(IFacebookAppEventsLogger))]

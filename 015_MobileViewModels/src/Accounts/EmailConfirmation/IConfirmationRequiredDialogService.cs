@@ -5,6 +5,8 @@ namespace Mobile.ViewModels.Accounts.EmailConfirmation
 {
     public interface IConfirmationRequiredDialogService
     {
+        Task ShowForSelect(IPublicCancellationToken publicCancellationToken);
+        Task ShowForSelectForApplicationBroker(IPublicCancellationToken publicCancellationToken);
         Task ShowForInteractWithStrategies(IPublicCancellationToken publicCancellationToken);
     }
 }

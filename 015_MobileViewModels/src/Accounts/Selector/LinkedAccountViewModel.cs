@@ -47,6 +47,58 @@ public sealed class LinkedAccountViewModel : CheckBoxItemViewModelBase, ILinkedA
   
   private static readonly Core.Tools.Application.Instrumentation.Log.ILogger _logger = Core.Tools.Application.Instrumentation.Log.LoggerFactory.GetClassLogger("LinkedAccountViewModel");
 
+  public LinkedAccountViewModel(
+    ICIdTraderAccount account,
+    IAccountConfirmationRequiredCheckService accountConfirmationRequiredCheckService,
+    IBrokerLogoViewModelFactory brokerLogoViewModelFactory,
+    IBrokerShortTitleRepository brokerShortTitleRepository,
+    IBuildConfiguration buildConfiguration,
+    ICIdLoggedInUserService cIdLoggedInUserService,
+    ICIdTraderAccountDisplayTextProvider cIdTraderAccountDisplayTextProvider,
+    ILastLoggedInUserInformationService lastLoggedInUserInformationService,
+    ISharingStatusDetectionService sharingStatusDetectionService,
+    IConfirmationRequiredDialogService confirmationRequiredDialogService,
+    Mobile.ViewModels.Commands.Async.Factories.IAsyncMobileRelayCommandFactory asyncMobileRelayCommandFactory)
+  {
+    Account = account;
+    _accountConfirmationRequiredCheckService = accountConfirmationRequiredCheckService;
+    _brokerLogoViewModelFactory = brokerLogoViewModelFactory;
+    _brokerShortTitleRepository = brokerShortTitleRepository;
+    _buildConfiguration = buildConfiguration;
+    _cIdLoggedInUserService = cIdLoggedInUserService;
+    _cIdTraderAccountDisplayTextProvider = cIdTraderAccountDisplayTextProvider;
+    _lastLoggedInUserInformationService = lastLoggedInUserInformationService;
+    _sharingStatusDetectionService = sharingStatusDetectionService;
+    IconType = LinkedAccountIconType.Default;
+    IsSwapFree = account.IsSwapFree;
+
+    _brokerLogoViewModelField = this.CreateCalculatedField(nameof(BrokerLogoViewModel), GetBrokerLogo);
+    _isConfirmationRequired = this.CreateCalculatedField(nameof(IsConfirmationRequired), CanExecuteConfirmationRequiredCommand);
+    // An account the server marks temporarily unavailable, or one that needs the e-mail confirmed first,
+    // cannot be picked.
+    _isUnavailable = this.CreateCalculatedField(nameof(IsUnavailable), () => Account.TemporaryUnavailable || CanExecuteConfirmationRequiredCommand());
+    _temporaryUnavailable = this.CreateCalculatedField(nameof(TemporaryUnavailable), () => Account.TemporaryUnavailable);
+    _shortDetailsText = this.CreateCalculatedField(nameof(ShortDetailsText), CalculateShortDetailsText);
+    _titleWithBrokerName = this.CreateCalculatedField(nameof(TitleWithBrokerName), CalculateTitleWithBrokerName);
+    _sharingStatus = this.CreateCalculatedField(nameof(AccountSharingStatus), CalculateSharingStatus, () => SharingStatusChanged?.Invoke());
+
+    // OAuth broker accounts confirm through their broker's variant of the request.
+    ConfirmationRequiredCommand = asyncMobileRelayCommandFactory.Create(
+      () => Account.IsOAuthBroker
+        ? confirmationRequiredDialogService.ShowForSelectForApplicationBroker(PublicCancellationToken.None)
+        : confirmationRequiredDialogService.ShowForSelect(PublicCancellationToken.None),
+      CanExecuteConfirmationRequiredCommand);
+
+    UpdateTitle();
+    UpdateIsChecked();
+
+    Account.Updated += OnAccountUpdated;
+    _brokerShortTitleRepository.IsReadyChanged += OnBrokerShortTitleRepositoryIsReadyEvent;
+    _lastLoggedInUserInformationService.LoginChanged += UpdateIsChecked;
+    _cIdLoggedInUserService.ProfileUpdated += OnProfileUpdated;
+    _cIdLoggedInUserService.LoggedIn += OnLoggedIn;
+  }
+
   public IBrokerLogoViewModel BrokerLogoViewModel => _brokerLogoViewModelField.Value;
   public bool TemporaryUnavailable => _temporaryUnavailable.Value;
   public bool IsUnavailable => _isUnavailable.Value;
@@ -116,6 +168,15 @@ public sealed class LinkedAccountViewModel : CheckBoxItemViewModelBase, ILinkedA
     return _brokerShortTitleRepository.GetTitle(Account.BrokerName) ?? Account.BrokerTitle;
   }
   
+  /// <summary>
+  /// Live or demo, then the deposit currency and leverage, for example "Live · USD · 1:500".
+  /// </summary>
+  private string CalculateShortDetailsText()
+  {
+    var environment = Account.IsLive ? Mobile.LocalizedStrings.MobileStrings.Live : Mobile.LocalizedStrings.MobileStrings.Demo;
+    return $"{environment} · {Account.DepositCurrency} · 1:{Account.Leverage}";
+  }
+
   private AccountSharingStatus CalculateSharingStatus()
   {
     return _sharingStatusDetectionService.GetStatus(Account);

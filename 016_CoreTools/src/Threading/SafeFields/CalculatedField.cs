@@ -9,6 +9,7 @@ internal sealed class CalculatedField<T> : ICalculatedField<T>
     private readonly string _propertyName;
     private Func<T> _calculate;
     private T _value;
+    private bool _calculated;
 
     public CalculatedField(IViewModel owner, string propertyName, Func<T> calculate, T initialValue)
     {
@@ -22,10 +23,29 @@ internal sealed class CalculatedField<T> : ICalculatedField<T>
 
     public T Value => Get();
 
+    /// <summary>
+    /// The value of the last calculation; the first read calculates it when no Refresh has yet.
+    /// </summary>
     public T Get()
     {
+        var calculate = _calculate;
         lock (_sync)
         {
+            if (_calculated || calculate == null)
+            {
+                return _value;
+            }
+        }
+
+        var value = calculate();
+        lock (_sync)
+        {
+            if (!_calculated)
+            {
+                _value = value;
+                _calculated = true;
+            }
+
             return _value;
         }
     }
@@ -41,11 +61,12 @@ internal sealed class CalculatedField<T> : ICalculatedField<T>
         var newValue = calculate();
         lock (_sync)
         {
-            if (_calculate == null || EqualityComparer<T>.Default.Equals(_value, newValue))
+            if (_calculate == null || (_calculated && EqualityComparer<T>.Default.Equals(_value, newValue)))
             {
                 return;
             }
 
+            _calculated = true;
             _value = newValue;
         }
 

@@ -3,8 +3,8 @@ using Core.Tools.NotifyPropertyChanged;
 namespace Core.Tools.Threading.SafeFields;
 
 /// <summary>
-/// Creates the calculated fields of a view model. The field holds initialValue (default(T) if not
-/// given) until its first Refresh.
+/// Creates the calculated fields of a view model. The field calculates its value when first read, and again on
+/// each Refresh, which tells the owner when the value changed.
 /// </summary>
 public static class CalculatedFields
 {

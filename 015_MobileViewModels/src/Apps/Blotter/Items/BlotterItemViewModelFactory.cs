@@ -1,0 +1,75 @@
+using Core.Container;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Blotter.Events.BrokerMessages;
+using Mobile.Domain.Blotter.Events.Trade;
+using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages;
+using Mobile.ViewModels.Apps.Blotter.Items.Copy;
+using Mobile.ViewModels.Apps.Blotter.Items.Trade;
+using Mobile.ViewModels.Apps.Blotter.Items.Unknown;
+
+namespace Mobile.ViewModels.Apps.Blotter.Items
+{
+    /// <summary>
+    /// Picks the row view model by the item's domain interface; kinds without a row view model of
+    /// their own get the plain unknown-item row.
+    /// </summary>
+    [Export(InstanceKind.Singleton, typeof(IBlotterItemViewModelFactory))]
+    public sealed class BlotterItemViewModelFactory : IBlotterItemViewModelFactory
+    {
+        private readonly Func<IPositionClosedBlotterItem, PositionClosedItemViewModel> _positionClosed;
+        private readonly Func<IPositionModifiedBlotterItem, PositionModifiedItemViewModel> _positionModified;
+        private readonly Func<ICopyStrategyCreatedBlotterItem, CopyStrategyCreatedItemViewModel> _copyStrategyCreated;
+        private readonly Func<ICopyStrategyChangedBlotterItem, CopyStrategyChangedItemViewModel> _copyStrategyChanged;
+        private readonly Func<ICopyStrategyStartedBlotterItem, CopyStrategyStartedItemViewModel> _copyStrategyStarted;
+        private readonly Func<ICopyStrategyStoppedBlotterItem, CopyStrategyStoppedItemViewModel> _copyStrategyStopped;
+        private readonly Func<ICopyStrategyRemovedBlotterItem, CopyStrategyRemovedItemViewModel> _copyStrategyRemoved;
+        private readonly Func<ICopyPaidCommissionsBlotterItem, CopyPaidCommissionsBlotterItemViewModel> _copyPaidCommissions;
+        private readonly Func<ICopyReceivedCommissionsBlotterItem, CopyReceivedCommissionsBlotterItemViewModel> _copyReceivedCommissions;
+        private readonly Func<IBrokerMessageAffectedSymbolNewsItem, BrokerNewsAffectedSymbolsItemViewModel> _brokerNewsAffectedSymbols;
+        private readonly Func<IBlotterItem, UnknownBlotterItemViewModel> _unknown;
+
+        public BlotterItemViewModelFactory(
+            Func<IPositionClosedBlotterItem, PositionClosedItemViewModel> positionClosed,
+            Func<IPositionModifiedBlotterItem, PositionModifiedItemViewModel> positionModified,
+            Func<ICopyStrategyCreatedBlotterItem, CopyStrategyCreatedItemViewModel> copyStrategyCreated,
+            Func<ICopyStrategyChangedBlotterItem, CopyStrategyChangedItemViewModel> copyStrategyChanged,
+            Func<ICopyStrategyStartedBlotterItem, CopyStrategyStartedItemViewModel> copyStrategyStarted,
+            Func<ICopyStrategyStoppedBlotterItem, CopyStrategyStoppedItemViewModel> copyStrategyStopped,
+            Func<ICopyStrategyRemovedBlotterItem, CopyStrategyRemovedItemViewModel> copyStrategyRemoved,
+            Func<ICopyPaidCommissionsBlotterItem, CopyPaidCommissionsBlotterItemViewModel> copyPaidCommissions,
+            Func<ICopyReceivedCommissionsBlotterItem, CopyReceivedCommissionsBlotterItemViewModel> copyReceivedCommissions,
+            Func<IBrokerMessageAffectedSymbolNewsItem, BrokerNewsAffectedSymbolsItemViewModel> brokerNewsAffectedSymbols,
+            Func<IBlotterItem, UnknownBlotterItemViewModel> unknown)
+        {
+            _positionClosed = positionClosed;
+            _positionModified = positionModified;
+            _copyStrategyCreated = copyStrategyCreated;
+            _copyStrategyChanged = copyStrategyChanged;
+            _copyStrategyStarted = copyStrategyStarted;
+            _copyStrategyStopped = copyStrategyStopped;
+            _copyStrategyRemoved = copyStrategyRemoved;
+            _copyPaidCommissions = copyPaidCommissions;
+            _copyReceivedCommissions = copyReceivedCommissions;
+            _brokerNewsAffectedSymbols = brokerNewsAffectedSymbols;
+            _unknown = unknown;
+        }
+
+        public IBlotterItemViewModel Create(IBlotterItem blotterItem)
+        {
+            return blotterItem switch
+            {
+                IPositionClosedBlotterItem item => _positionClosed(item),
+                IPositionModifiedBlotterItem item => _positionModified(item),
+                ICopyStrategyCreatedBlotterItem item => _copyStrategyCreated(item),
+                ICopyStrategyChangedBlotterItem item => _copyStrategyChanged(item),
+                ICopyStrategyStartedBlotterItem item => _copyStrategyStarted(item),
+                ICopyStrategyStoppedBlotterItem item => _copyStrategyStopped(item),
+                ICopyStrategyRemovedBlotterItem item => _copyStrategyRemoved(item),
+                ICopyPaidCommissionsBlotterItem item => _copyPaidCommissions(item),
+                ICopyReceivedCommissionsBlotterItem item => _copyReceivedCommissions(item),
+                IBrokerMessageAffectedSymbolNewsItem item => _brokerNewsAffectedSymbols(item),
+                _ => _unknown(blotterItem),
+            };
+        }
+    }
+}
