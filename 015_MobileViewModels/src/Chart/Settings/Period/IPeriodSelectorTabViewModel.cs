@@ -8,5 +8,7 @@ namespace Mobile.ViewModels.Chart.Settings.Period;
 /// </summary>
 public interface IPeriodSelectorTabViewModel : ITabViewModel
 {
+    PeriodSelectorTabKind Kind { get; }
+
     IReadOnlyList<IPeriodSelectorItemViewModel> Items { get; }
 }
