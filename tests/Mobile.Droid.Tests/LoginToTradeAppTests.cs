@@ -80,7 +80,7 @@ public sealed class LoginToTradeAppTests : IClassFixture<StandInServers>
         var until = DateTime.UtcNow.AddSeconds(90);
         while (DateTime.UtcNow < until)
         {
-            if (await OnMainThread(read, dispatcher) is { } value) return value;
+            if (await OnMainThread(read, dispatcher).WaitAsync(TimeSpan.FromSeconds(90)) is { } value) return value;
             await Task.Delay(200);
         }
 
