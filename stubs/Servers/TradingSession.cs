@@ -1,5 +1,6 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
-// group, symbols, assets, spot subscriptions with pushed quotes, tick data and tick bars, orders, positions, deals, ping.
+// group, symbols (full and light lists), assets, spot subscriptions with pushed quotes (and spot timestamp subscriptions),
+// tick data, tick bars and trend bars, orders, positions, deals, the account's balance history, the (empty) bonus history, ping.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
 

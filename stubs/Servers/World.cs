@@ -1,5 +1,6 @@
 // Stand-in for the state both servers share: users of the account server (CId) with their passwords,
-// their trading accounts, the tokens that link a login to a trading session, price alerts, and the market.
+// their trading accounts, the tokens that link a login to a trading session, price alerts, the activity feed filter,
+// the chat with the broker, the chart store, and the market.
 using System.Security.Cryptography;
 using System.Text.Json;
 using Core.Protobuf.Common;

@@ -10,14 +10,14 @@ namespace Mobile.Droid.miriNex.Services;
 /// </summary>
 public sealed class DroidImageFromCommonResourcesProvider : IImageFromCommonResourcesProvider
 {
-    public IBrokerLogo Get(string resourceName)
-    {
-        var context = Application.Context;
-        var id = context.Resources.GetIdentifier(resourceName, "drawable", context.PackageName);
-        if (id == 0)
-            return null;
+	public IBrokerLogo Get(string resourceName)
+	{
+		var context = Application.Context;
+		var id = context.Resources.GetIdentifier(resourceName, "drawable", context.PackageName);
+		if (id == 0)
+			return null;
 
-        var bitmap = (context.Resources.GetDrawable(id, null) as BitmapDrawable)?.Bitmap;
-        return bitmap == null ? null : new DroidBitmapBrokerLogo(bitmap);
-    }
+		var bitmap = (context.Resources.GetDrawable(id, null) as BitmapDrawable)?.Bitmap;
+		return bitmap == null ? null : new DroidBitmapBrokerLogo(bitmap);
+	}
 }

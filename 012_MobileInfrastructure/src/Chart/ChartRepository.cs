@@ -12,6 +12,7 @@ using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.JsonSerialization;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Infrastructure.Chart.Complementers;
+using Mobile.Infrastructure.Persistence;
 
 namespace Mobile.Infrastructure.Chart;
 
@@ -30,12 +31,15 @@ public sealed class ChartRepository : ReadyStatusProviderBase, IChartRepository
     private readonly IChartJsonContextFactory _chartJsonContextFactory;
     private readonly IChartJsonLoader _chartJsonLoader;
     private readonly Lazy<IChartsLoader> _chartsLoader;
+    private readonly IChartSettingsInitializer _chartSettingsInitializer;
     private readonly IChartJsonComplementer[] _complementers;
     private readonly IJsonSerializationService _jsonSerializationService;
 
     public ChartRepository(IChartJsonLoader chartJsonLoader, IChartJsonContextFactory chartJsonContextFactory, Lazy<IChartsLoader> chartsLoader,
-        IJsonSerializationService jsonSerializationService, IChartJsonComplementer[] complementers)
+        IJsonSerializationService jsonSerializationService, IChartJsonComplementer[] complementers,
+        IChartSettingsInitializer chartSettingsInitializer)
     {
+        _chartSettingsInitializer = chartSettingsInitializer;
         _chartJsonLoader = chartJsonLoader;
         _chartJsonContextFactory = chartJsonContextFactory;
         _chartsLoader = chartsLoader;
@@ -60,6 +64,9 @@ public sealed class ChartRepository : ReadyStatusProviderBase, IChartRepository
         foreach (var fullChart in fullCharts)
         {
             var chartJson = _jsonSerializationService.Deserialize<ChartJson>(fullChart.Json);
+            // The server leaves out empty sections (a chart without indicators has no indicator list), so they are
+            // filled as for a chart stored on the device.
+            await _chartSettingsInitializer.InitializeMissingJsonSections(chartJson, publicCancellationToken);
             foreach (var complementer in _complementers)
             {
                 complementer.Complement(chartJson);

@@ -1,10 +1,7 @@
-using System;
 using Android.Views;
 using Android.Widget;
-using AndroidX.RecyclerView.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
-using Core.Tools.Extensions;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
@@ -19,34 +16,12 @@ namespace Mobile.Droid.miriNex.Views.Blotter
     /// while older events load, the error with a retry button, and a button that scrolls to new events.
     /// The last row shown is written back to the view model, which loads older events near the end.
     /// </summary>
-    public class BlotterAppView : BaseFullScreenFragment<BlotterAppViewModel>
+    public class BlotterAppView : LastShownItemFullScreenFragment<BlotterAppViewModel>
     {
-        private readonly LastShownItemScrollListener _scrollListener;
-        private int _lastShownItemIndex = -1;
-
-        public BlotterAppView()
-        {
-            _scrollListener = new LastShownItemScrollListener(this);
-        }
-
         protected override int LayoutId => Resource.Layout.blotter_app_view;
 
-        public int LastShownItemIndex
-        {
-            get => _lastShownItemIndex;
-            set
-            {
-                if (_lastShownItemIndex == value)
-                    return;
-
-                _lastShownItemIndex = value;
-                LastShownItemIndexChanged.Raise();
-            }
-        }
-
-        public event EventHandler LastShownItemIndexChanged;
-
         private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.blotterRecyclerView);
+        protected override AndroidX.RecyclerView.Widget.RecyclerView ItemsRecyclerView => RecyclerView;
         private SmallProgressBar ProgressBar => FindViewById<SmallProgressBar>(Resource.Id.blotterProgressBar);
         private TextView LoadingMoreTextView => FindViewById<TextView>(Resource.Id.blotterLoadingMoreTextView);
         private TextView NoEventsTextView => FindViewById<TextView>(Resource.Id.blotterNoEventsTextView);
@@ -59,7 +34,6 @@ namespace Mobile.Droid.miriNex.Views.Blotter
             base.OnLayoutCreated();
 
             RecyclerView.SetItemTemplateSelector(new BlotterItemTemplateSelector());
-            RecyclerView.AddOnScrollListener(_scrollListener);
         }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<BlotterAppViewModel>, BlotterAppViewModel> bindingSet)
@@ -87,32 +61,6 @@ namespace Mobile.Droid.miriNex.Views.Blotter
             LoadingMoreTextView.Text = MobileStrings.LoadingMoreEvents;
             NoEventsTextView.Text = MobileStrings.EmptyStateBasic;
             RetryButton.Text = MobileStrings.Retry;
-        }
-
-        protected override void OnLayoutDestroy()
-        {
-            RecyclerView?.RemoveOnScrollListener(_scrollListener);
-            base.OnLayoutDestroy();
-        }
-
-        private void UpdateLastShownItemIndex(RecyclerView recyclerView)
-        {
-            if (recyclerView.GetLayoutManager() is LinearLayoutManager layoutManager)
-            {
-                LastShownItemIndex = layoutManager.FindLastCompletelyVisibleItemPosition();
-            }
-        }
-
-        private sealed class LastShownItemScrollListener : AndroidX.RecyclerView.Widget.RecyclerView.OnScrollListener
-        {
-            private readonly BlotterAppView _view;
-
-            public LastShownItemScrollListener(BlotterAppView view)
-            {
-                _view = view;
-            }
-
-            public override void OnScrolled(AndroidX.RecyclerView.Widget.RecyclerView recyclerView, int dx, int dy) => _view.UpdateLastShownItemIndex(recyclerView);
         }
     }
 }

@@ -11,88 +11,89 @@ using Mobile.Domain.Persistence.Initialization;
 using Mobile.Infrastructure.Persistence;
 using Mobile.ViewModels.Persistence.Mementoes;
 
-namespace Mobile.Infrastructure.Chart.Settings;
-
-/// <summary>
-/// The chart settings of the logged-in user, kept in that user's memento and saved on every change.
-/// </summary>
-[Export(InstanceKind.Singleton, typeof(IChartSettingsPersistenceService))]
-public sealed class ChartSettingsPersistenceService : PerCtidPersistenceServiceBase<ChartSettingsServiceMemento>, IChartSettingsPersistenceService
+namespace Mobile.Infrastructure.Chart.Settings
 {
-    private readonly IPersistenceService _persistenceService;
-
-    public ChartSettingsPersistenceService(ChartSettingsServicePerCtidMemento chartSettingsPerCtidMemento,
-        ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider, IMementoFactory mementoFactory,
-        IPersistenceService persistenceService)
-        : base(chartSettingsPerCtidMemento, cIdMainConnectionStatusProvider, mementoFactory)
+    /// <summary>
+    /// The chart settings of the logged-in user, kept in that user's memento and saved on every change.
+    /// </summary>
+    [Export(InstanceKind.Singleton, typeof(IChartSettingsPersistenceService))]
+    public sealed class ChartSettingsPersistenceService : PerCtidPersistenceServiceBase<ChartSettingsServiceMemento>, IChartSettingsPersistenceService
     {
-        _persistenceService = persistenceService;
-    }
+        private readonly IPersistenceService _persistenceService;
 
-    public ChartOption Options
-    {
-        get => MementoForCurrentUser.Options;
-        set
+        public ChartSettingsPersistenceService(ChartSettingsServicePerCtidMemento chartSettingsPerCtidMemento,
+            ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider, IMementoFactory mementoFactory,
+            IPersistenceService persistenceService)
+            : base(chartSettingsPerCtidMemento, cIdMainConnectionStatusProvider, mementoFactory)
         {
-            if (MementoForCurrentUser.Options == value)
-            {
-                return;
-            }
+            _persistenceService = persistenceService;
+        }
 
-            MementoForCurrentUser.Options = value;
-            Save();
+        public ChartOption Options
+        {
+            get => MementoForCurrentUser.Options;
+            set
+            {
+                if (MementoForCurrentUser.Options == value)
+                {
+                    return;
+                }
+
+                MementoForCurrentUser.Options = value;
+                Save();
+                OptionsUpdated.Raise();
+            }
+        }
+
+        public MagnetType MagnetType
+        {
+            get => MementoForCurrentUser.MagnetType;
+            set
+            {
+                if (MementoForCurrentUser.MagnetType == value)
+                {
+                    return;
+                }
+
+                MementoForCurrentUser.MagnetType = value;
+                Save();
+                MagnetTypeUpdated.Raise();
+            }
+        }
+
+        public string? LastUsedWorkspace
+        {
+            get => MementoForCurrentUser.LastUsedWorkspace;
+            set
+            {
+                if (MementoForCurrentUser.LastUsedWorkspace == value)
+                {
+                    return;
+                }
+
+                MementoForCurrentUser.LastUsedWorkspace = value ?? string.Empty;
+                Save();
+                LastUsedWorkspaceUpdated.Raise();
+            }
+        }
+
+        public Dictionary<string, long> LocalCharts => MementoForCurrentUser.LocalCharts;
+
+        public event Action? OptionsUpdated;
+        public event Action? MagnetTypeUpdated;
+        public event Action? LastUsedWorkspaceUpdated;
+
+        protected override void OnMementoForCurrentUserChanged()
+        {
+            // Another user's settings: every value may have changed.
             OptionsUpdated.Raise();
-        }
-    }
-
-    public MagnetType MagnetType
-    {
-        get => MementoForCurrentUser.MagnetType;
-        set
-        {
-            if (MementoForCurrentUser.MagnetType == value)
-            {
-                return;
-            }
-
-            MementoForCurrentUser.MagnetType = value;
-            Save();
             MagnetTypeUpdated.Raise();
-        }
-    }
-
-    public string? LastUsedWorkspace
-    {
-        get => MementoForCurrentUser.LastUsedWorkspace;
-        set
-        {
-            if (MementoForCurrentUser.LastUsedWorkspace == value)
-            {
-                return;
-            }
-
-            MementoForCurrentUser.LastUsedWorkspace = value ?? string.Empty;
-            Save();
             LastUsedWorkspaceUpdated.Raise();
         }
-    }
 
-    public Dictionary<string, long> LocalCharts => MementoForCurrentUser.LocalCharts;
-
-    public event Action? OptionsUpdated;
-    public event Action? MagnetTypeUpdated;
-    public event Action? LastUsedWorkspaceUpdated;
-
-    protected override void OnMementoForCurrentUserChanged()
-    {
-        // Another user's settings: every value may have changed.
-        OptionsUpdated.Raise();
-        MagnetTypeUpdated.Raise();
-        LastUsedWorkspaceUpdated.Raise();
-    }
-
-    private void Save()
-    {
-        _persistenceService.SaveMementoByTypeAsync(typeof(ChartSettingsServicePerCtidMemento));
+        private void Save()
+        {
+            _persistenceService.SaveMementoByTypeAsync(typeof(ChartSettingsServicePerCtidMemento));
+        }
     }
 }

@@ -7,9 +7,12 @@ using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading;
 using Core.Tools.Threading.Dispatcher;
+using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Chart.Settings;
 using Mobile.Domain.Chart.Workspaces;
+using Mobile.Domain.Context;
+using Mobile.Domain.Extensions;
 using Mobile.Domain.Repositories.Collections;
 
 namespace Mobile.Infrastructure.Chart.Workspace;
@@ -25,9 +28,11 @@ public sealed class ChartsWorkspaceRepository : ReadyStatusProviderBase, ICharts
 {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(ChartsWorkspaceRepository));
 
+    private readonly IChartRepository _chartRepository;
     private readonly IChartSettingsPersistenceService _chartSettingsPersistenceService;
     private readonly IDefaultWorkspaceCreatorService _defaultWorkspaceCreatorService;
     private readonly IRemoveChartWorkspaceService _removeChartWorkspaceService;
+    private readonly ISymbolContextFactoryWithoutLifetimeScope _symbolContextFactory;
     private readonly IWorkspaceCreatorService _workspaceCreatorService;
     private readonly Func<string, IChartsWorkspaceModel> _workspaceModelFactory;
     private readonly RepositoryItemsCollection<IChartsWorkspaceModel> _workspaces = new(ThreadKind.Main);
@@ -36,8 +41,11 @@ public sealed class ChartsWorkspaceRepository : ReadyStatusProviderBase, ICharts
     public ChartsWorkspaceRepository(IChartSettingsPersistenceService chartSettingsPersistenceService,
         IDefaultWorkspaceCreatorService defaultWorkspaceCreatorService, IWorkspaceCreatorService workspaceCreatorService,
         IRemoveChartWorkspaceService removeChartWorkspaceService, Func<string, IChartsWorkspaceModel> workspaceModelFactory,
-        IMainThreadDispatcher mainThreadDispatcher)
+        IMainThreadDispatcher mainThreadDispatcher, IChartRepository chartRepository,
+        ISymbolContextFactoryWithoutLifetimeScope symbolContextFactory)
     {
+        _chartRepository = chartRepository;
+        _symbolContextFactory = symbolContextFactory;
         _chartSettingsPersistenceService = chartSettingsPersistenceService;
         _defaultWorkspaceCreatorService = defaultWorkspaceCreatorService;
         _workspaceCreatorService = workspaceCreatorService;
@@ -80,6 +88,7 @@ public sealed class ChartsWorkspaceRepository : ReadyStatusProviderBase, ICharts
         {
             try
             {
+                await SetInitialSymbolOfDeviceChartAsync();
                 var defaultWorkspace = await _defaultWorkspaceCreatorService.CreateDefaultWorkspaceAsync(PublicCancellationToken.None);
                 Add(defaultWorkspace);
                 _chartSettingsPersistenceService.LastUsedWorkspace = defaultWorkspace.WorkspaceId;
@@ -93,6 +102,20 @@ public sealed class ChartsWorkspaceRepository : ReadyStatusProviderBase, ICharts
         }
 
         IsReady = true;
+    }
+
+    /// <summary>
+    /// The default workspace is made from the device's chart, which is created without a symbol; it gets the initial
+    /// symbol (the first of the watchlist, or the fallbacks after it) so the workspace's chart can be shown.
+    /// </summary>
+    private async Task SetInitialSymbolOfDeviceChartAsync()
+    {
+        await _chartRepository.ReadyAsync(PublicCancellationToken.None);
+        if (string.IsNullOrEmpty(_chartRepository.LocalChartContext.SymbolName))
+        {
+            using var symbolContext = await _symbolContextFactory.CreateForSomeSymbolAsync(string.Empty, PublicCancellationToken.None);
+            _chartRepository.LocalChartContext.SymbolName = symbolContext.Value.Name;
+        }
     }
 
     private void OnWorkspaceCreated(IChartsWorkspaceModel workspace)

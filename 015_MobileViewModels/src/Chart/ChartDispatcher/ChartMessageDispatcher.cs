@@ -5,10 +5,10 @@ using Core.Tools.Threading.Dispatcher;
 namespace Mobile.ViewModels.Chart.ChartDispatcher;
 
 /// <summary>
-/// Registered as a singleton, so subscriptions and held-back messages are shared by every chart
-/// user.
+/// One per chart (the chart JSON context asks for it), so a chart's messages reach only that
+/// chart's subscribers.
 /// </summary>
-[Export( typeof( IChartMessageDispatcher ),  InstanceKind.Singleton )]
+[Export( typeof( IChartMessageDispatcher ),  InstanceKind.PerDependency )]
 public class ChartMessageDispatcher : IChartMessageDispatcher
 {
     public ChartMessageDispatcher( IUIThreadDispatcher   uiThreadDispatcher,

@@ -6,4 +6,6 @@ namespace Mobile.ViewModels.Chart.ChartDispatcher;
 public interface IChartMessageDispatcher
 {
     void Subscribe<TMessage>(Action<TMessage> callback);
+    void Publish(IToUIThreadMessage message);
+    void ReceiveAllMessages();
 }

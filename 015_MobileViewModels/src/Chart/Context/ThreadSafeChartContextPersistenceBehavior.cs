@@ -6,88 +6,89 @@ using Mobile.Domain.Chart.Settings;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Chart.FullScreenChart;
 
-namespace Mobile.ViewModels.Chart.Context;
-
-/// <summary>
-/// Writes the plot type, the chart options and the pinned state that the user changes on the thread-safe context
-/// into the chart (saved) and the chart settings, on the main thread; a plot type changed on the chart flows back.
-/// </summary>
-[Export(InstanceKind.PerDependency, typeof(IThreadSafeChartContextPersistenceBehavior))]
-public sealed class ThreadSafeChartContextPersistenceBehavior : IThreadSafeChartContextPersistenceBehavior
+namespace Mobile.ViewModels.Chart.Context
 {
-    private readonly IChartJsonContext _chartJsonContext;
-    private readonly IChartSettingsPersistenceService _chartSettingsPersistenceService;
-    private readonly IThreadSafeChartContext _context;
-    private readonly (IThreadSafeContext<bool> Context, Action<bool> Write)[] _options;
-
-    public ThreadSafeChartContextPersistenceBehavior(IThreadSafeChartContext threadSafeChartContext, IChartJsonContext chartJsonContext,
-        IChartSettingsPersistenceService chartSettingsPersistenceService)
+    /// <summary>
+    /// Writes the plot type, the chart options and the pinned state that the user changes on the thread-safe context
+    /// into the chart (saved) and the chart settings, on the main thread; a plot type changed on the chart flows back.
+    /// </summary>
+    [Export(InstanceKind.PerDependency, typeof(IThreadSafeChartContextPersistenceBehavior))]
+    public sealed class ThreadSafeChartContextPersistenceBehavior : IThreadSafeChartContextPersistenceBehavior
     {
-        _context = threadSafeChartContext;
-        _chartJsonContext = chartJsonContext;
-        _chartSettingsPersistenceService = chartSettingsPersistenceService;
+        private readonly IChartJsonContext _chartJsonContext;
+        private readonly IChartSettingsPersistenceService _chartSettingsPersistenceService;
+        private readonly IThreadSafeChartContext _context;
+        private readonly (IThreadSafeContext<bool> Context, Action<bool> Write)[] _options;
 
-        var options = chartJsonContext.ChartOptions;
-        _options =
-        [
-            (_context.ChartAskOptionContext, v => options.ShowAsk = v),
-            (_context.ChartBidOptionContext, v => options.ShowBid = v),
-            (_context.ChartOrdersOptionContext, v => options.ShowOrders = v),
-            (_context.ChartPositionsOptionContext, v => options.ShowPositions = v),
-            (_context.ChartPriceAlertsOptionContext, v => options.ShowPriceAlerts = v),
-            (_context.ChartTargetsOptionContext, v => options.ShowTargets = v),
-            (_context.ChartTickVolumeOptionContext, v => options.ShowVolume = v),
-            (_context.ChartPeriodSeparatorsOptionContext, v => options.ShowPeriodSeparators = v),
-            (_context.ChartGridOptionContext, v => options.ShowGrid = v),
-            (_context.ChartIndicatorTitlesOptionContext, v => options.ShowIndicatorTitles = v),
-            (_context.ChartPinMainChartOptionContext, v => _chartJsonContext.MainChartPanel.Mobile!.IsPinned = v),
-        ];
-
-        foreach (var option in _options)
+        public ThreadSafeChartContextPersistenceBehavior(IThreadSafeChartContext threadSafeChartContext, IChartJsonContext chartJsonContext,
+            IChartSettingsPersistenceService chartSettingsPersistenceService)
         {
-            option.Context.DidChangeValueInMainThread += OnOptionChanged;
+            _context = threadSafeChartContext;
+            _chartJsonContext = chartJsonContext;
+            _chartSettingsPersistenceService = chartSettingsPersistenceService;
+
+            var options = chartJsonContext.ChartOptions;
+            _options =
+            [
+                (_context.ChartAskOptionContext, v => options.ShowAsk = v),
+                (_context.ChartBidOptionContext, v => options.ShowBid = v),
+                (_context.ChartOrdersOptionContext, v => options.ShowOrders = v),
+                (_context.ChartPositionsOptionContext, v => options.ShowPositions = v),
+                (_context.ChartPriceAlertsOptionContext, v => options.ShowPriceAlerts = v),
+                (_context.ChartTargetsOptionContext, v => options.ShowTargets = v),
+                (_context.ChartTickVolumeOptionContext, v => options.ShowVolume = v),
+                (_context.ChartPeriodSeparatorsOptionContext, v => options.ShowPeriodSeparators = v),
+                (_context.ChartGridOptionContext, v => options.ShowGrid = v),
+                (_context.ChartIndicatorTitlesOptionContext, v => options.ShowIndicatorTitles = v),
+                (_context.ChartPinMainChartOptionContext, v => _chartJsonContext.MainChartPanel.Mobile!.IsPinned = v),
+            ];
+
+            foreach (var option in _options)
+            {
+                option.Context.DidChangeValueInMainThread += OnOptionChanged;
+            }
+
+            _context.ChartPlotTypeContext.DidChangeValueInMainThread += OnPlotTypeChanged;
+            _context.ChartOptionContext.DidChangeValueInMainThread += OnChartOptionChanged;
+            _chartJsonContext.ChartPlotTypeUpdated += OnChartPlotTypeUpdated;
         }
 
-        _context.ChartPlotTypeContext.DidChangeValueInMainThread += OnPlotTypeChanged;
-        _context.ChartOptionContext.DidChangeValueInMainThread += OnChartOptionChanged;
-        _chartJsonContext.ChartPlotTypeUpdated += OnChartPlotTypeUpdated;
-    }
-
-    private void OnOptionChanged(bool oldValue, bool newValue)
-    {
-        foreach (var option in _options)
+        private void OnOptionChanged(bool oldValue, bool newValue)
         {
-            option.Write(option.Context.MainThreadValue);
+            foreach (var option in _options)
+            {
+                option.Write(option.Context.MainThreadValue);
+            }
+
+            _chartJsonContext.SaveChart();
+            _chartJsonContext.RaiseOptionsUpdated();
         }
 
-        _chartJsonContext.SaveChart();
-        _chartJsonContext.RaiseOptionsUpdated();
-    }
-
-    private void OnPlotTypeChanged(ChartPlotType oldValue, ChartPlotType newValue)
-    {
-        _chartJsonContext.ChartPlotType = newValue;
-    }
-
-    private void OnChartPlotTypeUpdated()
-    {
-        _context.ChartPlotTypeContext.SetValue(_chartJsonContext.ChartPlotType);
-    }
-
-    private void OnChartOptionChanged(ChartOption oldValue, ChartOption newValue)
-    {
-        _chartSettingsPersistenceService.Options = newValue;
-    }
-
-    public void Dispose()
-    {
-        foreach (var option in _options)
+        private void OnPlotTypeChanged(ChartPlotType oldValue, ChartPlotType newValue)
         {
-            option.Context.DidChangeValueInMainThread -= OnOptionChanged;
+            _chartJsonContext.ChartPlotType = newValue;
         }
 
-        _context.ChartPlotTypeContext.DidChangeValueInMainThread -= OnPlotTypeChanged;
-        _context.ChartOptionContext.DidChangeValueInMainThread -= OnChartOptionChanged;
-        _chartJsonContext.ChartPlotTypeUpdated -= OnChartPlotTypeUpdated;
+        private void OnChartPlotTypeUpdated()
+        {
+            _context.ChartPlotTypeContext.SetValue(_chartJsonContext.ChartPlotType);
+        }
+
+        private void OnChartOptionChanged(ChartOption oldValue, ChartOption newValue)
+        {
+            _chartSettingsPersistenceService.Options = newValue;
+        }
+
+        public void Dispose()
+        {
+            foreach (var option in _options)
+            {
+                option.Context.DidChangeValueInMainThread -= OnOptionChanged;
+            }
+
+            _context.ChartPlotTypeContext.DidChangeValueInMainThread -= OnPlotTypeChanged;
+            _context.ChartOptionContext.DidChangeValueInMainThread -= OnChartOptionChanged;
+            _chartJsonContext.ChartPlotTypeUpdated -= OnChartPlotTypeUpdated;
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Core.Container;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
@@ -74,6 +75,7 @@ namespace Mobile.ViewModels.Controls.BalanceLine;
 /// overlays. The value is computed on the main thread and copied to the UI thread, so each thread
 /// reads its own field.
 /// </summary>
+[Export(InstanceKind.SingleInstance, typeof(IBalanceLineVisibleOnCurrentScreenService))]
 public class BalanceLineVisibleOnCurrentScreenService : IBalanceLineVisibleOnCurrentScreenService
 {
     private readonly ITopViewModelService _topViewModelService;

@@ -1,4 +1,3 @@
-using System.Globalization;
 using Core.Binding.Core;
 using Core.Container;
 using Mobile.Domain.Context;
@@ -61,8 +60,7 @@ namespace Mobile.ViewModels.Controls.SymbolSelector
                 var symbol = _symbolContext.Value;
                 if (symbol?.Bid == null || symbol.Ask == null)
                     return null;
-                var format = "F" + symbol.DigitsInfo.Digits;
-                return $"{symbol.Bid.Value.Value.ToString(format, CultureInfo.CurrentCulture)} / {symbol.Ask.Value.Value.ToString(format, CultureInfo.CurrentCulture)}";
+                return $"{symbol.Bid.Value.GetFormattedPrice()} / {symbol.Ask.Value.GetFormattedPrice()}";
             }
         }
 

@@ -1,10 +1,8 @@
-using System;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
-using Core.Tools.Extensions;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Main;
@@ -18,34 +16,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.ChatApp
     /// buttons. The list scrolls to the index the view model asks for, and the last row shown is
     /// written back so older messages load near the top.
     /// </summary>
-    public class ChatAppView : BaseFullScreenFragment<IChatAppViewModel>
+    public class ChatAppView : LastShownItemFullScreenFragment<IChatAppViewModel>
     {
-        private readonly LastShownItemScrollListener _scrollListener;
-        private int _lastShownItemIndex = -1;
-
-        public ChatAppView()
-        {
-            _scrollListener = new LastShownItemScrollListener(this);
-        }
-
         protected override int LayoutId => Resource.Layout.chat_app_view;
 
-        public int LastShownItemIndex
-        {
-            get => _lastShownItemIndex;
-            set
-            {
-                if (_lastShownItemIndex == value)
-                    return;
-
-                _lastShownItemIndex = value;
-                LastShownItemIndexChanged.Raise();
-            }
-        }
-
-        public event EventHandler LastShownItemIndexChanged;
-
         private DecoratedRecyclerView MessagesRecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.chatMessagesRecyclerView);
+        protected override RecyclerView ItemsRecyclerView => MessagesRecyclerView;
         private SmallProgressBar ProgressBar => FindViewById<SmallProgressBar>(Resource.Id.chatProgressBar);
         private EditText DraftEditText => FindViewById<EditText>(Resource.Id.chatDraftEditText);
         private ImageButton AttachButton => FindViewById<ImageButton>(Resource.Id.chatAttachButton);
@@ -67,8 +43,6 @@ namespace Mobile.Droid.miriNex.Views.Apps.ChatApp
             {
                 layoutManager.ReverseLayout = true;
             }
-
-            MessagesRecyclerView.AddOnScrollListener(_scrollListener);
         }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IChatAppViewModel>, IChatAppViewModel> bindingSet)
@@ -92,38 +66,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.ChatApp
                 .BindProperty(this, v => v.LastShownItemIndex, vm => vm.LastShownItemIndex, BindingMode.OneWayToSource);
         }
 
-        protected override void OnLayoutDestroy()
-        {
-            MessagesRecyclerView?.RemoveOnScrollListener(_scrollListener);
-            base.OnLayoutDestroy();
-        }
-
         private void ScrollTo(int? index)
         {
             if (index is { } position && position >= 0)
             {
                 MessagesRecyclerView?.ScrollToPosition(position);
             }
-        }
-
-        private void UpdateLastShownItemIndex(RecyclerView recyclerView)
-        {
-            if (recyclerView.GetLayoutManager() is LinearLayoutManager layoutManager)
-            {
-                LastShownItemIndex = layoutManager.FindLastCompletelyVisibleItemPosition();
-            }
-        }
-
-        private sealed class LastShownItemScrollListener : RecyclerView.OnScrollListener
-        {
-            private readonly ChatAppView _view;
-
-            public LastShownItemScrollListener(ChatAppView view)
-            {
-                _view = view;
-            }
-
-            public override void OnScrolled(RecyclerView recyclerView, int dx, int dy) => _view.UpdateLastShownItemIndex(recyclerView);
         }
     }
 }

@@ -8,7 +8,5 @@ namespace Mobile.ViewModels.Chart.Settings.Period;
 /// </summary>
 public interface IPeriodSelectorTabViewModel : ITabViewModel
 {
-    PeriodSelectorTabKind Kind { get; }
-
     IReadOnlyList<IPeriodSelectorItemViewModel> Items { get; }
 }

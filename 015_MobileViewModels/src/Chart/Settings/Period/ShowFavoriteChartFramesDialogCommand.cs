@@ -12,7 +12,8 @@ namespace Mobile.ViewModels.Chart.Settings.Period;
 
 /// <summary>
 /// Lets the user pick the chart's period from the favourite periods (from every time-based period while there are
-/// no favourites) and sets the picked one on the chart.
+/// no favourites) and sets the picked one on the chart. The callers' factory (Func&lt;IChartFramePeriodContext,
+/// IChartJsonContext, …&gt;) fixes the chart JSON context parameter; the command does not need it.
 /// </summary>
 [Export(InstanceKind.PerDependency, typeof(IShowFavoriteChartFramesDialogCommand))]
 public sealed class ShowFavoriteChartFramesDialogCommand : MobileCommandBase, IShowFavoriteChartFramesDialogCommand

@@ -4,8 +4,6 @@ using Android.Util;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Services.Cache;
 using Mobile.Droid.miriNex.Views.Chart.Drawings;
-using Mobile.Droid.miriNex.Views.Controls;
-using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Panels.Title.CurrentBar;
 using Mobile.ViewModels.Extensions;
 using Mobile.Views.Canvas;
@@ -18,32 +16,16 @@ namespace Mobile.Droid.miriNex.Views.Chart.Axes.Y
 	/// it changes. The label is filled with BackgroundColor (none when null) and its text drawn in
 	/// FontColor, else in the line's colour.
 	/// </summary>
-	public class PriceLineView : ViewWithMemoryTracking, IPriceTransformationChangedListener
+	public class PriceLineView : PanelPriceView
 	{
-		private const float LabelPaddingInDiu = 4;
-
-		private readonly float _textSize;
-		private double _price;
 		private Color _color;
 		private Color? _backgroundColor;
 		private Color? _fontColor;
 		private LineParameters _lineParameters;
-		private IPanelContext _panelContext;
 		private float _startMargin;
 
 		public PriceLineView(Context context, IAttributeSet attrs) : base(context, attrs)
 		{
-			_textSize = Resources.GetDimension(Resource.Dimension.chart_floating_text_size);
-		}
-
-		public double Price
-		{
-			get => _price;
-			set
-			{
-				_price = value;
-				Invalidate();
-			}
 		}
 
 		public Color Color
@@ -86,37 +68,10 @@ namespace Mobile.Droid.miriNex.Views.Chart.Axes.Y
 			}
 		}
 
-		/// <summary>
-		/// Moves the redraw subscription from the old panel to the new one; null leaves the line
-		/// undrawn.
-		/// </summary>
-		public IPanelContext PanelContext
-		{
-			get => _panelContext;
-			set
-			{
-				_panelContext?.PriceTransformationChangedEvent.RemoveListener(this);
-				_panelContext = value;
-				_panelContext?.PriceTransformationChangedEvent.AddListener(this);
-				Invalidate();
-			}
-		}
-
 		public void SetStartMargin(float startMarginInPixels)
 		{
 			_startMargin = startMarginInPixels;
 			Invalidate();
-		}
-
-		public void OnYTransformationChanged() => Invalidate();
-
-		/// <summary>
-		/// The line's height in pixels, or null while it cannot be placed.
-		/// </summary>
-		protected virtual float? GetLineY()
-		{
-			var yTransformation = _panelContext?.YTransformation;
-			return yTransformation == null ? null : (float)yTransformation.GetPixelByPrice(_price);
 		}
 
 		protected override void OnDraw(Canvas canvas)
@@ -124,11 +79,11 @@ namespace Mobile.Droid.miriNex.Views.Chart.Axes.Y
 			base.OnDraw(canvas);
 
 			var y = GetLineY();
-			if (y == null || _panelContext == null)
+			if (y == null || PanelContext == null)
 				return;
 
-			var text = _panelContext.PriceFormattingService.Format(_price, BarComponent.Close);
-			var textPaintKey = PaintFactory.CreateForText(_fontColor ?? _color, _textSize);
+			var text = PanelContext.PriceFormattingService.Format(Price, BarComponent.Close);
+			var textPaintKey = PaintFactory.CreateForText(_fontColor ?? _color, TextSize);
 			var textPaint = PaintCache.Instance.GetImmutablePaint(in textPaintKey);
 			var padding = LabelPaddingInDiu.ToPixelsFloat();
 			var labelWidth = textPaint.MeasureText(text) + 2 * padding;

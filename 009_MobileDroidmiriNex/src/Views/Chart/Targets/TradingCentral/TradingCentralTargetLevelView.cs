@@ -41,7 +41,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral
         /// Both children are looked up by id on each access, so both ids must exist in
         /// trading_central_target_level_view.
         /// </summary>
-        private TradingCentralTargetLineLevelView TargetLineLevelView => FindViewById<TradingCentralTargetLineLevelView>(Resource.Id.tradingCentralLineLevelView);
+        private TradingCentralTradingCentralLineLevelView TargetLineLevelView => FindViewById<TradingCentralTradingCentralLineLevelView>(Resource.Id.tradingCentralLineLevelView);
 
         private TradingCentralTargetLineDetailsView TargetLineDetailsView => FindViewById<TradingCentralTargetLineDetailsView>(Resource.Id.tradingCentralLineDetailsView);
     }

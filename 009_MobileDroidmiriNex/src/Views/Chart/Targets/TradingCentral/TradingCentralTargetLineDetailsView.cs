@@ -6,10 +6,8 @@ using Core.Binding.Core;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Services.Cache;
 using Mobile.Droid.miriNex.Views.Chart.Axes;
-using Mobile.Droid.miriNex.Views.Chart.Drawings;
-using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.Droid.miriNex.Views.Chart.Axes.Y;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Targets.TradingCentral.Levels;
 using Mobile.ViewModels.Extensions;
 using Mobile.Views.Canvas;
@@ -21,35 +19,14 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral
     /// (take profit or stop loss) and the distance in pips from the current quote. It follows the
     /// panel's price transformation; a tap on the label runs SelectCommand.
     /// </summary>
-    public class TradingCentralTargetLineDetailsView : ViewWithMemoryTracking, IPriceTransformationChangedListener
+    public class TradingCentralTargetLineDetailsView : PanelPriceView
     {
-        private const float LabelPaddingInDiu = 4;
-
-        private readonly float _textSize;
-        private IPanelContext _panelContext;
         private TradingCentralLevelType _tradingCentralLevelType;
-        private double _price;
         private string _pips;
         private RectF _labelBounds;
 
         public TradingCentralTargetLineDetailsView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            _textSize = Resources.GetDimension(Resource.Dimension.chart_floating_text_size);
-        }
-
-        /// <summary>
-        /// Moves the redraw subscription from the old panel to the new one; null leaves the label undrawn.
-        /// </summary>
-        public IPanelContext PanelContext
-        {
-            get => _panelContext;
-            set
-            {
-                _panelContext?.PriceTransformationChangedEvent.RemoveListener(this);
-                _panelContext = value;
-                _panelContext?.PriceTransformationChangedEvent.AddListener(this);
-                Invalidate();
-            }
         }
 
         public TradingCentralLevelType TradingCentralLevelType
@@ -58,16 +35,6 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral
             set
             {
                 _tradingCentralLevelType = value;
-                Invalidate();
-            }
-        }
-
-        public double Price
-        {
-            get => _price;
-            set
-            {
-                _price = value;
                 Invalidate();
             }
         }
@@ -83,8 +50,6 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral
         }
 
         public IMobileCommand SelectCommand { get; set; }
-
-        public void OnYTransformationChanged() => Invalidate();
 
         public override bool OnTouchEvent(MotionEvent e)
         {
@@ -102,18 +67,17 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral
             base.OnDraw(canvas);
 
             _labelBounds = null;
-            var yTransformation = _panelContext?.YTransformation;
-            if (yTransformation == null)
+            var labelBottom = GetLineY();
+            if (labelBottom == null)
                 return;
 
             var title = _tradingCentralLevelType == TradingCentralLevelType.LanmeTor ? MobileStrings.LanmeTor : MobileStrings.StopLoss;
             var text = string.IsNullOrEmpty(_pips) ? title : $"{title}  {_pips}";
-            var textPaintKey = PaintFactory.CreateForText(_panelContext.ChartContext.ColorsViewModel.Configuration.PanelTitleForeground.ToAndroidColor(), _textSize);
+            var textPaintKey = PaintFactory.CreateForText(PanelContext.ChartContext.ColorsViewModel.Configuration.PanelTitleForeground.ToAndroidColor(), TextSize);
             var textPaint = PaintCache.Instance.GetImmutablePaint(in textPaintKey);
             var padding = LabelPaddingInDiu.ToPixelsFloat();
             var labelHeight = textPaint.Descent() - textPaint.Ascent() + 2 * padding;
-            var labelBottom = (float)yTransformation.GetPixelByPrice(_price);
-            _labelBounds = new RectF(0, labelBottom - labelHeight, textPaint.MeasureText(text) + 2 * padding, labelBottom);
+            _labelBounds = new RectF(0, labelBottom.Value - labelHeight, textPaint.MeasureText(text) + 2 * padding, labelBottom.Value);
 
             canvas.DrawText(text, padding, _labelBounds.Top + padding - textPaint.Ascent(), textPaint);
         }
