@@ -5,6 +5,7 @@ using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.ValueSources;
 using Mobile.Infrastructure.Services;
+using Mobile.ViewModels.Controls.BalanceLine;
 using Mobile.ViewModels.ValueSources;
 
 namespace Mobile.Infrastructure.ValueSources;
@@ -13,8 +14,8 @@ namespace Mobile.Infrastructure.ValueSources;
 /// Tracks whether the soft keyboard is shown. Keyboard events arrive on the UI thread, while the
 /// value is changed on the main thread through the dispatcher.
 /// </summary>
-[Export(typeof(ISoftKeyboardIsVisibleValueSource))]
-public class SoftKeyboardIsVisibleValueSource : AbstractValueSource<bool>, ISoftKeyboardIsVisibleValueSource
+[Export(typeof(ISoftKeyboardIsVisibleValueSource), typeof(IKeyboardBasedHideBalanceLineValueSource))]
+public class SoftKeyboardIsVisibleValueSource : AbstractValueSource<bool>, ISoftKeyboardIsVisibleValueSource, IKeyboardBasedHideBalanceLineValueSource
 {
     private readonly IMainThreadDispatcher _mainThreadDispatcher;
     private bool _isSoftKeyboardVisible;
