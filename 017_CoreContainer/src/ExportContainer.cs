@@ -248,6 +248,11 @@ public sealed class ExportContainer
             {
                 return value;
             }
+            // A null the factory handed in fills a parameter that takes null (e.g. a long? plugin id).
+            if ((!p.ParameterType.IsValueType || Nullable.GetUnderlyingType(p.ParameterType) != null) && unused.Remove(null))
+            {
+                return null;
+            }
             if (p.HasDefaultValue)
             {
                 return p.DefaultValue;

@@ -6,6 +6,7 @@
 using Core.Protobuf.Blotter;
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
+using JM = Core.Protobuf.JavaMirror.Messages;
 
 namespace Servers;
 
@@ -266,6 +267,16 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				_user.ChatMessages.Add(sent);
 				Channel.Post(new ProtoCIDSendMessageToBrokerRes { Message = sent }, id);
 				Channel.Post(new ProtoCIDNewMessageEvent { Message = sent });
+				break;
+			// The stand-in seeds no copy strategies or followers, and reports no plant statuses.
+			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_STRATEGY_PROVIDER_SEARCH_REQ:
+				Channel.Post(new JM.ProtoJMStrategyProviderSearchRes(), id);
+				break;
+			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_FOLLOWER_LIST_REQ:
+				Channel.Post(new JM.ProtoJMFollowerListRes(), id);
+				break;
+			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_PLANT_STATUS_LIST_REQ:
+				Channel.Post(new JM.ProtoJMPlantStatusListRes(), id);
 				break;
 			default:
 				if (_user.Charts.Handle(message, Channel, id)) break;

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
+using Core.Tools.Tasks;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.Application.Configuration;
@@ -21,10 +22,13 @@ public sealed class AnalyticService : IAnalyticService
     private readonly IAmplitudeAnalyticsService _amplitudeAnalyticsService;
     private readonly IBuildConfiguration _buildConfiguration;
     private readonly Lazy<IAnalyticEventHandlersFactory> _handlersFactory;
+    private readonly ITaskSchedulersProvider _taskSchedulersProvider;
     private readonly TaskCompletionSource<object> _initialization = new(TaskCreationOptions.RunContinuationsAsynchronously);
 
-    public AnalyticService(IBuildConfiguration buildConfiguration, IAmplitudeAnalyticsService amplitudeAnalyticsService, Lazy<IAnalyticEventHandlersFactory> handlersFactory)
+    public AnalyticService(IBuildConfiguration buildConfiguration, IAmplitudeAnalyticsService amplitudeAnalyticsService, Lazy<IAnalyticEventHandlersFactory> handlersFactory,
+        ITaskSchedulersProvider taskSchedulersProvider)
     {
+        _taskSchedulersProvider = taskSchedulersProvider;
         _buildConfiguration = buildConfiguration;
         _amplitudeAnalyticsService = amplitudeAnalyticsService;
         _handlersFactory = handlersFactory;
@@ -70,7 +74,7 @@ public sealed class AnalyticService : IAnalyticService
         {
             var handler = _handlersFactory.Value.Create(analyticEvent);
             Send(handler.EventName, handler.CreateProperties(analyticEvent).ToDictionary(pair => pair.Key, pair => pair.Value));
-        }, TaskScheduler.Default);
+        }, _taskSchedulersProvider.MainThread); // the handlers read main-thread state
     }
 
     private void Send(string eventName, Dictionary<string, string> properties)

@@ -28,6 +28,29 @@ namespace Mobile.ViewModels.Accounts
         private readonly ILastLoggedInUserInformationService _lastLoggedInUserInformationService;
         private readonly ISharingStatusDetectionService _sharingStatusDetectionService;
 
+        // Without a tab kind (the app switcher), no tab's page URL is checked.
+        public CurrentAccountFundsManagementEnabledValueSource(IBrokerConfigurationRepository brokerConfigurationRepository,
+            IGuiSettings<BrokerOAuthSettingsSection> brokerOAuthSettingsSection, IBuildConfiguration buildConfiguration,
+            ICurrentTraderAccountProvider currentTraderAccountProvider, ILastLoggedInUserInformationService lastLoggedInUserInformationService,
+            ISharingStatusDetectionService sharingStatusDetectionService, FundsManagementTabKind fundsManagementTabKind = FundsManagementTabKind.Balance)
+        {
+            _brokerConfigurationRepository = brokerConfigurationRepository;
+            _brokerOAuthSettingsSection = brokerOAuthSettingsSection;
+            _buildConfiguration = buildConfiguration;
+            _currentTraderAccountProvider = currentTraderAccountProvider;
+            _lastLoggedInUserInformationService = lastLoggedInUserInformationService;
+            _sharingStatusDetectionService = sharingStatusDetectionService;
+            _fundsManagementTabKind = fundsManagementTabKind;
+            _brokerConfigurationRepository.CurrentBrokerConfigurationChanged += Invalidate;
+            _currentTraderAccountProvider.CurrentTraderAccountChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _brokerConfigurationRepository.CurrentBrokerConfigurationChanged -= Invalidate;
+            _currentTraderAccountProvider.CurrentTraderAccountChanged -= Invalidate;
+        }
+
         // False when the broker disables funds management; with no current account the last
         // logged-in user decides; live accounts shared with the user are excluded.
         protected override bool CalculateValue()

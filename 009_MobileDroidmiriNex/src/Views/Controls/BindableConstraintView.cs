@@ -4,13 +4,10 @@ using Android.Util;
 using Android.Views;
 using AndroidX.ConstraintLayout.Widget;
 using Core.Binding.BindingContext;
-using Core.Tools.Cancellation;
 using Mobile.Domain.MemoryProfiling;
-using Mobile.Droid.Infrastructure;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.CoreBinding.Views;
-using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Infrastructure.Views;
 
 namespace Mobile.Droid.miriNex.Views.Controls;
@@ -24,10 +21,7 @@ public abstract class BindableConstraintView<TView, TViewModel> : ConstraintLayo
     where TView : BindableConstraintView<TView, TViewModel>
     where TViewModel : class
 {
-    private readonly AndroidBindingContext _bindingContext;
-    private readonly PrivateCancellationToken _inflateCancellationToken = new();
-    private IBindingBehavior _bindingBehavior;
-    private bool _isAttachedToWindow;
+    private readonly BindableLayoutCore<TView, TViewModel> _core;
 
     protected BindableConstraintView(Context context)
         : this(context, null)
@@ -38,8 +32,9 @@ public abstract class BindableConstraintView<TView, TViewModel> : ConstraintLayo
         : base(context, attributeSet)
     {
         MemoryMonitorService.Add(this);
-        _bindingContext = new AndroidBindingContext(this);
-        ScheduleInflate();
+        _core = new((TView)this, () => LayoutId, OnBeforeInflate, () => { ApplyStyles(); Localize(); OnLayoutReady(); },
+            OnLayoutAttachedToWindow, OnLayoutDetachedFromWindow);
+        _core.ScheduleInflate(InflatePriority);
     }
 
     protected abstract int LayoutId { get; }
@@ -51,9 +46,9 @@ public abstract class BindableConstraintView<TView, TViewModel> : ConstraintLayo
     /// </summary>
     protected virtual bool HasHideKeyboardOnTouchIfNotFocusedBehavior => false;
 
-    protected bool IsLayoutInflated { get; private set; }
+    protected bool IsLayoutInflated => _core.IsLayoutInflated;
 
-    public IBindingContext BindingContext => _bindingContext;
+    public IBindingContext BindingContext => _core.BindingContext;
 
     [Core.Binding.Attributes.SetToNullAfterBinding]
     public TViewModel DataContext
@@ -99,70 +94,22 @@ public abstract class BindableConstraintView<TView, TViewModel> : ConstraintLayo
     {
     }
 
-    private void ScheduleInflate()
-    {
-        IViewActionScheduler scheduler = DroidInfrastructureServices.ViewActionScheduler;
-
-        if (scheduler is null || InflatePriority == InflatePriority.Now)
-        {
-            Inflate();
-            return;
-        }
-
-        scheduler.InvokeOrSchedule(Inflate, $"{GetType().Name}.{nameof(Inflate)}", InflatePriority, _inflateCancellationToken.PublicToken);
-    }
-
-    private void Inflate()
-    {
-        if (IsLayoutInflated || _inflateCancellationToken.IsCanceled)
-        {
-            return;
-        }
-
-        OnBeforeInflate();
-        _bindingContext.BindingInflate(LayoutId, this, true);
-        IsLayoutInflated = true;
-
-        ApplyStyles();
-        Localize();
-        OnLayoutReady();
-
-        _bindingBehavior = DroidInfrastructureServices.BindingBehaviorFactory.Create<TView, TViewModel>((TView)this);
-
-        if (_isAttachedToWindow)
-        {
-            OnLayoutAttachedToWindow();
-        }
-    }
-
     protected override void OnAttachedToWindow()
     {
         base.OnAttachedToWindow();
-        _isAttachedToWindow = true;
-
-        if (IsLayoutInflated)
-        {
-            OnLayoutAttachedToWindow();
-        }
+        _core.OnAttachedToWindow();
     }
 
     protected override void OnDetachedFromWindow()
     {
-        if (IsLayoutInflated)
-        {
-            OnLayoutDetachedFromWindow();
-        }
-
-        _isAttachedToWindow = false;
+        _core.OnDetachedFromWindow();
         base.OnDetachedFromWindow();
     }
 
     public override bool DispatchTouchEvent(MotionEvent e)
     {
-        if (HasHideKeyboardOnTouchIfNotFocusedBehavior && e?.Action == MotionEventActions.Down && FindFocus() is null)
-        {
-            (Context as Android.App.Activity)?.CurrentFocus.HideKeyboard();
-        }
+        if (HasHideKeyboardOnTouchIfNotFocusedBehavior)
+            _core.HideKeyboardIfNotFocused(e);
 
         return base.DispatchTouchEvent(e);
     }
@@ -170,11 +117,7 @@ public abstract class BindableConstraintView<TView, TViewModel> : ConstraintLayo
     protected override void Dispose(bool disposing)
     {
         if (disposing)
-        {
-            _inflateCancellationToken.Cancel();
-            _bindingBehavior?.Dispose();
-            _bindingBehavior = null;
-        }
+            _core.Dispose();
 
         base.Dispose(disposing);
     }

@@ -4,13 +4,10 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
-using Core.Tools.Cancellation;
 using Mobile.Domain.MemoryProfiling;
-using Mobile.Droid.Infrastructure;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.CoreBinding.Views;
-using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Infrastructure.Views;
 
 namespace Mobile.Droid.miriNex.Views.Controls;
@@ -24,17 +21,15 @@ public abstract class BindableView<TView, TViewModel> : FrameLayout, IBindable<T
     where TView : BindableView<TView, TViewModel>
     where TViewModel : class
 {
-    private readonly AndroidBindingContext _bindingContext;
-    private readonly PrivateCancellationToken _inflateCancellationToken = new();
-    private IBindingBehavior _bindingBehavior;
-    private bool _isAttachedToWindow;
+    private readonly BindableLayoutCore<TView, TViewModel> _core;
 
     protected BindableView(Context context, IAttributeSet attributeSet)
         : base(context, attributeSet)
     {
         MemoryMonitorService.Add(this);
-        _bindingContext = new AndroidBindingContext(this);
-        ScheduleInflate();
+        _core = new((TView)this, () => LayoutId, OnBeforeInflate, () => { ApplyStyles(); Localize(); OnLayoutReady(); },
+            OnLayoutAttachedToWindow, OnLayoutDetachedFromWindow);
+        _core.ScheduleInflate(InflatePriority);
     }
 
     protected abstract int LayoutId { get; }
@@ -48,26 +43,18 @@ public abstract class BindableView<TView, TViewModel> : FrameLayout, IBindable<T
     /// </summary>
     protected virtual bool HasHideKeyboardOnTouchIfNotFocusedBehavior => false;
 
-    protected bool IsLayoutInflated { get; private set; }
-
-    private Action _layoutInflated;
+    protected bool IsLayoutInflated => _core.IsLayoutInflated;
 
     /// <summary>
     /// Raised once the layout has been inflated; a handler added after that runs at once.
     /// </summary>
     public event Action LayoutInflated
     {
-        add
-        {
-            if (IsLayoutInflated)
-                value?.Invoke();
-            else
-                _layoutInflated += value;
-        }
-        remove => _layoutInflated -= value;
+        add => _core.LayoutInflated += value;
+        remove => _core.LayoutInflated -= value;
     }
 
-    public IBindingContext BindingContext => _bindingContext;
+    public IBindingContext BindingContext => _core.BindingContext;
 
     [Core.Binding.Attributes.SetToNullAfterBinding]
     public TViewModel DataContext
@@ -113,74 +100,22 @@ public abstract class BindableView<TView, TViewModel> : FrameLayout, IBindable<T
     {
     }
 
-    private void ScheduleInflate()
-    {
-        IViewActionScheduler scheduler = DroidInfrastructureServices.ViewActionScheduler;
-
-        if (scheduler is null || InflatePriority == InflatePriority.Now)
-        {
-            Inflate();
-            return;
-        }
-
-        scheduler.InvokeOrSchedule(Inflate, $"{GetType().Name}.{nameof(Inflate)}", InflatePriority, _inflateCancellationToken.PublicToken);
-    }
-
-    private void Inflate()
-    {
-        if (IsLayoutInflated || _inflateCancellationToken.IsCanceled)
-        {
-            return;
-        }
-
-        OnBeforeInflate();
-        _bindingContext.BindingInflate(LayoutId, this, true);
-        IsLayoutInflated = true;
-
-        ApplyStyles();
-        Localize();
-        OnLayoutReady();
-
-        var layoutInflated = _layoutInflated;
-        _layoutInflated = null;
-        layoutInflated?.Invoke();
-
-        _bindingBehavior = DroidInfrastructureServices.BindingBehaviorFactory.Create<TView, TViewModel>((TView)this);
-
-        if (_isAttachedToWindow)
-        {
-            OnLayoutAttachedToWindow();
-        }
-    }
-
     protected override void OnAttachedToWindow()
     {
         base.OnAttachedToWindow();
-        _isAttachedToWindow = true;
-
-        if (IsLayoutInflated)
-        {
-            OnLayoutAttachedToWindow();
-        }
+        _core.OnAttachedToWindow();
     }
 
     protected override void OnDetachedFromWindow()
     {
-        if (IsLayoutInflated)
-        {
-            OnLayoutDetachedFromWindow();
-        }
-
-        _isAttachedToWindow = false;
+        _core.OnDetachedFromWindow();
         base.OnDetachedFromWindow();
     }
 
     public override bool DispatchTouchEvent(MotionEvent e)
     {
-        if (HasHideKeyboardOnTouchIfNotFocusedBehavior && e?.Action == MotionEventActions.Down && FindFocus() is null)
-        {
-            (Context as Android.App.Activity)?.CurrentFocus.HideKeyboard();
-        }
+        if (HasHideKeyboardOnTouchIfNotFocusedBehavior)
+            _core.HideKeyboardIfNotFocused(e);
 
         return base.DispatchTouchEvent(e);
     }
@@ -188,11 +123,7 @@ public abstract class BindableView<TView, TViewModel> : FrameLayout, IBindable<T
     protected override void Dispose(bool disposing)
     {
         if (disposing)
-        {
-            _inflateCancellationToken.Cancel();
-            _bindingBehavior?.Dispose();
-            _bindingBehavior = null;
-        }
+            _core.Dispose();
 
         base.Dispose(disposing);
     }

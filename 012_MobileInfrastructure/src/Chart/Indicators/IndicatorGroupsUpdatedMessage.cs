@@ -10,10 +10,21 @@ namespace Mobile.Infrastructure.Chart.Indicators;
 /// </summary>
 public class IndicatorGroupsUpdatedMessage : IToUIThreadMessage
 {
+	private readonly Dictionary<IMainThreadIndicatorGroup, IMainThreadIndicatorSettings[]> _indicators;
+
+	/// <summary>
+	/// Made on the main thread, where the groups' indicator collections are read into copies.
+	/// </summary>
 	public IndicatorGroupsUpdatedMessage(IReadOnlyList<IMainThreadIndicatorGroup> groups)
 	{
 		Groups = groups;
+		_indicators = groups.ToDictionary(group => group, group => group.Indicators.ToArray());
 	}
 
 	public IReadOnlyList<IMainThreadIndicatorGroup> Groups { get; }
+
+	/// <summary>
+	/// The group's indicators as they were when the message was made; readable on any thread.
+	/// </summary>
+	public IReadOnlyList<IMainThreadIndicatorSettings> IndicatorsOf(IMainThreadIndicatorGroup group) => _indicators[group];
 }

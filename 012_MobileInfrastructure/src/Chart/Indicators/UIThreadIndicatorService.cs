@@ -65,7 +65,7 @@ public class UIThreadIndicatorService : IUIThreadIndicatorService
 			MainPanelHeightPercentageChanged.Raise();
 		}
 
-		Sync(_onChartIndicators, mainGroup?.Indicators ?? Enumerable.Empty<IMainThreadIndicatorSettings>());
+		Sync(_onChartIndicators, mainGroup != null ? message.IndicatorsOf(mainGroup) : Enumerable.Empty<IMainThreadIndicatorSettings>());
 
 		var panels = message.Groups.Where(x => !x.IsMainGroup).ToList();
 		var oldOrder = _indicatorGroups.OrderBy(x => x.SortOrder).Select(x => x.Id).ToList();
@@ -93,7 +93,7 @@ public class UIThreadIndicatorService : IUIThreadIndicatorService
 				}
 			}
 
-			Sync(group.Indicators, panel.Indicators);
+			Sync(group.Indicators, message.IndicatorsOf(panel));
 		}
 
 		// The groups are filled before they are announced, so listeners see their indicators.

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Controls.SymbolSelector
     /// failed to load shown disabled); choosing one puts it into the context. The quote text is
     /// "bid / ask" of the context's symbol at its digits.
     /// </summary>
-    [Export(typeof(ISymbolSelectorViewModelWithQuotes))]
+    [Export(typeof(ISymbolSelectorViewModelWithQuotes), typeof(ISymbolSelectorViewModel))]
     public sealed class SymbolSelectorViewModelWithQuotes : ViewModel, ISymbolSelectorViewModelWithQuotes
     {
         private readonly ISymbolContext _symbolContext;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions;
 /// <summary>
 /// The main positions tab's toolbar items: none of its own (the close-positions command and the new-order button are on the tab), as the charts tab. Dispose disposes every item in the list.
 /// </summary>
-[Export(typeof(IMainPositionsTabViewModelToolbarItemsProvider), InstanceKind.TransientReusable)]
+[Export(InstanceKind.TransientReusable, typeof(IMainPositionsTabViewModelToolbarItemsProvider), typeof(IPositionsTabViewModelToolbarItemsProvider))]
 public class MainPositionsTabViewModelToolbarItemsProvider : IMainPositionsTabViewModelToolbarItemsProvider
 {
     protected List<IToolbarItemViewModel> ToolbarItemViewModelCollection = [];

@@ -30,6 +30,26 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
         _uiThreadDrawingRepository = uiThreadDrawingRepository;
         _drawingMessageFactory = drawingMessageFactory;
 
+        // The UI-thread repository makes this service on the UI thread; the main-thread drawings are read and
+        // watched on the main thread.
+        var mainThreadDispatcher = InfrastructureServices.MainThreadDispatcher;
+        if (mainThreadDispatcher is null)
+        {
+            Start();
+        }
+        else
+        {
+            mainThreadDispatcher.TryExecuteSyncOrSchedule(Start, $"{nameof(DrawingSynchronizationService)}.{nameof(Start)}");
+        }
+    }
+
+    private void Start()
+    {
+        if (_isDisposed)
+        {
+            return;
+        }
+
         _mainThreadDrawingRepository.Items.ItemsAdded += OnItemsAdded;
         _mainThreadDrawingRepository.Items.ItemsRemoved += OnItemsRemoved;
         _mainThreadDrawingRepository.Items.Cleared += OnCleared;

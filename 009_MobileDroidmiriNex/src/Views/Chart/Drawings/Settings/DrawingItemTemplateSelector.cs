@@ -8,20 +8,24 @@ using Mobile.ViewModels.Chart.Settings.Parameters;
 namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
 {
     /// <summary>
-    /// Maps each row of a drawing's settings list to a view type, its layout and its holder. Rows of
-    /// other kinds go to the fallback selector, whose view types are shifted past this selector's
-    /// own; with no fallback such a row throws ArgumentOutOfRangeException.
+    /// Maps each row of a drawing's settings list to a view type (the index of the first template whose test it
+    /// passes), its layout and its holder. Rows of other kinds go to the fallback selector, whose view types are
+    /// shifted past this selector's own; with no fallback such a row throws ArgumentOutOfRangeException.
     /// </summary>
     public class DrawingItemTemplateSelector : IExtendedTemplateSelector
     {
-        private const int HeaderTypeId = 0;
-        private const int LevelTypeId = 1;
-        private const int SwitchTypeId = 2;
-        private const int PriceTypeId = 3;
-        private const int ColorAndOpacityTypeId = 4;
-        private const int IntegerTypeId = 5;
-        private const int MagnetTypeSelectorTypeId = 6;
         private const int FallbackTypeOffset = 100;
+
+        private static readonly (Func<object, bool> Matches, int LayoutId, Func<View, IAndroidBindingContext, RecyclerViewHolder> Create)[] Templates =
+        [
+            (vm => vm is IHeaderDrawingParameterViewModel, Resource.Layout.drawing_parameter_header, (view, context) => new DrawingParameterHeaderItemView(view, context)),
+            (vm => vm is LevelDrawingParameterViewModel, Resource.Layout.drawing_parameter_level, (view, context) => new DrawingParameterLevelItemView(view, context)),
+            (vm => vm is SwitchBooleanParameterViewModel, Resource.Layout.drawing_parameter_switch, (view, context) => new DrawingParameterSwitchItemView(view, context)),
+            (vm => vm is PriceParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingPriceParameterItemView(view, context)),
+            (vm => vm is IColorAndOpacityRowParameterViewModel, Resource.Layout.drawing_parameter_color_and_opacity, (view, context) => new DrawingSettingColorAndOpacityRowItemView(view, context)),
+            (vm => vm is DrawingNumberParameterViewModel<int>, Resource.Layout.drawing_parameter_integer, (view, context) => new DrawingSettingIntegerItemView(view, context)),
+            (vm => vm is MagnetTypeSelectorParameterViewModel, Resource.Layout.drawing_parameter_magnet_type_selector, (view, context) => new DrawingSettingMagnetTypeSelectorItemView(view, context)),
+        ];
 
         private readonly IExtendedTemplateSelector _fallbackSelector;
 
@@ -32,72 +36,17 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
 
         public int GetItemViewType(object viewModel)
         {
-            switch (viewModel)
-            {
-                case IHeaderDrawingParameterViewModel _:
-                    return HeaderTypeId;
-                case LevelDrawingParameterViewModel _:
-                    return LevelTypeId;
-                case SwitchBooleanParameterViewModel _:
-                    return SwitchTypeId;
-                case PriceParameterViewModel _:
-                    return PriceTypeId;
-                case IColorAndOpacityRowParameterViewModel _:
-                    return ColorAndOpacityTypeId;
-                case DrawingNumberParameterViewModel<int> _:
-                    return IntegerTypeId;
-                case MagnetTypeSelectorParameterViewModel _:
-                    return MagnetTypeSelectorTypeId;
-                default:
-                    return Fallback().GetItemViewType(viewModel) + FallbackTypeOffset;
-            }
+            int index = Array.FindIndex(Templates, template => template.Matches(viewModel));
+            return index >= 0 ? index : Fallback().GetItemViewType(viewModel) + FallbackTypeOffset;
         }
 
         public int GetItemLayoutId(int viewTypeId)
-        {
-            switch (viewTypeId)
-            {
-                case HeaderTypeId:
-                    return Resource.Layout.drawing_parameter_header;
-                case LevelTypeId:
-                    return Resource.Layout.drawing_parameter_level;
-                case SwitchTypeId:
-                    return Resource.Layout.drawing_parameter_switch;
-                case PriceTypeId:
-                    return Resource.Layout.drawing_parameter_price;
-                case ColorAndOpacityTypeId:
-                    return Resource.Layout.drawing_parameter_color_and_opacity;
-                case IntegerTypeId:
-                    return Resource.Layout.drawing_parameter_integer;
-                case MagnetTypeSelectorTypeId:
-                    return Resource.Layout.drawing_parameter_magnet_type_selector;
-                default:
-                    return Fallback().GetItemLayoutId(viewTypeId - FallbackTypeOffset);
-            }
-        }
+            => IsOwn(viewTypeId) ? Templates[viewTypeId].LayoutId : Fallback().GetItemLayoutId(viewTypeId - FallbackTypeOffset);
 
         public Func<View, IAndroidBindingContext, RecyclerViewHolder> GetViewHolderCreator(int viewType)
-        {
-            switch (viewType)
-            {
-                case HeaderTypeId:
-                    return (view, context) => new DrawingParameterHeaderItemView(view, context);
-                case LevelTypeId:
-                    return (view, context) => new DrawingParameterLevelItemView(view, context);
-                case SwitchTypeId:
-                    return (view, context) => new DrawingParameterSwitchItemView(view, context);
-                case PriceTypeId:
-                    return (view, context) => new DrawingPriceParameterItemView(view, context);
-                case ColorAndOpacityTypeId:
-                    return (view, context) => new DrawingSettingColorAndOpacityRowItemView(view, context);
-                case IntegerTypeId:
-                    return (view, context) => new DrawingSettingIntegerItemView(view, context);
-                case MagnetTypeSelectorTypeId:
-                    return (view, context) => new DrawingSettingMagnetTypeSelectorItemView(view, context);
-                default:
-                    return Fallback().GetViewHolderCreator(viewType - FallbackTypeOffset);
-            }
-        }
+            => IsOwn(viewType) ? Templates[viewType].Create : Fallback().GetViewHolderCreator(viewType - FallbackTypeOffset);
+
+        private static bool IsOwn(int viewType) => viewType >= 0 && viewType < Templates.Length;
 
         private IExtendedTemplateSelector Fallback() => _fallbackSelector ?? throw new ArgumentOutOfRangeException();
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Core.Container;
 using Mobile.Domain.Context;
 using Mobile.Domain.Trading.Signals.Common;
 using Mobile.ViewModels.Apps.TradeApp.Autochartists;
@@ -18,6 +19,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items.Target;
 /// Details screen opened from a blotter target card. It reuses the TradingCentral details screen
 /// and adds the blotter toolbar items.
 /// </summary>
+[Export(InstanceKind.PerDependency, typeof(IBlotterTargetDetailsViewModel))]
 public sealed class BlotterTargetDetailsViewModel : TradingCentralTargetDetailsViewModel, IBlotterTargetDetailsViewModel
 {
     private readonly IBlotterTargetToolbarItemsProvider _toolbarItemsProvider;

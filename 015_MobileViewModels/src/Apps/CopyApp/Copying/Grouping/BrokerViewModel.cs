@@ -1,4 +1,5 @@
 using System;
+using Core.Container;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Core.Tools.Cancellation;
@@ -24,6 +25,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
     /// Lists the parent accounts of one broker that have at least one visible follower, in the
     /// comparer's order. It also shows the broker's plant status title once that has loaded.
     /// </summary>
+    [Export(InstanceKind.ViewModel, typeof(IBrokerViewModel))]
     public sealed class BrokerViewModel :
         ExpandableViewModelBase<IExpandableParentAccountViewModel>,
         IBrokerViewModel,

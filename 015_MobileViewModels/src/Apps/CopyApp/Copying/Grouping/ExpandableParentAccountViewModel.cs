@@ -1,4 +1,5 @@
 using System;
+using Core.Container;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Tools.Application.Instrumentation.Log;
@@ -21,6 +22,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Grouping
     /// One parent account with its visible followers. Followers are shown in the parent's deposit
     /// currency and digit count.
     /// </summary>
+    [Export(InstanceKind.ViewModel, typeof(IExpandableParentAccountViewModel))]
     public sealed class ExpandableParentAccountViewModel :
         ExpandableViewModelBase<IFollowerViewModel>,
         IExpandableParentAccountViewModel

@@ -45,6 +45,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market;
 /// Market order tab that adds a maximum price range control. While the range is enabled, orders go
 /// out as market range orders; otherwise the plain market order path in the base class is used.
 /// </summary>
+[Export(InstanceKind.Factory, typeof(INewMarketOrderTabViewModel))]
 public sealed class NewMarketOrderTabViewModel : NewMarketOrderTabViewModelBase, INewMarketOrderTabViewModel
 {
     public NewMarketOrderTabViewModel(
