@@ -6,5 +6,6 @@ namespace Mobile.ViewModels.Symbols
     {
         event Action UnitsChanged;
         event Action StakesChanged;
+        event Action LotsChanged;
     }
 }

@@ -12,6 +12,12 @@ public class DigitsInfoValueSource : ValueSourcePerDependency<DigitsInfo>, IDigi
 {
     private readonly ISymbolContext _symbolContext;
 
+    public DigitsInfoValueSource(ISymbolContext symbolContext)
+    {
+        _symbolContext = symbolContext;
+        _symbolContext.ValueChanged += Invalidate;
+    }
+
     /// <summary>
     /// Reads the digit settings from the context's current symbol through its ISymbolQuotes view.
     /// </summary>
@@ -21,4 +27,10 @@ public class DigitsInfoValueSource : ValueSourcePerDependency<DigitsInfo>, IDigi
         ISymbolQuotes quotes = symbol;
         return quotes.DigitsInfo;
     }    
+
+    public override void Dispose()
+    {
+        _symbolContext.ValueChanged -= Invalidate;
+        base.Dispose();
+    }
 }

@@ -15,6 +15,13 @@ namespace Mobile.ViewModels.Controls.SizeControl
         private readonly IAssetClassSettingsService _assetClassSettingsService;
         private readonly ISymbolContext _symbolContext;
 
+        public LotsOrUnitsValueSource(ISymbolContext symbolContext, IAssetClassSettingsService assetClassSettingsService)
+        {
+            _symbolContext = symbolContext;
+            _assetClassSettingsService = assetClassSettingsService;
+            _symbolContext.ValueChanged += Invalidate;
+        }
+
         /// <summary>
         /// The value is the trading mode configured for the current symbol's asset class.
         /// </summary>
@@ -24,6 +31,12 @@ namespace Mobile.ViewModels.Controls.SizeControl
             var settings = _assetClassSettingsService.GetSettings(symbol.AssetClass);
 
             return settings.TradingMode;
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.ValueChanged -= Invalidate;
+            base.Dispose();
         }
     }
 }

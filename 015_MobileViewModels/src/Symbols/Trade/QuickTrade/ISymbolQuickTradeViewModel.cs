@@ -1,5 +1,8 @@
 using System;
 using System.ComponentModel;
+using Core.Binding.Core;
+using Mobile.ViewModels.Services;
+using Mobile.ViewModels.Symbols.Trade.Quotes;
 
 namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
 {
@@ -8,6 +11,21 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
     /// </summary>
     public interface ISymbolQuickTradeViewModel : INotifyPropertyChanged, IDisposable
     {
+        /// <summary>
+        /// The quotes of the buttons; null while the view model is not active.
+        /// </summary>
+        ISymbolTradeQuotesViewModel QuotesViewModel { get; }
+
+        IMobileCommand SellSingleTapCommand { get; }
+
+        IMobileCommand SellDoubleTapCommand { get; }
+
+        IMobileCommand BuySingleTapCommand { get; }
+
+        IMobileCommand BuyDoubleTapCommand { get; }
+
+        TapTradeMode TapTradeMode { get; }
+
         /// <summary>
         /// Starts following the quotes while the buttons are shown; Deactivate stops it.
         /// </summary>

@@ -1,5 +1,7 @@
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
 
@@ -10,4 +12,8 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
 public interface IDrawingCoordinatesSheetViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
     void Initialize();
+
+    UIThreadCollection<IDrawingParametersSheetParameterViewModel> Parameters { get; }
+
+    IDrawingParametersSheetParameterViewModel? SelectedParameter { get; }
 }

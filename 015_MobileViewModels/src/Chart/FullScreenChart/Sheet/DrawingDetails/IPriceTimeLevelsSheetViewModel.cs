@@ -1,5 +1,7 @@
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
+using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
 
@@ -10,4 +12,6 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
 public interface IPriceTimeLevelsSheetViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
     void Initialize();
+
+    IUIThreadCollection<IDrawingLevelViewModel>? Levels { get; }
 }

@@ -1,3 +1,4 @@
+using System;
 using Core.Container;
 using Mobile.Domain.Account;
 using Mobile.Domain.Context;
@@ -13,6 +14,16 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
     {
         private readonly ILotsOrUnitsValueSource _lotsOrUnitsValueSource;
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;
+
+        public UISizeKindValueSource(ISymbolContext symbolContext,
+            Func<ISymbolContext, ILotsOrUnitsValueSource> lotsOrUnitsValueSourceFactory,
+            ITradingAccountInfoRepository tradingAccountInfoRepository)
+        {
+            _lotsOrUnitsValueSource = lotsOrUnitsValueSourceFactory(symbolContext);
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _lotsOrUnitsValueSource.Invalidated += Invalidate;
+            _tradingAccountInfoRepository.TradingAccountInfo.Updated += Invalidate;
+        }
 
         /// <summary>
         /// Order matters. The fake spread betting check runs first, so those accounts show Stake
@@ -32,6 +43,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
             }
 
             return _lotsOrUnitsValueSource.Value == AssetClassTradingMode.Units ? UISizeKind.Units : UISizeKind.Lots;
+        }
+
+        public override void Dispose()
+        {
+            _lotsOrUnitsValueSource.Invalidated -= Invalidate;
+            _tradingAccountInfoRepository.TradingAccountInfo.Updated -= Invalidate;
+            _lotsOrUnitsValueSource.Dispose();
+            base.Dispose();
         }
     }
 }

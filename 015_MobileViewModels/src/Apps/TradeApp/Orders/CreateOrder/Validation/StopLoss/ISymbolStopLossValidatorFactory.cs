@@ -6,5 +6,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss
 
 public interface ISymbolStopLossValidatorFactory
 {
+    ISymbolStopLossValidator CreateNewMarketOrderValidator(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext);
+
     ISymbolStopLossValidator CreateNewPendingOrderValidator(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext, IEntryPriceContext entryPriceContext);
 }

@@ -1,6 +1,7 @@
 using System;
 using Mobile.Domain.Context;
 using Mobile.Domain.Traders;
+using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl;
 using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
 using Mobile.ViewModels.Validation;
@@ -9,7 +10,8 @@ using Mobile.ViewModels.Validation.Protection;
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss;
 
 /// <summary>
-/// Builds the stop loss validator of a pending order ticket: pending wording, distances measured from the entry price.
+/// Builds the stop loss validator of an order ticket: for a market order with market wording and distances measured
+/// from the side's quote, for a pending order with pending wording and distances measured from the entry price.
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(ISymbolStopLossValidatorFactory))]
 public sealed class SymbolStopLossValidatorFactory : ISymbolStopLossValidatorFactory
@@ -30,12 +32,23 @@ public sealed class SymbolStopLossValidatorFactory : ISymbolStopLossValidatorFac
         _protectionValidationMessageProvider = protectionValidationMessageProvider;
     }
 
+    public ISymbolStopLossValidator CreateNewMarketOrderValidator(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext) =>
+        Create(symbolContext, tradeSideContext, true,
+            _stopLossMinDistanceValueSourceFactory.CreateValueSourceForMarketOrder(symbolContext, tradeSideContext),
+            _guaranteedStopLossMinDistanceValueSourceFactory.CreateValueSourceForMarketOrder(symbolContext, tradeSideContext));
+
     public ISymbolStopLossValidator CreateNewPendingOrderValidator(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext,
                                                                    IEntryPriceContext entryPriceContext) =>
-        new SymbolStopLossValidator(
-            new MinStopLossPipsValueValidator(tradeSideContext, false, _protectionValidationMessageProvider),
-            new StopLossPipsRangeValidator(tradeSideContext, false, _protectionValidationMessageProvider),
-            _pointSizeValidatorFactory(symbolContext),
+        Create(symbolContext, tradeSideContext, false,
             _stopLossMinDistanceValueSourceFactory.CreateValueSourceForPendingOrder(symbolContext, tradeSideContext, entryPriceContext),
             _guaranteedStopLossMinDistanceValueSourceFactory.CreateValueSourceForPendingOrder(symbolContext, tradeSideContext, entryPriceContext));
+
+    private SymbolStopLossValidator Create(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext, bool isMarket,
+                                           IValueSourcePerDependency<decimal?> minDistanceValueSource,
+                                           IValueSourcePerDependency<decimal?> guaranteedMinDistanceValueSource) =>
+        new(new MinStopLossPipsValueValidator(tradeSideContext, isMarket, _protectionValidationMessageProvider),
+            new StopLossPipsRangeValidator(tradeSideContext, isMarket, _protectionValidationMessageProvider),
+            _pointSizeValidatorFactory(symbolContext),
+            minDistanceValueSource,
+            guaranteedMinDistanceValueSource);
 }

@@ -17,8 +17,8 @@ using Core.Tools.Threading.SafeFields;
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details;
 
 /// <summary>Represents a Symbol Overview Details card.</summary>
-[Export(InstanceKind.InstancePerDependency, typeof(ISymbolOverviewDetailsCardViewModel))]
-public sealed class SymbolOverviewDetailsCardViewModel : ViewModel, ISymbolOverviewDetailsCardViewModel, ICurrentCultureChangedListener {
+[Export(InstanceKind.InstancePerDependency, typeof(ISymbolOverviewDetailsCardViewModel), typeof(ISymbolInfoContextViewModel))]
+public sealed class SymbolOverviewDetailsCardViewModel : ViewModel, ISymbolOverviewDetailsCardViewModel, ISymbolInfoContextViewModel, ICurrentCultureChangedListener {
 	private readonly ICurrentCultureService _currentCultureService;
 	private readonly IMainThreadDispatcher _mainThreadDispatcher;
 	private readonly ICalculatedField<bool> _isInvertedRateVisible;

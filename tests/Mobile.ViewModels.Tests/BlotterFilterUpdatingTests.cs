@@ -1,0 +1,117 @@
+using Core.Container;
+using Core.Tools.Cancellation;
+using Core.Tools.Threading;
+using Core.Tools.Threading.Dispatcher;
+using Mobile.Domain.Application.Events;
+using Mobile.Domain.Application.Ready;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Blotter.Filter.Update;
+using Mobile.ViewModels.Apps.Blotter.Filter;
+using Mobile.ViewModels.Apps.Blotter.Filter.Options;
+
+namespace Mobile.ViewModels.Tests;
+
+/// <summary>
+/// The news filter's saving of its changes, made by the program's container over a dispatcher
+/// thread of its own; the server's save answers when the test says so.
+/// </summary>
+public sealed class BlotterFilterUpdatingTests : IDisposable
+{
+    private readonly Saves _saves = new();
+    private readonly QueueThreadDispatcher _mainThread = new("main", ThreadKind.Nontrivial);
+    private readonly MutableFilter _filter = new([], [], [], [], [], new Dictionary<string, bool>());
+    private readonly IBlotterFilterUpdatingServiceFactory _factory;
+
+    public BlotterFilterUpdatingTests()
+    {
+        var container = new ExportContainer([typeof(BlotterFilterUpdatingServiceFactory).Assembly]);
+        container.RegisterInstance<IBlotterFilterPartialUpdateService>(_saves);
+        container.RegisterInstance<IMainThreadDispatcher>(_mainThread);
+        _factory = container.Resolve<IBlotterFilterUpdatingServiceFactory>();
+    }
+
+    [Fact]
+    public async Task Changes_made_within_the_delay_are_sent_together_once_it_runs_out()
+    {
+        using var updating = _factory.Create(TimeSpan.FromSeconds(1), _filter);
+
+        _filter.SetBrokerMessageValue("Broker", false);
+        _filter.SetTypeOptionValue([BlotterItemType.EconomicCalendar], false);
+        Assert.Empty(_saves.Sent);
+        Assert.False(updating.AllChangesApplied.Value);
+
+        var (request, done) = await _saves.NextAsync();
+        done.SetResult(true);
+        await DrainMainThread();
+
+        Assert.Single(_saves.Sent);
+        Assert.False(request.BrokerMessages["Broker"]);
+        Assert.Equal([BlotterItemType.EconomicCalendar], request.ExcludedTypes);
+        Assert.True(updating.AllChangesApplied.Value);
+    }
+
+    [Fact]
+    public async Task UpdateImmediately_sends_at_once_and_all_changes_count_as_applied_after_the_last_save()
+    {
+        using var updating = _factory.Create(Timeout.InfiniteTimeSpan, _filter);
+        updating.UpdateImmediately();
+        await DrainMainThread();
+        Assert.Empty(_saves.Sent);
+
+        _filter.SetBrokerMessageValue("Broker", false);
+        updating.UpdateImmediately();
+        var first = await _saves.NextAsync();
+        _filter.SetBrokerMessageValue("Broker", true);
+        first.Done.SetResult(true);
+        await DrainMainThread();
+        Assert.False(updating.AllChangesApplied.Value);
+
+        updating.UpdateImmediately();
+        var second = await _saves.NextAsync();
+        Assert.True(second.Request.BrokerMessages["Broker"]);
+        Assert.False(updating.AllChangesApplied.Value);
+        second.Done.SetResult(true);
+        await DrainMainThread();
+
+        Assert.True(updating.AllChangesApplied.Value);
+        Assert.Equal(2, _saves.Sent.Count);
+    }
+
+    /// <summary>Runs after what the main thread has queued so far (an answered save's continuation).</summary>
+    private Task DrainMainThread() => _mainThread.ExecuteAsync(() => { }, "test").WaitAsync(TimeSpan.FromSeconds(5));
+
+    public void Dispose() => _mainThread.Dispose();
+
+    private sealed class Saves : IBlotterFilterPartialUpdateService
+    {
+        private readonly SemaphoreSlim _sent = new(0);
+
+        public List<(IPartialUpdateFilterRequest Request, TaskCompletionSource<bool> Done)> Sent { get; } = new();
+
+        public Task<bool> UpdateFilterAsync(IPartialUpdateFilterRequest request, IPublicCancellationToken cancellationToken)
+        {
+            var done = new TaskCompletionSource<bool>();
+            lock (Sent)
+            {
+                Sent.Add((request, done));
+            }
+            _sent.Release();
+            return done.Task;
+        }
+
+        public async Task<(IPartialUpdateFilterRequest Request, TaskCompletionSource<bool> Done)> NextAsync()
+        {
+            Assert.True(await _sent.WaitAsync(TimeSpan.FromSeconds(5)), "no save was sent");
+            lock (Sent)
+            {
+                return Sent[^1];
+            }
+        }
+
+        public bool IsReady => true;
+        public event Action IsReadyChanged { add { } remove { } }
+        public event Action Ready { add { } remove { } }
+        public event Action NotReady { add { } remove { } }
+        public IEvent<IIsReadyChangedListener> IsReadyChangedEvent => null;
+    }
+}
