@@ -1,5 +1,5 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
-// group, symbols (full and light lists), assets, spot subscriptions with pushed quotes (and spot timestamp subscriptions),
+// group, symbols (full and light lists), assets, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
 // tick data, tick bars and trend bars, orders, positions, deals, the account's balance history, the (empty) bonus history, ping.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
@@ -9,6 +9,7 @@ namespace Servers;
 public sealed class TradingSession(World world, ProtoChannel channel)
 {
 	private readonly HashSet<long> _spots = [];
+	private readonly HashSet<long> _depths = [];
 	private readonly HashSet<(long Symbol, ProtoTickbarPeriod Period)> _tickBars = [];
 	private bool _pnl;
 
@@ -21,6 +22,7 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 		foreach (var symbol in moved)
 		{
 			if (_spots.Contains(symbol.Id)) Channel.Post(Spot(symbol));
+			if (_depths.Contains(symbol.Id)) Channel.Post(Depth(symbol));
 			foreach (var (id, period) in _tickBars.Where(t => t.Symbol == symbol.Id))
 			{
 				var spot = new ProtoSpotEvent { SymbolId = id };
@@ -45,6 +47,19 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 			spot.DailyLow = day.Low;
 		}
 		return spot;
+	}
+
+	/// <summary>Five levels a side, a point apart from the bid and ask; each level keeps its id, so a new event replaces it.</summary>
+	private static ProtoDepthEvent Depth(MarketSymbol symbol)
+	{
+		var depth = new ProtoDepthEvent { SymbolId = symbol.Id };
+		for (var level = 0; level < 5; level++)
+		{
+			var size = (ulong)(level + 1) * 500_000;
+			depth.NewQuotes.Add(new ProtoDepthQuote { Id = (ulong)level + 1, Size = size, Bid = symbol.Bid - level * symbol.PointUnits });
+			depth.NewQuotes.Add(new ProtoDepthQuote { Id = (ulong)level + 6, Size = size, Ask = symbol.Ask + level * symbol.PointUnits });
+		}
+		return depth;
 	}
 
 	public void Handle(ProtoMessage message)
@@ -185,6 +200,15 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 			case ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_QUOTES_REQ:
 				foreach (var s in ProtoChannel.Read<ProtoUnsubscribeSpotQuotesReq>(message).SymbolId ?? []) _spots.Remove(s);
 				Channel.PostEmpty((uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_QUOTES_RES, id);
+				break;
+			case ProtoCSPayloadType.PROTO_SUBSCRIBE_DEPTH_QUOTES_REQ:
+				var depthSymbols = (ProtoChannel.Read<ProtoSubscribeDepthQuotesReq>(message).SymbolId ?? []).Where(s => market.Find(s) != null).ToList();
+				Channel.PostEmpty((uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_DEPTH_QUOTES_RES, id);
+				foreach (var s in depthSymbols.Where(_depths.Add)) Channel.Post(Depth(market.Find(s)));
+				break;
+			case ProtoCSPayloadType.PROTO_UNSUBSCRIBE_DEPTH_QUOTES_REQ:
+				foreach (var s in ProtoChannel.Read<ProtoUnsubscribeDepthQuotesReq>(message).SymbolId ?? []) _depths.Remove(s);
+				Channel.PostEmpty((uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_DEPTH_QUOTES_RES, id);
 				break;
 			case ProtoCSPayloadType.PROTO_CURRENT_TICKBAR_REQ:
 				var current = ProtoChannel.Read<ProtoCurrentTickbarReq>(message);

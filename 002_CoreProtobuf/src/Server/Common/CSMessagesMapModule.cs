@@ -148,10 +148,14 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_CS_V1_TRADER_LIST_RES: return typeof(ProtoCSv1TraderListRes);
                 case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_QUOTES_REQ: return typeof(ProtoSubscribeSpotQuotesReq);
                 case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_QUOTES_REQ: return typeof(ProtoUnsubscribeSpotQuotesReq);
+                case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_DEPTH_QUOTES_REQ: return typeof(ProtoSubscribeDepthQuotesReq);
+                case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_DEPTH_QUOTES_REQ: return typeof(ProtoUnsubscribeDepthQuotesReq);
                 case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_TIMESTAMP_REQ: return typeof(ProtoSubscribeSpotTimestampReq);
                 case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_REQ: return typeof(ProtoUnsubscribeSpotTimestampReq);
                 case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_QUOTES_RES: return typeof(ProtoSubscribeSpotQuotesRes);
                 case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_QUOTES_RES: return typeof(ProtoUnsubscribeSpotQuotesRes);
+                case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_DEPTH_QUOTES_RES: return typeof(ProtoSubscribeDepthQuotesRes);
+                case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_DEPTH_QUOTES_RES: return typeof(ProtoUnsubscribeDepthQuotesRes);
                 case (uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_TIMESTAMP_RES: return typeof(ProtoSubscribeSpotTimestampRes);
                 case (uint)ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_RES: return typeof(ProtoUnsubscribeSpotTimestampRes);
                 case (uint)ProtoCSPayloadType.PROTO_TRADER_GET_DEAL_REQ: return typeof(ProtoTraderGetDealReq);
