@@ -283,6 +283,16 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				if (deal == null) Channel.Post(new ProtoErrorRes { ErrorCode = "DEAL_NOT_FOUND", Description = $"Deal {dealId} not found" }, id);
 				else Channel.Post(new ProtoTraderGetDealRes { Deal = deal }, id);
 				break;
+			case ProtoCSPayloadType.PROTO_POSITION_DETAILS_REQ:
+				var detailsId = ProtoChannel.Read<ProtoPositionDetailsReq>(message).PositionId;
+				if (!account.Positions.TryGetValue(detailsId, out var detailsPosition)) Channel.Post(new ProtoErrorRes { ErrorCode = ProtoCSErrorCode.POSITION_NOT_FOUND.ToString(), Description = $"Position {detailsId} not found" }, id);
+				else
+				{
+					var details = new ProtoPositionDetailsRes { Position = account.ToProto(detailsPosition) };
+					details.Deal.AddRange(account.Deals.Where(d => d.PositionId == detailsId));
+					Channel.Post(details, id);
+				}
+				break;
 			case ProtoCSPayloadType.PROTO_DEAL_OFFSET_LIST_REQ:
 				Channel.Post(Offsets(ProtoChannel.Read<ProtoDealOffsetListReq>(message).DealId), id);
 				break;

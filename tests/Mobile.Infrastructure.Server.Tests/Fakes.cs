@@ -36,7 +36,7 @@ internal sealed class FakeServerCommunicator : ReadyStatusProviderBase, IServerC
     public IServerRequest SendRequest(object request)
     {
         SentRequests.Add(request);
-        return null;
+        return new UnansweredRequest();
     }
 
     public IServerRequest SendExternalRequest(object request, string clientMessageId) => SendRequest(request);
@@ -63,6 +63,18 @@ internal sealed class FakeServerCommunicator : ReadyStatusProviderBase, IServerC
     public ICIdTraderAccount CurrentOrLastTraderAccount => null;
 
     public event Action CurrentTraderAccountChanged { add { } remove { } }
+}
+
+/// <summary>
+/// A request the server has not answered yet.
+/// </summary>
+internal sealed class UnansweredRequest : IServerRequest
+{
+    public string ClientMessageId => string.Empty;
+
+    public event Action<OperationResultArgs> Complete { add { } remove { } }
+
+    public event Action Success { add { } remove { } }
 }
 
 internal sealed class RecordingTransition : IServerConnectionStateTransition

@@ -1,85 +1,90 @@
+using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
-using Core.Binding.Core;
 using Core.Container;
 using Core.Tools.Cancellation;
+using Core.Tools.Extensions;
 using Core.Tools.Threading.Dispatcher;
+using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Context;
-using Mobile.Domain.Protection;
-using Mobile.Domain.Traders;
+using Mobile.Domain.Extensions;
+using Mobile.Domain.Localization;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Positions;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs;
-using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Controls.Protections;
+using Mobile.ViewModels.Base.Tabs;
+using Mobile.ViewModels.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Services.Application;
 using Mobile.ViewModels.Services.Navigation;
+using Mobile.ViewModels.Services.Navigation.CloseScreen;
+using Mobile.ViewModels.Symbols.Info;
 using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify;
 
 /// <summary>
-/// Modify screen of an open position: the stop loss and take profit editors of the position and
-/// the command that sends both to the server in one modify request. The screen closes itself when
-/// the position is not (or no longer) open.
+/// Modify screen of an open position. Its tabs (stop loss and take profit, details, chart) come from
+/// the tab provider, built from the contexts of the position this screen owns. The screen closes
+/// itself when the position is not (or no longer) open.
 /// </summary>
 [Export(InstanceKind.Transient, typeof(ModifyPositionTabbedViewModel))]
-public sealed class ModifyPositionTabbedViewModel : PageViewModel<ModifyPositionTabbedViewModelParameters>
+public sealed class ModifyPositionTabbedViewModel : TabbedPageViewModel<ModifyPositionTabbedViewModelParameters, ModifyPositionTabs>
 {
+    private static readonly Dictionary<ModifyPositionTabs, Type> TabTypes = new()
+    {
+        // No tab edits the size here, so a request for the modify tab opens the protections.
+        [ModifyPositionTabs.Modify] = typeof(IModifyPositionProtectTabViewModel),
+        [ModifyPositionTabs.Protect] = typeof(IModifyPositionProtectTabViewModel),
+        [ModifyPositionTabs.Details] = typeof(ModifyPositionDetailsTabViewModel),
+        [ModifyPositionTabs.Chart] = typeof(ModifyPositionChartTabViewModel),
+    };
+
+    private readonly IChartRepository _chartRepository;
+    private readonly ICloseScreenServiceFactory _closeScreenServiceFactory;
     private readonly IContextFactory _contextFactory;
-    private readonly IModifyPositionLanmeTorViewModelFactory _lanmeTorViewModelFactory;
     private readonly INavigationService _navigationService;
     private readonly IOpenedFromFullScreenChartScreensService _openedFromFullScreenChartScreensService;
     private readonly IPositionRepository _positionRepository;
-    private readonly IModifyPositionStopLossViewModelFactory _stopLossViewModelFactory;
-    private readonly ITradeCommandFactory _tradeCommandFactory;
-    private readonly ITradingCommandService _tradingCommandService;
+    private readonly Func<ISymbolContext, ISymbolInfoContextViewModel> _symbolInfoContextViewModelFactory;
+    private readonly IModifyPositionTabProviderFactory _tabProviderFactory;
     private ISymbolContext? _symbolContext;
     private IPositionContext? _positionContext;
-    private IStopLossContext? _stopLossContext;
-    private ILanmeTorContext? _lanmeTorContext;
+    private ISymbolInfoContextViewModel? _symbolInfoContextViewModel;
+    private IModifyPositionTabProvider? _tabProvider;
+    private long? _positionId;
     private bool _isOpenedFromFullScreenChart;
     private string? _title;
 
     public ModifyPositionTabbedViewModel(IMainThreadDispatcher mainThreadDispatcher,
                                          IPrivateCancellationTokenFactory privateCancellationTokenFactory,
+                                         Func<IFluidOnBoardingRibbonViewModel> fluidOnBoardingRibbonViewModelFactory,
+                                         IScreenAnalyticService screenAnalyticService,
+                                         ICurrentCultureService currentCultureService,
                                          IValidationAdapterFactory validationAdapterFactory,
                                          INavigationService navigationService,
                                          IPositionRepository positionRepository,
                                          IContextFactory contextFactory,
-                                         IModifyPositionStopLossViewModelFactory stopLossViewModelFactory,
-                                         IModifyPositionLanmeTorViewModelFactory lanmeTorViewModelFactory,
-                                         ITradeCommandFactory tradeCommandFactory,
-                                         ITradingCommandService tradingCommandService,
-                                         IMobileRelayCommandFactory mobileRelayCommandFactory,
+                                         IChartRepository chartRepository,
+                                         ICloseScreenServiceFactory closeScreenServiceFactory,
+                                         Func<ISymbolContext, ISymbolInfoContextViewModel> symbolInfoContextViewModelFactory,
+                                         IModifyPositionTabProviderFactory tabProviderFactory,
                                          IOpenedFromFullScreenChartScreensService openedFromFullScreenChartScreensService)
-        : base(mainThreadDispatcher, privateCancellationTokenFactory, validationAdapterFactory)
+        : base(mainThreadDispatcher, privateCancellationTokenFactory, fluidOnBoardingRibbonViewModelFactory, screenAnalyticService, currentCultureService, validationAdapterFactory)
     {
         _navigationService = navigationService;
         _positionRepository = positionRepository;
         _contextFactory = contextFactory;
-        _stopLossViewModelFactory = stopLossViewModelFactory;
-        _lanmeTorViewModelFactory = lanmeTorViewModelFactory;
-        _tradeCommandFactory = tradeCommandFactory;
-        _tradingCommandService = tradingCommandService;
+        _chartRepository = chartRepository;
+        _closeScreenServiceFactory = closeScreenServiceFactory;
+        _symbolInfoContextViewModelFactory = symbolInfoContextViewModelFactory;
+        _tabProviderFactory = tabProviderFactory;
         _openedFromFullScreenChartScreensService = openedFromFullScreenChartScreensService;
-        ModifyCommand = mobileRelayCommandFactory.Create(Modify, CanModify);
     }
-
-    public override string AnalyticScreenId => AnalyticScreen.ModifyPosition;
 
     public override string Title => _title;
 
-    public ModifyPositionTabs SelectedTab { get; private set; }
-
-    public IPosition? Position { get; private set; }
-
-    public IModifyPositionStopLossViewModel? StopLossViewModel { get; private set; }
-
-    public IModifyPositionLanmeTorViewModel? LanmeTorViewModel { get; private set; }
-
-    public IMobileCommand ModifyCommand { get; }
+    protected override Dictionary<ModifyPositionTabs, Type> TabKindToViewModelTypeDictionary => TabTypes;
 
     protected override async Task InitializeAsync(ModifyPositionTabbedViewModelParameters parameters, IPublicCancellationToken cancellationToken)
     {
@@ -100,63 +105,30 @@ public sealed class ModifyPositionTabbedViewModel : PageViewModel<ModifyPosition
             _openedFromFullScreenChartScreensService.NotifyScreenOpened(this);
         }
 
-        SelectedTab = parameters.DesiredTabKind;
-        Position = position;
+        _positionId = position.Id;
         _title = position.SymbolName;
-
-        var symbol = position.Symbol;
-        _symbolContext = new SymbolContext(symbol);
-        _positionContext = new PositionContext(position);
-        var tradeSideContext = _contextFactory.CreateTradeSideContext(position.TradeSide);
-
-        // The editors start from the protections the position has now.
-        _stopLossContext = _contextFactory.CreateStopLossContext();
-        _stopLossContext.SetPips(position.StopLoss, position.TradeSide, symbol.DigitsInfo, position.EntryPrice);
-        _stopLossContext.IsGuaranteed = position.IsGuaranteedStopLoss;
-        _stopLossContext.IsTrailing = position.IsStopLossTrailing;
-        _stopLossContext.TriggerMethod = position.StopLossTriggerMethod ?? _stopLossContext.TriggerMethod;
-        _lanmeTorContext = _contextFactory.CreateLanmeTorContext();
-        _lanmeTorContext.SetPips(position.LanmeTor, position.TradeSide, symbol.DigitsInfo, position.EntryPrice);
-
-        StopLossViewModel = _stopLossViewModelFactory.Create(_symbolContext, tradeSideContext, _positionContext, _stopLossContext);
-        LanmeTorViewModel = _lanmeTorViewModelFactory.Create(_symbolContext, tradeSideContext, _positionContext, _lanmeTorContext);
-        AddChildrenForValidation(StopLossViewModel, LanmeTorViewModel);
-
         _positionRepository.PositionClosed += OnPositionClosed;
-        RaiseAllPropertiesChanged();
-        ModifyCommand.RaiseCanExecuteChanged();
-    }
 
-    private bool CanModify() => Position != null && !HasErrors;
-
-    /// <summary>
-    /// Sends the stop loss and take profit of the editors in one modify request, as the chart's
-    /// protection lines do, and closes the screen.
-    /// </summary>
-    private void Modify()
-    {
-        var position = Position;
-        if (position == null || _stopLossContext == null || _lanmeTorContext == null)
+        // The chart tab draws on the local chart context, which exists once the repository is ready.
+        await _chartRepository.ReadyAsync(cancellationToken).HandleCancellation();
+        if (cancellationToken.IsCanceled)
             return;
 
-        var digitsInfo = position.Symbol.DigitsInfo;
-        var stopLossPrice = _stopLossContext.GetPrice(position.TradeSide, digitsInfo, position.EntryPrice);
-        var stopLoss = AbsoluteStopLoss.TryCreate(stopLossPrice, _stopLossContext.TriggerMethod, _stopLossContext.IsTrailing, _stopLossContext.IsGuaranteed);
-        var lanmeTor = _lanmeTorContext.GetPrice(position.TradeSide, digitsInfo, position.EntryPrice);
-
-        _tradingCommandService.ExecuteCommandWithNotification(_tradeCommandFactory.ModifyPositionCommand(position, stopLoss, lanmeTor));
-        _navigationService.TryDisposeAndClose(this);
-    }
-
-    protected override void OnErrorsChanged()
-    {
-        base.OnErrorsChanged();
-        ModifyCommand.RaiseCanExecuteChanged();
+        _symbolContext = new SymbolContext(position.Symbol);
+        _positionContext = new PositionContext(position);
+        _symbolInfoContextViewModel = _symbolInfoContextViewModelFactory(_symbolContext);
+        var closeScreenService = _closeScreenServiceFactory.Create();
+        closeScreenService.Initialize(this);
+        // No tab edits the size or shows the position summary, so neither is created.
+        _tabProvider = _tabProviderFactory.Create(null, _contextFactory.CreateTradeSideContext(position.TradeSide), closeScreenService, _positionContext,
+            _symbolInfoContextViewModel, _symbolContext, null, _chartRepository.LocalChartContext);
+        AddTabs(_tabProvider.Tabs);
+        RaisePropertyChanged(nameof(Title));
     }
 
     private void OnPositionClosed(PositionClosedArgs args)
     {
-        if (args.Position?.Id == Position?.Id)
+        if (args.Position?.Id == _positionId)
         {
             MainThreadDispatcher.RunAsyncOnMainThread(() => _navigationService.TryDisposeAndClose(this));
         }
@@ -167,13 +139,8 @@ public sealed class ModifyPositionTabbedViewModel : PageViewModel<ModifyPosition
         _positionRepository.PositionClosed -= OnPositionClosed;
         if (_isOpenedFromFullScreenChart)
             _openedFromFullScreenChartScreensService.NotifyScreenClosed(this);
-        ModifyCommand.Dispose();
-        if (StopLossViewModel != null)
-        {
-            RemoveChildrenFromValidation(new IViewModelWithValidation[] { StopLossViewModel, LanmeTorViewModel });
-            StopLossViewModel.Dispose();
-            LanmeTorViewModel?.Dispose();
-        }
+        _tabProvider?.Dispose();
+        _symbolInfoContextViewModel?.Dispose();
         _positionContext?.Dispose();
         _symbolContext?.Dispose();
         base.Dispose();
