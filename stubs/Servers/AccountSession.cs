@@ -1,7 +1,8 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
 // geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts,
 // hub cloud objects (watchlists), the activity feed's filter and its (empty) item list,
-// the chat with the broker (history pages, the trader's messages).
+// the chat with the broker (history pages, the trader's messages), copy trading (an empty strategy search and plant status list;
+// the user's followers, kept in memory, made, stopped and started again).
 // Chart store requests (charts and workspaces) go to the user's ChartStore.
 using Core.Protobuf.Blotter;
 using Core.Protobuf.CId.Messages;
@@ -273,7 +274,40 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				Channel.Post(new JM.ProtoJMStrategyProviderSearchRes(), id);
 				break;
 			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_FOLLOWER_LIST_REQ:
-				Channel.Post(new JM.ProtoJMFollowerListRes(), id);
+				var followerList = new JM.ProtoJMFollowerListRes();
+				followerList.Follower.AddRange(Followers.GetOrCreateValue(_user));
+				Channel.Post(followerList, id);
+				break;
+			// Followers the user starts are kept in memory per user; start, stop and restart also send the follower event.
+			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_CREATE_FOLLOWER_REQ:
+				var createFollower = ProtoChannel.Read<JM.ProtoJMCreateFollowerReq>(message);
+				if (!OwnAccount(createFollower.CtidTraderAccountId, id)) return;
+				var followingAccount = world.FindAccount(createFollower.CtidTraderAccountId);
+				var follower = new JM.ProtoJMFollower
+				{
+					StrategyFollowerId = world.NextId(), StrategyProviderId = createFollower.StrategyProviderId, PlantId = followingAccount.Environment,
+					TraderLogin = followingAccount.Login, Environment = followingAccount.Environment, AccountSlEquityThreshold = createFollower.AccountSlEquityThreshold,
+					FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Started, StartCopingTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), MoneyDigits = createFollower.MoneyDigits,
+				};
+				Followers.GetOrCreateValue(_user).Add(follower);
+				Channel.Post(new JM.ProtoJMCreateFollowerRes { StrategyFollowerId = follower.StrategyFollowerId }, id);
+				Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.ADDED, LightFollower = follower });
+				break;
+			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_STOP_FOLLOWING_REQ:
+				var stop = ProtoChannel.Read<JM.ProtoJMStopFollowingReq>(message);
+				if (FindFollower(stop.StrategyFollowerId, id) is not { } stopped) return;
+				stopped.FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Stopped;
+				Channel.Post(new JM.ProtoJMStopFollowingRes(), id);
+				Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = stopped });
+				break;
+			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_START_FOLLOWING_REQ:
+				var restart = ProtoChannel.Read<JM.ProtoJMStartFollowingReq>(message);
+				if (FindFollower(restart.StrategyFollowerId, id) is not { } restarted) return;
+				restarted.FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Started;
+				restarted.AccountSlEquityThreshold = restart.AccountSlEquityThreshold;
+				restarted.MoneyDigits = restart.MoneyDigits;
+				Channel.Post(new JM.ProtoJMStartFollowingRes(), id);
+				Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = restarted });
 				break;
 			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_PLANT_STATUS_LIST_REQ:
 				Channel.Post(new JM.ProtoJMPlantStatusListRes(), id);
@@ -284,6 +318,16 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				Channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = $"Payload type {message.PayloadType} is not served by the stand-in" }, id);
 				break;
 		}
+	}
+
+	private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<User, List<JM.ProtoJMFollower>> Followers = new();
+
+	private JM.ProtoJMFollower FindFollower(long strategyFollowerId, string id)
+	{
+		var follower = Followers.GetOrCreateValue(_user).Find(f => f.StrategyFollowerId == strategyFollowerId);
+		if (follower == null)
+			Channel.Post(new ProtoErrorRes { ErrorCode = "JM_FOLLOWER_NOT_FOUND", Description = $"Follower {strategyFollowerId} not found" }, id);
+		return follower;
 	}
 
 	private bool OwnAccount(long ctidTraderAccountId, string id)

@@ -1,6 +1,7 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
 // group, symbols (full and light lists), assets, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
-// tick data, tick bars and trend bars, orders, positions, deals, the account's balance history, the (empty) bonus history, ping.
+// tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the account's balance history,
+// the (empty) bonus history, ping.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
 

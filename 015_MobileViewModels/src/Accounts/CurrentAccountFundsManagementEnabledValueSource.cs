@@ -49,6 +49,7 @@ namespace Mobile.ViewModels.Accounts
         {
             _brokerConfigurationRepository.CurrentBrokerConfigurationChanged -= Invalidate;
             _currentTraderAccountProvider.CurrentTraderAccountChanged -= Invalidate;
+            base.Dispose();
         }
 
         // False when the broker disables funds management; with no current account the last

@@ -24,6 +24,9 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"strategyFollowerId")]
+        public long StrategyFollowerId { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

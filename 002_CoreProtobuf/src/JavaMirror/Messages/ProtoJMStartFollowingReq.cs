@@ -24,6 +24,18 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"strategyFollowerId")]
+        public long StrategyFollowerId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"ctidTraderAccountId")]
+        public long CtidTraderAccountId { get; set; }
+
+        [ProtoMember(4, IsRequired = true, Name = @"accountSlEquityThreshold")]
+        public long AccountSlEquityThreshold { get; set; }
+
+        [ProtoMember(5, IsRequired = true, Name = @"moneyDigits")]
+        public uint MoneyDigits { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -125,8 +125,16 @@ public sealed class MarketDepthSubscriptionManager : ReadyStatusWrapper, IMarket
         var contextId = _contextIdProvider.GetContextId();
         _communicator.SendRequest(new ProtoSubscribeDepthQuotesReq { SymbolId = symbolIds }).OnComplete(args =>
         {
-            if (!args.Succeed || contextId != _contextIdProvider.GetContextId())
+            if (contextId != _contextIdProvider.GetContextId())
             {
+                return;
+            }
+
+            if (!args.Succeed)
+            {
+                // Not on the server after all: the next subscriber sends the request again.
+                _onServer.ExceptWith(symbolIds);
+                _promiseManager.Cancel(symbolIds);
                 return;
             }
 

@@ -18,7 +18,7 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
     private readonly IUIThreadDrawingRepository _uiThreadDrawingRepository;
     private readonly IDrawingMessageFactory _drawingMessageFactory;
     private readonly HashSet<IMainThreadDrawing> _trackedDrawings = new();
-    private bool _isDisposed;
+    private volatile bool _isDisposed;
 
     public DrawingSynchronizationService(IDrawingForUIThreadFilter filter,
         IMainThreadDrawingRepository mainThreadDrawingRepository,
@@ -191,6 +191,20 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
         }
 
         _isDisposed = true;
+        // The main thread subscribed and keeps the tracked drawings, so it lets them go too.
+        var mainThreadDispatcher = InfrastructureServices.MainThreadDispatcher;
+        if (mainThreadDispatcher is null)
+        {
+            Stop();
+        }
+        else
+        {
+            mainThreadDispatcher.TryExecuteSyncOrSchedule(Stop, $"{nameof(DrawingSynchronizationService)}.{nameof(Stop)}");
+        }
+    }
+
+    private void Stop()
+    {
         _mainThreadDrawingRepository.Items.ItemsAdded -= OnItemsAdded;
         _mainThreadDrawingRepository.Items.ItemsRemoved -= OnItemsRemoved;
         _mainThreadDrawingRepository.Items.Cleared -= OnCleared;

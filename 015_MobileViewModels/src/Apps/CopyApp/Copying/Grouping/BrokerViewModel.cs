@@ -1,7 +1,7 @@
 using System;
-using Core.Container;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Core.Container;
 using Core.Tools.Cancellation;
 using Core.Tools.NotifyPropertyChanged;
 using Core.Tools.Threading.SafeFields;

@@ -1,7 +1,7 @@
 using System;
-using Core.Container;
 using System.Collections.Generic;
 using System.Linq;
+using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.Domain.CId.Account;
 using Mobile.Domain.Copy.Followers;

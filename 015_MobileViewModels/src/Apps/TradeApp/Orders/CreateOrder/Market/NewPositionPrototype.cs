@@ -4,6 +4,7 @@ using Mobile.Domain.Context;
 using Mobile.Domain.Exchangers;
 using Mobile.Domain.Sizes;
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Trade;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading.Positions;
@@ -13,10 +14,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market;
 /// <summary>
 /// The position a market order ticket would open, read from the ticket's contexts: side, size, comment, and the
 /// stop loss and take profit as pips from the price a market order of that side gets now. The Set methods write the
-/// contexts; every context change copies a fresh snapshot in through Update, which raises Updated. Ids are negative,
+/// contexts; every context or quote change copies a fresh snapshot in through Update, which raises Updated. Ids are negative,
 /// so a prototype never matches a server position.
 /// </summary>
-public sealed class NewPositionPrototype : Position, INewPositionPrototype
+public sealed class NewPositionPrototype : Position, INewPositionPrototype, IQuotesChangedListener
 {
     private static long _lastId;
 
@@ -51,6 +52,8 @@ public sealed class NewPositionPrototype : Position, INewPositionPrototype
         _stopLossContext.IsGuaranteedChanged += Refresh;
         _lanmeTorContext.IsEnabledChanged += Refresh;
         _lanmeTorContext.PipsValueChanged += Refresh;
+        // The entry price, so the stop loss and take profit, follow the quotes.
+        Symbol.QuotesChangedEvent.AddListener(this);
         Refresh();
     }
 
@@ -61,6 +64,8 @@ public sealed class NewPositionPrototype : Position, INewPositionPrototype
     public void SetLanmeTorEnabled(bool isEnabled) => _lanmeTorContext.IsEnabled = isEnabled;
 
     public void SetLanmeTorPipsValue(decimal pips) => _lanmeTorContext.PipsValue = pips;
+
+    public void OnQuotesChanged(IQuoteChangedFlags quoteChangedFlags) => Refresh();
 
     private void Refresh()
     {
@@ -89,6 +94,7 @@ public sealed class NewPositionPrototype : Position, INewPositionPrototype
         _stopLossContext.IsGuaranteedChanged -= Refresh;
         _lanmeTorContext.IsEnabledChanged -= Refresh;
         _lanmeTorContext.PipsValueChanged -= Refresh;
+        Symbol.QuotesChangedEvent.RemoveListener(this);
         base.Dispose();
     }
 }
