@@ -32,6 +32,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart;
 public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChartViewModelParameters>, IPhoneFullScreenChartViewModel
 {
     private readonly IChartJsonContext _chartJsonContext;
+    private volatile bool _isDisposed;
     private readonly IChartViewModelFactory _chartViewModelFactory;
     private readonly IConnectionStatusUIThreadProvider _connectionStatusProvider;
     private readonly ISymbolContext _symbolContext;
@@ -124,7 +125,7 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
         // The chart is built on the UI thread; it is assigned there, once built.
         _createChartViewModelTask = Task.Factory.StartNew(() => _chartViewModelFactory.CreateAsyncInUiThread(factoryParameters),
             CancellationToken.None, TaskCreationOptions.None, _taskSchedulersProvider.UIThread).Unwrap();
-        _ = _createChartViewModelTask.ContinueWith(task => ChartViewModel = task.Result, CancellationToken.None,
+        _ = _createChartViewModelTask.ContinueWith(task => ChartViewModel = _isDisposed ? null : task.Result, CancellationToken.None,
             TaskContinuationOptions.OnlyOnRanToCompletion, _taskSchedulersProvider.UIThread);
     }
 
@@ -139,7 +140,9 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
 
     public override void Dispose()
     {
+        _isDisposed = true;
         _connectionStatusProvider.Changed -= OnConnectionStatusChanged;
+        BackCommand.Dispose();
         DisposeChart();
         (ChartToolsPanelViewModel as IDisposable)?.Dispose();
         ChartSheetViewModel.Dispose();

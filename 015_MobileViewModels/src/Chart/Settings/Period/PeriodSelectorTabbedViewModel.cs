@@ -122,6 +122,13 @@ public sealed class PeriodSelectorTabbedViewModel : TabbedPageViewModel<PeriodSe
 public abstract class PeriodSelectorTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : TabViewModel, IPeriodSelectorTabViewModel
 {
     public IReadOnlyList<IPeriodSelectorItemViewModel> Items { get; } = items.ToArray();
+
+    public override void Dispose()
+    {
+        foreach (var item in Items.OfType<IDisposable>())
+            item.Dispose();
+        base.Dispose();
+    }
 }
 
 public sealed class StandardPeriodSelectorTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
@@ -175,4 +182,10 @@ public sealed class PeriodSelectorItemViewModel : Base.ViewModel, IPeriodSelecto
     public IMobileCommand SelectCommand { get; }
 
     internal void Refresh() => RaisePropertyChanged(nameof(IsSelected));
+
+    public override void Dispose()
+    {
+        SelectCommand.Dispose();
+        base.Dispose();
+    }
 }
