@@ -1,48 +1,21 @@
-using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Instrumentation.Formatting;
-using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying.Validation;
 
 /// <summary>
-/// Checks the amount to copy with: not below the strategy's minimum investment, not above the
-/// available funds, under the largest allowed value. A zero amount counts as not entered, and an
-/// unknown minimum or unknown funds skip their checks.
+/// Checks the amount to copy with: not below the strategy's minimum investment (an unknown minimum skips it), not
+/// above the available funds, under the largest allowed value.
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(IStartCopyingViewModelValidator))]
-public sealed class StartCopyingViewModelValidator : MobileValidatorBase<IStartCopyingViewModel>, IStartCopyingViewModelValidator
+public sealed class StartCopyingViewModelValidator(IMoneyFormatter moneyFormatter)
+    : CopyAmountValidatorBase<IStartCopyingViewModel>(moneyFormatter, nameof(IStartCopyingViewModel.Amount),
+        nameof(IStartCopyingViewModel.AvailableFunds), nameof(IStartCopyingViewModel.MinInvestmentInAccountCurrency)), IStartCopyingViewModelValidator
 {
-    private const decimal MaxAmount = 21474836m;
-    private readonly IMoneyFormatter _moneyFormatter;
+    protected override decimal GetAmount(IStartCopyingViewModel model) => model.Amount;
 
-    public StartCopyingViewModelValidator(IMoneyFormatter moneyFormatter)
-    {
-        _moneyFormatter = moneyFormatter;
-        AddRule(nameof(IStartCopyingViewModel.Amount), CheckMinimum);
-        AddRule(nameof(IStartCopyingViewModel.Amount), CheckMaximum);
-        AddRule(nameof(IStartCopyingViewModel.Amount), CheckAvailableFunds);
-        AddDependentProperty(nameof(IStartCopyingViewModel.AvailableFunds));
-        AddDependentProperty(nameof(IStartCopyingViewModel.MinInvestmentInAccountCurrency));
-    }
+    protected override decimal GetMinimum(IStartCopyingViewModel model) => model.MinInvestmentInAccountCurrency ?? 0m;
 
-    private string? CheckMinimum(IStartCopyingViewModel model)
-    {
-        var min = model.MinInvestmentInAccountCurrency ?? 0m;
-        if (model.Amount == decimal.Zero || model.Amount >= min)
-            return null;
+    protected override decimal? GetAvailableFunds(IStartCopyingViewModel model) => model.AvailableFunds;
 
-        return string.Format(MobileStrings.TheAmountMustBeEqualOrGreaterThan_0_, _moneyFormatter.FormatWithPrecision(min, model.AssetDigits));
-    }
-
-    private static string? CheckMaximum(IStartCopyingViewModel model) =>
-        model.Amount < MaxAmount ? null : MobileStrings.Copy_TheAmountExceedsTheMaxAllowedValue;
-
-    private string? CheckAvailableFunds(IStartCopyingViewModel model)
-    {
-        var funds = model.AvailableFunds;
-        if (model.Amount == decimal.Zero || funds is null || funds < decimal.Zero || model.Amount <= funds)
-            return null;
-
-        return string.Format(MobileStrings.TheAmountMustBeLessOrEqualThan_0_, _moneyFormatter.FormatWithPrecision(funds.Value, model.AssetDigits));
-    }
+    protected override int GetDigits(IStartCopyingViewModel model) => model.AssetDigits;
 }
