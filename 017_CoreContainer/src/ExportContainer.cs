@@ -14,6 +14,8 @@ public sealed class ExportContainer
 
     private readonly ConcurrentDictionary<Type, List<Registration>> _registrations = new();
     private readonly ConcurrentDictionary<Registration, Lazy<object>> _singletons = new();
+    private readonly List<Registration> _inOrder = [];
+    private readonly List<(Type BaseType, Func<Type, object> Get)> _sources = [];
     private readonly object _registrationLock = new();
 
     public ExportContainer(IEnumerable<Assembly> assemblies)
@@ -42,6 +44,12 @@ public sealed class ExportContainer
 
     public void RegisterInstance(Type contract, object instance) =>
         Add(contract, new Registration(instance.GetType(), false, _ => instance));
+
+    /// <summary>
+    /// Classes of a base type whose instances a service of the program keeps (e.g. the persisted mementos): every
+    /// constructor that takes such a class, and is not given an export of it, receives the one that the service keeps.
+    /// </summary>
+    public void RegisterSource(Type baseType, Func<Type, object> get) => _sources.Add((baseType, get));
 
     public T Resolve<T>() => (T)Resolve(typeof(T));
 
@@ -116,6 +124,7 @@ public sealed class ExportContainer
         {
             var list = _registrations.GetOrAdd(contract, _ => []);
             list.Add(registration);
+            _inOrder.Add(registration);
         }
     }
 
@@ -164,12 +173,18 @@ public sealed class ExportContainer
             instance = ResolveAll(contract.GetElementType());
             return true;
         }
-        if (contract.IsInterface && contract.Name.EndsWith("Factory", StringComparison.Ordinal) && contract.GetMethods().Length > 0
+        if (contract.IsInterface && contract.Name.Split('`')[0].EndsWith("Factory", StringComparison.Ordinal) && contract.GetMethods().Length > 0
             && contract.GetMethods().All(m => m.ReturnType != typeof(void)))
         {
             var proxy = FactoryProxy.Create(contract, this);
             Add(contract, new Registration(proxy.GetType(), false, _ => proxy));
             instance = proxy;
+            return true;
+        }
+        var source = _sources.FirstOrDefault(s => s.BaseType.IsAssignableFrom(contract));
+        if (source.Get != null && !contract.IsAbstract && !contract.IsInterface)
+        {
+            instance = source.Get(contract);
             return true;
         }
         if (!contract.IsAbstract && !contract.IsInterface && !contract.IsPrimitive && contract != typeof(string)
@@ -182,11 +197,17 @@ public sealed class ExportContainer
         return false;
     }
 
+    /// <summary>
+    /// Every export whose class is an element type, under whichever contract it was exported, in the order registered.
+    /// </summary>
     private Array ResolveAll(Type elementType)
     {
-        var items = _registrations.TryGetValue(elementType, out var registrations)
-            ? registrations.Select(Instance).ToArray()
-            : [];
+        Registration[] registrations;
+        lock (_registrationLock)
+        {
+            registrations = _inOrder.Where(r => elementType.IsAssignableFrom(r.Implementation)).DistinctBy(r => r.Implementation).ToArray();
+        }
+        var items = registrations.Select(Instance).ToArray();
         var array = Array.CreateInstance(elementType, items.Length);
         Array.Copy(items, array, items.Length);
         return array;

@@ -4,6 +4,7 @@ using Core.Tools;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Threading;
 using Core.Tools.Threading.Dispatcher;
+using Mobile.Domain.Persistence;
 
 namespace Mobile.Infrastructure.Application.Startup;
 
@@ -26,6 +27,14 @@ public static class CompositionRoot
         InfrastructureServices.UIThreadDispatcher = uiThreadDispatcher;
         // Errors that services report go to the log.
         container.RegisterInstance<IErrorReporter>(LoggerFactory.GetClassLogger("ErrorReporter"));
+        // A memento is the one that the persistence service loads and saves, whoever takes it; a service made before the
+        // start's persistence stage starts the loading (it starts once).
+        container.RegisterSource(typeof(IRootMemento), type =>
+        {
+            var persistenceService = container.Resolve<IPersistenceService>();
+            persistenceService.LoadAsync();
+            return persistenceService.GetMementoByType(type);
+        });
 
         container.Resolve<CommonInfrastructureServices>();
         return container;

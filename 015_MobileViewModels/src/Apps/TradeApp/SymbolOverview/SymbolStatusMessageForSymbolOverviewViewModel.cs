@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 {
 	/// <summary>
 	/// Variant of the status message for the overview screen: it shows for every state except
-	/// Online and UnknownNoQuotes.
+	/// TradingEnabledAndMarketOpen and Absent.
 	/// </summary>
 	[Export(InstanceKind.AutoResolve, typeof(ISymbolStatusMessageForSymbolOverviewViewModel))]
 	public sealed class SymbolStatusMessageForSymbolOverviewViewModel : SymbolStatusMessageViewModel,
@@ -26,38 +26,38 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 		{
 			switch (SymbolStatusContextValueSource.Value.SymbolState)
 			{
-				case SymbolState.Stream:
+				case SymbolState.ShortTradingDisabledAndMarketOpen:
 					return true;
-				case SymbolState.ReduceOnly:
+				case SymbolState.CloseOnlyAndMarketOpen:
 					return true;
-				case SymbolState.CloseOnly:
+				case SymbolState.CloseOnlyAndMarketClose:
 					return true;
-				case SymbolState.PendingSome:
+				case SymbolState.CloseOnlyForAccountAndDisabledWithPendingsExecution:
 					return true;
-				case SymbolState.PendingTrade:
+				case SymbolState.TradingDisabledWithPendingsExecution:
 					return true;
-				case SymbolState.PendingSlTp:
+				case SymbolState.CloseOnlyForAccountAndMarketClose:
 					return true;
-				case SymbolState.DisabledLimited:
+				case SymbolState.DisabledForLr:
 					return true;
-				case SymbolState.DisabledHidden:
+				case SymbolState.NotApplicable:
 					return true;
-				case SymbolState.DisabledAll:
+				case SymbolState.FullyDisabled:
 					return true;
-				case SymbolState.DisabledCid:
+				case SymbolState.FullyDisabledForAccount:
 					return true;
-				case SymbolState.DisabledShadow:
+				case SymbolState.CloseOnlyForAccountAndMarketOpen:
 					return true;
-				case SymbolState.HiddenDate:
+				case SymbolState.ShortTradingDisabledAndMarketClose:
 					return true;
-				// No message is shown when the only issue is missing quotes.
-				case SymbolState.UnknownNoQuotes:
+				// No message is shown while the symbol is absent or still loading.
+				case SymbolState.Absent:
 					return false;
 				case SymbolState.Unknown:
 					return true;
-				case SymbolState.UnknownNewTradeSessions:
+				case SymbolState.TradingEnabledAndMarketClose:
 					return true;
-				case SymbolState.Online:
+				case SymbolState.TradingEnabledAndMarketOpen:
 					return false;
 				// An unlisted state throws, so each new SymbolState value needs a case here.
 				default:

@@ -60,16 +60,16 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 			switch (SymbolStatusContextValueSource.Value.SymbolState)
 			{
 				// These states show the raw status text with no Disabled or Limited suffix.
-				case SymbolState.UnknownNewTradeSessions:
-				case SymbolState.ReduceOnly:
+				case SymbolState.TradingEnabledAndMarketClose:
+				case SymbolState.CloseOnlyAndMarketOpen:
 					return StatusText;
-				case SymbolState.UnknownNoQuotes:
+				case SymbolState.Absent:
 				case SymbolState.Unknown:
-				case SymbolState.DisabledHidden:
-				case SymbolState.DisabledAll:
+				case SymbolState.NotApplicable:
+				case SymbolState.FullyDisabled:
 					return string.Format(MobileStrings.SymbolStatusMessageViewModel_MessageTemplate, StatusText,
 						MobileStrings.SymbolStatusMessageViewModel_Disabled);
-				// Any other state, including Online, is formatted with the Limited wording.
+				// Any other state, including TradingEnabledAndMarketOpen, is formatted with the Limited wording.
 				default:
 					return string.Format(MobileStrings.SymbolStatusMessageViewModel_MessageTemplate, StatusText,
 						MobileStrings.SymbolStatusMessageViewModel_Limited);

@@ -16,6 +16,20 @@ namespace Mobile.ViewModels.Apps.Menu.Items.Refer
         private readonly IBrokerConfigurationRepository _brokerConfigurationRepository;
         private readonly ICIdGuiSettingsStorage _guiSettingsStorage;
 
+        public ReferMenuTypeValueSource(IBrokerConfigurationRepository brokerConfigurationRepository, ICIdGuiSettingsStorage guiSettingsStorage)
+        {
+            _brokerConfigurationRepository = brokerConfigurationRepository;
+            _guiSettingsStorage = guiSettingsStorage;
+            _brokerConfigurationRepository.CurrentBrokerConfigurationChanged += Invalidate;
+            _guiSettingsStorage.Ready += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _brokerConfigurationRepository.CurrentBrokerConfigurationChanged -= Invalidate;
+            _guiSettingsStorage.Ready -= Invalidate;
+        }
+
         protected override ReferMenuType CalculateValue()
         {
             if (_guiSettingsStorage.GetSection<IntroducingBrokersSettingsSection>().EnablePartnerCenter)

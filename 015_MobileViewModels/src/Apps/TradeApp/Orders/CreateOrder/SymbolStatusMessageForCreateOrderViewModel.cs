@@ -28,29 +28,29 @@ public sealed class SymbolStatusMessageForCreateOrderViewModel : SymbolStatusMes
 
     /// <summary>
     /// Every SymbolState needs an arm here. An unlisted value throws ArgumentOutOfRangeException,
-    /// so adding a state to the enum means adding it here. Normal shows the message; Opened does
-    /// not.
+    /// so adding a state to the enum means adding it here. ShortTradingDisabledAndMarketOpen shows the
+    /// message; TradingEnabledAndMarketOpen and the account's own states do not.
     /// </summary>
     protected override bool CalculateIfMessageVisibleFromStatus()
     {
         return SymbolStatusContextValueSource.Value.SymbolState switch
         {
-            SymbolState.Cancelled => true,
-            SymbolState.Closed => true,
-            SymbolState.Closing => true,
-            SymbolState.Holiday => true,
-            SymbolState.Inactive => true,
-            SymbolState.Opening => true,
-            SymbolState.PreMarket => true,
-            SymbolState.Request => true,
-            SymbolState.Error => false,
-            SymbolState.Normal => true,
-            SymbolState.OnlyWaitingOrder => true,
-            SymbolState.Opened => false,
-            SymbolState.Pending => false,
-            SymbolState.Rejected => false,
-            SymbolState.Rolling => false,
-            SymbolState.OrderPending => false,
+            SymbolState.NotApplicable => true,
+            SymbolState.TradingEnabledAndMarketClose => true,
+            SymbolState.CloseOnlyAndMarketOpen => true,
+            SymbolState.FullyDisabled => true,
+            SymbolState.Absent => true,
+            SymbolState.ShortTradingDisabledAndMarketClose => true,
+            SymbolState.CloseOnlyAndMarketClose => true,
+            SymbolState.Unknown => true,
+            SymbolState.FullyDisabledForAccount => false,
+            SymbolState.ShortTradingDisabledAndMarketOpen => true,
+            SymbolState.TradingDisabledWithPendingsExecution => true,
+            SymbolState.TradingEnabledAndMarketOpen => false,
+            SymbolState.CloseOnlyForAccountAndMarketOpen => false,
+            SymbolState.DisabledForLr => false,
+            SymbolState.CloseOnlyForAccountAndMarketClose => false,
+            SymbolState.CloseOnlyForAccountAndDisabledWithPendingsExecution => false,
             _ => throw new ArgumentOutOfRangeException(),
         };
     }
