@@ -1,6 +1,6 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
 // geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts,
-// hub cloud objects (watchlists), the activity feed's filter and its (empty) item list,
+// hub cloud objects (watchlists), the activity feed's filter, its items and the economic calendar (NewsFeed),
 // the chat with the broker (history pages, the trader's messages), copy trading (an empty strategy search and plant status list;
 // the user's followers, kept in memory, made, stopped and started again).
 // Chart store requests (charts and workspaces) go to the user's ChartStore.
@@ -247,9 +247,10 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				Channel.Post(new ProtoBlotterFilterUpdateRes(), id);
 				break;
 			case ProtoCHPayloadType.CID_BLOTTER_ITEM_LIST_REQ:
-				// The stand-in keeps no feed events: every page is empty and the last one.
-				ProtoChannel.Read<ProtoBlotterItemListReq>(message);
-				Channel.Post(new ProtoBlotterItemListRes { HasMore = false }, id);
+				Channel.Post(world.News.Page(ProtoChannel.Read<ProtoBlotterItemListReq>(message)), id);
+				break;
+			case ProtoCHPayloadType.CID_GET_CALENDAR_REQ:
+				Channel.Post(world.News.Calendar(ProtoChannel.Read<ProtoCIDGetCalendarReq>(message)), id);
 				break;
 			case ProtoCHPayloadType.CID_GET_MESSAGE_HISTORY_REQ:
 				var history = ProtoChannel.Read<ProtoCIDGetMessageHistoryReq>(message);

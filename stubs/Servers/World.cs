@@ -53,6 +53,7 @@ public sealed class World
 	/// <summary>One lock for all state; timers and sessions take it before reading or changing anything.</summary>
 	public object Gate { get; } = new();
 	public Market Market { get; }
+	public NewsFeed News { get; } = new(Now);
 	/// <summary>The lowest app version the account server allows; empty for no minimum.</summary>
 	public string MinimumAppVersion { get; set; } = "";
 	/// <summary>The brokers' GUI settings that the account server gives: sections as JSON under their type names (none: the app's defaults), and their version.</summary>

@@ -8,5 +8,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
         Plain,
         AccountCreated,
         CopyFollowing,
+        News,
+        EconomicCalendar,
     }
 }

@@ -3,12 +3,14 @@ using Mobile.Droid.miriNex.Views.Blotter.Copy;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;
 using Mobile.ViewModels.Apps.Blotter.Items.Copy;
+using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar;
+using Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews;
 
 namespace Mobile.Droid.miriNex.Views.Blotter
 {
     /// <summary>
-    /// Picks the blotter row for an item: the account-created and copy-following rows, else the plain
-    /// row with the event's kind and time.
+    /// Picks the blotter row for an item: the account-created, copy-following, news and economic calendar
+    /// rows, else the plain row with the event's kind and time.
     /// </summary>
     public class BlotterItemTemplateSelector : TemplateSelectorBase<BlotterItemKind>
     {
@@ -18,6 +20,8 @@ namespace Mobile.Droid.miriNex.Views.Blotter
             {
                 IAccountCreatedItemViewModel => BlotterItemKind.AccountCreated,
                 ICopyFollowingViewModel => BlotterItemKind.CopyFollowing,
+                IFxStreetNewsItemViewModel => BlotterItemKind.News,
+                IEconomicCalendarItemViewModel => BlotterItemKind.EconomicCalendar,
                 _ => BlotterItemKind.Plain
             };
         }
@@ -26,14 +30,18 @@ namespace Mobile.Droid.miriNex.Views.Blotter
         {
             { BlotterItemKind.Plain, Resource.Layout.blotter_item },
             { BlotterItemKind.AccountCreated, Resource.Layout.blotter_account_created_item },
-            { BlotterItemKind.CopyFollowing, Resource.Layout.copy_following_strategy_provider_item }
+            { BlotterItemKind.CopyFollowing, Resource.Layout.copy_following_strategy_provider_item },
+            { BlotterItemKind.News, Resource.Layout.blotter_news_item },
+            { BlotterItemKind.EconomicCalendar, Resource.Layout.blotter_economic_calendar_item }
         };
 
         protected override Dictionary<BlotterItemKind, ViewHolderFactory> ViewKindToViewHolderFactoryDictionary { get; } = new()
         {
             { BlotterItemKind.Plain, (view, context) => new BlotterItemViewHolder(view, context) },
             { BlotterItemKind.AccountCreated, (view, context) => new AccountCreatedItemViewHolder(view, context) },
-            { BlotterItemKind.CopyFollowing, (view, context) => new CopyFollowingStrategyProviderItemViewHolder(view, context) }
+            { BlotterItemKind.CopyFollowing, (view, context) => new CopyFollowingStrategyProviderItemViewHolder(view, context) },
+            { BlotterItemKind.News, (view, context) => new NewsItemViewHolder(view, context) },
+            { BlotterItemKind.EconomicCalendar, (view, context) => new EconomicCalendarItemViewHolder(view, context) }
         };
     }
 }

@@ -1,9 +1,12 @@
 using Core.Container;
 using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Blotter.Events.BrokerMessages;
+using Mobile.Domain.Blotter.Events.FxStreetNews;
 using Mobile.Domain.Blotter.Events.Trade;
 using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages;
 using Mobile.ViewModels.Apps.Blotter.Items.Copy;
+using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar;
+using Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews;
 using Mobile.ViewModels.Apps.Blotter.Items.Trade;
 using Mobile.ViewModels.Apps.Blotter.Items.Unknown;
 
@@ -26,6 +29,8 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
         private readonly Func<ICopyPaidCommissionsBlotterItem, CopyPaidCommissionsBlotterItemViewModel> _copyPaidCommissions;
         private readonly Func<ICopyReceivedCommissionsBlotterItem, CopyReceivedCommissionsBlotterItemViewModel> _copyReceivedCommissions;
         private readonly Func<IBrokerMessageAffectedSymbolNewsItem, BrokerNewsAffectedSymbolsItemViewModel> _brokerNewsAffectedSymbols;
+        private readonly Func<IFxStreetNewsItem, FxStreetNewsItemViewModel> _news;
+        private readonly Func<IEconomicCalendarBlotterItem, EconomicCalendarItemViewModel> _economicCalendar;
         private readonly Func<IBlotterItem, UnknownBlotterItemViewModel> _unknown;
 
         public BlotterItemViewModelFactory(
@@ -39,6 +44,8 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
             Func<ICopyPaidCommissionsBlotterItem, CopyPaidCommissionsBlotterItemViewModel> copyPaidCommissions,
             Func<ICopyReceivedCommissionsBlotterItem, CopyReceivedCommissionsBlotterItemViewModel> copyReceivedCommissions,
             Func<IBrokerMessageAffectedSymbolNewsItem, BrokerNewsAffectedSymbolsItemViewModel> brokerNewsAffectedSymbols,
+            Func<IFxStreetNewsItem, FxStreetNewsItemViewModel> news,
+            Func<IEconomicCalendarBlotterItem, EconomicCalendarItemViewModel> economicCalendar,
             Func<IBlotterItem, UnknownBlotterItemViewModel> unknown)
         {
             _positionClosed = positionClosed;
@@ -51,6 +58,8 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
             _copyPaidCommissions = copyPaidCommissions;
             _copyReceivedCommissions = copyReceivedCommissions;
             _brokerNewsAffectedSymbols = brokerNewsAffectedSymbols;
+            _news = news;
+            _economicCalendar = economicCalendar;
             _unknown = unknown;
         }
 
@@ -68,6 +77,8 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
                 ICopyPaidCommissionsBlotterItem item => _copyPaidCommissions(item),
                 ICopyReceivedCommissionsBlotterItem item => _copyReceivedCommissions(item),
                 IBrokerMessageAffectedSymbolNewsItem item => _brokerNewsAffectedSymbols(item),
+                IFxStreetNewsItem item => _news(item),
+                IEconomicCalendarBlotterItem item => _economicCalendar(item),
                 _ => _unknown(blotterItem),
             };
         }

@@ -10,15 +10,15 @@ using Mobile.ViewModels.Commands.Navigation;
 namespace Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages
 {
     /// <summary>
-    /// A broker news entry of the feed: title, summary and image of the item, and a command that
-    /// opens the details screen chosen by the subclass.
+    /// A news entry of the feed (a broker's message or a news article): title, summary and image of
+    /// the item, and a command that opens the details screen chosen by the subclass.
     /// </summary>
     public abstract class BrokerNewsItemViewModelBase : BlotterItemViewModelBase, IFxStreetNewsItemViewModel
     {
         private readonly INavigationCommand _showDetailsCommand;
 
         protected BrokerNewsItemViewModelBase(
-            IBrokerMessageNewsItem brokerMessageNewsItem,
+            IFxStreetNewsItem brokerMessageNewsItem,
             IBlotterTimeValueSourceFactory blotterTimeValueSourceFactory,
             Func<string, IImageViewModel> imageViewModelFactory,
             IAnalyticService analyticService,

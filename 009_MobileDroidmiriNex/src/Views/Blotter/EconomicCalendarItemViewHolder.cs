@@ -1,0 +1,34 @@
+using Android.Views;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Mobile.Droid.miriNex.CoreBinding.Binding;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar;
+
+namespace Mobile.Droid.miriNex.Views.Blotter
+{
+    /// <summary>
+    /// Feed row of an economic calendar event: its name, currency and time; a tap opens the event's details.
+    /// </summary>
+    public class EconomicCalendarItemViewHolder : BaseRecyclerViewHolder<IEconomicCalendarItemViewModel>
+    {
+        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.title_text_view);
+        private TextView CurrencyTextView => FindViewById<TextView>(Resource.Id.currency_text_view);
+        private TextView TimeTextView => FindViewById<TextView>(Resource.Id.time_text_view);
+
+        public EconomicCalendarItemViewHolder(View view, IAndroidBindingContext context)
+            : base(view, context)
+        {
+        }
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<IEconomicCalendarItemViewModel>, IEconomicCalendarItemViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+
+            bindingSet.BindText(TitleTextView, vm => vm.Title)
+                .BindText(CurrencyTextView, vm => vm.Currency)
+                .BindText(TimeTextView, vm => vm.TimeViewModel.Value)
+                .BindClick(view, vm => vm.ShowDetailsCommand);
+        }
+    }
+}
