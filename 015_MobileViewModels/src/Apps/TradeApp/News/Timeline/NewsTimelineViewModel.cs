@@ -17,7 +17,7 @@ using Mobile.ViewModels.Validation;
 namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline;
 
 /// <summary>
-/// Loads the symbol's economic calendar for the selected period (all events by default) and lists
+/// Loads the symbol's economic calendar for the selected period (last, this and next week by default) and lists
 /// it with group headers; each filter change cancels the load in progress and starts a new one.
 /// </summary>
 [Export(InstanceKind.PerDependency, typeof(NewsTimelineViewModel), typeof(INewsTimelineViewModel))]
@@ -27,7 +27,7 @@ public sealed class NewsTimelineViewModel : PageViewModel<NewsTimelineViewModelP
     private readonly INewsNavigationService _newsNavigationService;
     private readonly IPrivateCancellationTokenFactory _privateCancellationTokenFactory;
     private readonly ITimeLineNewsProvider _timeLineNewsProvider;
-    private DateTimeFilter _filter = DateTimeFilter.All;
+    private DateTimeFilter _filter = DateTimeFilter.PreviousWeekAndCurrentWeekAndNextWeek;
     private bool _isLoading;
     private bool _isLoadingFailed;
     private IReadOnlyList<IEconomicCalendarItemInfo> _items = Array.Empty<IEconomicCalendarItemInfo>();
