@@ -140,13 +140,13 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     string IBuildConfiguration.NewPrivacyPolicyLink => "https://www.vendor.example/{0}/documents/privacy-policy?product=mobile";
     string IBuildConfiguration.SentryUrl => "";
     bool IBuildConfiguration.IsCryptoInWatchlistDisabled => false;
-    bool IBuildConfiguration.ChatEnabled => false;
+    bool IBuildConfiguration.ChatEnabled => true;
     bool IBuildConfiguration.ShowLeverageRequest => false;
     bool IBuildConfiguration.IsAmplitudeAnalyticsEnabled => false;
     string IBuildConfiguration.AmplitudeApiKey => "";
     bool IBuildConfiguration.IsContactDeveloperFeatureEnabled => false;
     bool IBuildConfiguration.IsChartWorkspacesEnabled => false;
-    bool IDroidBuildConfiguration.ShowPrivacyPolicyOnStartScreens => false;
+    bool IDroidBuildConfiguration.ShowPrivacyPolicyOnStartScreens => true;
     /// <summary>
     /// Minimum password length enforced together with the secure-password rule below.
     /// </summary>
@@ -157,5 +157,5 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     bool IBuildConfiguration.IsBrokerSelectionEnabled => false;
     string IBuildConfiguration.WebViewPluginStoreUrl => "https://mobile-store.platform.example/web-plugins";
     string IBuildConfiguration.WebViewPluginReportSendUrl => "";
-    bool IBuildConfiguration.ShowWebviewPlugins => false;
+    bool IBuildConfiguration.ShowWebviewPlugins => true;
 }
