@@ -18,6 +18,8 @@ public sealed class ServerOptions
 	public int TickMs { get; private set; } = 500;
 	public int HeartbeatSeconds { get; private set; } = 10;
 	public bool Help { get; private set; }
+	/// <summary>The announced maintenance: its start and length in seconds from the stand-ins' start, if any.</summary>
+	public (int In, int For)? Maintenance { get; private set; }
 
 	public const string Usage = """
 		Stand-ins for the trading server and the account server (CId), with the proxy lists.
@@ -33,6 +35,9 @@ public sealed class ServerOptions
 		  --user LOGIN:PASSWORD       one more user with a 10000 USD demo account, 1:100 (repeatable)
 		  --tick-ms N                 price step period in milliseconds (default 500)
 		  --heartbeat-s N             heartbeat event period in seconds (default 10)
+		  --maintenance IN:FOR        announce a maintenance at /broker-maintenance.json (the app's MOBILE_MAINTENANCE_URL)
+		                              from IN seconds after the start, lasting FOR seconds (default: the environment's
+		                              STANDINS_MAINTENANCE, else none)
 		  --help                      this text
 		""";
 
@@ -59,13 +64,19 @@ public sealed class ServerOptions
 					break;
 				case "--tick-ms": options.TickMs = Math.Max(10, int.Parse(Value())); break;
 				case "--heartbeat-s": options.HeartbeatSeconds = Math.Max(1, int.Parse(Value())); break;
+				case "--maintenance": options.Maintenance = Period(Value()); break;
 				default: throw new ArgumentException($"Unknown argument {args[i]}");
 			}
 		}
+		if (options.Maintenance == null && Environment.GetEnvironmentVariable("STANDINS_MAINTENANCE") is { Length: > 0 } maintenance)
+			options.Maintenance = Period(maintenance);
 		options.PublicHost ??= LocalAddress();
 		options.CertNames.Add(options.PublicHost);
 		return options;
 	}
+
+	private static (int, int) Period(string text) =>
+		text.Split(':') is [var start, var length] ? (int.Parse(start), int.Parse(length)) : throw new ArgumentException("--maintenance takes IN:FOR (seconds)");
 
 	private static IPEndPoint EndPoint(string text)
 	{

@@ -27,6 +27,7 @@ using Mobile.Infrastructure.Bootstrapper;
 using Mobile.Infrastructure.CId;
 using Mobile.Infrastructure.Instrumentation;
 using Mobile.Infrastructure.Localization;
+using Mobile.Infrastructure.Maintenance;
 using Mobile.Infrastructure.Persistence;
 using Mobile.Infrastructure.Persistence.PersistenceService;
 using Mobile.Infrastructure.Server.Account;
@@ -35,6 +36,7 @@ using Mobile.Infrastructure.Server.Symbol.Quotes;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Monitors;
 using Mobile.ViewModels.Services;
+using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.Droid.miriNex.Infrastructure.App;
 
@@ -48,11 +50,17 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
     private readonly Lazy<IApplicationStartupHandler> _applicationStartupHandlerLazy;
     private readonly Lazy<IIndependentSingletonsCollectionFactory> _independentSingletonsCollectionFactoryLazy;
     private readonly Lazy<IIndependentSingletonsInitializer> _independentSingletonsInitializerLazy;
+    private readonly Lazy<IMaintenanceNavigationAutoStartupService> _maintenanceNavigationAutoStartupServiceLazy;
+    private readonly Lazy<IMaintenanceReconnectionService> _maintenanceReconnectionServiceLazy;
+    private IMaintenanceNavigationAutoStartupService _maintenanceNavigationAutoStartupService;
+    private IMaintenanceReconnectionService _maintenanceReconnectionService;
 
     public DroidMainApplicationInitializer(
             Lazy<IApplicationStartupHandler> applicationStartupHandlerLazy,
             Lazy<IIndependentSingletonsInitializer> independentSingletonsInitializerLazy,
             Lazy<IIndependentSingletonsCollectionFactory> independentSingletonsCollectionFactoryLazy,
+            Lazy<IMaintenanceNavigationAutoStartupService> maintenanceNavigationAutoStartupServiceLazy,
+            Lazy<IMaintenanceReconnectionService> maintenanceReconnectionServiceLazy,
             IBuildConfiguration buildConfiguration,
             IMainThreadDispatcher mainThreadDispatcher,
             IUIThreadDispatcher uiThreadDispatcher,
@@ -138,6 +146,22 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
         _applicationStartupHandlerLazy = applicationStartupHandlerLazy;
         _independentSingletonsInitializerLazy = independentSingletonsInitializerLazy;
         _independentSingletonsCollectionFactoryLazy = independentSingletonsCollectionFactoryLazy;
+        _maintenanceNavigationAutoStartupServiceLazy = maintenanceNavigationAutoStartupServiceLazy;
+        _maintenanceReconnectionServiceLazy = maintenanceReconnectionServiceLazy;
+    }
+
+    /// <summary>
+    /// With maintenance mode on in this build, the maintenance screen and the reconnection after it follow the
+    /// announced maintenance period.
+    /// </summary>
+    protected override void InitializeServicesTheMustBeStartedWithHighPriorityBeforeFirstNavigation()
+    {
+        base.InitializeServicesTheMustBeStartedWithHighPriorityBeforeFirstNavigation();
+        if (BuildConfiguration.MaintenanceModeEnabled)
+        {
+            _maintenanceNavigationAutoStartupService = _maintenanceNavigationAutoStartupServiceLazy.Value;
+            _maintenanceReconnectionService = _maintenanceReconnectionServiceLazy.Value;
+        }
     }
 
     protected override void InitializeImportantServices()
