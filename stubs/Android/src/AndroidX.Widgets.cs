@@ -365,7 +365,27 @@ namespace AndroidX.AppCompat.Widget
 		public string NavigationContentDescription { get; set; }
 		public IMenu Menu { get; } = new Menu();
 		public void SetNavigationIcon(int resId) => NavigationIcon = resId == 0 ? null : Resources.GetDrawable(resId, Context?.Theme);
-		public void SetNavigationOnClickListener(IOnClickListener listener) => _navigationListener = listener;
+
+		public void SetNavigationOnClickListener(IOnClickListener listener)
+		{
+			_navigationListener = listener;
+			ShowNavigationButton(listener != null);
+		}
+
+		private ImageButton _navigationButton;
+
+		/// <summary>The navigation button: an image button (id android.R.id.home) first in the bar; a tap is a navigation click.</summary>
+		internal void ShowNavigationButton(bool show)
+		{
+			if (_navigationButton == null)
+			{
+				if (!show) return;
+				_navigationButton = new ImageButton(Context) { Id = Android.Resource.Id.Home };
+				_navigationButton.Click += (_, _) => PerformNavigationClick();
+				AddView(_navigationButton, 0);
+			}
+			_navigationButton.Visibility = show ? ViewStates.Visible : ViewStates.Gone;
+		}
 		public void SetTitleTextColor(Color color) => TitleTextColor = color;
 		public Color TitleTextColor { get; private set; }
 		public void SetContentInsetsAbsolute(int contentInsetLeft, int contentInsetRight) { ContentInsetStart = contentInsetLeft; ContentInsetEnd = contentInsetRight; }
@@ -521,8 +541,15 @@ namespace AndroidX.AppCompat.App
 		public bool HomeButtonEnabled { get; private set; }
 		public Android.Views.View CustomView { get; private set; }
 
+		internal AndroidX.AppCompat.Widget.Toolbar Toolbar { get; init; }
+
 		public void SetDisplayShowTitleEnabled(bool showTitle) => DisplayShowTitleEnabled = showTitle;
-		public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUpEnabled = showHomeAsUp;
+
+		public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp)
+		{
+			DisplayHomeAsUpEnabled = showHomeAsUp;
+			Toolbar?.ShowNavigationButton(showHomeAsUp);
+		}
 		public void SetHomeButtonEnabled(bool enabled) => HomeButtonEnabled = enabled;
 		public void SetCustomView(Android.Views.View view) => CustomView = view;
 		public void Show() => IsShowing = true;
@@ -549,11 +576,20 @@ namespace AndroidX.AppCompat.App
 		public ActionBar SupportActionBar { get; private set; }
 		public AppCompatToolbarHolder SupportToolbar { get; } = new AppCompatToolbarHolder();
 
+		/// <summary>
+		/// As Android's toolbar action bar: the navigation button is the home item (android.R.id.home), shown while
+		/// home-as-up is on; a tap goes to OnOptionsItemSelected, then to the fragments while none takes it.
+		/// </summary>
 		public void SetSupportActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar)
 		{
 			SupportToolbar.Toolbar = toolbar;
-			SupportActionBar = toolbar == null ? null : new ActionBar(this);
+			SupportActionBar = toolbar == null ? null : new ActionBar(this) { Toolbar = toolbar };
+			toolbar?.SetNavigationOnClickListener(null);
+			if (toolbar != null) toolbar.NavigationClick += (_, _) => DispatchOptionsItemSelected(new MenuItem(Android.Resource.Id.Home, null));
 		}
+
+		public bool DispatchOptionsItemSelected(IMenuItem item) =>
+			OnOptionsItemSelected(item) || SupportFragmentManager.Fragments.Any(f => f.OnOptionsItemSelected(item));
 
 		public sealed class AppCompatToolbarHolder
 		{
@@ -1091,6 +1127,12 @@ namespace AndroidX.DrawerLayout.Widget
 
 		private Android.Views.View Drawer => ChildCount > 1 ? GetChildAt(1) : null;
 
+		/// <summary>As Android lays it out: a closed drawer is off the screen (invisible).</summary>
+		public override void OnViewAdded(Android.Views.View child)
+		{
+			if (child == Drawer) child.Visibility = _open ? ViewStates.Visible : ViewStates.Invisible;
+		}
+
 		public bool IsDrawerOpen(int gravity) => _open;
 		public bool IsDrawerOpen(Android.Views.View drawer) => _open;
 		public bool IsDrawerVisible(int gravity) => _open;
@@ -1100,6 +1142,7 @@ namespace AndroidX.DrawerLayout.Widget
 			if (_open || DrawerLockMode == LockModeLockedClosed) return;
 			_open = true;
 			var drawer = Drawer;
+			if (drawer != null) drawer.Visibility = ViewStates.Visible;
 			foreach (var l in _listeners.ToList()) { l.OnDrawerSlide(drawer, 1); l.OnDrawerOpened(drawer); }
 			DrawerSlide?.Invoke(this, new DrawerSlideEventArgs(drawer, 1));
 			DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawer));
@@ -1112,6 +1155,7 @@ namespace AndroidX.DrawerLayout.Widget
 			if (!_open || DrawerLockMode == LockModeLockedOpen) return;
 			_open = false;
 			var drawer = Drawer;
+			if (drawer != null) drawer.Visibility = ViewStates.Invisible;
 			foreach (var l in _listeners.ToList()) { l.OnDrawerSlide(drawer, 0); l.OnDrawerClosed(drawer); }
 			DrawerSlide?.Invoke(this, new DrawerSlideEventArgs(drawer, 0));
 			DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(drawer));
