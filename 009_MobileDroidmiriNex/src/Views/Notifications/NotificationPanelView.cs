@@ -10,8 +10,8 @@ using Mobile.ViewModels.Instrumentation.Collections;
 namespace Mobile.Droid.miriNex.Views.Notifications;
 
 /// <summary>
-/// The panel of in-app notifications under the action bar: one row per notification, each with a
-/// close button that runs the notification's close command. Rows follow the collection.
+/// The panel of in-app notifications under the action bar: one row per notification, with its caption and
+/// description and a close button that runs the notification's close command. Rows follow the collection.
 /// </summary>
 [Register("ctrader.NotificationPanelView")]
 public class NotificationPanelView : ItemsContainerView<NotificationPanelView, INotificationPanelViewModel, INotificationViewModel>
@@ -39,6 +39,16 @@ public class NotificationPanelView : ItemsContainerView<NotificationPanelView, I
     protected override void AddItemView(LinearLayout container, INotificationViewModel notification)
     {
         var row = new LinearLayout(Context) { Orientation = Orientation.Horizontal };
+        if (notification is NotificationViewModel popup)
+        {
+            var caption = new TextView(Context) { Text = popup.Caption };
+            var description = new TextView(Context) { Text = popup.Description };
+            // A two-state notification (an order sent, then filled) changes its texts in place.
+            popup.PropertyChanged += (_, _) => caption.Post(() => (caption.Text, description.Text) = (popup.Caption, popup.Description));
+            row.AddView(caption);
+            row.AddView(description);
+        }
+
         var close = new TextView(Context) { Text = "×" };
         close.Click += (_, _) =>
         {
