@@ -9,7 +9,7 @@ using Mobile.ViewModels.Controls.ActionBar;
 namespace Mobile.Droid.miriNex.Views.Controls;
 
 /// <summary>
-/// The content of the toolbar: the current screen's plain title.
+/// The content of the toolbar: the current screen's plain title and its top right buttons.
 /// </summary>
 [Register("ctrader.ActionBarView")]
 public class ActionBarView : BindableView<ActionBarView, IActionBarViewModel>
@@ -25,6 +25,8 @@ public class ActionBarView : BindableView<ActionBarView, IActionBarViewModel>
     protected override InflatePriority InflatePriority => InflatePriority.Now;
 
     private TextView TitleView => FindViewById<TextView>(Resource.Id.actionBarTitle);
+
+    private HorizontalIconButtonsView TopRightButtons => FindViewById<HorizontalIconButtonsView>(Resource.Id.actionBarTopRightButtons);
 
     public string Title
     {
@@ -43,5 +45,6 @@ public class ActionBarView : BindableView<ActionBarView, IActionBarViewModel>
     {
         base.CreateBindings(bindingSet);
         bindingSet.Bind(this).For(v => v.Title).To(vm => vm.PlainTitle).OneWay();
+        bindingSet.Bind(TopRightButtons).For(v => v.ItemsSource).To(vm => vm.TopRightButtonsViewModel.TabToolbarItemViewModelUIThreadCollection).OneWay();
     }
 }

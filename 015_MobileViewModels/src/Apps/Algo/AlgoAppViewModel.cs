@@ -25,7 +25,7 @@ using Mobile.ViewModels.Validation;
 namespace Mobile.ViewModels.Apps.Algo
 {
     [Export(InstanceKind.SingleInstance, ExportedTypes = new []{typeof(IAlgoAppViewModel), typeof(AlgoAppViewModel)})]
-    public sealed class AlgoAppViewModel : PageViewModel<AlgoAppViewModelParameters>, IAlgoAppViewModel
+    public sealed class AlgoAppViewModel : PageViewModel<AlgoAppViewModelParameters>, IAlgoAppViewModel, IScreenWithToolbar, INotifyToolbarItemsChanged
     {
         private const string HelpUrl = "https://help.example/algo/mobile/?theme={0}"; 
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(AlgoAppViewModel));

@@ -38,7 +38,7 @@ namespace Mobile.ViewModels.Apps.Blotter
     [Export(InstanceKind.Singleton, typeof(BlotterAppViewModel))]
     public class BlotterAppViewModel :
         PageViewModel<BlotterAppViewModelParameters>, IAppViewModel, IPageViewModelWithoutBackStack,
-        IPageViewModelWithoutTradeTabsBelow, IDroidSpecificCustomBackPressedHandlerViewModel
+        IPageViewModelWithoutTradeTabsBelow, IDroidSpecificCustomBackPressedHandlerViewModel, IScreenWithToolbar
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BlotterAppViewModel));
         

@@ -10,7 +10,8 @@ namespace Mobile.ViewModels.Controls.ActionBar;
 /// <summary>
 /// The main page's top bar, following the screen on top of the back stack (overlays aside): hidden for a screen
 /// that hides it (or while no screen shows), with the active screen's title, and the title kind and account
-/// selector that the screen provides. No screen provides a symbol selector or top right buttons for the bar.
+/// selector that the screen provides, and the top right buttons (the screen's or its selected tab's toolbar items).
+/// No screen provides a symbol selector for the bar.
 /// </summary>
 [Export(InstanceKind.Transient, typeof(IActionBarViewModel))]
 public class ActionBarViewModel : ViewModel, IActionBarViewModel
@@ -19,8 +20,10 @@ public class ActionBarViewModel : ViewModel, IActionBarViewModel
     private readonly IActiveScreenTitleProvider _activeScreenTitleProvider;
     private ITitleViewTypeProvider _titleViewTypeProvider;
 
-    public ActionBarViewModel(ITopViewModelService topViewModelService, IActiveScreenTitleProvider activeScreenTitleProvider)
+    public ActionBarViewModel(ITopViewModelService topViewModelService, IActiveScreenTitleProvider activeScreenTitleProvider,
+        Func<ITopRightButtonsViewModel> topRightButtonsViewModelFactory)
     {
+        TopRightButtonsViewModel = topRightButtonsViewModelFactory();
         _topViewModelService = topViewModelService;
         _activeScreenTitleProvider = activeScreenTitleProvider;
         _topViewModelService.NavigatableViewModelExceptOverlaysChanged += OnTopViewModelChanged;
@@ -37,7 +40,7 @@ public class ActionBarViewModel : ViewModel, IActionBarViewModel
 
     public TitleViewType TitleViewType => _titleViewTypeProvider?.CurrentType ?? TitleViewType.PlainText;
 
-    public ITopRightButtonsViewModel TopRightButtonsViewModel => null;
+    public ITopRightButtonsViewModel TopRightButtonsViewModel { get; }
 
     public ActionBarState State => _topViewModelService.NavigatableViewModelExceptOverlays is null or IHidesActionBar
         ? ActionBarState.Hidden
@@ -72,6 +75,7 @@ public class ActionBarViewModel : ViewModel, IActionBarViewModel
             _titleViewTypeProvider.TypeChanged -= OnTitleViewTypeChanged;
         }
 
+        TopRightButtonsViewModel.Dispose();
         base.Dispose();
     }
 }

@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert
     /// repository and removes those subscriptions in Dispose.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(ICreateNewAlertViewModel), typeof(CreateNewAlertViewModel))]
-    public class CreateNewAlertViewModel : PageViewModel<CreateNewAlertViewModelParameters>, ICreateNewAlertViewModel, IIsReadyChangedListener
+    public class CreateNewAlertViewModel : PageViewModel<CreateNewAlertViewModelParameters>, ICreateNewAlertViewModel, IIsReadyChangedListener, IScreenWithToolbar, INotifyToolbarItemsChanged
     {
         /// <summary>
         /// Cached so every ContentViewModel change raises the same args instance instead of
