@@ -30,7 +30,7 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     /// </summary>
     int IBuildConfiguration.SocketConnectTimeoutInSeconds => 10;
     int IBuildConfiguration.SslStreamAuthenticateTimeoutInSeconds => 10;
-    string IBuildConfiguration.MaintenanceUrl => "https://plist.platform.example/broker-maintenance.json";
+    string IBuildConfiguration.MaintenanceUrl => Environment.GetEnvironmentVariable( "MOBILE_MAINTENANCE_URL" ) ?? "https://plist.platform.example/broker-maintenance.json";
     /// <summary>
     /// Null leaves the proxy count to whatever the consumer does when no count is configured.
     /// </summary>
@@ -140,13 +140,13 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     string IBuildConfiguration.NewPrivacyPolicyLink => "https://www.vendor.example/{0}/documents/privacy-policy?product=mobile";
     string IBuildConfiguration.SentryUrl => "";
     bool IBuildConfiguration.IsCryptoInWatchlistDisabled => false;
-    bool IBuildConfiguration.ChatEnabled => false;
+    bool IBuildConfiguration.ChatEnabled => true;
     bool IBuildConfiguration.ShowLeverageRequest => false;
     bool IBuildConfiguration.IsAmplitudeAnalyticsEnabled => false;
     string IBuildConfiguration.AmplitudeApiKey => "";
     bool IBuildConfiguration.IsContactDeveloperFeatureEnabled => false;
     bool IBuildConfiguration.IsChartWorkspacesEnabled => false;
-    bool IDroidBuildConfiguration.ShowPrivacyPolicyOnStartScreens => false;
+    bool IDroidBuildConfiguration.ShowPrivacyPolicyOnStartScreens => true;
     /// <summary>
     /// Minimum password length enforced together with the secure-password rule below.
     /// </summary>
@@ -157,5 +157,5 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     bool IBuildConfiguration.IsBrokerSelectionEnabled => false;
     string IBuildConfiguration.WebViewPluginStoreUrl => "https://mobile-store.platform.example/web-plugins";
     string IBuildConfiguration.WebViewPluginReportSendUrl => "";
-    bool IBuildConfiguration.ShowWebviewPlugins => false;
+    bool IBuildConfiguration.ShowWebviewPlugins => true;
 }
