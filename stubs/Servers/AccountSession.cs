@@ -11,7 +11,7 @@ using JM = Core.Protobuf.JavaMirror.Messages;
 
 namespace Servers;
 
-public sealed class AccountSession(World world, ProtoChannel channel)
+public sealed partial class AccountSession(World world, ProtoChannel channel)
 {
 	public const string Protocol = "uproxy-hub-v1";
 	private readonly string _sessionId = World.NewToken();
@@ -76,6 +76,7 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 					}
 					return;
 			}
+			if (HandleAccountLifecycle(message, id)) return;
 			if (_user == null)
 			{
 				Channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = "Log in first" }, id);
@@ -90,6 +91,7 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 	{
 		var token = World.NewToken();
 		world.UserTokens[token] = user;
+		world.SaveTokens();
 		_user = user;
 		return token;
 	}
@@ -131,7 +133,10 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 			case ProtoCHPayloadType.CID_USER_LOGOUT_REQ:
 				var logout = ProtoChannel.Read<ProtoCIDUserLogoutReq>(message);
 				if (logout.AuthToken != null) world.UserTokens.Remove(logout.AuthToken);
+				world.SaveTokens();
 				_user = null;
+				// The request has no answer type: the server ends the session by closing the connection.
+				Channel.Close();
 				break;
 			case ProtoCHPayloadType.CH_CRUD_PRICE_ALERT_REQ:
 				var crud = ProtoChannel.Read<ProtoCHCrudPriceAlertReq>(message);

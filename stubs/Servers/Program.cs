@@ -31,7 +31,8 @@ if (options.Help)
 var seed = World.LoadSeed(options.Seed);
 foreach (var (login, password) in options.Users)
 	seed.Users.Add(new SeedUser { Email = login.Contains('@') ? login : $"{login}@example.com", Nickname = login, Password = password, Accounts = [new SeedAccount()] });
-var world = new World(seed);
+var world = new World(seed) { TokenFile = options.TokenFile };
+world.LoadTokens();
 var certificate = SelfSignedCertificate.Create(options.CertNames, options.CertOut);
 
 var builder = WebApplication.CreateSlimBuilder();

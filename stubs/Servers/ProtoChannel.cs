@@ -47,11 +47,19 @@ public sealed class ProtoChannel(WebSocket socket, string name)
 		_outbox.Writer.TryWrite(stream.ToArray());
 	}
 
+	/// <summary>Closes the connection once the messages queued before it are sent (an empty entry in the queue).</summary>
+	public void Close() => _outbox.Writer.TryWrite([]);
+
 	private async Task WriteLoopAsync(CancellationToken cancellationToken)
 	{
 		await foreach (var bytes in _outbox.Reader.ReadAllAsync(cancellationToken))
 		{
 			if (!IsOpen) return;
+			if (bytes.Length == 0)
+			{
+				await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, "closed by the server", cancellationToken);
+				return;
+			}
 			await socket.SendAsync(bytes, WebSocketMessageType.Binary, true, cancellationToken);
 		}
 	}

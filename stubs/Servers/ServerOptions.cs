@@ -14,6 +14,7 @@ public sealed class ServerOptions
 	public string CertOut { get; private set; } = Path.Combine(Path.GetTempPath(), "servers-cert.pem");
 	public List<string> CertNames { get; } = ["localhost", "127.0.0.1", "splist.platform-cloud.example", "plist.platform-cloud.example", "plist.platform.example"];
 	public string Seed { get; private set; }
+	public string TokenFile { get; private set; }
 	public List<(string Login, string Password)> Users { get; } = [];
 	public int TickMs { get; private set; } = 500;
 	public int HeartbeatSeconds { get; private set; } = 10;
@@ -30,6 +31,7 @@ public sealed class ServerOptions
 		  --cert-out PATH             where the self-signed certificate is written as PEM (default $TMPDIR/servers-cert.pem)
 		  --cert-name NAME            one more DNS name or IP in the certificate (repeatable)
 		  --seed PATH                 JSON with users (email, nickname, password, accounts) and symbols (default: built-in demo set)
+		  --token-file PATH           keeps the login tokens issued (for "keep me logged in") in this file, read at start
 		  --user LOGIN:PASSWORD       one more user with a 10000 USD demo account, 1:100 (repeatable)
 		  --tick-ms N                 price step period in milliseconds (default 500)
 		  --heartbeat-s N             heartbeat event period in seconds (default 10)
@@ -52,6 +54,7 @@ public sealed class ServerOptions
 				case "--cert-out": options.CertOut = Value(); break;
 				case "--cert-name": options.CertNames.Add(Value()); break;
 				case "--seed": options.Seed = Value(); break;
+				case "--token-file": options.TokenFile = Value(); break;
 				case "--user":
 					var user = Value().Split(':', 2);
 					if (user.Length != 2 || user[0].Length == 0) throw new ArgumentException("--user takes LOGIN:PASSWORD");

@@ -15,6 +15,11 @@ public sealed class User
 	public string Email { get; init; }
 	public string Nickname { get; init; }
 	public string Password { get; set; }
+	public long Registered { get; init; } = World.Now;
+	/// <summary>Seed users have confirmed their e-mail; users who sign up have not.</summary>
+	public bool IsEmailConfirmed { get; set; } = true;
+	/// <summary>The token of the last password reset e-mail.</summary>
+	public string PasswordResetToken { get; set; }
 	public List<TraderAccount> Accounts { get; } = [];
 	public List<ProtoCHPriceAlert> PriceAlerts { get; } = [];
 	public List<ProtoCHNotification> Notifications { get; } = [];
@@ -60,6 +65,8 @@ public sealed class World
 	public string GuiSettingsVersion { get; set; } = "1";
 	public List<User> Users { get; } = [];
 	public Dictionary<string, User> UserTokens { get; } = [];
+	/// <summary>The file that keeps the issued login tokens (a token and its user's e-mail a line), so that a restarted stand-in knows them; null: memory only.</summary>
+	public string TokenFile { get; set; }
 	public Dictionary<string, TraderAccount> TradingTokens { get; } = [];
 	public static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 	public long NextId() => Interlocked.Increment(ref _nextId);
@@ -86,6 +93,18 @@ public sealed class World
 		return account;
 	}
 
+	public void LoadTokens()
+	{
+		if (TokenFile == null || !File.Exists(TokenFile)) return;
+		foreach (var line in File.ReadAllLines(TokenFile).Select(l => l.Split(' ', 2)).Where(l => l.Length == 2))
+			if (Users.FirstOrDefault(u => u.Matches(line[1])) is { } user) UserTokens[line[0]] = user;
+	}
+
+	public void SaveTokens()
+	{
+		if (TokenFile != null) File.WriteAllLines(TokenFile, UserTokens.Select(t => $"{t.Key} {t.Value.Email}"));
+	}
+
 	public TraderAccount FindAccount(long ctidTraderAccountId) =>
 		Users.SelectMany(u => u.Accounts).FirstOrDefault(a => a.CtidTraderAccountId == ctidTraderAccountId);
 
@@ -93,6 +112,7 @@ public sealed class World
 	public void Detach(TradingSession session) { lock (Gate) _tradingSessions.Remove(session); }
 	public void Attach(AccountSession session) { lock (Gate) _accountSessions.Add(session); }
 	public void Detach(AccountSession session) { lock (Gate) _accountSessions.Remove(session); }
+	public IEnumerable<AccountSession> AccountSessionsOf(User user) => _accountSessions.Where(s => s.User == user).ToList();
 
 	/// <summary>Price alerts whose condition the watched price (bid or ask) meets fire once: a notification to the user's account sessions.</summary>
 	private void FireAlerts(MarketSymbol symbol, long now)
