@@ -1,5 +1,5 @@
 // Stand-in for the account server's account lifecycle: password reset requests and sign-up (before login), new trading
-// accounts and confirmation e-mails (after login). The e-mails the real server would send are written to the output.
+// accounts, the terms (EULA) a new user has yet to accept, and confirmation e-mails (after login). The e-mails the real server would send are written to the output.
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
 
@@ -32,7 +32,7 @@ public sealed partial class AccountSession
 				else
 				{
 					var created = world.AddUser(new SeedUser { Email = create.Email, Nickname = create.Email.Split('@')[0], Password = create.Password });
-					created.IsEmailConfirmed = false;
+					created.IsEmailConfirmed = created.EulaAccepted = false;
 					Console.WriteLine($"[{Channel.Name}] e-mail to {created.Email}: confirm your address");
 					var token = SignIn(created);
 					Channel.Post(new ProtoCHCreateCtidRes { AuthToken = token, Profile = Profile(created, token) }, id);
@@ -50,6 +50,15 @@ public sealed partial class AccountSession
 				Channel.Post(new ProtoCIDCreateTraderAccountRes { CtidTraderAccount = proto, AuthToken = proto.TraderToken }, id);
 				foreach (var session in world.AccountSessionsOf(_user))
 					session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, CtidTraderAccount = proto });
+				return true;
+			case ProtoCHPayloadType.CID_AGREEMENT_CONFIRMATION_LIST_REQ when _user != null:
+				var agreements = new ProtoCIDAgreementConfirmationListRes();
+				if (!_user.EulaAccepted) agreements.AgreementType.Add(ProtoCIDAgreementType.CTRADER_EULA);
+				Channel.Post(agreements, id);
+				return true;
+			case ProtoCHPayloadType.CID_AGREEMENT_CONFIRMATION_REQ when _user != null:
+				if (ProtoChannel.Read<ProtoCIDSetAgreementConfirmationReq>(message).AgreementType == ProtoCIDAgreementType.CTRADER_EULA) _user.EulaAccepted = true;
+				Channel.Post(new ProtoCIDSetAgreementConfirmationRes(), id);
 				return true;
 			case ProtoCHPayloadType.CH_CTID_SEND_CONFIRMATION_EMAIL_REQ when _user != null:
 				Console.WriteLine($"[{Channel.Name}] e-mail to {_user.Email}: confirm your address");

@@ -18,6 +18,8 @@ public sealed class User
 	public long Registered { get; init; } = World.Now;
 	/// <summary>Seed users have confirmed their e-mail; users who sign up have not.</summary>
 	public bool IsEmailConfirmed { get; set; } = true;
+	/// <summary>Seed users have accepted the terms (EULA); users who sign up accept them in the app.</summary>
+	public bool EulaAccepted { get; set; } = true;
 	/// <summary>The token of the last password reset e-mail.</summary>
 	public string PasswordResetToken { get; set; }
 	public List<TraderAccount> Accounts { get; } = [];

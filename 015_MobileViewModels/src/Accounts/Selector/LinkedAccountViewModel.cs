@@ -24,8 +24,8 @@ namespace Mobile.ViewModels.Accounts.Selector;
 /// matches the last login.
 /// </summary>
 [DebuggerDisplay("LinkedAccountViewModel: {Account.TraderLogin}, IsLive={Account.IsLive}")]
-[Export(InstanceKind.Transient, typeof(ILinkedAccountViewModel))]
-public sealed class LinkedAccountViewModel : CheckBoxItemViewModelBase, ILinkedAccountViewModel
+[Export(InstanceKind.Transient, typeof(ILinkedAccountViewModel), typeof(ITradingAccountViewModel))]
+public sealed class LinkedAccountViewModel : CheckBoxItemViewModelBase, ILinkedAccountViewModel, ITradingAccountViewModel
 {
   private readonly IAccountConfirmationRequiredCheckService _accountConfirmationRequiredCheckService;
   private readonly IBrokerLogoViewModelFactory _brokerLogoViewModelFactory;
@@ -106,6 +106,8 @@ public sealed class LinkedAccountViewModel : CheckBoxItemViewModelBase, ILinkedA
   public IAsyncMobileCommand ConfirmationRequiredCommand { get; }
   public string TitleWithBrokerName => _titleWithBrokerName.Value;
   public ICIdTraderAccount Account { get; }
+
+  public ICIdTraderAccount CIdTraderAccountInMainThread => Account;
   public bool HasName => Account.AccountName.HasChars();
   public LinkedAccountIconType IconType { get; }
   public bool IsSwapFree { get; }

@@ -37,7 +37,7 @@ namespace Mobile.ViewModels.Apps.Blotter
 {
     [Export(InstanceKind.Singleton, typeof(BlotterAppViewModel))]
     public class BlotterAppViewModel :
-        PageViewModel<BlotterAppViewModelParameters>, IAppViewModel, IPageViewModelWithoutBackStack,
+        PageViewModel<BlotterAppViewModelParameters>, IAppViewModel, IPageViewModelWithoutBackStack, Controls.ActionBar.IAccountSelectorProvider,
         IPageViewModelWithoutTradeTabsBelow, IDroidSpecificCustomBackPressedHandlerViewModel
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BlotterAppViewModel));
