@@ -1,6 +1,6 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
 // geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts,
-// hub cloud objects (watchlists), the activity feed's filter and its (empty) item list,
+// hub cloud objects (watchlists; each change also sent as its create, update or remove event), the activity feed's filter and its (empty) item list,
 // the chat with the broker (history pages, the trader's messages), copy trading (an empty strategy search and plant status list;
 // the user's followers, kept in memory, made, stopped and started again).
 // Chart store requests (charts and workspaces) go to the user's ChartStore.
@@ -218,6 +218,7 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				var created = new ProtoHubCloudObject { Key = create.Key, Version = 1, Data = create.Data, Type = create.Type };
 				_user.CloudObjects.Add((created, create.Index.ToList()));
 				Channel.Post(new ProtoHubCloudCreateRes { Status = ProtoHubCloudOperationStatus.Success, Key = created.Key, Version = created.Version }, id);
+				world.Publish(_user, new ProtoHubCloudCreateEvent { Type = created.Type, Key = created.Key, Version = created.Version, Data = created.Data });
 				break;
 			case ProtoCHPayloadType.CH_HUB_CLOUD_UPDATE_REQ:
 				var cloudUpdate = ProtoChannel.Read<ProtoHubCloudUpdateReq>(message);
@@ -231,12 +232,15 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				var updated = new ProtoHubCloudObject { Key = cloudUpdate.Key, Version = cloudUpdate.Version + 1, Data = cloudUpdate.Data, Type = cloudUpdate.Type };
 				_user.CloudObjects[toUpdate] = (updated, cloudUpdate.Index.ToList());
 				Channel.Post(new ProtoHubCloudUpdateRes { Status = ProtoHubCloudOperationStatus.Success, Key = updated.Key, Version = updated.Version }, id);
+				world.Publish(_user, new ProtoHubCloudUpdateEvent { Type = updated.Type, Key = updated.Key, Version = updated.Version, Data = updated.Data });
 				break;
 			case ProtoCHPayloadType.CH_HUB_CLOUD_REMOVE_REQ:
 				var remove = ProtoChannel.Read<ProtoHubCloudRemoveReq>(message);
-				var removed = _user.CloudObjects.RemoveAll(o => o.Item.Type == remove.Type && o.Item.Key == remove.Key
-					&& (!remove.ShouldSerializeVersion() || o.Item.Version == remove.Version));
-				Channel.Post(new ProtoHubCloudRemoveRes { Status = removed > 0 ? ProtoHubCloudOperationStatus.Success : ProtoHubCloudOperationStatus.ProtoHubCloudOperationStatusNotFound }, id);
+				var gone = _user.CloudObjects.FirstOrDefault(o => o.Item.Type == remove.Type && o.Item.Key == remove.Key
+					&& (!remove.ShouldSerializeVersion() || o.Item.Version == remove.Version)).Item;
+				_user.CloudObjects.RemoveAll(o => o.Item == gone);
+				Channel.Post(new ProtoHubCloudRemoveRes { Status = gone != null ? ProtoHubCloudOperationStatus.Success : ProtoHubCloudOperationStatus.ProtoHubCloudOperationStatusNotFound }, id);
+				if (gone != null) world.Publish(_user, new ProtoHubCloudRemoveEvent { Type = gone.Type, Key = gone.Key, LastVersion = gone.Version });
 				break;
 			case ProtoCHPayloadType.CID_BLOTTER_FILTER_GET_REQ:
 				ProtoChannel.Read<ProtoBlotterFilterGetReq>(message);

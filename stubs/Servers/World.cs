@@ -94,6 +94,12 @@ public sealed class World
 	public void Attach(AccountSession session) { lock (Gate) _accountSessions.Add(session); }
 	public void Detach(AccountSession session) { lock (Gate) _accountSessions.Remove(session); }
 
+	/// <summary>Sends an event to every account session the user is signed in on (the hub cloud's create, update and remove events).</summary>
+	public void Publish(User user, IHasPayloadType e)
+	{
+		foreach (var session in _accountSessions.Where(s => s.User == user)) session.Channel.Post(e);
+	}
+
 	/// <summary>Price alerts whose condition the watched price (bid or ask) meets fire once: a notification to the user's account sessions.</summary>
 	private void FireAlerts(MarketSymbol symbol, long now)
 	{

@@ -1283,6 +1283,8 @@ namespace Android.Widget
 			}
 			ListView.Adapter = _adapter;
 			IsShowing = true;
+			// Off a device the list is shown over the anchor's window: a child of its root, until dismissed.
+			if (ListView.Parent == null && AnchorView?.RootView is ViewGroup root) root.AddView(ListView);
 		}
 
 		public void SetSelection(int position) => ListView?.SetItemChecked(position, true);
@@ -1291,6 +1293,7 @@ namespace Android.Widget
 		{
 			if (!IsShowing) return;
 			IsShowing = false;
+			(ListView.Parent as ViewGroup)?.RemoveView(ListView);
 			_dismissListener?.OnDismiss();
 			DismissEvent?.Invoke(this, EventArgs.Empty);
 		}

@@ -8,12 +8,13 @@ using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist.Commands;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Services.Dialogs;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist;
 
 /// <summary>
 /// The watchlist selector above the rows: every watchlist, the current one (selecting one, or the select command stepping to the next, makes it current), and
-/// the commands to add or edit symbols and to create a new, empty watchlist, which then becomes current.
+/// the commands to add or edit symbols and to create a new, empty watchlist under the name given in a text dialog, which then becomes current.
 /// The watchlist repositories belong to the main thread, while the selector binds on the UI thread: the selected
 /// watchlist is kept here from the main thread's events, and a selection from the UI is handed to the main thread.
 /// </summary>
@@ -26,6 +27,7 @@ public sealed class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewMo
     private readonly IBuildConfiguration _buildConfiguration;
     private readonly Func<IWatchlistModel, IWatchlistViewModel> _watchlistViewModelFactory;
     private readonly IMainThreadDispatcher _mainThreadDispatcher;
+    private readonly IDialogService _dialogService;
     private List<IWatchlistViewModel> _watchlists = [];
     private IWatchlistViewModel? _selectedWatchlist;
 
@@ -38,9 +40,11 @@ public sealed class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewMo
         IBuildConfiguration buildConfiguration,
         Func<IWatchlistModel, IWatchlistViewModel> watchlistViewModelFactory,
         IMobileRelayCommandFactory mobileRelayCommandFactory,
-        IMainThreadDispatcher mainThreadDispatcher)
+        IMainThreadDispatcher mainThreadDispatcher,
+        IDialogService dialogService)
     {
         _mainThreadDispatcher = mainThreadDispatcher;
+        _dialogService = dialogService;
         AddSymbolsCommand = addSymbolsCommand;
         EditSymbolsCommand = editSymbolsCommand;
         _allWatchlistRepository = allWatchlistRepository;
@@ -107,10 +111,18 @@ public sealed class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewMo
         RaisePropertyChanged(nameof(SelectedWatchlist));
     }
 
-    private void CreateWatchlist()
+    private async void CreateWatchlist()
     {
-        var name = $"{MobileStrings.CreateWatchlist} {_allWatchlistRepository.Items.Count() + 1}";
-        _watchlistManagerService.CreateWatchlist(name, _buildConfiguration.OriginalImmutableSimplifiedName, []).Completed += result =>
+        var name = await _dialogService.ShowTextInputDialogAsync(new InputDialogOptions(MobileStrings.CreateWatchlist)
+        {
+            Hint = MobileStrings.DuplicatePopularMarketWatchlistDialogView_NewWatchlistName
+        });
+        if (!name.IsSuccess)
+        {
+            return;
+        }
+
+        _watchlistManagerService.CreateWatchlist(name.Value, _buildConfiguration.OriginalImmutableSimplifiedName, []).Completed += result =>
         {
             if (result.Succeed)
             {
