@@ -148,6 +148,7 @@ namespace AndroidX.RecyclerView.Widget
 
 		private void Recycle(ViewHolder holder)
 		{
+			if (holder.ItemView.Parent == this) _adapter?.OnViewDetachedFromWindow(holder);
 			_adapter?.OnViewRecycled(holder);
 			if (holder.ItemView.Parent == this) RemoveView(holder.ItemView);
 			holder.Position = NoPosition;
@@ -182,6 +183,8 @@ namespace AndroidX.RecyclerView.Widget
 			_holders.Insert(position, holder);
 			AddView(holder.ItemView, position);
 			Bind(holder, position);
+			// As on a device, the adapter hears of each item view that the list adds (and, in Recycle, removes).
+			_adapter.OnViewAttachedToWindow(holder);
 		}
 
 		internal void OnItemRangeInserted(int start, int count)
