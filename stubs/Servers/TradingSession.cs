@@ -1,5 +1,5 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
-// group, symbols (full and light lists), assets, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
+// group, symbols (full and light lists), assets, asset classes and symbol categories, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
 // tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the account's balance history,
 // the (empty) bonus history, ping.
 using Core.Protobuf.Common;
@@ -186,6 +186,11 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				var classes = new ProtoAssetClassListRes();
 				classes.AssetClass.AddRange(Market.AssetClasses.Select(c => new ProtoAssetClass { Id = c.Id, Name = c.Name }));
 				Channel.Post(classes, id);
+				break;
+			case ProtoCSPayloadType.PROTO_SYMBOL_CATEGORY_LIST_REQ:
+				var categories = new ProtoSymbolCategoryListRes();
+				categories.SymbolCategory.AddRange(Market.Categories.Select((c, i) => new ProtoSymbolCategory { Id = c.Id, AssetClassId = c.Id, Name = c.Name, SortingNumber = i }));
+				Channel.Post(categories, id);
 				break;
 			case ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_QUOTES_REQ:
 				var subscribe = ProtoChannel.Read<ProtoSubscribeSpotQuotesReq>(message).SymbolId ?? [];

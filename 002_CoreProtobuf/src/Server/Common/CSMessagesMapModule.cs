@@ -113,6 +113,8 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_COUNTRY_LIST_RES: return typeof(ProtoCountryListRes);
                 case (uint)ProtoCSPayloadType.PROTO_ASSET_CLASS_LIST_REQ: return typeof(ProtoAssetClassListReq);
                 case (uint)ProtoCSPayloadType.PROTO_ASSET_CLASS_LIST_RES: return typeof(ProtoAssetClassListRes);
+                case (uint)ProtoCSPayloadType.PROTO_SYMBOL_CATEGORY_LIST_REQ: return typeof(ProtoSymbolCategoryListReq);
+                case (uint)ProtoCSPayloadType.PROTO_SYMBOL_CATEGORY_LIST_RES: return typeof(ProtoSymbolCategoryListRes);
                 case (uint)ProtoCSPayloadType.PROTO_ORDER_LIST_REQ: return typeof(ProtoOrderListReq);
                 case (uint)ProtoCSPayloadType.PROTO_ORDER_LIST_RES: return typeof(ProtoOrderListRes);
                 case (uint)ProtoCSPayloadType.PROTO_DEAL_OFFSET_LIST_REQ: return typeof(ProtoDealOffsetListReq);

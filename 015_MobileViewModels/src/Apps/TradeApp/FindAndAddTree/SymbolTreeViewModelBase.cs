@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree;
 /// default category, then their other categories with their symbols. The search text narrows the
 /// tree to the symbols whose name, description or tags match. Subclasses make the symbol rows.
 /// </summary>
-public abstract class SymbolTreeViewModelBase<TParameters> : PageViewModel<TParameters>, INavigatableViewModelWithParameter<TParameters>
+public abstract class SymbolTreeViewModelBase<TParameters> : PageViewModel<TParameters>, INavigatableViewModelWithParameter<TParameters>, ISymbolTreeViewModel
 	where TParameters : class, new()
 {
 	private readonly ILazyLightSymbolRepository _lightSymbolRepository;
