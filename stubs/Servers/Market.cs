@@ -74,7 +74,7 @@ public sealed class MarketSymbol
 	public ProtoSymbol ToProto() => new()
 	{
 		SymbolId = Id, Name = Name, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id, SymbolCategoryId = Base.AssetClassId,
-		Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume,
+		Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume, LotSize = LotSize,
 		// A pip is the fourth (second for yen) decimal of a 5 (3) digit price, else the last digit.
 		PipPosition = Digits is 5 or 3 ? Digits - 1 : Digits,
 		// Open the whole week, so that a run on any day can trade.

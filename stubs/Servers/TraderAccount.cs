@@ -29,6 +29,8 @@ public sealed class PendingOrder
 	public ProtoOrderType Type { get; init; }
 	public long Volume { get; set; }
 	public double TriggerPrice { get; set; }
+	/// <summary>A stop-limit order's worst fill price: its stop price moved by the slippage the request gave.</summary>
+	public double LimitPrice { get; set; }
 	public ProtoTimeInForce TimeInForce { get; set; } = ProtoTimeInForce.GOOD_TILL_CANCEL;
 	public long Expiration { get; set; }
 	public long RelativeStopLoss { get; set; }
@@ -124,6 +126,7 @@ public sealed class TraderAccount
 			TimeInForce = o.TimeInForce, UtcLastUpdateTimestamp = o.Updated,
 		};
 		if (o.Type == ProtoOrderType.LIMIT) proto.LimitPrice = o.TriggerPrice; else proto.StopPrice = o.TriggerPrice;
+		if (o.Type == ProtoOrderType.STOP_LIMIT) proto.LimitPrice = o.LimitPrice;
 		return proto;
 	}
 
@@ -174,8 +177,17 @@ public sealed class TraderAccount
 				RelativeStopLoss = request.RelativeStopLoss, RelativeTakeProfit = request.RelativeLanmeTor, Created = now, Updated = now,
 				TimeInForce = ProtoTimeInForce.IMMEDIATE_OR_CANCEL,
 			};
-			var accepted = Event(ProtoExecutionType.ORDER_ACCEPTED, ToProto(order), null);
-			var result = Fill(world, order, now);
+			// The accepted order already names the position it will open; that position has no volume until the fill.
+			var positionId = world.NextId();
+			var acceptedOrder = ToProto(order);
+			acceptedOrder.PositionId = positionId;
+			var created = new ProtoPosition
+			{
+				PositionId = positionId, TradeData = TradeData(symbol, order.Side, 0, now), PositionStatus = ProtoPositionStatus.POSITION_STATUS_CREATED,
+				UtcLastUpdateTimestamp = now,
+			};
+			var accepted = Event(ProtoExecutionType.ORDER_ACCEPTED, acceptedOrder, created);
+			var result = Fill(world, order, now, positionId);
 			result.Events.Insert(0, accepted);
 			return result;
 		}
@@ -187,7 +199,8 @@ public sealed class TraderAccount
 			return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_EXPIRATION.ToString());
 		var pending = new PendingOrder
 		{
-			Id = world.NextId(), Symbol = symbol, Side = request.TradeSide, Type = request.OrderType == ProtoOrderType.STOP_LIMIT ? ProtoOrderType.STOP : request.OrderType,
+			Id = world.NextId(), Symbol = symbol, Side = request.TradeSide, Type = request.OrderType,
+			LimitPrice = Math.Round(trigger + (request.TradeSide == ProtoTradeSide.BUY ? 1 : -1) * request.SlippageInPoints * symbol.PointUnits / 100000d, symbol.Digits),
 			Volume = request.Volume, TriggerPrice = trigger, RelativeStopLoss = request.RelativeStopLoss, RelativeTakeProfit = request.RelativeLanmeTor,
 			StopLoss = request.StopLoss, TakeProfit = request.LanmeTor,
 			TimeInForce = request.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE ? ProtoTimeInForce.GOOD_TILL_DATE : ProtoTimeInForce.GOOD_TILL_CANCEL,
@@ -198,13 +211,13 @@ public sealed class TraderAccount
 	}
 
 	/// <summary>Fills an order at the current price into a new position (margin checked by the caller).</summary>
-	private TradeResult Fill(World world, PendingOrder order, long now)
+	private TradeResult Fill(World world, PendingOrder order, long now, long positionId = 0)
 	{
 		var symbol = order.Symbol;
 		var price = order.Side == ProtoTradeSide.BUY ? symbol.AskPrice : symbol.BidPrice;
 		var position = new OpenPosition
 		{
-			Id = world.NextId(), Symbol = symbol, Side = order.Side, Volume = order.Volume, Price = price, OpenTime = now, Updated = now,
+			Id = positionId != 0 ? positionId : world.NextId(), Symbol = symbol, Side = order.Side, Volume = order.Volume, Price = price, OpenTime = now, Updated = now,
 		};
 		if (order.RelativeStopLoss > 0) position.StopLoss = Math.Round(price - position.Sign * order.RelativeStopLoss / 100000d, symbol.Digits);
 		if (order.RelativeTakeProfit > 0) position.TakeProfit = Math.Round(price + position.Sign * order.RelativeTakeProfit / 100000d, symbol.Digits);
@@ -306,7 +319,14 @@ public sealed class TraderAccount
 			order.Volume = request.Volume;
 		}
 		if (order.Type == ProtoOrderType.LIMIT && request.LimitPrice > 0) order.TriggerPrice = request.LimitPrice;
-		if (order.Type == ProtoOrderType.STOP && request.StopPrice > 0) order.TriggerPrice = request.StopPrice;
+		if (order.Type is ProtoOrderType.STOP or ProtoOrderType.STOP_LIMIT && request.StopPrice > 0)
+		{
+			var range = request.ShouldSerializeSlippageInPoints()
+				? (order.Side == ProtoTradeSide.BUY ? 1 : -1) * request.SlippageInPoints * order.Symbol.PointUnits / 100000d
+				: order.LimitPrice - order.TriggerPrice;
+			order.TriggerPrice = request.StopPrice;
+			if (order.Type == ProtoOrderType.STOP_LIMIT) order.LimitPrice = Math.Round(order.TriggerPrice + range, order.Symbol.Digits);
+		}
 		if (request.ShouldSerializeTimeInForce()) order.TimeInForce = request.TimeInForce;
 		if (request.ExpirationTimestamp != 0) order.Expiration = request.ExpirationTimestamp;
 		if (request.RelativeStopLoss != 0) order.RelativeStopLoss = request.RelativeStopLoss;
@@ -357,6 +377,8 @@ public sealed class TraderAccount
 			var triggered = order.Type == ProtoOrderType.LIMIT
 				? (buy ? symbol.AskPrice <= order.TriggerPrice : symbol.BidPrice >= order.TriggerPrice)
 				: (buy ? symbol.AskPrice >= order.TriggerPrice : symbol.BidPrice <= order.TriggerPrice);
+			// A triggered stop-limit order fills only at its limit price or better; past it, it waits for the price to come back.
+			if (order.Type == ProtoOrderType.STOP_LIMIT) triggered &= buy ? symbol.AskPrice <= order.LimitPrice : symbol.BidPrice >= order.LimitPrice;
 			if (!triggered) continue;
 			if (CheckMargin(world.Market, symbol, order.Volume) != null)
 			{

@@ -1,5 +1,6 @@
 using System;
 using Core.Container;
+using Core.Protobuf.Common.Extensions;
 using Core.Protobuf.Server.Common;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.Quotes;
@@ -11,8 +12,8 @@ namespace Mobile.Infrastructure.Server.Symbols;
 /// <summary>
 /// Builds the domain symbol from the server's symbol message and the asset class, category and
 /// assets looked up for it. The message carries id, name, assets, category, digits and the volume
-/// limits (in hundredths of a unit, read as units by the stake translator); everything it does not carry (swaps, commissions, sessions,
-/// protection distances, aliases, lot size) takes the same neutral values the domain uses for an
+/// limits and the lot size (in hundredths of a unit, read as units by the stake translator); everything it does not carry (swaps, commissions, sessions,
+/// protection distances, aliases) takes the same neutral values the domain uses for an
 /// archived symbol. Without a pip position in the message, a pip is one point.
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(ISymbolTranslator))]
@@ -33,11 +34,12 @@ public class SymbolTranslator : ISymbolTranslator
         IAsset? quoteAsset)
     {
         var stakeConstraints = _stakeConstraintsTranslator.Translate(protoSymbol);
+        var lotSize = protoSymbol.LotSize.ToMoneyFromCents();
         var volumeConstraints = new VolumeConstraints(
             stakeConstraints.Min,
             stakeConstraints.Max,
             stakeConstraints.Step,
-            decimal.Zero);
+            lotSize);
         var category = symbolCategory ?? new SymbolCategory(protoSymbol.SymbolCategoryId, assetClass ?? new AssetClass());
 
         return new Mobile.Domain.Symbols.Symbol(
@@ -56,7 +58,7 @@ public class SymbolTranslator : ISymbolTranslator
             decimal.Zero,
             string.Empty,
             new SymbolSwap(decimal.Zero, decimal.Zero),
-            decimal.Zero,
+            lotSize,
             decimal.Zero,
             CommissionType.UsdPerMillionUsdVolume,
             decimal.Zero,

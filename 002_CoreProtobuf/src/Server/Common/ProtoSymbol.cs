@@ -80,6 +80,19 @@ namespace Core.Protobuf.Server.Common
         public void ResetPipPosition() => __pbn__PipPosition = null;
         private int? __pbn__PipPosition;
 
+        /// <summary>
+        /// Units in one lot, in cents like the volumes.
+        /// </summary>
+        [ProtoMember(12, Name = @"lotSize")]
+        public long LotSize
+        {
+            get => __pbn__LotSize.GetValueOrDefault();
+            set => __pbn__LotSize = value;
+        }
+        public bool ShouldSerializeLotSize() => __pbn__LotSize != null;
+        public void ResetLotSize() => __pbn__LotSize = null;
+        private long? __pbn__LotSize;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(SymbolId, nameof(SymbolId))
@@ -92,7 +105,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(MaxStake, ShouldSerializeMaxStake(), nameof(MaxStake))
                 .Property(StepStake, ShouldSerializeStepStake(), nameof(StepStake))
                 .ListProperty(Schedule, nameof(Schedule))
-                .Property(PipPosition, ShouldSerializePipPosition(), nameof(PipPosition));
+                .Property(PipPosition, ShouldSerializePipPosition(), nameof(PipPosition))
+                .Property(LotSize, ShouldSerializeLotSize(), nameof(LotSize));
         }
     }
 }
