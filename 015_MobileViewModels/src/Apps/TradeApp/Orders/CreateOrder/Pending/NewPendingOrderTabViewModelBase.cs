@@ -108,6 +108,9 @@ public abstract class NewPendingOrderTabViewModelBase : NewOrderBaseTabViewModel
         _orderExpiryContext.IsEnabledChanged += RaisePlaceOrderCanExecuteChanged;
         _orderExpiryContext.ExpiryDateTimeChanged += RaisePlaceOrderCanExecuteChanged;
         _stopLimitRangeContext.ValueChanged += RaisePlaceOrderCanExecuteChanged;
+        _orderExpiryContext.IsEnabledChanged += OnExpiryChanged;
+        _orderExpiryContext.ExpiryDateTimeChanged += OnExpiryChanged;
+        _stopLimitRangeContext.ValueChanged += OnStopLimitRangeChanged;
     }
 
     protected NewPendingOrderTabServices Services { get; }
@@ -121,6 +124,29 @@ public abstract class NewPendingOrderTabViewModelBase : NewOrderBaseTabViewModel
     public override INavigationCommand PlaceOrderCommand { get; }
 
     public override IThreadSafeValueSourceViewModel<string> PlaceOrderButtonDescriptionViewModel { get; }
+
+    /// <summary>
+    /// Whether the order expires; turning it on sets the expiry to the expiry context's default.
+    /// </summary>
+    public bool IsExpiryEnabled
+    {
+        get => _orderExpiryContext.IsEnabled;
+        set => _orderExpiryContext.IsEnabled = value;
+    }
+
+    /// <summary>
+    /// The expiry in the user's time.
+    /// </summary>
+    public DateTime ExpiryDateTime => _orderExpiryContext.ExpiryDateTime;
+
+    /// <summary>
+    /// The pips past the stop price within which a stop-limit order may fill.
+    /// </summary>
+    public decimal StopLimitRange
+    {
+        get => _stopLimitRangeContext.Value;
+        set => _stopLimitRangeContext.Value = value;
+    }
 
     /// <summary>
     /// An empty entry price starts at the price a market order would get now.
@@ -240,6 +266,14 @@ public abstract class NewPendingOrderTabViewModelBase : NewOrderBaseTabViewModel
 
     private void RaisePlaceOrderCanExecuteChanged() => PlaceOrderCommand.RaiseCanExecuteChanged();
 
+    private void OnExpiryChanged()
+    {
+        RaisePropertyChanged(nameof(IsExpiryEnabled));
+        RaisePropertyChanged(nameof(ExpiryDateTime));
+    }
+
+    private void OnStopLimitRangeChanged() => RaisePropertyChanged(nameof(StopLimitRange));
+
     private void RemoveOrderPrototype()
     {
         Services.HighlightedChartPriceScrollableItemsRepository.Remove(_orderPrototype);
@@ -254,6 +288,9 @@ public abstract class NewPendingOrderTabViewModelBase : NewOrderBaseTabViewModel
         _orderExpiryContext.IsEnabledChanged -= RaisePlaceOrderCanExecuteChanged;
         _orderExpiryContext.ExpiryDateTimeChanged -= RaisePlaceOrderCanExecuteChanged;
         _stopLimitRangeContext.ValueChanged -= RaisePlaceOrderCanExecuteChanged;
+        _orderExpiryContext.IsEnabledChanged -= OnExpiryChanged;
+        _orderExpiryContext.ExpiryDateTimeChanged -= OnExpiryChanged;
+        _stopLimitRangeContext.ValueChanged -= OnStopLimitRangeChanged;
 
         if (IsActivated)
         {
