@@ -780,7 +780,7 @@ namespace Android.Views
 		public void SetOnFocusChangeListener(IOnFocusChangeListener l) => _focusChangeListener = l;
 		public void AddOnLayoutChangeListener(IOnLayoutChangeListener listener) => _layoutChangeListeners.Add(listener);
 		public void RemoveOnLayoutChangeListener(IOnLayoutChangeListener listener) => _layoutChangeListeners.Remove(listener);
-		public bool HasOnClickListeners => _clickListener != null || _click != null;
+		public virtual bool HasOnClickListeners => _clickListener != null || _click != null;
 
 		/// <summary>Calls the click listener and the Click handlers; returns whether any was there.</summary>
 		public virtual bool PerformClick()

@@ -667,6 +667,9 @@ namespace Android.Widget
 
 		public virtual void Toggle() => Checked = !Checked;
 
+		/// <summary>A click toggles the button, so it takes clicks as one with a listener does.</summary>
+		public override bool HasOnClickListeners => true;
+
 		public override bool PerformClick()
 		{
 			Toggle();

@@ -23,7 +23,7 @@ internal sealed class ThreadSafeField<T> : IThreadSafeField<T>
     public T Value
     {
         get => Get();
-        set => Set(value);
+        set => Set(value, null);
     }
 
     public T Get()
@@ -46,7 +46,7 @@ internal sealed class ThreadSafeField<T> : IThreadSafeField<T>
             _value = value;
         }
 
-        if (!string.IsNullOrEmpty(propertyName) && propertyName != nameof(Value))
+        if (!string.IsNullOrEmpty(propertyName))
         {
             _owner?.RaisePropertyChanged(propertyName);
         }
