@@ -1,6 +1,7 @@
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
+using Core.Tools.Extensions;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls;
@@ -46,7 +47,7 @@ public abstract class NewOrderTabViewBase<TViewModel> : TabFragment<TViewModel>
             .BindWithValidation(SizeNumericControl,
                 vm => ((AbstractSizeViewModel)vm.SizeWithExpectedMarginViewModel.SizeViewModel.SizeValuesViewModel).Value,
                 vm => vm.SizeWithExpectedMarginViewModel.SizeViewModel.SizeValuesViewModel.Errors[nameof(AbstractSizeViewModel.Value)])
-            .BindOneWay(SizeNumericControl, (v, value) => v.Hint = value, vm => vm.SizeWithExpectedMarginViewModel.SizeViewModel.SizeValuesViewModel.Label)
+            .BindOneWay(SizeNumericControl, (v, value) => v.Hint = value.HasChars() ? value : MobileStrings.Size, vm => vm.SizeWithExpectedMarginViewModel.SizeViewModel.SizeValuesViewModel.Label)
             .BindOneWay(SizeNumericControl, (v, value) => v.StepSize = value, vm => vm.SizeWithExpectedMarginViewModel.SizeViewModel.SizeValuesViewModel.Constraints.Step)
             .BindText(ExpectedMarginTextView, vm => vm.SizeWithExpectedMarginViewModel.ExpectedMargin)
             .BindText(TabInfoMessageTextView, vm => vm.TabInfoMessage)
