@@ -8,6 +8,31 @@ public sealed class SeedAccount
 	public double Balance { get; set; } = 10000;
 	public int Leverage { get; set; } = 100;
 	public string Currency { get; set; } = "USD";
+	/// <summary>What the account holds from the start (AccountHistorySeed.cs makes it): open positions, pending orders, earlier closed trades, bonus operations.</summary>
+	public List<SeedTrade> Positions { get; set; } = [];
+	public List<SeedTrade> Orders { get; set; } = [];
+	public List<SeedTrade> ClosedTrades { get; set; } = [];
+	public List<SeedBonus> Bonuses { get; set; } = [];
+}
+
+/// <summary>A position (opened at Price), a pending order (LIMIT or STOP at Price) or a closed trade (Price to ClosePrice), HoursAgo before the start.</summary>
+public sealed class SeedTrade
+{
+	public string Symbol { get; set; }
+	public string Side { get; set; } = "BUY";
+	public string Type { get; set; } = "LIMIT";
+	public double Units { get; set; } = 10000;
+	public double Price { get; set; }
+	public double ClosePrice { get; set; }
+	public double HoursAgo { get; set; } = 1;
+	public double ClosedHoursAgo { get; set; }
+}
+
+/// <summary>A bonus credited (or, negative, taken back) HoursAgo before the start.</summary>
+public sealed class SeedBonus
+{
+	public double Amount { get; set; }
+	public double HoursAgo { get; set; } = 1;
 }
 
 public sealed class SeedUser
@@ -37,6 +62,30 @@ public sealed class SeedData
 	public List<SeedUser> Users { get; set; } = [];
 	public List<SeedSymbol> Symbols { get; set; } = [];
 
+	/// <summary>The demo user's account with three open positions, two pending orders, three closed trades and two bonuses, trades of the given units.</summary>
+	private static SeedAccount Traded(SeedAccount account, double units)
+	{
+		account.Positions =
+		[
+			new SeedTrade { Symbol = "EURUSD", Side = "BUY", Units = units, Price = 1.08420, HoursAgo = 5 },
+			new SeedTrade { Symbol = "GBPUSD", Side = "SELL", Units = 2 * units, Price = 1.27250, HoursAgo = 3 },
+			new SeedTrade { Symbol = "USDJPY", Side = "BUY", Units = units, Price = 151.300, HoursAgo = 2 },
+		];
+		account.Orders =
+		[
+			new SeedTrade { Symbol = "EURUSD", Side = "BUY", Type = "LIMIT", Units = units, Price = 1.07800, HoursAgo = 4 },
+			new SeedTrade { Symbol = "GBPUSD", Side = "SELL", Type = "STOP", Units = units, Price = 1.26000, HoursAgo = 2 },
+		];
+		account.ClosedTrades =
+		[
+			new SeedTrade { Symbol = "EURUSD", Side = "BUY", Units = units, Price = 1.08100, ClosePrice = 1.08350, HoursAgo = 50, ClosedHoursAgo = 48 },
+			new SeedTrade { Symbol = "USDCHF", Side = "SELL", Units = units, Price = 0.88400, ClosePrice = 0.88150, HoursAgo = 30, ClosedHoursAgo = 28 },
+			new SeedTrade { Symbol = "GBPUSD", Side = "BUY", Units = units, Price = 1.27400, ClosePrice = 1.27150, HoursAgo = 8, ClosedHoursAgo = 6 },
+		];
+		account.Bonuses = [new SeedBonus { Amount = units / 100, HoursAgo = 70 }, new SeedBonus { Amount = units / 200, HoursAgo = 20 }];
+		return account;
+	}
+
 	public static SeedData Default() => new()
 	{
 		Users =
@@ -44,7 +93,8 @@ public sealed class SeedData
 			new SeedUser
 			{
 				Email = "demo@example.com", Nickname = "demo", Password = "demo1234",
-				Accounts = [new SeedAccount { Live = false, Balance = 10000, Leverage = 100 }, new SeedAccount { Live = true, Balance = 500, Leverage = 30 }],
+				// The app opens the live account first; both hold trades (the live one, with less money, smaller ones).
+				Accounts = [Traded(new SeedAccount { Live = false, Balance = 10000, Leverage = 100 }, 10000), Traded(new SeedAccount { Live = true, Balance = 500, Leverage = 30 }, 1000)],
 			},
 		],
 		Symbols =

@@ -61,7 +61,7 @@ public sealed class TraderAccount
 	public int Leverage { get; set; } = 100;
 	public long Balance { get; set; }
 	public long InitialBalance { get; init; }
-	public long Registered { get; init; }
+	public long Registered { get; set; }
 	public bool Hidden { get; set; }
 	public double StopOutLevel { get; init; } = 0.5;
 	public Dictionary<long, OpenPosition> Positions { get; } = [];
@@ -69,6 +69,7 @@ public sealed class TraderAccount
 	public List<ProtoDeal> Deals { get; } = [];
 	public List<ProtoOrder> ClosedOrders { get; } = [];
 	public List<ProtoDepositWithdraw> BalanceHistory { get; } = [];
+	public List<ProtoBonusDepositWithdraw> BonusHistory { get; } = [];
 	public string Environment => Live ? "live" : "demo";
 
 	public ProtoTrader ToProtoTrader() => new()
@@ -221,7 +222,7 @@ public sealed class TraderAccount
 		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_FILLED, proto, ToProto(position), deal)], order.Id, position.Id);
 	}
 
-	private ProtoDeal Deal(World world, long orderId, long positionId, MarketSymbol symbol, ProtoTradeSide side, long volume, double price, long now)
+	public ProtoDeal Deal(World world, long orderId, long positionId, MarketSymbol symbol, ProtoTradeSide side, long volume, double price, long now)
 	{
 		var deal = new ProtoDeal
 		{

@@ -1,7 +1,7 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
 // group, symbols (full and light lists), assets, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
 // tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the account's balance history,
-// the (empty) bonus history, ping.
+// the bonus history, ping.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
 
@@ -275,8 +275,10 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				Channel.Post(history, id);
 				break;
 			case ProtoCSPayloadType.PROTO_BONUS_HISTORY_LIST_REQ:
-				// The stand-in grants no bonuses, so the history is empty.
-				Channel.Post(new ProtoBonusHistoryListRes { HasMore = false }, id);
+				var bonusRequest = ProtoChannel.Read<ProtoBonusHistoryListReq>(message);
+				var bonuses = new ProtoBonusHistoryListRes { HasMore = false };
+				bonuses.BonusDepositWithdraw.AddRange(account.BonusHistory.Where(b => b.ChangeTimestamp >= bonusRequest.FromTimestamp && b.ChangeTimestamp <= bonusRequest.ToTimestamp));
+				Channel.Post(bonuses, id);
 				break;
 			case ProtoCSPayloadType.PROTO_TRADER_GET_DEAL_REQ:
 				var dealId = ProtoChannel.Read<ProtoTraderGetDealReq>(message).DealId;

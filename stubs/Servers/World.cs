@@ -68,7 +68,7 @@ public sealed class World
 	public User AddUser(SeedUser seed)
 	{
 		var user = new User { Id = NextId(), Email = seed.Email, Nickname = seed.Nickname, Password = seed.Password };
-		foreach (var a in seed.Accounts) AddAccount(user, a.Live, a.Balance, a.Leverage, a.Currency);
+		foreach (var a in seed.Accounts) AccountHistorySeed.Apply(this, AddAccount(user, a.Live, a.Balance, a.Leverage, a.Currency), a);
 		Users.Add(user);
 		return user;
 	}
