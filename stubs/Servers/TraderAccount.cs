@@ -310,8 +310,11 @@ public sealed class TraderAccount
 		if (order.Type == ProtoOrderType.STOP && request.StopPrice > 0) order.TriggerPrice = request.StopPrice;
 		if (request.ShouldSerializeTimeInForce()) order.TimeInForce = request.TimeInForce;
 		if (request.ExpirationTimestamp != 0) order.Expiration = request.ExpirationTimestamp;
-		if (request.RelativeStopLoss != 0) order.RelativeStopLoss = request.RelativeStopLoss;
-		if (request.RelativeLanmeTor != 0) order.RelativeTakeProfit = request.RelativeLanmeTor;
+		// A stop loss or take profit comes as a distance from the fill price or as a price; the one given replaces the other.
+		if (request.RelativeStopLoss != 0) (order.RelativeStopLoss, order.StopLoss) = (request.RelativeStopLoss, 0);
+		if (request.RelativeLanmeTor != 0) (order.RelativeTakeProfit, order.TakeProfit) = (request.RelativeLanmeTor, 0);
+		if (request.StopLoss > 0) (order.StopLoss, order.RelativeStopLoss) = (request.StopLoss, 0);
+		if (request.LanmeTor > 0) (order.TakeProfit, order.RelativeTakeProfit) = (request.LanmeTor, 0);
 		order.Updated = now;
 		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_REPLACED, ToProto(order), null)], order.Id);
 	}

@@ -4,7 +4,8 @@ using Core.Binding.Converters;
 namespace Mobile.Droid.miriNex.Converters;
 
 /// <summary>
-/// A number as text in the current culture; no number gives null.
+/// A number as text in the current culture; no number gives null. Back, text that is no number
+/// gives null.
 /// </summary>
 public sealed class DecimalToStringConverter : ValueConverter<decimal?, string>
 {
@@ -15,4 +16,7 @@ public sealed class DecimalToStringConverter : ValueConverter<decimal?, string>
     }
 
     protected override string TypedConvert(decimal? value, object parameter) => value?.ToString(CultureInfo.CurrentCulture);
+
+    protected override decimal? TypedConvertBack(string value, object parameter) =>
+        decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out var number) ? number : null;
 }

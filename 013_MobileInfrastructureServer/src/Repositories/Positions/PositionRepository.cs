@@ -275,11 +275,12 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
             var commission = detail != null ? detail.ToMoneyWithPrecision(detail.Commission) : 0m;
             var swap = detail != null ? detail.ToMoneyWithPrecision(detail.Swap) : position.Swap;
 
+            // Raised while the position is still listed, so that listeners find it in its aggregate.
+            _positionUpdatedEvent.Raise(new PositionUpdatedArgs(position, closingDealDetails));
+
             _positionsById.Remove(position.Id);
             _openOrderIdsByPositionId.Remove(position.Id);
             _positions.Remove(position);
-
-            _positionUpdatedEvent.Raise(new PositionUpdatedArgs(position, closingDealDetails));
             PositionClosed.Raise(new PositionClosedArgs(clientMessageId, position, position.EntryPrice, closedVolume, profit, commission, swap,
                 position.Quantity, closingDealDetails, closeReason));
 

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders;
 
 /// <summary>
 /// The trade app tab of the pending orders: the account's pending orders as the order repository
-/// keeps them, their count as the badge (none when there are no orders), and the repository's
+/// keeps them (a row each, which opens the order's modify screen), their count as the badge (none when there are no orders), and the repository's
 /// loading state.
 /// </summary>
 [Export(InstanceKind.InstancePerDependency, typeof(IOrdersTabViewModel))]
@@ -23,16 +23,17 @@ public sealed class OrdersTabViewModel : TabViewModel, IOrdersTabViewModel, ITit
     private readonly ICalculatedField<string> _badgeText;
     private readonly ICalculatedField<bool> _isListEmpty;
 
-    private readonly IViewModelCollection<IOrder> _orders;
+    private readonly IViewModelCollection<PendingOrderViewModel> _orders;
 
     public OrdersTabViewModel(IPendingOrderRepository pendingOrderRepository,
         Func<ILoadingStatusProvider, ILoadingStatusViewModel> loadingStatusViewModelFactory,
-        IViewModelCollectionFactory viewModelCollectionFactory)
+        IViewModelCollectionFactory viewModelCollectionFactory,
+        Func<IOrder, PendingOrderViewModel> pendingOrderViewModelFactory)
     {
         _pendingOrderRepository = pendingOrderRepository;
         LoadingStatusViewModel = loadingStatusViewModelFactory(pendingOrderRepository);
-        // The orders themselves are the rows; the collection follows the repository's changes.
-        _orders = viewModelCollectionFactory.Create<IOrder, IOrder>(pendingOrderRepository.Items, order => order);
+        // A row for each order; the collection follows the repository's changes.
+        _orders = viewModelCollectionFactory.Create(pendingOrderRepository.Items, pendingOrderViewModelFactory);
         Orders = _orders.AsUIThreadCollection();
         _badgeText = this.CreateCalculatedField(nameof(BadgeText),
             () => pendingOrderRepository.Items.Count > 0 ? pendingOrderRepository.Items.Count.ToString() : null);
@@ -48,7 +49,7 @@ public sealed class OrdersTabViewModel : TabViewModel, IOrdersTabViewModel, ITit
 
     public ILoadingStatusViewModel LoadingStatusViewModel { get; }
 
-    public UIThreadCollection<IOrder> Orders { get; }
+    public UIThreadCollection<PendingOrderViewModel> Orders { get; }
 
     public string BadgeText => _badgeText.Value;
 
