@@ -63,7 +63,7 @@ public sealed class TraderAccount
 	public int Leverage { get; set; } = 100;
 	public long Balance { get; set; }
 	public long InitialBalance { get; init; }
-	public long Registered { get; init; }
+	public long Registered { get; set; }
 	public bool Hidden { get; set; }
 	public double StopOutLevel { get; init; } = 0.5;
 	public Dictionary<long, OpenPosition> Positions { get; } = [];
@@ -71,6 +71,7 @@ public sealed class TraderAccount
 	public List<ProtoDeal> Deals { get; } = [];
 	public List<ProtoOrder> ClosedOrders { get; } = [];
 	public List<ProtoDepositWithdraw> BalanceHistory { get; } = [];
+	public List<ProtoBonusDepositWithdraw> BonusHistory { get; } = [];
 	public string Environment => Live ? "live" : "demo";
 
 	public ProtoTrader ToProtoTrader() => new()
@@ -234,7 +235,7 @@ public sealed class TraderAccount
 		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_FILLED, proto, ToProto(position), deal)], order.Id, position.Id);
 	}
 
-	private ProtoDeal Deal(World world, long orderId, long positionId, MarketSymbol symbol, ProtoTradeSide side, long volume, double price, long now)
+	public ProtoDeal Deal(World world, long orderId, long positionId, MarketSymbol symbol, ProtoTradeSide side, long volume, double price, long now)
 	{
 		var deal = new ProtoDeal
 		{
@@ -329,8 +330,11 @@ public sealed class TraderAccount
 		}
 		if (request.ShouldSerializeTimeInForce()) order.TimeInForce = request.TimeInForce;
 		if (request.ExpirationTimestamp != 0) order.Expiration = request.ExpirationTimestamp;
-		if (request.RelativeStopLoss != 0) order.RelativeStopLoss = request.RelativeStopLoss;
-		if (request.RelativeLanmeTor != 0) order.RelativeTakeProfit = request.RelativeLanmeTor;
+		// A stop loss or take profit comes as a distance from the fill price or as a price; the one given replaces the other.
+		if (request.RelativeStopLoss != 0) (order.RelativeStopLoss, order.StopLoss) = (request.RelativeStopLoss, 0);
+		if (request.RelativeLanmeTor != 0) (order.RelativeTakeProfit, order.TakeProfit) = (request.RelativeLanmeTor, 0);
+		if (request.StopLoss > 0) (order.StopLoss, order.RelativeStopLoss) = (request.StopLoss, 0);
+		if (request.LanmeTor > 0) (order.TakeProfit, order.RelativeTakeProfit) = (request.LanmeTor, 0);
 		order.Updated = now;
 		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_REPLACED, ToProto(order), null)], order.Id);
 	}
