@@ -866,6 +866,15 @@ namespace Mobile.LocalizedStrings {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Strategies.
+        /// </summary>
+        public static string Strategies {
+            get {
+                return ResourceManager.GetString("Strategies", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Copying.
         /// </summary>
         public static string Copying {

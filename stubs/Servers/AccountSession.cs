@@ -1,8 +1,7 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
 // geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts,
 // hub cloud objects (watchlists), the activity feed's filter and its (empty) item list,
-// the chat with the broker (history pages, the trader's messages), copy trading (an empty strategy search and plant status list;
-// the user's followers, kept in memory, made, stopped and started again).
+// the chat with the broker (history pages, the trader's messages), copy trading (CopyTrading answers; an empty plant status list).
 // Chart store requests (charts and workspaces) go to the user's ChartStore.
 using Core.Protobuf.Blotter;
 using Core.Protobuf.CId.Messages;
@@ -95,13 +94,13 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 	}
 
 #pragma warning disable CS0612 // Leverage is obsolete in the message but still read by the app.
-	private ProtoCHCtidTraderAccount ToProto(TraderAccount a) => new()
+	public ProtoCHCtidTraderAccount ToProto(TraderAccount a) => new()
 	{
 		CtidTraderAccountId = a.CtidTraderAccountId, PlantId = a.Environment, TraderLogin = a.Login, Live = a.Live, BrokerName = a.BrokerName,
 		BrokerTitle = a.BrokerName, ShortBrokerTitle = a.BrokerName, DepositCurrency = a.DepositAsset.Name, TraderRegistrationTimestamp = a.Registered,
 		UtcCreateTimestamp = a.Registered, Leverage = a.Leverage, LeverageInCents = a.Leverage * 100, Balance = a.Balance, MoneyDigits = TraderAccount.MoneyDigits,
 		DepositCurrencyDigits = (uint)a.DepositAsset.Digits, Online = true, GroupEnabled = true, IsHidden = a.Hidden, UserId = a.UserId, TraderId = a.TraderId,
-		AccountName = a.Name, Environment = a.Environment, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = _user.Nickname,
+		AccountName = a.Name, Environment = a.Environment, IsSubaccount = a.SubaccountOf != null, SubaccountOf = a.SubaccountOf ?? 0, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = _user.Nickname,
 		AccountStatus = ProtoCHCtidTraderAccountStatus.CTID_TRADER_ACCOUNT_STATUS_ACTIVE, TraderToken = IssueTradingToken(a),
 	};
 
@@ -269,65 +268,16 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				Channel.Post(new ProtoCIDSendMessageToBrokerRes { Message = sent }, id);
 				Channel.Post(new ProtoCIDNewMessageEvent { Message = sent });
 				break;
-			// The stand-in seeds no copy strategies or followers, and reports no plant statuses.
-			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_STRATEGY_PROVIDER_SEARCH_REQ:
-				Channel.Post(new JM.ProtoJMStrategyProviderSearchRes(), id);
-				break;
-			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_FOLLOWER_LIST_REQ:
-				var followerList = new JM.ProtoJMFollowerListRes();
-				followerList.Follower.AddRange(Followers.GetOrCreateValue(_user));
-				Channel.Post(followerList, id);
-				break;
-			// Followers the user starts are kept in memory per user; start, stop and restart also send the follower event.
-			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_CREATE_FOLLOWER_REQ:
-				var createFollower = ProtoChannel.Read<JM.ProtoJMCreateFollowerReq>(message);
-				if (!OwnAccount(createFollower.CtidTraderAccountId, id)) return;
-				var followingAccount = world.FindAccount(createFollower.CtidTraderAccountId);
-				var follower = new JM.ProtoJMFollower
-				{
-					StrategyFollowerId = world.NextId(), StrategyProviderId = createFollower.StrategyProviderId, PlantId = followingAccount.Environment,
-					TraderLogin = followingAccount.Login, Environment = followingAccount.Environment, AccountSlEquityThreshold = createFollower.AccountSlEquityThreshold,
-					FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Started, StartCopingTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), MoneyDigits = createFollower.MoneyDigits,
-				};
-				Followers.GetOrCreateValue(_user).Add(follower);
-				Channel.Post(new JM.ProtoJMCreateFollowerRes { StrategyFollowerId = follower.StrategyFollowerId }, id);
-				Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.ADDED, LightFollower = follower });
-				break;
-			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_STOP_FOLLOWING_REQ:
-				var stop = ProtoChannel.Read<JM.ProtoJMStopFollowingReq>(message);
-				if (FindFollower(stop.StrategyFollowerId, id) is not { } stopped) return;
-				stopped.FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Stopped;
-				Channel.Post(new JM.ProtoJMStopFollowingRes(), id);
-				Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = stopped });
-				break;
-			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_START_FOLLOWING_REQ:
-				var restart = ProtoChannel.Read<JM.ProtoJMStartFollowingReq>(message);
-				if (FindFollower(restart.StrategyFollowerId, id) is not { } restarted) return;
-				restarted.FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Started;
-				restarted.AccountSlEquityThreshold = restart.AccountSlEquityThreshold;
-				restarted.MoneyDigits = restart.MoneyDigits;
-				Channel.Post(new JM.ProtoJMStartFollowingRes(), id);
-				Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = restarted });
-				break;
+			// The stand-in reports no plant statuses.
 			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_PLANT_STATUS_LIST_REQ:
 				Channel.Post(new JM.ProtoJMPlantStatusListRes(), id);
 				break;
 			default:
-				if (_user.Charts.Handle(message, Channel, id)) break;
+				if (_user.Charts.Handle(message, Channel, id) || world.Copy.Handle(this, _user, message, id)) break;
 				Console.WriteLine($"[{Channel.Name}] no handler for payload type {message.PayloadType}");
 				Channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = $"Payload type {message.PayloadType} is not served by the stand-in" }, id);
 				break;
 		}
-	}
-
-	private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<User, List<JM.ProtoJMFollower>> Followers = new();
-
-	private JM.ProtoJMFollower FindFollower(long strategyFollowerId, string id)
-	{
-		var follower = Followers.GetOrCreateValue(_user).Find(f => f.StrategyFollowerId == strategyFollowerId);
-		if (follower == null)
-			Channel.Post(new ProtoErrorRes { ErrorCode = "JM_FOLLOWER_NOT_FOUND", Description = $"Follower {strategyFollowerId} not found" }, id);
-		return follower;
 	}
 
 	private bool OwnAccount(long ctidTraderAccountId, string id)

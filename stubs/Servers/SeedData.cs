@@ -1,5 +1,7 @@
-// Stand-in data for the servers: the users, trading accounts and symbols they start with (a JSON file given by --seed,
+// Stand-in data for the servers: the users, trading accounts, copy strategies and symbols they start with (a JSON file given by --seed,
 // or the built-in demo set below).
+using JM = Core.Protobuf.JavaMirror.Messages;
+
 namespace Servers;
 
 public sealed class SeedAccount
@@ -36,6 +38,7 @@ public sealed class SeedData
 	public int RandomSeed { get; set; } = 7;
 	public List<SeedUser> Users { get; set; } = [];
 	public List<SeedSymbol> Symbols { get; set; } = [];
+	public List<SeedStrategy> Strategies { get; set; } = [];
 
 	public static SeedData Default() => new()
 	{
@@ -46,6 +49,14 @@ public sealed class SeedData
 				Email = "demo@example.com", Nickname = "demo", Password = "demo1234",
 				Accounts = [new SeedAccount { Live = false, Balance = 10000, Leverage = 100 }, new SeedAccount { Live = true, Balance = 500, Leverage = 30 }],
 			},
+		],
+		Strategies =
+		[
+			new SeedStrategy { Name = "Steady Trend", Provider = "alice", Live = true, Roi = 42.5, Risk = JM.ProtoJMRiskProfile.CONSERVATIVE, PerformanceFee = 20, ManagementFee = 1, VolumeFee = 5, Followers = 120, Balance = 25000, InvestorFunds = 350000, MinInvestment = 100 },
+			new SeedStrategy { Name = "Gold Scalper", Provider = "bob", Live = true, Roi = 118.2, Risk = JM.ProtoJMRiskProfile.AGGRESSIVE, PerformanceFee = 30, ManagementFee = 2, VolumeFee = 10, Followers = 45, Balance = 8000, InvestorFunds = 90000, MinInvestment = 200 },
+			new SeedStrategy { Name = "Euro Swing", Provider = "carol", Live = false, Roi = 15.7, Risk = JM.ProtoJMRiskProfile.MODERATE, PerformanceFee = 10, ManagementFee = 0, VolumeFee = 0, Followers = 300, Balance = 50000, InvestorFunds = 120000, MinInvestment = 50, AgeDays = 90 },
+			new SeedStrategy { Name = "Index Momentum", Provider = "dave", Live = true, Roi = -4.3, Risk = JM.ProtoJMRiskProfile.MODERATE, PerformanceFee = 25, ManagementFee = 1.5, VolumeFee = 2, Followers = 12, Balance = 12000, InvestorFunds = 15000, MinInvestment = 100, AgeDays = 30 },
+			new SeedStrategy { Name = "Crypto Breakout", Provider = "erin", Live = true, Roi = 73.9, Risk = JM.ProtoJMRiskProfile.AGGRESSIVE, PerformanceFee = 40, ManagementFee = 3, VolumeFee = 15, Followers = 80, Balance = 30000, InvestorFunds = 210000, MinInvestment = 500 },
 		],
 		Symbols =
 		[

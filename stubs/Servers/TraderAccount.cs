@@ -63,6 +63,8 @@ public sealed class TraderAccount
 	public long InitialBalance { get; init; }
 	public long Registered { get; init; }
 	public bool Hidden { get; set; }
+	/// <summary>The account a copy-trading follower's sub-account belongs to.</summary>
+	public long? SubaccountOf { get; set; }
 	public double StopOutLevel { get; init; } = 0.5;
 	public Dictionary<long, OpenPosition> Positions { get; } = [];
 	public Dictionary<long, PendingOrder> Orders { get; } = [];

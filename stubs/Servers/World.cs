@@ -47,12 +47,15 @@ public sealed class World
 		Market = new Market(seed.RandomSeed);
 		foreach (var s in seed.Symbols) Market.Add(s.Name, s.Base, s.Quote, s.Digits, s.Price, s.SpreadPoints, s.Volatility, s.AssetClass);
 		foreach (var u in seed.Users) AddUser(u);
+		Copy = new CopyTrading(this, seed.Strategies);
 		Market.BuildHistory(Now);
 	}
 
 	/// <summary>One lock for all state; timers and sessions take it before reading or changing anything.</summary>
 	public object Gate { get; } = new();
 	public Market Market { get; }
+	/// <summary>The copy-trading strategies and the users' followers.</summary>
+	public CopyTrading Copy { get; }
 	/// <summary>The lowest app version the account server allows; empty for no minimum.</summary>
 	public string MinimumAppVersion { get; set; } = "";
 	/// <summary>The brokers' GUI settings that the account server gives: sections as JSON under their type names (none: the app's defaults), and their version.</summary>

@@ -1,6 +1,7 @@
 using System;
 using Core.Container;
 using Mobile.ViewModels.Apps.CopyApp.Copying;
+using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Services.Navigation.Registry;
@@ -9,17 +10,17 @@ namespace Mobile.ViewModels.Apps.CopyApp;
 
 /// <summary>
 /// The copy app's tabs, made once and registered with the active-tab registry; Dispose unregisters
-/// and disposes them. Of the copy app's tab kinds only the copying tab is written here.
+/// and disposes them: the strategies tab, then the copying tab.
 /// </summary>
 [Export(typeof(ICopyAppTabsProvider))]
 public class CopyAppTabsProvider : ICopyAppTabsProvider
 {
     private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;
 
-    public CopyAppTabsProvider(IActiveTabViewModelRegistry activeTabViewModelRegistry, Func<ICopyingTabViewModel> copyingTabViewModelFactory)
+    public CopyAppTabsProvider(IActiveTabViewModelRegistry activeTabViewModelRegistry, Func<IStrategyProvidersTabViewModel> strategyProvidersTabViewModelFactory, Func<ICopyingTabViewModel> copyingTabViewModelFactory)
     {
         _activeTabViewModelRegistry = activeTabViewModelRegistry;
-        Tabs = new ITabViewModel[] { copyingTabViewModelFactory() };
+        Tabs = new ITabViewModel[] { strategyProvidersTabViewModelFactory(), copyingTabViewModelFactory() };
         _activeTabViewModelRegistry.RegisterAll(Tabs);
     }
 

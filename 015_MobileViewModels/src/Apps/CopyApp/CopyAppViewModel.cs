@@ -9,6 +9,7 @@ using Mobile.Domain.Parameters;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.CopyApp.Copying;
 using Mobile.ViewModels.Apps.CopyApp.Help;
+using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.FluidOnBoardingRibbon;
@@ -28,6 +29,7 @@ public class CopyAppViewModel : TabbedPageViewModel<CopyAppTabKind>, ICopyAppVie
 {
     private static readonly Dictionary<CopyAppTabKind, Type> _tabKindToViewModelType = new()
     {
+        [CopyAppTabKind.FilteredStrategyProviders] = typeof(IStrategyProvidersTabViewModel),
         [CopyAppTabKind.Copying] = typeof(ICopyingTabViewModel),
     };
 

@@ -8,4 +8,19 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details;
 /// </summary>
 public interface IStrategyProviderMainDetailsViewModel : INotifyPropertyChanged, IDisposable
 {
+    string Name { get; }
+
+    string ProviderName { get; }
+
+    string AllTimeRoi { get; }
+
+    string Balance { get; }
+
+    string InvestorFunds { get; }
+
+    string Fees { get; }
+
+    string MinInvestment { get; }
+
+    string AccountKind { get; }
 }

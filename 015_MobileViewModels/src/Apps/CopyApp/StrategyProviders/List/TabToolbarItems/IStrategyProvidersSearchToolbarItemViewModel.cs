@@ -10,10 +10,6 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems;
 
-public interface IStrategyProvidersSearchToolbarItemViewModel : INotifyPropertyChanged, IDisposable
+public interface IStrategyProvidersSearchToolbarItemViewModel : IToolbarItemViewModel
 {
-    TabToolbarItemKind Kind { get; }
-    bool IsVisible { get; }
-    IMobileCommand Command { get; }
-    string Title { get; }
 }

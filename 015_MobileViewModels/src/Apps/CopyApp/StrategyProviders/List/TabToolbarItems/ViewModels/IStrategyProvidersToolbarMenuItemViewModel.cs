@@ -10,11 +10,6 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems.ViewModels;
 
-public interface IStrategyProvidersToolbarMenuItemViewModel : INotifyPropertyChanged, IDisposable
+public interface IStrategyProvidersToolbarMenuItemViewModel : IToolbarMenuViewModel
 {
-    TabToolbarItemKind Kind { get; }
-    bool IsVisible { get; }
-    IMobileCommand? Command { get; }
-    string Title { get; }
-    IReadOnlyCollection<IToolbarItemViewModel> MenuItems { get; }
 }

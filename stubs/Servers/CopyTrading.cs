@@ -1,0 +1,196 @@
+// Stand-in for the copy-trading part of the account server: the strategies that providers offer (seeded), their search
+// (filters, sorting, paging) and lookup, and the users' followers. A follower is a sub-account of one of the user's
+// accounts: starting to copy moves the invested amount from that account to the sub-account, adding funds moves more,
+// removing funds and stopping move it back; the strategy's followers and investor funds follow.
+using Core.Protobuf.CId.Messages;
+using Core.Protobuf.Common;
+using JM = Core.Protobuf.JavaMirror.Messages;
+
+namespace Servers;
+
+public sealed class SeedStrategy
+{
+	public string Name { get; set; }
+	public string Provider { get; set; }
+	public bool Live { get; set; }
+	/// <summary>All-time return in percent.</summary>
+	public double Roi { get; set; }
+	public JM.ProtoJMRiskProfile Risk { get; set; } = JM.ProtoJMRiskProfile.MODERATE;
+	/// <summary>Performance and management fees in percent, volume fee in USD per million.</summary>
+	public double PerformanceFee { get; set; }
+	public double ManagementFee { get; set; }
+	public double VolumeFee { get; set; }
+	public int Followers { get; set; }
+	public double Balance { get; set; } = 10000;
+	public double InvestorFunds { get; set; }
+	public double MinInvestment { get; set; } = 100;
+	public int AgeDays { get; set; } = 365;
+	public string Description { get; set; } = "";
+}
+
+public sealed class CopyTrading
+{
+	private readonly World _world;
+	private readonly List<JM.ProtoJMStrategyProvider> _strategies = [];
+	private readonly Dictionary<User, List<JM.ProtoJMFollower>> _followers = [];
+
+	public CopyTrading(World world, IEnumerable<SeedStrategy> seeds)
+	{
+		_world = world;
+		foreach (var s in seeds)
+		{
+			var created = World.Now - s.AgeDays * 86_400_000L;
+			var strategy = new JM.ProtoJMStrategyProvider
+			{
+				StrategyProviderId = world.NextId(), TraderLogin = 4_000_000 + world.NextId(), StrategyProviderName = s.Name, UserNickname = s.Provider,
+				Live = s.Live, Environment = s.Live ? "live" : "demo", PlantId = s.Live ? "live" : "demo", DepositCurrency = "USD", DepositCurrencyDigits = 2, MoneyDigits = 2,
+				UtcCreateTimestamp = created, TraderRegistrationTimestamp = created, LastDealTimestamp = World.Now - 3_600_000, LeverageInCents = 10_000,
+				Balance = Cents(s.Balance), MirroringFundsInUsd = Cents(s.InvestorFunds), MinInvestment = Cents(s.MinInvestment), LiveFollowersCount = s.Followers,
+				CommissionRate = (int)Math.Round(s.VolumeFee * 100), ManagementFee = (int)Math.Round(s.ManagementFee * 100), PerformanceFee = (int)Math.Round(s.PerformanceFee * 100),
+				ProviderAllTimeTWRoi = Cents(s.Roi), RiskProfile = s.Risk, Description = s.Description, Status = JM.ProtoJMProviderStatus.PROVIDER_STARTED,
+				PrivacySettings = JM.ProtoJMPrivacySettings.NO_LIMITS,
+			};
+			strategy.PeriodTWRoi.Add(new JM.ProtoJMPeriodTWRoi { TimeFrameRoi = JM.ProtoTimeFrameRoi.All, Roi = Cents(s.Roi) });
+			_strategies.Add(strategy);
+		}
+	}
+
+	private static long Cents(double value) => (long)Math.Round(value * 100);
+
+	private static bool In(JM.ProtoLongRange range, long value) =>
+		range == null || ((!range.ShouldSerializeFrom() || value >= range.From) && (!range.ShouldSerializeTo() || value <= range.To));
+
+	private static bool In(JM.ProtoIntRange range, long value) =>
+		range == null || ((!range.ShouldSerializeFrom() || value >= range.From) && (!range.ShouldSerializeTo() || value <= range.To));
+
+	private IEnumerable<JM.ProtoJMStrategyProvider> Search(JM.ProtoJMStrategyProviderSearchReq r)
+	{
+		var found = _strategies.Where(s => s.Status == JM.ProtoJMProviderStatus.PROVIDER_STARTED
+			&& (r.StrategyProviderName == null || s.StrategyProviderName.Contains(r.StrategyProviderName, StringComparison.OrdinalIgnoreCase))
+			&& (!r.ShouldSerializeLive() || s.Live == r.Live)
+			&& (!r.ShouldSerializeLastDealTimestamp() || s.LastDealTimestamp >= r.LastDealTimestamp)
+			&& (!r.ShouldSerializeToTimestamp() || s.UtcCreateTimestamp <= r.ToTimestamp)
+			&& In(r.Roi, s.ProviderAllTimeTWRoi) && In(r.FollowersAmount, s.LiveFollowersCount) && In(r.FundsInManagement, s.MirroringFundsInUsd / 100)
+			&& In(r.CommissionRate, s.CommissionRate) && In(r.ManagementFee, s.ManagementFee) && In(r.PerformanceFee, s.PerformanceFee));
+		Func<JM.ProtoJMStrategyProvider, long> key = r.SearchSortingType switch
+		{
+			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersDesc => s => s.LiveFollowersCount,
+			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementDesc => s => s.MirroringFundsInUsd,
+			_ => s => s.ProviderAllTimeTWRoi,
+		};
+		found = (int)r.SearchSortingType % 2 == 1 ? found.OrderBy(key) : found.OrderByDescending(key);
+		return found.Skip(r.Skip).Take(r.ShouldSerializeLimit() ? r.Limit : int.MaxValue);
+	}
+
+	/// <summary>Answers the copy-trading requests; false for a message of another kind.</summary>
+	public bool Handle(AccountSession session, User user, ProtoMessage message, string id)
+	{
+		var followers = _followers.TryGetValue(user, out var list) ? list : _followers[user] = [];
+		switch ((JM.ProtoCHPayloadType)message.PayloadType)
+		{
+			case JM.ProtoCHPayloadType.JM_STRATEGY_PROVIDER_SEARCH_REQ:
+				var search = new JM.ProtoJMStrategyProviderSearchRes();
+				search.StrategyProviderRoi.AddRange(Search(ProtoChannel.Read<JM.ProtoJMStrategyProviderSearchReq>(message)));
+				session.Channel.Post(search, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_GET_STRATEGY_PROVIDER_REQ:
+				var wanted = ProtoChannel.Read<JM.ProtoJMGetStrategyProviderReq>(message).StrategyProviderId;
+				if (_strategies.Find(s => s.StrategyProviderId == wanted) is { } strategy) session.Channel.Post(new JM.ProtoJMGetStrategyProviderRes { StrategyProvider = strategy }, id);
+				else Error(session, id, "CH_STRATEGY_PROVIDER_NOT_FOUND", $"Strategy provider {wanted} not found");
+				return true;
+			case JM.ProtoCHPayloadType.JM_FOLLOWER_LIST_REQ:
+				var followerList = new JM.ProtoJMFollowerListRes();
+				followerList.Follower.AddRange(followers);
+				session.Channel.Post(followerList, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_CREATE_FOLLOWER_REQ:
+				var create = ProtoChannel.Read<JM.ProtoJMCreateFollowerReq>(message);
+				var parent = user.Accounts.Find(a => a.CtidTraderAccountId == create.CtidTraderAccountId);
+				var copied = _strategies.Find(s => s.StrategyProviderId == create.StrategyProviderId);
+				if (parent == null || copied == null) { Error(session, id, "CH_CTID_TRADER_ACCOUNT_NOT_FOUND", "No such account or strategy"); return true; }
+				if (create.Deposit > parent.Balance) { Error(session, id, "JM_NOT_ENOUGH_MONEY", "Not enough money"); return true; }
+				var sub = _world.AddAccount(user, parent.Live, 0, parent.Leverage, parent.DepositAsset.Name);
+				sub.SubaccountOf = parent.CtidTraderAccountId;
+				sub.Name = $"{copied.StrategyProviderName} {sub.Login}";
+				var follower = new JM.ProtoJMFollower
+				{
+					StrategyFollowerId = _world.NextId(), StrategyProviderId = copied.StrategyProviderId, StrategyProviderName = copied.StrategyProviderName,
+					PlantId = sub.Environment, TraderLogin = sub.Login, Environment = sub.Environment, AccountSlEquityThreshold = create.AccountSlEquityThreshold,
+					FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Started, StartCopingTimestamp = World.Now, MoneyDigits = create.MoneyDigits,
+				};
+				followers.Add(follower);
+				copied.LiveFollowersCount++;
+				session.Channel.Post(new JM.ProtoJMCreateFollowerRes { StrategyFollowerId = follower.StrategyFollowerId }, id);
+				session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, CtidTraderAccount = session.ToProto(sub) });
+				Move(session, parent, sub, copied, create.Deposit);
+				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.ADDED, LightFollower = follower });
+				return true;
+			case JM.ProtoCHPayloadType.JM_DEPOSIT_INVESTMENT_REQ:
+				var deposit = ProtoChannel.Read<JM.ProtoJMDepositInvestmentReq>(message);
+				if (Find(session, user, followers, deposit.StrategyFollowerId, id) is not { } toFund) return true;
+				if (deposit.Amount > toFund.Parent.Balance) { Error(session, id, "JM_NOT_ENOUGH_MONEY", "Not enough money"); return true; }
+				Move(session, toFund.Parent, toFund.Sub, toFund.Strategy, deposit.Amount);
+				session.Channel.Post(new JM.ProtoJMDepositInvestmentRes(), id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_WITHDRAW_INVESTMENT_REQ:
+				var withdraw = ProtoChannel.Read<JM.ProtoJMWithdrawInvestmentReq>(message);
+				if (Find(session, user, followers, withdraw.StrategyFollowerId, id) is not { } toDrain) return true;
+				if (withdraw.Amount > toDrain.Sub.Balance) { Error(session, id, "JM_NOT_ENOUGH_MONEY", "Insufficient funds"); return true; }
+				Move(session, toDrain.Sub, toDrain.Parent, toDrain.Strategy, withdraw.Amount);
+				session.Channel.Post(new JM.ProtoJMWithdrawInvestmentRes(), id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_SET_MIRRORING_EQUITY_SL_REQ:
+				var stopLoss = ProtoChannel.Read<JM.ProtoJMSetMirroringEquitySLReq>(message);
+				var guarded = followers.Find(f => f.TraderLogin == stopLoss.TraderLogin && f.PlantId == stopLoss.PlantId);
+				if (guarded == null) { Error(session, id, "JM_FOLLOWER_NOT_FOUND", $"No follower with login {stopLoss.TraderLogin}"); return true; }
+				guarded.AccountSlEquityThreshold = stopLoss.AccountSlEquityThreshold;
+				session.Channel.Post(new JM.ProtoJMSetMirroringEquitySLRes(), id);
+				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = guarded });
+				return true;
+			case JM.ProtoCHPayloadType.JM_STOP_FOLLOWING_REQ:
+				var stop = ProtoChannel.Read<JM.ProtoJMStopFollowingReq>(message);
+				if (Find(session, user, followers, stop.StrategyFollowerId, id) is not { } stopped) return true;
+				stopped.Follower.FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Stopped;
+				stopped.Strategy.LiveFollowersCount--;
+				Move(session, stopped.Sub, stopped.Parent, stopped.Strategy, stopped.Sub.Balance);
+				session.Channel.Post(new JM.ProtoJMStopFollowingRes(), id);
+				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = stopped.Follower });
+				return true;
+			case JM.ProtoCHPayloadType.JM_START_FOLLOWING_REQ:
+				var restart = ProtoChannel.Read<JM.ProtoJMStartFollowingReq>(message);
+				if (Find(session, user, followers, restart.StrategyFollowerId, id) is not { } restarted) return true;
+				restarted.Follower.FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Started;
+				restarted.Follower.AccountSlEquityThreshold = restart.AccountSlEquityThreshold;
+				restarted.Follower.MoneyDigits = restart.MoneyDigits;
+				restarted.Strategy.LiveFollowersCount++;
+				session.Channel.Post(new JM.ProtoJMStartFollowingRes(), id);
+				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = restarted.Follower });
+				return true;
+			default:
+				return false;
+		}
+	}
+
+	private sealed record Following(JM.ProtoJMFollower Follower, TraderAccount Sub, TraderAccount Parent, JM.ProtoJMStrategyProvider Strategy);
+
+	private Following Find(AccountSession session, User user, List<JM.ProtoJMFollower> followers, long strategyFollowerId, string id)
+	{
+		var follower = followers.Find(f => f.StrategyFollowerId == strategyFollowerId);
+		if (follower == null) { Error(session, id, "JM_FOLLOWER_NOT_FOUND", $"Follower {strategyFollowerId} not found"); return null; }
+		var sub = user.Accounts.Find(a => a.Login == follower.TraderLogin);
+		return new Following(follower, sub, user.Accounts.Find(a => a.CtidTraderAccountId == sub.SubaccountOf), _strategies.Find(s => s.StrategyProviderId == follower.StrategyProviderId));
+	}
+
+	/// <summary>Moves an amount (cents) between a user's account and its follower sub-account; the strategy's investor funds follow.</summary>
+	private void Move(AccountSession session, TraderAccount from, TraderAccount to, JM.ProtoJMStrategyProvider strategy, long amount)
+	{
+		from.ChangeBalance(_world, -amount, World.Now);
+		to.ChangeBalance(_world, amount, World.Now);
+		strategy.MirroringFundsInUsd += to.SubaccountOf != null ? amount : -amount;
+		foreach (var account in new[] { from, to })
+			session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Modified, CtidTraderAccount = session.ToProto(account) });
+	}
+
+	private static void Error(AccountSession session, string id, string code, string description) =>
+		session.Channel.Post(new ProtoErrorRes { ErrorCode = code, Description = description }, id);
+}
