@@ -54,6 +54,7 @@ public sealed class World
 		Market = new Market(seed.RandomSeed);
 		foreach (var s in seed.Symbols) Market.Add(s.Name, s.Base, s.Quote, s.Digits, s.Price, s.SpreadPoints, s.Volatility, s.AssetClass);
 		foreach (var u in seed.Users) AddUser(u);
+		Copy = new CopyTrading(this, seed.Strategies);
 		Market.BuildHistory(Now);
 	}
 
@@ -61,6 +62,8 @@ public sealed class World
 	public object Gate { get; } = new();
 	public Market Market { get; }
 	public NewsFeed News { get; } = new(Now);
+	/// <summary>The copy-trading strategies and the users' followers.</summary>
+	public CopyTrading Copy { get; }
 	/// <summary>The lowest app version the account server allows; empty for no minimum.</summary>
 	public string MinimumAppVersion { get; set; } = "";
 	/// <summary>The brokers' GUI settings that the account server gives: sections as JSON under their type names (none: the app's defaults), and their version.</summary>
