@@ -40,7 +40,7 @@ public class SpotQuoteTests
         server.SetReady(true);
 
         var assets = new AssetRepository(server, new AssetTranslator());
-        var categories = new SymbolCategoryRepository(server);
+        var categories = new SymbolCategoryRepository(server, Defaults.Of<IAssetClassRepository>());
         var translator = new SymbolTranslator(new StakeConstraintsTranslator());
         var buildConfiguration = Defaults.Of<IBuildConfiguration>();
         var symbols = new SymbolRepository(
@@ -71,6 +71,7 @@ public class SpotQuoteTests
         // The asset list answer makes the assets ready; symbols are asked only when looked up.
         Assert.IsType<ProtoAssetListReq>(Assert.Single(server.SentRequests));
         server.Push(AssetList());
+        server.Push(new ProtoSymbolCategoryListRes());
         Assert.True(assets.IsReady);
         Assert.True(symbols.IsReady);
 
