@@ -284,6 +284,10 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 				_user.ChatMessages.Add(sent);
 				Channel.Post(new ProtoCIDSendMessageToBrokerRes { Message = sent }, id);
 				Channel.Post(new ProtoCIDNewMessageEvent { Message = sent });
+				// The broker's desk acknowledges each message.
+				var answer = new ProtoCIDMessage { MessageId = world.NextId(), Text = $"We have received your message ({sent.Text}) and will answer it shortly.", FromBroker = true, UtcCreateTimestamp = World.Now };
+				_user.ChatMessages.Add(answer);
+				Channel.Post(new ProtoCIDNewMessageEvent { Message = answer });
 				break;
 			// The stand-in reports no plant statuses.
 			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_PLANT_STATUS_LIST_REQ:

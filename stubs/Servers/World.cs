@@ -82,6 +82,7 @@ public sealed class World
 	{
 		var user = new User { Id = NextId(), Email = seed.Email, Nickname = seed.Nickname, Password = seed.Password };
 		foreach (var a in seed.Accounts) AccountHistorySeed.Apply(this, AddAccount(user, a.Live, a.Balance, a.Leverage, a.Currency), a);
+		user.ChatMessages.Add(new ProtoCIDMessage { MessageId = NextId(), Text = $"Welcome, {user.Nickname}! Write to us here whenever you need help.", FromBroker = true, UtcCreateTimestamp = Now });
 		Users.Add(user);
 		return user;
 	}
