@@ -13,7 +13,7 @@ public class BlotterLoginEventTranslatorTests
     {
         var payload = new ProtoBlotterUserLoginItem
         {
-            AppName = "cTrader Mobile",
+            AppName = "Mobile app",
             DeviceName = "Pixel 8",
             City = "Limassol",
             ClientIp = "10.1.2.3",
@@ -41,7 +41,7 @@ public class BlotterLoginEventTranslatorTests
         Assert.Equal(BlotterItemType.CtidLogin, login.ItemType);
         Assert.Equal(timestamp.UtcDateTime, login.UtcItemTime);
         Assert.Equal("CsUserLogin", login.AnalyticItemType);
-        Assert.Equal("cTrader Mobile", login.Application);
+        Assert.Equal("Mobile app", login.Application);
         Assert.Equal("Pixel 8", login.Device);
         Assert.Equal("Limassol", login.City);
         Assert.Equal("10.1.2.3", login.IpAddress);
