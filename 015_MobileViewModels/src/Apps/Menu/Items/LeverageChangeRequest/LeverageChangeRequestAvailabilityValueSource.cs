@@ -15,6 +15,14 @@ namespace Mobile.ViewModels.Apps.Menu.Items.LeverageChangeRequest
         private readonly IBuildConfiguration _buildConfiguration;
         private readonly IProfileManagementAvailabilityValueSource _profileManagementAvailabilityValueSource;
 
+        public LeverageChangeRequestAvailabilityValueSource(IBuildConfiguration buildConfiguration,
+            IProfileManagementAvailabilityValueSource profileManagementAvailabilityValueSource)
+        {
+            _buildConfiguration = buildConfiguration;
+            _profileManagementAvailabilityValueSource = profileManagementAvailabilityValueSource;
+            _profileManagementAvailabilityValueSource.Invalidated += Invalidate;
+        }
+
         protected override bool CalculateValue()
         {
             // Anything other than true from profile management means unavailable.
