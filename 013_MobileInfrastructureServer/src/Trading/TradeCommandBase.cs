@@ -46,6 +46,7 @@ public abstract class TradeCommandBase : MemoryTrackingObject, ITradeCommand
 		// When not ready, Error is raised synchronously and no request is sent.
 		if (!CheckExecutionPreconditions()) return;
 
+		State = TradeCommandState.InProgress;
 		var orderRequest = GetOrderRequest();
 		SentRequest = _communicator.SendRequest(orderRequest);
 		SentRequest.OnComplete(OnSentRequestComplete);
