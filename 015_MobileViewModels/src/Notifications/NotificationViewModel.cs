@@ -1,6 +1,7 @@
 using System;
 using Core.Binding.Core;
 using Core.Container;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.PopupNotifications;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
@@ -9,7 +10,9 @@ namespace Mobile.ViewModels.Notifications
 {
     /// <summary>
     /// One popup notification on the panel. Its state follows a two-state notification as it changes;
-    /// closing asks the popup service to close it, and once the panel removes it the view model is empty.
+    /// closing asks the popup service to close it, and once the panel removes it the view model is empty. Its texts are
+    /// read on the main thread after the work that raised it (a trade command's notification comes before the command
+    /// is sent) and again on each state change.
     /// </summary>
     [Export(InstanceKind.Transient, typeof(INotificationViewModel))]
     public sealed class NotificationViewModel : ViewModel, INotificationViewModel
@@ -17,18 +20,19 @@ namespace Mobile.ViewModels.Notifications
         private readonly IPopupNotification _notification;
         private bool _isEmpty;
 
-        public NotificationViewModel(IPopupNotification notification, IPopupNotificationService popupNotificationService)
+        public NotificationViewModel(IPopupNotification notification, IPopupNotificationService popupNotificationService, IMainThreadDispatcher mainThreadDispatcher)
         {
             _notification = notification;
+            mainThreadDispatcher.ExecuteAsync(UpdateTexts, nameof(NotificationViewModel));
             CloseCommand = new MobileRelayCommand(() => popupNotificationService.CloseNotificationImmediately(_notification));
 
             if (_notification is ITwoStatePopupNotification twoStateNotification)
                 twoStateNotification.StateChanged += OnNotificationStateChanged;
         }
 
-        public string Caption => _notification.Caption;
+        public string Caption { get; private set; }
 
-        public string Description => _notification.Description;
+        public string Description { get; private set; }
 
         public bool IsEmpty
         {
@@ -51,9 +55,16 @@ namespace Mobile.ViewModels.Notifications
         private void OnNotificationStateChanged(ITwoStatePopupNotification notification)
         {
             RaisePropertyChanged(nameof(State));
+            UpdateTexts();
+            StateChanged?.Invoke();
+        }
+
+        private void UpdateTexts()
+        {
+            Caption = _notification.Caption;
+            Description = _notification.Description;
             RaisePropertyChanged(nameof(Caption));
             RaisePropertyChanged(nameof(Description));
-            StateChanged?.Invoke();
         }
 
         public override void Dispose()
