@@ -66,8 +66,8 @@ public sealed class World
 	public CopyTrading Copy { get; }
 	/// <summary>The lowest app version the account server allows; empty for no minimum.</summary>
 	public string MinimumAppVersion { get; set; } = "";
-	/// <summary>The brokers' GUI settings that the account server gives: sections as JSON under their type names (none: the app's defaults), and their version.</summary>
-	public byte[] GuiSettings { get; set; } = "{}"u8.ToArray();
+	/// <summary>The brokers' GUI settings that the account server gives: sections as JSON under their type names (BrokerGuiSettings), and their version.</summary>
+	public byte[] GuiSettings { get; set; } = BrokerGuiSettings.Json;
 	public string GuiSettingsVersion { get; set; } = "1";
 	public List<User> Users { get; } = [];
 	public Dictionary<string, User> UserTokens { get; } = [];

@@ -8,23 +8,29 @@ namespace Mobile.Infrastructure.PersistingMechanism.GUISettings;
 
 /// <summary>
 /// The GUI settings sections of the broker an account is being created for, kept apart from the settings of the
-/// broker the app works for. Ready while a sections provider is set; ClearProvider makes it not ready again. A
-/// section the settings do not have reads as a new section with its default values.
+/// broker the app works for. Until a cross-broker sections provider is set (and after ClearProvider) that broker is the
+/// app's own: its sections and readiness are those of the app's GUI settings storage. A section the settings do not
+/// have reads as a new section with its default values.
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(IAccountCreationGuiSettingsStorage), typeof(ICrossBrokerAccountCreationGuiSettingsStorage))]
 public class AccountCreationGuiSettingsStorage : ReadyStatusProviderBase, IAccountCreationGuiSettingsStorage, ICrossBrokerAccountCreationGuiSettingsStorage
 {
+    private readonly ICIdGuiSettingsStorage _appStorage;
     private IGuiSettingsSectionsProvider _sectionsProvider;
 
-    public AccountCreationGuiSettingsStorage(IBuildConfiguration buildConfiguration)
+    public AccountCreationGuiSettingsStorage(IBuildConfiguration buildConfiguration, ICIdGuiSettingsStorage appStorage)
     {
         ImmutableSimplifiedBrokerName = buildConfiguration.OriginalImmutableSimplifiedName;
+        _appStorage = appStorage;
+        _appStorage.IsReadyChanged += () => IsReady = _sectionsProvider != null || _appStorage.IsReady;
+        IsReady = _appStorage.IsReady;
     }
 
     public string ImmutableSimplifiedBrokerName { get; }
 
     public T GetSection<T>() where T : ISettingsSection =>
-        _sectionsProvider?.GetSection(typeof(T)) is T section ? section : Activator.CreateInstance<T>();
+        _sectionsProvider == null ? _appStorage.GetSection<T>()
+        : _sectionsProvider.GetSection(typeof(T)) is T section ? section : Activator.CreateInstance<T>();
 
     public void SetSectionProvider(IGuiSettingsSectionsProvider sectionsProvider)
     {
@@ -43,5 +49,6 @@ public class AccountCreationGuiSettingsStorage : ReadyStatusProviderBase, IAccou
     {
         _sectionsProvider = null;
         IsReady = false;
+        IsReady = _appStorage.IsReady;
     }
 }
