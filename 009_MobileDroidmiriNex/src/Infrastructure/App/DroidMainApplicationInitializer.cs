@@ -54,6 +54,8 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
     private readonly Lazy<IMaintenanceReconnectionService> _maintenanceReconnectionServiceLazy;
     private IMaintenanceNavigationAutoStartupService _maintenanceNavigationAutoStartupService;
     private IMaintenanceReconnectionService _maintenanceReconnectionService;
+    private readonly Lazy<Mobile.Infrastructure.Services.PersistenceAutomaticSaveService> _persistenceAutomaticSaveServiceLazy;
+    private Mobile.Infrastructure.Services.PersistenceAutomaticSaveService _persistenceAutomaticSaveService;
 
     public DroidMainApplicationInitializer(
             Lazy<IApplicationStartupHandler> applicationStartupHandlerLazy,
@@ -100,7 +102,8 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
             Lazy<IDelayInitializationServiceProvider> delayInitializationServiceProviderLazy,
             Lazy<ISpotQuoteReceiveClient> spotQuoteReceiveClientLazy,
             Lazy<IPersistenceServiceEnabledDaemon> persistenceServiceEnabledDaemonLazy,
-            Lazy<IGetChartSettingsMonitor> getChartSettingsMonitorLazy)
+            Lazy<IGetChartSettingsMonitor> getChartSettingsMonitorLazy,
+            Lazy<Mobile.Infrastructure.Services.PersistenceAutomaticSaveService> persistenceAutomaticSaveServiceLazy)
         : base(
                 buildConfiguration,
                 mainThreadDispatcher,
@@ -148,6 +151,7 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
         _independentSingletonsCollectionFactoryLazy = independentSingletonsCollectionFactoryLazy;
         _maintenanceNavigationAutoStartupServiceLazy = maintenanceNavigationAutoStartupServiceLazy;
         _maintenanceReconnectionServiceLazy = maintenanceReconnectionServiceLazy;
+        _persistenceAutomaticSaveServiceLazy = persistenceAutomaticSaveServiceLazy;
     }
 
     /// <summary>
@@ -167,6 +171,8 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
     protected override void InitializeImportantServices()
     {
         base.InitializeImportantServices();
+        // Saves the mementos (the sign-in kept for "keep me logged in" among them) once quotes come, then every minute.
+        _persistenceAutomaticSaveService = _persistenceAutomaticSaveServiceLazy.Value;
         _independentSingletonsInitializerLazy.Value.BeginInitializationAsync(_independentSingletonsCollectionFactoryLazy.Value.Create());
     }
 
