@@ -74,13 +74,3 @@ public sealed partial class AccountSession
 		UtcRegistrationTimestamp = user.Registered, PreferredLanguage = user.PreferredLanguage,
 	};
 }
-
-public static class TraderAccountProto
-{
-	/// <summary>Sets the parent account only for a sub-account: a set field, even 0, marks the account as one.</summary>
-	public static ProtoCHCtidTraderAccount WithParent(this ProtoCHCtidTraderAccount account, long? parent)
-	{
-		if (parent != null) account.SubaccountOf = parent.Value;
-		return account;
-	}
-}
