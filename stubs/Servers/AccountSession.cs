@@ -1,5 +1,5 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
-// geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts,
+// geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts, market sentiment (the buying share of all open positions in the symbol, sent on subscribing),
 // hub cloud objects (watchlists; each change also sent as its create, update or remove event), the activity feed's filter and its (empty) item list,
 // the chat with the broker (history pages, the trader's messages), copy trading (an empty strategy search and plant status list;
 // the user's followers, kept in memory, made, stopped and started again).
@@ -194,6 +194,14 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				update.UtcLastUpdateTimestamp = World.Now;
 				_user.Notifications[index] = update;
 				Channel.Post(new ProtoCHUpdateNotificationRes(), id);
+				break;
+			case ProtoCHPayloadType.CH_SUBSCRIBE_MARKET_SENTIMENT_REQ:
+				var sentiment = ProtoChannel.Read<ProtoCHSubscribeMarketSentimentReq>(message);
+				Channel.PostEmpty((uint)ProtoCHPayloadType.CH_SUBSCRIBE_MARKET_SENTIMENT_RES, id);
+				Channel.Post(new ProtoCHMarketSentimentEvent { SymbolName = sentiment.SymbolName, BuySentiment = world.BuySentiment(sentiment.SymbolName) });
+				break;
+			case ProtoCHPayloadType.CH_UNSUBSCRIBE_MARKET_SENTIMENT_REQ:
+				Channel.PostEmpty((uint)ProtoCHPayloadType.CH_UNSUBSCRIBE_MARKET_SENTIMENT_RES, id);
 				break;
 			case ProtoCHPayloadType.CH_HUB_CLOUD_GET_ALL_REQ:
 				var getAll = ProtoChannel.Read<ProtoHubCloudGetAllReq>(message);

@@ -196,7 +196,7 @@ public sealed class Market
 	public List<MarketAsset> Assets { get; } = [];
 	public List<MarketSymbol> Symbols { get; } = [];
 	public static readonly (long Id, string Name)[] AssetClasses = [(1, "Forex"), (2, "Metals"), (3, "Crypto"), (4, "Indices")];
-	/// <summary>One symbol category per asset class, under the asset class's id (a symbol's category is its base asset's class).</summary>
+	/// <summary>One symbol category per asset class, under the asset class's id (a symbol's category is its base asset's class); each offers depth of market.</summary>
 	public static readonly (long Id, string Name)[] Categories = [(1, "Majors"), (2, "Spot metals"), (3, "Coins"), (4, "Cash indices")];
 
 	public MarketAsset Asset(string name, int digits = 2, long assetClassId = 1)

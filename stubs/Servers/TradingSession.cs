@@ -189,7 +189,7 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				break;
 			case ProtoCSPayloadType.PROTO_SYMBOL_CATEGORY_LIST_REQ:
 				var categories = new ProtoSymbolCategoryListRes();
-				categories.SymbolCategory.AddRange(Market.Categories.Select((c, i) => new ProtoSymbolCategory { Id = c.Id, AssetClassId = c.Id, Name = c.Name, SortingNumber = i }));
+				categories.SymbolCategory.AddRange(Market.Categories.Select((c, i) => new ProtoSymbolCategory { Id = c.Id, AssetClassId = c.Id, Name = c.Name, SortingNumber = i, IsDomEnabled = true }));
 				Channel.Post(categories, id);
 				break;
 			case ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_QUOTES_REQ:

@@ -94,6 +94,14 @@ public sealed class World
 	public void Attach(AccountSession session) { lock (Gate) _accountSessions.Add(session); }
 	public void Detach(AccountSession session) { lock (Gate) _accountSessions.Remove(session); }
 
+	/// <summary>The traders' sentiment of a symbol: the buying share (0 to 1) of all open positions' volume in it; even (0.5) while none is open.</summary>
+	public double BuySentiment(string symbolName)
+	{
+		var positions = Users.SelectMany(u => u.Accounts).SelectMany(a => a.Positions.Values).Where(p => p.Symbol.Name == symbolName).ToList();
+		var total = positions.Sum(p => p.Volume);
+		return total == 0 ? 0.5 : (double)positions.Where(p => p.Side == ProtoTradeSide.BUY).Sum(p => p.Volume) / total;
+	}
+
 	/// <summary>Sends an event to every account session the user is signed in on (the hub cloud's create, update and remove events).</summary>
 	public void Publish(User user, IHasPayloadType e)
 	{

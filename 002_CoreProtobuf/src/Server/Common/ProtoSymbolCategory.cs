@@ -37,12 +37,17 @@ namespace Core.Protobuf.Server.Common
         public void ResetSortingNumber() => __pbn__SortingNumber = null;
         private double? __pbn__SortingNumber;
 
+        /// <summary>Whether the category's symbols offer depth of market.</summary>
+        [ProtoMember(5, Name = @"isDomEnabled")]
+        public bool IsDomEnabled { get; set; }
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(Id, nameof(Id))
                 .Property(AssetClassId, nameof(AssetClassId))
                 .Property(Name, nameof(Name))
-                .Property(SortingNumber, ShouldSerializeSortingNumber(), nameof(SortingNumber));
+                .Property(SortingNumber, ShouldSerializeSortingNumber(), nameof(SortingNumber))
+                .Property(IsDomEnabled, nameof(IsDomEnabled));
         }
     }
 }

@@ -59,7 +59,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Symbols
             foreach (var category in response.SymbolCategory)
             {
                 var assetClass = _assetClassRepository.AssetClasses.GetItemOrDefault(category.AssetClassId) ?? new AssetClass();
-                _categories[category.Id] = new SymbolCategory(category.Id, assetClass, category.Name) { SortingNumber = (int)category.SortingNumber };
+                _categories[category.Id] = new SymbolCategory(category.Id, assetClass, category.Name, category.IsDomEnabled) { SortingNumber = (int)category.SortingNumber };
             }
 
             IsReady = true;

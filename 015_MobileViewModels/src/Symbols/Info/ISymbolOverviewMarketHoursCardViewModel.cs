@@ -18,6 +18,7 @@ namespace Mobile.ViewModels.Symbols.Info
 	public interface ISymbolOverviewMarketHoursCardViewModel : IViewModel, INotifyPropertyChanged, IExpandableViewModel, IDisposable
 	{
 		bool IsVisible { get; }
+		IUIThreadCollection<ISymbolTradingIntervalViewModel> TradeSessions { get; }
 		ISymbolFuturesSettingsValueViewModel ExpirationDate { get; }
 		ISymbolFuturesSettingsValueViewModel LastTradeDate { get; }
 		IUIThreadCollection<ISymbolHolidayViewModel> Holidays { get; }

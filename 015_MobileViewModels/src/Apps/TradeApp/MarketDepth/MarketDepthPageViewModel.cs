@@ -15,6 +15,9 @@ using StrongInject;
 using System;
 using System.Threading.Tasks;
 using Mobile.ViewModels.Validation;
+using Mobile.Domain.ValueSources;
+using Mobile.ViewModels.Apps.TradeApp.MarketWatch.MarketDepth.QuoteSubscription;
+using Mobile.ViewModels.Apps.TradeApp.SymbolQuickInfo;
 
 namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
 {
@@ -27,6 +30,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
     {
         private readonly IMarketDepthItemsCollectionViewModelFactory _marketDepthItemsCollectionViewModelFactory;
         private readonly ISymbolRepository _symbolRepository;
+        private readonly IDepthQuoteSubscriptionManagerFactory _depthQuoteSubscriptionManagerFactory;
+        private IDepthQuoteSubscriber _depthQuoteSubscriber;
         private long _symbolId;
         private string _symbolName;
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger();
@@ -37,9 +42,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
             ICreateOrderActionButtonViewModelFactory createOrderActionButtonViewModelFactory,
             IMarketDepthItemsCollectionViewModelFactory marketDepthItemsCollectionViewModelFactory,
             ISymbolRepository symbolRepository,
-            IValidationAdapterFactory validationAdapterFactory)
+            IValidationAdapterFactory validationAdapterFactory,
+            IDepthQuoteSubscriptionManagerFactory depthQuoteSubscriptionManagerFactory)
             : base(mainThreadDispatcher, privateCancellationTokenFactory, validationAdapterFactory)
         {
+            _depthQuoteSubscriptionManagerFactory = depthQuoteSubscriptionManagerFactory;
             _marketDepthItemsCollectionViewModelFactory = marketDepthItemsCollectionViewModelFactory;
             _symbolRepository = symbolRepository;
             // The button gets a delegate, not a parameters object, so the symbol name is read when
@@ -74,6 +81,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
             await _symbolRepository.ReadyAsync(cancellationToken);
             var getSymbolModelResult = await _symbolRepository.GetSymbolModelById(_symbolId, cancellationToken);
             CollectionViewModel = _marketDepthItemsCollectionViewModelFactory.Create(getSymbolModelResult.SymbolModel);
+            // The page keeps the symbol's depth subscribed while it exists, as the overview's depth card does.
+            _depthQuoteSubscriber = _depthQuoteSubscriptionManagerFactory.Create(new ConstantValueSource<ISymbol>(getSymbolModelResult.SymbolModel), ConstantValueSource.From(true));
         }
 
         private CreateOrderViewModelParameters GetCreateOrderNavigationParameters() => new CreateOrderViewModelParameters
@@ -87,6 +96,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
             // Null-conditional because Dispose may run before InitializeAsync has created the
             // collection.
             CollectionViewModel?.Dispose();
+            _depthQuoteSubscriber?.Dispose();
             base.Dispose();
         }
     }

@@ -15,7 +15,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
 	/// </summary>
 	public interface ISymbolOverviewMainTabViewModelBase :
 		ITabViewModelWithActiveState,
-		IActionButtonOwner
+		IActionButtonOwner,
+		IAsyncInitialization
 	{
 		ISymbolOverviewChartCardViewModel SymbolOverviewChartCardViewModel { get; }
 		ISymbolOverviewSentimentsCardViewModel SymbolOverviewSentimentsCardViewModel { get; }

@@ -1,4 +1,5 @@
 using Core.Binding.Core;
+using Mobile.Domain.Async;
 using Mobile.ViewModels.Apps.TradeApp.MarketDepth;
 using Mobile.ViewModels.Symbols.Info;
 using System;
@@ -10,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards;
 /// IsEnabledForSymbol tells whether market depth applies to this symbol. The command leads to the
 /// full market depth page.
 /// </summary>
-public interface ISymbolOverviewMarketDepthCardViewModel : ISymbolOverviewCardViewModel, IDisposable, INotifyPropertyChanged
+public interface ISymbolOverviewMarketDepthCardViewModel : ISymbolOverviewCardViewModel, IDisposable, INotifyPropertyChanged, IAsyncInitialization
 {
 	IMobileCommand NavigateToMarketDepthPageCommand { get; }
 	IMarketDepthItemsCollectionViewModel CollectionViewModel { get; }

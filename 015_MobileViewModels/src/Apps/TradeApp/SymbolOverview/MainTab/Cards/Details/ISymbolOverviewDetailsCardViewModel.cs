@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details
 {
-	public interface ISymbolOverviewDetailsCardViewModel : ISymbolOverviewCardViewModel, IDisposable, INotifyPropertyChanged
+	public interface ISymbolOverviewDetailsCardViewModel : ISymbolOverviewCardViewModel, IDisposable, INotifyPropertyChanged, IAsyncInitialization
 	{
 		IEnumerable<ISymbolPropertyViewModel> PropertiesBlock { get; }
 		IInvertedRateViewModel InvertedRate { get; }
