@@ -1,7 +1,7 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
 // group, symbols (full and light lists), assets, asset classes and symbol categories, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
 // tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the account's balance history,
-// the (empty) bonus history, ping.
+// the (empty) bonus history, trade statistics per symbol and day (TradeStatistics.cs), ping.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
 
@@ -186,6 +186,10 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				var classes = new ProtoAssetClassListRes();
 				classes.AssetClass.AddRange(Market.AssetClasses.Select(c => new ProtoAssetClass { Id = c.Id, Name = c.Name }));
 				Channel.Post(classes, id);
+				break;
+			case ProtoCSPayloadType.PROTO_CALCULATE_TRADE_STATISTICS_REQ:
+				var days = ProtoChannel.Read<ProtoCalculateTradeStatisticsReq>(message);
+				Channel.Post(TradeStatistics.Calculate(Account, days.FromDate, days.ToDate), id);
 				break;
 			case ProtoCSPayloadType.PROTO_SYMBOL_CATEGORY_LIST_REQ:
 				var categories = new ProtoSymbolCategoryListRes();
