@@ -39,8 +39,12 @@ public class SpotQuoteTests
         var server = new SymbolServer();
         server.SetReady(true);
 
+        // The categories are ready once the asset classes and the category list are in.
+        var categories = new SymbolCategoryRepository(server, new AssetClassRepository(server, new Translators.AssetClassTranslator()));
+        server.Push(new ProtoAssetClassListRes());
+        server.Push(new ProtoSymbolCategoryListRes());
+        server.SentRequests.Clear();
         var assets = new AssetRepository(server, new AssetTranslator());
-        var categories = new SymbolCategoryRepository(server);
         var translator = new SymbolTranslator(new StakeConstraintsTranslator());
         var buildConfiguration = Defaults.Of<IBuildConfiguration>();
         var symbols = new SymbolRepository(
