@@ -4,13 +4,14 @@ namespace Mobile.Infrastructure.Server.Tests;
 
 /// <summary>
 /// Implements a wide interface of which a test needs a few members: the named properties answer the given values,
-/// RegisterCallback keeps its handler for Push (as a connection hands pushed messages to them), every other member
-/// answers its type's default.
+/// RegisterCallback keeps its handler for Push (as a connection hands pushed messages to them), SendRequest keeps
+/// the request for Sent, every other member answers its type's default.
 /// </summary>
 public class Fake : DispatchProxy
 {
     private Dictionary<string, object> _values = new();
     private readonly List<Delegate> _callbacks = new();
+    private readonly List<object> _sent = new();
 
     public static T Of<T>(params (string Member, object Value)[] values) where T : class
     {
@@ -27,11 +28,17 @@ public class Fake : DispatchProxy
         }
     }
 
+    public static List<object> Sent(object fake) => ((Fake)fake)._sent;
+
     protected override object Invoke(MethodInfo targetMethod, object[] args)
     {
         if (targetMethod.Name == "RegisterCallback")
         {
             _callbacks.Add((Delegate)args[0]);
+        }
+        if (targetMethod.Name == "SendRequest")
+        {
+            _sent.Add(args[0]);
         }
         if (_values.TryGetValue(targetMethod.Name.StartsWith("get_") ? targetMethod.Name[4..] : targetMethod.Name, out var value))
         {
