@@ -39,8 +39,12 @@ public class SpotQuoteTests
         var server = new SymbolServer();
         server.SetReady(true);
 
+        // The categories are ready once the asset classes and the category list are in.
+        var categories = new SymbolCategoryRepository(server, new AssetClassRepository(server, new Translators.AssetClassTranslator()));
+        server.Push(new ProtoAssetClassListRes());
+        server.Push(new ProtoSymbolCategoryListRes());
+        server.SentRequests.Clear();
         var assets = new AssetRepository(server, new AssetTranslator());
-        var categories = new SymbolCategoryRepository(server, Defaults.Of<IAssetClassRepository>());
         var translator = new SymbolTranslator(new StakeConstraintsTranslator());
         var buildConfiguration = Defaults.Of<IBuildConfiguration>();
         var symbols = new SymbolRepository(
@@ -71,7 +75,6 @@ public class SpotQuoteTests
         // The asset list answer makes the assets ready; symbols are asked only when looked up.
         Assert.IsType<ProtoAssetListReq>(Assert.Single(server.SentRequests));
         server.Push(AssetList());
-        server.Push(new ProtoSymbolCategoryListRes());
         Assert.True(assets.IsReady);
         Assert.True(symbols.IsReady);
 
