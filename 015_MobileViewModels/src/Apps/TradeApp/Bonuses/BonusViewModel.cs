@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
 {
     /// <summary>
     /// One bonus transaction of the bonuses list. Date is the transaction time in the user's time
-    /// offset, and follows changes of that offset.
+    /// offset, and follows changes of that offset; Value is the amount credited (negative: taken back).
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IBonusViewModel))]
     public class BonusViewModel : ViewModel, IBonusViewModel
@@ -17,9 +17,12 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
         public BonusViewModel(IBonusTransaction bonusTransaction, IUserOffsetTimeValueSourceFactory userOffsetTimeValueSourceFactory)
         {
             Date = userOffsetTimeValueSourceFactory.CreateViewModel(bonusTransaction.DateTime);
+            Value = bonusTransaction.Value;
         }
 
         public IThreadSafeValueSourceViewModel<DateTime?> Date { get; }
+
+        public decimal Value { get; }
 
         public override void Dispose()
         {
