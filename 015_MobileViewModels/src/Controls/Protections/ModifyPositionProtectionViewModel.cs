@@ -69,7 +69,13 @@ public abstract class ModifyPositionProtectionViewModel : ViewModelWithValidatio
                 profitValuesFactory.GrossProfitInBalancePercentage,
                 value => value));
 
-        InitializeEstimatedDistance();
+        // Queued, not called here: a subclass's trigger method (the stop loss's picker) exists only
+        // once its own constructor has run.
+        mainThreadDispatcher.RunAsyncOnMainThread(() =>
+        {
+            if (!_isDisposed)
+                InitializeEstimatedDistance();
+        });
 
         _protectionContext.IsEnabledChanged += OnIsEnabledChanged;
         _protectionContext.PipsValueChanged += OnPipsValueChanged;
