@@ -6,7 +6,7 @@ namespace Mobile.Domain.Trading
     public static class TradeCommandExtensions
     {
         /// <summary>
-        /// InMarket commands resolve on their Done or Error event. Any other state resolves at once
+        /// InMarket commands, and commands not executed yet, resolve on their Done or Error event. Any other state resolves at once
         /// through IsSuccess, which throws for states it does not list.
         /// </summary>
         public static IPromise<PromiseResult> ToPromise(this ITradeCommand command)
@@ -14,6 +14,7 @@ namespace Mobile.Domain.Trading
             switch (command.State)
             {
                 case TradeCommandState.InProgress:
+                case TradeCommandState.NotExecuted:
                     return new TradeCommandSubscription(command).Promise;
 
                 default:

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions;
 /// sides or both PnL options cleared, nothing matches.
 /// </summary>
 [Export(ofTypes: typeof(IPositionsFilter))]
-public class PositionsFilter : IPositionsFilter
+public class PositionsFilter : IPositionsFilter, IRepositoryItemsFilter<IPosition>
 {
     #region Fields
 
