@@ -82,6 +82,8 @@ public sealed class TraderAccount
 		LeverageInCents = (uint)(Leverage * 100), AccessRights = ProtoAccessRights.FullAccess, RegistrationTimestamp = Registered,
 		// Every balance change adds one history entry, so the count orders the balances; the margin check sums all positions.
 		BalanceVersion = BalanceHistory.Count, MarginStopOutLevel = StopOutLevel * 100, TotalMarginCalculationType = ProtoTotalMarginCalculationType.SUM,
+		// The bonuses the account holds: the sum of its bonus operations.
+		ManagerBonus = BonusHistory.Sum(b => b.Delta),
 	};
 
 	// ---- money ----
