@@ -165,10 +165,11 @@ public class SpotQuoteClient : ISpotQuoteSubscriptionClient, ISpotQuoteReceiveCl
 
 	private void InternalSubscribe(long[] symbols) {
 		// Ids already marked subscribed are not sent again. A call where every id is already
-		// subscribed sends nothing.
+		// subscribed sends nothing and confirms them at once, as a sent request confirms them too.
 		long[] notSentToServerSymbols = symbols.Where(s => !_isSymbolSubscribedProviderLazy.Value.IsSubscribed(s)).ToArray();
 
 		if ( notSentToServerSymbols.Length == 0 ) {
+			SubscribedTo.Raise(symbols);
 			return;
 		}
 

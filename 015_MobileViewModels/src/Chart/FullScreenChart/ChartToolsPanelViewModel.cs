@@ -30,7 +30,7 @@ public sealed class ChartToolsPanelViewModel : ViewModel, IChartToolsPanelViewMo
         IChartJsonContext chartJsonContext,
         ISymbolContext symbolContext,
         Func<IChartCrosshairToolsPanelViewModel> crosshairToolsPanelViewModelFactory,
-        Func<IChartMainToolsPanelViewModel> mainToolsPanelViewModelFactory,
+        Func<IThreadSafeChartContext, IChartFramePeriodContext, IChartJsonContext, ISymbolContext, IChartMainToolsPanelViewModel> mainToolsPanelViewModelFactory,
         Func<IChartPositionToolsPanelViewModel> positionToolsPanelViewModelFactory,
         Func<IChartOrderToolsPanelViewModel> orderToolsPanelViewModelFactory,
         IChartDrawingToolsPanelViewModelFactory drawingToolsPanelViewModelFactory,
@@ -38,7 +38,7 @@ public sealed class ChartToolsPanelViewModel : ViewModel, IChartToolsPanelViewMo
     {
         _threadSafeChartContext = threadSafeChartContext;
         ChartCrosshairToolsPanelViewModel = crosshairToolsPanelViewModelFactory();
-        ChartMainToolsPanelViewModel = mainToolsPanelViewModelFactory();
+        ChartMainToolsPanelViewModel = mainToolsPanelViewModelFactory(threadSafeChartContext, chartFramePeriodContext, chartJsonContext, symbolContext);
         ChartPositionToolsPanelViewModel = positionToolsPanelViewModelFactory();
         ChartOrderToolsPanelViewModel = orderToolsPanelViewModelFactory();
         ChartDrawingCoordinatesToolsPanelViewModel = drawingToolsPanelViewModelFactory.Create<IChartDrawingCoordinatesToolsPanelViewModel>(

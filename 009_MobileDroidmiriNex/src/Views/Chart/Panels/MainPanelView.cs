@@ -27,6 +27,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 	protected override int LayoutId => Resource.Layout.view_main_panel;
 
 	private TrendBarsView TrendBarsView => FindViewById<TrendBarsView>(Resource.Id.mainPanelTrendBars);
+	private PanelSummaryView SummaryView => FindViewById<PanelSummaryView>(Resource.Id.mainPanelSummary);
 
 	protected override void CreateBindings(BindingDescriptionSet<MainPanelView, IMainPanelViewModel> bindingSet)
 	{
@@ -34,6 +35,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 
 		bindingSet
 			.BindOneWayNullifyOnDispose(TrendBarsView, (v, value) => v.PanelViewModel = value, vm => vm)
+			.BindOneWayNullifyOnDispose(SummaryView, (v, value) => v.PanelViewModel = value, vm => vm)
 			.BindBackgroundToArgb(this, vm => vm.ColorsViewModel.Configuration.Background);
 	}
 

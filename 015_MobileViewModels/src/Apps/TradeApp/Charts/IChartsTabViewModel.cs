@@ -13,7 +13,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Charts;
 
-public interface IChartsTabViewModel : INotifyPropertyChanged, IDisposable
+public interface IChartsTabViewModel : ITabViewModel, INotifyPropertyChanged, IDisposable
 {
     bool ShowHeaderAndFooter { get; }
     IActionButtonViewModel ActionButtonViewModel { get; }

@@ -19,7 +19,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Charts
 {
-    public interface IWorkspaceChartViewModel : INotifyPropertyChanged, IDisposable
+    public interface IWorkspaceChartViewModel : IEmbeddedChartViewModel, INotifyPropertyChanged, IDisposable
     {
     }
 }

@@ -1,3 +1,4 @@
+using Core.Binding.Core;
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;
 
@@ -8,4 +9,12 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel;
 /// </summary>
 public interface IChartMainToolsPanelViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
+    string SymbolName { get; }
+    string ChartFramePeriodName { get; }
+    IMobileCommand ShowSymbolSelectorCommand { get; }
+    IMobileCommand ShowChartFramesCommand { get; }
+    IMobileCommand ShowPlotTypeCommand { get; }
+    IMobileCommand ShowIndicatorsCommand { get; }
+    IMobileCommand ShowDrawingsCommand { get; }
+    IMobileCommand ShowOptionsCommand { get; }
 }

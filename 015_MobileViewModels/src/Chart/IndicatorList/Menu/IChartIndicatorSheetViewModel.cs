@@ -1,5 +1,8 @@
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;
+using Core.Binding.Core;
+using Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
+using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.Menu;
 
@@ -8,5 +11,9 @@ namespace Mobile.ViewModels.Chart.IndicatorList.Menu;
 /// </summary>
 public interface IChartIndicatorSheetViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
+    UIThreadCollection<IChartRecentlyUsedIndicatorViewModel> RecentlyUsedIndicators { get; }
+    IMobileCommand AddIndicatorCommand { get; }
+    IMobileCommand ShowIndicatorsCommand { get; }
+
     void Initialize();
 }

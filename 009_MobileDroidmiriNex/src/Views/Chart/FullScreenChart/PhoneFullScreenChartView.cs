@@ -1,0 +1,51 @@
+using Android.Views;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
+using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.SymbolSelector;
+using Mobile.ViewModels.Chart.FullScreenChart;
+
+namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
+
+/// <summary>
+/// The full-screen chart page on a phone: a back button, the chart's symbol and period (tapping them opens the
+/// symbol selector or the period and date range sheet), the chart, the main tools panel's buttons and, below them,
+/// the sheet the chart has open.
+/// </summary>
+public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenChartViewModel>
+{
+	protected override int LayoutId => Resource.Layout.full_screen_chart_view;
+
+	private View BackButton => View!.FindViewById(Resource.Id.full_screen_chart_back)!;
+	private TextView SymbolTextView => View!.FindViewById<TextView>(Resource.Id.full_screen_chart_symbol)!;
+	private TextView PeriodTextView => View!.FindViewById<TextView>(Resource.Id.full_screen_chart_period)!;
+	private EmbeddedChartView ChartView => View!.FindViewById<EmbeddedChartView>(Resource.Id.full_screen_chart_chart)!;
+	private View PlotTypeButton => View!.FindViewById(Resource.Id.full_screen_chart_plot_type_button)!;
+	private View IndicatorsButton => View!.FindViewById(Resource.Id.full_screen_chart_indicators_button)!;
+	private View DrawingsButton => View!.FindViewById(Resource.Id.full_screen_chart_drawings_button)!;
+	private View OptionsButton => View!.FindViewById(Resource.Id.full_screen_chart_options_button)!;
+	private ChartPlotTypeSheetView PlotTypeSheet => View!.FindViewById<ChartPlotTypeSheetView>(Resource.Id.full_screen_chart_plot_type_sheet)!;
+	private ChartSymbolSelectorSheetView SymbolSelectorSheet => View!.FindViewById<ChartSymbolSelectorSheetView>(Resource.Id.full_screen_chart_symbol_selector_sheet)!;
+
+	protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
+	{
+		base.CreateBindings(view, bindingSet);
+
+		bindingSet
+			.BindClick(BackButton, vm => vm.BackCommand)
+			.BindText(SymbolTextView, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.SymbolName)
+			.BindClick(SymbolTextView, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowSymbolSelectorCommand)
+			.BindText(PeriodTextView, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartFramePeriodName)
+			.BindClick(PeriodTextView, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowChartFramesCommand)
+			.BindDataContext(ChartView, vm => vm.ChartViewModel)
+			.BindClick(PlotTypeButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowPlotTypeCommand)
+			.BindClick(IndicatorsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowIndicatorsCommand)
+			.BindClick(DrawingsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowDrawingsCommand)
+			.BindClick(OptionsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowOptionsCommand)
+			.BindDataContext(PlotTypeSheet, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel)
+			.BindVisibility(PlotTypeSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.ChartPlotType)
+			.BindDataContext(SymbolSelectorSheet, vm => vm.ChartSheetViewModel.SymbolSelectorSheetViewModel)
+			.BindVisibility(SymbolSelectorSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.SymbolSelector);
+	}
+}

@@ -1,0 +1,79 @@
+using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Widget;
+using Mobile.AlgoModel.DataManager;
+using Mobile.ViewModels.Chart.Panels;
+
+namespace Mobile.Droid.miriNex.Views.Chart.Panels;
+
+/// <summary>
+/// The panel's content as plain text beside its drawing: its plot type, how many bars it holds, the last bar's open time and prices,
+/// and the panel's title lines (the bar's values and each indicator's), as the panel's view model gives them. It is
+/// refreshed whenever the panel asks for a redraw or its bars change.
+/// </summary>
+[Register("mirinex.PanelSummaryView")]
+public class PanelSummaryView : TextView
+{
+	private IPanelViewModel? _panelViewModel;
+	private IUIThreadReadOnlyDataManager? _dataManager;
+
+	public PanelSummaryView(Context context, IAttributeSet? attrs = null) : base(context, attrs)
+	{
+	}
+
+	public IPanelViewModel? PanelViewModel
+	{
+		get => _panelViewModel;
+		set
+		{
+			if (_panelViewModel != null)
+			{
+				_panelViewModel.RedrawRequired -= Refresh;
+				_panelViewModel.PlotTypeViewModel.PropertyChanged -= OnPlotTypeChanged;
+				_dataManager!.AllDataSeriesChanged -= Refresh;
+				_dataManager.SingleItemChanged -= OnSingleItemChanged;
+			}
+
+			_panelViewModel = value;
+			_dataManager = value?.ChartContext.UIThreadDataManager;
+
+			if (_panelViewModel != null)
+			{
+				_panelViewModel.RedrawRequired += Refresh;
+				_panelViewModel.PlotTypeViewModel.PropertyChanged += OnPlotTypeChanged;
+				_dataManager!.AllDataSeriesChanged += Refresh;
+				_dataManager.SingleItemChanged += OnSingleItemChanged;
+			}
+
+			Refresh();
+		}
+	}
+
+	private void OnSingleItemChanged(SingleItemChangedEventArgs args) => Refresh();
+
+	private void OnPlotTypeChanged(object? sender, PropertyChangedEventArgs args) => Refresh();
+
+	private void Refresh()
+	{
+		if (_panelViewModel == null || _dataManager == null)
+		{
+			Text = string.Empty;
+			return;
+		}
+
+		var count = _dataManager.RecordCount;
+		var lines = count == 0
+			? [$"{_panelViewModel.PlotTypeViewModel.PlotType}, no bars"]
+			: new[] { string.Format(CultureInfo.InvariantCulture, "{0}, {1} bars, last {2:yyyy-MM-dd HH:mm} O {3} H {4} L {5} C {6}",
+				_panelViewModel.PlotTypeViewModel.PlotType, count,
+				_dataManager.OpenTime[count - 1].DateTime, _dataManager.Open[count - 1], _dataManager.High[count - 1],
+				_dataManager.Low[count - 1], _dataManager.Close[count - 1]) }.ToList();
+		lines.AddRange((_panelViewModel.TitleCollectionViewModel?.Titles.AsEnumerable() ?? []).Select(title =>
+			string.Join(" ", new[] { title.Title }.Concat(title.Values.Where(v => v.IsVisible).Select(v => v.DisplayValue)).Where(s => !string.IsNullOrEmpty(s)))));
+		Text = string.Join("\n", lines.Where(l => l.Length > 0));
+	}
+}

@@ -1,0 +1,54 @@
+using Core.Container;
+using Mobile.AlgoModel.Chart;
+using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.Beam;
+using Mobile.Domain.Drawings.HorizontalLine;
+using Mobile.Domain.Drawings.Selection;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Validation;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
+
+/// <summary>
+/// The details sheet of the selected drawing: an entry with a horizontal line's parameters (its price), or with a
+/// beam's (trend line, ray, arrow line: its points); other drawings list none here.
+/// </summary>
+[Export(InstanceKind.PerDependency, typeof(IDrawingDetailsSheetViewModel))]
+public sealed class DrawingDetailsSheetViewModel : DrawingParametersSheetViewModelBase, IDrawingDetailsSheetViewModel
+{
+    private readonly IHorizontalLineParametersFactory _horizontalLineParametersFactory;
+    private readonly IBeamParametersFactory _beamParametersFactory;
+    private readonly IMobileRelayCommandFactory _mobileRelayCommandFactory;
+
+    public DrawingDetailsSheetViewModel(IThreadSafeChartContext threadSafeChartContext, IMainThreadDrawingRepository mainThreadDrawingRepository,
+        IChartFramePeriodContext chartFramePeriodContext, IChartJsonContext chartJsonContext,
+        IHorizontalLineParametersFactory horizontalLineParametersFactory, IBeamParametersFactory beamParametersFactory,
+        IMobileRelayCommandFactory mobileRelayCommandFactory, IValidationAdapterFactory validationAdapterFactory)
+        : base(threadSafeChartContext, mainThreadDrawingRepository, validationAdapterFactory)
+    {
+        _horizontalLineParametersFactory = horizontalLineParametersFactory;
+        _beamParametersFactory = beamParametersFactory;
+        _mobileRelayCommandFactory = mobileRelayCommandFactory;
+    }
+
+    protected override IEnumerable<IDrawingParametersSheetParameterViewModel> CreateParameters(IMainThreadDrawing drawing) =>
+        drawing switch
+        {
+            IHorizontalLine horizontalLine =>
+            [
+                new DrawingParametersSheetShapeParameterViewModel<IMainThreadDrawing>(_mobileRelayCommandFactory,
+                    () => _horizontalLineParametersFactory.CreateParameters(horizontalLine).ToArray(), SheetDrawingParameterIcon.CoordinateA,
+                    new SelectedHorizontalLine(), drawing, isSingleParameter: true)
+            ],
+            IMainThreadBeam beam =>
+            [
+                new DrawingParametersSheetShapeParameterViewModel<IMainThreadBeam>(_mobileRelayCommandFactory,
+                    () => _beamParametersFactory.CreateParameters(beam).ToArray(), SheetDrawingParameterIcon.CoordinateA,
+                    new SelectedBeam(BeamSelectedShape.Frame), beam, isSingleParameter: true)
+            ],
+            _ => []
+        };
+}
