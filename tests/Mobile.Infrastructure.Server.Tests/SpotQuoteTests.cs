@@ -84,6 +84,11 @@ public class SpotQuoteTests
         Assert.Equal([1L], confirmed);
         Assert.True(subscribed.IsSubscribed(1));
 
+        // A second holder of the symbol (a chart beside the watchlist) sends nothing and is confirmed at once.
+        subscriptions.SubscribeTo([1]);
+        Assert.Equal(3, server.SentRequests.Count);
+        Assert.Equal([1L, 1L], confirmed);
+
         ISymbol symbol = null;
         symbols.GetSymbolModelById(1, PublicCancellationToken.None).OnSuccess(r => symbol = r.SymbolModel);
         Assert.NotNull(symbol);

@@ -27,6 +27,8 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 	private View OptionsButton => View!.FindViewById(Resource.Id.full_screen_chart_options_button)!;
 	private ChartPlotTypeSheetView PlotTypeSheet => View!.FindViewById<ChartPlotTypeSheetView>(Resource.Id.full_screen_chart_plot_type_sheet)!;
 	private ChartSymbolSelectorSheetView SymbolSelectorSheet => View!.FindViewById<ChartSymbolSelectorSheetView>(Resource.Id.full_screen_chart_symbol_selector_sheet)!;
+	private ChartIndicatorSheetView IndicatorSheet => View!.FindViewById<ChartIndicatorSheetView>(Resource.Id.full_screen_chart_indicator_sheet)!;
+	private ChartDrawingsSheetView DrawingsSheet => View!.FindViewById<ChartDrawingsSheetView>(Resource.Id.full_screen_chart_drawings_sheet)!;
 
 	protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
 	{
@@ -46,6 +48,10 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 			.BindDataContext(PlotTypeSheet, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel)
 			.BindVisibility(PlotTypeSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.ChartPlotType)
 			.BindDataContext(SymbolSelectorSheet, vm => vm.ChartSheetViewModel.SymbolSelectorSheetViewModel)
-			.BindVisibility(SymbolSelectorSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.SymbolSelector);
+			.BindVisibility(SymbolSelectorSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.SymbolSelector)
+			.BindDataContext(IndicatorSheet, vm => vm.ChartSheetViewModel.IndicatorSheetViewModel)
+			.BindVisibility(IndicatorSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.Indicators)
+			.BindDataContext(DrawingsSheet, vm => vm.ChartSheetViewModel.DrawingsSheetViewModel)
+			.BindVisibility(DrawingsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.Drawings);
 	}
 }

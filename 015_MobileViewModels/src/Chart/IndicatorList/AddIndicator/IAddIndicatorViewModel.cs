@@ -26,8 +26,14 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
 
-public interface IAddIndicatorViewModel : IDisposable
+public interface IAddIndicatorViewModel : INavigatableViewModel, IDisposable
 {
     string Title { get; }
     string AnalyticScreenId { get; }
+    string FilterText { get; set; }
+    UIThreadCollection<IIndicatorItemViewModelBase> FilteredIndicators { get; }
+    bool IsGroupedListVisible { get; }
+    bool IsFilteredListVisible { get; }
+    IExpandableCollectionAdapter GroupedIndicators { get; }
+    IMobileCommand ClearFilterCommand { get; }
 }

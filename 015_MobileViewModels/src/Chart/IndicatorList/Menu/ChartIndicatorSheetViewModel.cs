@@ -40,7 +40,7 @@ public sealed class ChartIndicatorSheetViewModel : ViewModel, IChartIndicatorShe
         Func<IndicatorMetadata, ISymbolContext, IMainThreadIndicatorService, IThreadSafeChartContext, IChartFramePeriodContext, IChartJsonContext,
             ChartRecentlyUsedIndicatorViewModel> recentlyUsedIndicatorViewModelFactory,
         IAddIndicatorViewModelFactory addIndicatorViewModelFactory,
-        Func<IMainThreadIndicatorService, IChartJsonContext, IIndicatorCollectionViewModel> indicatorCollectionViewModelFactory,
+        Func<IMainThreadIndicatorService, IThreadSafeChartContext, IIndicatorCollectionViewModel> indicatorCollectionViewModelFactory,
         INavigationService navigationService, IMobileRelayCommandFactory mobileRelayCommandFactory)
     {
         _mainThreadIndicatorService = mainThreadIndicatorService;
@@ -59,7 +59,7 @@ public sealed class ChartIndicatorSheetViewModel : ViewModel, IChartIndicatorShe
             Open(addIndicatorViewModel, new AddIndicatorViewModelParameters { IsOpenedFromFullScreenChart = true }, navigationService);
         });
         ShowIndicatorsCommand = mobileRelayCommandFactory.Create(() =>
-            Open((IInitializableViewModel)indicatorCollectionViewModelFactory(mainThreadIndicatorService, chartJsonContext), null, navigationService));
+            Open((IInitializableViewModel)indicatorCollectionViewModelFactory(mainThreadIndicatorService, threadSafeChartContext), null, navigationService));
     }
 
     public UIThreadCollection<IChartRecentlyUsedIndicatorViewModel> RecentlyUsedIndicators { get; private set; }

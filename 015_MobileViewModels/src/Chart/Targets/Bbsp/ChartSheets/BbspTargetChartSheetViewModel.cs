@@ -10,11 +10,21 @@ namespace Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets;
 /// The full-screen chart's sheet of the selected Bbsp target (neutral or long/short, by the content view model type);
 /// its interface asks for no members of its own.
 /// </summary>
-[Export(InstanceKind.PerDependency, typeof(IBbspTargetChartSheetViewModel<>))]
 public sealed class BbspTargetChartSheetViewModel<TContentViewModel> : ViewModel, IBbspTargetChartSheetViewModel<TContentViewModel>
 {
     public BbspTargetChartSheetViewModel(ChartSheetKind sheetKind, IThreadSafeChartContext threadSafeChartContext, ISymbolContext symbolContext,
         ICloseScreenService closeScreenService)
     {
     }
+}
+
+/// <summary>
+/// Makes the Bbsp target sheet of a content view model type.
+/// </summary>
+[Export(InstanceKind.Singleton, typeof(IBbspTargetChartSheetViewModelFactory<>))]
+public sealed class BbspTargetChartSheetViewModelFactory<TContentViewModel> : IBbspTargetChartSheetViewModelFactory<TContentViewModel>
+{
+    public IBbspTargetChartSheetViewModel<TContentViewModel> Create(ChartSheetKind sheetKind, IThreadSafeChartContext threadSafeChartContext,
+        ISymbolContext symbolContext, ICloseScreenService closeScreenService) =>
+        new BbspTargetChartSheetViewModel<TContentViewModel>(sheetKind, threadSafeChartContext, symbolContext, closeScreenService);
 }

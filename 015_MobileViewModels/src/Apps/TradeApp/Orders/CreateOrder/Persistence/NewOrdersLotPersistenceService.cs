@@ -47,6 +47,9 @@ public class NewOrdersLotPersistenceService : INewOrdersLotPersistenceService
             case DefaultOrderSizeGroup.CreateOrder:
                 dictionary = _memento.CreateOrderDefaultVolumesPerSymbol;
                 break;
+            case DefaultOrderSizeGroup.TwoSizes:
+                dictionary = _memento.TwoSizesDefaultVolumesPerSymbol;
+                break;
             default:
                 // Any enum value not listed above throws, so a new group needs a case here, in
                 // SetDefaultValue and on the memento.
@@ -81,6 +84,9 @@ public class NewOrdersLotPersistenceService : INewOrdersLotPersistenceService
                 break;
             case DefaultOrderSizeGroup.CreateOrder:
                 dictionary = _memento.CreateOrderDefaultVolumesPerSymbol;
+                break;
+            case DefaultOrderSizeGroup.TwoSizes:
+                dictionary = _memento.TwoSizesDefaultVolumesPerSymbol;
                 break;
             case DefaultOrderSizeGroup.None:
                 // Saving for None is logged and dropped, so nothing is stored under that group.

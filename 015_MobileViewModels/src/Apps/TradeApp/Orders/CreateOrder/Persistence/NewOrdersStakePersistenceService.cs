@@ -45,6 +45,9 @@ public class NewOrdersStakePersistenceService : INewOrdersStakePersistenceServic
             case DefaultOrderSizeGroup.CreateOrder:
                 dictionary = _memento.CreateOrderDefaultStakesPerSymbol;
                 break;
+            case DefaultOrderSizeGroup.TwoSizes:
+                dictionary = _memento.TwoSizesDefaultStakesPerSymbol;
+                break;
             default:
                 // Any enum value not listed above throws, so a new group needs a case here, in
                 // SetDefaultValue and on the memento.
@@ -77,6 +80,9 @@ public class NewOrdersStakePersistenceService : INewOrdersStakePersistenceServic
                 break;
             case DefaultOrderSizeGroup.CreateOrder:
                 dictionary = _memento.CreateOrderDefaultStakesPerSymbol;
+                break;
+            case DefaultOrderSizeGroup.TwoSizes:
+                dictionary = _memento.TwoSizesDefaultStakesPerSymbol;
                 break;
             case DefaultOrderSizeGroup.None:
                 // Saving for None is logged and dropped without storing anything.

@@ -12,4 +12,5 @@ public class NewOrdersStakePersistenceServiceMemento : IRootMemento
     public Dictionary<string, decimal> TradingCentralDefaultStakesPerSymbol { get; set; } = new();
     public Dictionary<string, decimal> QuickTradePanelDefaultStakesPerSymbol { get; set; } = new();
     public Dictionary<string, decimal> CreateOrderDefaultStakesPerSymbol { get; set; } = new();
+    public Dictionary<string, decimal> TwoSizesDefaultStakesPerSymbol { get; set; } = new();
 }

@@ -12,6 +12,7 @@ public class NewOrdersStakePersistenceServiceMementoMap : ClassMap<NewOrdersStak
     {
         Map(memento => memento.AutochartistDefaultStakesPerSymbol, (memento, value) => memento.AutochartistDefaultStakesPerSymbol = value);
         Map(memento => memento.CreateOrderDefaultStakesPerSymbol, (memento, value) => memento.CreateOrderDefaultStakesPerSymbol = value);
+        Map(memento => memento.TwoSizesDefaultStakesPerSymbol, (memento, value) => memento.TwoSizesDefaultStakesPerSymbol = value);
         Map(memento => memento.TradingCentralDefaultStakesPerSymbol, (memento, value) => memento.TradingCentralDefaultStakesPerSymbol = value);
         Map(memento => memento.QuickTradePanelDefaultStakesPerSymbol, (memento, value) => memento.QuickTradePanelDefaultStakesPerSymbol = value);
     }

@@ -47,6 +47,8 @@ public class NewOrdersVolumePersistenceService : INewOrdersVolumePersistenceServ
                 return _memento.QuickTradePanelDefaultVolumesPerSymbol;
             case DefaultOrderSizeGroup.CreateOrder:
                 return _memento.CreateOrderDefaultVolumesPerSymbol;
+            case DefaultOrderSizeGroup.TwoSizes:
+                return _memento.TwoSizesDefaultVolumesPerSymbol;
             default:
                 throw new ArgumentOutOfRangeException(nameof(group), group, null);
         }

@@ -12,4 +12,5 @@ public class NewOrdersVolumePersistenceServiceMemento : IRootMemento
     public Dictionary<string, decimal> TradingCentralDefaultVolumesPerSymbol { get; set; } = new();
     public Dictionary<string, decimal> QuickTradePanelDefaultVolumesPerSymbol { get; set; } = new();
     public Dictionary<string, decimal> CreateOrderDefaultVolumesPerSymbol { get; set; } = new();
+    public Dictionary<string, decimal> TwoSizesDefaultVolumesPerSymbol { get; set; } = new();
 }

@@ -19,6 +19,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
                 memento => memento.AutochartistDefaultVolumesPerSymbol,
                 (memento, value) => memento.AutochartistDefaultVolumesPerSymbol = value);
             Map<Dictionary<string, decimal>>(nameof(NewOrdersVolumePersistenceServiceMemento.CreateOrderDefaultVolumesPerSymbol), memento => memento.CreateOrderDefaultVolumesPerSymbol, (memento, value) => memento.CreateOrderDefaultVolumesPerSymbol = value);
+            Map<Dictionary<string, decimal>>(nameof(NewOrdersVolumePersistenceServiceMemento.TwoSizesDefaultVolumesPerSymbol), memento => memento.TwoSizesDefaultVolumesPerSymbol, (memento, value) => memento.TwoSizesDefaultVolumesPerSymbol = value);
             Map<Dictionary<string, decimal>>(
                 nameof(NewOrdersVolumePersistenceServiceMemento.TradingCentralDefaultVolumesPerSymbol),
                 memento => memento.TradingCentralDefaultVolumesPerSymbol,
