@@ -102,12 +102,12 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 	{
 		var proto = new ProtoCHCtidTraderAccount
 		{
-		CtidTraderAccountId = a.CtidTraderAccountId, PlantId = a.Environment, TraderLogin = a.Login, Live = a.Live, BrokerName = a.BrokerName,
-		BrokerTitle = a.BrokerName, ShortBrokerTitle = a.BrokerName, DepositCurrency = a.DepositAsset.Name, TraderRegistrationTimestamp = a.Registered,
-		UtcCreateTimestamp = a.Registered, Leverage = a.Leverage, LeverageInCents = a.Leverage * 100, Balance = a.Balance, MoneyDigits = TraderAccount.MoneyDigits,
-		DepositCurrencyDigits = (uint)a.DepositAsset.Digits, Online = true, GroupEnabled = true, IsHidden = a.Hidden, UserId = a.UserId, TraderId = a.TraderId,
-		AccountName = a.Name, Environment = a.Environment, IsSubaccount = a.SubaccountOf != null, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = _user.Nickname,
-		AccountStatus = ProtoCHCtidTraderAccountStatus.CTID_TRADER_ACCOUNT_STATUS_ACTIVE, TraderToken = IssueTradingToken(a),
+			CtidTraderAccountId = a.CtidTraderAccountId, PlantId = a.Environment, TraderLogin = a.Login, Live = a.Live, BrokerName = a.BrokerName,
+			BrokerTitle = a.BrokerName, ShortBrokerTitle = a.BrokerName, DepositCurrency = a.DepositAsset.Name, TraderRegistrationTimestamp = a.Registered,
+			UtcCreateTimestamp = a.Registered, Leverage = a.Leverage, LeverageInCents = a.Leverage * 100, Balance = a.Balance, MoneyDigits = TraderAccount.MoneyDigits,
+			DepositCurrencyDigits = (uint)a.DepositAsset.Digits, Online = true, GroupEnabled = true, IsHidden = a.Hidden, UserId = a.UserId, TraderId = a.TraderId,
+			AccountName = a.Name, Environment = a.Environment, IsSubaccount = a.SubaccountOf != null, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = _user.Nickname,
+			AccountStatus = ProtoCHCtidTraderAccountStatus.CTID_TRADER_ACCOUNT_STATUS_ACTIVE, TraderToken = IssueTradingToken(a),
 		};
 		// Only a sub-account names the account it belongs to.
 		if (a.SubaccountOf is long parent) proto.SubaccountOf = parent;
