@@ -1,5 +1,5 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
-// geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts,
+// geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts (with their update events),
 // hub cloud objects (watchlists), the activity feed's filter and its (empty) item list,
 // the chat with the broker (history pages, the trader's messages), copy trading (an empty strategy search and plant status list;
 // the user's followers, kept in memory, made, stopped and started again).
@@ -146,16 +146,18 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 						_user.PriceAlerts.Add(alert);
 						break;
 					case ProtoCHNotificationSubscriptionUpdateAction.NOTIFICATION_SUBSCRIPTION_UPDATED when existing != null:
+						alert.CtidTraderAccountId = existing.CtidTraderAccountId;
 						_user.PriceAlerts[_user.PriceAlerts.IndexOf(existing)] = alert;
 						break;
 					case ProtoCHNotificationSubscriptionUpdateAction.NOTIFICATION_SUBSCRIPTION_REMOVED when existing != null:
-						_user.PriceAlerts.Remove(existing);
+						_user.PriceAlerts.Remove(alert = existing);
 						break;
 					default:
 						Channel.Post(new ProtoErrorRes { ErrorCode = "CH_NOTIFICATION_NOT_FOUND", Description = $"Price alert {alert.Id} not found" }, id);
 						return;
 				}
 				Channel.Post(new ProtoCHCrudPriceAlertRes { PriceAlert = alert }, id);
+				world.PublishAlert(_user, alert, crud.Action);
 				break;
 			case ProtoCHPayloadType.CH_NOTIFICATIONS_LIST_REQ:
 				var list = ProtoChannel.Read<ProtoCHNotificationsListReq>(message);

@@ -94,8 +94,8 @@ public sealed class World
 	public void Attach(AccountSession session) { lock (Gate) _accountSessions.Add(session); }
 	public void Detach(AccountSession session) { lock (Gate) _accountSessions.Remove(session); }
 
-	/// <summary>Price alerts whose condition the watched price (bid or ask) meets fire once: a notification to the user's account sessions.</summary>
-	private void FireAlerts(MarketSymbol symbol, long now)
+	/// <summary>Price alerts whose condition the watched price (bid or ask) meets fire once: the triggered event, then the removal, to the user's account sessions.</summary>
+	private void FireAlerts(MarketSymbol symbol)
 	{
 		foreach (var user in Users)
 		{
@@ -105,13 +105,17 @@ public sealed class World
 				var watched = alert.QuoteType == ProtoCHPriceAlertQuoteType.ASK ? symbol.Ask : symbol.Bid;
 				if (alert.ConditionType == ProtoCHPriceAlertConditionType.LESS_OR_EQUAL ? watched > price : watched < price) continue;
 				user.PriceAlerts.Remove(alert);
-				var text = string.IsNullOrEmpty(alert.AlertMessage) ? $"{symbol.Name} reached {alert.Price}" : alert.AlertMessage;
-				var notification = new ProtoCHNotification { Id = NextId(), CtidTraderAccountId = alert.CtidTraderAccountId, Message = text, UtcLastUpdateTimestamp = now };
-				user.Notifications.Add(notification);
-				foreach (var session in _accountSessions.Where(s => s.User == user))
-					session.Channel.Post(new ProtoCHNotificationUpdateEvent { CtidTraderAccountId = alert.CtidTraderAccountId, Notification = notification });
+				PublishAlert(user, alert, ProtoCHNotificationSubscriptionUpdateAction.NOTIFICATION_SUBSCRIPTION_TRIGGERED);
+				PublishAlert(user, alert, ProtoCHNotificationSubscriptionUpdateAction.NOTIFICATION_SUBSCRIPTION_REMOVED);
 			}
 		}
+	}
+
+	/// <summary>Tells the user's account sessions that a price alert was made, changed, removed or fired.</summary>
+	public void PublishAlert(User user, ProtoCHPriceAlert alert, ProtoCHNotificationSubscriptionUpdateAction action)
+	{
+		foreach (var session in _accountSessions.Where(s => s.User == user))
+			session.Channel.Post(new ProtoCHPriceAlertUpdateEvent { CtidTraderAccountId = alert.CtidTraderAccountId, PriceAlert = alert, Action = action });
 	}
 
 	/// <summary>Sends an account's events to every trading session logged into it; the asking session gets its clientMsgId on execution events.</summary>
@@ -133,7 +137,7 @@ public sealed class World
 				var now = Now;
 				var moved = Market.Step(now);
 				foreach (var session in _tradingSessions) session.OnPrices(moved);
-				foreach (var symbol in moved) FireAlerts(symbol, now);
+				foreach (var symbol in moved) FireAlerts(symbol);
 				foreach (var account in Users.SelectMany(u => u.Accounts))
 				{
 					if (account.Positions.Count == 0 && account.Orders.Count == 0) continue;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Android.Views;
 using Core.Tools.Cancellation;
 using Mobile.Droid.Infrastructure;
@@ -50,6 +51,8 @@ internal sealed class BindableLayoutCore<TView, TViewModel>(TView view, Func<int
 
         if (scheduler is null || priority == InflatePriority.Now)
             Inflate();
+        else if (NestedInflation.Pending is { } pending)
+            pending.Add(Inflate);
         else
             scheduler.InvokeOrSchedule(Inflate, $"{view.GetType().Name}.{nameof(Inflate)}", priority, _inflateCancellationToken.PublicToken);
     }
@@ -60,7 +63,18 @@ internal sealed class BindableLayoutCore<TView, TViewModel>(TView view, Func<int
             return;
 
         beforeInflate();
-        BindingContext.BindingInflate(layoutId(), view, true);
+        // Bindable views inside the layout inflate with it, before this view's hooks read them.
+        var outer = NestedInflation.Pending;
+        List<Action> nested = NestedInflation.Pending = [];
+        try
+        {
+            BindingContext.BindingInflate(layoutId(), view, true);
+        }
+        finally
+        {
+            NestedInflation.Pending = outer;
+        }
+        nested.ForEach(inflate => inflate());
         IsLayoutInflated = true;
         afterInflate();
 
@@ -105,4 +119,13 @@ internal sealed class BindableLayoutCore<TView, TViewModel>(TView view, Func<int
         _bindingBehavior?.Dispose();
         _bindingBehavior = null;
     }
+}
+
+/// <summary>
+/// The inflations that bindable views inside a layout being inflated on this thread asked for.
+/// </summary>
+internal static class NestedInflation
+{
+    [ThreadStatic]
+    public static List<Action> Pending;
 }

@@ -15,7 +15,8 @@ namespace Mobile.ViewModels.Controls.ActionButton;
 public class GlobalActionButtonWrapperViewModel : ViewModel, IGlobalActionButtonWrapperViewModel
 {
     private readonly ITopViewModelService _topViewModelService;
-    private IFloatingActionButtonOwner _owner;
+    // A floating-button owner, or a tab or page that owns an action button (IActionButtonOwner).
+    private INotifyPropertyChanged _owner;
 
     public GlobalActionButtonWrapperViewModel(ITopViewModelService topViewModelService)
     {
@@ -24,7 +25,12 @@ public class GlobalActionButtonWrapperViewModel : ViewModel, IGlobalActionButton
         OnTopViewModelChanged(null, _topViewModelService.TabOrNavigatableViewModelExceptOverlays);
     }
 
-    public IActionButtonViewModel ActionButtonViewModel => _owner?.FloatingActionButtonViewModel;
+    public IActionButtonViewModel ActionButtonViewModel => _owner switch
+    {
+        IFloatingActionButtonOwner floating => floating.FloatingActionButtonViewModel,
+        IActionButtonOwner owner => owner.ActionButtonViewModel,
+        _ => null,
+    };
 
     public string Caption => ActionButtonViewModel?.GetCaption();
 
@@ -37,7 +43,7 @@ public class GlobalActionButtonWrapperViewModel : ViewModel, IGlobalActionButton
             _owner.PropertyChanged -= OnOwnerPropertyChanged;
         }
 
-        _owner = current as IFloatingActionButtonOwner;
+        _owner = current as IFloatingActionButtonOwner ?? (INotifyPropertyChanged)(current as IActionButtonOwner);
         if (_owner != null)
         {
             _owner.PropertyChanged += OnOwnerPropertyChanged;
@@ -48,7 +54,8 @@ public class GlobalActionButtonWrapperViewModel : ViewModel, IGlobalActionButton
 
     private void OnOwnerPropertyChanged(object sender, PropertyChangedEventArgs e)
     {
-        if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == nameof(IFloatingActionButtonOwner.FloatingActionButtonViewModel))
+        if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == nameof(IFloatingActionButtonOwner.FloatingActionButtonViewModel)
+            || e.PropertyName == nameof(IActionButtonOwner.ActionButtonViewModel))
         {
             RaiseAllPropertiesChanged();
         }
