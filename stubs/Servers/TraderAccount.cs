@@ -63,6 +63,8 @@ public sealed class TraderAccount
 	public long InitialBalance { get; init; }
 	public long Registered { get; init; }
 	public bool Hidden { get; set; }
+	/// <summary>Whether the account's statements go out by e-mail (the settings' alerts tab switches it).</summary>
+	public bool SendOwnStatement { get; set; }
 	public double StopOutLevel { get; init; } = 0.5;
 	public Dictionary<long, OpenPosition> Positions { get; } = [];
 	public Dictionary<long, PendingOrder> Orders { get; } = [];
@@ -77,6 +79,7 @@ public sealed class TraderAccount
 		LeverageInCents = (uint)(Leverage * 100), AccessRights = ProtoAccessRights.FullAccess, RegistrationTimestamp = Registered,
 		// Every balance change adds one history entry, so the count orders the balances; the margin check sums all positions.
 		BalanceVersion = BalanceHistory.Count, MarginStopOutLevel = StopOutLevel * 100, TotalMarginCalculationType = ProtoTotalMarginCalculationType.SUM,
+		SendOwnStatement = SendOwnStatement,
 	};
 
 	// ---- money ----

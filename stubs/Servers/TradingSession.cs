@@ -1,7 +1,7 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
 // group, symbols (full and light lists), assets, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
 // tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the account's balance history,
-// the (empty) bonus history, ping.
+// the (empty) bonus history, the statements-by-e-mail switch, ping.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
 
@@ -313,6 +313,11 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 					margins.Margin.Add(new ProtoExpectedMargin { Volume = volume, BuyMargin = margin, SellMargin = margin });
 				}
 				Channel.Post(margins, id);
+				break;
+			case ProtoCSPayloadType.PROTO_CHANGE_SEND_OWN_STATEMENT_REQ:
+				account.SendOwnStatement = ProtoChannel.Read<ProtoChangeSendOwnStatementReq>(message).SendOwnStatement;
+				Channel.Post(new ProtoChangeSendOwnStatementRes(), id);
+				world.Publish(account, [new ProtoTraderUpdatedEvent { Trader = account.ToProtoTrader() }]);
 				break;
 			case ProtoCSPayloadType.PROTO_SUBSCRIBE_PNL_CHANGE_REQ:
 				_pnl = true;

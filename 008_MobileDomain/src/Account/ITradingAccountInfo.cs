@@ -38,6 +38,7 @@ namespace Mobile.Domain.Account
         bool? AllowWorseGsl { get; }
         long? PriceStreamId { get; }
         long? GroupId { get; }
+        bool SendOwnStatement { get; }
 
         event Action UsedMarginChanged;
         event Action<decimal> LeverageChanged;

@@ -14,10 +14,12 @@ using Mobile.Domain.Time;
 using Mobile.Domain.User;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Base.Tabs;
+using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Controls.BalanceLine;
 using Mobile.ViewModels.Persistence;
 using Mobile.ViewModels.Persistence.Mementoes;
+using Mobile.ViewModels.PickerPage;
 using Mobile.ViewModels.Settings.ContactForm;
 using Mobile.ViewModels.Settings.Language;
 using Mobile.LocalizedStrings;
@@ -51,6 +53,70 @@ namespace Mobile.ViewModels.Settings
         private readonly IUserTimeOffsetService _userTimeOffsetService;
         private readonly IUserTimeService _userTimeService;
         private TimeSpan[] _timezoneOffsets;
+
+        public GeneralSettingsTabViewModel(
+            IActiveStateClockService activeStateClockService,
+            IAvailableApplicationVersionValueSource availableApplicationVersionValueSource,
+            IIsNewVersionAvailableValueSource isNewVersionAvailableValueSource,
+            IBalanceLineShowStatusPanelSettingReceiverService balanceLineShowStatusPanelSettingReceiverService,
+            IBalanceLineShowStatusPanelSettingReporterService balanceLineShowStatusPanelSettingReporterService,
+            IBuildConfiguration buildConfiguration,
+            ICurrentCultureService currentCultureService,
+            ILanguageRepository languageRepository,
+            IPersistenceService persistenceService,
+            IPlatformStoreService platformStoreService,
+            Lazy<ITabletPanelsStateService> tabletPanelsStateService,
+            ITimeZoneOffsetsProvider timeZoneOffsetsProvider,
+            IUserTimeOffsetService userTimeOffsetService,
+            IUserTimeService userTimeService,
+            ISparkChartSettingsViewModel sparkChartSettingsViewModel,
+            IPickerNavigationCommandFactory pickerNavigationCommandFactory,
+            IMobileRelayCommandFactory mobileRelayCommandFactory,
+            IContactFormCommandFactory contactFormCommandFactory)
+        {
+            _activeStateClockService = activeStateClockService;
+            _availableApplicationVersionValueSource = availableApplicationVersionValueSource;
+            _isNewVersionAvailableValueSource = isNewVersionAvailableValueSource;
+            _balanceLineShowStatusPanelSettingReceiverService = balanceLineShowStatusPanelSettingReceiverService;
+            _balanceLineShowStatusPanelSettingReporterService = balanceLineShowStatusPanelSettingReporterService;
+            _buildConfiguration = buildConfiguration;
+            _currentCultureService = currentCultureService;
+            _persistenceService = persistenceService;
+            _platformStoreService = platformStoreService;
+            _tabletPanelsStateService = tabletPanelsStateService;
+            _userTimeOffsetService = userTimeOffsetService;
+            _userTimeService = userTimeService;
+            SparkChartSettingsViewModel = sparkChartSettingsViewModel;
+
+            // Every supported language, the current one marked.
+            var currentCultureName = currentCultureService.GetCurrentCultureName();
+            Languages = languageRepository.SupportedLanguages
+                .Select(l => (ILanguageViewModel)new LanguageViewModel(l.CultureName, l.DisplayName, l.CultureName == currentCultureName))
+                .ToArray();
+            _timezoneOffsets = timeZoneOffsetsProvider.GetOffsets().ToArray();
+            EnsureTimeOffsetInTheList(userTimeOffsetService.UserTimeOffset);
+
+            _timezoneOffset = this.CreateMutable(userTimeOffsetService.UserTimeOffset, OnTimeZoneOffsetChanged);
+            _selectedLanguage = this.CreateMutable(GetCurrentLanguageViewModel(), OnSelectedLanguageChanged);
+            _showStatusPanel = this.CreateMutable(balanceLineShowStatusPanelSettingReporterService.ShowStatusPanelSetting, OnShowStatusPanelValueChanged);
+            _showChartAtTheLeftSide = this.CreateMutable(false, OnShowChartAtLeftChanged);
+            _userTime = this.CreateCalculatedField(nameof(UserTime), () => _userTimeService.UserNow);
+            _isNewVersionAvailable = this.CreateCalculatedField(nameof(IsNewVersionAvailable), () => _isNewVersionAvailableValueSource.Value);
+            _availableVersion = this.CreateCalculatedField(nameof(AvailableVersion), () => _availableApplicationVersionValueSource.Value);
+
+            SelectLanguageCommand = pickerNavigationCommandFactory.Create<ILanguageViewModel>(language => SelectedLanguage = language,
+                () => MobileStrings.Language, AnalyticScreenId, () => Languages, () => SelectedLanguage);
+            UpdateCommand = mobileRelayCommandFactory.Create(_platformStoreService.TryGoToStore);
+            ContactFormCommand = contactFormCommandFactory.Create();
+
+            _userTimeOffsetService.TimeOffsetChanged += OnServiceTimeOffsetChanged;
+            _activeStateClockService.SecondPassed += UpdateUserTime;
+            _balanceLineShowStatusPanelSettingReporterService.ShowStatusPanelSettingChanged += SetShowStatusPanelFieldValueFromReporterService;
+            _userTimeService.IsReadyChanged += UpdateUserTime;
+            _isNewVersionAvailableValueSource.Invalidated += _isNewVersionAvailable.Refresh;
+            _availableApplicationVersionValueSource.Invalidated += _availableVersion.Refresh;
+            _currentCultureService.CurrentCultureChangedEvent.AddListener(this);
+        }
 
         public DateTime? UserTime => _userTime.Value;
         public ISparkChartSettingsViewModel SparkChartSettingsViewModel { get; }

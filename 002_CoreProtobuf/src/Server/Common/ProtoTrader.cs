@@ -241,6 +241,19 @@ namespace Core.Protobuf.Server.Common
         public void ResetTraderGroupId() => __pbn__TraderGroupId = null;
         private long? __pbn__TraderGroupId;
 
+        /// <summary>
+        /// Whether the account's statements are sent by e-mail (ProtoChangeSendOwnStatementReq sets it).
+        /// </summary>
+        [ProtoMember(26, Name = @"sendOwnStatement")]
+        public bool SendOwnStatement
+        {
+            get => __pbn__SendOwnStatement.GetValueOrDefault();
+            set => __pbn__SendOwnStatement = value;
+        }
+        public bool ShouldSerializeSendOwnStatement() => __pbn__SendOwnStatement != null;
+        public void ResetSendOwnStatement() => __pbn__SendOwnStatement = null;
+        private bool? __pbn__SendOwnStatement;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(TraderId, nameof(TraderId))
@@ -267,7 +280,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(NonWithdrawableBonus, ShouldSerializeNonWithdrawableBonus(), nameof(NonWithdrawableBonus))
                 .Property(BonusConversionRate, ShouldSerializeBonusConversionRate(), nameof(BonusConversionRate))
                 .Property(PriceStreamId, ShouldSerializePriceStreamId(), nameof(PriceStreamId))
-                .Property(TraderGroupId, ShouldSerializeTraderGroupId(), nameof(TraderGroupId));
+                .Property(TraderGroupId, ShouldSerializeTraderGroupId(), nameof(TraderGroupId))
+                .Property(SendOwnStatement, ShouldSerializeSendOwnStatement(), nameof(SendOwnStatement));
         }
     }
 }

@@ -52,6 +52,7 @@ namespace Mobile.Infrastructure.Server.Repositories.TradingAccount
         public bool? AllowWorseGsl { get; private set; }
         public long? PriceStreamId { get; private set; }
         public long? GroupId { get; private set; }
+        public bool SendOwnStatement { get; private set; }
 
         /// <summary>
         /// Takes every field from the given values, then raises the narrow events for the fields that
@@ -88,6 +89,7 @@ namespace Mobile.Infrastructure.Server.Repositories.TradingAccount
             AllowWorseGsl = values.AllowWorseGsl;
             PriceStreamId = values.PriceStreamId;
             GroupId = values.GroupId;
+            SendOwnStatement = values.SendOwnStatement;
 
             if (leverageChanged)
             {

@@ -225,6 +225,7 @@ namespace Mobile.Infrastructure.Server.Repositories.TradingAccount
                 AllowWorseGsl = trader.ShouldSerializeAllowWorseGsl() ? trader.AllowWorseGsl : null,
                 PriceStreamId = trader.ShouldSerializePriceStreamId() ? trader.PriceStreamId : null,
                 GroupId = trader.ShouldSerializeTraderGroupId() ? trader.TraderGroupId : null,
+                SendOwnStatement = trader.SendOwnStatement,
             };
         }
 

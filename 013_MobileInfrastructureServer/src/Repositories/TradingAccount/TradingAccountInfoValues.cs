@@ -36,5 +36,6 @@ namespace Mobile.Infrastructure.Server.Repositories.TradingAccount
         public bool? AllowWorseGsl { get; init; }
         public long? PriceStreamId { get; init; }
         public long? GroupId { get; init; }
+        public bool SendOwnStatement { get; init; }
     }
 }

@@ -57,7 +57,7 @@ namespace Mobile.Droid.miriNex.Views.Settings.QuickTradeSettings
             // so ModeOptions must hold only that type or rendering throws InvalidCastException.
             TextInputLayoutDropDown.Setup((inflater, dataContext, parent, layoutId) =>
                 PlainTextSpinnerItemView<IListOptionViewModelWithValue<QuickTradeMode>, string>.CreateAndInitialize(inflater, dataContext, parent, layoutId, s => s.Title),
-                s => ((IListOptionViewModelWithValue<QuickTradeMode>)s).Title);
+                s => ((IListOptionViewModelWithValue<QuickTradeMode>)s)?.Title);
         }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IGenericQuickTradeSettingsTabViewModel>, IGenericQuickTradeSettingsTabViewModel> bindingSet)
