@@ -67,6 +67,8 @@ public sealed class TraderAccount
 	public bool Hidden { get; set; }
 	/// <summary>The account a copy-trading follower's sub-account belongs to.</summary>
 	public long? SubaccountOf { get; set; }
+	/// <summary>Whether the account's statements go out by e-mail (the settings' alerts tab switches it).</summary>
+	public bool SendOwnStatement { get; set; }
 	public double StopOutLevel { get; init; } = 0.5;
 	public Dictionary<long, OpenPosition> Positions { get; } = [];
 	public Dictionary<long, PendingOrder> Orders { get; } = [];
@@ -84,6 +86,7 @@ public sealed class TraderAccount
 		BalanceVersion = BalanceHistory.Count, MarginStopOutLevel = StopOutLevel * 100, TotalMarginCalculationType = ProtoTotalMarginCalculationType.SUM,
 		// The bonuses the account holds: the sum of its bonus operations.
 		ManagerBonus = BonusHistory.Sum(b => b.Delta),
+		SendOwnStatement = SendOwnStatement,
 	};
 
 	// ---- money ----
