@@ -94,15 +94,15 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 	}
 
 #pragma warning disable CS0612 // Leverage is obsolete in the message but still read by the app.
-	public ProtoCHCtidTraderAccount ToProto(TraderAccount a) => new()
+	public ProtoCHCtidTraderAccount ToProto(TraderAccount a) => CopyTrading.MarkSubaccount(a, new()
 	{
 		CtidTraderAccountId = a.CtidTraderAccountId, PlantId = a.Environment, TraderLogin = a.Login, Live = a.Live, BrokerName = a.BrokerName,
 		BrokerTitle = a.BrokerName, ShortBrokerTitle = a.BrokerName, DepositCurrency = a.DepositAsset.Name, TraderRegistrationTimestamp = a.Registered,
 		UtcCreateTimestamp = a.Registered, Leverage = a.Leverage, LeverageInCents = a.Leverage * 100, Balance = a.Balance, MoneyDigits = TraderAccount.MoneyDigits,
 		DepositCurrencyDigits = (uint)a.DepositAsset.Digits, Online = true, GroupEnabled = true, IsHidden = a.Hidden, UserId = a.UserId, TraderId = a.TraderId,
-		AccountName = a.Name, Environment = a.Environment, IsSubaccount = a.SubaccountOf != null, SubaccountOf = a.SubaccountOf ?? 0, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = _user.Nickname,
+		AccountName = a.Name, Environment = a.Environment, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = _user.Nickname,
 		AccountStatus = ProtoCHCtidTraderAccountStatus.CTID_TRADER_ACCOUNT_STATUS_ACTIVE, TraderToken = IssueTradingToken(a),
-	};
+	});
 
 	/// <summary>A token that logs in to the account on the trading server.</summary>
 	private string IssueTradingToken(TraderAccount account)

@@ -1,5 +1,5 @@
 // Stand-in for the copy-trading part of the account server: the strategies that providers offer (seeded), their search
-// (filters, sorting, paging) and lookup, and the users' followers. A follower is a sub-account of one of the user's
+// (filters, sorting, paging), lookup, positions and deals (none), and the users' followers. A follower is a sub-account of one of the user's
 // accounts: starting to copy moves the invested amount from that account to the sub-account, adding funds moves more,
 // removing funds and stopping move it back; the strategy's followers and investor funds follow.
 using Core.Protobuf.CId.Messages;
@@ -48,7 +48,7 @@ public sealed class CopyTrading
 				Balance = Cents(s.Balance), MirroringFundsInUsd = Cents(s.InvestorFunds), MinInvestment = Cents(s.MinInvestment), LiveFollowersCount = s.Followers,
 				CommissionRate = (int)Math.Round(s.VolumeFee * 100), ManagementFee = (int)Math.Round(s.ManagementFee * 100), PerformanceFee = (int)Math.Round(s.PerformanceFee * 100),
 				ProviderAllTimeTWRoi = Cents(s.Roi), RiskProfile = s.Risk, Description = s.Description, Status = JM.ProtoJMProviderStatus.PROVIDER_STARTED,
-				PrivacySettings = JM.ProtoJMPrivacySettings.NO_LIMITS,
+				PrivacySettings = JM.ProtoJMPrivacySettings.NO_LIMITS, Rank = _strategies.Count + 1,
 			};
 			strategy.PeriodTWRoi.Add(new JM.ProtoJMPeriodTWRoi { TimeFrameRoi = JM.ProtoTimeFrameRoi.All, Roi = Cents(s.Roi) });
 			_strategies.Add(strategy);
@@ -72,13 +72,14 @@ public sealed class CopyTrading
 			&& (!r.ShouldSerializeToTimestamp() || s.UtcCreateTimestamp <= r.ToTimestamp)
 			&& In(r.Roi, s.ProviderAllTimeTWRoi) && In(r.FollowersAmount, s.LiveFollowersCount) && In(r.FundsInManagement, s.MirroringFundsInUsd / 100)
 			&& In(r.CommissionRate, s.CommissionRate) && In(r.ManagementFee, s.ManagementFee) && In(r.PerformanceFee, s.PerformanceFee));
-		Func<JM.ProtoJMStrategyProvider, long> key = r.SearchSortingType switch
+		// Every sorting is best first: the highest return, most followers or most investor funds; rank 1 is the best rank.
+		found = r.SearchSortingType switch
 		{
-			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersDesc => s => s.LiveFollowersCount,
-			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementDesc => s => s.MirroringFundsInUsd,
-			_ => s => s.ProviderAllTimeTWRoi,
+			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersDesc => found.OrderByDescending(s => s.LiveFollowersCount),
+			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementDesc => found.OrderByDescending(s => s.MirroringFundsInUsd),
+			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByProfitabilityAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByProfitabilityDesc => found.OrderBy(s => s.Rank),
+			_ => found.OrderByDescending(s => s.ProviderAllTimeTWRoi),
 		};
-		found = (int)r.SearchSortingType % 2 == 1 ? found.OrderBy(key) : found.OrderByDescending(key);
 		return found.Skip(r.Skip).Take(r.ShouldSerializeLimit() ? r.Limit : int.MaxValue);
 	}
 
@@ -97,6 +98,15 @@ public sealed class CopyTrading
 				var wanted = ProtoChannel.Read<JM.ProtoJMGetStrategyProviderReq>(message).StrategyProviderId;
 				if (_strategies.Find(s => s.StrategyProviderId == wanted) is { } strategy) session.Channel.Post(new JM.ProtoJMGetStrategyProviderRes { StrategyProvider = strategy }, id);
 				else Error(session, id, "CH_STRATEGY_PROVIDER_NOT_FOUND", $"Strategy provider {wanted} not found");
+				return true;
+			// The seeded strategies trade nowhere in the stand-in: they hold no positions and have made no deals.
+			case JM.ProtoCHPayloadType.CH_STRATEGY_PROVIDER_POSITION_LIST_REQ:
+				ProtoChannel.Read<JM.ProtoCHStrategyProviderPositionListReq>(message);
+				session.Channel.Post(new JM.ProtoCHStrategyProviderPositionListRes(), id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_STRATEGY_PROVIDER_DEAL_LIST_REQ:
+				ProtoChannel.Read<JM.ProtoJMStrategyProviderDealListReq>(message);
+				session.Channel.Post(new JM.ProtoJMStrategyProviderDealListRes(), id);
 				return true;
 			case JM.ProtoCHPayloadType.JM_FOLLOWER_LIST_REQ:
 				var followerList = new JM.ProtoJMFollowerListRes();
@@ -189,6 +199,13 @@ public sealed class CopyTrading
 		strategy.MirroringFundsInUsd += to.SubaccountOf != null ? amount : -amount;
 		foreach (var account in new[] { from, to })
 			session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Modified, CtidTraderAccount = session.ToProto(account) });
+	}
+
+	/// <summary>A follower's sub-account names the account it belongs to; other accounts leave both fields unset.</summary>
+	public static ProtoCHCtidTraderAccount MarkSubaccount(TraderAccount account, ProtoCHCtidTraderAccount proto)
+	{
+		if (account.SubaccountOf is { } parent) { proto.IsSubaccount = true; proto.SubaccountOf = parent; }
+		return proto;
 	}
 
 	private static void Error(AccountSession session, string id, string code, string description) =>

@@ -24,6 +24,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        // The strategy whose open positions are asked for (a field added here; the request needs it).
+        [ProtoMember(2, IsRequired = true, Name = @"strategyProviderId")]
+        public long StrategyProviderId { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -1,19 +1,16 @@
+using System;
 using Mobile.Domain.Deals;
-using Mobile.Domain.Trade.TradeStatistics;
+using Mobile.Domain.Traders;
 
-namespace Mobile.Domain.Copy.StrategyProviders.History;
-
-public record CopyDeal(long DealId, long PositionId, DealStatus DealStatus, ICIdSymbolInfo Symbol,
-    Traders.TradeSide TradeSide, decimal FilledVolume, decimal LotSize, decimal BaseToUsdConversionRate,
-    decimal ExecutionPrice, string Channel, ICopyClosePositionDetail? ClosePositionDetail, DateTime CreateTime,
-    DateTime? PositionOpenTime, DateTime ExecutionTime) : ICopyDeal, INetProfitItem
+namespace Mobile.Domain.Copy.StrategyProviders.History
 {
     /// <summary>
-    /// Deals without close-position details count as zero net profit.
+    /// One deal of a strategy provider or follower as the copy server lists it; a closing deal carries its close details.
     /// </summary>
-    public decimal NetProfit => ClosePositionDetail?.NetProfit ?? decimal.Zero;
-    /// <summary>
-    /// For example, a filled volume of 2 at rate 1.5 gives 3.
-    /// </summary>
-    public decimal FilledUsdVolume => FilledVolume * BaseToUsdConversionRate;
+    public sealed record CopyDeal(long DealId, long PositionId, DealStatus DealStatus, ICIdSymbolInfo Symbol, TradeSide TradeSide,
+        decimal FilledVolume, decimal LotSize, decimal BaseToUsdConversionRate, decimal FilledUsdVolume, decimal ExecutionPrice, string Channel,
+        ICopyClosePositionDetail ClosePositionDetail, DateTime CreateTime, DateTime? PositionOpenTime, DateTime ExecutionTime) : ICopyDeal
+    {
+        public decimal NetProfit => ClosePositionDetail?.NetProfit ?? 0m;
+    }
 }

@@ -1,3 +1,5 @@
+using Mobile.Domain.Copy.Positions;
+using Mobile.Domain.Repositories.Collections.Sorting;
 using Mobile.ViewModels.Base.Tabs;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Positions;
@@ -7,4 +9,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Positions;
 /// </summary>
 public interface ICopyPositionsTabViewModel : ITabViewModel
 {
+    IViewModelCollection<ICIdPosition> Positions { get; }
+
+    bool IsLoading { get; }
 }
