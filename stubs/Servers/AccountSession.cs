@@ -1,7 +1,7 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
 // geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts,
 // hub cloud objects (watchlists), the activity feed's filter and its (empty) item list,
-// the chat with the broker (history pages, the trader's messages), copy trading (CopyTrading answers; an empty plant status list).
+// the chat with the broker (history pages, the trader's messages), copy trading (CopyTrading answers).
 // Chart store requests (charts and workspaces) go to the user's ChartStore.
 using Core.Protobuf.Blotter;
 using Core.Protobuf.CId.Messages;
@@ -267,10 +267,6 @@ public sealed class AccountSession(World world, ProtoChannel channel)
 				_user.ChatMessages.Add(sent);
 				Channel.Post(new ProtoCIDSendMessageToBrokerRes { Message = sent }, id);
 				Channel.Post(new ProtoCIDNewMessageEvent { Message = sent });
-				break;
-			// The stand-in reports no plant statuses.
-			case (ProtoCHPayloadType)JM.ProtoCHPayloadType.JM_PLANT_STATUS_LIST_REQ:
-				Channel.Post(new JM.ProtoJMPlantStatusListRes(), id);
 				break;
 			default:
 				if (_user.Charts.Handle(message, Channel, id) || world.Copy.Handle(this, _user, message, id)) break;

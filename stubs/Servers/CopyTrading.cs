@@ -1,5 +1,6 @@
 // Stand-in for the copy-trading part of the account server: the strategies that providers offer (seeded), their search
-// (filters, sorting, paging), lookup, positions and deals (none), and the users' followers. A follower is a sub-account of one of the user's
+// (filters, sorting, paging), lookup, positions and deals (none), the plants' statuses (all full), available funds and conversion rates,
+// the strategies' returns over time and the followers' equity and return, and the users' followers. A follower is a sub-account of one of the user's
 // accounts: starting to copy moves the invested amount from that account to the sub-account, adding funds moves more,
 // removing funds and stopping move it back; the strategy's followers and investor funds follow.
 using Core.Protobuf.CId.Messages;
@@ -33,6 +34,8 @@ public sealed class CopyTrading
 	private readonly World _world;
 	private readonly List<JM.ProtoJMStrategyProvider> _strategies = [];
 	private readonly Dictionary<User, List<JM.ProtoJMFollower>> _followers = [];
+	/// <summary>The funds invested in each follower sub-account (by login), in cents: what was added less what was removed.</summary>
+	private readonly Dictionary<long, long> _invested = [];
 
 	public CopyTrading(World world, IEnumerable<SeedStrategy> seeds)
 	{
@@ -107,6 +110,48 @@ public sealed class CopyTrading
 			case JM.ProtoCHPayloadType.JM_STRATEGY_PROVIDER_DEAL_LIST_REQ:
 				ProtoChannel.Read<JM.ProtoJMStrategyProviderDealListReq>(message);
 				session.Channel.Post(new JM.ProtoJMStrategyProviderDealListRes(), id);
+				return true;
+			// The stand-in's plants (demo and live) take every copy-trading operation.
+			case JM.ProtoCHPayloadType.JM_PLANT_STATUS_LIST_REQ:
+				var plants = new JM.ProtoJMPlantStatusListRes();
+				plants.PlantStatus.AddRange(ProtoChannel.Read<JM.ProtoJMPlantStatusListReq>(message).PlantId
+					.Select(plant => new JM.ProtoJMPlantStatus { PlantId = plant, PlantStatus = ProtoCHPlantStatus.PLANT_STATUS_FULL }));
+				session.Channel.Post(plants, id);
+				return true;
+			// An account's available funds are its free margin; a rate converts between two assets at the market's prices.
+			case JM.ProtoCHPayloadType.JM_AVAILABLE_FUNDS_REQ:
+				var fundsRequest = ProtoChannel.Read<JM.ProtoJMAvailableFundsReq>(message);
+				if (Account(session, user, fundsRequest.TraderLogin, fundsRequest.PlantId, id) is not { } fundsAccount) return true;
+				var freeMargin = fundsAccount.Equity(_world.Market) - fundsAccount.UsedMargin(_world.Market);
+				session.Channel.Post(new JM.ProtoJMAvailableFundsRes { FreeMargin = Cents(Math.Max(0, freeMargin)), MoneyDigits = TraderAccount.MoneyDigits }, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_GET_CONVERSION_RATE_REQ:
+				var rateRequest = ProtoChannel.Read<JM.ProtoJMGetConversionRateReq>(message);
+				session.Channel.Post(new JM.ProtoJMGetConversionRateRes { Rate = _world.Market.Convert(1, _world.Market.Asset(rateRequest.FromAsset), _world.Market.Asset(rateRequest.ToAsset)) }, id);
+				return true;
+			// A strategy's return over time: nothing at its start, its all-time return now (the stand-in keeps no history).
+			case JM.ProtoCHPayloadType.JM_TW_ROI_BY_PROVIDER_REQ:
+				var roiRequest = ProtoChannel.Read<JM.ProtoJMTWRoiByProviderReq>(message);
+				var rois = new JM.ProtoJMTWRoiByProviderRes();
+				foreach (var roiStrategy in _strategies.Where(s => roiRequest.StrategyProviderId.Contains(s.StrategyProviderId)))
+				{
+					rois.Roi.Add(new JM.ProtoJMTWRoiByProvider { StrategyProviderId = roiStrategy.StrategyProviderId, Timestamp = Math.Max(roiStrategy.UtcCreateTimestamp, roiRequest.FromTimestamp), ProviderTimeWeightedRoi = 0 });
+					rois.Roi.Add(new JM.ProtoJMTWRoiByProvider { StrategyProviderId = roiStrategy.StrategyProviderId, Timestamp = World.Now, ProviderTimeWeightedRoi = roiStrategy.ProviderAllTimeTWRoi });
+				}
+				session.Channel.Post(rois, id);
+				return true;
+			// A follower's equity, and its return: what its equity gained over the funds invested in it.
+			case JM.ProtoCHPayloadType.JM_GET_ACCOUNT_EQUITY_REQ:
+				var equityRequest = ProtoChannel.Read<JM.ProtoJMGetAccountEquityReq>(message);
+				if (Account(session, user, equityRequest.TraderLogin, equityRequest.PlantId, id) is not { } equityAccount) return true;
+				session.Channel.Post(new JM.ProtoJMGetAccountEquityRes { Equity = Cents(equityAccount.Equity(_world.Market)), MoneyDigits = TraderAccount.MoneyDigits }, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_GET_ALL_TIME_TW_ROI_BY_TRADER_REQ:
+				var traderRoiRequest = ProtoChannel.Read<JM.ProtoJMGetAllTimeTWRoiByTraderReq>(message);
+				if (Account(session, user, traderRoiRequest.TraderLogin, traderRoiRequest.PlantId, id) is not { } roiAccount) return true;
+				var invested = _invested.GetValueOrDefault(roiAccount.Login);
+				var gain = invested > 0 ? (Cents(roiAccount.Equity(_world.Market)) - invested) * 10_000 / invested : 0;
+				session.Channel.Post(new JM.ProtoJMGetAllTimeTWRoiByTraderRes { TraderAllTimeTWRoi = gain }, id);
 				return true;
 			case JM.ProtoCHPayloadType.JM_FOLLOWER_LIST_REQ:
 				var followerList = new JM.ProtoJMFollowerListRes();
@@ -183,6 +228,13 @@ public sealed class CopyTrading
 
 	private sealed record Following(JM.ProtoJMFollower Follower, TraderAccount Sub, TraderAccount Parent, JM.ProtoJMStrategyProvider Strategy);
 
+	private static TraderAccount Account(AccountSession session, User user, long login, string plantId, string id)
+	{
+		var account = user.Accounts.Find(a => a.Login == login && a.Environment == plantId);
+		if (account == null) Error(session, id, "CH_CTID_TRADER_ACCOUNT_NOT_FOUND", $"No account with login {login}");
+		return account;
+	}
+
 	private Following Find(AccountSession session, User user, List<JM.ProtoJMFollower> followers, long strategyFollowerId, string id)
 	{
 		var follower = followers.Find(f => f.StrategyFollowerId == strategyFollowerId);
@@ -196,7 +248,10 @@ public sealed class CopyTrading
 	{
 		from.ChangeBalance(_world, -amount, World.Now);
 		to.ChangeBalance(_world, amount, World.Now);
-		strategy.MirroringFundsInUsd += to.SubaccountOf != null ? amount : -amount;
+		var sub = to.SubaccountOf != null ? to : from;
+		var invested = to == sub ? amount : -amount;
+		strategy.MirroringFundsInUsd += invested;
+		_invested[sub.Login] = _invested.GetValueOrDefault(sub.Login) + invested;
 		foreach (var account in new[] { from, to })
 			session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Modified, CtidTraderAccount = session.ToProto(account) });
 	}

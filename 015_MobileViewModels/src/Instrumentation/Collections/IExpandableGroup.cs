@@ -5,9 +5,10 @@ namespace Mobile.ViewModels.Instrumentation.Collections
 {
     /// <summary>
     /// A group of an expandable list: its items show under it while it is expanded.
-    /// IsExpandedChanged passes the group itself.
+    /// IsExpandedChanged passes the group itself. Covariant, so a group of any item type is an IExpandableGroup<object>
+    /// to the expandable collection adapter.
     /// </summary>
-    public interface IExpandableGroup<T> : IExpandableGroup
+    public interface IExpandableGroup<out T> : IExpandableGroup
     {
         IEnumerable<T> Items { get; }
 
