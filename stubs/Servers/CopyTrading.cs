@@ -243,7 +243,8 @@ public sealed class CopyTrading
 		return new Following(follower, sub, user.Accounts.Find(a => a.CtidTraderAccountId == sub.SubaccountOf), _strategies.Find(s => s.StrategyProviderId == follower.StrategyProviderId));
 	}
 
-	/// <summary>Moves an amount (cents) between a user's account and its follower sub-account; the strategy's investor funds follow.</summary>
+	/// <summary>Moves an amount (cents) between a user's account and its follower sub-account; the strategy's investor funds follow,
+	/// and both accounts' new balances go out as account updates and balance operations.</summary>
 	private void Move(AccountSession session, TraderAccount from, TraderAccount to, JM.ProtoJMStrategyProvider strategy, long amount)
 	{
 		from.ChangeBalance(_world, -amount, World.Now);
@@ -253,7 +254,17 @@ public sealed class CopyTrading
 		strategy.MirroringFundsInUsd += invested;
 		_invested[sub.Login] = _invested.GetValueOrDefault(sub.Login) + invested;
 		foreach (var account in new[] { from, to })
+		{
 			session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Modified, CtidTraderAccount = session.ToProto(account) });
+			session.Channel.Post(new JM.ProtoJMTradingExecutionEvent
+			{
+				TraderLogin = account.Login, PlantId = account.Environment, EventType = JM.ProtoCHTradingExecutionEventType.BalanceOperation,
+				DepositWithdraw = new JM.ProtoJMDepositWithdraw
+				{
+					Delta = account == to ? amount : -amount, Balance = account.Balance, BalanceVersion = account.BalanceHistory.Count, Timestamp = World.Now, MoneyDigits = TraderAccount.MoneyDigits,
+				},
+			});
+		}
 	}
 
 	/// <summary>A follower's sub-account names the account it belongs to; other accounts leave both fields unset.</summary>

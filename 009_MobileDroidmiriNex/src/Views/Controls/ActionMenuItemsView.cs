@@ -8,7 +8,8 @@ using Mobile.ViewModels.Controls.ActionMenu;
 namespace Mobile.Droid.miriNex.Views.Controls;
 
 /// <summary>
-/// An action menu's items laid out in a row, each as a text button that runs the item's command.
+/// An action menu's items laid out in a row, each as a text button that runs the item's command, shown while the item
+/// is visible; entries that are no menu item (a menu's header) are left out.
 /// </summary>
 public class ActionMenuItemsView : ItemsControl<IViewModel>
 {
@@ -20,8 +21,10 @@ public class ActionMenuItemsView : ItemsControl<IViewModel>
 
 	protected override View CreateViewByViewModel(IViewModel viewModel)
 	{
-		var item = (IActionMenuItemViewModel)viewModel;
-		var button = new TextView(Context) { Text = item.Caption };
+		if (viewModel is not IActionMenuItemViewModel item)
+			return new View(Context) { Visibility = ViewStates.Gone };
+		var button = new TextView(Context) { Text = item.Caption, Visibility = item.IsVisible ? ViewStates.Visible : ViewStates.Gone };
+		item.IsVisibleChanged += () => button.Visibility = item.IsVisible ? ViewStates.Visible : ViewStates.Gone;
 		button.Click += (_, _) =>
 		{
 			if (item.Command.CanExecute())

@@ -105,7 +105,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Copying
                 bindingSet.BindText(FindViewById<TextView>(Resource.Id.followerStrategyTextView), vm => vm.StrategyProviderName)
                     .BindText(FindViewById<TextView>(Resource.Id.followerStatusTextView), vm => vm.CopyingStatusDescription)
                     .BindText(FindViewById<TextView>(Resource.Id.followerEquityTextView), vm => vm.EquityText)
-                    .BindProperty(FindViewById<ActionMenuItemsView>(Resource.Id.followerActionsView), v => v.ItemsSource, vm => vm.VisibleActionMenuItems)
+                    .BindProperty(FindViewById<ActionMenuItemsView>(Resource.Id.followerActionsView), v => v.ItemsSource, vm => vm.ActionMenuItems)
                     .BindClickAndEnability(FindViewById<TextView>(Resource.Id.followerStrategyTextView), vm => vm.ShowDetailsCommand);
             }
         }
