@@ -1,5 +1,6 @@
 // Stand-in for the copy-trading part of the account server: the strategies that providers offer (seeded), their search
-// (filters, sorting, paging) and lookup, and the users' followers. A follower is a sub-account of one of the user's
+// (filters, sorting, paging), lookup, positions and deals (none), the plants' statuses (all full), available funds and conversion rates,
+// the strategies' returns over time and the followers' equity and return, and the users' followers. A follower is a sub-account of one of the user's
 // accounts: starting to copy moves the invested amount from that account to the sub-account, adding funds moves more,
 // removing funds and stopping move it back; the strategy's followers and investor funds follow.
 using Core.Protobuf.CId.Messages;
@@ -33,6 +34,8 @@ public sealed class CopyTrading
 	private readonly World _world;
 	private readonly List<JM.ProtoJMStrategyProvider> _strategies = [];
 	private readonly Dictionary<User, List<JM.ProtoJMFollower>> _followers = [];
+	/// <summary>The funds invested in each follower sub-account (by login), in cents: what was added less what was removed.</summary>
+	private readonly Dictionary<long, long> _invested = [];
 
 	public CopyTrading(World world, IEnumerable<SeedStrategy> seeds)
 	{
@@ -48,7 +51,7 @@ public sealed class CopyTrading
 				Balance = Cents(s.Balance), MirroringFundsInUsd = Cents(s.InvestorFunds), MinInvestment = Cents(s.MinInvestment), LiveFollowersCount = s.Followers,
 				CommissionRate = (int)Math.Round(s.VolumeFee * 100), ManagementFee = (int)Math.Round(s.ManagementFee * 100), PerformanceFee = (int)Math.Round(s.PerformanceFee * 100),
 				ProviderAllTimeTWRoi = Cents(s.Roi), RiskProfile = s.Risk, Description = s.Description, Status = JM.ProtoJMProviderStatus.PROVIDER_STARTED,
-				PrivacySettings = JM.ProtoJMPrivacySettings.NO_LIMITS,
+				PrivacySettings = JM.ProtoJMPrivacySettings.NO_LIMITS, Rank = _strategies.Count + 1,
 			};
 			strategy.PeriodTWRoi.Add(new JM.ProtoJMPeriodTWRoi { TimeFrameRoi = JM.ProtoTimeFrameRoi.All, Roi = Cents(s.Roi) });
 			_strategies.Add(strategy);
@@ -72,13 +75,14 @@ public sealed class CopyTrading
 			&& (!r.ShouldSerializeToTimestamp() || s.UtcCreateTimestamp <= r.ToTimestamp)
 			&& In(r.Roi, s.ProviderAllTimeTWRoi) && In(r.FollowersAmount, s.LiveFollowersCount) && In(r.FundsInManagement, s.MirroringFundsInUsd / 100)
 			&& In(r.CommissionRate, s.CommissionRate) && In(r.ManagementFee, s.ManagementFee) && In(r.PerformanceFee, s.PerformanceFee));
-		Func<JM.ProtoJMStrategyProvider, long> key = r.SearchSortingType switch
+		// Every sorting is best first: the highest return, most followers or most investor funds; rank 1 is the best rank.
+		found = r.SearchSortingType switch
 		{
-			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersDesc => s => s.LiveFollowersCount,
-			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementDesc => s => s.MirroringFundsInUsd,
-			_ => s => s.ProviderAllTimeTWRoi,
+			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFollowersDesc => found.OrderByDescending(s => s.LiveFollowersCount),
+			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByFundsInManagementDesc => found.OrderByDescending(s => s.MirroringFundsInUsd),
+			JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByProfitabilityAsc or JM.ProtoJMSearchSortingType.StrategyProviderSearchSortByProfitabilityDesc => found.OrderBy(s => s.Rank),
+			_ => found.OrderByDescending(s => s.ProviderAllTimeTWRoi),
 		};
-		found = (int)r.SearchSortingType % 2 == 1 ? found.OrderBy(key) : found.OrderByDescending(key);
 		return found.Skip(r.Skip).Take(r.ShouldSerializeLimit() ? r.Limit : int.MaxValue);
 	}
 
@@ -97,6 +101,57 @@ public sealed class CopyTrading
 				var wanted = ProtoChannel.Read<JM.ProtoJMGetStrategyProviderReq>(message).StrategyProviderId;
 				if (_strategies.Find(s => s.StrategyProviderId == wanted) is { } strategy) session.Channel.Post(new JM.ProtoJMGetStrategyProviderRes { StrategyProvider = strategy }, id);
 				else Error(session, id, "CH_STRATEGY_PROVIDER_NOT_FOUND", $"Strategy provider {wanted} not found");
+				return true;
+			// The seeded strategies trade nowhere in the stand-in: they hold no positions and have made no deals.
+			case JM.ProtoCHPayloadType.CH_STRATEGY_PROVIDER_POSITION_LIST_REQ:
+				ProtoChannel.Read<JM.ProtoCHStrategyProviderPositionListReq>(message);
+				session.Channel.Post(new JM.ProtoCHStrategyProviderPositionListRes(), id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_STRATEGY_PROVIDER_DEAL_LIST_REQ:
+				ProtoChannel.Read<JM.ProtoJMStrategyProviderDealListReq>(message);
+				session.Channel.Post(new JM.ProtoJMStrategyProviderDealListRes(), id);
+				return true;
+			// The stand-in's plants (demo and live) take every copy-trading operation.
+			case JM.ProtoCHPayloadType.JM_PLANT_STATUS_LIST_REQ:
+				var plants = new JM.ProtoJMPlantStatusListRes();
+				plants.PlantStatus.AddRange(ProtoChannel.Read<JM.ProtoJMPlantStatusListReq>(message).PlantId
+					.Select(plant => new JM.ProtoJMPlantStatus { PlantId = plant, PlantStatus = ProtoCHPlantStatus.PLANT_STATUS_FULL }));
+				session.Channel.Post(plants, id);
+				return true;
+			// An account's available funds are its free margin; a rate converts between two assets at the market's prices.
+			case JM.ProtoCHPayloadType.JM_AVAILABLE_FUNDS_REQ:
+				var fundsRequest = ProtoChannel.Read<JM.ProtoJMAvailableFundsReq>(message);
+				if (Account(session, user, fundsRequest.TraderLogin, fundsRequest.PlantId, id) is not { } fundsAccount) return true;
+				var freeMargin = fundsAccount.Equity(_world.Market) - fundsAccount.UsedMargin(_world.Market);
+				session.Channel.Post(new JM.ProtoJMAvailableFundsRes { FreeMargin = Cents(Math.Max(0, freeMargin)), MoneyDigits = TraderAccount.MoneyDigits }, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_GET_CONVERSION_RATE_REQ:
+				var rateRequest = ProtoChannel.Read<JM.ProtoJMGetConversionRateReq>(message);
+				session.Channel.Post(new JM.ProtoJMGetConversionRateRes { Rate = _world.Market.Convert(1, _world.Market.Asset(rateRequest.FromAsset), _world.Market.Asset(rateRequest.ToAsset)) }, id);
+				return true;
+			// A strategy's return over time: nothing at its start, its all-time return now (the stand-in keeps no history).
+			case JM.ProtoCHPayloadType.JM_TW_ROI_BY_PROVIDER_REQ:
+				var roiRequest = ProtoChannel.Read<JM.ProtoJMTWRoiByProviderReq>(message);
+				var rois = new JM.ProtoJMTWRoiByProviderRes();
+				foreach (var roiStrategy in _strategies.Where(s => roiRequest.StrategyProviderId.Contains(s.StrategyProviderId)))
+				{
+					rois.Roi.Add(new JM.ProtoJMTWRoiByProvider { StrategyProviderId = roiStrategy.StrategyProviderId, Timestamp = Math.Max(roiStrategy.UtcCreateTimestamp, roiRequest.FromTimestamp), ProviderTimeWeightedRoi = 0 });
+					rois.Roi.Add(new JM.ProtoJMTWRoiByProvider { StrategyProviderId = roiStrategy.StrategyProviderId, Timestamp = World.Now, ProviderTimeWeightedRoi = roiStrategy.ProviderAllTimeTWRoi });
+				}
+				session.Channel.Post(rois, id);
+				return true;
+			// A follower's equity, and its return: what its equity gained over the funds invested in it.
+			case JM.ProtoCHPayloadType.JM_GET_ACCOUNT_EQUITY_REQ:
+				var equityRequest = ProtoChannel.Read<JM.ProtoJMGetAccountEquityReq>(message);
+				if (Account(session, user, equityRequest.TraderLogin, equityRequest.PlantId, id) is not { } equityAccount) return true;
+				session.Channel.Post(new JM.ProtoJMGetAccountEquityRes { Equity = Cents(equityAccount.Equity(_world.Market)), MoneyDigits = TraderAccount.MoneyDigits }, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_GET_ALL_TIME_TW_ROI_BY_TRADER_REQ:
+				var traderRoiRequest = ProtoChannel.Read<JM.ProtoJMGetAllTimeTWRoiByTraderReq>(message);
+				if (Account(session, user, traderRoiRequest.TraderLogin, traderRoiRequest.PlantId, id) is not { } roiAccount) return true;
+				var invested = _invested.GetValueOrDefault(roiAccount.Login);
+				var gain = invested > 0 ? (Cents(roiAccount.Equity(_world.Market)) - invested) * 10_000 / invested : 0;
+				session.Channel.Post(new JM.ProtoJMGetAllTimeTWRoiByTraderRes { TraderAllTimeTWRoi = gain }, id);
 				return true;
 			case JM.ProtoCHPayloadType.JM_FOLLOWER_LIST_REQ:
 				var followerList = new JM.ProtoJMFollowerListRes();
@@ -173,6 +228,13 @@ public sealed class CopyTrading
 
 	private sealed record Following(JM.ProtoJMFollower Follower, TraderAccount Sub, TraderAccount Parent, JM.ProtoJMStrategyProvider Strategy);
 
+	private static TraderAccount Account(AccountSession session, User user, long login, string plantId, string id)
+	{
+		var account = user.Accounts.Find(a => a.Login == login && a.Environment == plantId);
+		if (account == null) Error(session, id, "CH_CTID_TRADER_ACCOUNT_NOT_FOUND", $"No account with login {login}");
+		return account;
+	}
+
 	private Following Find(AccountSession session, User user, List<JM.ProtoJMFollower> followers, long strategyFollowerId, string id)
 	{
 		var follower = followers.Find(f => f.StrategyFollowerId == strategyFollowerId);
@@ -181,14 +243,35 @@ public sealed class CopyTrading
 		return new Following(follower, sub, user.Accounts.Find(a => a.CtidTraderAccountId == sub.SubaccountOf), _strategies.Find(s => s.StrategyProviderId == follower.StrategyProviderId));
 	}
 
-	/// <summary>Moves an amount (cents) between a user's account and its follower sub-account; the strategy's investor funds follow.</summary>
+	/// <summary>Moves an amount (cents) between a user's account and its follower sub-account; the strategy's investor funds follow,
+	/// and both accounts' new balances go out as account updates and balance operations.</summary>
 	private void Move(AccountSession session, TraderAccount from, TraderAccount to, JM.ProtoJMStrategyProvider strategy, long amount)
 	{
 		from.ChangeBalance(_world, -amount, World.Now);
 		to.ChangeBalance(_world, amount, World.Now);
-		strategy.MirroringFundsInUsd += to.SubaccountOf != null ? amount : -amount;
+		var sub = to.SubaccountOf != null ? to : from;
+		var invested = to == sub ? amount : -amount;
+		strategy.MirroringFundsInUsd += invested;
+		_invested[sub.Login] = _invested.GetValueOrDefault(sub.Login) + invested;
 		foreach (var account in new[] { from, to })
+		{
 			session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Modified, CtidTraderAccount = session.ToProto(account) });
+			session.Channel.Post(new JM.ProtoJMTradingExecutionEvent
+			{
+				TraderLogin = account.Login, PlantId = account.Environment, EventType = JM.ProtoCHTradingExecutionEventType.BalanceOperation,
+				DepositWithdraw = new JM.ProtoJMDepositWithdraw
+				{
+					Delta = account == to ? amount : -amount, Balance = account.Balance, BalanceVersion = account.BalanceHistory.Count, Timestamp = World.Now, MoneyDigits = TraderAccount.MoneyDigits,
+				},
+			});
+		}
+	}
+
+	/// <summary>A follower's sub-account names the account it belongs to; other accounts leave both fields unset.</summary>
+	public static ProtoCHCtidTraderAccount MarkSubaccount(TraderAccount account, ProtoCHCtidTraderAccount proto)
+	{
+		if (account.SubaccountOf is { } parent) { proto.IsSubaccount = true; proto.SubaccountOf = parent; }
+		return proto;
 	}
 
 	private static void Error(AccountSession session, string id, string code, string description) =>
