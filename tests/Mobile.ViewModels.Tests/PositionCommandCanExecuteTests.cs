@@ -29,6 +29,7 @@ namespace Mobile.ViewModels.Tests;
 /// only while the server is ready, the symbol status allows closing and no command of the row is
 /// executing.
 /// </summary>
+[Collection("Main thread")]
 public class PositionCommandCanExecuteTests
 {
     private readonly Server _server = new();
