@@ -237,7 +237,8 @@ public sealed class ExportContainer
 
     /// <summary>
     /// A factory call: with no arguments it resolves the contract; with arguments it creates a new instance of the
-    /// exported class whose constructor takes them.
+    /// exported class (or of the exported generic class closed over the contract's type arguments) whose constructor
+    /// takes them.
     /// </summary>
     internal object CreateWithArguments(Type contract, object[] arguments)
     {
@@ -247,7 +248,10 @@ public sealed class ExportContainer
                 ? Instance(registrations[^1])
                 : _registrations.ContainsKey(contract) ? Resolve(contract) : CreateInstance(contract, []);
         }
-        var implementation = _registrations.TryGetValue(contract, out var found) ? found[^1].Implementation : contract;
+        var implementation = _registrations.TryGetValue(contract, out var found) ? found[^1].Implementation
+            : contract.IsGenericType && _registrations.TryGetValue(contract.GetGenericTypeDefinition(), out var open)
+                ? open[^1].Implementation.MakeGenericType(contract.GetGenericArguments())
+                : contract;
         return CreateInstance(implementation, arguments);
     }
 
