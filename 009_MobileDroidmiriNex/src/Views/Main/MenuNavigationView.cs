@@ -1,4 +1,5 @@
 using System.Collections.Specialized;
+using System.ComponentModel;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
@@ -12,8 +13,9 @@ namespace Mobile.Droid.miriNex.Views.Main;
 
 /// <summary>
 /// The main menu in the drawer. Its layout is inflated on demand (the first time the menu opens or
-/// the first quote arrives), then it lists the menu view model's visible items by title; a tap runs
-/// the item's command and closes the menu.
+/// the first quote arrives), then it shows the menu view model's header and lists its visible items by
+/// title; a tap runs the item's command and closes the menu. The header and items, which the view model
+/// makes after it is bound, follow its property changes.
 /// </summary>
 [Register("ctrader.MenuNavigationView")]
 public class MenuNavigationView : FrameLayout
@@ -37,12 +39,36 @@ public class MenuNavigationView : FrameLayout
                 return;
             }
 
+            if (_dataContext is not null)
+            {
+                _dataContext.PropertyChanged -= OnDataContextPropertyChanged;
+            }
+
             _dataContext = value;
+            if (_dataContext is not null)
+            {
+                _dataContext.PropertyChanged += OnDataContextPropertyChanged;
+            }
+
             SetItems(value?.MenuItems);
         }
     }
 
     private LinearLayout ItemsContainer => FindViewById<LinearLayout>(Resource.Id.mainMenuItemsContainer);
+
+    private NavigationHeaderView HeaderView => FindViewById<NavigationHeaderView>(Resource.Id.navigationHeaderView);
+
+    private void OnDataContextPropertyChanged(object sender, PropertyChangedEventArgs e) => Post(() =>
+    {
+        if (e.PropertyName == nameof(IMenuViewModel.MenuItems))
+        {
+            SetItems(_dataContext?.MenuItems);
+        }
+        else if (e.PropertyName == nameof(IMenuViewModel.NavigationHeaderViewModel))
+        {
+            RebuildItems();
+        }
+    });
 
     public void InflateOnDemand()
     {
@@ -82,6 +108,8 @@ public class MenuNavigationView : FrameLayout
             return;
         }
 
+        HeaderView.DataContext = _dataContext?.NavigationHeaderViewModel as NavigationHeaderViewModel;
+
         container.RemoveAllViews();
         if (_items is null)
         {
@@ -118,7 +146,7 @@ public class MenuNavigationView : FrameLayout
     {
         if (disposing)
         {
-            SetItems(null);
+            DataContext = null;
         }
 
         base.Dispose(disposing);
