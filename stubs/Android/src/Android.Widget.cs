@@ -1325,13 +1325,22 @@ namespace Android.Widget
 		public void SetOnDismissListener(IOnDismissListener l) => _listener = l;
 
 		public void ShowAsDropDown(View anchor) => ShowAsDropDown(anchor, 0, 0);
-		public void ShowAsDropDown(View anchor, int xoff, int yoff) { Anchor = anchor; IsShowing = true; }
-		public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y) { Anchor = parent; IsShowing = true; }
+		public void ShowAsDropDown(View anchor, int xoff, int yoff) => Show(anchor);
+		public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y) => Show(parent);
+
+		private void Show(View anchor)
+		{
+			Anchor = anchor;
+			IsShowing = true;
+			// Off a device the content is shown over the anchor's window: a child of its root, until dismissed.
+			if (ContentView?.Parent == null && anchor?.RootView is ViewGroup root) root.AddView(ContentView);
+		}
 
 		public void Dismiss()
 		{
 			if (!IsShowing) return;
 			IsShowing = false;
+			(ContentView?.Parent as ViewGroup)?.RemoveView(ContentView);
 			_listener?.OnDismiss();
 			DismissEvent?.Invoke(this, EventArgs.Empty);
 		}

@@ -471,12 +471,29 @@ namespace AndroidX.AppCompat.Widget
 		public event EventHandler<MenuItemClickEventArgs> MenuItemClick;
 		public event EventHandler<DismissEventArgs> DismissEvent;
 
-		public void Show() => IsShowing = true;
+		private LinearLayout _list;
+
+		/// <summary>Off a device the menu's visible items are shown over the anchor's window (a child of its root) until dismissed; a tap is an item click.</summary>
+		public void Show()
+		{
+			IsShowing = true;
+			_list = new LinearLayout(Context) { Orientation = Android.Widget.Orientation.Vertical };
+			for (var i = 0; i < Menu.Size(); i++)
+			{
+				var item = Menu.GetItem(i);
+				if (!item.IsVisible) continue;
+				var row = new TextView(Context) { Text = item.TitleFormatted?.ToString() };
+				row.Click += (_, _) => PerformItemClick(item);
+				_list.AddView(row);
+			}
+			if (Anchor?.RootView is ViewGroup root) root.AddView(_list);
+		}
 
 		public void Dismiss()
 		{
 			if (!IsShowing) return;
 			IsShowing = false;
+			(_list?.Parent as ViewGroup)?.RemoveView(_list);
 			DismissEvent?.Invoke(this, new DismissEventArgs(this));
 		}
 
