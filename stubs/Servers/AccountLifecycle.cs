@@ -47,9 +47,10 @@ public sealed partial class AccountSession
 				}
 				var account = world.AddAccount(_user, request.IsLive, request.DepositAmount, Math.Max(1, request.LeverageInCents / 100), request.Currency);
 				var proto = ToProto(account);
-				Channel.Post(new ProtoCIDCreateTraderAccountRes { CtidTraderAccount = proto, AuthToken = proto.TraderToken }, id);
+				// The account is listed (its update event) before the answer names it.
 				foreach (var session in world.AccountSessionsOf(_user))
 					session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, CtidTraderAccount = proto });
+				Channel.Post(new ProtoCIDCreateTraderAccountRes { CtidTraderAccount = proto, AuthToken = proto.TraderToken }, id);
 				return true;
 			case ProtoCHPayloadType.CID_AGREEMENT_CONFIRMATION_LIST_REQ when _user != null:
 				var agreements = new ProtoCIDAgreementConfirmationListRes();

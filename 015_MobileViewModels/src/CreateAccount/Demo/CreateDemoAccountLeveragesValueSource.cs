@@ -14,6 +14,11 @@ namespace Mobile.ViewModels.CreateAccount.Demo
     {
         private readonly ICIdGuiSettingsStorage _guiSettingsStorage;
 
+        public CreateDemoAccountLeveragesValueSource(ICIdGuiSettingsStorage guiSettingsStorage)
+        {
+            _guiSettingsStorage = guiSettingsStorage;
+        }
+
         protected override int[] CalculateValue()
         {
             return _guiSettingsStorage.GetSection<LeveragesSettingsSection>().AllowedLeverages;
