@@ -16,6 +16,14 @@ public class CreateLiveAccountLeveragesValueSource : ValueSource<int[]>, ICreate
 	private readonly ICIdGuiSettingsStorage _guiSettingsStorage;
 	private readonly IProfileManagementAvailabilityValueSource _profileManagementAvailabilityValueSource;
 
+	public CreateLiveAccountLeveragesValueSource(ICIdGuiSettingsStorage guiSettingsStorage,
+		IProfileManagementAvailabilityValueSource profileManagementAvailabilityValueSource)
+	{
+		_guiSettingsStorage = guiSettingsStorage;
+		_profileManagementAvailabilityValueSource = profileManagementAvailabilityValueSource;
+		_profileManagementAvailabilityValueSource.Invalidated += OnProfileManagementAvailabilityValueSourceInvalidated;
+	}
+
 	private void OnProfileManagementAvailabilityValueSourceInvalidated() =>
 		Invalidate();
 
