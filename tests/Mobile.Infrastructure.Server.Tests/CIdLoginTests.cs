@@ -9,16 +9,20 @@ using Core.Tools.Threading;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Connection.Connection.Channel;
 using Mobile.Connection.Http;
+using Mobile.Domain.Account;
+using Mobile.Domain.Account.Params;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.CId;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Performance.Trackers;
 using Mobile.Domain.Persistence;
+using Mobile.Domain.Promises;
 using Mobile.Infrastructure.Server.Connections;
 using Mobile.Infrastructure.Server.Connections.BestProxy;
 using Mobile.Infrastructure.Server.Connections.BestProxy.Iterator;
 using Mobile.Infrastructure.Server.Connections.CId;
+using Mobile.Infrastructure.Server.CreateAccount;
 
 namespace Mobile.Infrastructure.Server.Tests;
 
@@ -75,6 +79,61 @@ public sealed class CIdLoginTests : IClassFixture<StandInServers>
         var tokenResult = await again.RunAsync(manager => manager.LoginWithToken(result.AuthToken));
         Assert.True(tokenResult.Succeed, tokenResult.Error?.ToString());
         Assert.Equal(result.Profile.UserId, tokenResult.Profile.UserId);
+    }
+
+    [StandInsFact]
+    public async Task A_new_user_signs_up_and_logs_in_and_a_registered_email_is_refused()
+    {
+        var email = $"new-{Guid.NewGuid():N}@example.com";
+        using (var app = new App(_servers))
+        {
+            var signUp = await app.RunAsync(manager => manager.SignUp(email, "new-pass-1", reconnectAutomatically: true));
+            Assert.True(signUp.Succeed, signUp.Error?.ToString());
+            Assert.Equal(email, signUp.Profile.Email);
+        }
+
+        using (var app = new App(_servers))
+        {
+            var login = await app.RunAsync(manager => manager.SignInWithCredentials(email, "new-pass-1", keepLoggedIn: false));
+            Assert.True(login.Succeed, login.Error?.ToString());
+        }
+
+        using var again = new App(_servers);
+        var taken = await again.RunAsync(manager => manager.SignUp(email, "other-pass", reconnectAutomatically: true));
+        Assert.False(taken.Succeed);
+        Assert.Equal("CH_EMAIL_ALREADY_REGISTERED", taken.Error.ErrorCode);
+    }
+
+    [StandInsFact]
+    public async Task A_logged_in_user_opens_a_demo_account_with_the_chosen_currency_leverage_and_deposit()
+    {
+        using var app = new App(_servers);
+        await app.RunAsync(manager => manager.SignInWithCredentials(StandInServers.UserLogin, StandInServers.UserPassword, keepLoggedIn: false));
+
+        var created = await app.RunAsync(async _ => await app.Container.Resolve<ICreateDemoTraderAccountService>().CreateAccount(
+            new CreateDemoAccountParameters("EUR", 50, AccountArrangementType.Hedging, false, null, 25000, "cysarelmarkets", "demo"), CancellationToken.None));
+
+        Assert.True(created.Succeed, created.Error?.ToString());
+        Assert.Equal(("EUR", 50, 25000m, false), (created.ICIdTraderAccount.DepositCurrency, created.ICIdTraderAccount.Leverage,
+            created.ICIdTraderAccount.Balance, created.ICIdTraderAccount.IsLive));
+    }
+
+    [StandInsFact]
+    public async Task Logging_out_signs_out_and_the_token_no_longer_logs_in()
+    {
+        using var app = new App(_servers);
+        var login = await app.RunAsync(manager => manager.SignInWithCredentials(StandInServers.UserLogin, StandInServers.UserPassword, keepLoggedIn: true));
+
+        await app.RunAsync(async manager =>
+        {
+            await manager.LogOut();
+            Assert.Null(manager.LoggedInUser);
+            Assert.Null(app.Container.Resolve<ICIdLoginService>().AuthToken);
+        });
+
+        using var again = new App(_servers);
+        var tokenLogin = await again.RunAsync(manager => manager.LoginWithToken(login.AuthToken));
+        Assert.False(tokenLogin.Succeed);
     }
 
     [Fact]
