@@ -1,5 +1,6 @@
 // Stand-in for the account server's account lifecycle: password reset requests and sign-up (before login), new trading
-// accounts, the terms (EULA) a new user has yet to accept, and confirmation e-mails (after login). The e-mails the real server would send are written to the output.
+// accounts, the terms (EULA) a new user has yet to accept, one-time tokens for the account's web pages and confirmation
+// e-mails (after login). The e-mails the real server would send are written to the output.
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
 
@@ -60,6 +61,12 @@ public sealed partial class AccountSession
 			case ProtoCHPayloadType.CID_AGREEMENT_CONFIRMATION_REQ when _user != null:
 				if (ProtoChannel.Read<ProtoCIDSetAgreementConfirmationReq>(message).AgreementType == ProtoCIDAgreementType.CTRADER_EULA) _user.EulaAccepted = true;
 				Channel.Post(new ProtoCIDSetAgreementConfirmationRes(), id);
+				return true;
+			case ProtoCHPayloadType.CID_GET_ONETIME_AUTH_TOKEN_REQ when _user != null:
+				// A token that signs the user in once on the account's web pages (profile, sessions, notifications).
+				var oneTime = World.NewToken();
+				_user.OneTimeTokens.Add(oneTime);
+				Channel.Post(new ProtoCIDGetOneTimeAuthTokenRes { OneTimeAuthToken = oneTime }, id);
 				return true;
 			case ProtoCHPayloadType.CH_CTID_SEND_CONFIRMATION_EMAIL_REQ when _user != null:
 				Console.WriteLine($"[{Channel.Name}] e-mail to {_user.Email}: confirm your address");

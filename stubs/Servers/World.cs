@@ -22,6 +22,8 @@ public sealed class User
 	public bool EulaAccepted { get; set; } = true;
 	/// <summary>The token of the last password reset e-mail.</summary>
 	public string PasswordResetToken { get; set; }
+	/// <summary>The one-time tokens issued for the account's web pages.</summary>
+	public List<string> OneTimeTokens { get; } = [];
 	public List<TraderAccount> Accounts { get; } = [];
 	public List<ProtoCHPriceAlert> PriceAlerts { get; } = [];
 	public List<ProtoCHNotification> Notifications { get; } = [];
