@@ -3,6 +3,7 @@ using Core.Tools.Cancellation;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Account;
 using Mobile.Domain.Application.Events;
+using Mobile.Domain.Application.Events.Simple;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Exchangers;
 using Mobile.Domain.Promises;
@@ -148,6 +149,45 @@ public class PositionAndOrderRepositoriesTests
         Assert.False(orders.IsReady);
         Assert.Empty(orders.Orders);
         Assert.Equal(1, ordersCleared);
+    }
+
+    /// <summary>
+    /// The aggregated positions look a closed position up on its update: it comes while the
+    /// position is still listed, and the other position stays.
+    /// </summary>
+    [Fact]
+    public void Closing_one_of_two_positions_reports_its_update_while_it_is_listed_and_keeps_the_other()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var server = new FakeServerCommunicator();
+        server.SetReady(true);
+        var positions = new PositionRepository(server, new ProtoReadyTradesListProvider(server), new OneSymbolRepository(),
+            new ProtoPositionToPositionTranslator(new IdleExchangers()));
+        var list = new ProtoReadyTradesListRes();
+        foreach (var id in new[] { 20L, 21L })
+            list.Position.Add(new ProtoPosition { PositionId = id, TradeData = TradeData(ProtoTradeSide.BUY, 100_000), PositionStatus = ProtoPositionStatus.POSITION_STATUS_OPEN, Price = 1.1 });
+        server.Push(list);
+        var listedWhenUpdated = new List<bool>();
+        positions.PositionUpdatedEvent.AddListener(new SimpleEventListener<PositionUpdatedArgs>(args => listedWhenUpdated.Add(positions.GetPositionById(args.Position.Id) != null)));
+
+        server.Push(new ProtoExecutionEvent
+        {
+            ExecutionType = ProtoExecutionType.ORDER_FILLED,
+            Order = new ProtoOrder
+            {
+                OrderId = 11, TradeData = TradeData(ProtoTradeSide.SELL, 100_000), OrderType = ProtoOrderType.MARKET,
+                OrderStatus = ProtoOrderStatus.ORDER_STATUS_FILLED, PositionId = 20, ExecutionPrice = 1.2, ExecutedVolume = 100_000,
+            },
+            Position = new ProtoPosition { PositionId = 20, TradeData = TradeData(ProtoTradeSide.BUY, 0), PositionStatus = ProtoPositionStatus.POSITION_STATUS_CLOSED, Price = 1.1 },
+            Deal = new ProtoDeal
+            {
+                DealId = 31, OrderId = 11, PositionId = 20, Volume = 100_000, FilledVolume = 100_000, SymbolId = SymbolId, ExecutionPrice = 1.2, TradeSide = ProtoTradeSide.SELL,
+                ClosePositionDetail = new ProtoClosePositionDetail { EntryPrice = 1.1, Profit = 10_000, NetProfit = 10_000, ClosedVolume = 100_000, MoneyDigits = 2 },
+            },
+        });
+
+        Assert.Equal(new[] { true }, listedWhenUpdated);
+        Assert.Equal(21L, Assert.Single(positions.Positions).Id);
     }
 
     private static ProtoTradeData TradeData(ProtoTradeSide side, long volume) => new()

@@ -1,0 +1,75 @@
+using Mobile.Domain.Assets.DepositAsset;
+using Mobile.Domain.Deals;
+using Mobile.Domain.Trading.Orders;
+using Mobile.ViewModels.Apps.TradeApp.Bonuses;
+using Mobile.ViewModels.Apps.TradeApp.History;
+using Mobile.ViewModels.Apps.TradeApp.History.DealDetails;
+using Mobile.ViewModels.Apps.TradeApp.Orders;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Modify;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Controls.BalanceLine;
+using Mobile.ViewModels.Persistence.Mementoes;
+using Mobile.ViewModels.Services.Navigation;
+
+namespace Mobile.ViewModels.Tests;
+
+public class TradeTabsTests
+{
+    private readonly Navigation _navigation = new();
+    private readonly MobileRelayCommandFactory _commands = new(new Lazy<Services.Progress.IFullScreenProgressService>(() => null));
+
+    [Fact]
+    public void A_pending_order_row_opens_the_orders_modify_page()
+    {
+        new PendingOrderViewModel(Stub.Of<IOrder>(("Id", 7L)), _navigation, _commands).ModifyCommand.Execute();
+
+        Assert.Equal(typeof(ModifyPendingOrderViewModel), _navigation.Pushed);
+        Assert.Equal(7L, Assert.IsType<ModifyPendingOrderViewModelParameters>(_navigation.Parameter).OrderId);
+    }
+
+    [Fact]
+    public void A_deal_row_opens_the_deals_details()
+    {
+        new DealViewModel(Stub.Of<IClosingLightDeal>(("Id", 31L)), _navigation, _commands).ShowDetailsCommand.Execute();
+
+        Assert.Equal(typeof(DealDetailsViewModel), _navigation.Pushed);
+        Assert.Equal(31L, Assert.IsType<DealDetailsViewModelParameters>(_navigation.Parameter).DealId);
+    }
+
+    /// <summary>
+    /// With bonuses and a deposit asset not known yet: balance, free margin, bonuses and trading
+    /// sessions; a click goes to the next page and past the last back to the first.
+    /// </summary>
+    [Fact]
+    public void The_balance_line_pages_through_balance_free_margin_bonuses_and_sessions()
+    {
+        var pages = new BalanceLineStateManager(new BalanceLineStateMemento(), Stub.Of<IBonusesExistValueSource>(("Value", true)), Stub.Of<IDepositAssetProvider>());
+        var shown = new List<BalanceLineState> { pages.State };
+        for (var i = 0; i < 4; i++)
+        {
+            pages.NextPage();
+            shown.Add(pages.State);
+        }
+
+        Assert.Equal(new[]
+        {
+            BalanceLineState.BalancePage, BalanceLineState.FreeMarginPage, BalanceLineState.BonusesPage, BalanceLineState.TradingSessionsPage,
+            BalanceLineState.BalancePage,
+        }, shown);
+    }
+
+    private sealed class Navigation : INavigationService
+    {
+        public Type Pushed { get; private set; }
+        public object Parameter { get; private set; }
+        public void Push(INavigatableViewModel viewModel) => throw new NotSupportedException();
+        public void Push(Type viewModelType, object parameter = null) => (Pushed, Parameter) = (viewModelType, parameter);
+        public void SetBackStack(IBackStackConfiguration backStackConfiguration) => throw new NotSupportedException();
+        public void SetBackStack(Type viewModelType, object parameter = null) => throw new NotSupportedException();
+        public void TryDisposeAndClose(INavigatableViewModel viewModel) => throw new NotSupportedException();
+        public bool CanCloseWithoutKillApp() => true;
+        public event Action BeforeNavigate { add { } remove { } }
+        public event Action NavigationEnded { add { } remove { } }
+    }
+}
