@@ -1,6 +1,6 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
 // group, symbols (full and light lists), assets, asset classes and symbol categories, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
-// tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the account's balance history,
+// tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the closing deals of a range, the account's balance history,
 // the bonus history, trade statistics per symbol and day (TradeStatistics.cs), the statements-by-e-mail switch, ping.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
@@ -282,6 +282,21 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				var history = new ProtoXGetAccountHistoryRes();
 				history.DepositWithdraw.AddRange(account.BalanceHistory.Where(b => b.ChangeTimestamp >= historyRequest.FromTime && b.ChangeTimestamp <= historyRequest.ToTime));
 				Channel.Post(history, id);
+				break;
+			case ProtoCSPayloadType.PROTO_LIGHT_DEAL_LIST_REQ:
+				// The deals that closed (part of) a position, executed in the range.
+				var dealsRequest = ProtoChannel.Read<ProtoLightDealListReq>(message);
+				var closingDeals = new ProtoLightDealListRes();
+				closingDeals.ClosingDeal.AddRange(account.Deals.Where(d => d.ClosePositionDetail != null && d.ExecutionTimestamp >= dealsRequest.FromTimestamp && d.ExecutionTimestamp <= dealsRequest.ToTimestamp)
+					.Select(d => new ProtoLightClosingDeal
+					{
+						DealId = d.DealId, PositionId = d.PositionId, SymbolId = d.SymbolId, TradeSide = d.TradeSide, FilledVolume = d.FilledVolume, ExecutionPrice = d.ExecutionPrice,
+						ExecutionTimestamp = d.ExecutionTimestamp, ClosePositionDetail = new ProtoLightClosePositionDetail
+						{
+							EntryPrice = d.ClosePositionDetail.EntryPrice, Profit = d.ClosePositionDetail.Profit, ClosedVolume = d.ClosePositionDetail.ClosedVolume, MoneyDigits = TraderAccount.MoneyDigits,
+						},
+					}));
+				Channel.Post(closingDeals, id);
 				break;
 			case ProtoCSPayloadType.PROTO_BONUS_HISTORY_LIST_REQ:
 				var bonusRequest = ProtoChannel.Read<ProtoBonusHistoryListReq>(message);

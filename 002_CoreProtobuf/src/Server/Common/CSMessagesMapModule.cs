@@ -133,6 +133,7 @@ namespace Core.Protobuf.Server.Common
                 case (uint)ProtoCSPayloadType.PROTO_LIGHT_GROUP_LIST_REQ: return typeof(ProtoLightGroupListReq);
                 case (uint)ProtoCSPayloadType.PROTO_LIGHT_GROUP_LIST_RES: return typeof(ProtoLightGroupListRes);
                 case (uint)ProtoCSPayloadType.PROTO_LIGHT_DEAL_LIST_REQ: return typeof(ProtoLightDealListReq);
+                case (uint)ProtoCSPayloadType.PROTO_LIGHT_DEAL_LIST_RES: return typeof(ProtoLightDealListRes);
                 case (uint)ProtoCSPayloadType.PROTO_ASSET_BY_NAME_REQ: return typeof(ProtoAssetByNameReq);
                 case (uint)ProtoCSPayloadType.PROTO_ASSET_BY_NAME_RES: return typeof(ProtoAssetByNameRes);
                 case (uint)ProtoCSPayloadType.PROTO_SYMBOL_ALIAS_LIST_REQ: return typeof(ProtoSymbolAliasListReq);

@@ -1,7 +1,10 @@
 using System.Linq;
 using Core.Container;
 using Core.Tools.Extensions;
+using Core.Tools.Cancellation;
+using Core.Tools.Tasks;
 using Core.Tools.Threading;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Deals;
@@ -13,36 +16,43 @@ namespace Mobile.Infrastructure.Server.Repositories.Deals;
 /// <summary>
 /// The closing deals of the trading session: it is ready while the trading connection is, and each
 /// deal that closes (part of) a position is added as it is executed and raised through Received. A
-/// lost connection clears it. Earlier history is not loaded here: no request for the closing-deal
-/// list exists yet, so <see cref="IsLoading"/> stays false.
+/// lost connection clears it. Once connected it loads the account's earlier closing deals (all the
+/// history), loading meanwhile.
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(ILightDealRepository))]
 public sealed class LightDealRepository : ReadyStatusProviderBase, ILightDealRepository, IDisposable
 {
     private readonly IServerCommunicator _serverCommunicator;
     private readonly IDealProtoExecutionEventSubscription _dealProtoExecutionEventSubscription;
+    private readonly IClosingLightDealItemSource _closingLightDealItemSource;
+    private readonly IMainThreadDispatcher _mainThreadDispatcher;
+    private bool _isLoading;
     private readonly RepositoryItemsCollection<IClosingLightDeal> _items = new RepositoryItemsCollection<IClosingLightDeal>(ThreadKind.Main);
 
-    public LightDealRepository(IServerCommunicator serverCommunicator, IDealProtoExecutionEventSubscription dealProtoExecutionEventSubscription)
+    public LightDealRepository(IServerCommunicator serverCommunicator, IDealProtoExecutionEventSubscription dealProtoExecutionEventSubscription,
+        IClosingLightDealItemSource closingLightDealItemSource, IMainThreadDispatcher mainThreadDispatcher)
         : base(ThreadKind.Main)
     {
         _serverCommunicator = serverCommunicator;
         _dealProtoExecutionEventSubscription = dealProtoExecutionEventSubscription;
+        _closingLightDealItemSource = closingLightDealItemSource;
+        _mainThreadDispatcher = mainThreadDispatcher;
 
         _dealProtoExecutionEventSubscription.Received += OnReceived;
         _serverCommunicator.IsReadyChanged += OnServerCommunicatorIsReadyChanged;
         _dealProtoExecutionEventSubscription.Activate();
         IsReady = _serverCommunicator.IsReady;
+        if (IsReady)
+        {
+            LoadHistory();
+        }
     }
 
     public IRepositoryItems<IClosingLightDeal> Items => _items;
 
-    public bool IsLoading => false;
+    public bool IsLoading => _isLoading;
 
-    /// <summary>
-    /// Nothing is loaded, so loading never changes.
-    /// </summary>
-    public event Action IsLoadingChanged { add { } remove { } }
+    public event Action IsLoadingChanged;
 
     public event Action<IClosingLightDeal> Received;
 
@@ -51,12 +61,37 @@ public sealed class LightDealRepository : ReadyStatusProviderBase, ILightDealRep
         if (_serverCommunicator.IsReady)
         {
             IsReady = true;
+            LoadHistory();
             return;
         }
 
         // Disconnected: the deals belong to a session that is gone.
         IsReady = false;
         _items.Clear();
+    }
+
+    private async void LoadHistory()
+    {
+        SetIsLoading(true);
+        var result = await _closingLightDealItemSource.LoadAsync(DateTime.UnixEpoch, DateTime.UtcNow, PublicCancellationToken.None);
+        await _mainThreadDispatcher.RunAsyncOnMainThread(() =>
+        {
+            if (result is Ok<IReadOnlyCollection<IClosingLightDeal>> { Value: var deals })
+            {
+                foreach (var deal in deals)
+                {
+                    OnReceived(deal);
+                }
+            }
+
+            SetIsLoading(false);
+        });
+    }
+
+    private void SetIsLoading(bool isLoading)
+    {
+        _isLoading = isLoading;
+        IsLoadingChanged.Raise();
     }
 
     private void OnReceived(IClosingLightDeal closingLightDeal)
