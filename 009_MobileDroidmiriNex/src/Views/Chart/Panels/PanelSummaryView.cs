@@ -12,8 +12,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.Panels;
 
 /// <summary>
 /// The panel's content as plain text beside its drawing: its plot type, how many bars it holds, the last bar's open time and prices,
-/// and the panel's title lines (the bar's values and each indicator's), as the panel's view model gives them. It is
-/// refreshed whenever the panel asks for a redraw or its bars change.
+/// the panel's title lines (the bar's values and each indicator's) and the chart's drawings (a drawing still to be
+/// placed marked so), as the panel's view model gives them. It is refreshed whenever the panel asks for a redraw or its
+/// bars or drawings change.
 /// </summary>
 [Register("mirinex.PanelSummaryView")]
 public class PanelSummaryView : TextView
@@ -34,6 +35,7 @@ public class PanelSummaryView : TextView
 			{
 				_panelViewModel.RedrawRequired -= Refresh;
 				_panelViewModel.PlotTypeViewModel.PropertyChanged -= OnPlotTypeChanged;
+				_panelViewModel.ChartContext.UIThreadDrawingRepository.Items.Changed -= Refresh;
 				_dataManager!.AllDataSeriesChanged -= Refresh;
 				_dataManager.SingleItemChanged -= OnSingleItemChanged;
 			}
@@ -45,6 +47,7 @@ public class PanelSummaryView : TextView
 			{
 				_panelViewModel.RedrawRequired += Refresh;
 				_panelViewModel.PlotTypeViewModel.PropertyChanged += OnPlotTypeChanged;
+				_panelViewModel.ChartContext.UIThreadDrawingRepository.Items.Changed += Refresh;
 				_dataManager!.AllDataSeriesChanged += Refresh;
 				_dataManager.SingleItemChanged += OnSingleItemChanged;
 			}
@@ -74,6 +77,13 @@ public class PanelSummaryView : TextView
 				_dataManager.Low[count - 1], _dataManager.Close[count - 1]) }.ToList();
 		lines.AddRange((_panelViewModel.TitleCollectionViewModel?.Titles.AsEnumerable() ?? []).Select(title =>
 			string.Join(" ", new[] { title.Title }.Concat(title.Values.Where(v => v.IsVisible).Select(v => v.DisplayValue)).Where(s => !string.IsNullOrEmpty(s)))));
+		var drawings = _panelViewModel.ChartContext.UIThreadDrawingRepository.Items
+			.Select(d => d.IsPrototype ? $"{d.DrawingType} (to place)" : d.DrawingType.ToString()).ToArray();
+		if (drawings.Length > 0)
+		{
+			lines.Add("Drawings: " + string.Join(", ", drawings));
+		}
+
 		Text = string.Join("\n", lines.Where(l => l.Length > 0));
 	}
 }
