@@ -41,6 +41,7 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
     private readonly IThreadSafeChartContextPersistenceBehavior _threadSafeChartContextPersistenceBehavior;
     private IChartViewModel? _chartViewModel;
     private Task<IChartViewModel>? _createChartViewModelTask;
+    private FullScreenChartViewModelParameters? _parameters;
 
     public PhoneFullScreenChartViewModel(
         IChartJsonContext chartJsonContext,
@@ -80,6 +81,7 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
         BackCommand = navigationCommandFactory.Create(() => navigationService.TryDisposeAndClose(this));
 
         _connectionStatusProvider.Changed += OnConnectionStatusChanged;
+        _symbolContext.ValueChanged += OnSymbolChanged;
     }
 
     public IChartViewModel? ChartViewModel
@@ -109,6 +111,30 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
         parameters ??= new FullScreenChartViewModelParameters();
         ChartToolsPanelViewModel.Initialize(parameters);
         ChartSheetViewModel.Initialize(parameters);
+        _parameters = parameters;
+        CreateChart();
+    }
+
+    /// <summary>
+    /// A symbol picked on the chart becomes the chart's symbol, kept in its JSON, and the chart is built again for it.
+    /// </summary>
+    private void OnSymbolChanged()
+    {
+        if (_symbolContext.Value.Name == _chartJsonContext.SymbolName)
+        {
+            return;
+        }
+
+        _chartJsonContext.SymbolName = _symbolContext.Value.Name;
+        if (_parameters != null)
+        {
+            CreateChart();
+        }
+    }
+
+    private void CreateChart()
+    {
+        var parameters = _parameters!;
 
         var factoryParameters = new ChartViewModelFactoryParameters(
             _threadSafeChartContext,
@@ -142,6 +168,7 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
     {
         _isDisposed = true;
         _connectionStatusProvider.Changed -= OnConnectionStatusChanged;
+        _symbolContext.ValueChanged -= OnSymbolChanged;
         BackCommand.Dispose();
         DisposeChart();
         (ChartToolsPanelViewModel as IDisposable)?.Dispose();
