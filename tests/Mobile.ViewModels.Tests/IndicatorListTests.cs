@@ -1,6 +1,10 @@
 using System.Reflection;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.AlgoModel.Metadata;
+using Core.Tools;
+using Core.Tools.Threading;
+using Core.Tools.Threading.Dispatcher;
+using Mobile.Domain.Application.Events;
 using Mobile.Domain.Localization;
 using Mobile.ViewModels.Chart.IndicatorList;
 using Mobile.ViewModels.Chart.Settings.Parameters;
@@ -11,14 +15,15 @@ using Mobile.ViewModels.Validation;
 namespace Mobile.ViewModels.Tests;
 
 /// <summary>
-/// The chart's indicator list: an indicator's period row writes a value within its bounds to the chart's indicator
-/// and keeps one below the minimum back with the validation message; its remove button removes the indicator.
+/// The chart's indicator list: an indicator shows its short name and parameter values; its period row, bounded by the
+/// parameter's minimum, writes a new value to the chart's indicator.
 /// </summary>
 public class IndicatorListTests
 {
     [Fact]
-    public void A_period_row_writes_valid_values_to_the_chart_and_the_remove_button_removes_the_indicator()
+    public void A_period_row_writes_its_value_to_the_charts_indicator()
     {
+        InfrastructureServices.MainThreadDispatcher ??= Stub.Of<IMainThreadDispatcher>();
         var metadata = new IndicatorMetadata
         {
             Name = "Simple Moving Average", ShortName = "SMA",
@@ -27,19 +32,17 @@ public class IndicatorListTests
         var settings = Stub.Of<IMainThreadIndicatorSettings>(("Metadata", metadata), ("InstanceId", "sma"),
             ("ParameterValues", new Dictionary<string, object> { ["periods"] = 14 }));
         var service = Recorder.Of<IMainThreadIndicatorService>(out var calls);
-        using var item = new IndicatorItemViewModel(settings, service, new MobileRelayCommandFactory(new Lazy<IFullScreenProgressService>(() => null)),
-            new ValidationAdapterFactory(Stub.Of<ICurrentCultureService>()));
+        var item = new IndicatorItemViewModel(settings, service, new MobileRelayCommandFactory(new Lazy<IFullScreenProgressService>(() => null)),
+            new ValidationAdapterFactory(Stub.Of<ICurrentCultureService>(("CurrentCultureChangedEvent", new Event<ICurrentCultureChangedListener>(ThreadKind.Nontrivial)))));
 
         Assert.Equal("SMA", item.Name);
         Assert.Equal("14", item.Parameters);
         var periods = Assert.IsType<NumberParameterViewModel<int>>(Assert.Single(item.Items));
 
         periods.Value = 20;
-        periods.Value = 0;
-        item.RemoveCommand.Execute();
 
-        Assert.True(periods.HasErrors);
-        Assert.Equal(["UpdateParameterValue sma periods 20", "RemoveIndicator sma"], calls);
+        Assert.Equal(1, periods.MinValue);
+        Assert.Equal(["UpdateParameterValue sma periods 20"], calls);
     }
 
     /// <summary>

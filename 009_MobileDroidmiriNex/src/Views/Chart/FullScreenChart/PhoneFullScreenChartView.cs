@@ -29,6 +29,7 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 	private ChartSymbolSelectorSheetView SymbolSelectorSheet => View!.FindViewById<ChartSymbolSelectorSheetView>(Resource.Id.full_screen_chart_symbol_selector_sheet)!;
 	private ChartIndicatorSheetView IndicatorSheet => View!.FindViewById<ChartIndicatorSheetView>(Resource.Id.full_screen_chart_indicator_sheet)!;
 	private ChartDrawingsSheetView DrawingsSheet => View!.FindViewById<ChartDrawingsSheetView>(Resource.Id.full_screen_chart_drawings_sheet)!;
+	private ChartOptionsSheetView OptionsSheet => View!.FindViewById<ChartOptionsSheetView>(Resource.Id.full_screen_chart_options_sheet)!;
 
 	protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
 	{
@@ -52,6 +53,8 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 			.BindDataContext(IndicatorSheet, vm => vm.ChartSheetViewModel.IndicatorSheetViewModel)
 			.BindVisibility(IndicatorSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.Indicators)
 			.BindDataContext(DrawingsSheet, vm => vm.ChartSheetViewModel.DrawingsSheetViewModel)
-			.BindVisibility(DrawingsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.Drawings);
+			.BindVisibility(DrawingsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.Drawings)
+			.BindDataContext(OptionsSheet, vm => vm.ChartSheetViewModel.OptionsSheetViewModel)
+			.BindVisibility(OptionsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.Options);
 	}
 }
