@@ -18,4 +18,5 @@ namespace Mobile.ViewModels.Chart.Settings.Parameters;
 public interface IColorRowParameterViewModel : IViewModel, INotifyPropertyChanged, IDisposable, IColorOwner
 {
 	Argb Argb { get; }
+	IEnumerable<IColorViewModel> SelectableColors { get; }
 }
