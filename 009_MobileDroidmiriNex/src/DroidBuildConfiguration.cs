@@ -60,8 +60,8 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     Mobile.Domain.Application.Configuration.Elronex.IElronexBrokerInfo IBuildConfiguration.ElronexBrokerInfo { get; }
     string IBuildConfiguration.CTraderIdName => "cTrader ID";
     string IBuildConfiguration.MiriNexIdName => "miriNex ID";
-    string IBuildConfiguration.ObdaViaUrl => "https://obdavia3.platform-net.example/hello/";
-    string IBuildConfiguration.ObdaViaTroubleshootingUrl => "https://obdavia3.platform-net.example/troubleshooting/";
+    string IBuildConfiguration.ObdaViaUrl => Environment.GetEnvironmentVariable( "MOBILE_OBDAVIA_URL" ) ?? "https://obdavia3.platform-net.example/hello/";
+    string IBuildConfiguration.ObdaViaTroubleshootingUrl => Environment.GetEnvironmentVariable( "MOBILE_OBDAVIA_URL" ) ?? "https://obdavia3.platform-net.example/troubleshooting/";
     int IBuildConfiguration.MemoryLogMaxMessages => 10000;
     string IBuildConfiguration.SSOUrl => "https://id-app.broker.example";
     int IBuildConfiguration.CIdWebSocketPort => 443;
@@ -144,7 +144,7 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     bool IBuildConfiguration.ShowLeverageRequest => false;
     bool IBuildConfiguration.IsAmplitudeAnalyticsEnabled => false;
     string IBuildConfiguration.AmplitudeApiKey => "";
-    bool IBuildConfiguration.IsContactDeveloperFeatureEnabled => false;
+    bool IBuildConfiguration.IsContactDeveloperFeatureEnabled => true;
     bool IBuildConfiguration.IsChartWorkspacesEnabled => false;
     bool IDroidBuildConfiguration.ShowPrivacyPolicyOnStartScreens => true;
     /// <summary>

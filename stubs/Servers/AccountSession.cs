@@ -1,5 +1,5 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
-// geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts (with their update events),
+// geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts (with their update events), alert settings and margin-call levels,
 // market sentiment (the buying share of all open positions in the symbol, sent on subscribing),
 // hub cloud objects (watchlists; each change also sent as its create, update or remove event), the activity feed's filter,
 // its items and the economic calendar (NewsFeed),
@@ -171,6 +171,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 				var notifications = new ProtoCHNotificationsListRes();
 				notifications.PriceAlert.AddRange(_user.PriceAlerts.Where(a => a.CtidTraderAccountId == list.CtidTraderAccountId));
 				notifications.Notification.AddRange(_user.Notifications.Where(n => n.CtidTraderAccountId == list.CtidTraderAccountId));
+				notifications.MarginCall.AddRange(_user.MarginCalls.Where(m => m.CtidTraderAccountId == list.CtidTraderAccountId));
 				Channel.Post(notifications, id);
 				break;
 			case ProtoCHPayloadType.CID_SET_CTID_TRADER_ACCOUNT_NAME_REQ:
@@ -192,8 +193,10 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 				Channel.Post(new ProtoCIDChangeCtidProfileRes(), id);
 				break;
 			case ProtoCHPayloadType.CH_UPDATE_NOTIFICATION_REQ:
-				var update = ProtoChannel.Read<ProtoCHUpdateNotificationReq>(message).Notification ?? throw new ArgumentException("No notification in the request");
-				var index = _user.Notifications.FindIndex(n => n.Id == update.Id);
+				var updateRequest = ProtoChannel.Read<ProtoCHUpdateNotificationReq>(message);
+				var update = updateRequest.Notification ?? throw new ArgumentException("No notification in the request");
+				update.CtidTraderAccountId = updateRequest.CtidTraderAccountId;
+				var index = _user.Notifications.FindIndex(n => n.Id == update.Id && n.CtidTraderAccountId == update.CtidTraderAccountId);
 				if (index < 0)
 				{
 					Channel.Post(new ProtoErrorRes { ErrorCode = "CH_NOTIFICATION_NOT_FOUND", Description = $"Notification {update.Id} not found" }, id);
@@ -202,6 +205,18 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 				update.UtcLastUpdateTimestamp = World.Now;
 				_user.Notifications[index] = update;
 				Channel.Post(new ProtoCHUpdateNotificationRes(), id);
+				world.PublishToUser(_user, new ProtoCHNotificationUpdateEvent { CtidTraderAccountId = update.CtidTraderAccountId, Notification = update });
+				break;
+			case ProtoCHPayloadType.CH_CRUD_MARGIN_CALL_REQ:
+				var marginCallRequest = ProtoChannel.Read<ProtoCHMarginCallUpdateReq>(message);
+				if (!OwnAccount(marginCallRequest.CtidTraderAccountId, id)) return;
+				var marginCall = marginCallRequest.MarginCall ?? throw new ArgumentException("No margin call in the request");
+				marginCall.CtidTraderAccountId = marginCallRequest.CtidTraderAccountId;
+				marginCall.UtcLastUpdateTimestamp = World.Now;
+				_user.MarginCalls.RemoveAll(m => m.CtidTraderAccountId == marginCall.CtidTraderAccountId && m.MarginCallType == marginCall.MarginCallType);
+				_user.MarginCalls.Add(marginCall);
+				Channel.Post(new ProtoCHMarginCallUpdateRes(), id);
+				world.PublishToUser(_user, new ProtoCHMarginCallUpdateEvent { CtidTraderAccountId = marginCall.CtidTraderAccountId, MarginCall = marginCall });
 				break;
 			case ProtoCHPayloadType.CH_SUBSCRIBE_MARKET_SENTIMENT_REQ:
 				var sentiment = ProtoChannel.Read<ProtoCHSubscribeMarketSentimentReq>(message);

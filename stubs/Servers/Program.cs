@@ -6,7 +6,7 @@
 // One secure WebSocket port (5034, fixed in the app's WebSocketSslStream) serves both servers: a client asking for the
 // sub-protocol uproxy-hub-v1 gets the account server, any other the trading server. Each binary WebSocket message is one
 // ProtoMessage envelope (payloadType, payload, clientMsgId) of Core.Protobuf. The proxy lists answer at /cs/broker/plist
-// (trading) and /cid/broker/plist (account) over HTTPS and name --public-host. The TLS certificate is made at start,
+// (trading) and /cid/broker/plist (account) over HTTPS and name --public-host; reports and contact forms are taken at /obdavia/. The TLS certificate is made at start,
 // self-signed, and written as PEM to --cert-out so a run can trust it. State lives in memory: users and passwords, their
 // trading accounts (balance, leverage), symbols whose prices move on a timer, positions, orders, deals, price alerts.
 // Default user: demo@example.com (nickname demo), password demo1234, with a demo and a live account.
@@ -53,6 +53,13 @@ var started = DateTimeOffset.UtcNow;
 app.MapGet("/broker-maintenance.json", () => Results.Json(options.Maintenance is var (start, length)
 	? new { maintenanceStart = started.AddSeconds(start).ToUnixTimeSeconds(), maintenanceEnd = started.AddSeconds(start + length).ToUnixTimeSeconds() }
 	: (object)new { }));
+// The report service (ObdaViaUrl): a report or contact form is printed, its fields one a line (long ones cut).
+app.MapPost("/obdavia/{**kind}", async (HttpContext c) =>
+{
+	foreach (var field in (await c.Request.ReadFormAsync()).Where(f => f.Key != "log"))
+		Console.WriteLine($"[report {c.Request.RouteValues["kind"]}] {field.Key}: {field.Value.ToString()[..Math.Min(200, field.Value.ToString().Length)]}");
+	return Results.Text("OK");
+});
 app.Use(async (context, next) =>
 {
 	if (!context.WebSockets.IsWebSocketRequest)

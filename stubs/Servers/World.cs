@@ -24,7 +24,10 @@ public sealed class User
 	public string PasswordResetToken { get; set; }
 	public List<TraderAccount> Accounts { get; } = [];
 	public List<ProtoCHPriceAlert> PriceAlerts { get; } = [];
+	/// <summary>The accounts' alert settings: one per account and alert type (the id is the type), e-mail and push on at first.</summary>
 	public List<ProtoCHNotification> Notifications { get; } = [];
+	/// <summary>The accounts' margin-call levels as the app last set them (the app's defaults until then).</summary>
+	public List<ProtoCHMarginCall> MarginCalls { get; } = [];
 	/// <summary>The activity feed filter as the app last saved it (no kind excluded at first).</summary>
 	public Core.Protobuf.Blotter.ProtoBlotterFilter BlotterFilter { get; set; } = new();
 	/// <summary>The chat with the broker, oldest first (the stand-in's broker does not write).</summary>
@@ -96,6 +99,8 @@ public sealed class World
 		};
 		account.Name = $"{(live ? "Live" : "Demo")} {account.Login}";
 		account.ChangeBalance(this, account.InitialBalance, Now);
+		foreach (var type in new[] { 1, 2, 3, 4, 5, 6, 7, 8, 61, 62, 63 })
+			user.Notifications.Add(new ProtoCHNotification { Id = type, CtidTraderAccountId = account.CtidTraderAccountId, SendEmail = true, SendPush = true, UtcLastUpdateTimestamp = Now });
 		user.Accounts.Add(account);
 		return account;
 	}
@@ -153,10 +158,13 @@ public sealed class World
 	}
 
 	/// <summary>Tells the user's account sessions that a price alert was made, changed, removed or fired.</summary>
-	public void PublishAlert(User user, ProtoCHPriceAlert alert, ProtoCHNotificationSubscriptionUpdateAction action)
+	public void PublishAlert(User user, ProtoCHPriceAlert alert, ProtoCHNotificationSubscriptionUpdateAction action) =>
+		PublishToUser(user, new ProtoCHPriceAlertUpdateEvent { CtidTraderAccountId = alert.CtidTraderAccountId, PriceAlert = alert, Action = action });
+
+	/// <summary>Sends an event to every account session of the user.</summary>
+	public void PublishToUser(User user, IHasPayloadType payload)
 	{
-		foreach (var session in _accountSessions.Where(s => s.User == user))
-			session.Channel.Post(new ProtoCHPriceAlertUpdateEvent { CtidTraderAccountId = alert.CtidTraderAccountId, PriceAlert = alert, Action = action });
+		foreach (var session in _accountSessions.Where(s => s.User == user)) session.Channel.Post(payload);
 	}
 
 	/// <summary>Sends an account's events to every trading session logged into it; the asking session gets its clientMsgId on execution events.</summary>

@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.FollowUs;
 
-public interface IFollowUsViewModel : INotifyPropertyChanged, IDisposable
+public interface IFollowUsViewModel : INotifyPropertyChanged, INavigatableViewModel, IDisposable
 {
     string Title { get; }
     string AnalyticScreenId { get; }

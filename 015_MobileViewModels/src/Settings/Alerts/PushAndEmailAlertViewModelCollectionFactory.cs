@@ -92,7 +92,7 @@ public class PushAndEmailAlertViewModelCollectionFactory : ReadyStatusProviderBa
 		return _pushAndEmailAlertViewModelFactory.CreateMarginCallAlertViewModel(
 			notification,
 			alert,
-			() => string.Format(MobileStrings.EmailAlertsSetings_MarginCall_0, index));
+			() => string.Format(MobileStrings.EmailAlertsSetings_MarginCall_0, notification.MarginLevelThreshold));
 	}
 
 	private (IReadOnlyCollection<IEmailAlertViewModel> Result, IReadOnlyCollection<EmailAlertType> MissingAlertTypes) TryCreateAlertsInternal()
