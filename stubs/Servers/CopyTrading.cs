@@ -1,8 +1,8 @@
 // Stand-in for the copy-trading part of the account server: the strategies that providers offer (seeded), their search
-// (filters, sorting, paging), lookup, positions and deals (none), the plants' statuses (all full), available funds and conversion rates,
-// the strategies' returns over time and the followers' equity and return, and the users' followers. A follower is a sub-account of one of the user's
-// accounts: starting to copy moves the invested amount from that account to the sub-account, adding funds moves more,
-// removing funds and stopping move it back; the strategy's followers and investor funds follow.
+// (filters, sorting, paging), lookup, positions and deals (none), returns over time; the plants' statuses (all full),
+// available funds and conversion rates; the users' followers with their equity and return. A follower is a sub-account
+// of one of the user's accounts: starting to copy moves the invested amount from that account to the sub-account,
+// adding funds moves more, removing funds and stopping move it back; the strategy's followers and investor funds follow.
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
 using JM = Core.Protobuf.JavaMirror.Messages;

@@ -102,7 +102,7 @@ public sealed class SeedData
 		],
 		Strategies =
 		[
-			new SeedStrategy { Name = "Steady Trend", Provider = "alice", Live = true, Roi = 42.5, Risk = JM.ProtoJMRiskProfile.CONSERVATIVE, PerformanceFee = 20, ManagementFee = 1, VolumeFee = 5, Followers = 120, Balance = 25000, InvestorFunds = 350000, MinInvestment = 100 },
+			new SeedStrategy { Name = "Steady Trend", Provider = "alice", Live = true, Roi = 42.5, Risk = JM.ProtoJMRiskProfile.CONSERVATIVE, PerformanceFee = 20, ManagementFee = 1, VolumeFee = 5, Followers = 120, Balance = 25000, InvestorFunds = 350000, MinInvestment = 100, Description = "Trend following on the major pairs, small positions, no martingale." },
 			new SeedStrategy { Name = "Gold Scalper", Provider = "bob", Live = true, Roi = 118.2, Risk = JM.ProtoJMRiskProfile.AGGRESSIVE, PerformanceFee = 30, ManagementFee = 2, VolumeFee = 10, Followers = 45, Balance = 8000, InvestorFunds = 90000, MinInvestment = 200 },
 			new SeedStrategy { Name = "Euro Swing", Provider = "carol", Live = false, Roi = 15.7, Risk = JM.ProtoJMRiskProfile.MODERATE, PerformanceFee = 10, ManagementFee = 0, VolumeFee = 0, Followers = 300, Balance = 50000, InvestorFunds = 120000, MinInvestment = 50, AgeDays = 90 },
 			new SeedStrategy { Name = "Index Momentum", Provider = "dave", Live = true, Roi = -4.3, Risk = JM.ProtoJMRiskProfile.MODERATE, PerformanceFee = 25, ManagementFee = 1.5, VolumeFee = 2, Followers = 12, Balance = 12000, InvestorFunds = 15000, MinInvestment = 100, AgeDays = 30 },

@@ -7,6 +7,7 @@ using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Main;
+using Mobile.Droid.Infrastructure.Views;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List;
 using Mobile.ViewModels.Base.TabToolbarItems;
 
@@ -48,9 +49,15 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders
                 .BindClickAndEnability(LoadMoreButton, vm => vm.LoadMoreCommand);
             EmptyTextView.Text = LocalizedStrings.MobileStrings.StrategyProvidersTabView_NoStrategiesFound;
             LoadMoreButton.Text = LocalizedStrings.MobileStrings.SeeMore;
+        }
 
+        /// <summary>
+        /// The toolbar's buttons are made from the view model's items before the bindings apply.
+        /// </summary>
+        public override BindMode Prebind(IStrategyProvidersTabViewModel viewModel)
+        {
             ToolbarItemsContainer.RemoveAllViews();
-            var items = DataContext.TabToolbarItemViewModelCollection
+            var items = viewModel.TabToolbarItemViewModelCollection
                 .SelectMany(item => item is IToolbarMenuViewModel menu ? menu.MenuItems : new[] { item });
             foreach (var item in items.Where(item => item.IsVisible && item.Command != null))
             {
@@ -62,6 +69,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders
                 };
                 ToolbarItemsContainer.AddView(button);
             }
+            return base.Prebind(viewModel);
         }
     }
 }
