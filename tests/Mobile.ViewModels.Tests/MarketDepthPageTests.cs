@@ -22,7 +22,6 @@ namespace Mobile.ViewModels.Tests;
 /// The depth of market page keeps its symbol's depth subscribed from its initialisation until it closes, so its
 /// levels follow the book whatever the page it was opened from does.
 /// </summary>
-[Collection("Main thread")]
 public class MarketDepthPageTests
 {
     [Fact]

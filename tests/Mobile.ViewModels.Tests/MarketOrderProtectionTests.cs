@@ -24,7 +24,6 @@ namespace Mobile.ViewModels.Tests;
 /// prices in pips from the quote the order enters at (a buy's ask, a sell's bid), and the stop loss
 /// validator's market rules. EURUSD-like symbol, bid 1.10000, ask 1.10020, minimum stop loss 5 pips.
 /// </summary>
-[Collection("Main thread")]
 public class MarketOrderProtectionTests
 {
     private readonly ExportContainer _container = new([typeof(MarketOrderStopLossViewModelFactory).Assembly, typeof(PriceCalculationService).Assembly]);

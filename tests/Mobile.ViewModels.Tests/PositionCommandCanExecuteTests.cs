@@ -29,7 +29,6 @@ namespace Mobile.ViewModels.Tests;
 /// only while the server is ready, the symbol status allows closing and no command of the row is
 /// executing.
 /// </summary>
-[Collection("Main thread")]
 public class PositionCommandCanExecuteTests
 {
     private readonly Server _server = new();
@@ -39,6 +38,8 @@ public class PositionCommandCanExecuteTests
 
     public PositionCommandCanExecuteTests()
     {
+        // Other tests leave a stand-in main-thread dispatcher that runs nothing; the commands here run on the calling thread.
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
         var symbol = TestSymbols.Create(bid: 1.1m, ask: 1.1002m);
         _position = new Position(symbol, 7, TradeSide.Buy, 10_000m, null, Size.FromVolume(10_000m, 100_000m), 0m,
             string.Empty, DateTime.UtcNow, 0m, 1.1m, null, null, 0m, DateTime.UtcNow, string.Empty, string.Empty,

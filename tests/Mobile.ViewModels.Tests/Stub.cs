@@ -1,5 +1,9 @@
 using System.Reflection;
 
+// Several tests set the main thread's static services (thread asserts, dispatchers): the tests of this assembly run one
+// after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Mobile.ViewModels.Tests;
 
 /// <summary>

@@ -19,6 +19,9 @@ public class TradeTabsTests
     private readonly Navigation _navigation = new();
     private readonly MobileRelayCommandFactory _commands = new(new Lazy<Services.Progress.IFullScreenProgressService>(() => null));
 
+    // Other tests leave a stand-in main-thread dispatcher that runs nothing; the commands here run on the calling thread.
+    public TradeTabsTests() => Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+
     [Fact]
     public void A_pending_order_row_opens_the_orders_modify_page()
     {
