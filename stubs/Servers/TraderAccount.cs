@@ -135,6 +135,7 @@ public sealed class TraderAccount
 		};
 		if (o.Type == ProtoOrderType.LIMIT) proto.LimitPrice = o.TriggerPrice; else proto.StopPrice = o.TriggerPrice;
 		if (o.Type == ProtoOrderType.STOP_LIMIT) proto.LimitPrice = o.LimitPrice;
+		if (o.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE) proto.ExpirationTimestamp = o.Expiration;
 		return proto;
 	}
 

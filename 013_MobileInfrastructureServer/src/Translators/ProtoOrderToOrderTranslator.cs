@@ -63,7 +63,7 @@ public sealed class ProtoOrderToOrderTranslator : IProtoOrderToOrderTranslator
             tradeCommand: ToTradeCommand(protoOrder.OrderType, tradeSide),
             tradeSide: tradeSide,
             pendingOrderType: orderType,
-            expireDate: null,
+            expireDate: protoOrder.ShouldSerializeExpirationTimestamp() ? protoOrder.ExpirationTimestamp.GetDateTimeFromMilliseconds() : (DateTime?)null,
             label: null,
             orderStatus: status,
             utcLastUpdateTime: lastUpdateTime,

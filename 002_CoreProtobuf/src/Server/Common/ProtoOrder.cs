@@ -112,6 +112,19 @@ namespace Core.Protobuf.Server.Common
         public void ResetUtcLastUpdateTimestamp() => __pbn__UtcLastUpdateTimestamp = null;
         private long? __pbn__UtcLastUpdateTimestamp;
 
+        /// <summary>
+        /// When a good-till-date order expires, in Unix milliseconds.
+        /// </summary>
+        [ProtoMember(13, Name = @"expirationTimestamp")]
+        public long ExpirationTimestamp
+        {
+            get => __pbn__ExpirationTimestamp.GetValueOrDefault();
+            set => __pbn__ExpirationTimestamp = value;
+        }
+        public bool ShouldSerializeExpirationTimestamp() => __pbn__ExpirationTimestamp != null;
+        public void ResetExpirationTimestamp() => __pbn__ExpirationTimestamp = null;
+        private long? __pbn__ExpirationTimestamp;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(OrderId, nameof(OrderId))
@@ -125,7 +138,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(StopPrice, ShouldSerializeStopPrice(), nameof(StopPrice))
                 .Property(TimeInForce, ShouldSerializeTimeInForce(), nameof(TimeInForce))
                 .Property(IsStopOut, ShouldSerializeIsStopOut(), nameof(IsStopOut))
-                .TimestampProperty(UtcLastUpdateTimestamp, ShouldSerializeUtcLastUpdateTimestamp(), nameof(UtcLastUpdateTimestamp));
+                .TimestampProperty(UtcLastUpdateTimestamp, ShouldSerializeUtcLastUpdateTimestamp(), nameof(UtcLastUpdateTimestamp))
+                .TimestampProperty(ExpirationTimestamp, ShouldSerializeExpirationTimestamp(), nameof(ExpirationTimestamp));
         }
     }
 }
