@@ -37,6 +37,11 @@ public sealed class PendingOrderViewModel : ViewModel
 
     public string EntryPriceText => Order.EntryPrice.ToString(CultureInfo.CurrentCulture);
 
+    /// <summary>
+    /// When a good-till-date order expires; empty for one that stays until cancelled.
+    /// </summary>
+    public string ExpiryText => Order.ExpireDate?.ToString("g", CultureInfo.CurrentCulture) ?? string.Empty;
+
     public IMobileCommand ModifyCommand { get; }
 
     public override void Dispose()

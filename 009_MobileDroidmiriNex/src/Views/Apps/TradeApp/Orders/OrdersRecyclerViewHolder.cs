@@ -23,6 +23,7 @@ public class OrdersRecyclerViewHolder : BaseRecyclerViewHolder<PendingOrderViewM
     private TextView TypeTextView => FindViewById<TextView>(Resource.Id.order_type_text_view);
     private TextView SizeTextView => FindViewById<TextView>(Resource.Id.order_size_text_view);
     private TextView PriceTextView => FindViewById<TextView>(Resource.Id.order_price_text_view);
+    private TextView ExpiryTextView => FindViewById<TextView>(Resource.Id.order_expiry_text_view);
 
     protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<PendingOrderViewModel>, PendingOrderViewModel> bindingSet)
     {
@@ -34,6 +35,7 @@ public class OrdersRecyclerViewHolder : BaseRecyclerViewHolder<PendingOrderViewM
             .BindText(TypeTextView, vm => vm.TypeText)
             .BindText(SizeTextView, vm => vm.SizeText)
             .BindText(PriceTextView, vm => vm.EntryPriceText)
+            .BindText(ExpiryTextView, vm => vm.ExpiryText)
             .BindClick(view, vm => vm.ModifyCommand);
     }
 }
