@@ -5,6 +5,7 @@ using Mobile.Domain.Account;
 using Mobile.Domain.Application.Events;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.Exchangers;
+using Mobile.Domain.Legacy;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Symbols;
@@ -148,6 +149,30 @@ public class PositionAndOrderRepositoriesTests
         Assert.False(orders.IsReady);
         Assert.Empty(orders.Orders);
         Assert.Equal(1, ordersCleared);
+    }
+
+    [Fact]
+    public void A_resting_stop_limit_order_keeps_its_stop_price_and_expiry()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var server = new FakeServerCommunicator();
+        server.SetReady(true);
+        var orders = new OrderRepository(server, new ProtoReadyTradesListProvider(server), new OneSymbolRepository(),
+            new ProtoOrderToOrderTranslator(new PipsCalculationServiceImplementation(), new Lazy<ITradingAccountInfoRepository>(() => new AccountInfo())));
+
+        var list = new ProtoReadyTradesListRes();
+        list.PendingOrder.Add(new ProtoOrder
+        {
+            OrderId = 6, TradeData = TradeData(ProtoTradeSide.BUY, 100_000), OrderType = ProtoOrderType.STOP_LIMIT,
+            OrderStatus = ProtoOrderStatus.ORDER_STATUS_ACCEPTED, StopPrice = 1.1, LimitPrice = 1.1003,
+            TimeInForce = ProtoTimeInForce.GOOD_TILL_DATE, ExpirationTimestamp = 1_765_003_600_000,
+        });
+        server.Push(list);
+
+        var order = Assert.Single(orders.Orders);
+        Assert.Equal(TradeCommand.BuyStopLimit, order.TradeCommand);
+        Assert.Equal(1.1m, order.EntryPrice);
+        Assert.Equal(new DateTime(2025, 12, 6, 6, 46, 40, DateTimeKind.Utc), order.ExpireDate);
     }
 
     private static ProtoTradeData TradeData(ProtoTradeSide side, long volume) => new()
