@@ -1,3 +1,4 @@
+using Core.Tools;
 using Mobile.Domain.Application.Events;
 using Mobile.Domain.Application.Ready;
 using Mobile.Domain.CId.Account;
@@ -38,6 +39,7 @@ public class PositionCommandCanExecuteTests
 
     public PositionCommandCanExecuteTests()
     {
+        InfrastructureServices.MainThreadDispatcher = null;
         var symbol = TestSymbols.Create(bid: 1.1m, ask: 1.1002m);
         _position = new Position(symbol, 7, TradeSide.Buy, 10_000m, null, Size.FromVolume(10_000m, 100_000m), 0m,
             string.Empty, DateTime.UtcNow, 0m, 1.1m, null, null, 0m, DateTime.UtcNow, string.Empty, string.Empty,

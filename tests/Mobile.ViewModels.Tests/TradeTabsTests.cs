@@ -1,3 +1,4 @@
+using Core.Tools;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Deals;
 using Mobile.Domain.Trading.Orders;
@@ -12,12 +13,18 @@ using Mobile.ViewModels.Controls.BalanceLine;
 using Mobile.ViewModels.Persistence.Mementoes;
 using Mobile.ViewModels.Services.Navigation;
 
+// Tests here set the shared main-thread dispatcher their own way: they run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Mobile.ViewModels.Tests;
 
 public class TradeTabsTests
 {
     private readonly Navigation _navigation = new();
     private readonly MobileRelayCommandFactory _commands = new(new Lazy<Services.Progress.IFullScreenProgressService>(() => null));
+
+    // With no main-thread dispatcher (another test may have left a stand-in one) the rows' commands run at once.
+    public TradeTabsTests() => InfrastructureServices.MainThreadDispatcher = null;
 
     [Fact]
     public void A_pending_order_row_opens_the_orders_modify_page()
