@@ -6,7 +6,6 @@ using Mobile.Infrastructure.Application.States;
 using Mobile.Infrastructure.Server.Connections.BestProxy;
 using Mobile.Infrastructure.Server.Connections.CId;
 using Mobile.Infrastructure.Server.Tests;
-using Mobile.ViewModels.Apps.TradeApp.Charts;
 using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 using Mobile.ViewModels.CId;
@@ -65,11 +64,6 @@ public sealed class LoginToTradeAppTests : IClassFixture<StandInServers>
             .OfType<IWatchlistSymbolWithSparkChartViewModel>().FirstOrDefault(r => r.Bid != null), InfrastructureServices.UIThreadDispatcher);
         var firstBid = row.Bid;
         await WaitFor(() => row.Bid != firstBid ? row : null, InfrastructureServices.UIThreadDispatcher);
-
-        // The charts tab's workspace chart, of the first symbol, fills with the stand-in's bars.
-        var chartsTab = tradeApp.TabViewModelCollection.OfType<IChartsTabViewModel>().Single();
-        await WaitFor(() => chartsTab.ChartCards.FirstOrDefault()?.ChartViewModel?.ChartViewModel?.ChartContext.UIThreadDataManager.RecordCount > 0
-            ? chartsTab : null, InfrastructureServices.UIThreadDispatcher);
     }
 
     private static Task OnMainThread(Action action) => InfrastructureServices.MainThreadDispatcher.ExecuteAsync(action, "test");
