@@ -8,6 +8,15 @@ namespace Mobile.Infrastructure.Application.ApplicationVersion
   [Export(InstanceKind.SingleInstance, typeof(IIsNewVersionAvailableValueSource))]
   public class IsNewVersionAvailableValueSource: ValueSource<bool>, IIsNewVersionAvailableValueSource
   {
+    public IsNewVersionAvailableValueSource(IBuildConfiguration buildConfiguration, IApplicationVersionComparer applicationVersionComparer,
+      IAvailableApplicationVersionValueSource availableApplicationVersionValueSource)
+    {
+      _buildConfiguration = buildConfiguration;
+      _applicationVersionComparer = applicationVersionComparer;
+      _availableApplicationVersionValueSource = availableApplicationVersionValueSource;
+      _availableApplicationVersionValueSource.Invalidated += Invalidate;
+    }
+
     /// <summary>
     /// True only when a released version is known and the current version is strictly below it.
     /// Example: current 3.4.1 against released 3.5.0 is true, and equal versions give false. An
