@@ -10,7 +10,13 @@ namespace Mobile.Infrastructure.Application.ApplicationVersion
   public class AvailableApplicationVersionValueSource
     : ValueSource<string>, IAvailableApplicationVersionValueSource
   {
-   
+    public AvailableApplicationVersionValueSource(IBuildConfiguration buildConfiguration, IDynamicBrokerConfigurationSetProvider dynamicBrokerConfigurationSetProvider)
+    {
+      _buildConfiguration = buildConfiguration;
+      _dynamicBrokerConfigurationSetProvider = dynamicBrokerConfigurationSetProvider;
+      _dynamicBrokerConfigurationSetProvider.Changed += Invalidate;
+    }
+
     /// <summary>
     /// An empty string means unknown. That happens when no set has been downloaded, this build's
     /// broker is absent from the set, or the broker has no version for this market.
