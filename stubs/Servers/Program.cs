@@ -31,6 +31,7 @@ if (options.Help)
 var seed = World.LoadSeed(options.Seed);
 foreach (var (login, password) in options.Users)
 	seed.Users.Add(new SeedUser { Email = login.Contains('@') ? login : $"{login}@example.com", Nickname = login, Password = password, Accounts = [new SeedAccount()] });
+if (options.PlistListen != null) WebPages.Base = $"https://{options.PublicHost}:{options.PlistListen.Port}/web";
 var world = new World(seed) { TokenFile = options.TokenFile };
 world.LoadTokens();
 var certificate = SelfSignedCertificate.Create(options.CertNames, options.CertOut);
@@ -48,6 +49,7 @@ var app = builder.Build();
 app.UseWebSockets();
 app.MapGet("/cs/broker/plist", (HttpContext c) => Results.Text(ProxyLists.Json(options.PublicHost, "Trading stand-in", c.Connection.RemoteIpAddress), "application/json"));
 app.MapGet("/cid/broker/plist", (HttpContext c) => Results.Text(ProxyLists.Json(options.PublicHost, "CId stand-in", c.Connection.RemoteIpAddress), "application/json"));
+WebPages.Map(app);
 var started = DateTimeOffset.UtcNow;
 // The maintenance period the app reads once (Unix seconds, as 012's MaintenancePeriodInfo); {} when none is announced.
 app.MapGet("/broker-maintenance.json", () => Results.Json(options.Maintenance is var (start, length)

@@ -1,6 +1,7 @@
 // Stand-in for the Android-only members of Microsoft.Maui.Essentials' Platform class (the package's
 // portable build, which this build uses, has no Android members): the activity Essentials works with,
-// and the permission results the activity passes on. Plain behaviour: both are kept.
+// and the permission results the activity passes on. Plain behaviour: both are kept; Init also sets the Android
+// Browser and Share (AndroidEssentials).
 using System.Collections.Generic;
 using Android.App;
 using Android.Content.PM;
@@ -19,6 +20,7 @@ namespace Microsoft.Maui.ApplicationModel
 			public static void Init(Activity activity, Bundle bundle)
 			{
 				lock (Sync) _currentActivity = activity;
+				AndroidEssentials.Install(activity);
 			}
 
 			public static void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)

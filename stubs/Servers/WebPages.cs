@@ -1,0 +1,24 @@
+// Stand-in for the broker's web pages that the app opens in the browser or in a web view (deposit, withdrawal, the algo
+// app, invite and partner centre, plugins): plain HTML at https://PUBLIC-HOST:PLIST-PORT/web/PAGE on the proxy-list
+// server, titled after the page, showing the query parameters that the app sent.
+using System.Net;
+
+namespace Servers;
+
+public static class WebPages
+{
+	/// <summary>Where the pages are, as the GUI settings and the other answers name them (set at start).</summary>
+	public static string Base { get; set; } = "https://localhost/web";
+
+	private static readonly Dictionary<string, string> _titles = new()
+	{
+		["deposit"] = "Deposit", ["withdrawal"] = "Withdrawal", ["demo-deposit"] = "Demo deposit", ["demo-withdrawal"] = "Demo withdrawal",
+	};
+
+	public static void Map(WebApplication app) => app.MapGet("/web/{*page}", (string page, HttpContext context) =>
+		_titles.TryGetValue(page, out var title)
+			? Results.Content($"<html><head><title>{title}</title></head><body><h1>{title}</h1><ul>" +
+			                  string.Concat(context.Request.Query.Select(q => $"<li>{WebUtility.HtmlEncode(q.Key)}: {WebUtility.HtmlEncode(q.Value)}</li>")) +
+			                  "</ul></body></html>", "text/html")
+			: Results.NotFound());
+}
