@@ -7,6 +7,7 @@ using Core.Tools.Extensions;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Localization;
 using Mobile.Domain.Services.App;
+using Mobile.ViewModels.Apps.FundsManagementApp;
 using Mobile.ViewModels.Apps.TradeApp.Bonuses;
 using Mobile.ViewModels.Apps.TradeApp.Charts;
 using Mobile.ViewModels.Apps.TradeApp.History;
@@ -18,6 +19,7 @@ using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 using Mobile.ViewModels.Base.Tabs;
 using Mobile.ViewModels.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Services.Analytic;
+using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs;
@@ -42,11 +44,13 @@ public class TradeAppViewModel : TabbedPageViewModel<TradeAppViewModelParameters
         [TradeTabs.Bonuses] = typeof(IMainBonusesTabViewModel),
     };
 
+    private readonly Lazy<IOpenFundsManagementInExternalBrowserService> _openFundsManagementInExternalBrowserService;
     private readonly Lazy<ITradeTabsProvider> _tradeTabsProvider;
     private bool _areTabsSetUp;
 
     public TradeAppViewModel(
         Lazy<ITradeTabsProvider> tradeTabsProvider,
+        Lazy<IOpenFundsManagementInExternalBrowserService> openFundsManagementInExternalBrowserService,
         IMainThreadDispatcher mainThreadDispatcher,
         IPrivateCancellationTokenFactory privateCancellationTokenFactory,
         Func<IFluidOnBoardingRibbonViewModel> fluidOnBoardingRibbonViewModelFactory,
@@ -62,6 +66,7 @@ public class TradeAppViewModel : TabbedPageViewModel<TradeAppViewModelParameters
             validationAdapterFactory)
     {
         _tradeTabsProvider = tradeTabsProvider;
+        _openFundsManagementInExternalBrowserService = openFundsManagementInExternalBrowserService;
     }
 
     /// <summary>
@@ -75,6 +80,16 @@ public class TradeAppViewModel : TabbedPageViewModel<TradeAppViewModelParameters
 
     protected override async Task InitializeAsync(TradeAppViewModelParameters parameters, IPublicCancellationToken cancellationToken)
     {
+        // A deposit or withdrawal page asked for (a funds link) opens over the trade app while it sets up its tabs.
+        if (parameters?.FundsManagementAction is { } fundsManagementAction)
+        {
+            var isWithdrawal = fundsManagementAction is FundsManagementAction.OpenDemoWithdrawalInExternalBrowser or FundsManagementAction.OpenLiveWithdrawalInExternalBrowser
+                or FundsManagementAction.OpenDemoWithdrawalBrokerOAuth or FundsManagementAction.OpenLiveWithdrawalBrokerOAuth;
+            _openFundsManagementInExternalBrowserService.Value.TryOpenFundsManagementInExternalBrowser(AppKind.FundsManagement,
+                new FundsManagementViewModelParameters { DesiredTabKind = isWithdrawal ? FundsManagementTabKind.Withdrawal : FundsManagementTabKind.Deposits },
+                cancellationToken).IgnoreResult();
+        }
+
         if (!_areTabsSetUp)
         {
             _areTabsSetUp = true;
