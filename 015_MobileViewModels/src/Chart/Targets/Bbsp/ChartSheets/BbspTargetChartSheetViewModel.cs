@@ -8,8 +8,9 @@ namespace Mobile.ViewModels.Chart.Targets.Bbsp.ChartSheets;
 
 /// <summary>
 /// The full-screen chart's sheet of the selected Bbsp target (neutral or long/short, by the content view model type);
-/// its interface asks for no members of its own.
+/// its interface asks for no members of its own. The container's factory makes it for each content view model type.
 /// </summary>
+[Export(InstanceKind.PerDependency, typeof(IBbspTargetChartSheetViewModel<>))]
 public sealed class BbspTargetChartSheetViewModel<TContentViewModel> : ViewModel, IBbspTargetChartSheetViewModel<TContentViewModel>
 {
     public BbspTargetChartSheetViewModel(ChartSheetKind sheetKind, IThreadSafeChartContext threadSafeChartContext, ISymbolContext symbolContext,
@@ -18,13 +19,3 @@ public sealed class BbspTargetChartSheetViewModel<TContentViewModel> : ViewModel
     }
 }
 
-/// <summary>
-/// Makes the Bbsp target sheet of a content view model type.
-/// </summary>
-[Export(InstanceKind.Singleton, typeof(IBbspTargetChartSheetViewModelFactory<>))]
-public sealed class BbspTargetChartSheetViewModelFactory<TContentViewModel> : IBbspTargetChartSheetViewModelFactory<TContentViewModel>
-{
-    public IBbspTargetChartSheetViewModel<TContentViewModel> Create(ChartSheetKind sheetKind, IThreadSafeChartContext threadSafeChartContext,
-        ISymbolContext symbolContext, ICloseScreenService closeScreenService) =>
-        new BbspTargetChartSheetViewModel<TContentViewModel>(sheetKind, threadSafeChartContext, symbolContext, closeScreenService);
-}
