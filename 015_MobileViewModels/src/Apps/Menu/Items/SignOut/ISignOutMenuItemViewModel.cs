@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.Menu.Items.SignOut
+{
+    public interface ISignOutMenuItemViewModel : IMenuItemViewModelBase
+    {
+    }
+}
