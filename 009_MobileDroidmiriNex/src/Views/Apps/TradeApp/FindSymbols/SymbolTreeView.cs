@@ -90,7 +90,8 @@ public class SymbolTreeGroupViewHolder : BaseRecyclerViewHolder<ExpandableSymbol
 }
 
 /// <summary>
-/// A symbol of the find-and-add page: name, description and whether the current watchlist holds it; a tap selects it.
+/// A symbol of the find-and-add page: name, description and whether the current watchlist holds it; a tap selects it,
+/// a tap on its box adds it to the current watchlist or takes it out.
 /// </summary>
 public class IncludableSymbolViewHolder : BaseRecyclerViewHolder<ILightSymbolViewModel>
 {
@@ -105,6 +106,7 @@ public class IncludableSymbolViewHolder : BaseRecyclerViewHolder<ILightSymbolVie
         bindingSet.BindText(FindViewById<TextView>(Resource.Id.symbol_tree_symbol_name)!, vm => vm.Name)
             .BindText(FindViewById<TextView>(Resource.Id.symbol_tree_symbol_description)!, vm => vm.Description)
             .BindChecked(FindViewById<CheckBox>(Resource.Id.symbol_tree_symbol_included)!, vm => vm.IncludableSymbolViewModel.IsIncluded)
+            .BindClick(FindViewById<CheckBox>(Resource.Id.symbol_tree_symbol_included)!, vm => vm.IncludableSymbolViewModel.ToggleIsIncludedCommand)
             .BindClickAndEnability(view, vm => vm.SelectCommand);
     }
 }
