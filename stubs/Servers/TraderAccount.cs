@@ -176,7 +176,15 @@ public sealed class TraderAccount
 			if (request.PositionId != 0)
 			{
 				if (!Positions.TryGetValue(request.PositionId, out var target)) return TradeResult.Fail(ProtoCSErrorCode.POSITION_NOT_FOUND.ToString());
-				if (target.Side != request.TradeSide) return Close(world, target, request.Volume, now);
+				if (target.Side == request.TradeSide) return Add(world, target, request.Volume, now);
+				if (request.Volume <= target.Volume) return Close(world, target, request.Volume, now);
+				// A reverse: past the position's volume, the rest opens a position on the other side.
+				request.Volume -= target.Volume;
+				var closing = Close(world, target, target.Volume, now);
+				request.PositionId = 0;
+				var opening = NewOrder(world, request, now);
+				closing.Events.AddRange(opening.Events);
+				return opening.Error == null ? opening with { Events = closing.Events } : closing;
 			}
 			error = CheckMargin(market, symbol, request.Volume);
 			if (error != null) return TradeResult.Fail(error);
@@ -300,6 +308,31 @@ public sealed class TraderAccount
 		var closed = ToProto(position);
 		if (position.Volume == 0) closed.TradeData.Volume = 0;
 		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, closed, deal), new ProtoTraderUpdatedEvent { Trader = ToProtoTrader() }], order.Id, position.Id);
+	}
+
+	/// <summary>Adds volume to a position at the market (a double): its price becomes the average of the two.</summary>
+	private TradeResult Add(World world, OpenPosition position, long volume, long now)
+	{
+		var error = CheckMargin(world.Market, position.Symbol, volume);
+		if (error != null) return TradeResult.Fail(error, 0, position.Id);
+		var price = position.Side == ProtoTradeSide.BUY ? position.Symbol.AskPrice : position.Symbol.BidPrice;
+		var order = new PendingOrder
+		{
+			Id = world.NextId(), Symbol = position.Symbol, Side = position.Side, Type = ProtoOrderType.MARKET, Volume = volume, Created = now, Updated = now,
+			Status = ProtoOrderStatus.ORDER_STATUS_ACCEPTED, TimeInForce = ProtoTimeInForce.IMMEDIATE_OR_CANCEL,
+		};
+		var acceptedOrder = ToProto(order);
+		acceptedOrder.PositionId = position.Id;
+		var accepted = Event(ProtoExecutionType.ORDER_ACCEPTED, acceptedOrder, ToProto(position));
+		position.Price = Math.Round((position.Price * position.Volume + price * volume) / (position.Volume + volume), position.Symbol.Digits + 1);
+		position.Volume += volume;
+		position.Updated = now;
+		var deal = Deal(world, order.Id, position.Id, position.Symbol, position.Side, volume, price, now);
+		order.Status = ProtoOrderStatus.ORDER_STATUS_FILLED;
+		var filledOrder = ToProto(order);
+		filledOrder.PositionId = position.Id; filledOrder.ExecutionPrice = price; filledOrder.ExecutedVolume = volume;
+		ClosedOrders.Add(filledOrder);
+		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, ToProto(position), deal)], order.Id, position.Id);
 	}
 
 	public void ChangeBalance(World world, long delta, long now)

@@ -36,6 +36,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
         IPosition Position { get; }
         IAsyncMobileCommand CloseSingleTapCommand { get; }
         IAsyncMobileCommand CloseDoubleTapCommand { get; }
+        IAsyncMobileCommand DoubleCommand { get; }
+        IAsyncMobileCommand ReverseCommand { get; }
         IMobileCommand ShowPositionDetailsCommand { get; }
         IMobileCommand SelectCommand { get; }
         bool IsSelected { get; }

@@ -90,6 +90,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
                 commandExecutionContext, buttonContext, VwapCalculationMode.None);
             CloseDoubleTapCommand = positionTradingCommandsFactory.CreateClosePositionDoubleTapCommand(Position,
                 commandExecutionContext, buttonContext, VwapCalculationMode.None);
+            // Double and reverse ask first, and run on the same context as the close commands.
+            DoubleCommand = positionTradingCommandsFactory.CreateDoublePositionConfirmationCommand(Position, commandExecutionContext, "tradeWatch_Double");
+            ReverseCommand = positionTradingCommandsFactory.CreateReversePositionConfirmationCommand(Position, commandExecutionContext, "tradeWatch_Reverse");
             ShowPositionDetailsCommand = navigationCommandFactory.Create(ShowPositionDetails);
             SelectCommand = relayCommandFactory.Create(SelectTradeOnTabletChart, null, true);
 
@@ -120,6 +123,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
         public IAsyncMobileCommand CloseSingleTapCommand { get; }
 
         public IAsyncMobileCommand CloseDoubleTapCommand { get; }
+
+        public IAsyncMobileCommand DoubleCommand { get; }
+
+        public IAsyncMobileCommand ReverseCommand { get; }
 
         public IMobileCommand ShowPositionDetailsCommand { get; }
 
@@ -216,6 +223,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
             ShowPositionDetailsCommand.Dispose();
             CloseSingleTapCommand.Dispose();
             CloseDoubleTapCommand.Dispose();
+            DoubleCommand.Dispose();
+            ReverseCommand.Dispose();
             SelectCommand.Dispose();
 
             FormattedSize?.Dispose();

@@ -1,6 +1,8 @@
+using Mobile.ViewModels.Commands.Async;
+
 namespace Mobile.ViewModels.Commands.Positions.DoublePosition
 {
-    public interface IDoublePositionCommand
+    public interface IDoublePositionCommand : IAsyncMobileCommand
     {
     }
 }

@@ -1,6 +1,8 @@
+using Mobile.ViewModels.Commands.Async;
+
 namespace Mobile.ViewModels.Commands.Positions.ReversePosition
 {
-    public interface IReversePositionCommand
+    public interface IReversePositionCommand : IAsyncMobileCommand
     {
     }
 }
