@@ -5,9 +5,23 @@ using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Deals;
 using Mobile.Domain.Trading.Deals;
+using Mobile.Domain.User;
 using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Info;
+using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Price;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.ResultsAndFee;
+using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Symbol;
+using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Time;
+using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Volume;
 using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.DealDetails;
+using Mobile.ViewModels.DealDetails.Info;
+using Mobile.ViewModels.DealDetails.Price;
+using Mobile.ViewModels.DealDetails.ResultsAndFee;
+using Mobile.ViewModels.DealDetails.Symbol;
+using Mobile.ViewModels.DealDetails.Time;
+using Mobile.ViewModels.DealDetails.Volume;
 using Mobile.ViewModels.Localization;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Validation;
@@ -16,17 +30,22 @@ namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails;
 
 /// <summary>
 /// Details screen of one closing deal of the trading account's history, found by id among the
-/// loaded deals. When the deal is not loaded yet, the screen stays loading until it arrives.
-/// Amounts are in the deposit currency.
+/// loaded deals, shown as the deal-details cards (symbol, volume, price, info, time, results and
+/// fees), as the copy deal's page shows them. When the deal is not loaded yet, the screen stays
+/// loading until it arrives. Amounts are in the deposit currency.
 /// </summary>
 [Export(InstanceKind.Transient, typeof(DealDetailsViewModel))]
 public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelParameters>
 {
-    private const string NoValue = "–";
+    private readonly IBrokerSpecificStringsProvider _brokerSpecificStringsProvider;
+    private readonly IDealSizeFormatService _dealSizeFormatService;
     private readonly IDepositAssetProvider _depositAssetProvider;
+    private readonly IDealDetailsFieldsVisibilityProvider _fieldsVisibilityProvider;
     private readonly ILightDealRepository _lightDealRepository;
+    private readonly IMobileRelayCommandFactory _mobileRelayCommandFactory;
     private readonly IDealDetailsResultsFormatterFactory _resultsFormatterFactory;
     private readonly ITradeSideLocalizationService _tradeSideLocalizationService;
+    private readonly IUserTimeOffsetService _userTimeOffsetService;
     private long _dealId;
     private bool _isSubscribed;
     private string _title = string.Empty;
@@ -37,13 +56,23 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
                                 ILightDealRepository lightDealRepository,
                                 IDepositAssetProvider depositAssetProvider,
                                 IDealDetailsResultsFormatterFactory resultsFormatterFactory,
-                                ITradeSideLocalizationService tradeSideLocalizationService)
+                                ITradeSideLocalizationService tradeSideLocalizationService,
+                                IDealSizeFormatService dealSizeFormatService,
+                                IDealDetailsFieldsVisibilityProvider fieldsVisibilityProvider,
+                                IBrokerSpecificStringsProvider brokerSpecificStringsProvider,
+                                IUserTimeOffsetService userTimeOffsetService,
+                                IMobileRelayCommandFactory mobileRelayCommandFactory)
         : base(mainThreadDispatcher, privateCancellationTokenFactory, validationAdapterFactory)
     {
         _lightDealRepository = lightDealRepository;
         _depositAssetProvider = depositAssetProvider;
         _resultsFormatterFactory = resultsFormatterFactory;
         _tradeSideLocalizationService = tradeSideLocalizationService;
+        _dealSizeFormatService = dealSizeFormatService;
+        _fieldsVisibilityProvider = fieldsVisibilityProvider;
+        _brokerSpecificStringsProvider = brokerSpecificStringsProvider;
+        _userTimeOffsetService = userTimeOffsetService;
+        _mobileRelayCommandFactory = mobileRelayCommandFactory;
     }
 
     public override string AnalyticScreenId => AnalyticScreen.DealDetails;
@@ -54,21 +83,17 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
 
     public IClosingLightDeal? Deal { get; private set; }
 
-    public string SymbolName { get; private set; } = NoValue;
+    public IDealDetailsSymbolCardViewModel? SymbolCardViewModel { get; private set; }
 
-    public string DirectionText { get; private set; } = NoValue;
+    public IDealDetailsVolumeCardViewModel? VolumeCardViewModel { get; private set; }
 
-    public decimal? EntryPrice => Deal?.EntryPrice;
+    public IDealDetailsPriceCardViewModel? PriceCardViewModel { get; private set; }
 
-    public decimal? ExecutionPrice => Deal?.ExecutionPrice;
+    public IDealDetailsInfoCardViewModel? InfoCardViewModel { get; private set; }
 
-    public string GrossProfit { get; private set; } = NoValue;
+    public IDealDetailsTimeCardViewModel? TimeCardViewModel { get; private set; }
 
-    public string Swap { get; private set; } = NoValue;
-
-    public string Commission { get; private set; } = NoValue;
-
-    public string NetProfit { get; private set; } = NoValue;
+    public IDealDetailsResultsAndFeeCardViewModel? ResultsAndFeeCardViewModel { get; private set; }
 
     protected override async Task InitializeAsync(DealDetailsViewModelParameters parameters, IPublicCancellationToken cancellationToken)
     {
@@ -100,15 +125,15 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
     private void Show(IClosingLightDeal deal)
     {
         Unsubscribe();
-        var formatter = _resultsFormatterFactory.Create(_depositAssetProvider.DepositAsset?.Info, null, 0m);
 
         Deal = deal;
-        SymbolName = deal.Symbol?.Name ?? NoValue;
-        DirectionText = _tradeSideLocalizationService.ToLocalizedString(deal.TradeSide);
-        GrossProfit = formatter.FormatWithPrecisionAndPrefixAsSign(deal.GrossProfit);
-        Swap = deal.Swap == 0m ? NoValue : formatter.FormatWithPrecisionAndPrefixAsSign(deal.Swap);
-        Commission = formatter.FormatWithPrecisionAndPrefixAsSign(deal.Commissions?.BrokerCommission ?? 0m);
-        NetProfit = formatter.FormatWithPrecisionAndPrefixAsSign(deal.NetProfit);
+        SymbolCardViewModel = new DealDetailsSymbolCardViewModel(deal, _tradeSideLocalizationService, _brokerSpecificStringsProvider);
+        VolumeCardViewModel = new DealDetailsVolumeCardViewModel(deal, _dealSizeFormatService, _fieldsVisibilityProvider, _brokerSpecificStringsProvider);
+        PriceCardViewModel = new DealDetailsPriceCardViewModel(deal, _mobileRelayCommandFactory);
+        InfoCardViewModel = new DealDetailsInfoCardViewModel(deal);
+        TimeCardViewModel = new DealDetailsTimeCardViewModel(deal, _userTimeOffsetService, _fieldsVisibilityProvider);
+        ResultsAndFeeCardViewModel = new DealDetailsResultsAndFeeCardViewModel(deal, _depositAssetProvider.DepositAsset?.Info, _resultsFormatterFactory,
+            _fieldsVisibilityProvider, _brokerSpecificStringsProvider);
         IsLoading = false;
 
         // The setters raise nothing, so one notification covers all of them.
@@ -127,6 +152,8 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
     public override void Dispose()
     {
         Unsubscribe();
+        PriceCardViewModel?.Dispose();
+        InfoCardViewModel?.Dispose();
         base.Dispose();
     }
 }

@@ -1,0 +1,40 @@
+using Mobile.Domain.Deals;
+using Mobile.Domain.Traders;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.DealDetails.Symbol;
+using Mobile.ViewModels.Localization;
+
+namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Symbol;
+
+/// <summary>
+/// The symbol of a closing deal of the account's history and the two directions of its position:
+/// the position was opened on the side opposite to the deal that closed it.
+/// </summary>
+public sealed class DealDetailsSymbolCardViewModel : ViewModel, IDealDetailsSymbolCardViewModel
+{
+    public DealDetailsSymbolCardViewModel(IClosingLightDeal deal, ITradeSideLocalizationService tradeSideLocalizationService,
+                                          IBrokerSpecificStringsProvider brokerSpecificStringsProvider)
+    {
+        SymbolNameTitle = brokerSpecificStringsProvider.Symbol;
+        SymbolDescriptionTitle = MobileStrings.SymbolDescription;
+        SymbolName = deal.Symbol?.Name ?? "–";
+        SymbolDescription = string.IsNullOrEmpty(deal.Symbol?.Description) ? "–" : deal.Symbol.Description;
+        OpeningDirection = tradeSideLocalizationService.ToLocalizedString(deal.TradeSide.Invert());
+        ClosingDirection = tradeSideLocalizationService.ToLocalizedString(deal.TradeSide);
+    }
+
+    public string SymbolNameTitle { get; }
+
+    public string SymbolDescriptionTitle { get; }
+
+    public string SymbolName { get; }
+
+    public string SymbolDescription { get; }
+
+    public string OpeningDirection { get; }
+
+    public string ClosingDirection { get; }
+
+    public bool IsClosingDirectionVisible => true;
+}
