@@ -2,7 +2,7 @@
 // geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts (with their update events), alert settings and margin-call levels,
 // market sentiment (the buying share of all open positions in the symbol, sent on subscribing),
 // hub cloud objects (watchlists; each change also sent as its create, update or remove event), the activity feed's filter,
-// its items and the economic calendar (NewsFeed),
+// its items and the economic calendar (NewsFeed), Trading Central signals (TradingSignals),
 // the chat with the broker (history pages, the trader's messages), copy trading (CopyTrading answers; an empty plant status list).
 // Chart store requests (charts and workspaces) go to the user's ChartStore.
 using Core.Protobuf.Blotter;
@@ -283,6 +283,9 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 				break;
 			case ProtoCHPayloadType.CID_BLOTTER_ITEM_LIST_REQ:
 				Channel.Post(world.News.Page(ProtoChannel.Read<ProtoBlotterItemListReq>(message)), id);
+				break;
+			case ProtoCHPayloadType.CID_GET_TRADING_CENTRAL_REQ:
+				Channel.Post(TradingSignals.Answer(world.Market, ProtoChannel.Read<ProtoCIDGetTradingCentralReq>(message), World.Now), id);
 				break;
 			case ProtoCHPayloadType.CID_GET_CALENDAR_REQ:
 				Channel.Post(world.News.Calendar(ProtoChannel.Read<ProtoCIDGetCalendarReq>(message)), id);

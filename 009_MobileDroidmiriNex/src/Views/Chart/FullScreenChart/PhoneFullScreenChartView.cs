@@ -4,6 +4,7 @@ using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.SymbolSelector;
+using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Targets;
 using Mobile.ViewModels.Chart.FullScreenChart;
 
 namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
@@ -11,7 +12,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
 /// <summary>
 /// The full-screen chart page on a phone: a back button, the chart's symbol and period (tapping them opens the
 /// symbol selector or the period and date range sheet), the chart, the main tools panel's buttons and, below them,
-/// the sheet the chart has open.
+/// the sheet the chart has open (the Trading Central target's sheet too, which a tap on the target's level opens).
 /// </summary>
 public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenChartViewModel>
 {
@@ -30,6 +31,7 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 	private ChartIndicatorSheetView IndicatorSheet => View!.FindViewById<ChartIndicatorSheetView>(Resource.Id.full_screen_chart_indicator_sheet)!;
 	private ChartDrawingsSheetView DrawingsSheet => View!.FindViewById<ChartDrawingsSheetView>(Resource.Id.full_screen_chart_drawings_sheet)!;
 	private ChartOptionsSheetView OptionsSheet => View!.FindViewById<ChartOptionsSheetView>(Resource.Id.full_screen_chart_options_sheet)!;
+	private TradingCentralChartTargetSheetView TradingCentralTargetSheet => View!.FindViewById<TradingCentralChartTargetSheetView>(Resource.Id.full_screen_chart_trading_central_target_sheet)!;
 
 	protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IPhoneFullScreenChartViewModel>, IPhoneFullScreenChartViewModel> bindingSet)
 	{
@@ -55,6 +57,8 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 			.BindDataContext(DrawingsSheet, vm => vm.ChartSheetViewModel.DrawingsSheetViewModel)
 			.BindVisibility(DrawingsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.Drawings)
 			.BindDataContext(OptionsSheet, vm => vm.ChartSheetViewModel.OptionsSheetViewModel)
-			.BindVisibility(OptionsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.Options);
+			.BindVisibility(OptionsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.Options)
+			.BindDataContext(TradingCentralTargetSheet, vm => vm.ChartSheetViewModel.TradingCentralTargetSheetViewModel)
+			.BindVisibility(TradingCentralTargetSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.TradingCentralTargetActionSheet);
 	}
 }

@@ -3,6 +3,7 @@ using Android.Runtime;
 using Android.Util;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral;
 using Mobile.Droid.miriNex.Views.Chart.Zoom;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Infrastructure;
@@ -12,7 +13,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Panels;
 
 /// <summary>
 /// The price panel: the symbol's trend bars in the chosen plot type. While attached with a view
-/// model, its size feeds the panel's view port and pinches on it zoom the chart.
+/// model (with the Trading Central levels of a full-screen chart over it), its size feeds the panel's view port and pinches on it zoom the chart.
 /// </summary>
 [Register("mirinex.MainPanelView")]
 public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainPanelViewModel>
@@ -28,6 +29,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 
 	private TrendBarsView TrendBarsView => FindViewById<TrendBarsView>(Resource.Id.mainPanelTrendBars);
 	private PanelSummaryView SummaryView => FindViewById<PanelSummaryView>(Resource.Id.mainPanelSummary);
+	private ChartTradingCentralTargetLevelCollectionView TradingCentralLevelsView => FindViewById<ChartTradingCentralTargetLevelCollectionView>(Resource.Id.mainPanelTradingCentralLevels);
 
 	protected override void CreateBindings(BindingDescriptionSet<MainPanelView, IMainPanelViewModel> bindingSet)
 	{
@@ -36,6 +38,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 		bindingSet
 			.BindOneWayNullifyOnDispose(TrendBarsView, (v, value) => v.PanelViewModel = value, vm => vm)
 			.BindOneWayNullifyOnDispose(SummaryView, (v, value) => v.PanelViewModel = value, vm => vm)
+			.BindOneWay(TradingCentralLevelsView, (v, value) => v.ItemsSource = value, vm => vm.TradingCentralTarget.MainThreadTradingCentralViewModel.Levels)
 			.BindBackgroundToArgb(this, vm => vm.ColorsViewModel.Configuration.Background);
 	}
 

@@ -7,5 +7,9 @@ public enum GuaranteedStopLossState
 {
     None,
     Disabled,
-    FullAccess
+    FullAccess,
+    /// <summary>
+    /// The name that the target trade view reads for FullAccess.
+    /// </summary>
+    Enabled = FullAccess
 }

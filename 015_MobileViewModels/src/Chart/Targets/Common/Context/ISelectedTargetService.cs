@@ -5,7 +5,7 @@ using System;
 
 namespace Mobile.ViewModels.Chart.Targets.Common.Context
 {
-    public interface ISelectedTargetService<TTarget> : IDisposable
+    public interface ISelectedTargetService<TTarget> : ITargetContext<TTarget>, IDisposable
     {
         TTarget? Target { get; }
         event Action? TargetChanged;

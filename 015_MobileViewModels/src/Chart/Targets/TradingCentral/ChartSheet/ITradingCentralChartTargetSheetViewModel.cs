@@ -8,4 +8,5 @@ namespace Mobile.ViewModels.Chart.Targets.TradingCentral.ChartSheet;
 /// </summary>
 public interface ITradingCentralChartTargetSheetViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
+    ITargetActionSheetContentViewModel TargetActionSheetContentViewModel { get; }
 }

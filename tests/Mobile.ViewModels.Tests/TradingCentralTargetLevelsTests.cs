@@ -1,0 +1,61 @@
+using Core.Container;
+using Mobile.Domain.Context;
+using Mobile.Domain.Trading.Signals;
+using Mobile.Domain.Trading.Signals.Common;
+using Mobile.Domain.Trading.Signals.TradingCentral;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.FullScreenChart;
+using Mobile.ViewModels.Chart.Symbol;
+using Mobile.ViewModels.Chart.Targets.Common.Context;
+using Mobile.ViewModels.Chart.Targets.TradingCentral.Levels;
+using Mobile.ViewModels.Chart.Targets.TradingCentral.Levels.Factories;
+
+namespace Mobile.ViewModels.Tests;
+
+/// <summary>
+/// A chart's Trading Central levels, made by the program's container from a signal as the server sends it: a rising
+/// signal (its pivot is the first support) targets the second resistance, and a tap on the target's level selects
+/// the signal and opens its sheet on the chart.
+/// </summary>
+public class TradingCentralTargetLevelsTests
+{
+    [Fact]
+    public void A_rising_signal_targets_its_second_resistance_whose_level_opens_the_signal_s_sheet()
+    {
+        // The command runs on the calling thread.
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+        var container = new ExportContainer([typeof(TradingCentralLevelViewModelCollectionMasterFactory).Assembly, typeof(TradingCentralTarget).Assembly]);
+        var sheet = new SheetContext();
+        var panel = Stub.Of<IPanelContext>(("ChartContext", Stub.Of<IChartContext>(
+            ("ThreadSafeChartContext", Stub.Of<IThreadSafeChartContext>(("SelectedSheetContext", sheet))),
+            ("SymbolWrapper", Stub.Of<IChartSymbolWrapper>()))));
+        var target = new TradingCentralTarget("EURUSD", TargetTerm.ShortTerm);
+        target.Update(new TradingCentralTargetData
+        {
+            SymbolAlias = "EURUSD", Pivot = 1.0950m,
+            SupportLevels = [1.0950m, 1.0900m, 1.0850m], ResistanceLevels = [1.1000m, 1.1050m, 1.1100m],
+        });
+
+        var levels = container.Resolve<ITradingCentralLevelViewModelCollectionMasterFactory>().Create(panel, target, false).ToList();
+
+        Assert.Equal([(1.0950, "Pivot"), (1.1050, "R2")], levels.Select(l => (l.TradingCentralLevelViewModel.Price, l.TradingCentralLevelViewModel.Title)));
+        var targetLevel = Assert.IsType<TradingCentralTargetLevelWrapperViewModel>(levels[1]);
+        Assert.Equal(TradingCentralLevelColor.PositiveAccent, targetLevel.TradingCentralLevelViewModel.LevelColor);
+
+        targetLevel.ShowActionSheetCommand.Execute();
+
+        Assert.Equal(ChartSheetKind.TradingCentralTargetActionSheet, sheet.MainThreadValue);
+        Assert.Same(target, container.Resolve<ISelectedTargetService<ITradingCentralTarget>>().Target);
+    }
+
+    private sealed class SheetContext : IThreadSafeContext<ChartSheetKind?>
+    {
+        public ChartSheetKind? UiThreadValue => MainThreadValue;
+        public ChartSheetKind? MainThreadValue { get; private set; }
+        public void SetValue(ChartSheetKind? value) => MainThreadValue = value;
+        public event Action ChangedInUiThread;
+        public event Action ChangedInMainThread;
+        public event DidChangeValueDelegate<ChartSheetKind?> DidChangeValueInMainThread;
+        public event DidChangeValueDelegate<ChartSheetKind?> DidChangeValueInUIThread;
+    }
+}
