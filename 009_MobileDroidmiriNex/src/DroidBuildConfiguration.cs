@@ -60,8 +60,14 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     Mobile.Domain.Application.Configuration.Elronex.IElronexBrokerInfo IBuildConfiguration.ElronexBrokerInfo { get; }
     string IBuildConfiguration.CTraderIdName => "cTrader ID";
     string IBuildConfiguration.MiriNexIdName => "miriNex ID";
-    string IBuildConfiguration.ObdaViaUrl => Environment.GetEnvironmentVariable( "MOBILE_OBDAVIA_URL" ) ?? "https://obdavia3.platform-net.example/hello/";
-    string IBuildConfiguration.ObdaViaTroubleshootingUrl => Environment.GetEnvironmentVariable( "MOBILE_OBDAVIA_URL" ) ?? "https://obdavia3.platform-net.example/troubleshooting/";
+    string IBuildConfiguration.ObdaViaUrl => ReportUrlSetting( "hello/" ) ?? "https://obdavia3.platform-net.example/hello/";
+    string IBuildConfiguration.ObdaViaTroubleshootingUrl => ReportUrlSetting( "troubleshooting/" ) ?? "https://obdavia3.platform-net.example/troubleshooting/";
+    /// <summary>
+    /// Reports go to MOBILE_OBDAVIA_URL when it is set, else to /obdavia/ on the host of the proxy list set in
+    /// MOBILE_SERVER_PLIST_URL (the server stand-ins'), else to the built-in address.
+    /// </summary>
+    private static string ReportUrlSetting( string kind ) => Environment.GetEnvironmentVariable( "MOBILE_OBDAVIA_URL" )
+        ?? ( Environment.GetEnvironmentVariable( "MOBILE_SERVER_PLIST_URL" ) is { Length: > 0 } plist ? new Uri( new Uri( plist ), "/obdavia/" + kind ).AbsoluteUri : null );
     int IBuildConfiguration.MemoryLogMaxMessages => 10000;
     string IBuildConfiguration.SSOUrl => "https://id-app.broker.example";
     int IBuildConfiguration.CIdWebSocketPort => 443;

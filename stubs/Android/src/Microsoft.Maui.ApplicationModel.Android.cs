@@ -1,6 +1,7 @@
-// Stand-in for what Microsoft.Maui.Essentials' Android build does for Browser and Share (its portable build, which this
-// build uses, throws for them): a page opens as a view intent, a text is shared as a send intent through the chooser,
-// each started from the activity that Platform.Init gave. Platform.Init makes them the defaults.
+// Stand-in for what Microsoft.Maui.Essentials' Android build does for Browser, Share and DeviceInfo (its portable build,
+// which this build uses, throws for them): a page opens as a view intent, a text is shared as a send intent through the
+// chooser, each started from the activity that Platform.Init gave; the device is described from Android's Build values.
+// Platform.Init makes them the defaults.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +9,7 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Microsoft.Maui.ApplicationModel.DataTransfer;
+using Microsoft.Maui.Devices;
 
 namespace Microsoft.Maui.ApplicationModel
 {
@@ -17,11 +19,25 @@ namespace Microsoft.Maui.ApplicationModel
 		{
 			SetDefault(typeof(Browser), new AndroidBrowser(activity));
 			SetDefault(typeof(Share), new AndroidShare(activity));
+			SetDefault(typeof(DeviceInfo), new AndroidDeviceInfo(activity), "SetCurrent");
 		}
 
-		// The package keeps its defaults settable only from inside (SetDefault), as its platform builds set them.
-		private static void SetDefault(Type facade, object implementation) =>
-			facade.GetMethod("SetDefault", BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, [implementation]);
+		// The package keeps its defaults settable only from inside (SetDefault, SetCurrent), as its platform builds set them.
+		private static void SetDefault(Type facade, object implementation, string setter = "SetDefault") =>
+			facade.GetMethod(setter, BindingFlags.Static | BindingFlags.NonPublic)!.Invoke(null, [implementation]);
+	}
+
+	internal sealed class AndroidDeviceInfo(Activity activity) : IDeviceInfo
+	{
+		public string Model => Android.OS.Build.Model;
+		public string Manufacturer => Android.OS.Build.Manufacturer;
+		public string Name => Android.OS.Build.Model;
+		public string VersionString => Android.OS.Build.VERSION.Release;
+		public Version Version => Version.TryParse(VersionString.Contains('.') ? VersionString : VersionString + ".0", out var version) ? version : new Version();
+		public DevicePlatform Platform => DevicePlatform.Android;
+		// As the Android build tells a tablet: the smallest screen width of 600 dp or more.
+		public DeviceIdiom Idiom => activity.Resources.Configuration.SmallestScreenWidthDp >= 600 ? DeviceIdiom.Tablet : DeviceIdiom.Phone;
+		public DeviceType DeviceType => DeviceType.Physical;
 	}
 
 	internal sealed class AndroidBrowser(Activity activity) : IBrowser
