@@ -56,6 +56,8 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
     private IMaintenanceReconnectionService _maintenanceReconnectionService;
     private readonly Lazy<Mobile.Infrastructure.Services.PersistenceAutomaticSaveService> _persistenceAutomaticSaveServiceLazy;
     private Mobile.Infrastructure.Services.PersistenceAutomaticSaveService _persistenceAutomaticSaveService;
+    private readonly Lazy<ILanguageSwitchHandler> _languageSwitchHandlerLazy;
+    private ILanguageSwitchHandler _languageSwitchHandler;
 
     public DroidMainApplicationInitializer(
             Lazy<IApplicationStartupHandler> applicationStartupHandlerLazy,
@@ -103,7 +105,8 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
             Lazy<ISpotQuoteReceiveClient> spotQuoteReceiveClientLazy,
             Lazy<IPersistenceServiceEnabledDaemon> persistenceServiceEnabledDaemonLazy,
             Lazy<IGetChartSettingsMonitor> getChartSettingsMonitorLazy,
-            Lazy<Mobile.Infrastructure.Services.PersistenceAutomaticSaveService> persistenceAutomaticSaveServiceLazy)
+            Lazy<Mobile.Infrastructure.Services.PersistenceAutomaticSaveService> persistenceAutomaticSaveServiceLazy,
+            Lazy<ILanguageSwitchHandler> languageSwitchHandlerLazy)
         : base(
                 buildConfiguration,
                 mainThreadDispatcher,
@@ -152,6 +155,7 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
         _maintenanceNavigationAutoStartupServiceLazy = maintenanceNavigationAutoStartupServiceLazy;
         _maintenanceReconnectionServiceLazy = maintenanceReconnectionServiceLazy;
         _persistenceAutomaticSaveServiceLazy = persistenceAutomaticSaveServiceLazy;
+        _languageSwitchHandlerLazy = languageSwitchHandlerLazy;
     }
 
     /// <summary>
@@ -161,6 +165,8 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
     protected override void InitializeServicesTheMustBeStartedWithHighPriorityBeforeFirstNavigation()
     {
         base.InitializeServicesTheMustBeStartedWithHighPriorityBeforeFirstNavigation();
+        // A language chosen in the settings re-localizes the shown views (or recreates the activity for another direction).
+        _languageSwitchHandler = _languageSwitchHandlerLazy.Value;
         if (BuildConfiguration.MaintenanceModeEnabled)
         {
             _maintenanceNavigationAutoStartupService = _maintenanceNavigationAutoStartupServiceLazy.Value;
