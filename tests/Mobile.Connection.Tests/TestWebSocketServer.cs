@@ -74,7 +74,7 @@ public sealed class TestWebSocketServer : IAsyncDisposable
     private static X509Certificate2 CreateCertificate()
     {
         using var key = ECDsa.Create(ECCurve.NamedCurves.nistP256);
-        var request = new CertificateRequest("CN=Mobile.Connection.Tests", key, HashAlgorithmName.SHA256);
+        var request = new CertificateRequest($"CN=Mobile.Connection.Tests {Guid.NewGuid():N}", key, HashAlgorithmName.SHA256);
         request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
         var subjectAlternativeNames = new SubjectAlternativeNameBuilder();
         subjectAlternativeNames.AddIpAddress(IPAddress.Loopback);
