@@ -69,7 +69,7 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     private static string ReportUrlSetting( string kind ) => Environment.GetEnvironmentVariable( "MOBILE_OBDAVIA_URL" )
         ?? ( Environment.GetEnvironmentVariable( "MOBILE_SERVER_PLIST_URL" ) is { Length: > 0 } plist ? new Uri( new Uri( plist ), "/obdavia/" + kind ).AbsoluteUri : null );
     int IBuildConfiguration.MemoryLogMaxMessages => 10000;
-    string IBuildConfiguration.SSOUrl => "https://id-app.broker.example";
+    string IBuildConfiguration.SSOUrl => Environment.GetEnvironmentVariable( "MOBILE_SSO_URL" ) ?? "https://id-app.broker.example";
     int IBuildConfiguration.CIdWebSocketPort => 443;
     /// <summary>
     /// A new PartnerInfo is built on every read, so callers should not rely on getting the same
