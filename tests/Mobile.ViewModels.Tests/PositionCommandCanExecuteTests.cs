@@ -87,6 +87,31 @@ public class PositionCommandCanExecuteTests
         Assert.True(confirmedClose.CanExecute());
     }
 
+    /// <summary>
+    /// A row's double and reverse, once confirmed, order at the market for the position: its size
+    /// again on its side, or twice its size on the other side.
+    /// </summary>
+    [Fact]
+    public void Double_orders_the_size_again_on_its_side_and_reverse_twice_the_size_on_the_other()
+    {
+        _server.SetReady(true);
+        var ordered = new List<MarketOrderParameterBase>();
+        Func<object[], object> order = args =>
+        {
+            ordered.Add((MarketOrderParameterBase)args[0]);
+            return Stub.Of<IMarketOrderCommand>();
+        };
+        var trades = Stub.Of<ITradeCommandFactory>(("DoubleMarketOrderCommand", order), ("ReverseMarketOrderCommand", order));
+        var commands = new PositionTradingCommandsFactory(Stub.Of<ITradingCommandService>(), _server, new ModifyPositionCommandFactory(trades), _statuses,
+            new Tolerance(), new AlwaysConfirm(), null);
+
+        _ = commands.CreateDoublePositionConfirmationCommand(_position, new PositionCommandExecutionContext(), "test").ExecuteAsync();
+        _ = commands.CreateReversePositionConfirmationCommand(_position, new PositionCommandExecutionContext(), "test").ExecuteAsync();
+
+        Assert.Equal(new[] { (TradeSide.Buy, 10_000m), (TradeSide.Sell, 20_000m) }, ordered.Select(o => (o.TradeSide, o.Size.Volume)));
+        Assert.All(ordered, o => Assert.Same(_position.Symbol, o.SymbolModel));
+    }
+
     private ClosePositionCommand CreateClose(IPositionCommandExecutionContext rowContext) =>
         new(_position, rowContext, "test", VwapCalculationMode.LiveData, _tradeCommands, _server, _tradeCommands, _statuses, new Tolerance());
 

@@ -8,7 +8,8 @@ namespace Mobile.ViewModels.Tests;
 
 /// <summary>
 /// Implements a wide interface of which a test needs only a few members: the named properties and
-/// methods answer the given values, every other member its type's default (false, 0, null).
+/// methods answer the given values (a Func&lt;object[], object&gt; is called with the arguments), every
+/// other member its type's default (false, 0, null).
 /// </summary>
 public class Stub : DispatchProxy
 {
@@ -25,7 +26,7 @@ public class Stub : DispatchProxy
     {
         if (_values.TryGetValue(targetMethod.Name.StartsWith("get_") ? targetMethod.Name[4..] : targetMethod.Name, out var value))
         {
-            return value;
+            return value is Func<object[], object> answer ? answer(args) : value;
         }
         var returnType = targetMethod.ReturnType;
         return returnType == typeof(void) || !returnType.IsValueType ? null : Activator.CreateInstance(returnType);
