@@ -232,6 +232,16 @@ public sealed class Market
 	}
 
 	/// <summary>Converts an amount of one asset into another at the current mid prices, through a direct or inverse symbol, or through USD.</summary>
+	/// <summary>The symbols that convert the first asset into the last: one that joins them, else two through USD, else none.</summary>
+	public List<MarketSymbol> ConversionChain(long first, long last)
+	{
+		MarketSymbol Joining(long a, long b) => Symbols.FirstOrDefault(s => (s.Base.Id == a && s.Quote.Id == b) || (s.Base.Id == b && s.Quote.Id == a));
+		if (first == last) return [];
+		if (Joining(first, last) is { } direct) return [direct];
+		var usd = Assets.FirstOrDefault(a => a.Name == "USD");
+		return usd != null && Joining(first, usd.Id) is { } toUsd && Joining(usd.Id, last) is { } fromUsd ? [toUsd, fromUsd] : [];
+	}
+
 	public double Convert(double amount, MarketAsset from, MarketAsset to)
 	{
 		if (from.Id == to.Id) return amount;

@@ -177,6 +177,14 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				lightSymbols.Symbol.AddRange(market.Symbols.Select((s, i) => s.ToLightProto(i)));
 				Channel.Post(lightSymbols, id);
 				break;
+			case ProtoCSPayloadType.PROTO_SYMBOLS_FOR_CONVERSION_REQ:
+				// The symbols whose prices convert the first asset into the last (a position's profit into the deposit asset).
+				var conversionRequest = ProtoChannel.Read<ProtoGetSymbolsForConversionReq>(message);
+				var conversion = new ProtoGetSymbolsForConversionRes();
+				conversion.Symbol.AddRange(market.ConversionChain(conversionRequest.FirstAssetId, conversionRequest.LastAssetId)
+					.Select(s => new ProtoConversionSymbol { Id = s.Id, BaseAssetId = s.Base.Id, QuoteAssetId = s.Quote.Id }));
+				Channel.Post(conversion, id);
+				break;
 			case ProtoCSPayloadType.PROTO_ASSET_LIST_REQ:
 				var assets = new ProtoAssetListRes();
 				assets.Asset.AddRange(market.Assets.Select(a => a.ToProto()));
