@@ -21,9 +21,9 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.ColorSettings;
 
 /// <summary>
 /// The chart colours sheet: General, the tab of the chart's current plot type, Price lines and
-/// Trades; the other plot types' tabs are left out.
+/// Trades; the other plot types' tabs are left out. A new one for each opening, as closing the sheet disposes it.
 /// </summary>
-[Export]
+[Export(InstanceKind.PerDependency)]
 public sealed class ChartColorsBottomSheetViewModel : BottomSheetViewModelBase, IChartColorsBottomSheetViewModel
 {
     private readonly IChartColorProviderForCurrentThemeProvider _chartColorProviderForCurrentThemeProvider;
