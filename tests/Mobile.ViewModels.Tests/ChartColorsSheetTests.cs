@@ -1,0 +1,42 @@
+using Core.Container;
+using Mobile.AlgoModel.Chart;
+using Mobile.Domain.Application.Themes;
+using Mobile.Domain.Persistence;
+using Mobile.ViewModels.Chart.FullScreenChart.Sheet.ColorSettings;
+using Mobile.ViewModels.Controls.ColorPicker;
+using Mobile.ViewModels.Dialogs.ColorPicker.Custom;
+using Mobile.ViewModels.Services.Navigation;
+
+namespace Mobile.ViewModels.Tests;
+
+/// <summary>
+/// The chart colours sheet, made by the program's container as the navigation makes it for each opening: a palette
+/// colour picked for the chart's background is the chart's colour, and the sheet opened again after the first one
+/// was closed shows it.
+/// </summary>
+public class ChartColorsSheetTests
+{
+    [Fact]
+    public void A_picked_background_colour_is_kept_when_the_sheet_is_opened_again()
+    {
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+        var container = new ExportContainer([typeof(IChartColorsBottomSheetViewModel).Assembly, typeof(Theme).Assembly]);
+        container.RegisterInstance(Stub.Of<INavigationService>());
+        container.RegisterInstance(Stub.Of<IPersistenceService>());
+        container.RegisterInstance(Stub.Of<ICustomColorSelectionService>());
+        container.RegisterInstance(Stub.Of<IThemeProvider>(("MainThreadTheme", Theme.Light)));
+        container.RegisterInstance(Stub.Of<IChartRepository>(("LocalChartContext", Stub.Of<IChartJsonContext>())));
+
+        var first = container.Resolve<IChartColorsBottomSheetViewModel>();
+        var background = first.SelectedTab.SelectedParameter.ColorAndOpacityRowParameterViewModel.ColorRowParameterViewModel;
+        var picked = background.SelectableColors.First(c => c.Argb != background.Argb);
+        picked.SelectCommand.Execute();
+        first.Dispose();
+
+        var again = container.Resolve<IChartColorsBottomSheetViewModel>();
+
+        Assert.NotSame(first, again);
+        Assert.Equal("Background", again.SelectedTab.SelectedParameter.Title);
+        Assert.Equal(picked.Argb, again.SelectedTab.SelectedParameter.ColorAndOpacityRowParameterViewModel.ColorRowParameterViewModel.Argb);
+    }
+}
