@@ -4,6 +4,9 @@ namespace Core.Tools.Threading.SafeFields;
 
 internal sealed class CalculatedField<T> : ICalculatedField<T>
 {
+    // The fields whose calculation runs on this thread: a calculation that reads its own field gets the value before it.
+    [ThreadStatic] private static List<object> t_calculating;
+
     private readonly object _sync = new();
     private readonly IViewModel _owner;
     private readonly string _propertyName;
@@ -31,13 +34,13 @@ internal sealed class CalculatedField<T> : ICalculatedField<T>
         var calculate = _calculate;
         lock (_sync)
         {
-            if (_calculated || calculate == null)
+            if (_calculated || calculate == null || t_calculating?.Contains(this) == true)
             {
                 return _value;
             }
         }
 
-        var value = calculate();
+        var value = Calculate(calculate);
         lock (_sync)
         {
             if (!_calculated)
@@ -58,7 +61,7 @@ internal sealed class CalculatedField<T> : ICalculatedField<T>
             return;
         }
 
-        var newValue = calculate();
+        var newValue = Calculate(calculate);
         lock (_sync)
         {
             if (_calculate == null || (_calculated && EqualityComparer<T>.Default.Equals(_value, newValue)))
@@ -72,6 +75,19 @@ internal sealed class CalculatedField<T> : ICalculatedField<T>
 
         _owner?.RaisePropertyChanged(_propertyName);
         Changed?.Invoke();
+    }
+
+    private T Calculate(Func<T> calculate)
+    {
+        (t_calculating ??= new List<object>()).Add(this);
+        try
+        {
+            return calculate();
+        }
+        finally
+        {
+            t_calculating.Remove(this);
+        }
     }
 
     public void Dispose()
