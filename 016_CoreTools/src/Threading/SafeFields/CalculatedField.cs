@@ -10,6 +10,7 @@ internal sealed class CalculatedField<T> : ICalculatedField<T>
     private Func<T> _calculate;
     private T _value;
     private bool _calculated;
+    private int _calculatingThreadId;
 
     public CalculatedField(IViewModel owner, string propertyName, Func<T> calculate, T initialValue)
     {
@@ -24,20 +25,32 @@ internal sealed class CalculatedField<T> : ICalculatedField<T>
     public T Value => Get();
 
     /// <summary>
-    /// The value of the last calculation; the first read calculates it when no Refresh has yet.
+    /// The value of the last calculation; the first read calculates it when no Refresh has yet. A read from within that
+    /// calculation (a field whose calculation disposes its own previous value) gets the value before it.
     /// </summary>
     public T Get()
     {
         var calculate = _calculate;
         lock (_sync)
         {
-            if (_calculated || calculate == null)
+            if (_calculated || calculate == null || _calculatingThreadId == Environment.CurrentManagedThreadId)
             {
                 return _value;
             }
+
+            _calculatingThreadId = Environment.CurrentManagedThreadId;
         }
 
-        var value = calculate();
+        T value;
+        try
+        {
+            value = calculate();
+        }
+        finally
+        {
+            lock (_sync) _calculatingThreadId = 0;
+        }
+
         lock (_sync)
         {
             if (!_calculated)
