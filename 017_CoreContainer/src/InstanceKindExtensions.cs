@@ -8,14 +8,15 @@ public static class InstanceKindExtensions
     /// <summary>
     /// True where the container creates a new instance for each dependency; every other kind is one shared instance.
     /// The container opens no lifetime scopes: a page resolved for each navigation is its own scope, so one instance per
-    /// lifetime scope is one per resolve.
+    /// lifetime scope is one per resolve, and one resolved automatically (AutoResolve: the symbol overview page, resolved for
+    /// each opening, and the parts made for its symbol) is one per resolve too.
     /// </summary>
     public static bool IsPerDependency(this InstanceKind kind)
     {
         var name = kind.ToString();
         return kind is InstanceKind.Factory or InstanceKind.FactoryMethod or InstanceKind.FactoryWithLifetimeScope
                    or InstanceKind.Dependency or InstanceKind.ViewModel or InstanceKind.Unique or InstanceKind.AlwaysNew
-                   or InstanceKind.PerLifetimeScope
+                   or InstanceKind.PerLifetimeScope or InstanceKind.AutoResolve
                || _perDependencyMarks.Any(m => name.Contains(m, StringComparison.OrdinalIgnoreCase));
     }
 }
