@@ -10,8 +10,10 @@ namespace Mobile.Droid.miriNex.Views.Symbols.Trade;
 
 /// <summary>
 /// One-tap trading of a symbol: a sell and a buy button at the current quotes, which place a market order on the tap
-/// the quick-trade mode asks for (after its confirmation where the mode has one). The view model follows the quotes
-/// while the buttons are attached to the window.
+/// the quick-trade mode asks for (after its confirmation where the mode has one). A tap reaches the commands as the
+/// button's click (the button raises its inner view's clicks on itself): each click is a single tap, two within the
+/// double-tap time a double tap; the view model trades only on the tap that the mode names. The view model follows the
+/// quotes while the buttons are attached to the window.
 /// </summary>
 [Register("mirinex.SymbolQuickTradeView")]
 public sealed class SymbolQuickTradeView : BindableView<SymbolQuickTradeView, ISymbolQuickTradeViewModel>
@@ -34,10 +36,10 @@ public sealed class SymbolQuickTradeView : BindableView<SymbolQuickTradeView, IS
 
         bindingSet
             .BindOneWay(SellButton, (v, value) => v.Quote = value, vm => vm.QuotesViewModel.Bid)
-            .BindSingleClickAndEnability(SellButton, vm => vm.SellSingleTapCommand)
+            .BindClickAndEnability(SellButton, vm => vm.SellSingleTapCommand)
             .BindDoubleClick(SellButton, vm => vm.SellDoubleTapCommand)
             .BindOneWay(BuyButton, (v, value) => v.Quote = value, vm => vm.QuotesViewModel.Ask)
-            .BindSingleClickAndEnability(BuyButton, vm => vm.BuySingleTapCommand)
+            .BindClickAndEnability(BuyButton, vm => vm.BuySingleTapCommand)
             .BindDoubleClick(BuyButton, vm => vm.BuyDoubleTapCommand);
     }
 

@@ -6,6 +6,7 @@ using Mobile.Domain.Symbols.Quotes;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.Droid.miriNex.Views.Symbols.Trade;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.MarketDepth;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
@@ -77,13 +78,15 @@ public class SymbolOverviewMainTabView : SymbolOverviewMainTabViewBase<SymbolOve
 }
 
 /// <summary>
-/// The main tab with the quick trade card (quick trade on): its quotes head the tab.
+/// The main tab with the quick trade card (quick trade on): its quotes and the card's one-tap sell and buy buttons head the tab.
 /// </summary>
 public class SymbolOverviewQuickTradeMainTabView : SymbolOverviewMainTabViewBase<SymbolOverviewQuickTradeMainTabViewModel>
 {
     protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<SymbolOverviewQuickTradeMainTabViewModel>, SymbolOverviewQuickTradeMainTabViewModel> bindingSet)
     {
         base.CreateBindings(view, bindingSet);
+        View<SymbolQuickTradeView>(Resource.Id.symbol_overview_quick_trade).Visibility = ViewStates.Visible;
+        bindingSet.BindDataContext(View<SymbolQuickTradeView>(Resource.Id.symbol_overview_quick_trade), vm => vm.SymbolOverviewMainCardViewModel.TradeViewModel);
         bindingSet.BindProperty(View<TextView>(Resource.Id.symbol_overview_bid), v => v.Text, vm => vm.SymbolOverviewMainCardViewModel.SymbolTradeHeaderViewModel.QuotesViewModel.Bid, bid => QuoteText(MobileStrings.Sell, bid))
             .BindProperty(View<TextView>(Resource.Id.symbol_overview_ask), v => v.Text, vm => vm.SymbolOverviewMainCardViewModel.SymbolTradeHeaderViewModel.QuotesViewModel.Ask, ask => QuoteText(MobileStrings.Buy, ask));
     }
