@@ -125,8 +125,8 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     /// </summary>
     int IBuildConfiguration.BrokerOAuthTimeoutInSeconds => 60;
     bool IBuildConfiguration.IsAutomateEnabled => true;
-    string IBuildConfiguration.AutomateBaseUrl => "https://web.broker.example/algo-mobile/control-panel";
-    string IBuildConfiguration.AutomateSearchUrl => "https://web.broker.example/algo-mobile/control-panel/search?title=Algo";
+    string IBuildConfiguration.AutomateBaseUrl => Environment.GetEnvironmentVariable( "MOBILE_AUTOMATE_URL" ) ?? "https://web.broker.example/algo-mobile/control-panel";
+    string IBuildConfiguration.AutomateSearchUrl => ( Environment.GetEnvironmentVariable( "MOBILE_AUTOMATE_URL" ) ?? "https://web.broker.example/algo-mobile/control-panel" ) + "/search?title=Algo";
     /// <summary>
     /// No unit is given in the name, unlike the other timeouts in this class.
     /// </summary>

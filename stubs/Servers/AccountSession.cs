@@ -3,7 +3,7 @@
 // market sentiment (the buying share of all open positions in the symbol, sent on subscribing),
 // hub cloud objects (watchlists; each change also sent as its create, update or remove event), the activity feed's filter,
 // its items and the economic calendar (NewsFeed),
-// the chat with the broker (history pages, the trader's messages), copy trading (CopyTrading answers; an empty plant status list).
+// the chat with the broker (history pages, the trader's messages), copy trading (CopyTrading answers; an empty plant status list), algorithms and partners (Social).
 // Chart store requests (charts and workspaces) go to the user's ChartStore.
 using Core.Protobuf.Blotter;
 using Core.Protobuf.CId.Messages;
@@ -310,7 +310,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 				Channel.Post(new ProtoCIDNewMessageEvent { Message = answer });
 				break;
 			default:
-				if (_user.Charts.Handle(message, Channel, id) || world.Copy.Handle(this, _user, message, id)) break;
+				if (_user.Charts.Handle(message, Channel, id) || world.Copy.Handle(this, _user, message, id) || world.Social.Handle(this, _user, message, id)) break;
 				Console.WriteLine($"[{Channel.Name}] no handler for payload type {message.PayloadType}");
 				Channel.Post(new ProtoErrorRes { ErrorCode = "CH_ACCESS_DENIED", Description = $"Payload type {message.PayloadType} is not served by the stand-in" }, id);
 				break;

@@ -43,6 +43,9 @@ public sealed class SeedUser
 	public string Nickname { get; set; }
 	public string Password { get; set; }
 	public List<SeedAccount> Accounts { get; set; } = [];
+	/// <summary>The ids of the algorithms the user was granted (Social), and the nickname of the partner who invited the user.</summary>
+	public List<long> AlgoAccess { get; set; } = [];
+	public string Partner { get; set; }
 }
 
 public sealed class SeedSymbol
@@ -64,6 +67,7 @@ public sealed class SeedData
 	public List<SeedUser> Users { get; set; } = [];
 	public List<SeedSymbol> Symbols { get; set; } = [];
 	public List<SeedStrategy> Strategies { get; set; } = [];
+	public List<SeedAlgo> Algos { get; set; } = [];
 
 	/// <summary>The demo user's account with three open positions, two pending orders, three closed trades and two bonuses, trades of the given units.</summary>
 	private static SeedAccount Traded(SeedAccount account, double units)
@@ -98,7 +102,15 @@ public sealed class SeedData
 				Email = "demo@example.com", Nickname = "demo", Password = "demo1234",
 				// The app opens the live account first; both hold trades (the live one, with less money, smaller ones).
 				Accounts = [Traded(new SeedAccount { Live = false, Balance = 10000, Leverage = 100 }, 10000), Traded(new SeedAccount { Live = true, Balance = 500, Leverage = 30 }, 1000)],
+				// Invited by alice, who granted a bot and two web plugins.
+				AlgoAccess = [501, 502, 503], Partner = "alice",
 			},
+		],
+		Algos =
+		[
+			new SeedAlgo { Id = 501, Title = "Trend Bot", Author = "alice", Description = "Trades the moving-average crossings of the major pairs." },
+			new SeedAlgo { Id = 502, Title = "Position Calculator", Author = "alice", Description = "Position size from risk and stop loss.", Page = "plugin-calculator" },
+			new SeedAlgo { Id = 503, Title = "Market Notes", Author = "bob", Description = "Notes on the day's markets.", Page = "plugin-notes" },
 		],
 		Strategies =
 		[

@@ -40,6 +40,9 @@ public sealed class User
 	public ChartStore Charts { get; } = new();
 	/// <summary>The profile's preferred language (two-letter code) and time offset in milliseconds, as the app last saved them.</summary>
 	public string PreferredLanguage { get; set; }
+	/// <summary>The algorithms (Social) the user was granted access to, and the nickname of the partner who invited the user (null: none).</summary>
+	public List<long> AlgoAccess { get; } = [];
+	public string Partner { get; set; }
 	public long? TimezoneShift { get; set; }
 	public bool Matches(string login) =>
 		string.Equals(login, Email, StringComparison.OrdinalIgnoreCase) || string.Equals(login, Nickname, StringComparison.OrdinalIgnoreCase);
@@ -60,6 +63,7 @@ public sealed class World
 		foreach (var s in seed.Symbols) Market.Add(s.Name, s.Base, s.Quote, s.Digits, s.Price, s.SpreadPoints, s.Volatility, s.AssetClass);
 		foreach (var u in seed.Users) AddUser(u);
 		Copy = new CopyTrading(this, seed.Strategies);
+		Social = new Social(this, seed.Algos);
 		Market.BuildHistory(Now);
 	}
 
@@ -69,6 +73,8 @@ public sealed class World
 	public NewsFeed News { get; } = new(Now);
 	/// <summary>The copy-trading strategies and the users' followers.</summary>
 	public CopyTrading Copy { get; }
+	/// <summary>The algorithms, the users' access to them and their partners.</summary>
+	public Social Social { get; }
 	/// <summary>The lowest app version the account server allows; empty for no minimum.</summary>
 	public string MinimumAppVersion { get; set; } = "";
 	/// <summary>The brokers' GUI settings that the account server gives: sections as JSON under their type names (BrokerGuiSettings), and their version.</summary>
@@ -85,7 +91,8 @@ public sealed class World
 
 	public User AddUser(SeedUser seed)
 	{
-		var user = new User { Id = NextId(), Email = seed.Email, Nickname = seed.Nickname, Password = seed.Password };
+		var user = new User { Id = NextId(), Email = seed.Email, Nickname = seed.Nickname, Password = seed.Password, Partner = seed.Partner };
+		user.AlgoAccess.AddRange(seed.AlgoAccess);
 		foreach (var a in seed.Accounts) AccountHistorySeed.Apply(this, AddAccount(user, a.Live, a.Balance, a.Leverage, a.Currency), a);
 		user.ChatMessages.Add(new ProtoCIDMessage { MessageId = NextId(), Text = $"Welcome, {user.Nickname}! Write to us here whenever you need help.", FromBroker = true, UtcCreateTimestamp = Now });
 		Users.Add(user);

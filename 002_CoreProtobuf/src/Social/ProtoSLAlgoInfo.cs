@@ -25,6 +25,11 @@ namespace Core.Protobuf.Social
         [ProtoMember(3, Name = @"userId")]
         public long UserId { get; set; }
 
+        // The metadata (JSON) of the algorithm's file, as its author sent it with ProtoSLCrudAlgoReq; a web plugin's
+        // gives its placements and pages (PluginMetaDataParser). Added here: the plugin list reads it.
+        [ProtoMember(4, Name = @"metadata")]
+        public string Metadata { get; set; }
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(AlgoInfo, nameof(AlgoInfo))

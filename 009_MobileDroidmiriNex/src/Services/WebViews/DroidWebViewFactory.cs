@@ -10,5 +10,11 @@ namespace Mobile.Droid.miriNex.Services.WebViews;
 /// </summary>
 public sealed class DroidWebViewFactory : IWebViewFactory<DroidWebViewWrapper>
 {
-    public DroidWebViewWrapper Create(WebAppKind webAppKind) => new(new WebChromeClient(), new CommonWebViewClient());
+    public DroidWebViewWrapper Create(WebAppKind webAppKind)
+    {
+        var wrapper = new DroidWebViewWrapper(new WebChromeClient(), new CommonWebViewClient());
+        // The client tells the web apps apart by the web view's tag: the algo app's own links stay in it.
+        wrapper.WebView.Tag = new Java.Lang.String(webAppKind.ToString());
+        return wrapper;
+    }
 }

@@ -220,6 +220,8 @@ namespace Mobile.ViewModels.Apps.Algo
         protected override async Task InitializeAsync(AlgoAppViewModelParameters parameters, IPublicCancellationToken cancellationToken)
         {
             await base.InitializeAsync(parameters, cancellationToken);
+            // The switcher and AlgoApp.Create() open the app with no parameters: its base page.
+            parameters ??= new AlgoAppViewModelParameters();
 
             // A missing value keeps the app remembered from an earlier initialization.
             if (parameters.AppForBackNavigation.HasValue)
