@@ -66,7 +66,7 @@ namespace Mobile.Droid.miriNex.Views.Settings.QuickTradeSettings
 
             // The switch can only be toggled while IsQuickTradeModeAllowed is true; when it is
             // false, the disclaimer bound below is shown instead.
-            bindingSet.BindChecked(EnableSingleTapSwitcher, vm => vm.IsQuickTradeModeEnabled)
+            bindingSet.BindChecked(EnableSingleTapSwitcher, vm => vm.IsQuickTradeModeEnabled, Core.Binding.Bindings.BindingMode.TwoWay)
                 .BindOneWay(EnableSingleTapSwitcher, (b, value) => b.Enabled = value, model => model.IsQuickTradeModeAllowed)
                 .BindDataContext(MarketRangeControl, vm => vm.MarketRangeViewModel)
                 .BindDataContext(StopLossControl, vm => vm.StopLossViewModel)
