@@ -7,13 +7,14 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Accounts.Selector;
+using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.PickerPage;
 
 namespace Mobile.Droid.miriNex.Views.PickerPage
 {
     /// <summary>
-    /// The picker page: one row per item (its title in the toolbar); a tapped row becomes the selected item, and with
-    /// multiple choice the apply button answers with it.
+    /// The picker page: one row per item (its title in the toolbar; the preselected one marked); a tapped row becomes the
+    /// selected item, and with multiple choice the apply button answers with it.
     /// </summary>
     public sealed class PickerView : BaseFullScreenFragment<IPickerViewModel>
     {
@@ -25,13 +26,7 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
         protected override void OnLayoutCreated()
         {
             base.OnLayoutCreated();
-            RecyclerView.SetItemTemplateSelector(new PickerItemTemplateSelector(item =>
-            {
-                if (DataContext != null)
-                {
-                    DataContext.SelectedItem = item;
-                }
-            }));
+            RecyclerView.SetItemTemplateSelector(new PickerItemTemplateSelector(() => DataContext));
         }
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IPickerViewModel>, IPickerViewModel> bindingSet)
@@ -50,26 +45,26 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
     }
 
     /// <summary>
-    /// The picker's rows by item type: a linked account shows as in the account lists.
+    /// The picker's rows by item type: a linked account shows as in the account lists, any other item as a text row.
     /// </summary>
     public sealed class PickerItemTemplateSelector : IExtendedTemplateSelector
     {
         private const int LinkedAccountItemId = 0;
-        private readonly Action<object> _pick;
+        private const int TextItemId = 1;
+        private readonly Func<IPickerViewModel> _picker;
 
-        public PickerItemTemplateSelector(Action<object> pick)
+        public PickerItemTemplateSelector(Func<IPickerViewModel> picker)
         {
-            _pick = pick;
+            _picker = picker;
         }
 
-        public int GetItemViewType(object forItemObject) => forItemObject is ILinkedAccountViewModel
-            ? LinkedAccountItemId
-            : throw new ArgumentOutOfRangeException(nameof(forItemObject), forItemObject?.GetType().ToString());
+        public int GetItemViewType(object forItemObject) => forItemObject is ILinkedAccountViewModel ? LinkedAccountItemId : TextItemId;
 
-        public int GetItemLayoutId(int fromViewType) => Resource.Layout.LinkedAccountItemView;
+        public int GetItemLayoutId(int fromViewType) => fromViewType == LinkedAccountItemId ? Resource.Layout.LinkedAccountItemView : Resource.Layout.text_row;
 
-        public Func<View, IAndroidBindingContext, RecyclerViewHolder> GetViewHolderCreator(int viewType) =>
-            (itemView, context) => new LinkedAccountPickerItemHolder(itemView, context, _pick);
+        public Func<View, IAndroidBindingContext, RecyclerViewHolder> GetViewHolderCreator(int viewType) => viewType == LinkedAccountItemId
+            ? (itemView, context) => new LinkedAccountPickerItemHolder(itemView, context, item => _picker().SelectedItem = item)
+            : (itemView, context) => new PickerItemViewHolder(itemView, context, _picker);
     }
 
     /// <summary>
@@ -94,6 +89,32 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
             bindingSet.BindText(FindViewById<TextView>(Resource.Id.linked_account_item_login), vm => vm.TitleWithBrokerName)
                 .BindText(FindViewById<TextView>(Resource.Id.linked_account_item_details), vm => vm.ShortDetailsText)
                 .BindVisibility(FindViewById<View>(Resource.Id.linked_account_item_progress_bar), vm => vm.TemporaryUnavailable);
+        }
+    }
+
+    /// <summary>
+    /// Any other item's row on the picker: its title, marked when it is the selected item; a tap picks it.
+    /// </summary>
+    public class PickerItemViewHolder : BaseRecyclerViewHolder<object>
+    {
+        private readonly Func<IPickerViewModel> _picker;
+
+        public PickerItemViewHolder(View itemView, IAndroidBindingContext context, Func<IPickerViewModel> picker) : base(itemView, context)
+        {
+            _picker = picker;
+            ItemView.Click += (_, _) => _picker().SelectedItem = DataContext;
+        }
+
+        private TextView NameTextView => FindViewById<TextView>(Resource.Id.text_row_name);
+
+        private TextView ValueTextView => FindViewById<TextView>(Resource.Id.text_row_value);
+
+        protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<object>, object> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+
+            bindingSet.BindOneWay(NameTextView, (v, item) => v.Text = (item as IListOptionViewModel)?.Title ?? item?.ToString(), vm => vm)
+                .BindOneWay(ValueTextView, (v, item) => v.Text = item != null && Equals(item, _picker?.Invoke()?.SelectedItem) ? "✓" : null, vm => vm);
         }
     }
 }
