@@ -47,15 +47,4 @@ public class TradingCentralTargetLevelsTests
         Assert.Equal(ChartSheetKind.TradingCentralTargetActionSheet, sheet.MainThreadValue);
         Assert.Same(target, container.Resolve<ISelectedTargetService<ITradingCentralTarget>>().Target);
     }
-
-    private sealed class SheetContext : IThreadSafeContext<ChartSheetKind?>
-    {
-        public ChartSheetKind? UiThreadValue => MainThreadValue;
-        public ChartSheetKind? MainThreadValue { get; private set; }
-        public void SetValue(ChartSheetKind? value) => MainThreadValue = value;
-        public event Action ChangedInUiThread;
-        public event Action ChangedInMainThread;
-        public event DidChangeValueDelegate<ChartSheetKind?> DidChangeValueInMainThread;
-        public event DidChangeValueDelegate<ChartSheetKind?> DidChangeValueInUIThread;
-    }
 }
