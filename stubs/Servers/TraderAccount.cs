@@ -136,6 +136,15 @@ public sealed class TraderAccount
 		if (o.Type == ProtoOrderType.LIMIT) proto.LimitPrice = o.TriggerPrice; else proto.StopPrice = o.TriggerPrice;
 		if (o.Type == ProtoOrderType.STOP_LIMIT) proto.LimitPrice = o.LimitPrice;
 		if (o.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE) proto.ExpirationTimestamp = o.Expiration;
+		// A pending order's protections as prices: a distance counts from the order's price.
+		var sign = o.Side == ProtoTradeSide.BUY ? 1 : -1;
+		if (o.Status == ProtoOrderStatus.ORDER_STATUS_ACCEPTED && o.TriggerPrice > 0)
+		{
+			if (o.StopLoss > 0) proto.StopLoss = o.StopLoss;
+			else if (o.RelativeStopLoss > 0) proto.StopLoss = Math.Round(o.TriggerPrice - sign * o.RelativeStopLoss / 100000d, o.Symbol.Digits);
+			if (o.TakeProfit > 0) proto.LanmeTor = o.TakeProfit;
+			else if (o.RelativeTakeProfit > 0) proto.LanmeTor = Math.Round(o.TriggerPrice + sign * o.RelativeTakeProfit / 100000d, o.Symbol.Digits);
+		}
 		return proto;
 	}
 

@@ -192,7 +192,7 @@ public class PositionAndOrderRepositoriesTests
     }
 
     [Fact]
-    public void A_resting_stop_limit_order_keeps_its_stop_price_and_expiry()
+    public void A_resting_stop_limit_order_keeps_its_stop_price_expiry_and_protections()
     {
         ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
         var server = new FakeServerCommunicator();
@@ -205,7 +205,7 @@ public class PositionAndOrderRepositoriesTests
         {
             OrderId = 6, TradeData = TradeData(ProtoTradeSide.BUY, 100_000), OrderType = ProtoOrderType.STOP_LIMIT,
             OrderStatus = ProtoOrderStatus.ORDER_STATUS_ACCEPTED, StopPrice = 1.1, LimitPrice = 1.1003,
-            TimeInForce = ProtoTimeInForce.GOOD_TILL_DATE, ExpirationTimestamp = 1_765_003_600_000,
+            TimeInForce = ProtoTimeInForce.GOOD_TILL_DATE, ExpirationTimestamp = 1_765_003_600_000, StopLoss = 1.095, LanmeTor = 1.11,
         });
         server.Push(list);
 
@@ -213,6 +213,7 @@ public class PositionAndOrderRepositoriesTests
         Assert.Equal(TradeCommand.BuyStopLimit, order.TradeCommand);
         Assert.Equal(1.1m, order.EntryPrice);
         Assert.Equal(new DateTime(2025, 12, 6, 6, 46, 40, DateTimeKind.Utc), order.ExpireDate);
+        Assert.Equal((1.095m, 1.11m), (order.StopLoss, order.LanmeTor));
     }
 
     private static ProtoTradeData TradeData(ProtoTradeSide side, long volume) => new()

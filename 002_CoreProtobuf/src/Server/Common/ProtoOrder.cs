@@ -125,6 +125,26 @@ namespace Core.Protobuf.Server.Common
         public void ResetExpirationTimestamp() => __pbn__ExpirationTimestamp = null;
         private long? __pbn__ExpirationTimestamp;
 
+        [ProtoMember(14, Name = @"stopLoss")]
+        public double StopLoss
+        {
+            get => __pbn__StopLoss.GetValueOrDefault();
+            set => __pbn__StopLoss = value;
+        }
+        public bool ShouldSerializeStopLoss() => __pbn__StopLoss != null;
+        public void ResetStopLoss() => __pbn__StopLoss = null;
+        private double? __pbn__StopLoss;
+
+        [ProtoMember(15, Name = @"lanmeTor")]
+        public double LanmeTor
+        {
+            get => __pbn__LanmeTor.GetValueOrDefault();
+            set => __pbn__LanmeTor = value;
+        }
+        public bool ShouldSerializeLanmeTor() => __pbn__LanmeTor != null;
+        public void ResetLanmeTor() => __pbn__LanmeTor = null;
+        private double? __pbn__LanmeTor;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(OrderId, nameof(OrderId))
@@ -139,7 +159,9 @@ namespace Core.Protobuf.Server.Common
                 .Property(TimeInForce, ShouldSerializeTimeInForce(), nameof(TimeInForce))
                 .Property(IsStopOut, ShouldSerializeIsStopOut(), nameof(IsStopOut))
                 .TimestampProperty(UtcLastUpdateTimestamp, ShouldSerializeUtcLastUpdateTimestamp(), nameof(UtcLastUpdateTimestamp))
-                .TimestampProperty(ExpirationTimestamp, ShouldSerializeExpirationTimestamp(), nameof(ExpirationTimestamp));
+                .TimestampProperty(ExpirationTimestamp, ShouldSerializeExpirationTimestamp(), nameof(ExpirationTimestamp))
+                .Property(StopLoss, ShouldSerializeStopLoss(), nameof(StopLoss))
+                .Property(LanmeTor, ShouldSerializeLanmeTor(), nameof(LanmeTor));
         }
     }
 }

@@ -30,7 +30,7 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
     private readonly Func<IOrder, ICancelPendingOrderCommand> _cancelCommandFactory;
     private readonly INavigationService _navigationService;
     private readonly IOpenedFromFullScreenChartScreensService _openedFromFullScreenChartScreensService;
-    private readonly IOrderProtectionFactory _orderProtectionFactory;
+    private readonly ILanmeTorProtectionFactory _lanmeTorProtectionFactory;
     private readonly IOrderRepository _orderRepository;
     private readonly ITradeCommandFactory _tradeCommandFactory;
     private readonly ITradingCommandService _tradingCommandService;
@@ -44,7 +44,7 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
                                        IValidationAdapterFactory validationAdapterFactory,
                                        INavigationService navigationService,
                                        IOrderRepository orderRepository,
-                                       IOrderProtectionFactory orderProtectionFactory,
+                                       ILanmeTorProtectionFactory lanmeTorProtectionFactory,
                                        ITradeCommandFactory tradeCommandFactory,
                                        ITradingCommandService tradingCommandService,
                                        Func<IOrder, ICancelPendingOrderCommand> cancelCommandFactory,
@@ -54,7 +54,7 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
     {
         _navigationService = navigationService;
         _orderRepository = orderRepository;
-        _orderProtectionFactory = orderProtectionFactory;
+        _lanmeTorProtectionFactory = lanmeTorProtectionFactory;
         _tradeCommandFactory = tradeCommandFactory;
         _tradingCommandService = tradingCommandService;
         _cancelCommandFactory = cancelCommandFactory;
@@ -137,8 +137,10 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
         if (order == null)
             return;
 
-        var stopLoss = _orderProtectionFactory.CreateStopLoss(StopLoss, order);
-        var lanmeTor = _orderProtectionFactory.CreateLanmeTor(LanmeTor, order);
+        // The prices are sent as they were typed: a distance from the order's old entry price would
+        // move them with the new one.
+        var stopLoss = AbsoluteStopLoss.TryCreate(StopLoss, order.StopLossTriggerMethod ?? default, order.IsStopLossTrailing, order.IsGuaranteedStopLoss);
+        var lanmeTor = _lanmeTorProtectionFactory.CreateFromAbsoluteLanmeTor(LanmeTor);
         var command = _tradeCommandFactory.ModifyOrderCommand(order, EntryPrice, order.SubmittedSize, order.ExpireDate, order.StopTriggerMethod, stopLoss, lanmeTor, order.SlippageInPips);
         _tradingCommandService.ExecuteCommandWithNotification(command);
         _navigationService.TryDisposeAndClose(this);
