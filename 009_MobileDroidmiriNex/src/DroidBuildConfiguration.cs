@@ -63,7 +63,7 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     string IBuildConfiguration.ObdaViaUrl => Environment.GetEnvironmentVariable( "MOBILE_OBDAVIA_URL" ) ?? "https://obdavia3.platform-net.example/hello/";
     string IBuildConfiguration.ObdaViaTroubleshootingUrl => Environment.GetEnvironmentVariable( "MOBILE_OBDAVIA_URL" ) ?? "https://obdavia3.platform-net.example/troubleshooting/";
     int IBuildConfiguration.MemoryLogMaxMessages => 10000;
-    string IBuildConfiguration.SSOUrl => "https://id-app.broker.example";
+    string IBuildConfiguration.SSOUrl => Environment.GetEnvironmentVariable( "MOBILE_SSO_URL" ) ?? "https://id-app.broker.example";
     int IBuildConfiguration.CIdWebSocketPort => 443;
     /// <summary>
     /// A new PartnerInfo is built on every read, so callers should not rely on getting the same
