@@ -108,7 +108,7 @@ public class CopyTradingTests
         protected override object Invoke(MethodInfo targetMethod, object[] args)
         {
             if (targetMethod.Name == "get_IsReady") return true;
-            if (targetMethod.Name != "SendRequestAsTask")
+            if (!targetMethod.Name.StartsWith("SendRequestAsTask"))
             {
                 var type = targetMethod.ReturnType;
                 return type == typeof(void) || !type.IsValueType ? null : Activator.CreateInstance(type);
