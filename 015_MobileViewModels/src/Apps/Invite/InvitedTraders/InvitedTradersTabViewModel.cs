@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Apps.Invite.InvitedTraders
 {
     [Export(InstanceKind.TransientPerExportRequest, typeof(IInvitedTradersTabViewModel), typeof(InvitedTradersTabViewModel))]
     public sealed class InvitedTradersTabViewModel
-        : TabViewModel, IInvitedTradersTabViewModel
+        : TabViewModel, IInvitedTradersTabViewModel, Mobile.ViewModels.Controls.WebView.IWebViewContainer
     {
         private readonly ICalculatedField<string> _badgeTextField;
         private readonly IThreadSafeField<bool> _canGoBack;
