@@ -31,7 +31,7 @@ public static class AccountHistorySeed
 			{
 				EntryPrice = t.Price, Profit = profit, NetProfit = profit, ClosedVolume = volume, MoneyDigits = TraderAccount.MoneyDigits, OffsetDealTimestamp = Ago(t.HoursAgo),
 			};
-			account.ChangeBalance(world, profit, Ago(t.ClosedHoursAgo));
+			account.ChangeBalance(world, profit, Ago(t.ClosedHoursAgo), ProtoChangeBalanceType.BALANCE_CLOSE_POSITION);
 		}
 		foreach (var t in seed.Positions)
 		{

@@ -309,7 +309,7 @@ public sealed class TraderAccount
 			EntryPrice = position.Price, Profit = ToCents(profit), NetProfit = ToCents(profit), ClosedVolume = volume, MoneyDigits = MoneyDigits,
 			OffsetDealTimestamp = position.OpenTime,
 		};
-		ChangeBalance(world, ToCents(profit), now);
+		ChangeBalance(world, ToCents(profit), now, ProtoChangeBalanceType.BALANCE_CLOSE_POSITION);
 		order.Status = ProtoOrderStatus.ORDER_STATUS_FILLED;
 		var filledOrder = ToProto(order);
 		filledOrder.PositionId = position.Id; filledOrder.ExecutionPrice = price; filledOrder.ExecutedVolume = volume;
@@ -344,10 +344,14 @@ public sealed class TraderAccount
 		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, ToProto(position), deal)], order.Id, position.Id);
 	}
 
-	public void ChangeBalance(World world, long delta, long now)
+	public void ChangeBalance(World world, long delta, long now, ProtoChangeBalanceType? type = null)
 	{
 		Balance += delta;
-		BalanceHistory.Add(new ProtoDepositWithdraw { BalanceHistoryId = world.NextId(), ChangeTimestamp = now, Delta = delta, Balance = Balance, MoneyDigits = MoneyDigits });
+		BalanceHistory.Add(new ProtoDepositWithdraw
+		{
+			BalanceHistoryId = world.NextId(), ChangeTimestamp = now, Delta = delta, Balance = Balance, MoneyDigits = MoneyDigits,
+			ChangeBalanceType = type ?? (delta >= 0 ? ProtoChangeBalanceType.BALANCE_DEPOSIT : ProtoChangeBalanceType.BALANCE_WITHDRAW),
+		});
 	}
 
 	public TradeResult CancelOrder(ProtoCancelOrderReq request, long now)

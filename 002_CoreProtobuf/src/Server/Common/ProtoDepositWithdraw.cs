@@ -51,6 +51,16 @@ namespace Core.Protobuf.Server.Common
         public void ResetExternalNote() => __pbn__ExternalNote = null;
         private string __pbn__ExternalNote;
 
+        [ProtoMember(7, Name = @"changeBalanceType")]
+        public ProtoChangeBalanceType ChangeBalanceType
+        {
+            get => __pbn__ChangeBalanceType.GetValueOrDefault();
+            set => __pbn__ChangeBalanceType = value;
+        }
+        public bool ShouldSerializeChangeBalanceType() => __pbn__ChangeBalanceType != null;
+        public void ResetChangeBalanceType() => __pbn__ChangeBalanceType = null;
+        private ProtoChangeBalanceType? __pbn__ChangeBalanceType;
+
         public System.DateTime GetCreationStamp() => UnixTimeFormatHelper.GetDateTimeFromMilliseconds(ChangeTimestamp);
 
         public void Log(IProtoLogBuilder builder)
@@ -60,7 +70,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(Delta, nameof(Delta))
                 .Property(Balance, nameof(Balance))
                 .Property(MoneyDigits, ShouldSerializeMoneyDigits(), nameof(MoneyDigits))
-                .Property(ExternalNote, ShouldSerializeExternalNote(), nameof(ExternalNote));
+                .Property(ExternalNote, ShouldSerializeExternalNote(), nameof(ExternalNote))
+                .Property(ChangeBalanceType, ShouldSerializeChangeBalanceType(), nameof(ChangeBalanceType));
         }
     }
 }

@@ -13,7 +13,7 @@ using Mobile.ViewModels.Apps.TradeApp.Transactions;
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Transactions;
 
 /// <summary>
-/// The transactions tab: the account's deposits and withdrawals, newest first, with a loading indicator.
+/// The transactions tab: the account's deposits, withdrawals and closed positions' results, newest first, with a loading indicator.
 /// </summary>
 public class TransactionsTabView : TabFragment<TransactionsTabViewModel>
 {
@@ -33,7 +33,7 @@ public class TransactionsTabView : TabFragment<TransactionsTabViewModel>
 }
 
 /// <summary>
-/// One transaction row: its date, kind (deposit or withdrawal) and amount.
+/// One transaction row: its date, kind (deposit, withdrawal or a closed position's result) and amount.
 /// </summary>
 public class TransactionRecyclerViewHolder : BaseRecyclerViewHolder<ITransactionViewModel>
 {
@@ -51,7 +51,12 @@ public class TransactionRecyclerViewHolder : BaseRecyclerViewHolder<ITransaction
 
         bindingSet
             .BindOneWay(DateTextView, (v, date) => v.Text = date?.ToString("dd/MM/yyyy HH:mm"), vm => vm.Date.Value)
-            .BindOneWay(TypeTextView, (v, type) => v.Text = type == TransactionType.Withdraw ? MobileStrings.WithdrawalAsNoun : MobileStrings.DepositAsNoun, vm => vm.Type)
+            .BindOneWay(TypeTextView, (v, type) => v.Text = type switch
+            {
+                TransactionType.Withdraw => MobileStrings.WithdrawalAsNoun,
+                TransactionType.ClosePosition => MobileStrings.Closed,
+                _ => MobileStrings.DepositAsNoun,
+            }, vm => vm.Type)
             .BindText(AmountTextView, vm => vm.AmountText);
     }
 }
