@@ -89,13 +89,14 @@ public class CIdLoginViewModel : CIdAuthenticationViewModelBase, ILoginViewModel
         _forgotCIdPasswordService = forgotCIdPasswordService;
         _emailOrCtid = ThreadSafeFields.CreateMutable<string>(this, OnEmailChanged);
         _password = ThreadSafeFields.CreateMutable<string>(this, OnEditablePropertyChanged);
-        _emailOrCtid.Set(cIdAuthenticationViewModelMementoService.EmailOrCtid);
 
         ProductName = buildConfiguration.ProductName;
 
         LoginCommand = new MobileRelayCommand(Login, CalculateLoginCommandCanExecute);
         ShowHubCreateAccountViewCommand = new MobileRelayCommand(ShowCreateAccountView);
         ForgotPasswordCommand = new MobileRelayCommand(ForgotPassword, () => !IsBusy);
+        // The stored e-mail is set once the login command exists: its change handler refreshes the command.
+        _emailOrCtid.Set(cIdAuthenticationViewModelMementoService.EmailOrCtid);
     }
 
     public string ProductName { get; }
