@@ -69,12 +69,13 @@ namespace Mobile.ViewModels.PickerPage
             get => _selectedItem;
             set
             {
-                if (Equals(_selectedItem, value))
-                    return;
-
-                _selectedItem = value;
-                RaisePropertyChanged(nameof(SelectedItem));
-                ApplyCommand.RaiseCanExecuteChanged();
+                // With single choice, tapping the item already selected picks it too (and closes the page).
+                if (!Equals(_selectedItem, value))
+                {
+                    _selectedItem = value;
+                    RaisePropertyChanged(nameof(SelectedItem));
+                    ApplyCommand.RaiseCanExecuteChanged();
+                }
 
                 if (!IsMultipleChoice && value is TResult picked)
                     Complete(DialogResult.Success(picked));
