@@ -19,7 +19,6 @@ public class FindAndAddSymbolTests
     public async Task A_tap_adds_a_missing_symbol_to_the_current_watchlist_and_takes_out_a_held_one()
     {
         ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
-        // The toggle runs on the calling thread (other tests leave a stand-in dispatcher that would queue it).
         Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
         var watchlist = Stub.Of<IDynamicWatchlistModel>(("Symbols", new[] { "EURUSD" }),
             ("SymbolsChangedEvent", new Event<ISymbolsChangedEventListener>()));
