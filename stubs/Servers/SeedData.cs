@@ -96,8 +96,9 @@ public sealed class SeedData
 			new SeedUser
 			{
 				Email = "demo@example.com", Nickname = "demo", Password = "demo1234",
-				// The app opens the live account first; both hold trades (the live one, with less money, smaller ones).
-				Accounts = [Traded(new SeedAccount { Live = false, Balance = 10000, Leverage = 100 }, 10000), Traded(new SeedAccount { Live = true, Balance = 500, Leverage = 30 }, 1000)],
+				// The app opens the live account first; both hold trades (the live one, with less money, smaller ones); its money
+				// holds two one-lot majors (the quick-trade buttons trade one lot, the default size).
+				Accounts = [Traded(new SeedAccount { Live = false, Balance = 10000, Leverage = 100 }, 10000), Traded(new SeedAccount { Live = true, Balance = 9000, Leverage = 30 }, 1000)],
 			},
 		],
 		Strategies =
