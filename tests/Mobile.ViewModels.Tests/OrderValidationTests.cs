@@ -4,6 +4,8 @@ using Mobile.Domain.Symbols.Distances;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading;
 using Mobile.LocalizedStrings;
+using Mobile.Domain.Trade;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss;
 using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
@@ -90,5 +92,20 @@ public class OrderValidationTests
         Assert.Equal(string.Format(MobileStrings.TheValueShouldBeAMultipleOf_0, 1_000m), validator.Validate(1_500m, limits));
         Assert.Equal(MobileStrings.TheValueShouldNotBeEmpty, validator.Validate(null, limits));
         Assert.Null(validator.Validate(2_000m, limits));
+    }
+
+    [Theory]
+    [InlineData(TradeSide.Buy, 1.10100)]
+    [InlineData(TradeSide.Sell, 1.09900)]
+    public void A_limit_order_s_entry_price_must_be_better_than_the_quote_it_fills_at(TradeSide side, decimal wrongSidePrice)
+    {
+        var symbolContext = new SymbolContext(TestSymbols.Create(bid: 1.10000m, ask: 1.10020m));
+        var validator = new EntryPriceValidator(symbolContext, new Context<TradeSide>(side));
+
+        Assert.Equal(side == TradeSide.Buy
+                ? MobileStrings.OrdersWindow_TheEntryPriceForABuyLimitOrderMustBeSmallerThanTheAskPrice
+                : MobileStrings.OrdersWindow_TheEntryPriceForASellLimitOrderMustBeLargerThanTheBidPrice,
+            validator.ValidatePrice(wrongSidePrice, PendingOrderType.Limit));
+        Assert.Null(validator.ValidatePrice(side == TradeSide.Buy ? 1.09900m : 1.10100m, PendingOrderType.Limit));
     }
 }

@@ -15,8 +15,11 @@ public enum TradeCommand
     SellStopLimit = 7,
     BuyMarketOnOpen = 8,
     SellMarketOnOpen = 9,
-    TCBuy = Buy,
-    TCSell = Sell,
+    /// <summary>
+    /// The legacy set's buy and sell pending commands are the limit ones (entry prices are checked as limit orders).
+    /// </summary>
+    TCBuy = BuyLimit,
+    TCSell = SellLimit,
     TCBuyStop = BuyStop,
     TCSellStop = SellStop,
     TCBuyStopLimit = BuyStopLimit,
