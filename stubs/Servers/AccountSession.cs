@@ -63,7 +63,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 					else
 					{
 						var token = SignIn(user);
-						Channel.Post(new ProtoCHAuthCtidRes { UserId = user.Id, AuthToken = token, Email = user.Email, Nickname = user.Nickname }, id);
+						Channel.Post(new ProtoCHAuthCtidRes { UserId = user.Id, AuthToken = token, Email = user.Email, Nickname = user.Nickname, Profile = Profile(user, token) }, id);
 					}
 					return;
 				case ProtoCHPayloadType.CH_CTID_TOKEN_AUTH_REQ:
@@ -73,7 +73,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 					else
 					{
 						_user = known;
-						Channel.Post(new ProtoCHCtidTokenAuthRes { UserId = known.Id, AuthToken = tokenLogin.AuthToken, Email = known.Email, Nickname = known.Nickname }, id);
+						Channel.Post(new ProtoCHCtidTokenAuthRes { UserId = known.Id, AuthToken = tokenLogin.AuthToken, Email = known.Email, Nickname = known.Nickname, Profile = Profile(known, tokenLogin.AuthToken) }, id);
 					}
 					return;
 			}
