@@ -60,16 +60,16 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     Mobile.Domain.Application.Configuration.Elronex.IElronexBrokerInfo IBuildConfiguration.ElronexBrokerInfo { get; }
     string IBuildConfiguration.CTraderIdName => "cTrader ID";
     string IBuildConfiguration.MiriNexIdName => "miriNex ID";
-    string IBuildConfiguration.ObdaViaUrl => ReportUrlSetting( "hello/" ) ?? "https://obdavia3.platform-net.example/hello/";
-    string IBuildConfiguration.ObdaViaTroubleshootingUrl => ReportUrlSetting( "troubleshooting/" ) ?? "https://obdavia3.platform-net.example/troubleshooting/";
+    string IBuildConfiguration.ObdaViaUrl => UrlSetting( "MOBILE_OBDAVIA_URL", "/obdavia/hello/" ) ?? "https://obdavia3.platform-net.example/hello/";
+    string IBuildConfiguration.ObdaViaTroubleshootingUrl => UrlSetting( "MOBILE_OBDAVIA_URL", "/obdavia/troubleshooting/" ) ?? "https://obdavia3.platform-net.example/troubleshooting/";
     /// <summary>
-    /// Reports go to MOBILE_OBDAVIA_URL when it is set, else to /obdavia/ on the host of the proxy list set in
-    /// MOBILE_SERVER_PLIST_URL (the server stand-ins'), else to the built-in address.
+    /// An address set in the variable, else the path on the host of the proxy list set in MOBILE_SERVER_PLIST_URL
+    /// (the server stand-ins'), else null (the built-in address).
     /// </summary>
-    private static string ReportUrlSetting( string kind ) => Environment.GetEnvironmentVariable( "MOBILE_OBDAVIA_URL" )
-        ?? ( Environment.GetEnvironmentVariable( "MOBILE_SERVER_PLIST_URL" ) is { Length: > 0 } plist ? new Uri( new Uri( plist ), "/obdavia/" + kind ).AbsoluteUri : null );
+    private static string UrlSetting( string variable, string path ) => Environment.GetEnvironmentVariable( variable )
+        ?? ( Environment.GetEnvironmentVariable( "MOBILE_SERVER_PLIST_URL" ) is { Length: > 0 } plist ? new Uri( new Uri( plist ), path ).AbsoluteUri : null );
     int IBuildConfiguration.MemoryLogMaxMessages => 10000;
-    string IBuildConfiguration.SSOUrl => "https://id-app.broker.example";
+    string IBuildConfiguration.SSOUrl => UrlSetting( "MOBILE_SSO_URL", "/" ) ?? "https://id-app.broker.example";
     int IBuildConfiguration.CIdWebSocketPort => 443;
     /// <summary>
     /// A new PartnerInfo is built on every read, so callers should not rely on getting the same
@@ -131,8 +131,8 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     /// </summary>
     int IBuildConfiguration.BrokerOAuthTimeoutInSeconds => 60;
     bool IBuildConfiguration.IsAutomateEnabled => true;
-    string IBuildConfiguration.AutomateBaseUrl => "https://web.broker.example/algo-mobile/control-panel";
-    string IBuildConfiguration.AutomateSearchUrl => "https://web.broker.example/algo-mobile/control-panel/search?title=Algo";
+    string IBuildConfiguration.AutomateBaseUrl => UrlSetting( "MOBILE_AUTOMATE_URL", "/web/algo-mobile/control-panel" ) ?? "https://web.broker.example/algo-mobile/control-panel";
+    string IBuildConfiguration.AutomateSearchUrl => ( UrlSetting( "MOBILE_AUTOMATE_URL", "/web/algo-mobile/control-panel" ) ?? "https://web.broker.example/algo-mobile/control-panel" ) + "/search?title=Algo";
     /// <summary>
     /// No unit is given in the name, unlike the other timeouts in this class.
     /// </summary>

@@ -136,6 +136,15 @@ public sealed class TraderAccount
 		if (o.Type == ProtoOrderType.LIMIT) proto.LimitPrice = o.TriggerPrice; else proto.StopPrice = o.TriggerPrice;
 		if (o.Type == ProtoOrderType.STOP_LIMIT) proto.LimitPrice = o.LimitPrice;
 		if (o.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE) proto.ExpirationTimestamp = o.Expiration;
+		// A pending order's protections as prices: a distance counts from the order's price.
+		var sign = o.Side == ProtoTradeSide.BUY ? 1 : -1;
+		if (o.Status == ProtoOrderStatus.ORDER_STATUS_ACCEPTED && o.TriggerPrice > 0)
+		{
+			if (o.StopLoss > 0) proto.StopLoss = o.StopLoss;
+			else if (o.RelativeStopLoss > 0) proto.StopLoss = Math.Round(o.TriggerPrice - sign * o.RelativeStopLoss / 100000d, o.Symbol.Digits);
+			if (o.TakeProfit > 0) proto.LanmeTor = o.TakeProfit;
+			else if (o.RelativeTakeProfit > 0) proto.LanmeTor = Math.Round(o.TriggerPrice + sign * o.RelativeTakeProfit / 100000d, o.Symbol.Digits);
+		}
 		return proto;
 	}
 
@@ -176,7 +185,15 @@ public sealed class TraderAccount
 			if (request.PositionId != 0)
 			{
 				if (!Positions.TryGetValue(request.PositionId, out var target)) return TradeResult.Fail(ProtoCSErrorCode.POSITION_NOT_FOUND.ToString());
-				if (target.Side != request.TradeSide) return Close(world, target, request.Volume, now);
+				if (target.Side == request.TradeSide) return Add(world, target, request.Volume, now);
+				if (request.Volume <= target.Volume) return Close(world, target, request.Volume, now);
+				// A reverse: past the position's volume, the rest opens a position on the other side.
+				request.Volume -= target.Volume;
+				var closing = Close(world, target, target.Volume, now);
+				request.PositionId = 0;
+				var opening = NewOrder(world, request, now);
+				closing.Events.AddRange(opening.Events);
+				return opening.Error == null ? opening with { Events = closing.Events } : closing;
 			}
 			error = CheckMargin(market, symbol, request.Volume);
 			if (error != null) return TradeResult.Fail(error);
@@ -292,7 +309,7 @@ public sealed class TraderAccount
 			EntryPrice = position.Price, Profit = ToCents(profit), NetProfit = ToCents(profit), ClosedVolume = volume, MoneyDigits = MoneyDigits,
 			OffsetDealTimestamp = position.OpenTime,
 		};
-		ChangeBalance(world, ToCents(profit), now);
+		ChangeBalance(world, ToCents(profit), now, ProtoChangeBalanceType.BALANCE_CLOSE_POSITION);
 		order.Status = ProtoOrderStatus.ORDER_STATUS_FILLED;
 		var filledOrder = ToProto(order);
 		filledOrder.PositionId = position.Id; filledOrder.ExecutionPrice = price; filledOrder.ExecutedVolume = volume;
@@ -302,10 +319,39 @@ public sealed class TraderAccount
 		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, closed, deal), new ProtoTraderUpdatedEvent { Trader = ToProtoTrader() }], order.Id, position.Id);
 	}
 
-	public void ChangeBalance(World world, long delta, long now)
+	/// <summary>Adds volume to a position at the market (a double): its price becomes the average of the two.</summary>
+	private TradeResult Add(World world, OpenPosition position, long volume, long now)
+	{
+		var error = CheckMargin(world.Market, position.Symbol, volume);
+		if (error != null) return TradeResult.Fail(error, 0, position.Id);
+		var price = position.Side == ProtoTradeSide.BUY ? position.Symbol.AskPrice : position.Symbol.BidPrice;
+		var order = new PendingOrder
+		{
+			Id = world.NextId(), Symbol = position.Symbol, Side = position.Side, Type = ProtoOrderType.MARKET, Volume = volume, Created = now, Updated = now,
+			Status = ProtoOrderStatus.ORDER_STATUS_ACCEPTED, TimeInForce = ProtoTimeInForce.IMMEDIATE_OR_CANCEL,
+		};
+		var acceptedOrder = ToProto(order);
+		acceptedOrder.PositionId = position.Id;
+		var accepted = Event(ProtoExecutionType.ORDER_ACCEPTED, acceptedOrder, ToProto(position));
+		position.Price = Math.Round((position.Price * position.Volume + price * volume) / (position.Volume + volume), position.Symbol.Digits + 1);
+		position.Volume += volume;
+		position.Updated = now;
+		var deal = Deal(world, order.Id, position.Id, position.Symbol, position.Side, volume, price, now);
+		order.Status = ProtoOrderStatus.ORDER_STATUS_FILLED;
+		var filledOrder = ToProto(order);
+		filledOrder.PositionId = position.Id; filledOrder.ExecutionPrice = price; filledOrder.ExecutedVolume = volume;
+		ClosedOrders.Add(filledOrder);
+		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, ToProto(position), deal)], order.Id, position.Id);
+	}
+
+	public void ChangeBalance(World world, long delta, long now, ProtoChangeBalanceType? type = null)
 	{
 		Balance += delta;
-		BalanceHistory.Add(new ProtoDepositWithdraw { BalanceHistoryId = world.NextId(), ChangeTimestamp = now, Delta = delta, Balance = Balance, MoneyDigits = MoneyDigits });
+		BalanceHistory.Add(new ProtoDepositWithdraw
+		{
+			BalanceHistoryId = world.NextId(), ChangeTimestamp = now, Delta = delta, Balance = Balance, MoneyDigits = MoneyDigits,
+			ChangeBalanceType = type ?? (delta >= 0 ? ProtoChangeBalanceType.BALANCE_DEPOSIT : ProtoChangeBalanceType.BALANCE_WITHDRAW),
+		});
 	}
 
 	public TradeResult CancelOrder(ProtoCancelOrderReq request, long now)
