@@ -103,7 +103,13 @@ public sealed class TraderAccount
 	public double Margin(Market market, MarketSymbol symbol, long volume) =>
 		market.Convert(volume / 100d, symbol.Base, DepositAsset) / Math.Max(Leverage, 1);
 
-	public double UsedMargin(Market market) => Positions.Values.Sum(p => Margin(market, p.Symbol, p.Volume));
+	/// <summary>A position's margin: its volume at its price, converted from the quote asset to the deposit asset as its profit is, over the leverage.</summary>
+	public double Margin(Market market, OpenPosition p) => market.Convert(p.Units * p.Price, p.Symbol.Quote, DepositAsset) / Math.Max(Leverage, 1);
+
+	public ProtoMarginChangedEvent MarginChanged(Market market, OpenPosition p) =>
+		new() { PositionId = p.Id, UsedMargin = ToCents(Margin(market, p)), MoneyDigits = (int)MoneyDigits };
+
+	public double UsedMargin(Market market) => Positions.Values.Sum(p => Margin(market, p));
 	public double NetUnrealizedPnL(Market market) => Positions.Values.Sum(p => UnrealizedPnL(market, p));
 	public double Equity(Market market) => ToMoney(Balance) + NetUnrealizedPnL(market);
 
@@ -257,7 +263,7 @@ public sealed class TraderAccount
 		var proto = ToProto(order);
 		proto.PositionId = position.Id; proto.ExecutionPrice = price; proto.ExecutedVolume = order.Volume;
 		ClosedOrders.Add(proto);
-		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_FILLED, proto, ToProto(position), deal)], order.Id, position.Id);
+		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_FILLED, proto, ToProto(position), deal), MarginChanged(world.Market, position)], order.Id, position.Id);
 	}
 
 	public ProtoDeal Deal(World world, long orderId, long positionId, MarketSymbol symbol, ProtoTradeSide side, long volume, double price, long now)
@@ -316,7 +322,9 @@ public sealed class TraderAccount
 		ClosedOrders.Add(filledOrder);
 		var closed = ToProto(position);
 		if (position.Volume == 0) closed.TradeData.Volume = 0;
-		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, closed, deal), new ProtoTraderUpdatedEvent { Trader = ToProtoTrader() }], order.Id, position.Id);
+		List<IHasPayloadType> events = [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, closed, deal), new ProtoTraderUpdatedEvent { Trader = ToProtoTrader() }];
+		if (position.Volume > 0) events.Add(MarginChanged(market, position));
+		return new TradeResult(null, events, order.Id, position.Id);
 	}
 
 	/// <summary>Adds volume to a position at the market (a double): its price becomes the average of the two.</summary>
@@ -341,7 +349,7 @@ public sealed class TraderAccount
 		var filledOrder = ToProto(order);
 		filledOrder.PositionId = position.Id; filledOrder.ExecutionPrice = price; filledOrder.ExecutedVolume = volume;
 		ClosedOrders.Add(filledOrder);
-		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, ToProto(position), deal)], order.Id, position.Id);
+		return new TradeResult(null, [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, ToProto(position), deal), MarginChanged(world.Market, position)], order.Id, position.Id);
 	}
 
 	public void ChangeBalance(World world, long delta, long now, ProtoChangeBalanceType? type = null)

@@ -150,6 +150,7 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				trades.Position.AddRange(account.Positions.Values.Select(account.ToProto));
 				trades.PendingOrder.AddRange(account.Orders.Values.Select(TraderAccount.ToProto));
 				Channel.Post(trades, id);
+				foreach (var position in account.Positions.Values) Channel.Post(account.MarginChanged(market, position));
 				break;
 			case ProtoCSPayloadType.PROTO_SYMBOL_BY_ID_REQ:
 				var ids = ProtoChannel.Read<ProtoSymbolByIdReq>(message).SymbolId ?? [];

@@ -38,7 +38,7 @@ public class PositionAndOrderRepositoriesTests
         server.SetReady(true);
         var symbols = new OneSymbolRepository();
         var tradesList = new ProtoReadyTradesListProvider(server);
-        var positions = new PositionRepository(server, tradesList, symbols, new ProtoPositionToPositionTranslator(new IdleExchangers()));
+        var positions = new PositionRepository(server, tradesList, symbols, new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server));
         var orders = new OrderRepository(server, tradesList, symbols,
             new ProtoOrderToOrderTranslator(new PipsCalculationServiceImplementation(), new Lazy<ITradingAccountInfoRepository>(() => new AccountInfo())));
 
@@ -163,7 +163,7 @@ public class PositionAndOrderRepositoriesTests
         var server = new FakeServerCommunicator();
         server.SetReady(true);
         var positions = new PositionRepository(server, new ProtoReadyTradesListProvider(server), new OneSymbolRepository(),
-            new ProtoPositionToPositionTranslator(new IdleExchangers()));
+            new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server));
         var list = new ProtoReadyTradesListRes();
         foreach (var id in new[] { 20L, 21L })
             list.Position.Add(new ProtoPosition { PositionId = id, TradeData = TradeData(ProtoTradeSide.BUY, 100_000), PositionStatus = ProtoPositionStatus.POSITION_STATUS_OPEN, Price = 1.1 });
@@ -189,6 +189,38 @@ public class PositionAndOrderRepositoriesTests
 
         Assert.Equal(new[] { true }, listedWhenUpdated);
         Assert.Equal(21L, Assert.Single(positions.Positions).Id);
+    }
+
+    /// <summary>
+    /// The server sends no margin with a position: each one's used margin comes in a margin event
+    /// and stays through later changes of the position.
+    /// </summary>
+    [Fact]
+    public void A_margin_event_sets_the_used_margin_of_its_position()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var server = new FakeServerCommunicator();
+        server.SetReady(true);
+        var positions = new PositionRepository(server, new ProtoReadyTradesListProvider(server), new OneSymbolRepository(),
+            new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server));
+        var list = new ProtoReadyTradesListRes();
+        foreach (var id in new[] { 20L, 21L })
+            list.Position.Add(new ProtoPosition { PositionId = id, TradeData = TradeData(ProtoTradeSide.BUY, 100_000), PositionStatus = ProtoPositionStatus.POSITION_STATUS_OPEN, Price = 1.1 });
+        server.Push(list);
+        var updated = 0;
+        positions.GetPositionById(20).Updated += _ => updated++;
+
+        server.Push(new ProtoMarginChangedEvent { PositionId = 20, UsedMargin = 1_100, MoneyDigits = 2 });
+        // The account sums the margins again on a position's update.
+        Assert.Equal(1, updated);
+        server.Push(new ProtoExecutionEvent
+        {
+            ExecutionType = ProtoExecutionType.ORDER_REPLACED,
+            Position = new ProtoPosition { PositionId = 20, TradeData = TradeData(ProtoTradeSide.BUY, 100_000), PositionStatus = ProtoPositionStatus.POSITION_STATUS_OPEN, Price = 1.1, StopLoss = 1.05 },
+        });
+
+        Assert.Equal(11m, positions.GetPositionById(20).UsedMargin);
+        Assert.Equal(0m, positions.GetPositionById(21).UsedMargin);
     }
 
     [Fact]

@@ -35,6 +35,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
         private readonly IServerCommunicator _serverCommunicator;
         private readonly IProtoReadyTradesListProvider _protoReadyTradesListProvider;
         private readonly IProtoPositionToPositionTranslator _protoPositionToPositionTranslator;
+        private readonly IProtoMarginChangedEventSource _protoMarginChangedEventSource;
         private readonly SymbolResolvingQueue _symbolResolvingQueue;
         private readonly RepositoryItemsCollection<IPosition> _positions = new RepositoryItemsCollection<IPosition>(ThreadKind.Main);
         private readonly Dictionary<long, IPosition> _positionsById = new Dictionary<long, IPosition>();
@@ -46,17 +47,21 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
             IServerCommunicator serverCommunicator,
             IProtoReadyTradesListProvider protoReadyTradesListProvider,
             ISymbolRepository symbolRepository,
-            IProtoPositionToPositionTranslator protoPositionToPositionTranslator)
+            IProtoPositionToPositionTranslator protoPositionToPositionTranslator,
+            IProtoMarginChangedEventSource protoMarginChangedEventSource)
             : base(ThreadKind.Main)
         {
             _serverCommunicator = serverCommunicator;
             _protoReadyTradesListProvider = protoReadyTradesListProvider;
             _protoPositionToPositionTranslator = protoPositionToPositionTranslator;
+            _protoMarginChangedEventSource = protoMarginChangedEventSource;
             _symbolResolvingQueue = new SymbolResolvingQueue(symbolRepository);
 
             _protoReadyTradesListProvider.TradesReceived += OnTradesReceived;
             _serverCommunicator.RegisterCallback<ProtoExecutionEvent>(OnExecution);
             _serverCommunicator.IsReadyChanged += OnServerCommunicatorIsReadyChanged;
+            _protoMarginChangedEventSource.PositionChanged += OnMarginChanged;
+            _protoMarginChangedEventSource.Start();
 
             if (_serverCommunicator.IsReady)
             {
@@ -255,6 +260,16 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
             PositionOpened.Raise(position);
         }
 
+        /// <summary>
+        /// Queued behind the execution events, so that it finds the position they opened.
+        /// </summary>
+        private void OnMarginChanged(string clientMessageId, ProtoMarginChangedEvent marginChangedEvent)
+        {
+            _symbolResolvingQueue.Enqueue(Array.Empty<long>(), _ =>
+                GetPositionById(marginChangedEvent.PositionId)?.UpdateUsedMargin(
+                    ProtoMoneyDigitsExtensions.ToMoneyWithPrecision(marginChangedEvent.UsedMargin, marginChangedEvent.MoneyDigits)));
+        }
+
         private void UpdateExisting(IPosition existing, IPosition newer, IClosingDealDetails closingDealDetails)
         {
             // The server sends no margin with a position; the stored one stays until a margin
@@ -384,6 +399,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
             _protoReadyTradesListProvider.TradesReceived -= OnTradesReceived;
             _serverCommunicator.UnregisterCallback<ProtoExecutionEvent>(OnExecution);
             _serverCommunicator.IsReadyChanged -= OnServerCommunicatorIsReadyChanged;
+            _protoMarginChangedEventSource.PositionChanged -= OnMarginChanged;
+            _protoMarginChangedEventSource.Reset();
             _symbolResolvingQueue.Clear();
             ClearPositions();
         }
