@@ -9,10 +9,10 @@ using Mobile.ViewModels.Services.Navigation.Registry;
 namespace Mobile.ViewModels.Apps.CopyApp;
 
 /// <summary>
-/// The copy app's tabs, made once and registered with the active-tab registry; Dispose unregisters
+/// The copy app's tabs, made once for each copy app page and registered with the active-tab registry; Dispose unregisters
 /// and disposes them: the strategies tab, then the copying tab.
 /// </summary>
-[Export(typeof(ICopyAppTabsProvider))]
+[Export(InstanceKind.PerDependency, typeof(ICopyAppTabsProvider))]
 public class CopyAppTabsProvider : ICopyAppTabsProvider
 {
     private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

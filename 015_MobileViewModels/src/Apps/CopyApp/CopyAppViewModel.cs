@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Apps.CopyApp;
 /// The copy app: strategy providers and the copying tab. The help button follows the current broker
 /// configuration, and the shared-account notice follows the current account.
 /// </summary>
-[Export(InstanceKind.SingleInstance, typeof(CopyAppViewModel), typeof(ICopyAppViewModel))]
+[Export(InstanceKind.PerDependency, typeof(CopyAppViewModel), typeof(ICopyAppViewModel))]
 public class CopyAppViewModel : TabbedPageViewModel<CopyAppTabKind>, ICopyAppViewModel
 {
     private static readonly Dictionary<CopyAppTabKind, Type> _tabKindToViewModelType = new()

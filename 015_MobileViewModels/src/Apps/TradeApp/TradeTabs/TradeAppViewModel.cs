@@ -29,7 +29,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs;
 /// the full tabs once those are initialized; the desired tab kind is applied to whichever tab set
 /// first contains it.
 /// </summary>
-[Export(InstanceKind.SingleInstance, typeof(TradeAppViewModel), typeof(ITradeAppViewModel))]
+[Export(InstanceKind.PerDependency, typeof(TradeAppViewModel), typeof(ITradeAppViewModel))]
 public class TradeAppViewModel : TabbedPageViewModel<TradeAppViewModelParameters, TradeTabs>, ITradeAppViewModel
 {
     private static readonly Dictionary<TradeTabs, Type> _tabKindToViewModelType = new()
