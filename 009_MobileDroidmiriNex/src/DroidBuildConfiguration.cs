@@ -109,7 +109,7 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     bool IBuildConfiguration.IsFacebookAuthEnabled => false;
     AttributionSystem? IBuildConfiguration.AttributionSystem { get; }
     CrossBrokerType IBuildConfiguration.CrossBrokerType => CrossBrokerType.None;
-    string IBuildConfiguration.BrokerSettingsUrl => "https://plist.platform.example/public_settings_mobile_broker.json";
+    string IBuildConfiguration.BrokerSettingsUrl => UrlSetting( "MOBILE_BROKER_SETTINGS_URL", "/public_settings_mobile_broker.json" ) ?? "https://plist.platform.example/public_settings_mobile_broker.json";
     /// <summary>
     /// Blotter pages hold 5 items, and the next page is requested once only 2 unseen items remain.
     /// </summary>

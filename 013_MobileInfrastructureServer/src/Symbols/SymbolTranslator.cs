@@ -13,8 +13,9 @@ namespace Mobile.Infrastructure.Server.Symbols;
 /// Builds the domain symbol from the server's symbol message and the asset class, category and
 /// assets looked up for it. The message carries id, name, assets, category, digits and the volume
 /// limits and the lot size (in hundredths of a unit, read as units by the stake translator); everything it does not carry (swaps, commissions, sessions,
-/// protection distances, aliases) takes the same neutral values the domain uses for an
-/// archived symbol. Without a pip position in the message, a pip is one point.
+/// protection distances, the other aliases) takes the same neutral values the domain uses for an
+/// archived symbol. The Trading Central alias, which the message does not carry, is the symbol's
+/// name. Without a pip position in the message, a pip is one point.
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(ISymbolTranslator))]
 public class SymbolTranslator : ISymbolTranslator
@@ -84,7 +85,7 @@ public class SymbolTranslator : ISymbolTranslator
             0,
             SwapCalculationType.Pips,
             null,
-            string.Empty,
+            protoSymbol.Name,
             string.Empty,
             false,
             decimal.Zero,
