@@ -53,6 +53,8 @@ public class MobileInfrastructureMapModule : MapModule
 		Register(new (() => new RecentlyUsedIndicatorsPerCtidMementoMap()));
 		Register(new (() => new CIdProxyListMementoMap()));
 		Register(new (() => new ServerProxyListMementoMap()));
+		Register(new (() => new ServerProxyInfoMementoMap()));
+		Register(new (() => new ProxyEnvironmentMementoMap()));
 		Register(new (() => new UtmParametersMementoMap()));
 		Register(new (() => new UsaResidencyMementoMap()));
 		Register(new (() => new SponsorProductMementoMap()));

@@ -3,6 +3,8 @@ using Mobile.Domain.CId;
 using Mobile.Domain.CId.Storage;
 using Mobile.Domain.Connection.Logging;
 using Mobile.Infrastructure.Connection;
+using Mobile.Infrastructure.Connection.CId;
+using Mobile.Infrastructure.Connection.Server;
 using Mobile.Infrastructure.Network.Ping;
 using Mobile.Infrastructure.Server;
 using Mobile.Infrastructure.Server.Connection.CId.GuiSettings;
@@ -48,6 +50,8 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 		private readonly Lazy<ITradeCommandVibrationSupervisor> _tradeCommandVibrationSupervisorLazy;
 		private readonly Lazy<ITradePopupsSupervisor> _tradePopupsSupervisorLazy;
 		private readonly Lazy<IUserRegionChangedReconnectionSupervisor> _userRegionChangedReconnectionSupervisorLazy;
+		private readonly Lazy<CIdProxyListSaverDaemon> _cIdProxyListSaverDaemonLazy;
+		private readonly Lazy<ServerProxyListSaverDaemon> _serverProxyListSaverDaemonLazy;
 
 		/// <summary>
 		/// One flag per stage. Each stage method returns early once its flag is set, so repeated
@@ -109,7 +113,9 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			Lazy<ICidTimezoneShiftSyncService> cidTimezoneShiftSyncServiceLazy,
 			Lazy<ICidPreferredLanguageSaveService> cidPreferredLanguageSaveServiceLazy,
 			Lazy<ICrossBrokerGuiSettingsLoadingMonitor> crossBrokerGuiSettingsLoadingMonitorLazy,
-			Lazy<ICidConnectionStateMachine> cidConnectionStateMachineLazy) {
+			Lazy<ICidConnectionStateMachine> cidConnectionStateMachineLazy,
+			Lazy<CIdProxyListSaverDaemon> cIdProxyListSaverDaemonLazy,
+			Lazy<ServerProxyListSaverDaemon> serverProxyListSaverDaemonLazy) {
 			_loginTimeoutErrorReporterLazy = loginTimeoutErrorReporterLazy;
 			_cIdAccountRegistrationObserverLazy = cIdAccountRegistrationObserverLazy;
 			_autoConnectDaemonLazy = autoConnectDaemonLazy;
@@ -131,6 +137,8 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			_cidPreferredLanguageSaveServiceLazy = cidPreferredLanguageSaveServiceLazy;
 			_crossBrokerGuiSettingsLoadingMonitorLazy = crossBrokerGuiSettingsLoadingMonitorLazy;
 			_cidConnectionStateMachineLazy = cidConnectionStateMachineLazy;
+			_cIdProxyListSaverDaemonLazy = cIdProxyListSaverDaemonLazy;
+			_serverProxyListSaverDaemonLazy = serverProxyListSaverDaemonLazy;
 		}
 
 		/// <inheritdoc />
@@ -151,6 +159,9 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			_cIdAndServerConnectionsReadyObserver = _cIdAndServerConnectionsReadyObserverLazy.Value;
 			_connectionErrorsPingService = _connectionErrorsPingServiceLazy.Value;
 			_oAuthLoginTimeoutErrorReporter = _oAuthLoginTimeoutErrorReporterLazy.Value;
+			// The proxy lists that come in are kept, so that the next start connects through them.
+			_ = _cIdProxyListSaverDaemonLazy.Value;
+			_ = _serverProxyListSaverDaemonLazy.Value;
 		}
 
 		/// <inheritdoc />
