@@ -70,11 +70,14 @@ public sealed class AccountsFromAllBrokersRepository : ReadyStatusProviderBase, 
             _accounts.RemoveRange(removed);
         }
 
-        foreach (var account in accounts)
+        // The new accounts come in as one batch, so that whoever reads the list on its change sees it whole.
+        var added = accounts.Where(account => !_accounts.ContainsKey(account.CtidTraderAccountId)).ToArray();
+        foreach (var account in accounts.Except(added))
         {
             AddOrUpdate(account);
         }
 
+        _accounts.AddRange(added);
         IsReady = true;
     }
 
