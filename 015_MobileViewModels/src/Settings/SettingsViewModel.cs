@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Settings
     /// Lists the settings tabs from ISettingsTabProvider and rebuilds them each time the provider
     /// reports ready again.
     /// </summary>
-    [Export(typeof(ISettingsViewModel), typeof(SettingsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISettingsViewModel), typeof(SettingsViewModel))]
     public class SettingsViewModel : TabbedPageViewModel<SettingTabKind>, ISettingsViewModel
     {
         /// <summary>

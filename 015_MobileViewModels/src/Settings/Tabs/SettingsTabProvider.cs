@@ -21,10 +21,10 @@ using Mobile.ViewModels.Settings.QuickTrade;
 namespace Mobile.ViewModels.Settings.Tabs
 {
     /// <summary>
-    /// Creates the four settings tabs once, then re-filters them after each account switch.
+    /// Creates the four settings tabs once for each settings page, then re-filters them after each account switch.
     /// Consumers wait for IsReady before reading FilteredTabViewModels and TabTypeByKind.
     /// </summary>
-    [Export(typeof(ISettingsTabProvider))]
+    [Export(InstanceKind.PerDependency, typeof(ISettingsTabProvider))]
     public class SettingsTabProvider : ReadyStatusProviderBase, ISettingsTabProvider, ICurrentCultureChangedListener
     {
         private readonly ITradingAccountSwitchedEventSource _accountSwitchedEventSource;
