@@ -9,10 +9,10 @@ using Mobile.ViewModels.ValueSources;
 namespace Mobile.Droid.ViewModels.Settings.Alerts
 {
 	/// <summary>
-	/// Registered as the shared alerts tab, with the device sound and vibration settings added on
+	/// Registered as the alerts tab (one for each settings page), with the device sound and vibration settings added on
 	/// top.
 	/// </summary>
-	[Export(typeof(IAlertsSettingsTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IAlertsSettingsTabViewModel))]
 	public class DroidAlertsSettingsTabViewModel : AlertsSettingsTabViewModelBase, IDroidAlertsSettingsTabViewModel
 	{
 		public DroidAlertsSettingsTabViewModel(

@@ -28,7 +28,7 @@ using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Settings
 {
-    [Export(Core.Container.InstanceKind.SingleInstancePerContainer, typeof (IGeneralSettingsTabViewModel))]
+    [Export(Core.Container.InstanceKind.PerDependency, typeof (IGeneralSettingsTabViewModel))]
     public sealed class GeneralSettingsTabViewModel : TabViewModel, IGeneralSettingsTabViewModel, ICurrentCultureChangedListener
     {
         private readonly IActiveStateClockService _activeStateClockService;
