@@ -19,6 +19,11 @@ namespace Mobile.Droid.miriNex.Views.Settings.Alerts
         protected override int LayoutId => Resource.Layout.AlertsSettingsTabView;
 
         private TextView EmailTextView => FindViewById<TextView>(Resource.Id.alertsSettings_emailTextView);
+        private View EmailConfirmationBlock => FindViewById<View>(Resource.Id.alertsSettings_emailConfirmationBlock);
+        private View EmailConfirmationPanel => FindViewById<View>(Resource.Id.alertsSettings_emailConfirmationPanel);
+        private TextView EmailConfirmationInformationTextView => FindViewById<TextView>(Resource.Id.alertsSettings_emailConfirmationInformationTextView);
+        private Button SendConfirmationLinkButton => FindViewById<Button>(Resource.Id.alertsSettings_sendConfirmationLinkButton);
+        private TextView EmailConfirmationErrorTextView => FindViewById<TextView>(Resource.Id.alertsSettings_emailConfirmationErrorTextView);
         private DecoratedRecyclerView AlertsRecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.alertsSettings_alertsRecyclerView);
         private TextView MarginCallsTitleTextView => FindViewById<TextView>(Resource.Id.alertsSettings_marginCallsTitleTextView);
         private DecoratedRecyclerView MarginCallsRecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.alertsSettings_marginCallsRecyclerView);
@@ -39,6 +44,12 @@ namespace Mobile.Droid.miriNex.Views.Settings.Alerts
             base.CreateBindings(view, bindingSet);
 
             bindingSet.BindText(EmailTextView, vm => vm.CTraderIdEmail)
+                .BindVisibility(EmailConfirmationBlock, vm => vm.ShowEmailConfirmationBlock)
+                .BindInvertedVisibility(EmailConfirmationPanel, vm => vm.EmailConfirmationViewModel.IsEmailConfirmed)
+                .BindText(EmailConfirmationInformationTextView, vm => vm.EmailConfirmationViewModel.InformationText)
+                .BindText(SendConfirmationLinkButton, vm => vm.EmailConfirmationViewModel.SendConfirmationLinkButtonTitle)
+                .BindClickAndEnability(SendConfirmationLinkButton, vm => vm.EmailConfirmationViewModel.SendConfirmationLinkCommand)
+                .BindText(EmailConfirmationErrorTextView, vm => vm.EmailConfirmationViewModel.ErrorMessage)
                 .BindHeaderContext(AlertsRecyclerView, vm => vm)
                 .BindItemsSource(AlertsRecyclerView, vm => vm.CurrentTradeAccountNotificationsSettings.Alerts)
                 .BindItemsSource(MarginCallsRecyclerView, vm => vm.CurrentTradeAccountNotificationsSettings.MarginCallAlerts)
