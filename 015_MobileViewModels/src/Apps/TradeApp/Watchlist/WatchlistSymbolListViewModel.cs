@@ -8,7 +8,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist;
 
 /// <summary>
-/// The rows of the current watchlist, one per symbol in the repository's order; a symbol that leaves the
+/// The rows of the current watchlist, one per symbol in its sort order (a move renumbers it); a symbol that leaves the
 /// watchlist has its row disposed. The rows are shown through a UI thread copy.
 /// </summary>
 [Export(typeof(IWatchlistSymbolListViewModel), Kind = InstanceKind.PerDependency)]
@@ -45,7 +45,7 @@ public sealed class WatchlistSymbolListViewModel : ViewModel, IWatchlistSymbolLi
 
     private void Synchronize()
     {
-        var symbols = _repository.Items.ToList();
+        var symbols = _repository.Items.OrderBy(symbol => symbol.WatchlistSymbolItem.SortOrder).ToList();
         foreach (var gone in _rowsBySymbol.Keys.Except(symbols).ToList())
         {
             var row = _rowsBySymbol[gone];

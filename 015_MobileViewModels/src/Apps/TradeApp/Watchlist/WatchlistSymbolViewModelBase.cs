@@ -31,7 +31,6 @@ public abstract class WatchlistSymbolViewModelBase : ViewModel, IWatchlistSymbol
     private readonly ICalculatedField<decimal> _spread;
     private readonly ICalculatedField<Quote?> _high;
     private readonly ICalculatedField<Quote?> _low;
-    private readonly ICalculatedField<int> _sortOrder;
 
     private IWatchlistSymbolItem _watchlistSymbolItem;
     private IWatchlistSymbolSpotQuotesSubscriber _spotQuotesSubscriber;
@@ -54,7 +53,6 @@ public abstract class WatchlistSymbolViewModelBase : ViewModel, IWatchlistSymbol
         _spread = CalculatedFields.CreateCalculatedField(this, nameof(Spread), CalculateSpread);
         _high = CalculatedFields.CreateCalculatedField(this, nameof(High), () => WatchlistSymbolItem.High);
         _low = CalculatedFields.CreateCalculatedField(this, nameof(Low), () => WatchlistSymbolItem.Low);
-        _sortOrder = CalculatedFields.CreateCalculatedField(this, nameof(SortOrder), () => WatchlistSymbolItem.SortOrder);
 
         DescribeSymbolStateCommand = new MobileRelayCommand(DescribeSymbolState);
 
@@ -79,7 +77,10 @@ public abstract class WatchlistSymbolViewModelBase : ViewModel, IWatchlistSymbol
 
     public SymbolState SymbolState => _symbolState.Value;
 
-    public int SortOrder => _sortOrder.Value;
+    /// <summary>
+    /// Read from the item each time: the repository renumbers the items after a move, and the edit page re-sorts by it.
+    /// </summary>
+    public int SortOrder => WatchlistSymbolItem.SortOrder;
 
     /// <summary>
     /// In pips; zero while either side has no quote.
@@ -185,7 +186,6 @@ public abstract class WatchlistSymbolViewModelBase : ViewModel, IWatchlistSymbol
         AttachToItem(SymbolWrapper.WatchlistSymbolItem);
 
         RaisePropertyChanged(nameof(SymbolName));
-        _sortOrder.Refresh();
         _spread.Refresh();
         _high.Refresh();
         _low.Refresh();
