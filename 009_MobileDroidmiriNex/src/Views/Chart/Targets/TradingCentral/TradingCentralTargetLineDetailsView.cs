@@ -1,32 +1,39 @@
 using Android.Content;
-using Android.Graphics;
 using Android.Util;
-using Android.Views;
+using Android.Widget;
 using Core.Binding.Core;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Services.Cache;
-using Mobile.Droid.miriNex.Views.Chart.Axes;
-using Mobile.Droid.miriNex.Views.Chart.Axes.Y;
 using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Targets.TradingCentral.Levels;
 using Mobile.ViewModels.Extensions;
-using Mobile.Views.Canvas;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral
 {
     /// <summary>
-    /// The target level's label, drawn just above its line at the panel's left edge: the level's side
-    /// (take profit or stop loss) and the distance in pips from the current quote. It follows the
-    /// panel's price transformation; a tap on the label runs SelectCommand.
+    /// The target level's label, a small text placed just above its line at the panel's left edge: the
+    /// level's side (take profit or stop loss) and the distance in pips from the current quote. It
+    /// follows the panel's price transformation; a click on it runs SelectCommand.
     /// </summary>
-    public class TradingCentralTargetLineDetailsView : PanelPriceView
+    public class TradingCentralTargetLineDetailsView : TextView, IPriceTransformationChangedListener
     {
+        private const float LabelPaddingInDiu = 4;
+
         private TradingCentralLevelType _tradingCentralLevelType;
         private string _pips;
-        private RectF _labelBounds;
+        private double _price;
+        private IPanelContext _panelContext;
 
         public TradingCentralTargetLineDetailsView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            SetTextSize(ComplexUnitType.Px, Resources.GetDimension(Resource.Dimension.chart_floating_text_size));
+            var padding = (int)LabelPaddingInDiu.ToPixelsFloat();
+            SetPadding(padding, padding, padding, padding);
+            Click += (_, _) =>
+            {
+                if (SelectCommand?.CanExecute() == true)
+                    SelectCommand.Execute();
+            };
         }
 
         public TradingCentralLevelType TradingCentralLevelType
@@ -35,7 +42,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral
             set
             {
                 _tradingCentralLevelType = value;
-                Invalidate();
+                UpdateText();
             }
         }
 
@@ -45,41 +52,61 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral
             set
             {
                 _pips = value;
-                Invalidate();
+                UpdateText();
+            }
+        }
+
+        public double Price
+        {
+            get => _price;
+            set
+            {
+                _price = value;
+                Place();
+            }
+        }
+
+        /// <summary>
+        /// Moves the placing subscription from the old panel to the new one and takes its title colour.
+        /// </summary>
+        public IPanelContext PanelContext
+        {
+            get => _panelContext;
+            set
+            {
+                _panelContext?.PriceTransformationChangedEvent.RemoveListener(this);
+                _panelContext = value;
+                _panelContext?.PriceTransformationChangedEvent.AddListener(this);
+                if (_panelContext != null)
+                    SetTextColor(_panelContext.ChartContext.ColorsViewModel.Configuration.PanelTitleForeground.ToAndroidColor());
+                Place();
             }
         }
 
         public IMobileCommand SelectCommand { get; set; }
 
-        public override bool OnTouchEvent(MotionEvent e)
+        public void OnYTransformationChanged() => Place();
+
+        protected override void OnSizeChanged(int w, int h, int oldw, int oldh)
         {
-            if (_labelBounds == null || SelectCommand == null || !_labelBounds.Contains(e.GetX(), e.GetY()))
-                return base.OnTouchEvent(e);
-
-            if (e.ActionMasked == MotionEventActions.Up && SelectCommand.CanExecute())
-                SelectCommand.Execute();
-
-            return true;
+            base.OnSizeChanged(w, h, oldw, oldh);
+            Place();
         }
 
-        protected override void OnDraw(Canvas canvas)
+        private void UpdateText()
         {
-            base.OnDraw(canvas);
-
-            _labelBounds = null;
-            var labelBottom = GetLineY();
-            if (labelBottom == null)
-                return;
-
             var title = _tradingCentralLevelType == TradingCentralLevelType.LanmeTor ? MobileStrings.LanmeTor : MobileStrings.StopLoss;
-            var text = string.IsNullOrEmpty(_pips) ? title : $"{title}  {_pips}";
-            var textPaintKey = PaintFactory.CreateForText(PanelContext.ChartContext.ColorsViewModel.Configuration.PanelTitleForeground.ToAndroidColor(), TextSize);
-            var textPaint = PaintCache.Instance.GetImmutablePaint(in textPaintKey);
-            var padding = LabelPaddingInDiu.ToPixelsFloat();
-            var labelHeight = textPaint.Descent() - textPaint.Ascent() + 2 * padding;
-            _labelBounds = new RectF(0, labelBottom.Value - labelHeight, textPaint.MeasureText(text) + 2 * padding, labelBottom.Value);
+            Text = string.IsNullOrEmpty(_pips) ? title : $"{title}  {_pips}";
+        }
 
-            canvas.DrawText(text, padding, _labelBounds.Top + padding - textPaint.Ascent(), textPaint);
+        /// <summary>
+        /// The label's bottom sits on the price's height; it stays where it is while the price cannot be placed.
+        /// </summary>
+        private void Place()
+        {
+            var yTransformation = _panelContext?.YTransformation;
+            if (yTransformation != null)
+                TranslationY = (float)yTransformation.GetPixelByPrice(_price) - Height;
         }
     }
 }
