@@ -113,6 +113,7 @@ namespace Android.Views
 				case MotionEventActions.Up:
 					if (_down == null) break;
 					CancelLongPress();
+					var up = MotionEvent.Obtain(ev);
 					if (_isDoubleTap) handled |= DoubleTapListener.OnDoubleTapEvent(ev);
 					else if (_longPressed) { }
 					else if (_inTapRegion)
@@ -120,7 +121,6 @@ namespace Android.Views
 						handled |= _listener.OnSingleTapUp(ev);
 						if (DoubleTapListener != null)
 						{
-							var up = MotionEvent.Obtain(ev);
 							var down = _down;
 							_handler.PostDelayed(() => { if (_previousUp == up) DoubleTapListener.OnSingleTapConfirmed(down); }, DoubleTapTimeout);
 						}
@@ -132,7 +132,7 @@ namespace Android.Views
 						var vy = (ev.GetY() - _down.GetY()) / duration;
 						if (Math.Abs(vx) > 50 || Math.Abs(vy) > 50) handled |= _listener.OnFling(_down, ev, vx, vy);
 					}
-					_previousUp = _isDoubleTap ? null : MotionEvent.Obtain(ev);
+					_previousUp = _isDoubleTap ? null : up;
 					_isDoubleTap = false;
 					break;
 				case MotionEventActions.Cancel:
