@@ -88,6 +88,7 @@ public sealed class TargetTradeViewModel : ViewModel, ITargetTradeViewModel
         BuyDoubleTapCommand = mobileRelayCommandFactory.Create(() => Trade(TradeSide.Buy, TapTradeMode.Instantly), () => CanTrade(TradeSide.Buy));
 
         _targetTradingDataProvider.Changed += OnTargetChanged;
+        _symbolContext.ValueChanged += OnSymbolChanged;
     }
 
     public ISizeViewModelWithDescription SizeViewModel { get; }
@@ -118,6 +119,20 @@ public sealed class TargetTradeViewModel : ViewModel, ITargetTradeViewModel
         {
             QuotesViewModel ??= _quotesViewModelFactory.Create(symbol);
         }
+    }
+
+    /// <summary>
+    /// Once activated, the quotes follow the chart's symbol.
+    /// </summary>
+    private void OnSymbolChanged()
+    {
+        if (QuotesViewModel is not { } quotesViewModel)
+        {
+            return;
+        }
+
+        QuotesViewModel = _symbolContext.Value is { } symbol ? _quotesViewModelFactory.Create(symbol) : null;
+        quotesViewModel.Dispose();
     }
 
     private void OnTargetChanged()
@@ -193,6 +208,7 @@ public sealed class TargetTradeViewModel : ViewModel, ITargetTradeViewModel
     {
         _cancellationToken.Cancel();
         _targetTradingDataProvider.Changed -= OnTargetChanged;
+        _symbolContext.ValueChanged -= OnSymbolChanged;
         _symbolStatusValueSource.Invalidated -= RaiseCommandsCanExecuteChanged;
         _symbolStatusValueSource.Dispose();
         SellSingleTapCommand.Dispose();
