@@ -1,9 +1,13 @@
+using System;
 using Android.Content;
 using Android.Runtime;
+using Android.OS;
 using Android.Util;
+using Android.Views;
 using Android.Widget;
 using Mobile.Domain.Symbols.Quotes;
 using Mobile.Domain.Traders;
+using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Services;
 
@@ -12,9 +16,11 @@ namespace Mobile.Droid.miriNex.Views.Controls.TradeButtons;
 /// <summary>
 /// A buy or sell button that shows its side and the quote it trades at, without the quote's trend direction. Its
 /// side is set by the view that holds it; a single tap asks for a confirmation in TapTradeMode.WithConfirmation.
+/// Each click (its own tap, or a click performed on it) reaches the tap bindings as a touch down and up through
+/// CustomTouch, so their gesture detector tells a single tap from a double one.
 /// </summary>
 [Register("mirinex.TradeButtonWithoutTrendDirection")]
-public class TradeButtonWithoutTrendDirection : FrameLayout
+public class TradeButtonWithoutTrendDirection : FrameLayout, ICustomTouchEvent
 {
     private readonly TextView _textView;
     private TradeSide _tradeSide;
@@ -49,6 +55,16 @@ public class TradeButtonWithoutTrendDirection : FrameLayout
     }
 
     public TapTradeMode TapTradeMode { get; set; }
+
+    public event EventHandler<TouchEventArgs> CustomTouch;
+
+    public override bool PerformClick()
+    {
+        var time = SystemClock.UptimeMillis();
+        CustomTouch?.Invoke(this, new TouchEventArgs(true, MotionEvent.Obtain(time, time, MotionEventActions.Down, 0, 0, 0)));
+        CustomTouch?.Invoke(this, new TouchEventArgs(true, MotionEvent.Obtain(time, time, MotionEventActions.Up, 0, 0, 0)));
+        return base.PerformClick();
+    }
 
     private void UpdateText()
     {
