@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.CId;
 /// The sign-in screen: email or id and password, keep-me-logged-in, the social logins of the base, the way to
 /// sign-up and to a password reset. The entered email is kept in the memento and shown again next time.
 /// </summary>
-[Export]
+[Export(InstanceKind.PerDependency)]
 public class CIdLoginViewModel : CIdAuthenticationViewModelBase, ILoginViewModel, IPageViewModelWithoutBackStack, IPageViewModelWithoutTradeTabsBelow
 {
     private readonly ICIdAuthenticationViewModelMementoService _cIdAuthenticationViewModelMementoService;
