@@ -32,7 +32,7 @@ namespace Mobile.ViewModels.CId;
 /// Sign-up screen: email or id with password, plus the shared social logins. Every sign-up tap is
 /// tracked, and the email/password path records its registration method.
 /// </summary>
-[Export]
+[Export(InstanceKind.PerDependency)]
 public class CIdCreateAccountViewModel : CIdAuthenticationViewModelBase, IPageViewModelWithoutBackStack, IPageViewModelWithoutTradeTabsBelow, IPageViewModelShownInCurrentApp
 {
     private readonly ICIdAuthenticationViewModelMementoService _cIdAuthenticationViewModelMementoService;
