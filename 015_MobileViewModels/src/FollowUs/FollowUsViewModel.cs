@@ -4,7 +4,7 @@ using Mobile.ViewModels.Commands.FollowUs;
 
 namespace Mobile.ViewModels.FollowUs;
 
-[Export]
+[Export(InstanceKind.PerDependency)]
 public class FollowUsViewModel : ViewModel, IFollowUsViewModel
 {
     /// <summary>
