@@ -15,10 +15,10 @@ namespace Mobile.Droid.miriNex.Views.Chart
 {
 	/// <summary>
 	/// Draws the panel's visible trend bars in its plot type through 003's trend-bar drawers, and
-	/// reports its size so the panel's view port follows it.
+	/// reports its size so the panel's view port follows it (and its drawings' controller, whose gestures it takes).
 	/// </summary>
 	[Register("mirinex.TrendBarsView")]
-	public class TrendBarsView : PanelSubView, IViewWithSize
+	public class TrendBarsView : PanelSubView, IViewWithSize, Mobile.ViewModels.Base.MvcAbstractions.IViewWithSize
 	{
 		private readonly Dictionary<StringPaintKeyKey, Rect> _maxTextBoundsCache = new();
 		private readonly Dictionary<StringPaintKeyKey, Rect> _textBoundsCache = new();

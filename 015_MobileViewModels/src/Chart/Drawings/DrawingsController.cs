@@ -2,14 +2,17 @@ using Core.Tools;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.PlacementMode;
 using Mobile.Domain.Geometry;
 using Mobile.Domain.TestInstrumentation;
 using Mobile.ViewModels.Base.MvcAbstractions;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Controllers;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.DrawingPlacement;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
+using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Geometry;
 
 namespace Mobile.ViewModels.Chart.Drawings;
@@ -21,6 +24,10 @@ namespace Mobile.ViewModels.Chart.Drawings;
 /// size and the symbol, and the drawings view is invalidated after every change. A tap picks the
 /// shape under the finger and a drag moves the picked shape; the moved points are written to the
 /// UI-thread drawing, announced to the other panels and sent to the main-thread drawing.
+/// A drawing still to be placed (a prototype) gets its model from the placement strategy of its type instead: a drag
+/// moves its current point, a tap places it, and once all are placed its points are sent to the main-thread
+/// prototype, which then becomes a saved drawing. Where the placement mode is AutoPlace, the points are placed where
+/// the prototype starts. A tap on a saved drawing selects it for the chart's drawing tools panel.
 /// </summary>
 public sealed class DrawingsController : MemoryTrackingObject, IDrawingsController, IPriceTransformationChangedListener, IDateTimeTransformationChangedListener
 {
@@ -35,6 +42,8 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
     private readonly IUIThreadTransformationsProvider _transformationsProvider;
     private readonly ISingleTapGestureRecognizer _singleTapGestureRecognizer;
     private readonly ISinglePointerScrollGestureRecognizer _singlePointerScrollGestureRecognizer;
+    private readonly IDrawingPlacementStrategyProvider _placementStrategyProvider;
+    private readonly IDrawingPlacementModeDetectionService _placementModeDetectionService;
 
     /// <summary>
     /// In the order the drawings arrived, which is the order they are drawn in: later ones on top.
@@ -55,7 +64,9 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
             IDrawingMessageFactory drawingMessageFactory,
             IUpdateMainThreadDrawingService updateMainThreadDrawingService,
             ISingleTapGestureRecognizerFactory singleTapGestureRecognizerFactory,
-            ISinglePointerScrollGestureRecognizerFactory singlePointerScrollGestureRecognizerFactory
+            ISinglePointerScrollGestureRecognizerFactory singlePointerScrollGestureRecognizerFactory,
+            IDrawingPlacementStrategyProvider placementStrategyProvider,
+            IDrawingPlacementModeDetectionService placementModeDetectionService
         )
     {
         _drawingsView = drawingsView;
@@ -67,6 +78,8 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
         _drawingMessageFactory = drawingMessageFactory;
         _updateMainThreadDrawingService = updateMainThreadDrawingService;
         _transformationsProvider = new UIThreadTransformationsProvider(panelContext);
+        _placementStrategyProvider = placementStrategyProvider;
+        _placementModeDetectionService = placementModeDetectionService;
 
         DrawingItems.ItemsAdded += OnItemsAdded;
         DrawingItems.ItemsRemoved += OnItemsRemoved;
@@ -188,16 +201,39 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
 
         IRenderingModelInteractionStrategy strategy = _strategyProvider.GetStrategy(drawing.DrawingType);
         Bounds screenBounds = ScreenBounds;
-        IRenderingModel renderingModel = strategy.CreateRenderingModel(drawing, screenBounds, _transformationsProvider, _chartContext.SymbolWrapper);
-        // Creation places the shapes; style, lock state and selection come from the drawing.
-        strategy.UpdateRenderingModel(renderingModel, drawing, _transformationsProvider, screenBounds);
-        renderingModel.Select(drawing.SelectedShape);
+        DrawingEntry newEntry;
+        if (drawing.IsPrototype)
+        {
+            // The prototype appears where its placement strategy puts it, with the point to place selected.
+            IDrawingPlacementStrategy placementStrategy = _placementStrategyProvider.GetStrategy(drawing.DrawingType);
+            newEntry = new DrawingEntry(drawing, strategy, placementStrategy.CreatePrototypeRenderingModel(drawing, screenBounds,
+                _transformationsProvider, _chartContext.SymbolWrapper), placementStrategy);
+        }
+        else
+        {
+            IRenderingModel renderingModel = strategy.CreateRenderingModel(drawing, screenBounds, _transformationsProvider, _chartContext.SymbolWrapper);
+            // Creation places the shapes; style, lock state and selection come from the drawing.
+            strategy.UpdateRenderingModel(renderingModel, drawing, _transformationsProvider, screenBounds);
+            renderingModel.Select(drawing.SelectedShape);
+            newEntry = new DrawingEntry(drawing, strategy, renderingModel);
+        }
 
-        _entries.Add(new DrawingEntry(drawing, strategy, renderingModel));
+        _entries.Add(newEntry);
 
         drawing.SettingsChanged += OnSettingsChanged;
         drawing.PointsChangedFromMainThread += OnPointsChangedFromMainThread;
         drawing.SelectedShapeChangedFromMainThread += OnSelectedShapeChangedFromMainThread;
+
+        // The chart's drawings sheet adds its drawings as from the chart.
+        if (newEntry.PlacementStrategy != null && _placementModeDetectionService.GetPlacementMode(true) == DrawingPlacementMode.AutoPlace)
+        {
+            while (!newEntry.PlacementStrategy.IsDrawingFinished(newEntry.RenderingModel))
+            {
+                newEntry.PlacementStrategy.PlaceCurrentPoint(newEntry.RenderingModel);
+            }
+
+            FinishPlacement(newEntry);
+        }
     }
 
     private void Untrack(DrawingEntry entry)
@@ -226,7 +262,7 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
     {
         ThreadAssert.IsUI();
 
-        if (FindEntry(drawing.DrawingId) is not { } entry)
+        if (FindEntry(drawing.DrawingId) is not { PlacementStrategy: null } entry)
         {
             return;
         }
@@ -239,7 +275,7 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
     {
         ThreadAssert.IsUI();
 
-        if (FindEntry(drawing.DrawingId) is not { } entry)
+        if (FindEntry(drawing.DrawingId) is not { PlacementStrategy: null } entry)
         {
             return;
         }
@@ -282,12 +318,25 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
     }
 
     /// <summary>
-    /// Picks the shape under the finger, trying the topmost drawing first. A tap on no drawing
-    /// releases the picked shape.
+    /// While a drawing is being placed, a tap places its current point. Otherwise it picks the shape under the finger,
+    /// trying the topmost drawing first, and selects its drawing on the chart; a tap on no drawing releases the picked
+    /// shape and the selection.
     /// </summary>
     private void OnSingleTap(PixelCoordinates pixelCoordinates)
     {
         ThreadAssert.IsUI();
+
+        if (PlacedEntry is { } placedEntry)
+        {
+            placedEntry.PlacementStrategy!.PlaceCurrentPoint(placedEntry.RenderingModel);
+            if (placedEntry.PlacementStrategy.IsDrawingFinished(placedEntry.RenderingModel))
+            {
+                FinishPlacement(placedEntry);
+            }
+
+            _drawingsView.Invalidate();
+            return;
+        }
 
         ReleasePickedShape();
 
@@ -303,7 +352,54 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
             }
         }
 
+        SelectPickedDrawing();
         _drawingsView.Invalidate();
+    }
+
+    private DrawingEntry? PlacedEntry => _entries.FirstOrDefault(entry => entry.PlacementStrategy != null);
+
+    /// <summary>
+    /// The placed points are written to the UI-thread drawing and sent to the main-thread prototype, which is then
+    /// saved as a drawing in their wake (the same dispatcher keeps the order); the saved drawing replaces the prototype
+    /// through the repositories.
+    /// </summary>
+    private void FinishPlacement(DrawingEntry entry)
+    {
+        entry.Strategy.UpdateDrawingPoints(entry.RenderingModel, entry.Drawing, _transformationsProvider);
+        SendPointsToMainThread(entry.Drawing);
+
+        var drawingId = entry.Drawing.DrawingId;
+        var repository = _chartContext.MainThreadDrawingRepository;
+        var dispatcher = InfrastructureServices.MainThreadDispatcher;
+        if (dispatcher is null)
+        {
+            repository.CreateDrawingFromPrototype(drawingId);
+            return;
+        }
+
+        dispatcher.TryExecuteSyncOrSchedule(() => repository.CreateDrawingFromPrototype(drawingId),
+            $"{nameof(DrawingsController)}.{nameof(FinishPlacement)}");
+    }
+
+    /// <summary>
+    /// The picked drawing becomes the chart's selected drawing and its tools panel shows (the risk/reward one for a
+    /// risk/reward drawing); with none picked, a selection is cleared and the main tools panel shows again.
+    /// </summary>
+    private void SelectPickedDrawing()
+    {
+        var threadSafeChartContext = _chartContext.ThreadSafeChartContext;
+        if (_pickedEntry is { } entry)
+        {
+            threadSafeChartContext.SelectedDrawingIdContext.SetValue(entry.Drawing.DrawingId);
+            threadSafeChartContext.SelectedToolsPanelContext.SetValue(entry.Drawing.DrawingType == UIThreadDrawingType.RiskReward
+                ? SelectedToolsPanel.RiskReward
+                : SelectedToolsPanel.Drawing);
+        }
+        else if (threadSafeChartContext.SelectedDrawingIdContext.UiThreadValue != null)
+        {
+            threadSafeChartContext.SelectedDrawingIdContext.SetValue(null);
+            threadSafeChartContext.SelectedToolsPanelContext.SetValue(SelectedToolsPanel.Main);
+        }
     }
 
     /// <summary>
@@ -313,6 +409,15 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
     private void OnScroll(PixelCoordinates pixelCoordinates, PixelDelta delta)
     {
         ThreadAssert.IsUI();
+
+        if (PlacedEntry is { } placedEntry)
+        {
+            // The current point follows the finger.
+            PixelCoordinates current = placedEntry.RenderingModel.SelectedShape?.CenterPixelCoordinates ?? pixelCoordinates;
+            placedEntry.PlacementStrategy!.MoveCurrentPoint(placedEntry.RenderingModel, current + delta, _transformationsProvider, ScreenBounds);
+            _drawingsView.Invalidate();
+            return;
+        }
 
         if (_pickedEntry is not { } entry || _pickedShape is not { } shape)
         {
@@ -405,12 +510,19 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
 
     private sealed class DrawingEntry
     {
-        public DrawingEntry(IUIThreadDrawing drawing, IRenderingModelInteractionStrategy strategy, IRenderingModel renderingModel)
+        public DrawingEntry(IUIThreadDrawing drawing, IRenderingModelInteractionStrategy strategy, IRenderingModel renderingModel,
+            IDrawingPlacementStrategy? placementStrategy = null)
         {
             Drawing = drawing;
             Strategy = strategy;
             RenderingModel = renderingModel;
+            PlacementStrategy = placementStrategy;
         }
+
+        /// <summary>
+        /// Set while the drawing is a prototype being placed.
+        /// </summary>
+        public IDrawingPlacementStrategy? PlacementStrategy { get; }
 
         public IUIThreadDrawing Drawing { get; }
 

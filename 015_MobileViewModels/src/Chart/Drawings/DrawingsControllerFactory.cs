@@ -1,5 +1,6 @@
 using Core.Container;
 using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.PlacementMode;
 using Mobile.ViewModels.Base.MvcAbstractions;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
@@ -19,6 +20,8 @@ public sealed class DrawingsControllerFactory : IDrawingsControllerFactory
     private readonly Func<IMainThreadDrawingRepository, IUpdateMainThreadDrawingService> _updateMainThreadDrawingServiceFactory;
     private readonly ISingleTapGestureRecognizerFactory _singleTapGestureRecognizerFactory;
     private readonly ISinglePointerScrollGestureRecognizerFactory _singlePointerScrollGestureRecognizerFactory;
+    private readonly IDrawingPlacementStrategyProvider _placementStrategyProvider;
+    private readonly IDrawingPlacementModeDetectionService _placementModeDetectionService;
 
     public DrawingsControllerFactory
         (
@@ -26,7 +29,9 @@ public sealed class DrawingsControllerFactory : IDrawingsControllerFactory
             IDrawingMessageFactory drawingMessageFactory,
             Func<IMainThreadDrawingRepository, IUpdateMainThreadDrawingService> updateMainThreadDrawingServiceFactory,
             ISingleTapGestureRecognizerFactory singleTapGestureRecognizerFactory,
-            ISinglePointerScrollGestureRecognizerFactory singlePointerScrollGestureRecognizerFactory
+            ISinglePointerScrollGestureRecognizerFactory singlePointerScrollGestureRecognizerFactory,
+            IDrawingPlacementStrategyProvider placementStrategyProvider,
+            IDrawingPlacementModeDetectionService placementModeDetectionService
         )
     {
         _strategyProvider = strategyProvider;
@@ -34,6 +39,8 @@ public sealed class DrawingsControllerFactory : IDrawingsControllerFactory
         _updateMainThreadDrawingServiceFactory = updateMainThreadDrawingServiceFactory;
         _singleTapGestureRecognizerFactory = singleTapGestureRecognizerFactory;
         _singlePointerScrollGestureRecognizerFactory = singlePointerScrollGestureRecognizerFactory;
+        _placementStrategyProvider = placementStrategyProvider;
+        _placementModeDetectionService = placementModeDetectionService;
     }
 
     /// <summary>
@@ -50,5 +57,7 @@ public sealed class DrawingsControllerFactory : IDrawingsControllerFactory
             _drawingMessageFactory,
             _updateMainThreadDrawingServiceFactory(panelContext.ChartContext.MainThreadDrawingRepository),
             _singleTapGestureRecognizerFactory,
-            _singlePointerScrollGestureRecognizerFactory);
+            _singlePointerScrollGestureRecognizerFactory,
+            _placementStrategyProvider,
+            _placementModeDetectionService);
 }

@@ -22,7 +22,8 @@ namespace Mobile.ViewModels.Chart.Drawings;
 
 /// <summary>
 /// Registered with StrongInject as a singleton under the provider interface. Every consumer shares
-/// one instance, and the sixteen strategies are resolved once, at its construction.
+/// one instance, and the sixteen strategies are resolved once, at its construction (those of the Fibonacci and
+/// risk/reward drawings, not written yet, when first asked for).
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(IRenderingModelInteractionStrategyProvider))]
 public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelInteractionStrategyProvider
@@ -35,15 +36,15 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
     private readonly IBeamInteractionStrategy _beamInteractionStrategy;
     private readonly IEllipseInteractionStrategy _ellipseInteractionStrategy;
     private readonly IEquidistantPriceChannelInteractionStrategy _equidistantPriceChannelInteractionStrategy;
-    private readonly IFibonacciArcInteractionStrategy _fibonacciArcInteractionStrategy;
-    private readonly IFibonacciExpansionInteractionStrategy _fibonacciExpansionInteractionStrategy;
-    private readonly IFibonacciFanInteractionStrategy _fibonacciFanInteractionStrategy;
-    private readonly IFibonacciRetracementInteractionStrategy _fibonacciRetracementInteractionStrategy;
-    private readonly IFibonacciTimezonesInteractionStrategy _fibonacciTimezonesInteractionStrategy;
+    private readonly Lazy<IFibonacciArcInteractionStrategy> _fibonacciArcInteractionStrategy;
+    private readonly Lazy<IFibonacciExpansionInteractionStrategy> _fibonacciExpansionInteractionStrategy;
+    private readonly Lazy<IFibonacciFanInteractionStrategy> _fibonacciFanInteractionStrategy;
+    private readonly Lazy<IFibonacciRetracementInteractionStrategy> _fibonacciRetracementInteractionStrategy;
+    private readonly Lazy<IFibonacciTimezonesInteractionStrategy> _fibonacciTimezonesInteractionStrategy;
     private readonly IHorizontalLineInteractionStrategy _horizontalLineInteractionStrategy;
     private readonly IPitchforkInteractionStrategy _pitchforkInteractionStrategy;
     private readonly IRectangleInteractionStrategy _rectangleInteractionStrategy;
-    private readonly IRiskRewardInteractionStrategy _riskRewardInteractionStrategy;
+    private readonly Lazy<IRiskRewardInteractionStrategy> _riskRewardInteractionStrategy;
     private readonly ITextInteractionStrategy _textInteractionStrategy;
     private readonly ITriangleInteractionStrategy _triangleInteractionStrategy;
     private readonly IVerticalLineInteractionStrategy _verticalLineInteractionStrategy;
@@ -58,18 +59,18 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
         IRectangleInteractionStrategy rectangleInteractionStrategy,
         IEllipseInteractionStrategy ellipseInteractionStrategy,
         IBeamInteractionStrategy beamInteractionStrategy,
-        IFibonacciRetracementInteractionStrategy fibonacciRetracementInteractionStrategy,
-        IFibonacciExpansionInteractionStrategy fibonacciExpansionInteractionStrategy,
+        Lazy<IFibonacciRetracementInteractionStrategy> fibonacciRetracementInteractionStrategy,
+        Lazy<IFibonacciExpansionInteractionStrategy> fibonacciExpansionInteractionStrategy,
         IEquidistantPriceChannelInteractionStrategy equidistantPriceChannelInteractionStrategy,
         IVerticalLineInteractionStrategy verticalLineInteractionStrategy,
         IHorizontalLineInteractionStrategy horizontalLineInteractionStrategy,
         IArrowLineInteractionStrategy arrowLineInteractionStrategy,
         ITriangleInteractionStrategy triangleInteractionStrategy,
         IPitchforkInteractionStrategy pitchforkInteractionStrategy,
-        IFibonacciArcInteractionStrategy fibonacciArcInteractionStrategy,
-        IFibonacciTimezonesInteractionStrategy fibonacciTimezonesInteractionStrategy,
-        IFibonacciFanInteractionStrategy fibonacciFanInteractionStrategy,
-        IRiskRewardInteractionStrategy riskRewardInteractionStrategy)
+        Lazy<IFibonacciArcInteractionStrategy> fibonacciArcInteractionStrategy,
+        Lazy<IFibonacciTimezonesInteractionStrategy> fibonacciTimezonesInteractionStrategy,
+        Lazy<IFibonacciFanInteractionStrategy> fibonacciFanInteractionStrategy,
+        Lazy<IRiskRewardInteractionStrategy> riskRewardInteractionStrategy)
     {
         // Each assignment pairs a parameter with the field of the same interface type. A swapped
         // pair would still compile only if the types matched, so the pairings are fixed by type.
@@ -100,8 +101,8 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
     public IRenderingModelInteractionStrategy GetStrategy(UIThreadDrawingType drawingType) => drawingType switch
     {
         UIThreadDrawingType.TrendLines => _beamInteractionStrategy,
-        UIThreadDrawingType.FibonacciRetracement => _fibonacciRetracementInteractionStrategy,
-        UIThreadDrawingType.FibonacciExpansion => _fibonacciExpansionInteractionStrategy,
+        UIThreadDrawingType.FibonacciRetracement => _fibonacciRetracementInteractionStrategy.Value,
+        UIThreadDrawingType.FibonacciExpansion => _fibonacciExpansionInteractionStrategy.Value,
         UIThreadDrawingType.Text => _textInteractionStrategy,
         UIThreadDrawingType.Rectangle => _rectangleInteractionStrategy,
         UIThreadDrawingType.Ellipse => _ellipseInteractionStrategy,
@@ -111,10 +112,10 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
         UIThreadDrawingType.ArrowLine => _arrowLineInteractionStrategy,
         UIThreadDrawingType.Triangle => _triangleInteractionStrategy,
         UIThreadDrawingType.Pitchfork => _pitchforkInteractionStrategy,
-        UIThreadDrawingType.FibonacciArc => _fibonacciArcInteractionStrategy,
-        UIThreadDrawingType.FibonacciTimezones => _fibonacciTimezonesInteractionStrategy,
-        UIThreadDrawingType.FibonacciFan => _fibonacciFanInteractionStrategy,
-        UIThreadDrawingType.RiskReward => _riskRewardInteractionStrategy,
+        UIThreadDrawingType.FibonacciArc => _fibonacciArcInteractionStrategy.Value,
+        UIThreadDrawingType.FibonacciTimezones => _fibonacciTimezonesInteractionStrategy.Value,
+        UIThreadDrawingType.FibonacciFan => _fibonacciFanInteractionStrategy.Value,
+        UIThreadDrawingType.RiskReward => _riskRewardInteractionStrategy.Value,
         _ => throw new ArgumentOutOfRangeException(nameof(drawingType), drawingType, null),
     };
 }

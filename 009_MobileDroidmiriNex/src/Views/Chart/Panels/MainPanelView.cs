@@ -1,12 +1,17 @@
+using System;
 using Android.Content;
+using Android.OS;
 using Android.Runtime;
 using Android.Util;
+using Android.Views;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Chart.Drawings;
 using Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral;
 using Mobile.Droid.miriNex.Views.Chart.Zoom;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Infrastructure;
+using Mobile.ViewModels.Chart.Drawings;
 using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Panels;
@@ -14,12 +19,17 @@ namespace Mobile.Droid.miriNex.Views.Chart.Panels;
 /// <summary>
 /// The price panel: the symbol's trend bars in the chosen plot type. While attached with a view
 /// model (with the Trading Central levels of a full-screen chart over it), its size feeds the panel's view port and pinches on it zoom the chart.
+/// The chart's drawings show over the bars, and taps on them place and select drawings (the drawings controller). Off a
+/// device there are no fingers: a click on the bars is taken as a tap at the panel's centre (a stand-in for the touch);
+/// nor does anything lay the screen out there, so a panel left without a size takes the screen's width and half its
+/// height.
 /// </summary>
 [Register("mirinex.MainPanelView")]
 public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainPanelViewModel>
 {
 	private SizeController _sizeController;
 	private ZoomController _zoomController;
+	private IDrawingsController _drawingsController;
 
 	public MainPanelView(Context context, IAttributeSet attrs) : base(context, attrs)
 	{
@@ -28,6 +38,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 	protected override int LayoutId => Resource.Layout.view_main_panel;
 
 	private TrendBarsView TrendBarsView => FindViewById<TrendBarsView>(Resource.Id.mainPanelTrendBars);
+	private DrawingsView DrawingsView => FindViewById<DrawingsView>(Resource.Id.mainPanelDrawings);
 	private PanelSummaryView SummaryView => FindViewById<PanelSummaryView>(Resource.Id.mainPanelSummary);
 	private ChartTradingCentralTargetLevelCollectionView TradingCentralLevelsView => FindViewById<ChartTradingCentralTargetLevelCollectionView>(Resource.Id.mainPanelTradingCentralLevels);
 
@@ -38,6 +49,8 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 		bindingSet
 			.BindOneWayNullifyOnDispose(TrendBarsView, (v, value) => v.PanelViewModel = value, vm => vm)
 			.BindOneWayNullifyOnDispose(SummaryView, (v, value) => v.PanelViewModel = value, vm => vm)
+			.BindOneWayNullifyOnDispose(DrawingsView, (v, value) => v.PanelViewModel = value, vm => vm)
+			.BindOneWay(DrawingsView, (v, value) => v.ChartTheme = value, vm => vm.ColorsViewModel.Theme)
 			.BindOneWay(TradingCentralLevelsView, (v, value) => v.ItemsSource = value, vm => vm.TradingCentralTarget.MainThreadTradingCentralViewModel.Levels)
 			.BindBackgroundToArgb(this, vm => vm.ColorsViewModel.Configuration.Background);
 	}
@@ -52,6 +65,31 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 		_sizeController = new SizeController(TrendBarsView, newViewModel.ViewPortController.HorizontalSizeProvider,
 			newViewModel.VerticalSizeProvider);
 		_zoomController = new ZoomController(TrendBarsView, newViewModel, CommonInfrastructureServices.ZoomService);
+		_drawingsController = CommonInfrastructureServices.DrawingsControllerFactory.Create(DrawingsView, TrendBarsView,
+			newViewModel.PanelContext, AllDrawingsMatchFilter.Instance);
+		TrendBarsView.Click += OnTrendBarsClick;
+		Post(LayOutIfNobodyDid);
+	}
+
+	private void LayOutIfNobodyDid()
+	{
+		if (Width > 0 && Height > 0)
+		{
+			return;
+		}
+
+		var metrics = Resources!.DisplayMetrics!;
+		Measure(MeasureSpec.MakeMeasureSpec(metrics.WidthPixels, MeasureSpecMode.Exactly),
+			MeasureSpec.MakeMeasureSpec(metrics.HeightPixels / 2, MeasureSpecMode.Exactly));
+		Layout(0, 0, MeasuredWidth, MeasuredHeight);
+	}
+
+	private void OnTrendBarsClick(object sender, EventArgs e)
+	{
+		var time = SystemClock.UptimeMillis();
+		float x = TrendBarsView.Width / 2f, y = TrendBarsView.Height / 2f;
+		TrendBarsView.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Down, x, y, 0));
+		TrendBarsView.DispatchTouchEvent(MotionEvent.Obtain(time, time, MotionEventActions.Up, x, y, 0));
 	}
 
 	protected override void DisposeControllersIfNeeded()
@@ -61,5 +99,12 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 
 		_zoomController?.Dispose();
 		_zoomController = null;
+
+		if (_drawingsController != null)
+		{
+			TrendBarsView.Click -= OnTrendBarsClick;
+			_drawingsController.Dispose();
+			_drawingsController = null;
+		}
 	}
 }

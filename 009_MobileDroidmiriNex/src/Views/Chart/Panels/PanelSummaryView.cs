@@ -6,6 +6,7 @@ using Android.Runtime;
 using Android.Util;
 using Android.Widget;
 using Mobile.AlgoModel.DataManager;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Panels;
@@ -13,8 +14,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Panels;
 /// <summary>
 /// The panel's content as plain text beside its drawing: its plot type, how many bars it holds, the last bar's open time and prices,
 /// the panel's title lines (the bar's values and each indicator's) and the chart's drawings (a drawing still to be
-/// placed marked so), as the panel's view model gives them. It is refreshed whenever the panel asks for a redraw or its
-/// bars or drawings change.
+/// placed marked so; a placed line with its prices), as the panel's view model gives them. It is refreshed whenever the
+/// panel asks for a redraw or its bars or drawings change.
 /// </summary>
 [Register("mirinex.PanelSummaryView")]
 public class PanelSummaryView : TextView
@@ -78,12 +79,24 @@ public class PanelSummaryView : TextView
 		lines.AddRange((_panelViewModel.TitleCollectionViewModel?.Titles.AsEnumerable() ?? []).Select(title =>
 			string.Join(" ", new[] { title.Title }.Concat(title.Values.Where(v => v.IsVisible).Select(v => v.DisplayValue)).Where(s => !string.IsNullOrEmpty(s)))));
 		var drawings = _panelViewModel.ChartContext.UIThreadDrawingRepository.Items
-			.Select(d => d.IsPrototype ? $"{d.DrawingType} (to place)" : d.DrawingType.ToString()).ToArray();
+			.Select(d => d.IsPrototype ? $"{d.DrawingType} (to place)" : $"{d.DrawingType}{Prices(d)}").ToArray();
 		if (drawings.Length > 0)
 		{
 			lines.Add("Drawings: " + string.Join(", ", drawings));
 		}
 
 		Text = string.Join("\n", lines.Where(l => l.Length > 0));
+	}
+
+	private string Prices(IUIThreadDrawing drawing)
+	{
+		var digits = _panelViewModel!.ChartContext.SymbolWrapper.UIThreadSymbol?.DigitsInfo.Digits ?? 5;
+		string Price(double? price) => price?.ToString("F" + digits, CultureInfo.InvariantCulture) ?? "-";
+		return drawing switch
+		{
+			IUIThreadHorizontalLine line => " " + Price(line.Price),
+			IUIThreadBeamBase beam => $" {Price(beam.StartPoint.Price)} to {Price(beam.EndPoint.Price)}",
+			_ => string.Empty
+		};
 	}
 }
