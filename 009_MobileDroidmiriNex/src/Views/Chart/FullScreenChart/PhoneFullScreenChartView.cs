@@ -5,6 +5,7 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.SymbolSelector;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Targets;
+using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.ToolsPanel;
 using Mobile.ViewModels.Chart.FullScreenChart;
 
 namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
@@ -12,7 +13,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
 /// <summary>
 /// The full-screen chart page on a phone: a back button, the chart's symbol and period (tapping them opens the
 /// symbol selector or the period and date range sheet), the chart, the main tools panel's buttons and, below them,
-/// the sheet the chart has open (the Trading Central target's sheet too, which a tap on the target's level opens).
+/// the sheet the chart has open (the Trading Central target's sheet too, which a tap on the target's level opens), and the
+/// selected drawing's tools panel while a drawing is selected.
 /// </summary>
 public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenChartViewModel>
 {
@@ -26,6 +28,8 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 	private View IndicatorsButton => View!.FindViewById(Resource.Id.full_screen_chart_indicators_button)!;
 	private View DrawingsButton => View!.FindViewById(Resource.Id.full_screen_chart_drawings_button)!;
 	private View OptionsButton => View!.FindViewById(Resource.Id.full_screen_chart_options_button)!;
+	private ChartDrawingToolsPanelView DrawingToolsPanel => View!.FindViewById<ChartDrawingToolsPanelView>(Resource.Id.full_screen_chart_drawing_tools_panel)!;
+	private DrawingDetailsSheetView DrawingDetailsSheet => View!.FindViewById<DrawingDetailsSheetView>(Resource.Id.full_screen_chart_drawing_details_sheet)!;
 	private ChartPlotTypeSheetView PlotTypeSheet => View!.FindViewById<ChartPlotTypeSheetView>(Resource.Id.full_screen_chart_plot_type_sheet)!;
 	private ChartSymbolSelectorSheetView SymbolSelectorSheet => View!.FindViewById<ChartSymbolSelectorSheetView>(Resource.Id.full_screen_chart_symbol_selector_sheet)!;
 	private ChartIndicatorSheetView IndicatorSheet => View!.FindViewById<ChartIndicatorSheetView>(Resource.Id.full_screen_chart_indicator_sheet)!;
@@ -48,6 +52,10 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 			.BindClick(IndicatorsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowIndicatorsCommand)
 			.BindClick(DrawingsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowDrawingsCommand)
 			.BindClick(OptionsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowOptionsCommand)
+			.BindDataContext(DrawingToolsPanel, vm => vm.ChartToolsPanelViewModel.ChartDrawingCoordinatesToolsPanelViewModel)
+			.BindVisibility(DrawingToolsPanel, vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel, panel => panel == SelectedToolsPanel.Drawing)
+			.BindDataContext(DrawingDetailsSheet, vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel)
+			.BindVisibility(DrawingDetailsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.DrawingDetails)
 			.BindDataContext(PlotTypeSheet, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel)
 			.BindVisibility(PlotTypeSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.ChartPlotType)
 			.BindDataContext(SymbolSelectorSheet, vm => vm.ChartSheetViewModel.SymbolSelectorSheetViewModel)

@@ -1,5 +1,7 @@
 using Core.Tools.NotifyPropertyChanged;
 using System.ComponentModel;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
 
@@ -9,5 +11,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
 /// </summary>
 public interface IDrawingDetailsSheetViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
+    UIThreadCollection<IDrawingParametersSheetParameterViewModel> Parameters { get; }
+
     void Initialize();
 }

@@ -93,6 +93,9 @@ public sealed class ChartDrawingCoordinatesToolsPanelViewModel : ChartDrawingToo
             ThreadSafeChartContext.SelectedSheetContext.SetValue(null);
 
         MainThreadDrawingRepository.Remove(drawing);
+        // Nothing is selected any more, so the main tools panel shows again.
+        ThreadSafeChartContext.SelectedDrawingIdContext.SetValue(null);
+        ThreadSafeChartContext.SelectedToolsPanelContext.SetValue(SelectedToolsPanel.Main);
     }
 
     protected override void RefreshCalculatedFields()

@@ -1,3 +1,5 @@
+using Core.Binding.Core;
+
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.Coordinates;
 
 /// <summary>
@@ -5,4 +7,17 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.Coordinate
 /// </summary>
 public interface IChartDrawingCoordinatesToolsPanelViewModel : IChartDrawingToolsPanelViewModel
 {
+    bool IsSettingsSelected { get; }
+
+    bool IsCoordinatesSelected { get; }
+
+    bool HasSelectedDrawing { get; }
+
+    IMobileCommand SettingsCommand { get; }
+
+    IMobileCommand CoordinatesCommand { get; }
+
+    IMobileCommand DuplicateCommand { get; }
+
+    IMobileCommand RemoveCommand { get; }
 }

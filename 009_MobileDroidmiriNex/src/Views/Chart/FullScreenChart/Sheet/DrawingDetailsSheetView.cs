@@ -1,0 +1,74 @@
+using System.Globalization;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Widget;
+using Core.Binding.BindingContext;
+using Google.Android.Material.TextField;
+using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
+using Mobile.ViewModels.Chart.Settings.Parameters;
+using Mobile.ViewModels.Instrumentation.Collections;
+
+namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
+
+/// <summary>
+/// The selected drawing's details sheet: the parameters of each of its entries, in order, as the view model gives them;
+/// a price is a field that moves the drawing when a valid price is typed (an invalid one shows the field's error), a
+/// date shows its value and a header its title.
+/// </summary>
+[Register("mirinex.DrawingDetailsSheetView")]
+public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsSheetView, IDrawingDetailsSheetViewModel, IDrawingParametersSheetParameterViewModel>
+{
+	public DrawingDetailsSheetView(Context context, IAttributeSet attrs) : base(context, attrs)
+	{
+	}
+
+	protected override int LayoutId => Resource.Layout.view_drawing_details_sheet;
+
+	protected override int ContainerId => Resource.Id.drawing_details_sheet_parameters;
+
+	public UIThreadCollection<IDrawingParametersSheetParameterViewModel> Parameters
+	{
+		get => (UIThreadCollection<IDrawingParametersSheetParameterViewModel>)ItemsSource;
+		set => ItemsSource = value;
+	}
+
+	protected override void CreateBindings(BindingDescriptionSet<DrawingDetailsSheetView, IDrawingDetailsSheetViewModel> bindingSet)
+	{
+		base.CreateBindings(bindingSet);
+		bindingSet.Bind(this).For(v => v.Parameters).To(vm => vm.Parameters).OneWay();
+	}
+
+	protected override void AddItemView(LinearLayout container, IDrawingParametersSheetParameterViewModel entry)
+	{
+		foreach (var parameter in ((IDrawingParametersSheetParameterViewModelBase)entry).ContainedParameters)
+		{
+			container.AddView(parameter switch
+			{
+				PriceParameterViewModel price => PriceField(price),
+				DateTimeParameterViewModel date => new TextView(Context) { Text = $"{date.Name} {date.Value:yyyy-MM-dd HH:mm}" },
+				INamedParameterViewModel named => new TextView(Context) { Text = named.Name },
+				_ => new TextView(Context)
+			});
+		}
+	}
+
+	private TextInputLayout PriceField(PriceParameterViewModel price)
+	{
+		var layout = new TextInputLayout(Context) { Hint = price.Name, Enabled = price.Editable };
+		var field = new TextInputEditText(Context) { Text = price.Value.ToString(CultureInfo.InvariantCulture) };
+		layout.AddView(field);
+		field.TextChanged += (_, _) =>
+		{
+			if (decimal.TryParse(field.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out var value))
+			{
+				price.Value = value;
+			}
+		};
+		price.ErrorsChanged += () => layout.Post(() => layout.Error = price.Errors[nameof(PriceParameterViewModel.Value)]);
+		return layout;
+	}
+}
