@@ -4,7 +4,15 @@ using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Context;
 using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.HorizontalLine;
+using Mobile.Domain.Drawings.PlacementMode;
+using Mobile.Domain.Geometry;
 using Mobile.Infrastructure.Chart.Drawings;
+using Mobile.ViewModels.Base.MvcAbstractions;
+using Mobile.ViewModels.Chart;
+using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Drawings;
+using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet;
 using Mobile.ViewModels.Services.Dialogs;
@@ -15,7 +23,8 @@ namespace Mobile.Infrastructure.Tests;
 /// <summary>
 /// Drawings on a chart, made by the program's container: the drawings sheet's horizontal line is a prototype on the
 /// chart's drawings (the sheet closes for it to be placed); once placed it is saved in the chart, and removing it takes
-/// it out of the chart again.
+/// it out of the chart again. On a panel, the drawings controller places the prototype with its placement strategy and a
+/// tap saves it where it was placed.
 /// </summary>
 public class ChartDrawingsTests
 {
@@ -51,5 +60,46 @@ public class ChartDrawingsTests
         repository.Remove(drawing);
         Assert.Empty(repository.Items);
         Assert.Empty(chart.Drawings);
+    }
+
+    [Fact]
+    public void A_tap_places_the_horizontal_line_prototype_and_saves_it_at_the_price_of_the_panel_centre()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        ThreadAssert.RegisterUIThread(Environment.CurrentManagedThreadId);
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+        Core.Tools.InfrastructureServices.UIThreadDispatcher = null;
+        var container = new ExportContainer([typeof(MainThreadDrawingRepository).Assembly, typeof(IChartDrawingsSheetViewModel).Assembly, typeof(IMainThreadDrawingRepository).Assembly, typeof(Core.Tools.Guid.IGuidService).Assembly]);
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Persistence.IPersistenceService>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Symbols.ISymbolRepository>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Connection.ICIdMainConnectionStatusProvider>());
+        container.RegisterInstance(Stub.Of<IDrawingPlacementModeDetectionService>(("GetPlacementMode", (Func<object[], object>)(_ => DrawingPlacementMode.Begin))));
+        Action<PixelCoordinates> tap = null;
+        container.RegisterInstance(Stub.Of<ISingleTapGestureRecognizerFactory>(("Create", (Func<object[], object>)(_ =>
+            Stub.Of<ISingleTapGestureRecognizer>(("add_SingleTap", (Func<object[], object>)(args => tap = (Action<PixelCoordinates>)args[0])))))));
+        container.RegisterInstance(Stub.Of<ISinglePointerScrollGestureRecognizerFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<ISinglePointerScrollGestureRecognizer>()))));
+        var chart = new ChartJson();
+        var repository = container.Resolve<Func<IChartJsonContext, IMainThreadDrawingRepository>>()(Stub.Of<IChartJsonContext>(("CurrentChart", chart)));
+        var uiRepository = container.Resolve<Func<IDrawingForUIThreadFilter, IMainThreadDrawingRepository, IUIThreadDrawingRepository>>()(
+            new DrawingForUIThreadFilter(() => "EURUSD"), repository);
+        var chartContext = Stub.Of<IChartContext>(("MainThreadDrawingRepository", repository), ("UIThreadDrawingRepository", uiRepository),
+            ("UIThreadDrawingSynchronizationService", Stub.Of<IUIThreadDrawingSynchronizationService>()), ("SymbolWrapper", Stub.Of<Mobile.ViewModels.Chart.Symbol.IChartSymbolWrapper>()),
+            ("DateTimeTransformationChangedEvent", Stub.Of<Mobile.Domain.Application.Events.IEvent<Mobile.ViewModels.Chart.Controllers.IDateTimeTransformationChangedListener>>()));
+        // 5400 at the top, one price unit a pixel: the centre of a panel 200 pixels high is at 5300.
+        var panelContext = Stub.Of<IPanelContext>(("ChartContext", chartContext), ("YTransformation", new YTransformation(5400, 1)),
+            ("PriceTransformationChangedEvent", Stub.Of<Mobile.Domain.Application.Events.IEvent<IPriceTransformationChangedListener>>()));
+        using var controller = container.Resolve<IDrawingsControllerFactory>().Create(Stub.Of<IDrawingsView>(),
+            Stub.Of<IViewWithSize>(("Width", 800), ("Height", 200)), panelContext, AllDrawingsMatchFilter.Instance);
+
+        repository.AddDrawing("EURUSD", new DrawingInfoGeneral(DrawingType.HorizontalLine), true);
+        Assert.IsAssignableFrom<IMainThreadDrawingPrototype>(Assert.Single(repository.Items));
+        Assert.Empty(chart.Drawings);
+
+        tap(new PixelCoordinates(400, 100));
+
+        var line = Assert.IsAssignableFrom<IHorizontalLine>(Assert.Single(repository.Items));
+        Assert.IsNotAssignableFrom<IMainThreadDrawingPrototype>(line);
+        Assert.Equal(5300, line.Price);
+        Assert.Equal(line.InstanceId, Assert.Single(chart.Drawings).Data.DrawingId);
     }
 }
