@@ -1517,7 +1517,12 @@ namespace Android.Views
 	/// <summary>Inflates layouts: a factory registered for the id, else the layout's XML file loaded through ResourceTable.</summary>
 	public class LayoutInflater : Java.Lang.Object
 	{
-		private static readonly Dictionary<int, Func<LayoutInflater, ViewGroup, View>> _factories = new Dictionary<int, Func<LayoutInflater, ViewGroup, View>>();
+		// The platform's own list item layouts, which a device has beside the app's.
+		private static readonly Dictionary<int, Func<LayoutInflater, ViewGroup, View>> _factories = new Dictionary<int, Func<LayoutInflater, ViewGroup, View>>
+		{
+			[Android.Resource.Layout.SimpleListItem1] = (inflater, _) => new Android.Widget.TextView(inflater.Context),
+			[Android.Resource.Layout.SelectDialogSingleChoice] = (inflater, _) => new Android.Widget.CheckedTextView(inflater.Context),
+		};
 
 		public LayoutInflater(Context context) { Context = context; }
 

@@ -742,7 +742,21 @@ namespace AndroidX.AppCompat.App
 			{
 				var dialog = new AlertDialog(Context);
 				foreach (var step in _steps) step(dialog);
-				if (dialog.CustomView != null) dialog.SetContentView(dialog.CustomView);
+				if (dialog.Message != null || dialog._buttons.Count > 0)
+				{
+					// The message, the custom view or list, then a button each (a tap runs PerformButtonClick).
+					var content = new Android.Widget.LinearLayout(Context) { Orientation = Android.Widget.Orientation.Vertical };
+					if (dialog.Message != null) content.AddView(new Android.Widget.TextView(Context) { Text = dialog.Message });
+					if ((dialog.CustomView ?? dialog.ListView) is { } body) content.AddView(body);
+					foreach (var which in new[] { ButtonNeutral, ButtonNegative, ButtonPositive }.Where(dialog._buttons.ContainsKey))
+					{
+						var button = new Android.Widget.Button(Context) { Text = dialog._buttons[which].text };
+						button.Click += (_, _) => dialog.PerformButtonClick(which);
+						content.AddView(button);
+					}
+					dialog.SetContentView(content);
+				}
+				else if (dialog.CustomView != null) dialog.SetContentView(dialog.CustomView);
 				else if (dialog.ListView != null) dialog.SetContentView(dialog.ListView);
 				return dialog;
 			}

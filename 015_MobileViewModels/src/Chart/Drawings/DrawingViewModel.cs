@@ -36,6 +36,8 @@ public sealed class DrawingViewModel : ExpandableViewModelBase<object>, IDrawing
 
     public string Id => _drawing.InstanceId;
 
+    public string Name => _drawing.DrawingType.ToString();
+
     public override IEnumerable<object> Items => _items ??= CreateItems();
 
     private IReadOnlyList<object> CreateItems() =>

@@ -29,7 +29,7 @@ using Core.Tools.Extensions;
 
 namespace Mobile.ViewModels.Chart.Drawings
 {
-    public interface IDrawingCollectionViewModel : IDisposable
+    public interface IDrawingCollectionViewModel : INavigatableViewModel, IDisposable
     {
         IExpandableCollectionAdapter DrawingCollection { get; }
         int? IndexToScroll { get; }

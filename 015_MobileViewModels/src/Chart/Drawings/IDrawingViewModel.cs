@@ -15,5 +15,7 @@ public interface IDrawingViewModel : IViewModel, IExpandableGroup<object>, IDisp
     /// </summary>
     string Id { get; }
 
+    string Name { get; }
+
     IMobileCommand ToggleIsExpandedCommand { get; }
 }

@@ -10,7 +10,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.ToolsPanel;
 
 /// <summary>
 /// The tools panel of the drawing selected on the full-screen chart: its settings and coordinates sheets (each button
-/// opens its sheet, or closes it when open), duplicating it and removing it.
+/// opens its sheet, or closes it when open), duplicating it, removing it and the chart's drawings list.
 /// </summary>
 [Register("mirinex.ChartDrawingToolsPanelView")]
 public sealed class ChartDrawingToolsPanelView : BindableView<ChartDrawingToolsPanelView, IChartDrawingCoordinatesToolsPanelViewModel>
@@ -29,6 +29,7 @@ public sealed class ChartDrawingToolsPanelView : BindableView<ChartDrawingToolsP
 			.BindClick(FindViewById(Resource.Id.drawing_tools_panel_settings)!, vm => vm.SettingsCommand)
 			.BindClick(FindViewById(Resource.Id.drawing_tools_panel_coordinates)!, vm => vm.CoordinatesCommand)
 			.BindClick(FindViewById(Resource.Id.drawing_tools_panel_duplicate)!, vm => vm.DuplicateCommand)
-			.BindClick(FindViewById(Resource.Id.drawing_tools_panel_remove)!, vm => vm.RemoveCommand);
+			.BindClick(FindViewById(Resource.Id.drawing_tools_panel_remove)!, vm => vm.RemoveCommand)
+			.BindClick(FindViewById(Resource.Id.drawing_tools_panel_drawings)!, vm => vm.DrawingsCommand);
 	}
 }

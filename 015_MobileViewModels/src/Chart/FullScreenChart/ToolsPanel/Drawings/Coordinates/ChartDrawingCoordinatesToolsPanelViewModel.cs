@@ -6,6 +6,7 @@ using Mobile.Domain.Account;
 using Mobile.Domain.Context;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.User;
+using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
 using Mobile.ViewModels.Chart.Drawings;
 using Mobile.ViewModels.Commands.Navigation;
@@ -16,7 +17,8 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.Coordinate
 
 /// <summary>
 /// Tools panel of the drawing selected on the chart: toggles its settings and coordinates sheets,
-/// duplicates it or removes it. The remaining services of the factory's call are not used here.
+/// duplicates it, removes it, or opens the chart's drawings list at it. The remaining services of the factory's call
+/// are not used here.
 /// </summary>
 public sealed class ChartDrawingCoordinatesToolsPanelViewModel : ChartDrawingToolsPanelViewModel<IMainThreadDrawing>,
     IChartDrawingCoordinatesToolsPanelViewModel
@@ -46,6 +48,16 @@ public sealed class ChartDrawingCoordinatesToolsPanelViewModel : ChartDrawingToo
         CoordinatesCommand = navigationCommandFactory.Create(() => ToggleSheet(ChartSheetKind.DrawingCoordinates));
         DuplicateCommand = navigationCommandFactory.Create(DuplicateDrawing, () => SelectedDrawing != null);
         RemoveCommand = navigationCommandFactory.Create(RemoveDrawing, () => SelectedDrawing != null);
+        DrawingsCommand = navigationCommandFactory.Create(() =>
+        {
+            var drawings = drawingCollectionViewModelFactory.Create(MainThreadDrawingRepository, chartFramePeriodContext, chartJsonContext);
+            ((IInitializableViewModel)drawings).InitializeAsync(new DrawingCollectionViewModelParameter
+            {
+                SymbolName = symbolContext.Value.Name,
+                DrawingId = SelectedDrawing?.InstanceId
+            });
+            navigationService.Push(drawings);
+        });
 
         Subscribe();
         OnSelectedDrawingIdContextChanged(Unit.Default);
@@ -65,6 +77,8 @@ public sealed class ChartDrawingCoordinatesToolsPanelViewModel : ChartDrawingToo
     public IMobileCommand DuplicateCommand { get; }
 
     public IMobileCommand RemoveCommand { get; }
+
+    public IMobileCommand DrawingsCommand { get; }
 
     private bool IsSheetOpen(ChartSheetKind sheetKind) =>
         ThreadSafeChartContext.SelectedSheetContext.MainThreadValue == sheetKind;
@@ -117,6 +131,7 @@ public sealed class ChartDrawingCoordinatesToolsPanelViewModel : ChartDrawingToo
         CoordinatesCommand.Dispose();
         DuplicateCommand.Dispose();
         RemoveCommand.Dispose();
+        DrawingsCommand.Dispose();
         _isSettingsSelectedField.Dispose();
         _isCoordinatesSelectedField.Dispose();
         _hasSelectedDrawingField.Dispose();

@@ -20,4 +20,6 @@ public interface IChartDrawingCoordinatesToolsPanelViewModel : IChartDrawingTool
     IMobileCommand DuplicateCommand { get; }
 
     IMobileCommand RemoveCommand { get; }
+
+    IMobileCommand DrawingsCommand { get; }
 }
