@@ -27,7 +27,8 @@ namespace Mobile.ViewModels.Chart.Drawings;
 /// A drawing still to be placed (a prototype) gets its model from the placement strategy of its type instead: a drag
 /// moves its current point, a tap places it, and once all are placed its points are sent to the main-thread
 /// prototype, which then becomes a saved drawing. Where the placement mode is AutoPlace, the points are placed where
-/// the prototype starts. A tap on a saved drawing selects it for the chart's drawing tools panel.
+/// the prototype starts. A tap on a saved drawing selects it for the chart's drawing tools panel. A duplicate of a
+/// drawing on the panel is set off from its original by its type's strategy and takes the points it is shown at.
 /// </summary>
 public sealed class DrawingsController : MemoryTrackingObject, IDrawingsController, IPriceTransformationChangedListener, IDateTimeTransformationChangedListener
 {
@@ -211,11 +212,20 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
         }
         else
         {
-            IRenderingModel renderingModel = strategy.CreateRenderingModel(drawing, screenBounds, _transformationsProvider, _chartContext.SymbolWrapper);
+            // A copy of a drawing on this panel is set off from its original, and its points follow.
+            DrawingEntry? original = drawing.OriginalDrawingId is { } originalId ? FindEntry(originalId) : null;
+            IRenderingModel renderingModel = original != null
+                ? strategy.CreateRenderingModelForDuplicatedDrawing(drawing, original.Drawing, screenBounds, _transformationsProvider, _chartContext.SymbolWrapper)
+                : strategy.CreateRenderingModel(drawing, screenBounds, _transformationsProvider, _chartContext.SymbolWrapper);
             // Creation places the shapes; style, lock state and selection come from the drawing.
             strategy.UpdateRenderingModel(renderingModel, drawing, _transformationsProvider, screenBounds);
             renderingModel.Select(drawing.SelectedShape);
             newEntry = new DrawingEntry(drawing, strategy, renderingModel);
+            if (original != null)
+            {
+                strategy.UpdateDrawingPoints(renderingModel, drawing, _transformationsProvider);
+                SendPointsToMainThread(drawing);
+            }
         }
 
         _entries.Add(newEntry);
