@@ -11,7 +11,7 @@ namespace Mobile.Domain.PopupNotifications
         Partial,
         Information,
         Info = Information,
-        Normal = Information,
+        Normal = InProgress,
         Warning = Partial,
         PriorityAlert = Error,
     }
