@@ -2,6 +2,7 @@ using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance;
 
@@ -9,7 +10,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Copying.Details
 {
     /// <summary>
     /// The performance tab: the follower's status, equity, all-time ROI, equity stop loss, login, leverage and currency,
-    /// and a button to the copied strategy's page.
+    /// the copied strategy's main figures and a button to its page.
     /// </summary>
     public class FollowerPerformanceTabView : TabFragment<IFollowerPerformanceTabViewModel>
     {
@@ -35,6 +36,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Copying.Details
                 .BindProperty(Text(Resource.Id.followerCurrencyTextView), v => v.Text, vm => vm.GeneralCardViewModel.FollowerDepositCurrency,
                     currency => $"{MobileStrings.Currency} {currency}")
                 .BindClickAndEnability(strategyButton, vm => vm.NavigateToRelatedStrategyProviderCommand);
+            StrategyProviderMainDetailsBindings.Bind(bindingSet, view, vm => vm.StrategyProviderDetailsCardViewModel.MainDetailsViewModel);
         }
     }
 }
