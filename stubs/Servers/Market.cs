@@ -52,6 +52,7 @@ public sealed class MarketSymbol
 	public MarketAsset Quote { get; }
 	public int Digits { get; }
 	public int SpreadPoints { get; }
+	public string Description { get; set; }
 	/// <summary>Volumes in hundredths of a unit, as the trading server counts them: 1 lot = 100000 units.</summary>
 	public long LotSize { get; } = 100000 * 100;
 	public long MinVolume { get; } = 1000 * 100;
@@ -84,7 +85,7 @@ public sealed class MarketSymbol
 	public ProtoLightSymbol ToLightProto(int sortingNumber) => new()
 	{
 		SymbolId = Id, SymbolName = Name, Enabled = true, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id,
-		SymbolCategoryId = Base.AssetClassId, SortingNumber = sortingNumber, IsInPopularMarkets = true,
+		SymbolCategoryId = Base.AssetClassId, SortingNumber = sortingNumber, IsInPopularMarkets = true, Description = Description,
 	};
 
 	public long Round(double price) => (long)Math.Round(price * 100000 / PointUnits) * PointUnits;

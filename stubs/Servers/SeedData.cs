@@ -59,6 +59,8 @@ public sealed class SeedSymbol
 	/// <summary>Standard deviation of one step's relative move.</summary>
 	public double Volatility { get; set; } = 0.0001;
 	public long AssetClass { get; set; } = 1;
+	/// <summary>The plain description the symbol description request answers with.</summary>
+	public string Description { get; set; }
 }
 
 public sealed class SeedData
@@ -122,14 +124,14 @@ public sealed class SeedData
 		],
 		Symbols =
 		[
-			new SeedSymbol { Name = "EURUSD", Base = "EUR", Quote = "USD", Digits = 5, Price = 1.08500, SpreadPoints = 8 },
-			new SeedSymbol { Name = "GBPUSD", Base = "GBP", Quote = "USD", Digits = 5, Price = 1.27100, SpreadPoints = 12 },
-			new SeedSymbol { Name = "USDJPY", Base = "USD", Quote = "JPY", Digits = 3, Price = 151.500, SpreadPoints = 10 },
-			new SeedSymbol { Name = "AUDUSD", Base = "AUD", Quote = "USD", Digits = 5, Price = 0.65500, SpreadPoints = 10 },
-			new SeedSymbol { Name = "USDCHF", Base = "USD", Quote = "CHF", Digits = 5, Price = 0.88000, SpreadPoints = 12 },
-			new SeedSymbol { Name = "XAUUSD", Base = "XAU", Quote = "USD", Digits = 2, Price = 2350.00, SpreadPoints = 30, Volatility = 0.00015, AssetClass = 2 },
-			new SeedSymbol { Name = "BTCUSD", Base = "BTC", Quote = "USD", Digits = 2, Price = 65000.00, SpreadPoints = 2500, Volatility = 0.0004, AssetClass = 3 },
-			new SeedSymbol { Name = "US500", Base = "US500", Quote = "USD", Digits = 1, Price = 5200.0, SpreadPoints = 5, Volatility = 0.00012, AssetClass = 4 },
+			new SeedSymbol { Name = "EURUSD", Base = "EUR", Quote = "USD", Digits = 5, Price = 1.08500, SpreadPoints = 8, Description = "Euro vs US Dollar" },
+			new SeedSymbol { Name = "GBPUSD", Base = "GBP", Quote = "USD", Digits = 5, Price = 1.27100, SpreadPoints = 12, Description = "British Pound vs US Dollar" },
+			new SeedSymbol { Name = "USDJPY", Base = "USD", Quote = "JPY", Digits = 3, Price = 151.500, SpreadPoints = 10, Description = "US Dollar vs Japanese Yen" },
+			new SeedSymbol { Name = "AUDUSD", Base = "AUD", Quote = "USD", Digits = 5, Price = 0.65500, SpreadPoints = 10, Description = "Australian Dollar vs US Dollar" },
+			new SeedSymbol { Name = "USDCHF", Base = "USD", Quote = "CHF", Digits = 5, Price = 0.88000, SpreadPoints = 12, Description = "US Dollar vs Swiss Franc" },
+			new SeedSymbol { Name = "XAUUSD", Base = "XAU", Quote = "USD", Digits = 2, Price = 2350.00, SpreadPoints = 30, Volatility = 0.00015, AssetClass = 2, Description = "Gold vs US Dollar" },
+			new SeedSymbol { Name = "BTCUSD", Base = "BTC", Quote = "USD", Digits = 2, Price = 65000.00, SpreadPoints = 2500, Volatility = 0.0004, AssetClass = 3, Description = "Bitcoin vs US Dollar" },
+			new SeedSymbol { Name = "US500", Base = "US500", Quote = "USD", Digits = 1, Price = 5200.0, SpreadPoints = 5, Volatility = 0.00012, AssetClass = 4, Description = "US 500 Cash Index" },
 		],
 	};
 }

@@ -163,6 +163,11 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				byName.Symbol.AddRange(ProtoChannel.Read<ProtoSymbolByNameReq>(message).SymbolName.Select(market.Find).Where(s => s != null).Select(s => s.ToProto()));
 				Channel.Post(byName, id);
 				break;
+			case ProtoCSPayloadType.PROTO_SYMBOL_DESCRIPTION_REQ:
+				// A symbol without a description (or an unknown one) answers with none.
+				var described = market.Find(ProtoChannel.Read<ProtoGetSymbolDescriptionReq>(message).SymbolId);
+				Channel.Post(new ProtoGetSymbolDescriptionRes { SymbolDescription = described?.Description == null ? null : new ProtoSymbolDescription { SymbolId = described.Id, Description = described.Description } }, id);
+				break;
 			case ProtoCSPayloadType.PROTO_SYMBOL_BY_AUTOCHARTIST_ALIAS_REQ:
 				// The stand-in's symbols have no Autochartist aliases.
 				Channel.Post(new ProtoSymbolByAutochartistAliasRes(), id);

@@ -38,6 +38,8 @@ public abstract class SymbolOverviewMainTabViewBase<TViewModel> : TabFragment<TV
 
         bindingSet
             .BindDataContext(View<SymbolOverviewDetailsCardView>(Resource.Id.symbol_overview_details_card), vm => vm.SymbolOverviewDetailsCardViewModel)
+            .BindText(View<TextView>(Resource.Id.symbol_overview_symbol_description), vm => vm.SymbolOverviewSymbolDescriptionCardViewModel.DescriptionHtml)
+            .BindVisibility(View<View>(Resource.Id.symbol_overview_symbol_description), vm => vm.SymbolOverviewSymbolDescriptionCardViewModel.IsVisible)
             .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.symbol_overview_sessions), vm => vm.SymbolOverviewMarketHoursCardViewModel.TradeSessions)
             .BindItemsSource(View<DecoratedRecyclerView>(Resource.Id.symbol_overview_statistics), vm => vm.SymbolOverviewTradeStatisticsCardViewModel.Items)
             .BindVisibility(View<View>(Resource.Id.symbol_overview_sentiment), vm => vm.SymbolOverviewSentimentsCardViewModel.Visibility, visibility => visibility != SymbolSentimentVisibility.Gone)
