@@ -1,7 +1,8 @@
 // Stand-in for the account server's Trading Central signals (ProtoCIDGetTradingCentralReq): for each asked symbol (a
 // symbol's alias here is its name) the classic floor pivot levels of its last period of one-minute bars (four hours
 // for the short term, a day for the long term). A period that closed above its open gives a rising signal (its pivot
-// is the first support, the target the second resistance), else a falling one (pivot at the first resistance).
+// is the first support, the target the second resistance), else a falling one (pivot at the first resistance); its
+// story's paragraphs give the period's high, low and close and the levels.
 using Core.Protobuf.CId.Messages;
 
 namespace Servers;
@@ -28,7 +29,7 @@ public static class TradingSignals
 			var rising = close > open;
 			double Round(double price) => Math.Round(price, symbol.Digits);
 			var target = rising ? r2 : s2;
-			response.Data.Add(new ProtoCIDTradingCentral
+			var signal = new ProtoCIDTradingCentral
 			{
 				Symbol = alias,
 				Timestamp = bars[^1].Time,
@@ -38,7 +39,10 @@ public static class TradingSignals
 				Support1 = Round(s1), Support2 = Round(s2), Support3 = Round(s3),
 				Title = $"{alias}: {(rising ? "rising" : "falling")} towards {Round(target)}",
 				Summary = $"{(rising ? "Long" : "Short")} positions {(rising ? "above" : "below")} {Round(rising ? s1 : r1)}, target {Round(target)}.",
-			});
+			};
+			signal.Paragraph.Add($"The period's high {Round(high)}, low {Round(low)}, close {Round(close)}.");
+			signal.Paragraph.Add($"Resistances {Round(r1)}, {Round(r2)}, {Round(r3)}; supports {Round(s1)}, {Round(s2)}, {Round(s3)}.");
+			response.Data.Add(signal);
 		}
 		return response;
 	}
