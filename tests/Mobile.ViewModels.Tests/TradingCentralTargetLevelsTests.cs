@@ -7,6 +7,10 @@ using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Symbol;
 using Mobile.ViewModels.Chart.Targets.Common.Context;
+using Mobile.ViewModels.Chart.Targets.Common.Settings;
+using Mobile.ViewModels.Chart.Targets.TradingCentral.Settings;
+using Mobile.ViewModels.Services.Application;
+using Mobile.Domain.Symbols;
 using Mobile.ViewModels.Chart.Targets.TradingCentral.Levels;
 using Mobile.ViewModels.Chart.Targets.TradingCentral.Levels.Factories;
 
@@ -29,12 +33,7 @@ public class TradingCentralTargetLevelsTests
         var panel = Stub.Of<IPanelContext>(("ChartContext", Stub.Of<IChartContext>(
             ("ThreadSafeChartContext", Stub.Of<IThreadSafeChartContext>(("SelectedSheetContext", sheet))),
             ("SymbolWrapper", Stub.Of<IChartSymbolWrapper>()))));
-        var target = new TradingCentralTarget("EURUSD", TargetTerm.ShortTerm);
-        target.Update(new TradingCentralTargetData
-        {
-            SymbolAlias = "EURUSD", Pivot = 1.0950m,
-            SupportLevels = [1.0950m, 1.0900m, 1.0850m], ResistanceLevels = [1.1000m, 1.1050m, 1.1100m],
-        });
+        var target = RisingSignal();
 
         var levels = container.Resolve<ITradingCentralLevelViewModelCollectionMasterFactory>().Create(panel, target, false).ToList();
 
@@ -46,5 +45,34 @@ public class TradingCentralTargetLevelsTests
 
         Assert.Equal(ChartSheetKind.TradingCentralTargetActionSheet, sheet.MainThreadValue);
         Assert.Same(target, container.Resolve<ISelectedTargetService<ITradingCentralTarget>>().Target);
+    }
+
+    [Fact]
+    public void The_target_settings_switch_shows_every_support_and_resistance_of_the_signal()
+    {
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+        var container = new ExportContainer([typeof(TradingCentralLevelViewModelCollectionMasterFactory).Assembly, typeof(TradingCentralTarget).Assembly]);
+        var panel = Stub.Of<IPanelContext>(("ChartContext", Stub.Of<IChartContext>(("SymbolWrapper", Stub.Of<IChartSymbolWrapper>()))));
+        var service = new TargetSettingsService(new TargetSettingsMemento());
+        var updates = 0;
+        service.Updated += () => updates++;
+        using var settings = new TargetSettingsViewModel(Stub.Of<ISymbol>(("Name", "EURUSD")), service, new DummyOpenedFromFullScreenChartScreensService());
+
+        settings.DisplayAllSupportResistances = true;
+
+        Assert.Equal(1, updates);
+        var levels = container.Resolve<ITradingCentralLevelViewModelCollectionMasterFactory>().Create(panel, RisingSignal(), service.DisplayAllSupportResistances);
+        Assert.Equal(["Pivot", "R1", "R2", "R3", "S2", "S3"], levels.Select(l => l.TradingCentralLevelViewModel.Title));
+    }
+
+    private static TradingCentralTarget RisingSignal()
+    {
+        var target = new TradingCentralTarget("EURUSD", TargetTerm.ShortTerm);
+        target.Update(new TradingCentralTargetData
+        {
+            SymbolAlias = "EURUSD", Pivot = 1.0950m,
+            SupportLevels = [1.0950m, 1.0900m, 1.0850m], ResistanceLevels = [1.1000m, 1.1050m, 1.1100m],
+        });
+        return target;
     }
 }
