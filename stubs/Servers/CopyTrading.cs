@@ -1,10 +1,13 @@
 // Stand-in for the copy-trading part of the account server: the strategies that providers offer (seeded), their search
-// (filters, sorting, paging), lookup, positions and deals (none), returns over time; the plants' statuses (all full),
-// available funds and conversion rates; the users' followers with their equity and return. A follower is a sub-account
+// (filters, sorting, paging), lookup, positions and deals (the seed's trades), returns over time; the plants' statuses (all full),
+// available funds and conversion rates; the users' followers with their equity, return, positions and deals. A follower is a sub-account
 // of one of the user's accounts: starting to copy moves the invested amount from that account to the sub-account,
 // adding funds moves more, removing funds and stopping move it back; the strategy's followers and investor funds follow.
+// The money a follower receives opens the strategy's open positions in its sub-account, scaled to it; removing funds closes
+// the share they held, stopping closes them all.
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
+using Core.Protobuf.Server.Common;
 using JM = Core.Protobuf.JavaMirror.Messages;
 
 namespace Servers;
@@ -27,6 +30,9 @@ public sealed class SeedStrategy
 	public double MinInvestment { get; set; } = 100;
 	public int AgeDays { get; set; } = 365;
 	public string Description { get; set; } = "";
+	/// <summary>The strategy's open positions and earlier closed trades (AccountHistorySeed.cs makes them, as for an account).</summary>
+	public List<SeedTrade> Positions { get; set; } = [];
+	public List<SeedTrade> ClosedTrades { get; set; } = [];
 }
 
 public sealed class CopyTrading
@@ -36,6 +42,10 @@ public sealed class CopyTrading
 	private readonly Dictionary<User, List<JM.ProtoJMFollower>> _followers = [];
 	/// <summary>The funds invested in each follower sub-account (by login), in cents: what was added less what was removed.</summary>
 	private readonly Dictionary<long, long> _invested = [];
+	/// <summary>Each strategy's trading account (by strategy id), which holds its positions and deals.</summary>
+	private readonly Dictionary<long, TraderAccount> _accounts = [];
+	/// <summary>A follower sub-account's copy of a strategy position: (sub-account login, strategy position id) to the copy's id.</summary>
+	private readonly Dictionary<(long, long), long> _copies = [];
 
 	public CopyTrading(World world, IEnumerable<SeedStrategy> seeds)
 	{
@@ -55,6 +65,12 @@ public sealed class CopyTrading
 			};
 			strategy.PeriodTWRoi.Add(new JM.ProtoJMPeriodTWRoi { TimeFrameRoi = JM.ProtoTimeFrameRoi.All, Roi = Cents(s.Roi) });
 			_strategies.Add(strategy);
+			var account = _accounts[strategy.StrategyProviderId] = new TraderAccount
+			{
+				Login = strategy.TraderLogin, Live = s.Live, DepositAsset = world.Market.Asset("USD"), InitialBalance = strategy.Balance,
+			};
+			account.ChangeBalance(world, strategy.Balance, created);
+			AccountHistorySeed.Apply(world, account, new SeedAccount { Positions = s.Positions, ClosedTrades = s.ClosedTrades });
 		}
 	}
 
@@ -102,14 +118,32 @@ public sealed class CopyTrading
 				if (_strategies.Find(s => s.StrategyProviderId == wanted) is { } strategy) session.Channel.Post(new JM.ProtoJMGetStrategyProviderRes { StrategyProvider = strategy }, id);
 				else Error(session, id, "CH_STRATEGY_PROVIDER_NOT_FOUND", $"Strategy provider {wanted} not found");
 				return true;
-			// The seeded strategies trade nowhere in the stand-in: they hold no positions and have made no deals.
+			// A strategy's open positions and closing deals (the history of closed positions) are its account's; a follower's, its sub-account's (the copies).
 			case JM.ProtoCHPayloadType.CH_STRATEGY_PROVIDER_POSITION_LIST_REQ:
-				ProtoChannel.Read<JM.ProtoCHStrategyProviderPositionListReq>(message);
-				session.Channel.Post(new JM.ProtoCHStrategyProviderPositionListRes(), id);
+				var strategyPositions = new JM.ProtoCHStrategyProviderPositionListRes();
+				if (_accounts.GetValueOrDefault(ProtoChannel.Read<JM.ProtoCHStrategyProviderPositionListReq>(message).StrategyProviderId) is { } positionsOf)
+					strategyPositions.Position.AddRange(positionsOf.Positions.Values.Select(p => ToProto(positionsOf, p)));
+				session.Channel.Post(strategyPositions, id);
 				return true;
 			case JM.ProtoCHPayloadType.JM_STRATEGY_PROVIDER_DEAL_LIST_REQ:
-				ProtoChannel.Read<JM.ProtoJMStrategyProviderDealListReq>(message);
-				session.Channel.Post(new JM.ProtoJMStrategyProviderDealListRes(), id);
+				var strategyDeals = new JM.ProtoJMStrategyProviderDealListRes();
+				if (_accounts.GetValueOrDefault(ProtoChannel.Read<JM.ProtoJMStrategyProviderDealListReq>(message).StrategyProviderId) is { } dealsOf)
+					strategyDeals.Deal.AddRange(dealsOf.Deals.Where(d => d.ClosePositionDetail != null).Select(ToProto));
+				session.Channel.Post(strategyDeals, id);
+				return true;
+			case JM.ProtoCHPayloadType.CH_CTID_TRADER_ACCOUNT_POSITION_LIST_REQ:
+				var positionsRequest = ProtoChannel.Read<JM.ProtoCHCtidTraderAccountPositionListReq>(message);
+				if (Account(session, user, positionsRequest.TraderLogin, positionsRequest.PlantId, id) is not { } positionsAccount) return true;
+				var accountPositions = new JM.ProtoCHCtidTraderAccountPositionListRes();
+				accountPositions.Position.AddRange(positionsAccount.Positions.Values.Select(p => ToProto(positionsAccount, p)));
+				session.Channel.Post(accountPositions, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_TRADER_ACCOUNT_DEAL_LIST_REQ:
+				var dealsRequest = ProtoChannel.Read<JM.ProtoJMTraderAccountDealListReq>(message);
+				if (Account(session, user, dealsRequest.TraderLogin, dealsRequest.PlantId, id) is not { } dealsAccount) return true;
+				var accountDeals = new JM.ProtoJMTraderAccountDealListRes();
+				accountDeals.Deal.AddRange(dealsAccount.Deals.Where(d => d.ClosePositionDetail != null).Select(ToProto));
+				session.Channel.Post(accountDeals, id);
 				return true;
 			// The stand-in's plants (demo and live) take every copy-trading operation.
 			case JM.ProtoCHPayloadType.JM_PLANT_STATUS_LIST_REQ:
@@ -178,6 +212,7 @@ public sealed class CopyTrading
 				session.Channel.Post(new JM.ProtoJMCreateFollowerRes { StrategyFollowerId = follower.StrategyFollowerId }, id);
 				session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, CtidTraderAccount = session.ToProto(sub) });
 				Move(session, parent, sub, copied, create.Deposit);
+				CopyPositions(copied, sub, create.Deposit);
 				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.ADDED, LightFollower = follower });
 				return true;
 			case JM.ProtoCHPayloadType.JM_DEPOSIT_INVESTMENT_REQ:
@@ -185,12 +220,21 @@ public sealed class CopyTrading
 				if (Find(session, user, followers, deposit.StrategyFollowerId, id) is not { } toFund) return true;
 				if (deposit.Amount > toFund.Parent.Balance) { Error(session, id, "JM_NOT_ENOUGH_MONEY", "Not enough money"); return true; }
 				Move(session, toFund.Parent, toFund.Sub, toFund.Strategy, deposit.Amount);
+				CopyPositions(toFund.Strategy, toFund.Sub, deposit.Amount);
 				session.Channel.Post(new JM.ProtoJMDepositInvestmentRes(), id);
 				return true;
 			case JM.ProtoCHPayloadType.JM_WITHDRAW_INVESTMENT_REQ:
 				var withdraw = ProtoChannel.Read<JM.ProtoJMWithdrawInvestmentReq>(message);
 				if (Find(session, user, followers, withdraw.StrategyFollowerId, id) is not { } toDrain) return true;
 				if (withdraw.Amount > toDrain.Sub.Balance) { Error(session, id, "JM_NOT_ENOUGH_MONEY", "Insufficient funds"); return true; }
+				// The copies shrink with the funds: each closes the share of its volume that the removed amount held, rounded up to whole
+				// volume steps (what stays open is never more than the remaining funds' share).
+				foreach (var copy in toDrain.Sub.Positions.Values.ToList())
+				{
+					var step = copy.Symbol.StepVolume;
+					var share = Math.Min(copy.Volume, (copy.Volume * withdraw.Amount + toDrain.Sub.Balance * step - 1) / (toDrain.Sub.Balance * step) * step);
+					if (share > 0) toDrain.Sub.ClosePosition(_world, new ProtoClosePositionReq { PositionId = copy.Id, Volume = share }, World.Now);
+				}
 				Move(session, toDrain.Sub, toDrain.Parent, toDrain.Strategy, withdraw.Amount);
 				session.Channel.Post(new JM.ProtoJMWithdrawInvestmentRes(), id);
 				return true;
@@ -207,6 +251,8 @@ public sealed class CopyTrading
 				if (Find(session, user, followers, stop.StrategyFollowerId, id) is not { } stopped) return true;
 				stopped.Follower.FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Stopped;
 				stopped.Strategy.LiveFollowersCount--;
+				foreach (var copyId in stopped.Sub.Positions.Keys.ToList())
+					stopped.Sub.ClosePosition(_world, new ProtoClosePositionReq { PositionId = copyId }, World.Now);
 				Move(session, stopped.Sub, stopped.Parent, stopped.Strategy, stopped.Sub.Balance);
 				session.Channel.Post(new JM.ProtoJMStopFollowingRes(), id);
 				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = stopped.Follower });
@@ -265,6 +311,54 @@ public sealed class CopyTrading
 				},
 			});
 		}
+	}
+
+	/// <summary>Opens in a follower's sub-account the strategy's open positions scaled to the funds it has just received (over the
+	/// strategy's balance), in whole volume steps, at the market; a position copied before grows by that volume (at the average price).</summary>
+	private void CopyPositions(JM.ProtoJMStrategyProvider strategy, TraderAccount sub, long amount)
+	{
+		var now = World.Now;
+		foreach (var p in _accounts[strategy.StrategyProviderId].Positions.Values)
+		{
+			var volume = p.Volume * amount / strategy.Balance / p.Symbol.StepVolume * p.Symbol.StepVolume;
+			if (volume == 0) continue;
+			var price = p.Side == ProtoTradeSide.BUY ? p.Symbol.AskPrice : p.Symbol.BidPrice;
+			if (_copies.TryGetValue((sub.Login, p.Id), out var copyId) && sub.Positions.TryGetValue(copyId, out var copy))
+			{
+				copy.Price = Math.Round((copy.Price * copy.Volume + price * volume) / (copy.Volume + volume), p.Symbol.Digits + 1);
+				copy.Volume += volume;
+				copy.Updated = now;
+			}
+			else
+			{
+				copy = new OpenPosition { Id = _world.NextId(), Symbol = p.Symbol, Side = p.Side, Volume = volume, Price = price, OpenTime = now, Updated = now };
+				sub.Positions[copy.Id] = copy;
+				_copies[(sub.Login, p.Id)] = copy.Id;
+			}
+			sub.Deal(_world, _world.NextId(), copy.Id, p.Symbol, p.Side, volume, price, now);
+		}
+	}
+
+	private static JM.ProtoCHSymbolInfo ToSymbolInfo(MarketSymbol s) =>
+		new() { SymbolName = s.Name, Description = s.Name, Digits = s.Digits, PipPosition = s.Digits is 5 or 3 ? s.Digits - 1 : s.Digits, BaseAssetName = s.Base.Name };
+
+	private JM.ProtoCHPosition ToProto(TraderAccount account, OpenPosition p) => new()
+	{
+		PositionId = p.Id, TradeSide = p.Side == ProtoTradeSide.BUY ? JM.ProtoCMTradeSide.Buy : JM.ProtoCMTradeSide.Sell, Symbol = ToSymbolInfo(p.Symbol), Volume = p.Volume,
+		EntryPrice = p.Price, OpenTimestamp = p.OpenTime, UtcLastUpdateTimestamp = p.Updated, Profit = account.ToCents(account.UnrealizedPnL(_world.Market, p)), MoneyDigits = TraderAccount.MoneyDigits,
+	};
+
+	private JM.ProtoJMDeal ToProto(ProtoDeal d)
+	{
+		var symbol = _world.Market.Find(d.SymbolId);
+		var deal = new JM.ProtoJMDeal
+		{
+			DealId = d.DealId, PositionId = d.PositionId, DealStatus = d.DealStatus, Symbol = ToSymbolInfo(symbol), TradeSide = d.TradeSide == ProtoTradeSide.BUY ? JM.ProtoCMTradeSide.Buy : JM.ProtoCMTradeSide.Sell,
+			FilledVolume = d.FilledVolume, LotSize = symbol.LotSize, ExecutionPrice = d.ExecutionPrice, CreateTimestamp = d.CreateTimestamp, ExecutionTimestamp = d.ExecutionTimestamp, MoneyDigits = TraderAccount.MoneyDigits,
+		};
+		if (d.ClosePositionDetail is { } c)
+			deal.PositionCloseDetails = new JM.ProtoJMClosePositionDetail { ClosedVolume = c.ClosedVolume, EntryPrice = c.EntryPrice, Profit = c.Profit, PositionOpenTimestamp = c.OffsetDealTimestamp, MoneyDigits = c.MoneyDigits };
+		return deal;
 	}
 
 	/// <summary>A follower's sub-account names the account it belongs to; other accounts leave both fields unset.</summary>

@@ -114,7 +114,9 @@ public sealed class SeedData
 		],
 		Strategies =
 		[
-			new SeedStrategy { Name = "Steady Trend", Provider = "alice", Live = true, Roi = 42.5, Risk = JM.ProtoJMRiskProfile.CONSERVATIVE, PerformanceFee = 20, ManagementFee = 1, VolumeFee = 5, Followers = 120, Balance = 25000, InvestorFunds = 350000, MinInvestment = 100, Description = "Trend following on the major pairs, small positions, no martingale." },
+			new SeedStrategy { Name = "Steady Trend", Provider = "alice", Live = true, Roi = 42.5, Risk = JM.ProtoJMRiskProfile.CONSERVATIVE, PerformanceFee = 20, ManagementFee = 1, VolumeFee = 5, Followers = 120, Balance = 25000, InvestorFunds = 350000, MinInvestment = 100, Description = "Trend following on the major pairs, small positions, no martingale.",
+				Positions = [new SeedTrade { Symbol = "EURUSD", Side = "BUY", Units = 250000, Price = 1.08200, HoursAgo = 6 }, new SeedTrade { Symbol = "GBPUSD", Side = "SELL", Units = 150000, Price = 1.27300, HoursAgo = 4 }],
+				ClosedTrades = [new SeedTrade { Symbol = "AUDUSD", Side = "BUY", Units = 200000, Price = 0.65200, ClosePrice = 0.65450, HoursAgo = 30, ClosedHoursAgo = 26 }] },
 			new SeedStrategy { Name = "Gold Scalper", Provider = "bob", Live = true, Roi = 118.2, Risk = JM.ProtoJMRiskProfile.AGGRESSIVE, PerformanceFee = 30, ManagementFee = 2, VolumeFee = 10, Followers = 45, Balance = 8000, InvestorFunds = 90000, MinInvestment = 200 },
 			new SeedStrategy { Name = "Euro Swing", Provider = "carol", Live = false, Roi = 15.7, Risk = JM.ProtoJMRiskProfile.MODERATE, PerformanceFee = 10, ManagementFee = 0, VolumeFee = 0, Followers = 300, Balance = 50000, InvestorFunds = 120000, MinInvestment = 50, AgeDays = 90 },
 			new SeedStrategy { Name = "Index Momentum", Provider = "dave", Live = true, Roi = -4.3, Risk = JM.ProtoJMRiskProfile.MODERATE, PerformanceFee = 25, ManagementFee = 1.5, VolumeFee = 2, Followers = 12, Balance = 12000, InvestorFunds = 15000, MinInvestment = 100, AgeDays = 30 },

@@ -24,6 +24,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        // The account's open positions (a field added here; the response needs it).
+        [ProtoMember(2, Name = @"position")]
+        public List<ProtoCHPosition> Position { get; } = new List<ProtoCHPosition>();
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -24,6 +24,10 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        // The account's deals (a field added here; the response needs it).
+        [ProtoMember(2, Name = @"deal")]
+        public List<ProtoJMDeal> Deal { get; } = new List<ProtoJMDeal>();
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }
