@@ -10,6 +10,7 @@ using Mobile.Domain.Connection.Tasks;
 using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Copy.Followers.Account;
 using Mobile.Domain.Copy.Followers.FundsManagement;
+using Mobile.Domain.Copy.Positions;
 using Mobile.Domain.Copy.Roi;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Copy.StrategyProviders.Filter;
@@ -20,6 +21,7 @@ using Mobile.Domain.Time;
 using Mobile.Infrastructure.Copy;
 using Mobile.Infrastructure.Copy.Followers.FundsManagement;
 using Mobile.Infrastructure.Repositories.Copy.StrategyProviders;
+using Mobile.Infrastructure.Server.Repositories.Positions;
 using Mobile.ViewModels.Tests;
 
 namespace Mobile.Infrastructure.Tests;
@@ -89,6 +91,27 @@ public class CopyTradingTests
 
         _answer = _ => (null, new Error("JM_NOT_ENOUGH_MONEY", "Not enough money"));
         Assert.Equal(DepositInvestmentResult.NotEnoughMoney, await funds.SendAddFundsRequestAsync(follower, 1000m, PublicCancellationToken.None));
+    }
+
+    [Fact]
+    public void A_followers_positions_are_asked_for_by_its_account_login_and_plant_and_listed()
+    {
+        var list = new ProtoCHCtidTraderAccountPositionListRes();
+        list.Position.Add(new ProtoCHPosition
+        {
+            PositionId = 5, TradeSide = ProtoCMTradeSide.Sell, Volume = 100000, EntryPrice = 1.27, Profit = 39, MoneyDigits = 2,
+            Symbol = new ProtoCHSymbolInfo { SymbolName = "GBPUSD", Digits = 5, PipPosition = 4 },
+        });
+        _answer = _ => (list, null);
+        _container.RegisterInstance<IProtoCHPositionTranslator>(new ProtoCHPositionTranslator());
+
+        using var loader = _container.Resolve<ICopyFollowerPositionLoaderFactory>().Create(3001022, "live");
+
+        var request = Assert.IsType<ProtoCHCtidTraderAccountPositionListReq>(Assert.Single(_sent));
+        Assert.Equal((3001022L, "live"), (request.TraderLogin, request.PlantId));
+        Assert.True(loader.IsReady);
+        var position = Assert.Single(loader.Items);
+        Assert.Equal<(string, decimal, decimal?)>(("GBPUSD", 1000m, 0.39m), (position.SymbolInfo.Name, position.Volume, position.GrossProfit));
     }
 
     /// <summary>
