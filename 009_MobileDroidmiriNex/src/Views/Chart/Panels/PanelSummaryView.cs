@@ -96,6 +96,7 @@ public class PanelSummaryView : TextView
 		{
 			IUIThreadHorizontalLine line => " " + Price(line.Price),
 			IUIThreadBeamBase beam => $" {Price(beam.StartPoint.Price)} to {Price(beam.EndPoint.Price)}",
+			IUIThreadFibonacciRetracement retracement => $" {Price(retracement.StartPoint.Price)} to {Price(retracement.EndPoint.Price)}",
 			_ => string.Empty
 		};
 	}
