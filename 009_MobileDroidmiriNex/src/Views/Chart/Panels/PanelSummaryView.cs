@@ -97,6 +97,8 @@ public class PanelSummaryView : TextView
 			IUIThreadHorizontalLine line => " " + Price(line.Price),
 			IUIThreadBeamBase beam => $" {Price(beam.StartPoint.Price)} to {Price(beam.EndPoint.Price)}",
 			IUIThreadFibonacciRetracement retracement => $" {Price(retracement.StartPoint.Price)} to {Price(retracement.EndPoint.Price)}",
+			IUIThreadFibonacciArc arc => $" {Price(arc.StartPoint.Price)} to {Price(arc.EndPoint.Price)}",
+			IUIThreadFibonacciExpansion expansion => $" {Price(expansion.APoint.Price)}, {Price(expansion.BPoint.Price)}, {Price(expansion.CPoint.Price)}",
 			_ => string.Empty
 		};
 	}
