@@ -98,6 +98,8 @@ public class PanelSummaryView : TextView
 			IUIThreadBeamBase beam => $" {Price(beam.StartPoint.Price)} to {Price(beam.EndPoint.Price)}",
 			IUIThreadFibonacciRetracement retracement => $" {Price(retracement.StartPoint.Price)} to {Price(retracement.EndPoint.Price)}",
 			IUIThreadFibonacciArc arc => $" {Price(arc.StartPoint.Price)} to {Price(arc.EndPoint.Price)}",
+			IUIThreadFibonacciFan fan => $" {Price(fan.StartPoint.Price)} to {Price(fan.EndPoint.Price)}",
+			IUIThreadFibonacciTimezones timezones => $" {Price(timezones.StartPoint.Price)} to {Price(timezones.EndPoint.Price)}",
 			IUIThreadFibonacciExpansion expansion => $" {Price(expansion.APoint.Price)}, {Price(expansion.BPoint.Price)}, {Price(expansion.CPoint.Price)}",
 			_ => string.Empty
 		};

@@ -47,7 +47,7 @@ public sealed class FibonacciArcInteractionStrategy : AbstractRenderingModelInte
     public override IFibonacciArcRenderingModel CreateRenderingModel(IUIThreadFibonacciArc drawing, Bounds screenBounds,
         IUIThreadTransformationsProvider transformationsProvider, IChartSymbolWrapper chartSymbolWrapper)
     {
-        // A arc without both prices and times gets the beam's default placement: start at a
+        // An arc without both prices and times gets the beam's default placement: start at a
         // quarter of the width and two thirds of the height, end at three quarters and one third.
         if (_threePointsLineInteractionStrategy.IsNewDrawing(drawing.StartPoint, drawing.EndPoint))
         {
