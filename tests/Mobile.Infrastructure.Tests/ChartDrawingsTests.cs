@@ -12,6 +12,8 @@ using Mobile.ViewModels.Base.MvcAbstractions;
 using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Drawings;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciRetracement;
+using Mobile.ViewModels.Chart.Geometry;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet;
@@ -24,7 +26,7 @@ namespace Mobile.Infrastructure.Tests;
 /// Drawings on a chart, made by the program's container: the drawings sheet's horizontal line is a prototype on the
 /// chart's drawings (the sheet closes for it to be placed); once placed it is saved in the chart, and removing it takes
 /// it out of the chart again. On a panel, the drawings controller places the prototype with its placement strategy and a
-/// tap saves it where it was placed.
+/// tap saves it where it was placed. A Fibonacci retracement's levels lie between its pivot's ends and follow them.
 /// </summary>
 public class ChartDrawingsTests
 {
@@ -101,5 +103,35 @@ public class ChartDrawingsTests
         Assert.IsNotAssignableFrom<IMainThreadDrawingPrototype>(line);
         Assert.Equal(5300, line.Price);
         Assert.Equal(line.InstanceId, Assert.Single(chart.Drawings).Data.DrawingId);
+    }
+
+    [Fact]
+    public void A_Fibonacci_retracement_shows_its_levels_between_its_pivot_ends_and_they_follow_its_end_when_it_moves()
+    {
+        var container = new ExportContainer([typeof(IChartDrawingsSheetViewModel).Assembly, typeof(IMainThreadDrawingRepository).Assembly]);
+        var strategy = (IRenderingModelInteractionStrategy)container.Resolve<IFibonacciRetracementInteractionStrategy>();
+        // 5400 at the top, one price unit a pixel.
+        var transformations = Stub.Of<IUIThreadTransformationsProvider>(
+            ("GetPixelCoordinates", (Func<object[], object>)(args => new PixelCoordinates(100, 5400 - ((IPoint)args[0]).Price!.Value))),
+            ("GetPoint", (Func<object[], object>)(args => new Point(5400 - ((PixelCoordinates)args[0]).Y, DateTime.UnixEpoch))));
+        var drawing = new UIThreadFibonacciRetracement("f1", null, new Point(5300, DateTime.UnixEpoch), new Point(5400, DateTime.UnixEpoch), false)
+        {
+            Levels = [new UIThreadDrawingLevel(0, 0, 1, default), new UIThreadDrawingLevel(0.5, 0, 1, default), new UIThreadDrawingLevel(1, 0, 1, default)]
+        };
+        var screen = Bounds.CreateByCoordinateAndSize(0, 0, 800, 200);
+
+        var model = (IFibonacciRetracementRenderingModel)strategy.CreateRenderingModel(drawing, screen, transformations,
+            Stub.Of<Mobile.ViewModels.Chart.Symbol.IChartSymbolWrapper>());
+        strategy.UpdateRenderingModel(model, drawing, transformations, screen);
+
+        Assert.Equal([0d, 50, 100], model.Levels.Select(l => l.LineShape.StartPixelCoordinates.Y));
+        Assert.Equal(" 50.00%", model.Levels[1].TextShape.Text);
+        Assert.All(model.Levels, l => Assert.True(l.IsVisible));
+
+        strategy.MoveShape(model, model.PivotLineModel.EndMarkerShape, new PixelCoordinates(100, 20), transformations, screen);
+        strategy.UpdateDrawingPoints(model, drawing, transformations);
+
+        Assert.Equal([20d, 60, 100], model.Levels.Select(l => l.LineShape.StartPixelCoordinates.Y));
+        Assert.Equal(5380, drawing.EndPoint.Price);
     }
 }

@@ -21,8 +21,8 @@ using System;
 namespace Mobile.ViewModels.Chart.Drawings;
 
 /// <summary>
-/// Maps each drawing type to its placement strategy. Every strategy is injected up front; those of the
-/// Fibonacci and risk/reward drawings, not written yet, are resolved when first asked for.
+/// Maps each drawing type to its placement strategy. Every strategy is injected up front; that of the
+/// risk/reward drawing, not written yet, is resolved when first asked for.
 /// </summary>
 [Export(typeof(IDrawingPlacementStrategyProvider))]
 public sealed class DrawingPlacementStrategyProvider : IDrawingPlacementStrategyProvider
@@ -35,12 +35,12 @@ public sealed class DrawingPlacementStrategyProvider : IDrawingPlacementStrategy
     private readonly IBeamDrawingPlacementStrategy _beamDrawingPlacementStrategy;
     private readonly IEllipseDrawingPlacementStrategy _ellipseDrawingPlacementStrategy;
     private readonly IEquidistantPriceChannelPlacementStrategy _equidistantPriceChannelPlacementStrategy;
-    private readonly Lazy<IFibonacciArcPlacementStrategy> _fibonacciArcPlacementStrategy;
-    private readonly Lazy<IFibonacciExpansionPlacementStrategy> _fibonacciExpansionPlacementStrategy;
-    private readonly Lazy<IFibonacciFanPlacementStrategy> _fibonacciFanPlacementStrategy;
+    private readonly IFibonacciArcPlacementStrategy _fibonacciArcPlacementStrategy;
+    private readonly IFibonacciExpansionPlacementStrategy _fibonacciExpansionPlacementStrategy;
+    private readonly IFibonacciFanPlacementStrategy _fibonacciFanPlacementStrategy;
     private readonly Lazy<IRiskRewardPlacementStrategy> _riskRewardPlacementStrategy;
-    private readonly Lazy<IFibonacciRetracementPlacementStrategy> _fibonacciRetracementPlacementStrategy;
-    private readonly Lazy<IFibonacciTimezonesPlacementStrategy> _fibonacciTimezonesPlacementStrategy;
+    private readonly IFibonacciRetracementPlacementStrategy _fibonacciRetracementPlacementStrategy;
+    private readonly IFibonacciTimezonesPlacementStrategy _fibonacciTimezonesPlacementStrategy;
     private readonly IHorizontalLinePlacementStrategy _horizontalLinePlacementStrategy;
     private readonly IPitchforkPlacementStrategy _pitchforkPlacementStrategy;
     private readonly IRectangleDrawingPlacementStrategy _rectangleDrawingPlacementStrategy;
@@ -62,12 +62,12 @@ public sealed class DrawingPlacementStrategyProvider : IDrawingPlacementStrategy
         ITextDrawingPlacementStrategy textDrawingPlacementStrategy,
         IRectangleDrawingPlacementStrategy rectangleDrawingPlacementStrategy,
         IEllipseDrawingPlacementStrategy ellipseDrawingPlacementStrategy,
-        Lazy<IFibonacciRetracementPlacementStrategy> fibonacciRetracementPlacementStrategy,
-        Lazy<IFibonacciExpansionPlacementStrategy> fibonacciExpansionPlacementStrategy,
+        IFibonacciRetracementPlacementStrategy fibonacciRetracementPlacementStrategy,
+        IFibonacciExpansionPlacementStrategy fibonacciExpansionPlacementStrategy,
         IEquidistantPriceChannelPlacementStrategy equidistantPriceChannelPlacementStrategy,
-        Lazy<IFibonacciArcPlacementStrategy> fibonacciArcPlacementStrategy,
-        Lazy<IFibonacciTimezonesPlacementStrategy> fibonacciTimezonesPlacementStrategy,
-        Lazy<IFibonacciFanPlacementStrategy> fibonacciFanPlacementStrategy,
+        IFibonacciArcPlacementStrategy fibonacciArcPlacementStrategy,
+        IFibonacciTimezonesPlacementStrategy fibonacciTimezonesPlacementStrategy,
+        IFibonacciFanPlacementStrategy fibonacciFanPlacementStrategy,
         Lazy<IRiskRewardPlacementStrategy> riskRewardPlacementStrategy)
     {
         _trianglePlacementStrategy = trianglePlacementStrategy;
@@ -105,12 +105,12 @@ public sealed class DrawingPlacementStrategyProvider : IDrawingPlacementStrategy
             UIThreadDrawingType.Rectangle => _rectangleDrawingPlacementStrategy,
             UIThreadDrawingType.Ellipse => _ellipseDrawingPlacementStrategy,
             UIThreadDrawingType.HorizontalLine => _horizontalLinePlacementStrategy,
-            UIThreadDrawingType.FibonacciRetracement => _fibonacciRetracementPlacementStrategy.Value,
-            UIThreadDrawingType.FibonacciExpansion => _fibonacciExpansionPlacementStrategy.Value,
+            UIThreadDrawingType.FibonacciRetracement => _fibonacciRetracementPlacementStrategy,
+            UIThreadDrawingType.FibonacciExpansion => _fibonacciExpansionPlacementStrategy,
             UIThreadDrawingType.EquidistantPriceChannel => _equidistantPriceChannelPlacementStrategy,
-            UIThreadDrawingType.FibonacciArc => _fibonacciArcPlacementStrategy.Value,
-            UIThreadDrawingType.FibonacciTimezones => _fibonacciTimezonesPlacementStrategy.Value,
-            UIThreadDrawingType.FibonacciFan => _fibonacciFanPlacementStrategy.Value,
+            UIThreadDrawingType.FibonacciArc => _fibonacciArcPlacementStrategy,
+            UIThreadDrawingType.FibonacciTimezones => _fibonacciTimezonesPlacementStrategy,
+            UIThreadDrawingType.FibonacciFan => _fibonacciFanPlacementStrategy,
             UIThreadDrawingType.RiskReward => _riskRewardPlacementStrategy.Value,
             _ => throw new ArgumentOutOfRangeException(nameof(drawingType), drawingType, null)
         };

@@ -22,8 +22,8 @@ namespace Mobile.ViewModels.Chart.Drawings;
 
 /// <summary>
 /// Registered with StrongInject as a singleton under the provider interface. Every consumer shares
-/// one instance, and the sixteen strategies are resolved once, at its construction (those of the Fibonacci and
-/// risk/reward drawings, not written yet, when first asked for).
+/// one instance, and the sixteen strategies are resolved once, at its construction (that of the
+/// risk/reward drawing, not written yet, when first asked for).
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(IRenderingModelInteractionStrategyProvider))]
 public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelInteractionStrategyProvider
@@ -36,11 +36,11 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
     private readonly IBeamInteractionStrategy _beamInteractionStrategy;
     private readonly IEllipseInteractionStrategy _ellipseInteractionStrategy;
     private readonly IEquidistantPriceChannelInteractionStrategy _equidistantPriceChannelInteractionStrategy;
-    private readonly Lazy<IFibonacciArcInteractionStrategy> _fibonacciArcInteractionStrategy;
-    private readonly Lazy<IFibonacciExpansionInteractionStrategy> _fibonacciExpansionInteractionStrategy;
-    private readonly Lazy<IFibonacciFanInteractionStrategy> _fibonacciFanInteractionStrategy;
-    private readonly Lazy<IFibonacciRetracementInteractionStrategy> _fibonacciRetracementInteractionStrategy;
-    private readonly Lazy<IFibonacciTimezonesInteractionStrategy> _fibonacciTimezonesInteractionStrategy;
+    private readonly IFibonacciArcInteractionStrategy _fibonacciArcInteractionStrategy;
+    private readonly IFibonacciExpansionInteractionStrategy _fibonacciExpansionInteractionStrategy;
+    private readonly IFibonacciFanInteractionStrategy _fibonacciFanInteractionStrategy;
+    private readonly IFibonacciRetracementInteractionStrategy _fibonacciRetracementInteractionStrategy;
+    private readonly IFibonacciTimezonesInteractionStrategy _fibonacciTimezonesInteractionStrategy;
     private readonly IHorizontalLineInteractionStrategy _horizontalLineInteractionStrategy;
     private readonly IPitchforkInteractionStrategy _pitchforkInteractionStrategy;
     private readonly IRectangleInteractionStrategy _rectangleInteractionStrategy;
@@ -59,17 +59,17 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
         IRectangleInteractionStrategy rectangleInteractionStrategy,
         IEllipseInteractionStrategy ellipseInteractionStrategy,
         IBeamInteractionStrategy beamInteractionStrategy,
-        Lazy<IFibonacciRetracementInteractionStrategy> fibonacciRetracementInteractionStrategy,
-        Lazy<IFibonacciExpansionInteractionStrategy> fibonacciExpansionInteractionStrategy,
+        IFibonacciRetracementInteractionStrategy fibonacciRetracementInteractionStrategy,
+        IFibonacciExpansionInteractionStrategy fibonacciExpansionInteractionStrategy,
         IEquidistantPriceChannelInteractionStrategy equidistantPriceChannelInteractionStrategy,
         IVerticalLineInteractionStrategy verticalLineInteractionStrategy,
         IHorizontalLineInteractionStrategy horizontalLineInteractionStrategy,
         IArrowLineInteractionStrategy arrowLineInteractionStrategy,
         ITriangleInteractionStrategy triangleInteractionStrategy,
         IPitchforkInteractionStrategy pitchforkInteractionStrategy,
-        Lazy<IFibonacciArcInteractionStrategy> fibonacciArcInteractionStrategy,
-        Lazy<IFibonacciTimezonesInteractionStrategy> fibonacciTimezonesInteractionStrategy,
-        Lazy<IFibonacciFanInteractionStrategy> fibonacciFanInteractionStrategy,
+        IFibonacciArcInteractionStrategy fibonacciArcInteractionStrategy,
+        IFibonacciTimezonesInteractionStrategy fibonacciTimezonesInteractionStrategy,
+        IFibonacciFanInteractionStrategy fibonacciFanInteractionStrategy,
         Lazy<IRiskRewardInteractionStrategy> riskRewardInteractionStrategy)
     {
         // Each assignment pairs a parameter with the field of the same interface type. A swapped
@@ -101,8 +101,8 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
     public IRenderingModelInteractionStrategy GetStrategy(UIThreadDrawingType drawingType) => drawingType switch
     {
         UIThreadDrawingType.TrendLines => _beamInteractionStrategy,
-        UIThreadDrawingType.FibonacciRetracement => _fibonacciRetracementInteractionStrategy.Value,
-        UIThreadDrawingType.FibonacciExpansion => _fibonacciExpansionInteractionStrategy.Value,
+        UIThreadDrawingType.FibonacciRetracement => _fibonacciRetracementInteractionStrategy,
+        UIThreadDrawingType.FibonacciExpansion => _fibonacciExpansionInteractionStrategy,
         UIThreadDrawingType.Text => _textInteractionStrategy,
         UIThreadDrawingType.Rectangle => _rectangleInteractionStrategy,
         UIThreadDrawingType.Ellipse => _ellipseInteractionStrategy,
@@ -112,9 +112,9 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
         UIThreadDrawingType.ArrowLine => _arrowLineInteractionStrategy,
         UIThreadDrawingType.Triangle => _triangleInteractionStrategy,
         UIThreadDrawingType.Pitchfork => _pitchforkInteractionStrategy,
-        UIThreadDrawingType.FibonacciArc => _fibonacciArcInteractionStrategy.Value,
-        UIThreadDrawingType.FibonacciTimezones => _fibonacciTimezonesInteractionStrategy.Value,
-        UIThreadDrawingType.FibonacciFan => _fibonacciFanInteractionStrategy.Value,
+        UIThreadDrawingType.FibonacciArc => _fibonacciArcInteractionStrategy,
+        UIThreadDrawingType.FibonacciTimezones => _fibonacciTimezonesInteractionStrategy,
+        UIThreadDrawingType.FibonacciFan => _fibonacciFanInteractionStrategy,
         UIThreadDrawingType.RiskReward => _riskRewardInteractionStrategy.Value,
         _ => throw new ArgumentOutOfRangeException(nameof(drawingType), drawingType, null),
     };
