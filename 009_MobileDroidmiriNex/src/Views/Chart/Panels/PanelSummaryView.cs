@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
@@ -15,7 +16,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Panels;
 /// The panel's content as plain text beside its drawing: its plot type, how many bars it holds, the last bar's open time and prices,
 /// the panel's title lines (the bar's values and each indicator's) and the chart's drawings (a drawing still to be
 /// placed marked so; a placed line with its prices), as the panel's view model gives them. It is refreshed whenever the
-/// panel asks for a redraw or its bars or drawings change.
+/// panel asks for a redraw or its bars, title lines or drawings change.
 /// </summary>
 [Register("mirinex.PanelSummaryView")]
 public class PanelSummaryView : TextView
@@ -37,6 +38,8 @@ public class PanelSummaryView : TextView
 				_panelViewModel.RedrawRequired -= Refresh;
 				_panelViewModel.PlotTypeViewModel.PropertyChanged -= OnPlotTypeChanged;
 				_panelViewModel.ChartContext.UIThreadDrawingRepository.Items.Changed -= Refresh;
+				if (_panelViewModel.TitleCollectionViewModel != null)
+					_panelViewModel.TitleCollectionViewModel.Titles.CollectionChanged -= OnTitlesChanged;
 				_dataManager!.AllDataSeriesChanged -= Refresh;
 				_dataManager.SingleItemChanged -= OnSingleItemChanged;
 			}
@@ -49,6 +52,8 @@ public class PanelSummaryView : TextView
 				_panelViewModel.RedrawRequired += Refresh;
 				_panelViewModel.PlotTypeViewModel.PropertyChanged += OnPlotTypeChanged;
 				_panelViewModel.ChartContext.UIThreadDrawingRepository.Items.Changed += Refresh;
+				if (_panelViewModel.TitleCollectionViewModel != null)
+					_panelViewModel.TitleCollectionViewModel.Titles.CollectionChanged += OnTitlesChanged;
 				_dataManager!.AllDataSeriesChanged += Refresh;
 				_dataManager.SingleItemChanged += OnSingleItemChanged;
 			}
@@ -58,6 +63,8 @@ public class PanelSummaryView : TextView
 	}
 
 	private void OnSingleItemChanged(SingleItemChangedEventArgs args) => Refresh();
+
+	private void OnTitlesChanged(object? sender, NotifyCollectionChangedEventArgs args) => Refresh();
 
 	private void OnPlotTypeChanged(object? sender, PropertyChangedEventArgs args) => Refresh();
 
