@@ -30,7 +30,7 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     /// </summary>
     int IBuildConfiguration.SocketConnectTimeoutInSeconds => 10;
     int IBuildConfiguration.SslStreamAuthenticateTimeoutInSeconds => 10;
-    string IBuildConfiguration.MaintenanceUrl => Environment.GetEnvironmentVariable( "MOBILE_MAINTENANCE_URL" ) ?? "https://plist.platform.example/broker-maintenance.json";
+    string IBuildConfiguration.MaintenanceUrl => UrlSetting( "MOBILE_MAINTENANCE_URL", "/broker-maintenance.json" ) ?? "https://plist.platform.example/broker-maintenance.json";
     /// <summary>
     /// Null leaves the proxy count to whatever the consumer does when no count is configured.
     /// </summary>
