@@ -30,6 +30,7 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 	private View OptionsButton => View!.FindViewById(Resource.Id.full_screen_chart_options_button)!;
 	private ChartDrawingToolsPanelView DrawingToolsPanel => View!.FindViewById<ChartDrawingToolsPanelView>(Resource.Id.full_screen_chart_drawing_tools_panel)!;
 	private DrawingDetailsSheetView DrawingDetailsSheet => View!.FindViewById<DrawingDetailsSheetView>(Resource.Id.full_screen_chart_drawing_details_sheet)!;
+	private DrawingCoordinatesSheetView DrawingCoordinatesSheet => View!.FindViewById<DrawingCoordinatesSheetView>(Resource.Id.full_screen_chart_drawing_coordinates_sheet)!;
 	private ChartPlotTypeSheetView PlotTypeSheet => View!.FindViewById<ChartPlotTypeSheetView>(Resource.Id.full_screen_chart_plot_type_sheet)!;
 	private ChartSymbolSelectorSheetView SymbolSelectorSheet => View!.FindViewById<ChartSymbolSelectorSheetView>(Resource.Id.full_screen_chart_symbol_selector_sheet)!;
 	private ChartIndicatorSheetView IndicatorSheet => View!.FindViewById<ChartIndicatorSheetView>(Resource.Id.full_screen_chart_indicator_sheet)!;
@@ -56,6 +57,8 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 			.BindVisibility(DrawingToolsPanel, vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel, panel => panel == SelectedToolsPanel.Drawing)
 			.BindDataContext(DrawingDetailsSheet, vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel)
 			.BindVisibility(DrawingDetailsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.DrawingDetails)
+			.BindDataContext(DrawingCoordinatesSheet, vm => vm.ChartSheetViewModel.DrawingCoordinatesSheetViewModel)
+			.BindVisibility(DrawingCoordinatesSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.DrawingCoordinates)
 			.BindDataContext(PlotTypeSheet, vm => vm.ChartSheetViewModel.PlotTypeSheetViewModel)
 			.BindVisibility(PlotTypeSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.ChartPlotType)
 			.BindDataContext(SymbolSelectorSheet, vm => vm.ChartSheetViewModel.SymbolSelectorSheetViewModel)

@@ -42,24 +42,31 @@ public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsS
 		bindingSet.Bind(this).For(v => v.Parameters).To(vm => vm.Parameters).OneWay();
 	}
 
-	protected override void AddItemView(LinearLayout container, IDrawingParametersSheetParameterViewModel entry)
+	protected override void AddItemView(LinearLayout container, IDrawingParametersSheetParameterViewModel entry) =>
+		AddParameterViews(container, entry);
+
+	/// <summary>
+	/// The rows of one entry's parameters; the coordinates sheet shows its entries with them too.
+	/// </summary>
+	internal static void AddParameterViews(LinearLayout container, IDrawingParametersSheetParameterViewModel entry)
 	{
+		var context = container.Context;
 		foreach (var parameter in ((IDrawingParametersSheetParameterViewModelBase)entry).ContainedParameters)
 		{
 			container.AddView(parameter switch
 			{
-				PriceParameterViewModel price => PriceField(price),
-				DateTimeParameterViewModel date => new TextView(Context) { Text = $"{date.Name} {date.Value:yyyy-MM-dd HH:mm}" },
-				INamedParameterViewModel named => new TextView(Context) { Text = named.Name },
-				_ => new TextView(Context)
+				PriceParameterViewModel price => PriceField(context, price),
+				DateTimeParameterViewModel date => new TextView(context) { Text = $"{date.Name} {date.Value:yyyy-MM-dd HH:mm}" },
+				INamedParameterViewModel named => new TextView(context) { Text = named.Name },
+				_ => new TextView(context)
 			});
 		}
 	}
 
-	private TextInputLayout PriceField(PriceParameterViewModel price)
+	private static TextInputLayout PriceField(Context context, PriceParameterViewModel price)
 	{
-		var layout = new TextInputLayout(Context) { Hint = price.Name, Enabled = price.Editable };
-		var field = new TextInputEditText(Context) { Text = price.Value.ToString(CultureInfo.InvariantCulture) };
+		var layout = new TextInputLayout(context) { Hint = price.Name, Enabled = price.Editable };
+		var field = new TextInputEditText(context) { Text = price.Value.ToString(CultureInfo.InvariantCulture) };
 		layout.AddView(field);
 		field.TextChanged += (_, _) =>
 		{
