@@ -150,13 +150,15 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
 
         /// <summary>
         /// The value is stored first so that validation runs on it; only a valid, non-null value
-        /// reaches the drawing.
+        /// reaches the drawing. The validation that the change posts runs later, so the errors are
+        /// refreshed here before HasErrors is read.
         /// </summary>
         private void SetValueFromUser(decimal? value)
         {
             ThreadAssert.IsUI();
 
             SetValueInternal(value);
+            RefreshErrors();
 
             if (!HasErrors && value != null)
             {
