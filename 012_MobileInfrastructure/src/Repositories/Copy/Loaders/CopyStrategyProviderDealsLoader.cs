@@ -1,63 +1,21 @@
-using System;
-using System.Linq;
-using System.Threading;
 using Core.Container;
 using Core.Protobuf.JavaMirror.Messages;
-using Core.Tools.Extensions;
 using Mobile.Domain.CId.Authentication;
-using Mobile.Domain.Extensions;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Copy.StrategyProviders.History;
-using Mobile.Domain.Repositories.Collections;
 using Mobile.Infrastructure.Server.Repositories.Copy.History;
 
 namespace Mobile.Infrastructure.Repositories.Copy.Loaders
 {
     /// <summary>
-    /// The deals of one strategy provider, asked for once the account connection is ready; loading until they have come.
+    /// The deals of one strategy provider.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(ICopyDealsLoader))]
-    public sealed class CopyStrategyProviderDealsLoader : ICopyDealsLoader
+    public sealed class CopyStrategyProviderDealsLoader : CopyDealsLoaderBase<ProtoJMStrategyProviderDealListRes>
     {
-        private readonly RepositoryItemsCollection<ICopyDeal> _items = new();
-        private readonly CancellationTokenSource _cancellation = new();
-        private bool _isLoading = true;
-
         public CopyStrategyProviderDealsLoader(IStrategyProvider strategyProvider, ICIdCommunicator cIdCommunicator, ICopyDealTranslator translator)
+            : base(new ProtoJMStrategyProviderDealListReq { StrategyProviderId = strategyProvider.Id }, response => response.Deal, cIdCommunicator, translator)
         {
-            Load(strategyProvider.Id, cIdCommunicator, translator);
-        }
-
-        public IRepositoryItems<ICopyDeal> Items => _items;
-
-        public bool IsLoading
-        {
-            get => _isLoading;
-            private set
-            {
-                _isLoading = value;
-                IsLoadingChanged.Raise();
-            }
-        }
-
-        public event Action IsLoadingChanged;
-
-        private async void Load(long strategyProviderId, ICIdCommunicator cIdCommunicator, ICopyDealTranslator translator)
-        {
-            var token = _cancellation.Token;
-            await cIdCommunicator.ReadyAsync(token).HandleCancellation();
-            if (token.IsCancellationRequested) return;
-            var result = await cIdCommunicator.SendRequestAsTask<ProtoJMStrategyProviderDealListRes>(
-                new ProtoJMStrategyProviderDealListReq { StrategyProviderId = strategyProviderId }, token).HandleCancellation();
-            if (token.IsCancellationRequested) return;
-            if (result?.Succeed == true)
-                _items.AddRange(result.Response.Deal.Select(translator.Translate).ToList());
-            IsLoading = false;
-        }
-
-        public void Dispose()
-        {
-            _cancellation.CancelAndDispose();
         }
     }
 }
