@@ -3,9 +3,7 @@ using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
-public interface IUIThreadFibonacciArc : IUIThreadDrawing
+public interface IUIThreadFibonacciArc : IUIThreadTwoPointsDrawing
 {
-    IPoint StartPoint { get; set; }
-    IPoint EndPoint { get; set; }
     UIThreadDrawingLevel[] Levels { get; set; }
 }

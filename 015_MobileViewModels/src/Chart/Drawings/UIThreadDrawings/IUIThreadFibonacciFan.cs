@@ -3,10 +3,8 @@ using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
-public interface IUIThreadFibonacciFan : IUIThreadDrawing
+public interface IUIThreadFibonacciFan : IUIThreadTwoPointsDrawing
 {
-    IPoint StartPoint { get; set; }
-    IPoint EndPoint { get; set; }
     bool ShowPrices { get; set; }
     UIThreadDrawingLevel[] PriceLevels { get; set; }
     UIThreadDrawingLevel[] TimeLevels { get; set; }

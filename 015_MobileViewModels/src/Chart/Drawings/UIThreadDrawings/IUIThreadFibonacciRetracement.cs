@@ -3,10 +3,8 @@ using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
-public interface IUIThreadFibonacciRetracement : IUIThreadDrawing
+public interface IUIThreadFibonacciRetracement : IUIThreadTwoPointsDrawing
 {
     bool ShowPrices { get; set; }
-    IPoint StartPoint { get; set; }
-    IPoint EndPoint { get; set; }
     UIThreadDrawingLevel[] Levels { get; set; }
 }

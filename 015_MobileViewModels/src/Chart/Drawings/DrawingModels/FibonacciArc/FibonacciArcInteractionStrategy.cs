@@ -1,14 +1,12 @@
 using Core.Container;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Geometry;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.Fibonacci;
 using Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
-using Mobile.ViewModels.Chart.Drawings.Shapes;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.Geometry;
 using Mobile.ViewModels.Chart.Panels.Drawings;
 using Mobile.ViewModels.Chart.Symbol;
-using Mobile.ViewModels.Extensions;
-using Point = Mobile.Domain.Drawings.Point;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciArc;
 
@@ -18,123 +16,38 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciArc;
 /// after every change of the pivot.
 /// </summary>
 [Export(typeof(IFibonacciArcInteractionStrategy))]
-public sealed class FibonacciArcInteractionStrategy : AbstractRenderingModelInteractionStrategy<
+public sealed class FibonacciArcInteractionStrategy : FibonacciInteractionStrategyBase<
     IFibonacciArcRenderingModel, IUIThreadFibonacciArc>, IFibonacciArcInteractionStrategy
 {
-    /// <summary>
-    /// Extra margin around the drawing's bounding box for the first tap check, so taps on the
-    /// handles at the box edges still pass.
-    /// </summary>
-    private readonly double _maxDotsTapDistanceInPixels = 20d.ToPixels();
-    private readonly IDuplicateTwoPointsRenderingModelService _duplicateTwoPointsRenderingModelService;
     private readonly IFibonacciArcLevelsService _levelsService;
-    private readonly ILineParametersFactory _lineParametersFactory;
-    private readonly IThreePointsLineInteractionStrategy _threePointsLineInteractionStrategy;
 
     public FibonacciArcInteractionStrategy(
         IThreePointsLineInteractionStrategy threePointsLineInteractionStrategy,
         IFibonacciArcLevelsService levelsService,
         ILineParametersFactory lineParametersFactory,
         IDuplicateTwoPointsRenderingModelService duplicateTwoPointsRenderingModelService)
-        : base(UIThreadDrawingType.FibonacciArc)
+        : base(UIThreadDrawingType.FibonacciArc, threePointsLineInteractionStrategy, lineParametersFactory,
+            duplicateTwoPointsRenderingModelService)
     {
-        _threePointsLineInteractionStrategy = threePointsLineInteractionStrategy;
         _levelsService = levelsService;
-        _lineParametersFactory = lineParametersFactory;
-        _duplicateTwoPointsRenderingModelService = duplicateTwoPointsRenderingModelService;
     }
 
-    public override IFibonacciArcRenderingModel CreateRenderingModel(IUIThreadFibonacciArc drawing, Bounds screenBounds,
-        IUIThreadTransformationsProvider transformationsProvider, IChartSymbolWrapper chartSymbolWrapper)
+    protected override IFibonacciArcRenderingModel CreateRenderingModel(IUIThreadFibonacciArc drawing,
+        IThreePointsLineModel pivotLineModel, Bounds screenBounds, IUIThreadTransformationsProvider transformationsProvider,
+        IChartSymbolWrapper chartSymbolWrapper)
     {
-        // An arc without both prices and times gets the beam's default placement: start at a
-        // quarter of the width and two thirds of the height, end at three quarters and one third.
-        if (_threePointsLineInteractionStrategy.IsNewDrawing(drawing.StartPoint, drawing.EndPoint))
-        {
-            var width = screenBounds.Width / 4;
-            var height = screenBounds.Height / 3;
-            return CreateDrawingModel(drawing, new PixelCoordinates(width, screenBounds.Height - height),
-                new PixelCoordinates(screenBounds.Width - width, height), transformationsProvider, chartSymbolWrapper);
-        }
-
-        return CreateDrawingModel(drawing,
-            transformationsProvider.GetPixelCoordinates(new Point(drawing.StartPoint.Price, drawing.StartPoint.DateTime)),
-            transformationsProvider.GetPixelCoordinates(new Point(drawing.EndPoint.Price, drawing.EndPoint.DateTime)),
-            transformationsProvider, chartSymbolWrapper);
-    }
-
-    /// <summary>
-    /// Positions come from the original's points, set off by the duplicate offset; the model carries
-    /// the new drawing's id.
-    /// </summary>
-    public override IFibonacciArcRenderingModel CreateRenderingModelForDuplicatedDrawing(
-        IUIThreadFibonacciArc newUIThreadDrawing, IUIThreadFibonacciArc originalUIThreadDrawing, Bounds screenBounds,
-        IUIThreadTransformationsProvider transformationsProvider, IChartSymbolWrapper chartSymbolWrapper) =>
-        _duplicateTwoPointsRenderingModelService.Duplicate(transformationsProvider,
-            originalUIThreadDrawing.StartPoint, originalUIThreadDrawing.EndPoint,
-            (startPixelCoordinates, endPixelCoordinates) =>
-                CreateDrawingModel(newUIThreadDrawing, startPixelCoordinates, endPixelCoordinates, transformationsProvider, chartSymbolWrapper));
-
-    /// <summary>
-    /// Refreshes the pivot's style, the arcs (rebuilt from the drawing's levels, with its shading) and
-    /// the lock; pixel positions of the pivot are set by MoveShape and HandleTransformationChanges.
-    /// </summary>
-    public override void UpdateRenderingModel(IFibonacciArcRenderingModel renderingModel, IUIThreadFibonacciArc uiThreadDrawing,
-        IUIThreadTransformationsProvider uiThreadTransformationsProvider, Bounds screenBounds)
-    {
-        _threePointsLineInteractionStrategy.UpdateRenderingModel(renderingModel.PivotLineModel, false,
-            _lineParametersFactory.CreateFromDrawing(uiThreadDrawing));
-        _levelsService.UpdateRenderingModel(renderingModel, uiThreadDrawing);
-        renderingModel.IsLocked = uiThreadDrawing.IsLocked;
-    }
-
-    /// <summary>
-    /// Writes the pivot's pixel ends back to the drawing's existing points as prices and times.
-    /// </summary>
-    public override void UpdateDrawingPoints(IFibonacciArcRenderingModel renderingModel, IUIThreadFibonacciArc uiThreadDrawing,
-        IUIThreadTransformationsProvider uiThreadTransformationsProvider)
-    {
-        IPoint start = uiThreadTransformationsProvider.GetPoint(renderingModel.PivotLineModel.LineShape.StartPixelCoordinates);
-        IPoint end = uiThreadTransformationsProvider.GetPoint(renderingModel.PivotLineModel.LineShape.EndPixelCoordinates);
-
-        uiThreadDrawing.StartPoint.Price = start.Price;
-        uiThreadDrawing.StartPoint.DateTime = start.DateTime;
-        uiThreadDrawing.EndPoint.Price = end.Price;
-        uiThreadDrawing.EndPoint.DateTime = end.DateTime;
-    }
-
-    public override void MoveShape(IFibonacciArcRenderingModel renderingModel, IShape shape, PixelCoordinates newCenterCoordinates,
-        IUIThreadTransformationsProvider transformationsProvider, Bounds screenBounds)
-    {
-        _threePointsLineInteractionStrategy.MoveShape(renderingModel.PivotLineModel, shape, newCenterCoordinates);
-        _levelsService.AdjustLevels(renderingModel);
-    }
-
-    public override void HandleTransformationChanges(IFibonacciArcRenderingModel renderingModel, IUIThreadFibonacciArc uiThreadDrawing,
-        IUIThreadTransformationsProvider transformationsProvider, Bounds screenBounds)
-    {
-        _threePointsLineInteractionStrategy.HandleTransformationChanges(renderingModel.PivotLineModel,
-            uiThreadDrawing.StartPoint, uiThreadDrawing.EndPoint, transformationsProvider);
-        _levelsService.AdjustLevels(renderingModel);
-    }
-
-    /// <summary>
-    /// Only the pivot line and its handles can be tapped; the arcs cannot.
-    /// </summary>
-    public override IShape? GetTappedShape(IFibonacciArcRenderingModel renderingModel, PixelCoordinates pixelCoordinates)
-    {
-        if (!renderingModel.TapBounds.Contains(pixelCoordinates, _maxDotsTapDistanceInPixels))
-            return null;
-
-        return _threePointsLineInteractionStrategy.GetTappedShape(renderingModel.PivotLineModel, pixelCoordinates);
-    }
-
-    private IFibonacciArcRenderingModel CreateDrawingModel(IUIThreadFibonacciArc drawing, PixelCoordinates startCoordinates,
-        PixelCoordinates endCoordinates, IUIThreadTransformationsProvider transformationsProvider, IChartSymbolWrapper chartSymbolWrapper)
-    {
-        var pivotLineModel = _threePointsLineInteractionStrategy.CreateRenderingModel(startCoordinates, endCoordinates);
         var renderingModel = new FibonacciArcRenderingModel(drawing.DrawingId, pivotLineModel);
         _levelsService.UpdateRenderingModel(renderingModel, drawing);
         return renderingModel;
     }
+
+    protected override void UpdateLevels(IFibonacciArcRenderingModel renderingModel, IUIThreadFibonacciArc uiThreadDrawing,
+        IUIThreadTransformationsProvider transformationsProvider, Bounds screenBounds)
+    {
+        _levelsService.UpdateRenderingModel(renderingModel, uiThreadDrawing);
+    }
+
+    protected override void AdjustLevels(IFibonacciArcRenderingModel renderingModel,
+        IUIThreadTransformationsProvider transformationsProvider, Bounds screenBounds) =>
+        _levelsService.AdjustLevels(renderingModel);
 }

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciFan;
 /// Rendering model for a Fibonacci fan: the three-point pivot line plus one fan line per price and
 /// per time level. Only parts of the pivot line can be selected, not the fan lines.
 /// </summary>
-public sealed class FibonacciFanRenderingModel : IFibonacciFanRenderingModel
+public sealed class FibonacciFanRenderingModel : IFibonacciFanRenderingModel, IFibonacciPivotRenderingModel
 {
 	public FibonacciFanRenderingModel(string instanceId, IThreePointsLineModel pivotLineModel)
 	{

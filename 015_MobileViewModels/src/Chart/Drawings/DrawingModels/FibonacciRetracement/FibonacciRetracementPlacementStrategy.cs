@@ -1,8 +1,6 @@
-using System;
 using Core.Container;
 using Mobile.Domain.Drawings.Selection;
 using Mobile.Domain.Geometry;
-using Mobile.ViewModels.Chart.Drawings.DrawingModels.DrawingPlacement;
 using Mobile.ViewModels.Chart.Drawings.DrawingModels.Fibonacci;
 using Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
@@ -17,77 +15,30 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciRetracement;
 /// </summary>
 [Export(typeof(IFibonacciRetracementPlacementStrategy))]
 public class FibonacciRetracementPlacementStrategy :
-    DrawingPlacementStrategyBase<IUIThreadFibonacciRetracement, IFibonacciRetracementRenderingModel>,
+    FibonacciPlacementStrategyBase<IUIThreadFibonacciRetracement, IFibonacciRetracementRenderingModel>,
     IFibonacciRetracementPlacementStrategy
 {
     private readonly IFibonacciLevelsService _levelsService;
-    private readonly IThreePointsLineInteractionStrategy _threePointsLineInteractionStrategy;
 
     public FibonacciRetracementPlacementStrategy(IFibonacciLevelsService levelsService,
         IThreePointsLineInteractionStrategy threePointsLineInteractionStrategy)
+        : base(threePointsLineInteractionStrategy)
     {
         _levelsService = levelsService;
-        _threePointsLineInteractionStrategy = threePointsLineInteractionStrategy;
     }
 
-    protected override IFibonacciRetracementRenderingModel CreatePrototypeRenderingModel(IUIThreadFibonacciRetracement drawing,
-        Bounds screenBounds, IUIThreadTransformationsProvider transformationsProvider, IChartSymbolWrapper chartSymbolWrapper)
+    protected override IFibonacciRetracementRenderingModel CreateRenderingModel(IUIThreadFibonacciRetracement drawing,
+        IThreePointsLineModel pivotLineModel, Bounds screenBounds, IUIThreadTransformationsProvider transformationsProvider,
+        IChartSymbolWrapper chartSymbolWrapper)
     {
-        // The prototype starts at the screen centre with both ends together, so its levels are hidden
-        // until point B is moved away.
-        var centerCoordinates = new PixelCoordinates(screenBounds.Width / 2f, screenBounds.Height / 2f);
-        var pivotLineModel = _threePointsLineInteractionStrategy.CreateRenderingModel(centerCoordinates, centerCoordinates);
         var renderingModel = new FibonacciRetracementRenderingModel(drawing.DrawingId, pivotLineModel, chartSymbolWrapper);
         _levelsService.UpdateRenderingModel(renderingModel, drawing, transformationsProvider);
-
-        // The whole line is selected while point A is being placed.
-        renderingModel.Select(new SelectedFibonacciRetracement(BeamSelectedShape.Line));
-        renderingModel.PlacementState = TwoPointsPlacementState.PlacePointA;
         return renderingModel;
     }
 
-    protected override void MoveCurrentPoint(IFibonacciRetracementRenderingModel renderingModel, PixelCoordinates newCenterCoordinates,
-        IUIThreadTransformationsProvider uiThreadTransformationsProvider, Bounds screenBounds)
-    {
-        switch (renderingModel.PlacementState)
-        {
-            case TwoPointsPlacementState.PlacePointA:
-                _threePointsLineInteractionStrategy.MoveShape(renderingModel.PivotLineModel,
-                    renderingModel.PivotLineModel.MiddleMarkerShape, newCenterCoordinates);
-                break;
-            case TwoPointsPlacementState.PlacePointB:
-                _threePointsLineInteractionStrategy.MoveShape(renderingModel.PivotLineModel,
-                    renderingModel.PivotLineModel.EndMarkerShape, newCenterCoordinates);
-                break;
-            case TwoPointsPlacementState.Finished:
-                break;
-            default:
-                throw new ArgumentOutOfRangeException();
-        }
+    protected override SelectedShape CreateSelectedShape(BeamSelectedShape shape) => new SelectedFibonacciRetracement(shape);
 
-        _levelsService.AdjustLevels(renderingModel, uiThreadTransformationsProvider);
-    }
-
-    protected override void PlaceCurrentPoint(IFibonacciRetracementRenderingModel renderingModel)
-    {
-        switch (renderingModel.PlacementState)
-        {
-            case TwoPointsPlacementState.PlacePointA:
-                // Selecting the end marker makes the next moves drag point B.
-                renderingModel.Select(new SelectedFibonacciRetracement(BeamSelectedShape.EndMarker));
-                renderingModel.PlacementState = TwoPointsPlacementState.PlacePointB;
-                break;
-            case TwoPointsPlacementState.PlacePointB:
-                renderingModel.Select(SelectedShape.Nothing);
-                renderingModel.PlacementState = TwoPointsPlacementState.Finished;
-                break;
-            case TwoPointsPlacementState.Finished:
-                break;
-            default:
-                throw new ArgumentOutOfRangeException();
-        }
-    }
-
-    protected override bool IsDrawingFinished(IFibonacciRetracementRenderingModel renderingModel) =>
-        renderingModel.PlacementState == TwoPointsPlacementState.Finished;
+    protected override void AdjustLevels(IFibonacciRetracementRenderingModel renderingModel,
+        IUIThreadTransformationsProvider transformationsProvider, Bounds screenBounds) =>
+        _levelsService.AdjustLevels(renderingModel, transformationsProvider);
 }

@@ -13,15 +13,13 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciRetracement;
 /// Rendering model of a Fibonacci retracement: the pivot line between the two anchor points and one
 /// horizontal level per retracement percentage, placed by IFibonacciLevelsService.
 /// </summary>
-public interface IFibonacciRetracementRenderingModel : IRenderingModel
+public interface IFibonacciRetracementRenderingModel : IFibonacciPivotRenderingModel
 {
-	TwoPointsPlacementState PlacementState { get; set; }
 	string InstanceId { get; }
 	bool IsLocked { get; set; }
 	UIThreadDrawingType DrawingType { get; }
 	Bounds RenderingBounds { get; }
 	Bounds TapBounds { get; }
-	IThreePointsLineModel PivotLineModel { get; }
 	IChartSymbolWrapper ChartSymbolWrapper { get; }
 	ILevelRenderingModel[] Levels { get; set; }
 	int OpacityPercent { get; set; }

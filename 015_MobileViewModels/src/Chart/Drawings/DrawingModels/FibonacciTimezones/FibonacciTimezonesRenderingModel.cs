@@ -2,6 +2,7 @@ using System;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Selection;
 using Mobile.ViewModels.Chart.Drawings.DrawingModels.DrawingPlacement;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.Fibonacci;
 using Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 using Mobile.ViewModels.Chart.Geometry;
@@ -13,7 +14,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciTimezones;
 /// Rendering model for Fibonacci time zones: the three-point pivot line plus one vertical line per
 /// level. Only parts of the pivot line can be selected, not the levels.
 /// </summary>
-public sealed class FibonacciTimezonesRenderingModel : IFibonacciTimezonesRenderingModel
+public sealed class FibonacciTimezonesRenderingModel : IFibonacciTimezonesRenderingModel, IFibonacciPivotRenderingModel
 {
 	public FibonacciTimezonesRenderingModel(string instanceId, IThreePointsLineModel pivotLineModel)
 	{
