@@ -2,6 +2,7 @@ using System;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.Selection;
 using Mobile.ViewModels.Chart.Drawings.DrawingModels.DrawingPlacement;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.Fibonacci;
 using Mobile.ViewModels.Chart.Drawings.DrawingModels.TrendLines;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
 using Mobile.ViewModels.Chart.Geometry;
@@ -13,13 +14,11 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciArc;
 /// Rendering model for a Fibonacci arc: the three-point pivot line plus one arc per level. Only
 /// parts of the pivot line can be selected, not the arcs.
 /// </summary>
-public sealed class FibonacciArcRenderingModel : IFibonacciArcRenderingModel
+public sealed class FibonacciArcRenderingModel : FibonacciRenderingModelBase, IFibonacciArcRenderingModel
 {
 	public FibonacciArcRenderingModel(string instanceId, IThreePointsLineModel pivotLineModel)
+		: base(instanceId, pivotLineModel, UIThreadDrawingType.FibonacciArc)
 	{
-		InstanceId = instanceId;
-		PivotLineModel = pivotLineModel;
-		PlacementState = TwoPointsPlacementState.Finished;
 		Levels = [];
 	}
 
@@ -27,7 +26,7 @@ public sealed class FibonacciArcRenderingModel : IFibonacciArcRenderingModel
 	/// Joins the pivot line's bounds with the bounds of the arc that has the highest percentage. On
 	/// a tie the first such arc is kept. With no levels, only the pivot line's bounds are returned.
 	/// </summary>
-	private Bounds Boundary
+	protected override Bounds Boundary
 	{
 		get
 		{
@@ -46,57 +45,8 @@ public sealed class FibonacciArcRenderingModel : IFibonacciArcRenderingModel
 		}
 	}
 
-	public TwoPointsPlacementState PlacementState { get; set; }
-	public string InstanceId { get; }
-	public bool IsLocked { get; set; }
-	public UIThreadDrawingType DrawingType => UIThreadDrawingType.FibonacciArc;
-	public Bounds RenderingBounds => Boundary;
-	public Bounds TapBounds => Boundary;
-	public IThreePointsLineModel PivotLineModel { get; }
 	public IArcRenderingModel[] Levels { get; set; }
 
-	/// <summary>
-	/// Clears every selection first, so at most one shape is selected afterwards. Any other
-	/// selection type leaves nothing selected, and an unknown beam value throws.
-	/// </summary>
-	public void Select(SelectedShape selectedShape)
-	{
-		Deselect();
-
-		if (selectedShape is SelectedFibonacciArc selectedFibonacciArc)
-		{
-			switch (selectedFibonacciArc.Value)
-			{
-				case BeamSelectedShape.StartMarker:
-					PivotLineModel.StartMarkerShape.IsSelected = true;
-					SelectedShape = PivotLineModel.StartMarkerShape;
-					break;
-				case BeamSelectedShape.MiddleMarker:
-					PivotLineModel.MiddleMarkerShape.IsSelected = true;
-					SelectedShape = PivotLineModel.MiddleMarkerShape;
-					break;
-				case BeamSelectedShape.EndMarker:
-					PivotLineModel.EndMarkerShape.IsSelected = true;
-					SelectedShape = PivotLineModel.EndMarkerShape;
-					break;
-				case BeamSelectedShape.Line:
-					PivotLineModel.LineShape.IsSelected = true;
-					SelectedShape = PivotLineModel.LineShape;
-					break;
-				default:
-					throw new ArgumentOutOfRangeException();
-			}
-		}
-	}
-
-	public IShape? SelectedShape { get; private set; }
-
-	private void Deselect()
-	{
-		SelectedShape = null;
-		PivotLineModel.LineShape.IsSelected = false;
-		PivotLineModel.StartMarkerShape.IsSelected = false;
-		PivotLineModel.MiddleMarkerShape.IsSelected = false;
-		PivotLineModel.EndMarkerShape.IsSelected = false;
-	}
+	protected override BeamSelectedShape? SelectedValue(SelectedShape selectedShape) =>
+		(selectedShape as SelectedFibonacciArc)?.Value;
 }

@@ -15,21 +15,19 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciRetracement;
 /// Rendering model for a Fibonacci retracement: the three-point pivot line plus one horizontal line
 /// per level. Only parts of the pivot line can be selected, not the levels.
 /// </summary>
-public sealed class FibonacciRetracementRenderingModel : IFibonacciRetracementRenderingModel
+public sealed class FibonacciRetracementRenderingModel : FibonacciRenderingModelBase, IFibonacciRetracementRenderingModel
 {
 	public FibonacciRetracementRenderingModel(string instanceId, IThreePointsLineModel pivotLineModel, IChartSymbolWrapper chartSymbolWrapper)
+		: base(instanceId, pivotLineModel, UIThreadDrawingType.FibonacciRetracement)
 	{
-		InstanceId = instanceId;
-		PivotLineModel = pivotLineModel;
 		ChartSymbolWrapper = chartSymbolWrapper;
-		PlacementState = TwoPointsPlacementState.Finished;
 		Levels = [];
 	}
 
 	/// <summary>
 	/// Joins the pivot line's bounds with those of each visible level line.
 	/// </summary>
-	private Bounds Boundary
+	protected override Bounds Boundary
 	{
 		get
 		{
@@ -44,59 +42,10 @@ public sealed class FibonacciRetracementRenderingModel : IFibonacciRetracementRe
 		}
 	}
 
-	public TwoPointsPlacementState PlacementState { get; set; }
-	public string InstanceId { get; }
-	public bool IsLocked { get; set; }
-	public UIThreadDrawingType DrawingType => UIThreadDrawingType.FibonacciRetracement;
-	public Bounds RenderingBounds => Boundary;
-	public Bounds TapBounds => Boundary;
-	public IThreePointsLineModel PivotLineModel { get; }
 	public IChartSymbolWrapper ChartSymbolWrapper { get; }
 	public ILevelRenderingModel[] Levels { get; set; }
 	public int OpacityPercent { get; set; }
 
-	/// <summary>
-	/// Clears every selection first, so at most one shape is selected afterwards. Any other
-	/// selection type leaves nothing selected, and an unknown beam value throws.
-	/// </summary>
-	public void Select(SelectedShape selectedShape)
-	{
-		Deselect();
-
-		if (selectedShape is SelectedFibonacciRetracement selectedFibonacciRetracement)
-		{
-			switch (selectedFibonacciRetracement.Value)
-			{
-				case BeamSelectedShape.StartMarker:
-					PivotLineModel.StartMarkerShape.IsSelected = true;
-					SelectedShape = PivotLineModel.StartMarkerShape;
-					break;
-				case BeamSelectedShape.MiddleMarker:
-					PivotLineModel.MiddleMarkerShape.IsSelected = true;
-					SelectedShape = PivotLineModel.MiddleMarkerShape;
-					break;
-				case BeamSelectedShape.EndMarker:
-					PivotLineModel.EndMarkerShape.IsSelected = true;
-					SelectedShape = PivotLineModel.EndMarkerShape;
-					break;
-				case BeamSelectedShape.Line:
-					PivotLineModel.LineShape.IsSelected = true;
-					SelectedShape = PivotLineModel.LineShape;
-					break;
-				default:
-					throw new ArgumentOutOfRangeException();
-			}
-		}
-	}
-
-	public IShape? SelectedShape { get; private set; }
-
-	private void Deselect()
-	{
-		SelectedShape = null;
-		PivotLineModel.LineShape.IsSelected = false;
-		PivotLineModel.StartMarkerShape.IsSelected = false;
-		PivotLineModel.MiddleMarkerShape.IsSelected = false;
-		PivotLineModel.EndMarkerShape.IsSelected = false;
-	}
+	protected override BeamSelectedShape? SelectedValue(SelectedShape selectedShape) =>
+		(selectedShape as SelectedFibonacciRetracement)?.Value;
 }

@@ -14,20 +14,18 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.FibonacciTimezones;
 /// Rendering model for Fibonacci time zones: the three-point pivot line plus one vertical line per
 /// level. Only parts of the pivot line can be selected, not the levels.
 /// </summary>
-public sealed class FibonacciTimezonesRenderingModel : IFibonacciTimezonesRenderingModel, IFibonacciPivotRenderingModel
+public sealed class FibonacciTimezonesRenderingModel : FibonacciRenderingModelBase, IFibonacciTimezonesRenderingModel
 {
 	public FibonacciTimezonesRenderingModel(string instanceId, IThreePointsLineModel pivotLineModel)
+		: base(instanceId, pivotLineModel, UIThreadDrawingType.FibonacciTimezones)
 	{
-		InstanceId = instanceId;
-		PivotLineModel = pivotLineModel;
-		PlacementState = TwoPointsPlacementState.Finished;
 		Levels = [];
 	}
 
 	/// <summary>
 	/// Joins the pivot line's bounds with those of each visible level line.
 	/// </summary>
-	private Bounds Boundary
+	protected override Bounds Boundary
 	{
 		get
 		{
@@ -42,58 +40,9 @@ public sealed class FibonacciTimezonesRenderingModel : IFibonacciTimezonesRender
 		}
 	}
 
-	public TwoPointsPlacementState PlacementState { get; set; }
-	public string InstanceId { get; }
-	public bool IsLocked { get; set; }
-	public UIThreadDrawingType DrawingType => UIThreadDrawingType.FibonacciTimezones;
-	public Bounds RenderingBounds => Boundary;
-	public Bounds TapBounds => Boundary;
-	public IThreePointsLineModel PivotLineModel { get; }
 	public IFibonacciTimezonesLevelRenderingModel[] Levels { get; set; }
 	public int OpacityPercent { get; set; }
 
-	/// <summary>
-	/// Clears every selection first, so at most one shape is selected afterwards. Any other
-	/// selection type leaves nothing selected, and an unknown beam value throws.
-	/// </summary>
-	public void Select(SelectedShape selectedShape)
-	{
-		Deselect();
-
-		if (selectedShape is SelectedFibonacciTimezones selectedFibonacciTimezones)
-		{
-			switch (selectedFibonacciTimezones.Value)
-			{
-				case BeamSelectedShape.StartMarker:
-					PivotLineModel.StartMarkerShape.IsSelected = true;
-					SelectedShape = PivotLineModel.StartMarkerShape;
-					break;
-				case BeamSelectedShape.MiddleMarker:
-					PivotLineModel.MiddleMarkerShape.IsSelected = true;
-					SelectedShape = PivotLineModel.MiddleMarkerShape;
-					break;
-				case BeamSelectedShape.EndMarker:
-					PivotLineModel.EndMarkerShape.IsSelected = true;
-					SelectedShape = PivotLineModel.EndMarkerShape;
-					break;
-				case BeamSelectedShape.Line:
-					PivotLineModel.LineShape.IsSelected = true;
-					SelectedShape = PivotLineModel.LineShape;
-					break;
-				default:
-					throw new ArgumentOutOfRangeException();
-			}
-		}
-	}
-
-	public IShape? SelectedShape { get; private set; }
-
-	private void Deselect()
-	{
-		SelectedShape = null;
-		PivotLineModel.LineShape.IsSelected = false;
-		PivotLineModel.StartMarkerShape.IsSelected = false;
-		PivotLineModel.MiddleMarkerShape.IsSelected = false;
-		PivotLineModel.EndMarkerShape.IsSelected = false;
-	}
+	protected override BeamSelectedShape? SelectedValue(SelectedShape selectedShape) =>
+		(selectedShape as SelectedFibonacciTimezones)?.Value;
 }
