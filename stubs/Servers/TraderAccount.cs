@@ -170,6 +170,20 @@ public sealed class TraderAccount
 		return null;
 	}
 
+	/// <summary>
+	/// A pending order waits on its side of the market (a buy limit and a sell stop below it, a buy stop and a sell limit above),
+	/// its stop loss and take profit (0: none) on their sides of its price.
+	/// </summary>
+	private static string CheckPendingPrices(MarketSymbol symbol, ProtoTradeSide side, ProtoOrderType type, double trigger, double stopLoss, double takeProfit)
+	{
+		var buy = side == ProtoTradeSide.BUY;
+		var market = buy ? symbol.AskPrice : symbol.BidPrice;
+		if ((type == ProtoOrderType.LIMIT) == buy ? trigger >= market : trigger <= market) return ProtoCSErrorCode.INCORRECT_ORDER_TRIGGER_FOR_CURRENT_MARKET_PRICE.ToString();
+		if (stopLoss > 0 && (buy ? stopLoss >= trigger : stopLoss <= trigger)) return ProtoCSErrorCode.INCORRECT_SL.ToString();
+		if (takeProfit > 0 && (buy ? takeProfit <= trigger : takeProfit >= trigger)) return ProtoCSErrorCode.INCORRECT_TP.ToString();
+		return null;
+	}
+
 	private string CheckMargin(Market market, MarketSymbol symbol, long volume) =>
 		Margin(market, symbol, volume) > Equity(market) - UsedMargin(market) ? ProtoCSErrorCode.NOT_ENOUGH_MONEY.ToString() : null;
 
@@ -229,6 +243,8 @@ public sealed class TraderAccount
 		if (trigger <= 0) return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_PRICE.ToString());
 		if (request.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE && request.ExpirationTimestamp <= now)
 			return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_EXPIRATION.ToString());
+		error = CheckPendingPrices(symbol, request.TradeSide, request.OrderType, trigger, request.StopLoss, request.LanmeTor);
+		if (error != null) return TradeResult.Fail(error);
 		var pending = new PendingOrder
 		{
 			Id = world.NextId(), Symbol = symbol, Side = request.TradeSide, Type = request.OrderType,
@@ -375,6 +391,9 @@ public sealed class TraderAccount
 	public TradeResult AmendOrder(ProtoAmendOrderReq request, long now)
 	{
 		if (!Orders.TryGetValue(request.OrderId, out var order)) return TradeResult.Fail(ProtoCSErrorCode.ORDER_NOT_FOUND.ToString(), request.OrderId);
+		var trigger = (order.Type == ProtoOrderType.LIMIT ? request.LimitPrice : request.StopPrice) is > 0 and var price ? price : order.TriggerPrice;
+		var pricesError = CheckPendingPrices(order.Symbol, order.Side, order.Type, trigger, request.StopLoss, request.LanmeTor);
+		if (pricesError != null) return TradeResult.Fail(pricesError, order.Id);
 		if (request.Volume != 0)
 		{
 			var error = CheckVolume(order.Symbol, request.Volume);

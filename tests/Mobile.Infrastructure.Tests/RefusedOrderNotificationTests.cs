@@ -1,18 +1,26 @@
 using Core.Protobuf.Server.Common;
+using Core.Tools.Threading;
+using Core.Tools.Threading.Asserts;
 using Mobile.Domain.Account;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Connection;
+using Mobile.Domain.Application.Events.Simple;
 using Mobile.Domain.Promises.Requests;
 using Mobile.Domain.PopupNotifications;
+using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Sizes;
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Trade;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Commands;
+using Mobile.Domain.Trading.Orders;
+using Mobile.Domain.Trading.Positions;
 using Mobile.Infrastructure.Server.Trading;
 using Mobile.Infrastructure.Server.Trading.Create;
 using Mobile.Infrastructure.Trading;
 using Mobile.ViewModels.Instrumentation.Formatting;
+using Mobile.ViewModels.Notifications.PopupNotifications;
 using Mobile.ViewModels.Notifications.PopupNotifications.Notifications.Trading;
 using Mobile.ViewModels.Notifications.PopupNotifications.Notifications.Trading.Formatting;
 
@@ -53,5 +61,29 @@ public class RefusedOrderNotificationTests
         Assert.Equal(PopupNotificationState.Error, notification.State);
         Assert.Equal("Insufficient funds", notification.Caption);
         Assert.Equal("Your request to BUY 10m of EURUSD was not sent because of insufficient funds in your account.", notification.Description);
+    }
+
+    /// <summary>
+    /// A pending order that leaves the list filled gets the filled notification; one the user cancelled gets none from
+    /// the supervisor (its cancel command tells of it), and no notification is made of an order without a fill price.
+    /// </summary>
+    [Fact]
+    public void Only_a_filled_pending_order_leaving_the_list_gets_the_filled_notification()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var items = new RepositoryItemsCollection<IOrder>(ThreadKind.Main);
+        var orders = Fake<IPendingOrderRepository>.Create(("get_Items", _ => items), ("get_OrderUpdatedEvent", _ => new SimpleEvent<OrderUpdatedEventArgs>(ThreadKind.Main)));
+        var filled = new List<IOrder>();
+        using var supervisor = new MobileTradePopupsSupervisor(Fake<ITradingCommandService>.Create(), orders, Fake<IPositionRepository>.Create(), null, null,
+            order => { filled.Add(order); return Fake<IPendingOrderFilledNotification>.Create(); }, null, null, null);
+        var cancelled = Fake<IOrder>.Create(("get_Id", _ => 1069L), ("get_Status", _ => OrderStatus.Cancelled));
+        var executed = Fake<IOrder>.Create(("get_Id", _ => 1068L), ("get_Status", _ => OrderStatus.Filled));
+        items.AddRange([cancelled, executed]);
+
+        items.Remove(cancelled);
+        Assert.Empty(filled);
+
+        items.Remove(executed);
+        Assert.Same(executed, Assert.Single(filled));
     }
 }

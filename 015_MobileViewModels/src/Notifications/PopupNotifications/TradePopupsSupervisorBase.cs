@@ -151,7 +151,7 @@ public abstract class TradePopupsSupervisorBase : TradePopupsSupervisor
                         Access.OrderExpired,
                         GetOrderDescription(order.Id));
                     break;
-                case OrderStatus.Canceled:
+                case OrderStatus.Filled:
                     notification = _pendingOrderFilledNotificationFactory.Invoke(order);
                     break;
                 default:

@@ -34,6 +34,7 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
     private readonly IOrderRepository _orderRepository;
     private readonly ITradeCommandFactory _tradeCommandFactory;
     private readonly ITradingCommandService _tradingCommandService;
+    private readonly ModifyPendingOrderViewModelValidator _validator;
     private decimal _entryPrice;
     private bool _isOpenedFromFullScreenChart;
     private decimal? _lanmeTor;
@@ -49,9 +50,11 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
                                        ITradingCommandService tradingCommandService,
                                        Func<IOrder, ICancelPendingOrderCommand> cancelCommandFactory,
                                        IOpenedFromFullScreenChartScreensService openedFromFullScreenChartScreensService,
-                                       IMobileRelayCommandFactory mobileRelayCommandFactory)
-        : base(mainThreadDispatcher, privateCancellationTokenFactory, validationAdapterFactory)
+                                       IMobileRelayCommandFactory mobileRelayCommandFactory,
+                                       ModifyPendingOrderViewModelValidator validator)
+        : base(mainThreadDispatcher, privateCancellationTokenFactory, validator, validationAdapterFactory, ValidationMode.OnPropertyChanged)
     {
+        _validator = validator;
         _navigationService = navigationService;
         _orderRepository = orderRepository;
         _lanmeTorProtectionFactory = lanmeTorProtectionFactory;
@@ -60,6 +63,7 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
         _cancelCommandFactory = cancelCommandFactory;
         _openedFromFullScreenChartScreensService = openedFromFullScreenChartScreensService;
         ModifyCommand = mobileRelayCommandFactory.Create(Modify, CanModify);
+        ErrorsChanged += ModifyCommand.RaiseCanExecuteChanged;
     }
 
     public override string AnalyticScreenId => AnalyticScreen.ModifyPendingOrder;
@@ -122,6 +126,7 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
         _stopLoss = order.StopLoss;
         _lanmeTor = order.LanmeTor;
         CancelCommand = _cancelCommandFactory(order);
+        _validator.SetOrder(order);
         _orderRepository.OrderFilled += OnOrderFilled;
         _orderRepository.OrderCancelled += OnOrderCancelled;
 
@@ -129,12 +134,14 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
         ModifyCommand.RaiseCanExecuteChanged();
     }
 
-    private bool CanModify() => Order != null && EntryPrice > 0m;
+    private bool CanModify() => Order != null && !HasErrors;
 
     private void Modify()
     {
+        // A change's validation is posted to run later: the errors are refreshed before they are read.
+        RefreshErrors();
         var order = Order;
-        if (order == null)
+        if (order == null || HasErrors)
             return;
 
         // The prices are sent as they were typed: a distance from the order's old entry price would
@@ -165,6 +172,8 @@ public sealed class ModifyPendingOrderViewModel : PageViewModel<ModifyPendingOrd
 
     public override void Dispose()
     {
+        ErrorsChanged -= ModifyCommand.RaiseCanExecuteChanged;
+        _validator.Dispose();
         _orderRepository.OrderFilled -= OnOrderFilled;
         _orderRepository.OrderCancelled -= OnOrderCancelled;
         if (_isOpenedFromFullScreenChart)

@@ -2,6 +2,7 @@ using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Core.Binding.Bindings;
+using Core.Tools.Helpers;
 using Google.Android.Material.TextField;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Bindings;
@@ -47,6 +48,9 @@ public class ModifyPendingOrderView : BaseFullScreenFragment<ModifyPendingOrderV
             .Mode(BindingMode.TwoWay)
             .To(source)
             .WithConversion(DecimalToStringConverter.Instance);
+        // The field shows the error that the view model's validator files under the bound property.
+        var propertyName = PropertyChangedHelper.GetPropertyName(source);
+        bindingSet.BindOneWay(target, (v, error) => v.Error = error, vm => vm.Errors[propertyName]);
     }
 
     protected override void Localize(View view)
