@@ -12,6 +12,7 @@ using Mobile.Domain.Invite;
 using Mobile.Domain.Localization;
 using Mobile.Domain.MaintenanceMode;
 using Mobile.Domain.Promises;
+using Mobile.Domain.Trading;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.CId.WebView;
@@ -173,8 +174,28 @@ public class CIdLoginViewModel : CIdAuthenticationViewModelBase, ILoginViewModel
         }
 
         IsBusy = true;
-        await _forgotCIdPasswordService.SendForgotPasswordRequestAsync(EmailOrCtid, PublicCancellationToken.None);
+        var result = await _forgotCIdPasswordService.SendForgotPasswordRequestAsync(EmailOrCtid, PublicCancellationToken.None);
         IsBusy = false;
+
+        // The answer is shown as the reset password page shows it.
+        if (result.Succeed)
+        {
+            await DialogService.ShowMessageBoxAsync(MobileStrings.LinkSent, MobileStrings.LcgResetPasswordView_PasswordResetLinkHasBeenSentToYourEmail, MobileStrings.OK);
+            return;
+        }
+
+        switch (result.ErrorCode)
+        {
+            case ErrorCode.ConnectionError:
+                await DialogService.ShowMessageBoxAsync(MobileStrings.ConnectionError, MobileStrings.ConnectionErrorWithSuggestion, MobileStrings.OK);
+                break;
+            case ErrorCode.TechnicalError:
+                await DialogService.ShowMessageBoxAsync(MobileStrings.TechnicalError, MobileStrings.TechnicalErrorCode4Description, MobileStrings.OK);
+                break;
+            default:
+                await DialogService.ShowMessageBoxAsync(MobileStrings.Error, result.Error?.Description ?? string.Empty, MobileStrings.OK);
+                break;
+        }
     }
 
     private void ShowCreateAccountView()
