@@ -1,5 +1,6 @@
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Services;
+using Mobile.ViewModels.Apps.Algo;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.Navigation.BackStack;
@@ -43,6 +44,13 @@ namespace Mobile.Droid.Infrastructure.Navigation
 					return;
 				case IAllPlatformsCustomBackPressedHandlerViewModel handler:
 					handler.HandleBackPressed();
+					return;
+				// The algo app's web view goes back in its history first; past it the app handles back itself.
+				case IAlgoAppViewModel { CanGoBack: true } algoApp:
+					algoApp.GoBackViewInteraction.Request();
+					return;
+				case IAlgoAppViewModel algoApp:
+					algoApp.HandleBackPressed();
 					return;
 			}
 
