@@ -49,7 +49,7 @@ var app = builder.Build();
 app.UseWebSockets();
 app.MapGet("/cs/broker/plist", (HttpContext c) => Results.Text(ProxyLists.Json(options.PublicHost, "Trading stand-in", c.Connection.RemoteIpAddress), "application/json"));
 app.MapGet("/cid/broker/plist", (HttpContext c) => Results.Text(ProxyLists.Json(options.PublicHost, "CId stand-in", c.Connection.RemoteIpAddress), "application/json"));
-WebPages.Map(app);
+WebPages.Map(app, seed.Algos);
 app.MapGet("/public_settings_mobile_broker.json", () => Results.Text(BrokerSettings.Json, "application/json"));
 AccountPages.Map(app, world);
 var started = DateTimeOffset.UtcNow;

@@ -17,8 +17,10 @@ public static class WebPages
 		["invite/dashboard"] = "Invited traders", ["invite/settings"] = "Invite settings", ["invite/partners"] = "Your partner",
 	};
 
-	public static void Map(WebApplication app)
+	public static void Map(WebApplication app, IEnumerable<SeedAlgo> algos)
 	{
+		// An algorithm's page in the algo app: the control panel's address with algo/ID in its place.
+		foreach (var algo in algos) _titles[$"algo-mobile/algo/{algo.Id}"] = algo.Title;
 		app.MapGet("/web/{*page}", (string page, HttpContext context) => Page(page, context));
 		// The invite app's pages, under the account server's address (the build's SSOUrl, MOBILE_SSO_URL).
 		app.MapGet("/app/invite/{page}", (string page, HttpContext context) => Page("invite/" + page, context));

@@ -295,6 +295,8 @@ namespace Android.Webkit
 
 		public void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders)
 		{
+			// An empty address loads nothing.
+			if (string.IsNullOrEmpty(url)) return;
 			if (url.StartsWith("javascript:", StringComparison.OrdinalIgnoreCase))
 			{
 				EvaluateJavascript(url.Substring("javascript:".Length), null);
