@@ -1,7 +1,7 @@
-// Stand-in for what Microsoft.Maui.Essentials' Android build does for Browser, Share and DeviceInfo (its portable build,
-// which this build uses, throws for them): a page opens as a view intent, a text is shared as a send intent through the
-// chooser, each started from the activity that Platform.Init gave; the device is described from Android's Build values.
-// Platform.Init makes them the defaults.
+// Stand-in for what Microsoft.Maui.Essentials' Android build does for Browser, Share, Clipboard and DeviceInfo (its
+// portable build, which this build uses, throws for them): a page opens as a view intent, a text is shared as a send intent
+// through the chooser, each started from the activity that Platform.Init gave; a text is the plain-text clip of Android's
+// clipboard; the device is described from Android's Build values. Platform.Init makes them the defaults.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -19,6 +19,7 @@ namespace Microsoft.Maui.ApplicationModel
 		{
 			SetDefault(typeof(Browser), new AndroidBrowser(activity));
 			SetDefault(typeof(Share), new AndroidShare(activity));
+			SetDefault(typeof(Clipboard), new AndroidClipboard(activity));
 			SetDefault(typeof(DeviceInfo), new AndroidDeviceInfo(activity), "SetCurrent");
 		}
 
@@ -47,6 +48,24 @@ namespace Microsoft.Maui.ApplicationModel
 			activity.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri.AbsoluteUri)).AddFlags(ActivityFlags.NewTask));
 			return Task.FromResult(true);
 		}
+	}
+
+	internal sealed class AndroidClipboard(Activity activity) : IClipboard
+	{
+		private ClipboardManager Manager => (ClipboardManager)activity.GetSystemService(Context.ClipboardService);
+
+		public bool HasText => Manager.PrimaryClip is { ItemCount: > 0 } clip && !string.IsNullOrEmpty(clip.GetItemText(0));
+
+		public event EventHandler<EventArgs> ClipboardContentChanged;
+
+		public Task SetTextAsync(string text)
+		{
+			Manager.PrimaryClip = ClipData.NewPlainText("Text", text ?? string.Empty);
+			ClipboardContentChanged?.Invoke(this, EventArgs.Empty);
+			return Task.CompletedTask;
+		}
+
+		public Task<string> GetTextAsync() => Task.FromResult(HasText ? Manager.PrimaryClip.GetItemText(0) : null);
 	}
 
 	internal sealed class AndroidShare(Activity activity) : IShare

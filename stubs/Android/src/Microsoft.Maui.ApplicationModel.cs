@@ -1,7 +1,7 @@
 // Stand-in for the Android-only members of Microsoft.Maui.Essentials' Platform class (the package's
 // portable build, which this build uses, has no Android members): the activity Essentials works with,
 // and the permission results the activity passes on. Plain behaviour: both are kept; Init also sets the Android
-// Browser and Share (AndroidEssentials).
+// Browser, Share and Clipboard (AndroidEssentials).
 using System.Collections.Generic;
 using Android.App;
 using Android.Content.PM;
