@@ -290,7 +290,7 @@ public sealed class CopyTrading
 	}
 
 	/// <summary>Moves an amount (cents) between a user's account and its follower sub-account; the strategy's investor funds follow,
-	/// and both accounts' new balances go out as account updates and balance operations.</summary>
+	/// and both accounts' new balances go out as account updates and balance operations, and to their trading sessions as balance changes.</summary>
 	private void Move(AccountSession session, TraderAccount from, TraderAccount to, JM.ProtoJMStrategyProvider strategy, long amount)
 	{
 		from.ChangeBalance(_world, -amount, World.Now);
@@ -301,6 +301,7 @@ public sealed class CopyTrading
 		_invested[sub.Login] = _invested.GetValueOrDefault(sub.Login) + invested;
 		foreach (var account in new[] { from, to })
 		{
+			_world.Publish(account, [account.BalanceChanged()]);
 			session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Modified, CtidTraderAccount = session.ToProto(account) });
 			session.Channel.Post(new JM.ProtoJMTradingExecutionEvent
 			{

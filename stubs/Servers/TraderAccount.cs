@@ -322,7 +322,7 @@ public sealed class TraderAccount
 		ClosedOrders.Add(filledOrder);
 		var closed = ToProto(position);
 		if (position.Volume == 0) closed.TradeData.Volume = 0;
-		List<IHasPayloadType> events = [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, closed, deal), new ProtoTraderUpdatedEvent { Trader = ToProtoTrader() }];
+		List<IHasPayloadType> events = [accepted, Event(ProtoExecutionType.ORDER_FILLED, filledOrder, closed, deal), new ProtoTraderUpdatedEvent { Trader = ToProtoTrader() }, BalanceChanged()];
 		if (position.Volume > 0) events.Add(MarginChanged(market, position));
 		return new TradeResult(null, events, order.Id, position.Id);
 	}
@@ -361,6 +361,9 @@ public sealed class TraderAccount
 			ChangeBalanceType = type ?? (delta >= 0 ? ProtoChangeBalanceType.BALANCE_DEPOSIT : ProtoChangeBalanceType.BALANCE_WITHDRAW),
 		});
 	}
+
+	/// <summary>The last balance change as the execution event that the trading connection follows (the balance line, the transactions).</summary>
+	public ProtoExecutionEvent BalanceChanged() => new() { ExecutionType = ProtoExecutionType.DEPOSIT_WITHDRAW, DepositWithdraw = BalanceHistory[^1] };
 
 	public TradeResult CancelOrder(ProtoCancelOrderReq request, long now)
 	{
