@@ -272,6 +272,7 @@ public sealed class TraderAccount
 		{
 			DealId = world.NextId(), OrderId = orderId, PositionId = positionId, Volume = volume, FilledVolume = volume, SymbolId = symbol.Id,
 			CreateTimestamp = now, ExecutionTimestamp = now, ExecutionPrice = price, TradeSide = side, DealStatus = ProtoDealStatus.FILLED,
+			BaseToUsdConversionRate = world.Market.Convert(1, symbol.Base, world.Market.Asset("USD")),
 		};
 		Deals.Add(deal);
 		return deal;

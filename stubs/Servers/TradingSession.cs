@@ -305,7 +305,7 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 					.Select(d => new ProtoLightClosingDeal
 					{
 						DealId = d.DealId, PositionId = d.PositionId, SymbolId = d.SymbolId, TradeSide = d.TradeSide, FilledVolume = d.FilledVolume, ExecutionPrice = d.ExecutionPrice,
-						ExecutionTimestamp = d.ExecutionTimestamp, ClosePositionDetail = new ProtoLightClosePositionDetail
+						ExecutionTimestamp = d.ExecutionTimestamp, BaseToUsdConversionRate = d.BaseToUsdConversionRate, ClosePositionDetail = new ProtoLightClosePositionDetail
 						{
 							EntryPrice = d.ClosePositionDetail.EntryPrice, Profit = d.ClosePositionDetail.Profit, ClosedVolume = d.ClosePositionDetail.ClosedVolume, MoneyDigits = TraderAccount.MoneyDigits,
 						},

@@ -253,7 +253,7 @@ public class PositionAndOrderRepositoriesTests
         SymbolId = SymbolId, Volume = volume, TradeSide = side, OpenTimestamp = 1_765_000_000_000, LotSize = 10_000_000,
     };
 
-    private static Mobile.Domain.Symbols.Symbol CreateSymbol() =>
+    internal static Mobile.Domain.Symbols.Symbol CreateSymbol() =>
         new Mobile.Domain.Symbols.Symbol(
             SymbolId, "EURUSD", new AssetClass(), new SymbolCategory(0, new AssetClass()),
             new VolumeConstraints(1_000m, 10_000_000m, 1_000m, 100_000m), new SizeConstraints(1m, 1_000m, 1m),

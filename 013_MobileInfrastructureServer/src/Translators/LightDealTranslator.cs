@@ -33,6 +33,7 @@ public sealed class LightDealTranslator : ILightDealTranslator
 				DealId = light.DealId, PositionId = light.PositionId, SymbolId = light.SymbolId, TradeSide = light.TradeSide,
 				Volume = light.FilledVolume, FilledVolume = light.FilledVolume, ExecutionPrice = light.ExecutionPrice,
 				CreateTimestamp = light.ExecutionTimestamp, ExecutionTimestamp = light.ExecutionTimestamp, DealStatus = ProtoDealStatus.FILLED,
+				BaseToUsdConversionRate = light.BaseToUsdConversionRate,
 				ClosePositionDetail = new ProtoClosePositionDetail
 				{
 					EntryPrice = detail.EntryPrice, Profit = detail.Profit, Swap = detail.Swap, Commission = detail.Commission,

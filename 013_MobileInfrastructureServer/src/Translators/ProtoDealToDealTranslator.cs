@@ -52,7 +52,7 @@ public sealed class ProtoDealToDealTranslator : AsyncSymbolDependentTranslatorBa
             protoDeal.ShouldSerializeExecutionPrice() ? (decimal)protoDeal.ExecutionPrice : null,
             ToClosePositionDetails(protoDeal, symbol),
             null,
-            decimal.Zero,
+            protoDeal.ShouldSerializeBaseToUsdConversionRate() ? (decimal)protoDeal.BaseToUsdConversionRate : decimal.Zero,
             null,
             stake,
             symbol.LotSize,

@@ -122,6 +122,19 @@ namespace Core.Protobuf.Server.Common
         public void ResetDealType() => __pbn__DealType = null;
         private ProtoDealType? __pbn__DealType;
 
+        /// <summary>
+        /// The rate from the symbol's base asset to USD when the deal was filled.
+        /// </summary>
+        [ProtoMember(18, Name = @"baseToUsdConversionRate")]
+        public double BaseToUsdConversionRate
+        {
+            get => __pbn__BaseToUsdConversionRate.GetValueOrDefault();
+            set => __pbn__BaseToUsdConversionRate = value;
+        }
+        public bool ShouldSerializeBaseToUsdConversionRate() => __pbn__BaseToUsdConversionRate != null;
+        public void ResetBaseToUsdConversionRate() => __pbn__BaseToUsdConversionRate = null;
+        private double? __pbn__BaseToUsdConversionRate;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(DealId, nameof(DealId))
@@ -140,7 +153,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(MeasurementUnits, ShouldSerializeMeasurementUnits(), nameof(MeasurementUnits))
                 .Property(RejectReason, ShouldSerializeRejectReason(), nameof(RejectReason))
                 .Property(ClosePositionDetail, nameof(ClosePositionDetail))
-                .Property(DealType, ShouldSerializeDealType(), nameof(DealType));
+                .Property(DealType, ShouldSerializeDealType(), nameof(DealType))
+                .Property(BaseToUsdConversionRate, ShouldSerializeBaseToUsdConversionRate(), nameof(BaseToUsdConversionRate));
         }
     }
 }

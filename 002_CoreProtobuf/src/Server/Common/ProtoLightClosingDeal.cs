@@ -42,6 +42,19 @@ namespace Core.Protobuf.Server.Common
         [ProtoMember(8, IsRequired = true, Name = @"closePositionDetail")]
         public ProtoLightClosePositionDetail ClosePositionDetail { get; set; }
 
+        /// <summary>
+        /// The rate from the symbol's base asset to USD when the deal was filled.
+        /// </summary>
+        [ProtoMember(9, Name = @"baseToUsdConversionRate")]
+        public double BaseToUsdConversionRate
+        {
+            get => __pbn__BaseToUsdConversionRate.GetValueOrDefault();
+            set => __pbn__BaseToUsdConversionRate = value;
+        }
+        public bool ShouldSerializeBaseToUsdConversionRate() => __pbn__BaseToUsdConversionRate != null;
+        public void ResetBaseToUsdConversionRate() => __pbn__BaseToUsdConversionRate = null;
+        private double? __pbn__BaseToUsdConversionRate;
+
         public long GetId() => DealId;
         public System.DateTime GetCreationStamp() => UnixTimeFormatHelper.GetDateTimeFromMilliseconds(ExecutionTimestamp);
 
@@ -54,7 +67,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(FilledVolume, nameof(FilledVolume))
                 .Property(ExecutionPrice, nameof(ExecutionPrice))
                 .TimestampProperty(ExecutionTimestamp, nameof(ExecutionTimestamp))
-                .Property(ClosePositionDetail, nameof(ClosePositionDetail));
+                .Property(ClosePositionDetail, nameof(ClosePositionDetail))
+                .Property(BaseToUsdConversionRate, ShouldSerializeBaseToUsdConversionRate(), nameof(BaseToUsdConversionRate));
         }
     }
 }
