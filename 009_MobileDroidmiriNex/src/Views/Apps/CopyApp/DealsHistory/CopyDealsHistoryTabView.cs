@@ -1,6 +1,7 @@
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
+using Core.Binding.Combiners;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
@@ -34,7 +35,13 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.DealsHistory
 
             bindingSet.BindItemsSource(ItemsRecyclerView, vm => vm.Items)
                 .BindVisibility(ProgressBar, vm => vm.LoadingStatusViewModel.IsLoading)
-                .BindText(HeaderTextView, vm => vm, vm => $"{vm.RealizedPLCaption} {vm.RealizedPLFormatted}");
+                .BindOneWayCombining(HeaderTextView, (v, text) => v.Text = text, new RealizedPLCombiner(), vm => vm.RealizedPLCaption, vm => vm.RealizedPLFormatted);
+        }
+
+        /// <summary>The header's text: the caption, then the realised P&amp;L of the listed deals.</summary>
+        private sealed class RealizedPLCombiner : ValueCombiner<string, string, string>
+        {
+            protected override string Convert(string caption, string amount) => $"{caption} {amount}";
         }
 
         private sealed class DealViewHolder : BaseRecyclerViewHolder<ICopyDealViewModel>
