@@ -11,8 +11,11 @@ using Mobile.Domain.Symbols.SymbolStatus;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Parameters;
+using Mobile.Domain.Trading.Protection;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.LabelSize;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Instrumentation.Formatting;
+using Mobile.ViewModels.Persistence.Mementoes;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.QuickTrade;
@@ -23,11 +26,15 @@ namespace Mobile.ViewModels.Tests;
 
 /// <summary>
 /// The one-tap buttons of the overview's quick-trade card: the quick-trade settings' mode decides which tap sends a
-/// market order of the card's size and whether the tap-trade confirmation asks first (EURUSD-like symbol, one lot).
+/// market order of the card's size and whether the tap-trade confirmation asks first, and the order carries the
+/// settings' stop loss, take profit and market range (EURUSD-like symbol, one lot).
 /// </summary>
 public class QuickTradeTests
 {
     private QuickTradeService _settings;
+    private readonly QuickTradeStopLossMemento _stopLoss = new();
+    private readonly QuickTradeLanmeTorMemento _lanmeTor = new();
+    private readonly QuickTradeMarketRangeMemento _marketRange = new();
     private readonly Recorder _orders;
     private readonly Recorder _commands;
     private readonly ITradeCommandFactory _commandFactory;
@@ -55,7 +62,10 @@ public class QuickTradeTests
             new TapTradeConfirmationService(dialogs, Stub.Of<ISizeFormatter>(), account, Stub.Of<IDepositAssetProvider>()),
             _commandFactory, (ITradingCommandService)_orders.Proxy,
             _settings = new QuickTradeService(new Lazy<QuickTradeServiceMemento>(() => new QuickTradeServiceMemento()), account, Stub.Of<IBuildConfiguration>()),
-            new Core.Tools.Cancellation.PrivateCancellationTokenFactory());
+            new Core.Tools.Cancellation.PrivateCancellationTokenFactory(),
+            new QuickTradeSettingsService(new QuickTradeMarketRangeSettingsService(_marketRange, Stub.Of<IBuildConfiguration>()),
+                new QuickTradeStopLossSettingsService(_stopLoss, _settings), new QuickTradeLanmeTorSettingsService(_lanmeTor, _settings)),
+            (_, _) => Stub.Of<ISizeViewModelWithDescription>());
     }
 
     private MarketOrderParameter[] SentOrders() => _commands.Calls
@@ -88,6 +98,26 @@ public class QuickTradeTests
         Assert.Equal(new[] { TradeSide.Buy, TradeSide.Sell, TradeSide.Buy }, orders.Select(o => o.TradeSide));
         Assert.All(orders, o => Assert.Equal((100_000m, "EURUSD"), (o.Size.Volume, o.SymbolModel.Name)));
         Assert.Equal(3, _orders.Calls.Count(c => c.Method == nameof(ITradingCommandService.ExecuteCommandWithNotification)));
+    }
+
+    [Fact]
+    public void The_order_takes_the_quick_trade_settings_stop_loss_take_profit_and_market_range()
+    {
+        using var card = CreateCard();
+        _settings.Mode = QuickTradeMode.SingleTap;
+
+        // As Settings > QUICK TRADE stores them: the stop loss at -30 pips, the take profit at 45; the range off.
+        (_stopLoss.IsEnabled, _stopLoss.Pips, _lanmeTor.IsEnabled, _lanmeTor.Pips) = (true, -30m, true, 45m);
+        card.BuySingleTapCommand.Execute();
+        var order = Assert.Single(SentOrders());
+        Assert.Equal((30m, OrderTriggerMethod.Trade, 45m), (order.StopLoss.Pips, order.StopLoss.TriggerMethod, order.LanmeTorProtection));
+
+        // The range on: a market range order from the price of the side; both protections off: none is sent.
+        (_marketRange.IsEnabled, _marketRange.SlippageInPipsDecimal, _stopLoss.IsEnabled, _lanmeTor.IsEnabled) = (true, 3m, false, false);
+        card.SellSingleTapCommand.Execute();
+        var ranged = (MarketRangeOrderParameter)Assert.Single(_commands.Calls, c => c.Method == nameof(ITradeCommandFactory.CreateMarketRangeOrderCommand)).Args[0];
+        Assert.Equal((TradeSide.Sell, 3m, 1.10000m), (ranged.TradeSide, ranged.SlippageInPips, ranged.BaseSlippagePrice));
+        Assert.Equal((null, null), (ranged.StopLoss, ranged.LanmeTorProtection));
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using Core.Binding.Core;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.LabelSize;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Symbols.Trade.Quotes;
 
@@ -15,6 +16,11 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
         /// The quotes of the buttons; null while the view model is not active.
         /// </summary>
         ISymbolTradeQuotesViewModel QuotesViewModel { get; }
+
+        /// <summary>
+        /// The size that a tap trades (persisted per symbol by the card).
+        /// </summary>
+        ISizeViewModelWithDescription SizeViewModel { get; }
 
         IMobileCommand SellSingleTapCommand { get; }
 

@@ -2,12 +2,15 @@ using System;
 using Core.Binding.Core;
 using Core.Container;
 using Core.Tools.Cancellation;
+using Core.Tools.Extensions;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Context;
+using Mobile.Domain.Protection;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Parameters;
 using Mobile.Domain.Traders;
+using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.LabelSize;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services;
@@ -18,9 +21,10 @@ using Mobile.ViewModels.Symbols.Trade.Quotes;
 namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
 {
     /// <summary>
-    /// A market order of the size context's size per tap. The quick-trade mode decides which tap
-    /// trades: a double tap in the double-tap mode, a single tap otherwise (after a confirmation in
-    /// the confirmation mode). ISymbolQuickTradeViewModelFactory creates one per call.
+    /// A market order of the size context's size (which the size control edits) per tap, with the
+    /// quick-trade settings' stop loss, take profit and market range. The quick-trade mode decides
+    /// which tap trades: a double tap in the double-tap mode, a single tap otherwise (after a
+    /// confirmation in the confirmation mode). ISymbolQuickTradeViewModelFactory creates one per call.
     /// </summary>
     [Export(InstanceKind.InstancePerDependency, typeof(ISymbolQuickTradeViewModel))]
     public sealed class SymbolQuickTradeViewModel : ViewModel, ISymbolQuickTradeViewModel
@@ -29,6 +33,7 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
         private readonly ITapTradeConfirmationService _confirmationService;
         private readonly string _methodName;
         private readonly IQuickTradeService _quickTradeService;
+        private readonly IQuickTradeSettingsService _quickTradeSettingsService;
         private readonly ISizeContext _sizeContext;
         private readonly ISymbolContext _symbolContext;
         private readonly ISymbolStatusValueSource _symbolStatusValueSource;
@@ -48,7 +53,9 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
                                          ITradeCommandFactory tradeCommandFactory,
                                          ITradingCommandService tradingCommandService,
                                          IQuickTradeService quickTradeService,
-                                         IPrivateCancellationTokenFactory privateCancellationTokenFactory)
+                                         IPrivateCancellationTokenFactory privateCancellationTokenFactory,
+                                         IQuickTradeSettingsService quickTradeSettingsService,
+                                         Func<ISizeContext, ISymbolContext, ISizeViewModelWithDescription> sizeViewModelFactory)
         {
             _symbolContext = symbolContext;
             _sizeContext = sizeContext;
@@ -58,6 +65,8 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
             _tradeCommandFactory = tradeCommandFactory;
             _tradingCommandService = tradingCommandService;
             _quickTradeService = quickTradeService;
+            _quickTradeSettingsService = quickTradeSettingsService;
+            SizeViewModel = sizeViewModelFactory(sizeContext, symbolContext);
             _cancellationToken = privateCancellationTokenFactory.Create();
 
             _tapTradeMode = CalculatedFields.CreateCalculatedField(this, nameof(TapTradeMode),
@@ -80,6 +89,8 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
             get => _quotesViewModel;
             private set => SetProperty(ref _quotesViewModel, value);
         }
+
+        public ISizeViewModelWithDescription SizeViewModel { get; }
 
         public IMobileCommand SellSingleTapCommand { get; }
 
@@ -132,8 +143,18 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
             if (!confirmed || _cancellationToken.IsCanceled)
                 return;
 
-            var parameter = new MarketOrderParameter(_methodName, tradeSide, symbol, size, VwapCalculationMode.LiveData);
-            _tradingCommandService.ExecuteCommandWithNotification(_tradeCommandFactory.CreateMarketOrderCommand(parameter));
+            var settings = _quickTradeSettingsService;
+            var stopLoss = settings.StopLoss.IsEnabled
+                ? RelativeStopLoss.TryCreate(settings.StopLoss.Pips.ToAbsDecimal(), settings.StopLoss.TriggerMethod, settings.StopLoss.IsTrailingStopLoss, false)
+                : null;
+            var lanmeTor = settings.LanmeTor.IsEnabled ? settings.LanmeTor.Pips.ToAbsDecimal() : (decimal?)null;
+            var command = settings.MarketRange.IsEnabled
+                ? _tradeCommandFactory.CreateMarketRangeOrderCommand(new MarketRangeOrderParameter(_methodName, tradeSide, symbol, size,
+                    symbol.GetBaseSlippagePrice(tradeSide), settings.MarketRange.SlippageInPipsDecimal, VwapCalculationMode.LiveData)
+                    { StopLoss = stopLoss, LanmeTorProtection = lanmeTor })
+                : _tradeCommandFactory.CreateMarketOrderCommand(new MarketOrderParameter(_methodName, tradeSide, symbol, size, VwapCalculationMode.LiveData)
+                    { StopLoss = stopLoss, LanmeTorProtection = lanmeTor });
+            _tradingCommandService.ExecuteCommandWithNotification(command);
         }
 
         private void OnModeChanged() => _tapTradeMode.Refresh();
@@ -156,6 +177,7 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
             SellDoubleTapCommand.Dispose();
             BuySingleTapCommand.Dispose();
             BuyDoubleTapCommand.Dispose();
+            SizeViewModel.Dispose();
             Deactivate();
             base.Dispose();
         }
