@@ -12,6 +12,7 @@ using Core.Tools.Application;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.cTrader;
+using Mobile.Domain.Application;
 using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Instrumentation.IntelligenceLogging;
@@ -94,6 +95,8 @@ public class DroidApplication : Application, IDroidApplication
                 property.SetValue(null, Container.Resolve(property.PropertyType));
             }
         }, nameof(DroidInfrastructureServices)).Wait();
+        // What waits for the UI thread's services (the date and time pickers) goes on from here.
+        UIThreadServicesInitializedTaskProvider.Initialize();
 
         // The log service that the start stages configure (minimum level) and read (logout logs). No Sentry wrapper
         // is built on Android; critical events go to the ObdaVia service.

@@ -1,24 +1,32 @@
+using Mobile.Domain.Application.Configuration;
+using Mobile.Domain.Application.Events;
 using Mobile.Domain.Context;
+using Mobile.Domain.Localization;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.Distances;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading;
 using Mobile.LocalizedStrings;
 using Mobile.Domain.Trade;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss;
 using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
 using Mobile.ViewModels.Controls.Protections;
 using Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
+using Mobile.ViewModels.Controls.Base.StopLoss;
 using Mobile.ViewModels.Controls.SizeControl;
+using Mobile.ViewModels.Validation;
+using Mobile.ViewModels.Validation.Protection;
 
 namespace Mobile.ViewModels.Tests;
 
 /// <summary>
 /// Order validation as the order ticket does it: the protection price limits follow the pending
 /// order's entry price and the symbol's minimum distance, the buy/sell validators judge a price
-/// against them, and the size validator checks the symbol's size limits.
+/// against them, a pending order's stop loss says why it is refused while it is on, and the size validator checks the
+/// symbol's size limits.
 /// </summary>
 public class OrderValidationTests
 {
@@ -79,6 +87,34 @@ public class OrderValidationTests
             new StopLossMinDistanceValueSourceFactory(DistanceCalculationService()), symbolContext, new Context<TradeSide>(TradeSide.Buy));
 
         Assert.Equal(1.09900m, limit.Value);
+    }
+
+    [Fact]
+    public void A_pending_order_s_stop_loss_on_at_0_pips_says_why_until_it_is_switched_off()
+    {
+        var isEnabled = true;
+        var stopLoss = Stub.Of<ISymbolStopLossViewModel>(("IsEnabled", (Func<object[], object>)(_ => isEnabled)), ("PipsValue", 0m));
+        var validators = new SymbolStopLossValidatorFactory(symbol => new PointSizeValidator(symbol),
+            new StopLossMinDistanceValueSourceFactory(DistanceCalculationService()),
+            new GuaranteedStopLossMinDistanceValueSourceFactory(DistanceCalculationService()),
+            new ProtectionValidationMessageProvider(Stub.Of<IBuildConfiguration>()));
+        using var validator = new SymbolStopLossViewModelValidator(validators.CreateNewPendingOrderValidator(
+            new SymbolContext(TestSymbols.Create()), new Context<TradeSide>(TradeSide.Buy), new EntryPriceContext(new EntryPrice(1.08000m))));
+        var adapter = new ValidationAdapter(validator, stopLoss, ValidationMode.OnPropertyChanged,
+            Stub.Of<ICurrentCultureService>(("CurrentCultureChangedEvent", Stub.Of<IEvent<ICurrentCultureChangedListener>>())));
+        var errorsChanged = 0;
+        adapter.ErrorsChanged += () => errorsChanged++;
+
+        // The limit tab shows its fields' errors from the start.
+        adapter.OnBeforePropertyChanged(null);
+        Assert.Equal(MobileStrings.StopLossLevelShouldBeLowerThanEntryPrice, adapter.GetError(nameof(stopLoss.PipsValue)));
+
+        // Switched off, the pips are checked again and the error goes, so the order may be placed.
+        isEnabled = false;
+        adapter.OnBeforePropertyChanged(nameof(stopLoss.IsEnabled));
+        adapter.OnAfterPropertyChanged(nameof(stopLoss.IsEnabled));
+        Assert.Equal(1, errorsChanged);
+        Assert.Null(adapter.GetError(nameof(stopLoss.PipsValue)));
     }
 
     [Fact]

@@ -901,6 +901,18 @@ namespace Google.Android.Material.DatePicker
 		/// <summary>What the user does: picks a day (milliseconds since 1970 UTC).</summary>
 		public void Select(long utcMilliseconds) => Selection = new Java.Lang.Long(utcMilliseconds);
 
+		/// <summary>What it shows, as its text input mode does: the title, the day (yyyy-MM-dd) and the buttons; OK picks the day typed.</summary>
+		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+		{
+			var day = new TextField.TextInputEditText(RequireContext()) { Text = Selection == null ? null : DateTimeOffset.FromUnixTimeMilliseconds(Selection.LongValue()).UtcDateTime.ToString("yyyy-MM-dd") };
+			return TimePicker.PickerViews.Create(RequireContext(), TitleText, new[] { ("yyyy-MM-dd", (EditText)day) }, NegativeButtonText, PerformNegativeButtonClick, PositiveButtonText, () =>
+			{
+				if (DateTime.TryParseExact(day.Text, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var picked))
+					Select(new DateTimeOffset(picked, TimeSpan.Zero).ToUnixTimeMilliseconds());
+				PerformPositiveButtonClick();
+			});
+		}
+
 		/// <summary>A tap on the positive button: the listeners get the selection, then the picker is dismissed.</summary>
 		public void PerformPositiveButtonClick()
 		{
@@ -944,6 +956,31 @@ namespace Google.Android.Material.DatePicker
 
 namespace Google.Android.Material.TimePicker
 {
+	/// <summary>The views of a picker dialog: its title, each field under its hint, then its two buttons.</summary>
+	internal static class PickerViews
+	{
+		public static View Create(Context context, string title, (string Hint, EditText Edit)[] fields, string negative, Action onNegative, string positive, Action onPositive)
+		{
+			var layout = new LinearLayout(context) { Orientation = global::Android.Widget.Orientation.Vertical };
+			layout.AddView(new global::Android.Widget.TextView(context) { Text = title });
+			foreach (var (hint, edit) in fields)
+			{
+				var field = new TextField.TextInputLayout(context) { Hint = hint };
+				field.AddView(edit);
+				layout.AddView(field);
+			}
+
+			foreach (var (text, action) in new[] { (negative, onNegative), (positive, onPositive) })
+			{
+				var button = new global::Android.Widget.Button(context) { Text = text };
+				button.Click += (_, _) => action();
+				layout.AddView(button);
+			}
+
+			return layout;
+		}
+	}
+
 	public static class TimeFormat
 	{
 		public const int Clock12h = 0;
@@ -981,6 +1018,19 @@ namespace Google.Android.Material.TimePicker
 		public bool AddOnNegativeButtonClickListener(View.IOnClickListener listener) { _negative.Add(listener); return true; }
 		public bool AddOnCancelListener(IDialogInterfaceOnCancelListener listener) { _cancel.Add(listener); return true; }
 		public bool AddOnDismissListener(IDialogInterfaceOnDismissListener listener) { _dismiss.Add(listener); return true; }
+
+		/// <summary>What it shows, as its keyboard input mode does: the title, the hour and minute fields and the buttons; OK picks the time typed.</summary>
+		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+		{
+			var hour = new TextField.TextInputEditText(RequireContext()) { Text = Hour.ToString("00") };
+			var minute = new TextField.TextInputEditText(RequireContext()) { Text = Minute.ToString("00") };
+			return PickerViews.Create(RequireContext(), TitleText, new[] { ("Hour", (EditText)hour), ("Minute", minute) }, NegativeButtonText, PerformNegativeButtonClick, PositiveButtonText, () =>
+			{
+				if (int.TryParse(hour.Text, out var h)) Hour = h;
+				if (int.TryParse(minute.Text, out var m)) Minute = m;
+				PerformPositiveButtonClick();
+			});
+		}
 
 		public void PerformPositiveButtonClick()
 		{

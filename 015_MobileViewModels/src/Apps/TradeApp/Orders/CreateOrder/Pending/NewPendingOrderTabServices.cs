@@ -9,6 +9,7 @@ using Mobile.Domain.Traders;
 using Mobile.Domain.Trading;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.LanmeTor;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources;
@@ -64,4 +65,5 @@ public sealed record NewPendingOrderTabServices(
     IAfterOrderPlaceNavigationService AfterOrderPlaceNavigationService,
     ISignalDeepLinkCreator SignalDeepLinkCreator,
     IShareLinkService ShareLinkService,
-    IMobileRelayCommandFactory MobileRelayCommandFactory);
+    IMobileRelayCommandFactory MobileRelayCommandFactory,
+    IPendingOrderExpiryValidator PendingOrderExpiryValidator);

@@ -135,9 +135,30 @@ public abstract class NewPendingOrderTabViewModelBase : NewOrderBaseTabViewModel
     }
 
     /// <summary>
-    /// The expiry in the user's time.
+    /// The expiry's day in the user's time; a day picked keeps the expiry's time.
     /// </summary>
-    public DateTime ExpiryDateTime => _orderExpiryContext.ExpiryDateTime;
+    public DateTime ExpiryDate
+    {
+        get => _orderExpiryContext.ExpiryDateTime.Date;
+        set => _orderExpiryContext.ExpiryDateTime = value.Date + ExpiryTime;
+    }
+
+    /// <summary>
+    /// The expiry's time of day in the user's time.
+    /// </summary>
+    public TimeSpan ExpiryTime
+    {
+        get => _orderExpiryContext.ExpiryDateTime.TimeOfDay;
+        set => _orderExpiryContext.ExpiryDateTime = ExpiryDate + value;
+    }
+
+    /// <summary>
+    /// The expiry validator's messages (a day before today, a time of today not a minute ahead), which keep the order
+    /// from being placed; null while the expiry is off.
+    /// </summary>
+    public string? ExpiryDateError => Services.PendingOrderExpiryValidator.ValidateDate(IsExpiryEnabled, ExpiryDate);
+
+    public string? ExpiryTimeError => Services.PendingOrderExpiryValidator.ValidateTime(IsExpiryEnabled, ExpiryDate, ExpiryTime);
 
     /// <summary>
     /// The pips past the stop price within which a stop-limit order may fill.
@@ -177,11 +198,19 @@ public abstract class NewPendingOrderTabViewModelBase : NewOrderBaseTabViewModel
             Services.LanmeTorValidatorFactory.CreateValidatorForPendingOrder(SymbolContext, TradeSideContext, EntryPriceContext),
             _entryPriceValueSource);
 
-    protected override ISymbolStopLossViewModel CreateStopLossViewModel() =>
-        (ISymbolStopLossViewModel)Services.StopLossViewModelFactory.Create(TradeSideContext,
+    /// <summary>
+    /// Its errors show from the start (as the market tab's range does): a stop loss on at 0 pips says why the order
+    /// cannot be placed.
+    /// </summary>
+    protected override ISymbolStopLossViewModel CreateStopLossViewModel()
+    {
+        var stopLossViewModel = (ISymbolStopLossViewModel)Services.StopLossViewModelFactory.Create(TradeSideContext,
             new SymbolStopLossViewModelValidator(
                 Services.StopLossValidatorFactory.CreateNewPendingOrderValidator(SymbolContext, TradeSideContext, EntryPriceContext)),
             _entryPriceValueSource, SymbolContext, SizeContext, _stopLossContext);
+        stopLossViewModel.RefreshErrors();
+        return stopLossViewModel;
+    }
 
     protected override void HandleCanSellChanged()
     {
@@ -269,7 +298,10 @@ public abstract class NewPendingOrderTabViewModelBase : NewOrderBaseTabViewModel
     private void OnExpiryChanged()
     {
         RaisePropertyChanged(nameof(IsExpiryEnabled));
-        RaisePropertyChanged(nameof(ExpiryDateTime));
+        RaisePropertyChanged(nameof(ExpiryDate));
+        RaisePropertyChanged(nameof(ExpiryTime));
+        RaisePropertyChanged(nameof(ExpiryDateError));
+        RaisePropertyChanged(nameof(ExpiryTimeError));
     }
 
     private void OnStopLimitRangeChanged() => RaisePropertyChanged(nameof(StopLimitRange));

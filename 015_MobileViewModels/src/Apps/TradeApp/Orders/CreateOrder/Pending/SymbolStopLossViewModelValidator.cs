@@ -19,6 +19,8 @@ public sealed class SymbolStopLossViewModelValidator : MobileValidatorBase<ISymb
         _symbolStopLossValidator = symbolStopLossValidator;
         AddRule(nameof(IProtectionViewModel.PipsValue),
             viewModel => _symbolStopLossValidator.Validate(viewModel.IsEnabled, viewModel.PipsValue, viewModel.IsGuaranteedStopLoss));
+        // Switching the stop loss on or off checks its pips again.
+        AddDependentProperty(nameof(IProtectionViewModel.IsEnabled));
     }
 
     public void Dispose() => _symbolStopLossValidator.Dispose();
