@@ -161,7 +161,7 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     bool IBuildConfiguration.IsInAppEmailDisplayingEnabled => true;
     bool IBuildConfiguration.ShowPPEulaTermsOnStartScreens => false;
     bool IBuildConfiguration.IsBrokerSelectionEnabled => false;
-    string IBuildConfiguration.WebViewPluginStoreUrl => "https://mobile-store.platform.example/web-plugins";
+    string IBuildConfiguration.WebViewPluginStoreUrl => UrlSetting( "MOBILE_PLUGIN_STORE_URL", "/web/web-plugins" ) ?? "https://mobile-store.platform.example/web-plugins";
     string IBuildConfiguration.WebViewPluginReportSendUrl => "";
     bool IBuildConfiguration.ShowWebviewPlugins => true;
 }

@@ -13,7 +13,7 @@ public static class WebPages
 	private static readonly Dictionary<string, string> _titles = new()
 	{
 		["deposit"] = "Deposit", ["withdrawal"] = "Withdrawal", ["demo-deposit"] = "Demo deposit", ["demo-withdrawal"] = "Demo withdrawal",
-		["referral"] = "Open an account with your partner", ["algo-mobile/control-panel"] = "Algo control panel", ["algo-mobile/control-panel/search"] = "Algo search", ["plugin-calculator"] = "Position Calculator", ["plugin-notes"] = "Market Notes",
+		["referral"] = "Open an account with your partner", ["algo-mobile/control-panel"] = "Algo control panel", ["algo-mobile/control-panel/search"] = "Algo search", ["plugin-calculator"] = "Position Calculator", ["plugin-notes"] = "Market Notes", ["web-plugins"] = "Plugin store",
 		["invite/dashboard"] = "Invited traders", ["invite/settings"] = "Invite settings", ["invite/partners"] = "Your partner",
 	};
 

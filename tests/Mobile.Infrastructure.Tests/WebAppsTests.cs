@@ -3,6 +3,7 @@ using Core.Container;
 using Core.GuiSettings.Model.FundsManagement;
 using Core.Protobuf.Server.Interfaces;
 using Core.Protobuf.Social;
+using Core.Tools.Application.Configuration;
 using Core.Tools.Cancellation;
 using Core.Tools.TimeoutHelpers;
 using Mobile.Domain.Algo;
@@ -16,11 +17,13 @@ using Mobile.Infrastructure.CId;
 using Mobile.Domain.Connection;
 using Mobile.Domain.Parameters;
 using Mobile.Domain.Persistence;
+using Mobile.Domain.Localization;
 using Mobile.Domain.Plugin;
 using Mobile.Domain.Social;
 using Mobile.Infrastructure.Plugin;
 using Mobile.Infrastructure.Server.GuiSettings.Infrastructure;
 using Mobile.Infrastructure.Server.Repositories.Social.InviteLinks;
+using Mobile.ViewModels.Plugins.Store;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Tests;
 
@@ -117,6 +120,21 @@ public class WebAppsTests
         Assert.Equal((502L, "Calculator", "alice"), (plugin.Id, plugin.Title, plugin.DeveloperNickName));
         Assert.Equal("https://pages.example/calc", plugin.GetUrl(PluginPlacement.TradeAppBottomSheet));
         Assert.Null(plugin.GetUrl(PluginPlacement.SymbolOverviewEmbedded));
+    }
+
+    [Fact]
+    public void The_plugin_store_opens_at_the_build_s_address_with_the_theme_the_language_and_the_login_token()
+    {
+        var container = new ExportContainer([typeof(PluginStoreUrlValueSource).Assembly, typeof(ILanguageRepository).Assembly]);
+        container.RegisterInstance(Stub.Of<IBuildConfiguration>(("WebViewPluginStoreUrl", "https://store.example/web-plugins")));
+        container.RegisterInstance(Stub.Of<ICIdLoggedInUserService>());
+        container.RegisterInstance(Stub.Of<ICIdLoginPersistenceService>(("TryGetAuthToken", (Func<object[], object>)(args => { args[0] = "t0k3n"; return true; }))));
+        container.RegisterInstance(Stub.Of<ICurrentCultureService>(("GetCurrentCultureName", "ru-RU")));
+        container.RegisterInstance(Stub.Of<IThemeProvider>(("MainThreadTheme", Theme.Dark)));
+        container.RegisterInstance(Stub.Of<IPlatformKindProvider>());
+        container.RegisterInstance(Stub.Of<IShowDevelopmentFeatures>());
+
+        Assert.Equal("https://store.example/web-plugins?theme=dark&lang=ru&token=t0k3n", container.Resolve<IPluginStoreUrlValueSource>().Value);
     }
 
     private static ProtoSLAlgoSearchRes Search(long[] ids)

@@ -54,7 +54,8 @@ public class MainActivityFragmentActivator
             .Where(t => !t.IsAbstract && !t.ContainsGenericParameters && typeof(Fragment).IsAssignableFrom(t)
                 && typeof(IBackStackView).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
             .Select(t => (ViewType: t, ViewModelType: GetBoundViewModelType(t)))
-            .Where(x => x.ViewModelType != null && x.ViewModelType.IsAssignableFrom(viewModelType))
+            .Where(x => x.ViewModelType != null && (x.ViewModelType.IsAssignableFrom(viewModelType)
+                || viewModelType.IsInterface && viewModelType.IsAssignableFrom(x.ViewModelType)))
             .OrderByDescending(x => Distance(x.ViewModelType, viewModelType))
             .Select(x => x.ViewType)
             .FirstOrDefault();
@@ -68,14 +69,20 @@ public class MainActivityFragmentActivator
     }
 
     /// <summary>
-    /// Higher for a closer match: the view model type itself, then its base classes, then its
-    /// interfaces by how many interfaces they extend.
+    /// Higher for a closer match: the view model type itself, then its base classes (for an
+    /// interface, a view of a type that implements it), then its interfaces by how many interfaces
+    /// they extend.
     /// </summary>
     private static int Distance(Type boundType, Type viewModelType)
     {
         if (boundType == viewModelType)
         {
             return int.MaxValue;
+        }
+
+        if (viewModelType.IsInterface && viewModelType.IsAssignableFrom(boundType))
+        {
+            return int.MaxValue - 1;
         }
 
         var depth = 0;

@@ -21,6 +21,24 @@ public sealed class PluginStoreUrlValueSource : ValueSource<string>, IPluginStor
     private readonly ILanguageRepository _languageRepository;
     private readonly IThemeProvider _themeProvider;
 
+    public PluginStoreUrlValueSource(IAddParametersToUrlServiceIfNeeded addParametersToUrlServiceIfNeeded,
+                                     IBuildConfiguration buildConfiguration,
+                                     ICIdLoggedInUserService cIdLoggedInUserService,
+                                     ICIdLoginPersistenceService cIdLoginPersistenceService,
+                                     ICurrentCultureService cultureService,
+                                     ILanguageRepository languageRepository,
+                                     IThemeProvider themeProvider)
+    {
+        _addParametersToUrlServiceIfNeeded = addParametersToUrlServiceIfNeeded;
+        _buildConfiguration = buildConfiguration;
+        _cIdLoggedInUserService = cIdLoggedInUserService;
+        _cIdLoginPersistenceService = cIdLoginPersistenceService;
+        _cultureService = cultureService;
+        _languageRepository = languageRepository;
+        _themeProvider = themeProvider;
+        _cIdLoggedInUserService.LoggedIn += OnLoggedIn;
+    }
+
     protected override string CalculateValue()
     {
         var url = _buildConfiguration.WebViewPluginStoreUrl;
