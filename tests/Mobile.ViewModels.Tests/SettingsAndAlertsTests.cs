@@ -8,8 +8,20 @@ using Mobile.Domain.Symbols;
 using Mobile.Domain.User;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation;
+using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert;
+using Mobile.ViewModels.Services.Navigation.CloseScreen;
 using Mobile.ViewModels.Services;
+using Mobile.ViewModels.Services.Dialogs;
+using Core.Tools.Cancellation;
+using Mobile.Domain.Localization;
+using Mobile.Domain.Application.Events;
+using Mobile.ViewModels.Chart.Tablet;
+using Mobile.ViewModels.Services.Navigation;
+using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Controls.SymbolSelector;
+using Mobile.Domain.Analytic;
+using Mobile.Domain.CId.EmailAlerts;
 using Mobile.ViewModels.Settings.ContactForm;
 using Mobile.ViewModels.ValueSources;
 
@@ -44,6 +56,34 @@ public class SettingsAndAlertsTests
         Assert.Equal(MobileStrings.PriceValidation_TheConditionIsAlreadyMet, Error(1.10000m, ConditionType.GreaterThanOrEqualTo));
         Assert.Null(Error(1.09950m, ConditionType.LessThanOrEqualTo));
         Assert.Equal(MobileStrings.PleaseEnterAValidPrice, Error(0m, ConditionType.GreaterThanOrEqualTo));
+    }
+
+    [Fact]
+    public void Another_symbol_s_bid_comes_to_the_price_field_after_its_digits()
+    {
+        var symbol = new SymbolContext(TestSymbols.Create(bid: 1.10000m, ask: 1.10020m));
+        _container.RegisterInstance<ISymbolContext>(symbol);
+        // The services the form sends, navigates and draws with are not looked at here.
+        _container.RegisterInstance(Stub.Of<IPriceAlertService>());
+        _container.RegisterInstance(Stub.Of<IDialogService>());
+        _container.RegisterInstance(Stub.Of<IAnalyticService>());
+        _container.RegisterInstance(Stub.Of<INavigationService>());
+        _container.RegisterInstance(Stub.Of<ITabletFullScreenChartContext>());
+        _container.RegisterInstance<IPrivateCancellationTokenFactory>(new PrivateCancellationTokenFactory());
+        _container.RegisterInstance(Stub.Of<ICurrentCultureService>(("CurrentCultureChangedEvent", Stub.Of<IEvent<ICurrentCultureChangedListener>>())));
+        _container.RegisterInstance(Stub.Of<INavigationCommandFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<INavigationCommand>()))));
+        _container.RegisterInstance<Func<ISymbolContext, ISymbolSelectorViewModelWithQuotes>>(_ => Stub.Of<ISymbolSelectorViewModelWithQuotes>());
+        using var form = _container.Resolve<ICreateNewAlertContentViewModelFactory>().Create(false, symbol,
+            _container.Resolve<ICreateNewAlertContentViewModelValidator>(), CreateNewAlertViewNavigationSource.MainPriceAlertTab,
+            Stub.Of<ICloseScreenService>(), new PriceAlertPriceContext());
+        var changed = new List<string>();
+        form.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
+
+        symbol.Value = TestSymbols.Create(bid: 1.26969m, ask: 1.26989m);
+
+        // The field formats the price at the digits it last heard of.
+        Assert.Equal(1.26969m, form.SpotPrice);
+        Assert.Equal([nameof(form.Digits), nameof(form.SpotPrice)], changed.Where(name => name is nameof(form.Digits) or nameof(form.SpotPrice)));
     }
 
     [Theory]

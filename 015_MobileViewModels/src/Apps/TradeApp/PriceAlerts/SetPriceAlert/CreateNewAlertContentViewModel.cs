@@ -246,12 +246,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert
 
         private void OnSymbolChanged()
         {
-            // Another symbol has other digits and prices, so the price starts again from its quote.
+            // Another symbol has other digits and prices, so the price starts again from its quote,
+            // shown at the new symbol's digits.
+            RaisePropertyChanged(nameof(PipSize));
+            RaisePropertyChanged(nameof(Digits));
             SetDefaultPrice();
             if (Symbol != null)
                 _tabletFullScreenChartContext.ChangeSymbol(Symbol);
-            RaisePropertyChanged(nameof(PipSize));
-            RaisePropertyChanged(nameof(Digits));
         }
 
         private void OnPriceChanged() => RaisePropertyChanged(nameof(SpotPrice));

@@ -50,8 +50,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts.SetPriceAlert
 
             bindingSet.BindText(SymbolBidAskQuotesTextView, vm => vm.SymbolSelectorViewModel.SelectedSymbolQuotes)
                 .BindChecked(ShowPopupCheckbox, vm => vm.ShowPopup)
-                .BindWithValidation(IncrementableNumericControl, nameof(ICreateNewAlertContentViewModel.SpotPrice), vm => vm.SpotPrice)
                 .BindProperty(IncrementableNumericControl, v => v.MaxDigitsAfterDot, vm => vm.Digits)
+                .BindWithValidation(IncrementableNumericControl, nameof(ICreateNewAlertContentViewModel.SpotPrice), vm => vm.SpotPrice)
                 .BindTextInputLayout(CommentTextInputLayout, vm => vm.Comment)
                 .BindProperty(CommentTextInputLayout, v => v.CharacterLimit, vm => vm.CommentMaxLength)
                 .BindClickAndEnability(SetPriceAlertButton, vm => vm.CreateAlertCommand)
