@@ -268,8 +268,109 @@ public sealed class CopyTrading
 				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = restarted.Follower });
 				return true;
 			default:
+				return HandlePerformance(session, user, message, id);
+		}
+	}
+
+	/// <summary>Answers the requests for a follower's performance from its sub-account's own history: its return over time,
+	/// its equity over time, its trade statistics and its first deposit; false for a message of another kind.</summary>
+	private bool HandlePerformance(AccountSession session, User user, ProtoMessage message, string id)
+	{
+		switch ((JM.ProtoCHPayloadType)message.PayloadType)
+		{
+			// Each step of the equity history weighs what the equity gained, less the money moved in or out meanwhile, against
+			// the equity before it; it goes out in hundredths of a percent, as the all-time return does.
+			case JM.ProtoCHPayloadType.JM_TW_ROI_BY_TRADER_REQ:
+				var roiRequest = ProtoChannel.Read<JM.ProtoJMTWRoiByTraderReq>(message);
+				var rois = new JM.ProtoJMTWRoiByTraderRes();
+				foreach (var trader in roiRequest.Trader)
+				{
+					if (Account(session, user, trader.TraderLogin, trader.PlantId, id) is not { } roiAccount) return true;
+					var steps = EquityHistory(roiAccount, Math.Min(roiRequest.ToTimestamp, World.Now)).Where(p => p.Time >= roiRequest.FromTimestamp).ToList();
+					for (var i = 0; i < steps.Count; i++)
+					{
+						var moved = i == 0 ? 0 : roiAccount.BalanceHistory.Where(b => b.ChangeBalanceType != ProtoChangeBalanceType.BALANCE_CLOSE_POSITION
+							&& b.ChangeTimestamp > steps[i - 1].Time && b.ChangeTimestamp <= steps[i].Time).Sum(b => b.Delta);
+						var rate = i == 0 || steps[i - 1].Equity <= 0 ? 0 : (double)(steps[i].Equity - moved - steps[i - 1].Equity) / steps[i - 1].Equity;
+						rois.Roi.Add(new JM.ProtoJMTWRoiByTrader { Timestamp = steps[i].Time, TraderTimeWeightedRoi = (long)Math.Round(rate * 10_000) });
+					}
+				}
+				session.Channel.Post(rois, id);
+				return true;
+			// The stand-in samples the equity at each point, so its lowest and highest there are that equity.
+			case JM.ProtoCHPayloadType.JM_GET_TRADER_FINANCIAL_HISTORY_REQ:
+				var historyRequest = ProtoChannel.Read<JM.ProtoJMGetTraderFinancialHistoryReq>(message);
+				if (Account(session, user, historyRequest.TraderLogin, historyRequest.PlantId, id) is not { } historyAccount) return true;
+				var history = new JM.ProtoJMGetTraderFinancialHistoryRes();
+				history.FinancialHistory.AddRange(EquityHistory(historyAccount, World.Now).Where(p => p.Time >= historyRequest.FromTimestamp).Select(p =>
+					new JM.ProtoJMFinancialHistoryEntry { Timestamp = p.Time, Equity = p.Equity, Balance = p.Balance, MinEquity = p.Equity, MaxEquity = p.Equity }));
+				session.Channel.Post(history, id);
+				return true;
+			// The trading server's daily statistics of the sub-account's closing deals (TradeStatistics.cs); both messages have the same fields.
+			case JM.ProtoCHPayloadType.JM_TRADER_STATISTICS_REQ:
+				var statisticsRequest = ProtoChannel.Read<JM.ProtoJMTraderStatisticsReq>(message);
+				if (Account(session, user, statisticsRequest.TraderLogin, statisticsRequest.PlantId, id) is not { } statisticsAccount) return true;
+				var statistics = new JM.ProtoJMTraderStatisticsRes();
+				foreach (var day in TradeStatistics.Calculate(statisticsAccount, statisticsRequest.FromDate, statisticsRequest.ToDate).Statistic)
+				{
+					using var stream = new MemoryStream();
+					ProtoBuf.Serializer.Serialize(stream, day);
+					stream.Position = 0;
+					statistics.Statistic.Add(ProtoBuf.Serializer.Deserialize<JM.ProtoJMTraderStatistics>(stream));
+				}
+				session.Channel.Post(statistics, id);
+				return true;
+			// Its first deposit (the sub-account opens empty).
+			case JM.ProtoCHPayloadType.JM_GET_TRADER_INITIAL_BALANCE_REQ:
+				var balanceRequest = ProtoChannel.Read<JM.ProtoJMGetTraderInitialBalanceReq>(message);
+				if (Account(session, user, balanceRequest.TraderLogin, balanceRequest.PlantId, id) is not { } balanceAccount) return true;
+				session.Channel.Post(new JM.ProtoJMGetTraderInitialBalanceRes { Balance = balanceAccount.BalanceHistory.FirstOrDefault(b => b.Delta != 0)?.Balance ?? 0 }, id);
+				return true;
+			default:
 				return false;
 		}
+	}
+
+	/// <summary>An account's equity and balance over time (cents), replayed from its history: at each change of its balance and
+	/// each minute since the first money came in, up to the last point at until.</summary>
+	private List<(long Time, long Equity, long Balance)> EquityHistory(TraderAccount account, long until)
+	{
+		var changes = account.BalanceHistory.Where(b => b.Delta != 0 && b.ChangeTimestamp <= until).Select(b => b.ChangeTimestamp).ToList();
+		if (changes.Count == 0) return [];
+		var minute = changes[0] / 60_000 * 60_000;
+		var minutes = Enumerable.Range(1, (int)((until - minute) / 60_000)).Select(i => minute + i * 60_000L);
+		return changes.Concat(minutes).Append(until).Where(t => t >= changes[0]).Distinct().Order()
+			.Select(t => (t, EquityAt(account, t), account.BalanceHistory.Last(b => b.ChangeTimestamp <= t).Balance)).ToList();
+	}
+
+	/// <summary>An account's equity at a time (cents): its balance then, plus what the positions open then (their deals replayed,
+	/// a position's price the average of its opening deals) had gained at the last tick at or before that time.</summary>
+	private long EquityAt(TraderAccount account, long time)
+	{
+		var gain = 0d;
+		foreach (var deals in account.Deals.Where(d => d.ExecutionTimestamp <= time).GroupBy(d => d.PositionId))
+		{
+			long volume = 0;
+			var price = 0d;
+			foreach (var deal in deals)
+			{
+				if (deal.ClosePositionDetail != null)
+				{
+					volume -= deal.ClosePositionDetail.ClosedVolume;
+					continue;
+				}
+				price = (price * volume + deal.ExecutionPrice * deal.FilledVolume) / (volume + deal.FilledVolume);
+				volume += deal.FilledVolume;
+			}
+			if (volume <= 0) continue;
+			var opening = deals.First();
+			var symbol = _world.Market.Find(opening.SymbolId);
+			var tick = symbol.Ticks.LastOrDefault(t => t.Time <= time, new Tick(time, symbol.Bid, symbol.Ask));
+			var sign = opening.TradeSide == ProtoTradeSide.BUY ? 1 : -1;
+			var exit = (sign > 0 ? tick.Bid : tick.Ask) / 100000d;
+			gain += _world.Market.Convert((exit - price) * sign * volume / 100d, symbol.Quote, account.DepositAsset);
+		}
+		return account.BalanceHistory.Last(b => b.ChangeTimestamp <= time).Balance + account.ToCents(gain);
 	}
 
 	private sealed record Following(JM.ProtoJMFollower Follower, TraderAccount Sub, TraderAccount Parent, JM.ProtoJMStrategyProvider Strategy);

@@ -11,11 +11,11 @@ namespace Mobile.Infrastructure.Translators
     {
         public ITimeWeightedRoi ToDomain(ProtoJMTWRoiByTrader protoJmtwRoiByTrader)
         {
-            // The timestamp is in milliseconds. The server percent is converted before reaching
-            // the domain object.
+            // The timestamp is in milliseconds. The server percent becomes the rate that the
+            // domain object holds (12.34 % is 0.1234).
             return new TimeWeightedRoi(
                 protoJmtwRoiByTrader.Timestamp.GetDateTimeFromMilliseconds(),
-                protoJmtwRoiByTrader.TraderTimeWeightedRoi.ToPercentFromServerPercent());
+                protoJmtwRoiByTrader.TraderTimeWeightedRoi.ToPercentFromServerPercent() / 100);
         }
     }
 }

@@ -6,6 +6,9 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Request for the equity of a trader account (a follower's) since FromTimestamp (Unix milliseconds).
+    /// </summary>
     [ProtoContract()]
     public class ProtoJMGetTraderFinancialHistoryReq : IExtensible, IHasPayloadType
     {
@@ -23,6 +26,15 @@ namespace Core.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, IsRequired = true, Name = @"traderLogin")]
+        public long TraderLogin { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"plantId")]
+        public string PlantId { get; set; }
+
+        [ProtoMember(4, IsRequired = true, Name = @"fromTimestamp")]
+        public long FromTimestamp { get; set; }
 
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -6,6 +6,9 @@ using System.Diagnostics;
 
 namespace Core.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Response to ProtoJMGetTraderFinancialHistoryReq, oldest entry first.
+    /// </summary>
     [ProtoContract()]
     public class ProtoJMGetTraderFinancialHistoryRes : IExtensible, IHasPayloadType
     {
@@ -23,6 +26,9 @@ namespace Core.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
+
+        [ProtoMember(2, Name = @"financialHistory")]
+        public List<ProtoJMFinancialHistoryEntry> FinancialHistory { get; } = new List<ProtoJMFinancialHistoryEntry>();
 
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }

@@ -100,13 +100,7 @@ public sealed class StrategyProviderFinancialHistoryRequestService : ReadyStatus
 	/// Amounts arrive in cents. Entries are kept in the order the server sends them.
 	/// </summary>
 	private Equity[] TranslateResponse(Core.Protobuf.JavaMirror.Messages.ProtoJMGetProviderFinancialHistoryRes response) =>
-		response.FinancialHistoryCommissionAdjusted.Select(entry => new Equity(
-				entry.Timestamp.GetDateTimeFromMilliseconds(),
-				(double)entry.Equity.ToMoneyFromCents(),
-				(double)entry.Balance.ToMoneyFromCents(),
-				(double)entry.MinEquity.ToMoneyFromCents(),
-				(double)entry.MaxEquity.ToMoneyFromCents()))
-			.ToArray();
+		response.FinancialHistoryCommissionAdjusted.Select(entry => entry.ToEquity()).ToArray();
 
 	public override void Dispose()
 	{

@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
+using Core.Container;
 using Mobile.Domain.Statistic;
+using Mobile.ViewModels.Apps.CopyApp.TradeStatistics;
 using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.TradeWatch.Performance.ServerTradeStatistics
 {
-    public class ServerTradeStatisticsViewModel : ViewModel, IServerTradeStatisticsViewModel
+    [Export(InstanceKind.Transient, typeof(ICopyTradeStatisticViewModel))]
+    public class ServerTradeStatisticsViewModel : ViewModel, IServerTradeStatisticsViewModel, ICopyTradeStatisticViewModel
     {
         public ServerTradeStatisticsViewModel(IAggregatedSymbolDayStatistic statistic,
                                               IServerTradeStatisticsProviderFactory serverTradeStatisticsProviderFactory,

@@ -15,10 +15,9 @@ using Mobile.ViewModels.Services.Navigation;
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance;
 
 /// <summary>
-/// The follower's performance: its general card and the copied strategy's details card, made for
-/// the context's follower and disposed with the tab, and the way to the strategy's own page. The
-/// ROI chart and trade statistic cards stay null: their chart and statistic view models are not
-/// written yet.
+/// The follower's performance: its general, ROI chart and trade statistic cards and the copied
+/// strategy's details card, made for the context's follower and disposed with the tab, and the way
+/// to the strategy's own page.
 /// </summary>
 [Export(InstanceKind.Transient, typeof(IFollowerPerformanceTabViewModel))]
 public sealed class FollowerPerformanceTabViewModel : TabViewModel, IFollowerPerformanceTabViewModel
@@ -29,6 +28,8 @@ public sealed class FollowerPerformanceTabViewModel : TabViewModel, IFollowerPer
 
     public FollowerPerformanceTabViewModel(IFollowerContext followerContext,
         Func<Domain.Copy.Followers.IFollower, IFollowerGeneralCardViewModel> generalCardFactory,
+        Func<Domain.Copy.Followers.IFollower, IFollowerRoiCardViewModel> roiCardFactory,
+        Func<Domain.Copy.Followers.IFollower, IFollowerTradeStatisticCardViewModel> tradeStatisticCardFactory,
         Func<Domain.Copy.StrategyProviders.IStrategyProviderContext, IStrategyProviderDetailsCardViewModel> strategyProviderDetailsCardFactory,
         IMobileRelayCommandFactory mobileRelayCommandFactory,
         INavigationService navigationService)
@@ -37,6 +38,8 @@ public sealed class FollowerPerformanceTabViewModel : TabViewModel, IFollowerPer
         _navigationService = navigationService;
         _strategyProviderContext = new StrategyProviderContext(followerContext.Follower.StrategyProvider);
         GeneralCardViewModel = generalCardFactory(followerContext.Follower);
+        RoiCardViewModel = roiCardFactory(followerContext.Follower);
+        TradeStatisticCardViewModel = tradeStatisticCardFactory(followerContext.Follower);
         StrategyProviderDetailsCardViewModel = strategyProviderDetailsCardFactory(_strategyProviderContext);
         NavigateToRelatedStrategyProviderCommand = mobileRelayCommandFactory.Create(NavigateToRelatedStrategyProvider, () => CanNavigateToRelatedStrategyProvider);
     }
@@ -47,9 +50,9 @@ public sealed class FollowerPerformanceTabViewModel : TabViewModel, IFollowerPer
 
     public IFollowerGeneralCardViewModel GeneralCardViewModel { get; }
 
-    public IFollowerRoiCardViewModel RoiCardViewModel => null;
+    public IFollowerRoiCardViewModel RoiCardViewModel { get; }
 
-    public IFollowerTradeStatisticCardViewModel TradeStatisticCardViewModel => null;
+    public IFollowerTradeStatisticCardViewModel TradeStatisticCardViewModel { get; }
 
     public IStrategyProviderDetailsCardViewModel StrategyProviderDetailsCardViewModel { get; }
 
@@ -69,6 +72,8 @@ public sealed class FollowerPerformanceTabViewModel : TabViewModel, IFollowerPer
     public override void Dispose()
     {
         GeneralCardViewModel.Dispose();
+        RoiCardViewModel.Dispose();
+        TradeStatisticCardViewModel.Dispose();
         StrategyProviderDetailsCardViewModel.Dispose();
         NavigateToRelatedStrategyProviderCommand.Dispose();
         _strategyProviderContext.Dispose();

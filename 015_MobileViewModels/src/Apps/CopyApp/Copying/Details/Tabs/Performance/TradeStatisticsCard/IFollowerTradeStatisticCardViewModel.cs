@@ -1,5 +1,6 @@
 using Core.Binding.Core;
 using Core.Tools.NotifyPropertyChanged;
+using Mobile.Domain.Copy.Roi;
 using Mobile.ViewModels.Apps.CopyApp.TradeStatistics;
 using System.ComponentModel;
 
@@ -11,6 +12,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.TradeS
 public interface IFollowerTradeStatisticCardViewModel : IViewModel, INotifyPropertyChanged, IDisposable
 {
     ICopyTradeStatisticViewModel TradeStatisticViewModel { get; }
+
+    TradeStatisticPeriod StatisticPeriod { get; }
 
     IMobileCommand ChangeStatisticPeriodCommand { get; }
 }
