@@ -26,7 +26,9 @@ namespace Mobile.Infrastructure.Tests;
 /// Drawings on a chart, made by the program's container: the drawings sheet's horizontal line is a prototype on the
 /// chart's drawings (the sheet closes for it to be placed); once placed it is saved in the chart, and removing it takes
 /// it out of the chart again. On a panel, the drawings controller places the prototype with its placement strategy and a
-/// tap saves it where it was placed. A Fibonacci retracement's levels lie between its pivot's ends and follow them.
+/// tap saves it where it was placed. A Fibonacci retracement's levels lie between its pivot's ends and follow them. A
+/// risk/reward drawing is placed by a tap with its entry at the panel's centre and its lines at the distance of a valid
+/// size for its money value.
 /// </summary>
 public class ChartDrawingsTests
 {
@@ -133,5 +135,60 @@ public class ChartDrawingsTests
 
         Assert.Equal([20d, 60, 100], model.Levels.Select(l => l.LineShape.StartPixelCoordinates.Y));
         Assert.Equal(5380, drawing.EndPoint.Price);
+    }
+
+    [Fact]
+    public void A_tap_places_the_risk_reward_prototype_with_its_entry_at_the_panel_centre_and_its_lines_at_the_distance_of_its_money_value()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        ThreadAssert.RegisterUIThread(Environment.CurrentManagedThreadId);
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+        Core.Tools.InfrastructureServices.UIThreadDispatcher = null;
+        var container = new ExportContainer([typeof(MainThreadDrawingRepository).Assembly, typeof(IChartDrawingsSheetViewModel).Assembly, typeof(IMainThreadDrawingRepository).Assembly, typeof(Core.Tools.Guid.IGuidService).Assembly]);
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Persistence.IPersistenceService>());
+        // The saved drawing's symbol is looked up to restore its lines: the lookup does not end here.
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Symbols.ISymbolRepository>(("GetSymbolModelByName", (Func<object[], object>)(_ =>
+            Stub.Of<Mobile.Domain.Promises.IPromise<Mobile.Domain.Symbols.Promises.GetSymbolModelPromiseResult>>()))));
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Connection.ICIdMainConnectionStatusProvider>());
+        container.RegisterInstance(Stub.Of<IDrawingPlacementModeDetectionService>(("GetPlacementMode", (Func<object[], object>)(_ => DrawingPlacementMode.Begin))));
+        // No account yet: the calculation keeps its defaults (no size constraints, a rate of 1).
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Assets.DepositAsset.IDepositAssetProvider>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Account.IAccountCalculatedInfoProvider>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Account.ITradingAccountInfoRepository>());
+        container.RegisterInstance(Stub.Of<Core.Tools.Threading.Dispatcher.IMainThreadDispatcher>(("ExecuteAsync", (Func<object[], object>)(_ => Task.CompletedTask))));
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Exchangers.IDepositDeferExchangerWrapperFactory>());
+        container.RegisterInstance(Stub.Of<Mobile.ViewModels.Apps.TradeApp.Orders.Sizes.ISymbolDefaultSizeService>());
+        container.RegisterInstance(Stub.Of<Mobile.ViewModels.Apps.TradeApp.Orders.Sizes.IUISizeKindProvider>());
+        Action<PixelCoordinates> tap = null;
+        container.RegisterInstance(Stub.Of<ISingleTapGestureRecognizerFactory>(("Create", (Func<object[], object>)(_ =>
+            Stub.Of<ISingleTapGestureRecognizer>(("add_SingleTap", (Func<object[], object>)(args => tap = (Action<PixelCoordinates>)args[0])))))));
+        container.RegisterInstance(Stub.Of<ISinglePointerScrollGestureRecognizerFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<ISinglePointerScrollGestureRecognizer>()))));
+        var chart = new ChartJson();
+        var repository = container.Resolve<Func<IChartJsonContext, IMainThreadDrawingRepository>>()(Stub.Of<IChartJsonContext>(("CurrentChart", chart)));
+        var uiRepository = container.Resolve<Func<IDrawingForUIThreadFilter, IMainThreadDrawingRepository, IUIThreadDrawingRepository>>()(
+            new DrawingForUIThreadFilter(() => "US500"), repository);
+        // An index whose pip is one point.
+        var symbolWrapper = Stub.Of<Mobile.ViewModels.Chart.Symbol.IChartSymbolWrapper>(("UIThreadSymbol",
+            Stub.Of<Mobile.ViewModels.Chart.Symbol.IThreadSafeChartSymbol>(("DigitsInfo", new Mobile.Domain.Symbols.DigitsInfo(1, 0)))));
+        var chartContext = Stub.Of<IChartContext>(("MainThreadDrawingRepository", repository), ("UIThreadDrawingRepository", uiRepository),
+            ("UIThreadDrawingSynchronizationService", Stub.Of<IUIThreadDrawingSynchronizationService>()), ("SymbolWrapper", symbolWrapper),
+            ("DateTimeTransformationCalculator", Stub.Of<IDateTimeTransformationCalculator>()),
+            ("DateTimeTransformationChangedEvent", Stub.Of<Mobile.Domain.Application.Events.IEvent<Mobile.ViewModels.Chart.Controllers.IDateTimeTransformationChangedListener>>()));
+        // 5400 at the top, one price unit a pixel: the centre of a panel 200 pixels high is at 5300.
+        var panelContext = Stub.Of<IPanelContext>(("ChartContext", chartContext), ("YTransformation", new YTransformation(5400, 1)),
+            ("PriceTransformationChangedEvent", Stub.Of<Mobile.Domain.Application.Events.IEvent<IPriceTransformationChangedListener>>()));
+        using var controller = container.Resolve<IDrawingsControllerFactory>().Create(Stub.Of<IDrawingsView>(),
+            Stub.Of<IViewWithSize>(("Width", 800), ("Height", 200)), panelContext, AllDrawingsMatchFilter.Instance);
+
+        repository.AddDrawing("US500", new DrawingInfoRiskReward(Mobile.Domain.Traders.TradeSide.Buy, 0.01m), true);
+        tap(new PixelCoordinates(400, 100));
+
+        // Risking 1000 (its money value) over the 25 points between the entry and the stop of a new drawing (an eighth
+        // of the panel) is a size of 40: the target is as far above the entry.
+        var drawing = Assert.IsAssignableFrom<Mobile.Domain.Drawings.RiskReward.IMainThreadRiskRewardDrawing>(Assert.Single(repository.Items));
+        Assert.IsNotAssignableFrom<IMainThreadDrawingPrototype>(drawing);
+        Assert.Equal(5300, drawing.MiddleLeftPoint.Price);
+        Assert.Equal((40m, 25m, 25m), (drawing.Size, drawing.RiskDistance!.Value, drawing.RewardDistance!.Value));
+        Assert.Equal(drawing.InstanceId, Assert.Single(chart.Drawings).Data.DrawingId);
     }
 }

@@ -21,8 +21,8 @@ using System;
 namespace Mobile.ViewModels.Chart.Drawings;
 
 /// <summary>
-/// Maps each drawing type to its placement strategy. Every strategy is injected up front; that of the
-/// risk/reward drawing, not written yet, is resolved when first asked for.
+/// Maps each drawing type to its placement strategy. Every strategy is injected up front, so all of
+/// them are resolved when this provider is built.
 /// </summary>
 [Export(typeof(IDrawingPlacementStrategyProvider))]
 public sealed class DrawingPlacementStrategyProvider : IDrawingPlacementStrategyProvider
@@ -38,7 +38,7 @@ public sealed class DrawingPlacementStrategyProvider : IDrawingPlacementStrategy
     private readonly IFibonacciArcPlacementStrategy _fibonacciArcPlacementStrategy;
     private readonly IFibonacciExpansionPlacementStrategy _fibonacciExpansionPlacementStrategy;
     private readonly IFibonacciFanPlacementStrategy _fibonacciFanPlacementStrategy;
-    private readonly Lazy<IRiskRewardPlacementStrategy> _riskRewardPlacementStrategy;
+    private readonly IRiskRewardPlacementStrategy _riskRewardPlacementStrategy;
     private readonly IFibonacciRetracementPlacementStrategy _fibonacciRetracementPlacementStrategy;
     private readonly IFibonacciTimezonesPlacementStrategy _fibonacciTimezonesPlacementStrategy;
     private readonly IHorizontalLinePlacementStrategy _horizontalLinePlacementStrategy;
@@ -68,7 +68,7 @@ public sealed class DrawingPlacementStrategyProvider : IDrawingPlacementStrategy
         IFibonacciArcPlacementStrategy fibonacciArcPlacementStrategy,
         IFibonacciTimezonesPlacementStrategy fibonacciTimezonesPlacementStrategy,
         IFibonacciFanPlacementStrategy fibonacciFanPlacementStrategy,
-        Lazy<IRiskRewardPlacementStrategy> riskRewardPlacementStrategy)
+        IRiskRewardPlacementStrategy riskRewardPlacementStrategy)
     {
         _trianglePlacementStrategy = trianglePlacementStrategy;
         _pitchforkPlacementStrategy = pitchforkPlacementStrategy;
@@ -111,7 +111,7 @@ public sealed class DrawingPlacementStrategyProvider : IDrawingPlacementStrategy
             UIThreadDrawingType.FibonacciArc => _fibonacciArcPlacementStrategy,
             UIThreadDrawingType.FibonacciTimezones => _fibonacciTimezonesPlacementStrategy,
             UIThreadDrawingType.FibonacciFan => _fibonacciFanPlacementStrategy,
-            UIThreadDrawingType.RiskReward => _riskRewardPlacementStrategy.Value,
+            UIThreadDrawingType.RiskReward => _riskRewardPlacementStrategy,
             _ => throw new ArgumentOutOfRangeException(nameof(drawingType), drawingType, null)
         };
     }

@@ -1,5 +1,6 @@
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Geometry;
+using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Drawings;
 
@@ -9,6 +10,11 @@ namespace Mobile.ViewModels.Chart.Drawings;
 /// </summary>
 public interface IUIThreadTransformationsProvider
 {
+    /// <summary>
+    /// The panel whose transformations these are.
+    /// </summary>
+    IPanelContext PanelContext { get; }
+
     PixelCoordinates GetPixelCoordinates(IPoint point);
 
     PixelCoordinates GetPixelCoordinates(double price, DateTime dateTime);

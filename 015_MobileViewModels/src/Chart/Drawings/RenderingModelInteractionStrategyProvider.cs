@@ -22,8 +22,7 @@ namespace Mobile.ViewModels.Chart.Drawings;
 
 /// <summary>
 /// Registered with StrongInject as a singleton under the provider interface. Every consumer shares
-/// one instance, and the sixteen strategies are resolved once, at its construction (that of the
-/// risk/reward drawing, not written yet, when first asked for).
+/// one instance, and the sixteen strategies are resolved once, at its construction.
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(IRenderingModelInteractionStrategyProvider))]
 public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelInteractionStrategyProvider
@@ -44,7 +43,7 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
     private readonly IHorizontalLineInteractionStrategy _horizontalLineInteractionStrategy;
     private readonly IPitchforkInteractionStrategy _pitchforkInteractionStrategy;
     private readonly IRectangleInteractionStrategy _rectangleInteractionStrategy;
-    private readonly Lazy<IRiskRewardInteractionStrategy> _riskRewardInteractionStrategy;
+    private readonly IRiskRewardInteractionStrategy _riskRewardInteractionStrategy;
     private readonly ITextInteractionStrategy _textInteractionStrategy;
     private readonly ITriangleInteractionStrategy _triangleInteractionStrategy;
     private readonly IVerticalLineInteractionStrategy _verticalLineInteractionStrategy;
@@ -70,7 +69,7 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
         IFibonacciArcInteractionStrategy fibonacciArcInteractionStrategy,
         IFibonacciTimezonesInteractionStrategy fibonacciTimezonesInteractionStrategy,
         IFibonacciFanInteractionStrategy fibonacciFanInteractionStrategy,
-        Lazy<IRiskRewardInteractionStrategy> riskRewardInteractionStrategy)
+        IRiskRewardInteractionStrategy riskRewardInteractionStrategy)
     {
         // Each assignment pairs a parameter with the field of the same interface type. A swapped
         // pair would still compile only if the types matched, so the pairings are fixed by type.
@@ -115,7 +114,7 @@ public sealed class RenderingModelInteractionStrategyProvider : IRenderingModelI
         UIThreadDrawingType.FibonacciArc => _fibonacciArcInteractionStrategy,
         UIThreadDrawingType.FibonacciTimezones => _fibonacciTimezonesInteractionStrategy,
         UIThreadDrawingType.FibonacciFan => _fibonacciFanInteractionStrategy,
-        UIThreadDrawingType.RiskReward => _riskRewardInteractionStrategy.Value,
+        UIThreadDrawingType.RiskReward => _riskRewardInteractionStrategy,
         _ => throw new ArgumentOutOfRangeException(nameof(drawingType), drawingType, null),
     };
 }

@@ -18,6 +18,8 @@ public sealed class UIThreadTransformationsProvider : IUIThreadTransformationsPr
         _panelContext = panelContext;
     }
 
+    public IPanelContext PanelContext => _panelContext;
+
     private IChartContext ChartContext => _panelContext.ChartContext;
 
     /// <summary>

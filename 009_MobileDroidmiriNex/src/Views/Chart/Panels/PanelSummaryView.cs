@@ -7,6 +7,7 @@ using Android.Runtime;
 using Android.Util;
 using Android.Widget;
 using Mobile.AlgoModel.DataManager;
+using Mobile.Domain.Traders;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.Panels;
 
@@ -15,7 +16,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Panels;
 /// <summary>
 /// The panel's content as plain text beside its drawing: its plot type, how many bars it holds, the last bar's open time and prices,
 /// the panel's title lines (the bar's values and each indicator's) and the chart's drawings (a drawing still to be
-/// placed marked so; a placed line with its prices), as the panel's view model gives them. It is refreshed whenever the
+/// placed marked so; a placed line with its prices, a risk/reward one with its side, entry, stop and target), as the panel's view model gives them. It is refreshed whenever the
 /// panel asks for a redraw or its bars, title lines or drawings change.
 /// </summary>
 [Register("mirinex.PanelSummaryView")]
@@ -108,6 +109,8 @@ public class PanelSummaryView : TextView
 			IUIThreadFibonacciFan fan => $" {Price(fan.StartPoint.Price)} to {Price(fan.EndPoint.Price)}",
 			IUIThreadFibonacciTimezones timezones => $" {Price(timezones.StartPoint.Price)} to {Price(timezones.EndPoint.Price)}",
 			IUIThreadFibonacciExpansion expansion => $" {Price(expansion.APoint.Price)}, {Price(expansion.BPoint.Price)}, {Price(expansion.CPoint.Price)}",
+			// A buy's target is its top line and its stop its bottom one; a sell's the other way round.
+			IUIThreadRiskReward riskReward => $" {riskReward.OrderDirection} entry {Price(riskReward.BPoint.Price)}, stop {Price((riskReward.OrderDirection == TradeSide.Buy ? riskReward.CPoint : riskReward.APoint).Price)}, target {Price((riskReward.OrderDirection == TradeSide.Buy ? riskReward.APoint : riskReward.CPoint).Price)}",
 			_ => string.Empty
 		};
 	}

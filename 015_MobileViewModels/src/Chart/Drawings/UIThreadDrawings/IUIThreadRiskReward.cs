@@ -7,7 +7,10 @@ using Mobile.Domain.Traders;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
-public interface IUIThreadRiskReward : IUIThreadDrawing
+/// <summary>
+/// Its order fields are the drawing's order settings, which the risk/reward calculations read.
+/// </summary>
+public interface IUIThreadRiskReward : IUIThreadDrawing, IRiskRewardOrderSettings
 {
     int RewardOpacityPercent { get; set; }
     RiskRewardOrderType OrderType { get; set; }

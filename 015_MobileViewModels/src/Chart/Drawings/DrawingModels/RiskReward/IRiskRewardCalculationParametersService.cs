@@ -31,5 +31,17 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.RiskReward
     public interface IRiskRewardCalculationParametersService : IDisposable
     {
         void OnDeferExchangerChanged(IDeferExchanger deferExchanger);
+
+        RiskRewardCalculatedParameters GetCalculatedParameters(IRiskRewardRenderingModel renderingModel, IRiskRewardOrderSettings orderSettings,
+            IUIThreadTransformationsProvider uiThreadTransformationsProvider, IThreadSafeChartSymbol symbol, ModeSizeCalculation modeSizeCalculation);
+
+        RiskRewardValidSizeYCoordinates GetYCoordinatesWithValidSize(IRiskRewardRenderingModel renderingModel, IRiskRewardOrderSettings orderSettings,
+            IShape shape, IUIThreadTransformationsProvider uiThreadTransformationsProvider);
+
+        void FixPointsForValidSize(IRiskRewardOrderSettings orderSettings, IRiskRewardRenderingModel renderingModel,
+            IUIThreadTransformationsProvider uiThreadTransformationsProvider);
+
+        void SetMinValidStepInPixels(IRiskRewardRenderingModel riskRewardRenderingModel, IUIThreadTransformationsProvider uiThreadTransformationsProvider,
+            IThreadSafeChartSymbol symbol);
     }
 }

@@ -1,5 +1,7 @@
 using Core.Tools.System;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.DrawingPlacement;
 using Mobile.ViewModels.Chart.Drawings.Shapes;
+using Mobile.ViewModels.Chart.Symbol;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingModels.RiskReward;
 
@@ -32,4 +34,9 @@ public interface IRiskRewardRenderingModel : IRenderingModel
     bool IsReadyForRendering { get; set; }
     RiskRewardValidSizeYCoordinates ValidSizeYCoordinates { get; set; }
     double MinStepFromMiddleLine { get; set; }
+    OnePointPlacementState PlacementState { get; set; }
+    /// <summary>
+    /// The chart's symbol, whose pips the bubbles show.
+    /// </summary>
+    IChartSymbolWrapper ChartSymbolWrapper { get; }
 }
