@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
 /// The full-screen chart page on a phone: a back button, the chart's symbol and period (tapping them opens the
 /// symbol selector or the period and date range sheet), the chart, the main tools panel's buttons and, below them,
 /// the sheet the chart has open (the Trading Central target's sheet too, which a tap on the target's level opens), and the
-/// selected drawing's tools panel while a drawing is selected.
+/// selected drawing's tools panel while a drawing is selected (a risk/reward drawing's own, with its calculation sheet).
 /// </summary>
 public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenChartViewModel>
 {
@@ -29,6 +29,8 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 	private View DrawingsButton => View!.FindViewById(Resource.Id.full_screen_chart_drawings_button)!;
 	private View OptionsButton => View!.FindViewById(Resource.Id.full_screen_chart_options_button)!;
 	private ChartDrawingToolsPanelView DrawingToolsPanel => View!.FindViewById<ChartDrawingToolsPanelView>(Resource.Id.full_screen_chart_drawing_tools_panel)!;
+	private ChartDrawingRiskRewardToolsPanelView RiskRewardToolsPanel => View!.FindViewById<ChartDrawingRiskRewardToolsPanelView>(Resource.Id.full_screen_chart_risk_reward_tools_panel)!;
+	private FullScreenChartCalculationSettingsSheetView CalculationSettingsSheet => View!.FindViewById<FullScreenChartCalculationSettingsSheetView>(Resource.Id.full_screen_chart_calculation_settings_sheet)!;
 	private DrawingDetailsSheetView DrawingDetailsSheet => View!.FindViewById<DrawingDetailsSheetView>(Resource.Id.full_screen_chart_drawing_details_sheet)!;
 	private DrawingCoordinatesSheetView DrawingCoordinatesSheet => View!.FindViewById<DrawingCoordinatesSheetView>(Resource.Id.full_screen_chart_drawing_coordinates_sheet)!;
 	private ChartPlotTypeSheetView PlotTypeSheet => View!.FindViewById<ChartPlotTypeSheetView>(Resource.Id.full_screen_chart_plot_type_sheet)!;
@@ -55,6 +57,10 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 			.BindClick(OptionsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowOptionsCommand)
 			.BindDataContext(DrawingToolsPanel, vm => vm.ChartToolsPanelViewModel.ChartDrawingCoordinatesToolsPanelViewModel)
 			.BindVisibility(DrawingToolsPanel, vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel, panel => panel == SelectedToolsPanel.Drawing)
+			.BindDataContext(RiskRewardToolsPanel, vm => vm.ChartToolsPanelViewModel.ChartDrawingRiskRewardToolsPanelViewModel)
+			.BindVisibility(RiskRewardToolsPanel, vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel, panel => panel == SelectedToolsPanel.RiskReward)
+			.BindDataContext(CalculationSettingsSheet, vm => vm.ChartSheetViewModel.CalculationSettingsSheetViewModel)
+			.BindVisibility(CalculationSettingsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.RiskRewardCalculationSettings)
 			.BindDataContext(DrawingDetailsSheet, vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel)
 			.BindVisibility(DrawingDetailsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.DrawingDetails)
 			.BindDataContext(DrawingCoordinatesSheet, vm => vm.ChartSheetViewModel.DrawingCoordinatesSheetViewModel)

@@ -52,5 +52,8 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
         INamedParameterViewModel CreatePriceParameter(IMainThreadDrawing drawing, Func<double?> getValue, Action<double> setValue = null);
         INamedParameterViewModel CreateDateTimeParameter(IMainThreadDrawing drawing, Func<DateTime?> getValue, Action<DateTime?> setValue);
         INamedParameterViewModel CreateHeader(string title);
+        IRiskRewardPriceParameterViewModel CreateEntryPriceRiskRewardPriceParameter(string title, IMainThreadRiskRewardDrawing drawing, IThreadSafeContext<ChartOption> chartOptionContext);
+        IRiskRewardSizeParameterViewModel CreateRiskRewardSizeParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext);
+        IParameterViewModel CreateRiskRewardCalculationValuesParameter(IMainThreadRiskRewardDrawing drawing, IRiskRewardSizeParameterViewModel sizeParameterViewModel, IRiskRewardPriceParameterViewModel priceParameterViewModel);
     }
 }

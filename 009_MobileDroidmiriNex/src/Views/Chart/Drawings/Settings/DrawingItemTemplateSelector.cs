@@ -3,6 +3,7 @@ using Android.Views;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
@@ -25,6 +26,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             (vm => vm is IColorAndOpacityRowParameterViewModel, Resource.Layout.drawing_parameter_color_and_opacity, (view, context) => new DrawingSettingColorAndOpacityRowItemView(view, context)),
             (vm => vm is DrawingNumberParameterViewModel<int>, Resource.Layout.drawing_parameter_integer, (view, context) => new DrawingSettingIntegerItemView(view, context)),
             (vm => vm is MagnetTypeSelectorParameterViewModel, Resource.Layout.drawing_parameter_magnet_type_selector, (view, context) => new DrawingSettingMagnetTypeSelectorItemView(view, context)),
+            (vm => vm is IValueStepSizeParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingValueStepSizeParameterItemView(view, context)),
+            (vm => vm is RiskRewardCalculationValuesParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingRiskRewardValueParameterItemView(view, context)),
         ];
 
         private readonly IExtendedTemplateSelector _fallbackSelector;

@@ -17,9 +17,10 @@ using Mobile.ViewModels.Services.QuickTrade;
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
 {
     /// <summary>
-    /// The order size of a risk/reward drawing in the symbol's size kind (units, lots or stake). Edits
-    /// are kept within the symbol's size constraints and snapped to whole steps before they are
-    /// written to the drawing, which raises its size change.
+    /// The order size of a risk/reward drawing in the symbol's size kind (units, lots or stake); the
+    /// drawing keeps it as a volume (lots times the lot size). Edits are kept within the symbol's size
+    /// constraints and snapped to whole steps before they are written to the drawing, which raises its
+    /// size change.
     /// </summary>
     public sealed class RiskRewardSizeParameterViewModel : ViewModel, IRiskRewardSizeParameterViewModel
     {
@@ -93,9 +94,14 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
             RaisePropertyChanged(nameof(StepSize));
             RaisePropertyChanged(nameof(MinValue));
             RaisePropertyChanged(nameof(MaxValue));
+            OnSizeChanged(_drawing);
         }
 
-        private void OnSizeChanged(IMainThreadRiskRewardDrawing _) => Value = _drawing.Size;
+        private decimal VolumePerUnit => _symbolContext.Value is { } symbol && _uiSizeKindProvider.GetSizeKind(symbol) == UISizeKind.Lot
+            ? symbol.LotSize
+            : decimal.One;
+
+        private void OnSizeChanged(IMainThreadRiskRewardDrawing _) => Value = _drawing.Size / VolumePerUnit;
 
         private void OnValueChanged(decimal value)
         {
@@ -107,7 +113,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
                 return;
             }
 
-            _drawing.Size = valid;
+            _drawing.Size = valid * VolumePerUnit;
         }
 
         public override void Dispose()

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.RiskReward
 
 /// <summary>
 /// Tools panel of the selected risk/reward drawing: toggles its order, calculation and drawing
-/// settings sheets and places the order the drawing describes.
+/// settings sheets, places the order the drawing describes and removes the drawing.
 /// </summary>
 public sealed class ChartDrawingRiskRewardToolsPanelViewModel : ChartDrawingToolsPanelViewModel<IMainThreadRiskRewardDrawing>,
     IChartDrawingRiskRewardToolsPanelViewModel
@@ -53,6 +53,7 @@ public sealed class ChartDrawingRiskRewardToolsPanelViewModel : ChartDrawingTool
             navigationCommandFactory.Create(() => ToggleSheet(ChartSheetKind.RiskRewardCalculationSettings));
         DrawingSettingsCommand = navigationCommandFactory.Create(() => ToggleSheet(ChartSheetKind.RiskRewardDrawingSettings));
         PlaceOrderCommand = navigationCommandFactory.Create(PlaceOrder, CanPlaceOrder);
+        RemoveCommand = navigationCommandFactory.Create(RemoveDrawing, () => SelectedDrawing != null);
 
         _tradeCommandFactory.IsReadyChanged += OnCanPlaceOrderChanged;
         _symbolContext.ValueChanged += OnCanPlaceOrderChanged;
@@ -75,6 +76,8 @@ public sealed class ChartDrawingRiskRewardToolsPanelViewModel : ChartDrawingTool
     public IMobileCommand DrawingSettingsCommand { get; }
 
     public IMobileCommand PlaceOrderCommand { get; }
+
+    public IMobileCommand RemoveCommand { get; }
 
     private bool IsSheetOpen(ChartSheetKind sheetKind) =>
         ThreadSafeChartContext.SelectedSheetContext.MainThreadValue == sheetKind;
@@ -114,9 +117,30 @@ public sealed class ChartDrawingRiskRewardToolsPanelViewModel : ChartDrawingTool
         return _validationService.GetValidOrderSize(drawing, symbol);
     }
 
+    /// <summary>
+    /// A sheet of the removed drawing closes; nothing is selected any more, so the main tools panel shows again.
+    /// </summary>
+    private void RemoveDrawing()
+    {
+        var drawing = GetSelectedDrawing();
+        if (drawing == null)
+            return;
+
+        if (IsOrderSettingsSelected || IsCalculationSettingsSelected || IsDrawingSettingsSelected)
+            ThreadSafeChartContext.SelectedSheetContext.SetValue(null);
+
+        MainThreadDrawingRepository.Remove(drawing);
+        ThreadSafeChartContext.SelectedDrawingIdContext.SetValue(null);
+        ThreadSafeChartContext.SelectedToolsPanelContext.SetValue(SelectedToolsPanel.Main);
+    }
+
     private void OnCanPlaceOrderChanged() => PlaceOrderCommand.RaiseCanExecuteChanged();
 
-    protected override void RefreshCalculatedFields() => OnCanPlaceOrderChanged();
+    protected override void RefreshCalculatedFields()
+    {
+        OnCanPlaceOrderChanged();
+        RemoveCommand.RaiseCanExecuteChanged();
+    }
 
     protected override void OnSelectedSheetChanged(Unit _)
     {
@@ -133,6 +157,7 @@ public sealed class ChartDrawingRiskRewardToolsPanelViewModel : ChartDrawingTool
         CalculationSettingsCommand.Dispose();
         DrawingSettingsCommand.Dispose();
         PlaceOrderCommand.Dispose();
+        RemoveCommand.Dispose();
         _isOrderSettingsSelectedField.Dispose();
         _isCalculationSettingsSelectedField.Dispose();
         _isDrawingSettingsSelectedField.Dispose();

@@ -1,3 +1,5 @@
+using Core.Binding.Core;
+
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.RiskReward;
 
 /// <summary>
@@ -5,4 +7,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.RiskReward
 /// </summary>
 public interface IChartDrawingRiskRewardToolsPanelViewModel : IChartDrawingToolsPanelViewModel
 {
+    IMobileCommand CalculationSettingsCommand { get; }
+
+    IMobileCommand RemoveCommand { get; }
 }
