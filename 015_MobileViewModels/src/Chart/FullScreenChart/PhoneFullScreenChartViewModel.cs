@@ -112,6 +112,8 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
         ChartToolsPanelViewModel.Initialize(parameters);
         ChartSheetViewModel.Initialize(parameters);
         _parameters = parameters;
+        // The chart shows the symbol it was opened for (a watchlist row's), and its header names it.
+        _chartJsonContext.SymbolName = _symbolContext.Value.Name;
         CreateChart();
     }
 
