@@ -23,7 +23,7 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 	private View BackButton => View!.FindViewById(Resource.Id.full_screen_chart_back)!;
 	private TextView SymbolTextView => View!.FindViewById<TextView>(Resource.Id.full_screen_chart_symbol)!;
 	private TextView PeriodTextView => View!.FindViewById<TextView>(Resource.Id.full_screen_chart_period)!;
-	private EmbeddedChartView ChartView => View!.FindViewById<EmbeddedChartView>(Resource.Id.full_screen_chart_chart)!;
+	private ChartView ChartView => View!.FindViewById<ChartView>(Resource.Id.full_screen_chart_chart)!;
 	private View PlotTypeButton => View!.FindViewById(Resource.Id.full_screen_chart_plot_type_button)!;
 	private View IndicatorsButton => View!.FindViewById(Resource.Id.full_screen_chart_indicators_button)!;
 	private View DrawingsButton => View!.FindViewById(Resource.Id.full_screen_chart_drawings_button)!;

@@ -105,6 +105,8 @@ public class IndicatorPanelGridArea : ChartViewWithInnerControllers<IndicatorPan
 		BindHorizontalGridLines(bindingSet);
 		BindPeriodSeparators(bindingSet);
 		BindDrawingsView(bindingSet);
+
+		bindingSet.BindOneWayNullifyOnDispose(SummaryView, vm => vm, (v, value) => v.PanelViewModel = value);
 	}
 	
 	private void BindPeriodSeparators(BindingDescriptionSet<IndicatorPanelGridArea, IIndicatorPanelViewModel> bindingSet)
@@ -210,6 +212,8 @@ public class IndicatorPanelGridArea : ChartViewWithInnerControllers<IndicatorPan
 	private PanelTitleListView PanelTitleListView => _panelTitleListView ??= FindViewById<PanelTitleListView>(Resource.Id.panel_title_list_view);
 
 	public DrawingsView DrawingsView => _drawingsView ??= FindViewById<DrawingsView>(Resource.Id.drawings_view);
+
+	private PanelSummaryView SummaryView => FindViewById<PanelSummaryView>(Resource.Id.indicatorPanelSummary);
 	
 	Context IGridArea.Context => Context;
 	/// <summary>

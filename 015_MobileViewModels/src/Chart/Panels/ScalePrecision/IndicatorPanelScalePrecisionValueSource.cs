@@ -21,6 +21,16 @@ namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
         private readonly IScalePrecisionCalculator _scalePrecisionCalculator;
         private readonly IUIThreadIndicatorInstanceRepository _uiThreadIndicatorInstanceRepository;
 
+        public IndicatorPanelScalePrecisionValueSource(IUIThreadIndicatorInstanceRepository uiThreadIndicatorInstanceRepository,
+            IChartContext chartContext, IScalePrecisionCalculator scalePrecisionCalculator)
+        {
+            _uiThreadIndicatorInstanceRepository = uiThreadIndicatorInstanceRepository;
+            _chartContext = chartContext;
+            _scalePrecisionCalculator = scalePrecisionCalculator;
+
+            _chartContext.SymbolWrapper.UIThreadReplaced += OnSymbolUIThreadReplaced;
+        }
+
         /// <summary>
         /// A new symbol can change the digits, so the cached precision is dropped.
         /// </summary>
@@ -39,6 +49,13 @@ namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
                     .Instances.Select(i => i.Settings.Metadata).ToArray();
 
             return _scalePrecisionCalculator.GetScalePrecision(indicatorMetadataArray, digitsInfo);
+        }
+
+        public override void Dispose()
+        {
+            _chartContext.SymbolWrapper.UIThreadReplaced -= OnSymbolUIThreadReplaced;
+
+            base.Dispose();
         }
     }
 }
