@@ -456,6 +456,7 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
     private void SendPointsToMainThread(IUIThreadDrawing drawing)
     {
         IUpdateMainThreadDrawingPointsMessage message = _drawingMessageFactory.NewUpdateMainThreadDrawingPointsMessage(drawing);
+        drawing.PointsSentToMainThread++;
 
         var dispatcher = InfrastructureServices.MainThreadDispatcher;
         if (dispatcher is null)

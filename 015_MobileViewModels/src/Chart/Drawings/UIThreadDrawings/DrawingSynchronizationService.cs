@@ -7,9 +7,9 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
 /// <summary>
 /// Watches the main-thread drawings that pass the filter and sends each change as a message to the
-/// UI-thread repository: creation, points, settings, selection and removal. Messages are built on
-/// the calling (main) thread, so they carry copies of the state, and applied through the UI-thread
-/// dispatcher when one is set, directly otherwise.
+/// UI-thread repository: creation, points (changed on the main thread or moved on a chart), settings, selection
+/// and removal. Messages are built on the calling (main) thread, so they carry copies of the state, and applied
+/// through the UI-thread dispatcher when one is set, directly otherwise.
 /// </summary>
 public sealed class DrawingSynchronizationService : IDrawingSynchronizationService
 {
@@ -118,6 +118,7 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
         }
 
         drawing.PointsUpdatedFromMainThread += OnPointsUpdatedFromMainThread;
+        drawing.PointsUpdatedFromUiThread += OnPointsUpdatedFromUiThread;
         drawing.SettingsChanged += OnSettingsChanged;
         drawing.SelectedShapeChangedFromMainThread += OnSelectedShapeChangedFromMainThread;
 
@@ -140,6 +141,7 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
         }
 
         drawing.PointsUpdatedFromMainThread -= OnPointsUpdatedFromMainThread;
+        drawing.PointsUpdatedFromUiThread -= OnPointsUpdatedFromUiThread;
         drawing.SettingsChanged -= OnSettingsChanged;
         drawing.SelectedShapeChangedFromMainThread -= OnSelectedShapeChangedFromMainThread;
 
@@ -151,6 +153,25 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
     {
         var message = _drawingMessageFactory.NewUpdateDrawingPointsMessage(drawing);
         ToUIThread(() => _uiThreadDrawingRepository.UpdatePoints(message), nameof(OnPointsUpdatedFromMainThread));
+    }
+
+    /// <summary>
+    /// Points moved on a chart's panel reach the other charts of the drawing too; the chart that moved them skips their
+    /// return, as its copy already has them (or newer ones, while the drag goes on).
+    /// </summary>
+    private void OnPointsUpdatedFromUiThread(IMainThreadDrawing drawing)
+    {
+        var message = _drawingMessageFactory.NewUpdateDrawingPointsMessage(drawing);
+        ToUIThread(() =>
+        {
+            if (_uiThreadDrawingRepository.Items.FirstOrDefault(d => d.DrawingId == message.DrawingId) is { PointsSentToMainThread: > 0 } sent)
+            {
+                sent.PointsSentToMainThread--;
+                return;
+            }
+
+            _uiThreadDrawingRepository.UpdatePoints(message);
+        }, nameof(OnPointsUpdatedFromUiThread));
     }
 
     private void OnSettingsChanged(IMainThreadDrawing drawing)
@@ -213,6 +234,7 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
         foreach (var drawing in _trackedDrawings)
         {
             drawing.PointsUpdatedFromMainThread -= OnPointsUpdatedFromMainThread;
+            drawing.PointsUpdatedFromUiThread -= OnPointsUpdatedFromUiThread;
             drawing.SettingsChanged -= OnSettingsChanged;
             drawing.SelectedShapeChangedFromMainThread -= OnSelectedShapeChangedFromMainThread;
         }

@@ -33,6 +33,12 @@ public interface IUIThreadDrawing
 
     MagnetType MagnetType { get; set; }
 
+    /// <summary>
+    /// Points this chart sent to the main thread (a drag, a placement) whose return to the chart's repositories has not
+    /// come back yet: this copy already has them, or newer ones.
+    /// </summary>
+    int PointsSentToMainThread { get; set; }
+
     event Action<IUIThreadDrawing>? SettingsChanged;
 
     event Action<IUIThreadDrawing>? PointsChangedFromMainThread;

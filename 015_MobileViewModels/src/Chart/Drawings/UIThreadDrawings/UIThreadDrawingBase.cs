@@ -41,6 +41,8 @@ public abstract class UIThreadDrawingBase : IUIThreadDrawing
 
     public MagnetType MagnetType { get; set; }
 
+    public int PointsSentToMainThread { get; set; }
+
     public event Action<IUIThreadDrawing>? SettingsChanged;
 
     public event Action<IUIThreadDrawing>? PointsChangedFromMainThread;

@@ -16,8 +16,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
 
 /// <summary>
 /// The selected drawing's details sheet: the parameters of each of its entries, in order, as the view model gives them;
-/// a price is a field that moves the drawing when a valid price is typed (an invalid one shows the field's error), a
-/// date shows its value and a header its title.
+/// a price is a field that moves the drawing when a valid price is typed (an invalid one shows the field's error) and
+/// follows the drawing when it is dragged, a date shows its value and a header its title.
 /// </summary>
 [Register("mirinex.DrawingDetailsSheetView")]
 public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsSheetView, IDrawingDetailsSheetViewModel, IDrawingParametersSheetParameterViewModel>
@@ -76,6 +76,15 @@ public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsS
 			}
 		};
 		price.ErrorsChanged += () => layout.Post(() => layout.Error = price.Errors[nameof(PriceParameterViewModel.Value)]);
+		// A drag moves the drawing: the field follows its price (unless it already reads that value).
+		price.PropertyChanged += (_, e) => layout.Post(() =>
+		{
+			if (e.PropertyName == nameof(PriceParameterViewModel.Value)
+				&& !(decimal.TryParse(field.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out var shown) && shown == price.Value))
+			{
+				field.Text = price.Value.ToString(CultureInfo.InvariantCulture);
+			}
+		});
 		return layout;
 	}
 }
