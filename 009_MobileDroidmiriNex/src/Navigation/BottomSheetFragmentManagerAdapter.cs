@@ -34,7 +34,7 @@ public class BottomSheetFragmentManagerAdapter
         get
         {
             ThreadAssert.IsUI();
-            return GetCurrentBottomSheetFragment()?.GetChildFragments().OfType<IBackStackView>() ?? [];
+            return GetCurrentBottomSheetFragment() is { IsAdded: true } bottomSheet ? bottomSheet.GetChildFragments().OfType<IBackStackView>() : [];
         }
     }
 

@@ -11,34 +11,38 @@ namespace Mobile.Droid.miriNex.Navigation;
 
 /// <summary>
 /// Keeps the main activity's back-stack fragments in the order of the back stack: each item's
-/// fragment is tagged with the item's id, pages go into the navigation container and dialogs on top
-/// of it. Only the top page is shown; the pages below stay added but hidden, so going back shows
-/// them at once.
+/// fragment is tagged with the item's id, pages go into the navigation container, dialogs on top
+/// of it and bottom sheet pages into the bottom sheet (whose toolbar shows their title and button).
+/// Only the top page is shown; the pages below stay added but hidden, so going back shows them at
+/// once.
 /// </summary>
 public class FragmentManagerAdapter
 {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(FragmentManagerAdapter));
 
     private readonly FragmentManager _fragmentManager;
+    private readonly BottomSheetFragmentManagerAdapter _bottomSheetFragmentManagerAdapter;
     private readonly IUIThreadNavigationEvents _navigationEvents;
 
     public FragmentManagerAdapter(FragmentManager fragmentManager, IUIThreadNavigationEvents navigationEvents)
     {
         _fragmentManager = fragmentManager;
+        _bottomSheetFragmentManagerAdapter = new BottomSheetFragmentManagerAdapter(fragmentManager);
         _navigationEvents = navigationEvents;
     }
 
     public int ContainerId => Resource.Id.NavigationContainer;
 
     /// <summary>
-    /// The back-stack fragments in the order they were added.
+    /// The back-stack fragments in the order they were added, the bottom sheet's pages last.
     /// </summary>
     public IReadOnlyList<Fragment> BackStackFragments
     {
         get
         {
             ThreadAssert.IsUI();
-            return _fragmentManager.Fragments.Where(f => f is IBackStackView && !f.IsRemoving).ToList();
+            return _fragmentManager.Fragments.Where(f => f is IBackStackView && !f.IsRemoving)
+                .Concat(_bottomSheetFragmentManagerAdapter.BackStackViews.OfType<Fragment>().Where(f => !f.IsRemoving)).ToList();
         }
     }
 
@@ -57,9 +61,11 @@ public class FragmentManagerAdapter
         // and a second change in between would add them again.
         _fragmentManager.ExecutePendingTransactions();
 
-        var current = BackStackFragments;
+        // In the order of the items: a bottom sheet's pages may lie between the pages and dialogs.
+        var itemIds = items.Select(i => i.Id).ToList();
+        var current = BackStackFragments.OrderBy(f => itemIds.IndexOf(ItemId(f)) is var index and >= 0 ? index : int.MaxValue).ToList();
         var keptCount = 0;
-        while (keptCount < current.Count && keptCount < items.Count && current[keptCount].Tag == items[keptCount].Id)
+        while (keptCount < current.Count && keptCount < items.Count && ItemId(current[keptCount]) == items[keptCount].Id)
         {
             keptCount++;
         }
@@ -74,8 +80,15 @@ public class FragmentManagerAdapter
 
         for (var i = keptCount; i < current.Count; i++)
         {
-            _logger.Info($"Remove {current[i].GetType().Name} ({current[i].Tag})");
-            transaction.Remove(current[i]);
+            _logger.Info($"Remove {current[i].GetType().Name} ({ItemId(current[i])})");
+            if (current[i] is IBottomSheetPageFragment bottomSheetPage)
+            {
+                _bottomSheetFragmentManagerAdapter.RemoveAsync(bottomSheetPage);
+            }
+            else
+            {
+                transaction.Remove(current[i]);
+            }
         }
 
         var fragments = current.Take(keptCount).ToList();
@@ -89,7 +102,11 @@ public class FragmentManagerAdapter
             }
 
             _logger.Info($"Add {fragment.GetType().Name} ({items[i].Id})");
-            if (fragment is DialogFragment)
+            if (fragment is IBottomSheetPageFragment bottomSheetPage)
+            {
+                _bottomSheetFragmentManagerAdapter.AddAsync(bottomSheetPage);
+            }
+            else if (fragment is DialogFragment)
             {
                 transaction.Add(fragment, items[i].Id);
             }
@@ -101,7 +118,7 @@ public class FragmentManagerAdapter
             fragments.Add(fragment);
         }
 
-        var pages = fragments.Where(f => f is not DialogFragment).ToList();
+        var pages = fragments.Where(f => f is not DialogFragment and not IBottomSheetPageFragment).ToList();
         for (var i = 0; i < pages.Count; i++)
         {
             if (i == pages.Count - 1)
@@ -123,9 +140,14 @@ public class FragmentManagerAdapter
         });
     }
 
+    /// <summary>
+    /// A bottom sheet's page has no tag: its item's id is in its arguments.
+    /// </summary>
+    private static string ItemId(Fragment fragment) => fragment.Tag ?? fragment.Arguments?.GetString("BackStackItemKey");
+
     private static bool IsTopShown(IReadOnlyList<Fragment> fragments)
     {
-        var top = fragments.LastOrDefault(f => f is not DialogFragment);
+        var top = fragments.LastOrDefault(f => f is not DialogFragment and not IBottomSheetPageFragment);
         return top == null || !top.IsHidden;
     }
 }

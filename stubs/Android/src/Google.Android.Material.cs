@@ -580,17 +580,25 @@ namespace Google.Android.Material.Slider
 
 namespace Google.Android.Material.Tabs
 {
-	/// <summary>A row of tabs, one selected; listeners hear of selection.</summary>
+	/// <summary>A row of tabs, one selected; listeners hear of selection. Each tab shows as a view in the row (its text,
+	/// or its custom view), and a click on it selects the tab.</summary>
 	[Register("com/google/android/material/tabs/TabLayout")]
 	public class TabLayout : HorizontalScrollView
 	{
 		private readonly List<Tab> _tabs = new List<Tab>();
 		private readonly List<IOnTabSelectedListener> _listeners = new List<IOnTabSelectedListener>();
 		private Tab _selected;
+		private LinearLayout _strip;
 
-		public TabLayout(Context context) : base(context) { }
-		public TabLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+		public TabLayout(Context context) : base(context) { AddStrip(); }
+		public TabLayout(Context context, IAttributeSet attrs) : base(context, attrs) { AddStrip(); }
 		protected TabLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		private void AddStrip()
+		{
+			_strip = new LinearLayout(Context) { Orientation = global::Android.Widget.Orientation.Horizontal };
+			AddView(_strip);
+		}
 
 		public int TabCount => _tabs.Count;
 		public int SelectedTabPosition => _selected?.Position ?? -1;
@@ -608,12 +616,14 @@ namespace Google.Android.Material.Tabs
 		public void AddTab(Tab tab, bool setSelected)
 		{
 			_tabs.Add(tab);
+			_strip?.AddView(tab.View);
 			if (setSelected) SelectTab(tab);
 		}
 
 		public void RemoveAllTabs()
 		{
 			_tabs.Clear();
+			_strip?.RemoveAllViews();
 			_selected = null;
 		}
 
@@ -630,6 +640,8 @@ namespace Google.Android.Material.Tabs
 			}
 			var old = _selected;
 			_selected = tab;
+			if (old != null) old.View.Selected = false;
+			if (tab != null) tab.View.Selected = true;
 			if (old != null)
 			{
 				foreach (var l in _listeners.ToList()) l.OnTabUnselected(old);
@@ -645,21 +657,44 @@ namespace Google.Android.Material.Tabs
 		public sealed class Tab : Java.Lang.Object
 		{
 			private readonly TabLayout _parent;
-			internal Tab(TabLayout parent) { _parent = parent; }
+			internal Tab(TabLayout parent) { _parent = parent; View = new TabView(parent.Context, this); }
 
 			public string Text { get; private set; }
 			public Drawable Icon { get; private set; }
 			public View CustomView { get; private set; }
 			public Java.Lang.Object Tag { get; set; }
+			public TabView View { get; }
 			public int Position => _parent._tabs.IndexOf(this);
 			public bool IsSelected => _parent._selected == this;
 
-			public Tab SetText(string text) { Text = text; return this; }
-			public Tab SetText(int resId) { Text = _parent.Resources.GetString(resId); return this; }
+			public Tab SetText(string text) { Text = text; View.Update(); return this; }
+			public Tab SetText(int resId) => SetText(_parent.Resources.GetString(resId));
 			public Tab SetIcon(Drawable icon) { Icon = icon; return this; }
 			public Tab SetIcon(int resId) { Icon = _parent.Resources.GetDrawable(resId, _parent.Context?.Theme); return this; }
-			public Tab SetCustomView(View view) { CustomView = view; return this; }
+			public Tab SetCustomView(View view) { CustomView = view; View.Update(); return this; }
 			public void Select() => _parent.SelectTab(this);
+		}
+
+		/// <summary>A tab in the row: its custom view, else its text; a click selects it.</summary>
+		public sealed class TabView : LinearLayout
+		{
+			private readonly Tab _tab;
+			private readonly global::Android.Widget.TextView _text;
+
+			internal TabView(Context context, Tab tab) : base(context)
+			{
+				_tab = tab;
+				_text = new global::Android.Widget.TextView(context);
+				AddView(_text);
+				Click += (_, _) => _tab.Select();
+			}
+
+			internal void Update()
+			{
+				RemoveAllViews();
+				_text.Text = _tab.Text;
+				AddView(_tab.CustomView ?? _text);
+			}
 		}
 
 		public interface IOnTabSelectedListener : IJavaObject

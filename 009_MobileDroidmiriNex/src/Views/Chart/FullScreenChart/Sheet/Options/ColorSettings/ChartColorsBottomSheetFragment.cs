@@ -48,7 +48,9 @@ public sealed class ChartColorsBottomSheetFragment : BaseBottomSheetFragment<ICh
 
     protected override View CreateToolbarRightView()
     {
-        return Resource.Drawable.ic_details.ToImageView(true, Context!);
+        var resetView = Resource.Drawable.ic_details.ToImageView(true, Context!);
+        resetView.Id = Resource.Id.ChartColorsResetButton;
+        return resetView;
     }
 
     protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IChartColorsBottomSheetViewModel>, IChartColorsBottomSheetViewModel> bindingSet)
