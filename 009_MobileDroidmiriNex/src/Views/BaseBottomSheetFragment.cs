@@ -57,20 +57,6 @@ namespace Mobile.Droid.miriNex.Views
         protected override void OnLayoutCreated()
         {
             base.OnLayoutCreated();
-
-            // Shown as a page of the back stack, not in a NavigatableBottomSheetFragment whose toolbar
-            // holds them, the sheet shows its toolbar's title and right views above its layout.
-            if (ParentFragment is not NavigatableBottomSheetFragment && View is ViewGroup { ChildCount: > 0 } root
-                && root.GetChildAt(root.ChildCount - 1) is ViewGroup layout)
-            {
-                foreach (var toolbarView in new[] { ToolbarRightView, ToolbarTitleView })
-                {
-                    if (toolbarView != null)
-                    {
-                        layout.AddView(toolbarView, 0);
-                    }
-                }
-            }
             
             // Subscribed with the layout and removed in OnLayoutDestroy, so a destroyed layout
             // never receives the event and the static provider does not keep the fragment alive.
