@@ -38,6 +38,8 @@ public class FollowerPerformanceTests
     public FollowerPerformanceTests()
     {
         ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        // The cards' commands run on the calling thread.
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
         _container.RegisterInstance(CopyTradingTests.AnsweringCommunicator.Create(request =>
         {
             _sent.Add(request);
