@@ -398,6 +398,7 @@ public class WatchlistItemWithSparkChartRecyclerViewHolder : BaseRecyclerViewHol
         ScheduleForUIThread(CurrentViewModel!, OnChartPointsUpdated);
         ScheduleForUIThread(CurrentViewModel!, OnAskUpdated);
         ScheduleForUIThread(CurrentViewModel!, OnBidUpdated);
+        ScheduleForUIThread(CurrentViewModel!, OnSpreadUpdated);
     }
 
     private void ScheduleUpdateSecondaryProperties()
