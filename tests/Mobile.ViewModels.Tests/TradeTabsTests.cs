@@ -1,3 +1,5 @@
+using Core.Container;
+using Mobile.Domain.Application;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Deals;
 using Mobile.Domain.Trading.Orders;
@@ -6,6 +8,8 @@ using Mobile.ViewModels.Apps.TradeApp.History;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails;
 using Mobile.ViewModels.Apps.TradeApp.Orders;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Modify;
+using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
+using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Controls.BalanceLine;
@@ -38,6 +42,28 @@ public class TradeTabsTests
 
         Assert.Equal(typeof(DealDetailsViewModel), _navigation.Pushed);
         Assert.Equal(31L, Assert.IsType<DealDetailsViewModelParameters>(_navigation.Parameter).DealId);
+    }
+
+    /// <summary>
+    /// Leaving the trade app disposes its tabs; the trade app opened again (a new tabs provider from the program's
+    /// container) gets a watchlist tab of its own, not the disposed one.
+    /// </summary>
+    [Fact]
+    public void The_trade_app_opened_again_gets_a_watchlist_tab_of_its_own()
+    {
+        var container = new ExportContainer([typeof(TradeTabsProvider).Assembly]);
+        container.RegisterInstance(Stub.Of<IMainApplicationInitializedSignalService>(("Initialized", Task.CompletedTask)));
+        container.RegisterInstance(Stub.Of<IWatchlistSymbolListViewModel>());
+        container.RegisterInstance(Stub.Of<IWatchlistHeaderViewModel>());
+        container.RegisterInstance(Stub.Of<ICreateOrderActionButtonViewModelFactory>(("Create", Stub.Of<Controls.ActionButton.IActionButtonViewModel>())));
+        container.RegisterInstance(Stub.Of<IWatchlistTabViewModelToolbarItemsProvider>());
+
+        var left = container.Resolve<ITradeTabsProvider>();
+        left.Dispose();
+        var reopened = container.Resolve<ITradeTabsProvider>();
+
+        Assert.IsAssignableFrom<IWatchlistTabViewModel>(reopened.LightTabs[0]);
+        Assert.NotSame(left.LightTabs[0], reopened.LightTabs[0]);
     }
 
     /// <summary>
