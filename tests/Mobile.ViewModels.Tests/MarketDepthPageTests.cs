@@ -1,11 +1,14 @@
+using Core.Container;
 using Core.Tools;
 using Core.Tools.Cancellation;
+using Core.Tools.Threading;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Application.Events;
 using Mobile.Domain.Localization;
 using Mobile.Domain.Promises;
 using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.MarketDepth;
 using Mobile.Domain.Symbols.Promises;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Apps.TradeApp.MarketDepth;
@@ -44,6 +47,34 @@ public class MarketDepthPageTests
 
         page.Dispose();
         Assert.True(subscriptions.Released);
+    }
+
+    /// <summary>
+    /// The book changes on the main thread; the rows that the depth card and page show follow it on the UI thread.
+    /// </summary>
+    [Fact]
+    public async Task A_depth_update_reaches_the_shown_rows_on_the_UI_thread()
+    {
+        using var uiThread = new QueueThreadDispatcher("ui", ThreadKind.Nontrivial);
+        var symbol = TestSymbols.Create(bid: 1.1m, ask: 1.1002m);
+        var asks = new MarketDepthModel(symbol, Comparer<decimal>.Default);
+        var bids = new MarketDepthModel(symbol, Comparer<decimal>.Create((a, b) => b.CompareTo(a)));
+        var container = new ExportContainer([typeof(MarketDepthPageViewModel).Assembly]);
+        container.RegisterInstance<IUIThreadDispatcher>(uiThread);
+        container.RegisterInstance(Stub.Of<IMarketDepthRepository>(("GetMarketDepthForSymbol",
+            (Func<object[], object>)(arguments => (MarketDepthQuoteType)arguments[1] == MarketDepthQuoteType.Ask ? asks : bids))));
+        using var collection = container.Resolve<IMarketDepthItemsCollectionViewModelFactory>().Create(symbol);
+        var changedOn = new List<int>();
+        collection.Items.CollectionChanged += (_, _) => changedOn.Add(Environment.CurrentManagedThreadId);
+
+        asks.UpdateMarketDepth(new DepthEvent([new DepthQuote(1, 1.1002m, 500_000m), new DepthQuote(2, 1.1003m, 1_000_000m)], []));
+        var uiThreadId = 0;
+        await uiThread.ExecuteAsync(() => uiThreadId = Environment.CurrentManagedThreadId, "test").WaitAsync(TimeSpan.FromSeconds(5));
+
+        Assert.Equal(2, collection.Items.Count);
+        Assert.Equal(1_000_000m, collection.Items[1].AskViewModel.Volume);
+        Assert.NotEmpty(changedOn);
+        Assert.All(changedOn, threadId => Assert.Equal(uiThreadId, threadId));
     }
 
     private sealed class DepthSubscriptions : IDepthQuoteSubscriptionManagerFactory, IDepthQuoteSubscriber

@@ -1,14 +1,15 @@
 using System;
 using System.ComponentModel;
-using Core.Tools.Collections;
+using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
 {
     /// <summary>
-    /// The rows of a symbol's market depth table, kept current while the depth changes.
+    /// The rows of a symbol's market depth table, kept current while the depth changes; the views read them through a
+    /// UI thread copy.
     /// </summary>
     public interface IMarketDepthItemsCollectionViewModel : INotifyPropertyChanged, IDisposable
     {
-        FastObservableCollection<IMarketDepthItemViewModel> Items { get; }
+        UIThreadCollection<IMarketDepthItemViewModel> Items { get; }
     }
 }

@@ -2,17 +2,19 @@ using System.Collections.Generic;
 using System.Linq;
 using Core.Tools.Collections;
 using Core.Tools.Extensions;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.MarketDepth;
 using Mobile.ViewModels.Apps.TradeApp.MarketDepth.Services;
 using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
 {
     /// <summary>
     /// Follows the ask and bid depth of one symbol. On every update (main thread), the table is
     /// resized (to the fixed length, or to the deeper side) and each row is refilled; a cleared
-    /// side hides its parts.
+    /// side hides its parts. The rows are shown through a UI thread copy.
     /// </summary>
     public sealed class MarketDepthItemsCollectionViewModel : ViewModel, IMarketDepthItemsCollectionViewModel
     {
@@ -22,13 +24,15 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
         private readonly IMarketDepthModel _bidDepth;
         private readonly IMarketDepthCollectionSizeAdjustService _sizeAdjustService;
         private readonly IMarketDepthCollectionUpdateService _updateService;
+        private readonly FastObservableCollection<IMarketDepthItemViewModel> _items = new();
 
         public MarketDepthItemsCollectionViewModel(
             ISymbol symbol,
             int? fixedLength,
             IMarketDepthRepository marketDepthRepository,
             IMarketDepthCollectionSizeAdjustService sizeAdjustService,
-            IMarketDepthCollectionUpdateService updateService)
+            IMarketDepthCollectionUpdateService updateService,
+            IUIThreadDispatcher uiThreadDispatcher)
         {
             _symbol = symbol;
             _fixedLength = fixedLength;
@@ -37,7 +41,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
             _askDepth = marketDepthRepository.GetMarketDepthForSymbol(symbol, MarketDepthQuoteType.Ask);
             _bidDepth = marketDepthRepository.GetMarketDepthForSymbol(symbol, MarketDepthQuoteType.Bid);
 
-            Items = new FastObservableCollection<IMarketDepthItemViewModel>();
+            Items = new UIThreadCollection<IMarketDepthItemViewModel>(uiThreadDispatcher, _items);
 
             _askDepth.MarketDepthUpdated += Refresh;
             _askDepth.MarketDepthCleared += Refresh;
@@ -47,7 +51,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
             Refresh();
         }
 
-        public FastObservableCollection<IMarketDepthItemViewModel> Items { get; }
+        public UIThreadCollection<IMarketDepthItemViewModel> Items { get; }
 
         private void Refresh()
         {
@@ -55,8 +59,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
             IReadOnlyList<IMarketDepthItemModel> bidItems = _bidDepth.MarketDepthItems?.ToList() ?? new List<IMarketDepthItemModel>();
 
             var desiredLength = _fixedLength ?? System.Math.Max(askItems.Count, bidItems.Count);
-            _sizeAdjustService.AdjustCollectionCapacity(_symbol, Items, desiredLength);
-            _updateService.RefreshCollectionWithNewData(Items, askItems, bidItems);
+            _sizeAdjustService.AdjustCollectionCapacity(_symbol, _items, desiredLength);
+            _updateService.RefreshCollectionWithNewData(_items, askItems, bidItems);
         }
 
         public override void Dispose()
@@ -66,8 +70,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
             _bidDepth.MarketDepthUpdated -= Refresh;
             _bidDepth.MarketDepthCleared -= Refresh;
 
-            Items.DisposeAll();
-            Items.Clear();
+            Items.Dispose();
+            _items.DisposeAll();
+            _items.Clear();
 
             base.Dispose();
         }

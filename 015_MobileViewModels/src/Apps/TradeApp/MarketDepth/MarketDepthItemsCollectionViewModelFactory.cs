@@ -1,4 +1,5 @@
 using Core.Container;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.MarketDepth;
 using Mobile.ViewModels.Apps.TradeApp.MarketDepth.Services;
@@ -11,25 +12,28 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
         private readonly IMarketDepthRepository _marketDepthRepository;
         private readonly IMarketDepthCollectionSizeAdjustService _sizeAdjustService;
         private readonly IMarketDepthCollectionUpdateService _updateService;
+        private readonly IUIThreadDispatcher _uiThreadDispatcher;
 
         public MarketDepthItemsCollectionViewModelFactory(
             IMarketDepthRepository marketDepthRepository,
             IMarketDepthCollectionSizeAdjustService sizeAdjustService,
-            IMarketDepthCollectionUpdateService updateService)
+            IMarketDepthCollectionUpdateService updateService,
+            IUIThreadDispatcher uiThreadDispatcher)
         {
             _marketDepthRepository = marketDepthRepository;
             _sizeAdjustService = sizeAdjustService;
             _updateService = updateService;
+            _uiThreadDispatcher = uiThreadDispatcher;
         }
 
         public IMarketDepthItemsCollectionViewModel Create(ISymbol symbol)
         {
-            return new MarketDepthItemsCollectionViewModel(symbol, null, _marketDepthRepository, _sizeAdjustService, _updateService);
+            return new MarketDepthItemsCollectionViewModel(symbol, null, _marketDepthRepository, _sizeAdjustService, _updateService, _uiThreadDispatcher);
         }
 
         public IMarketDepthItemsCollectionViewModel CreateWithFixedLength(ISymbol symbol, int numberOfRows)
         {
-            return new MarketDepthItemsCollectionViewModel(symbol, numberOfRows, _marketDepthRepository, _sizeAdjustService, _updateService);
+            return new MarketDepthItemsCollectionViewModel(symbol, numberOfRows, _marketDepthRepository, _sizeAdjustService, _updateService, _uiThreadDispatcher);
         }
     }
 }
