@@ -100,7 +100,10 @@ public class ExportAttribute : Attribute
 [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
 public class ExportAttribute<T> : ExportAttribute
 {
-    public ExportAttribute() : base(typeof(T))
+    /// <summary>
+    /// Exported as T, a new instance for each dependency: the pages exported so are made anew each time they open.
+    /// </summary>
+    public ExportAttribute() : base(typeof(T), InstanceKind.PerDependency)
     {
     }
 

@@ -275,14 +275,14 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 				break;
 			case ProtoCHPayloadType.CID_BLOTTER_FILTER_GET_REQ:
 				ProtoChannel.Read<ProtoBlotterFilterGetReq>(message);
-				Channel.Post(new ProtoBlotterFilterGetRes { Filter = _user.BlotterFilter }, id);
+				Channel.Post(new ProtoBlotterFilterGetRes { Filter = NewsFeed.FilterOf(_user) }, id);
 				break;
 			case ProtoCHPayloadType.CID_BLOTTER_FILTER_UPDATE_REQ:
 				_user.BlotterFilter = ProtoChannel.Read<ProtoBlotterFilterUpdateReq>(message).Filter ?? throw new ArgumentException("No filter in the request");
 				Channel.Post(new ProtoBlotterFilterUpdateRes(), id);
 				break;
 			case ProtoCHPayloadType.CID_BLOTTER_ITEM_LIST_REQ:
-				Channel.Post(world.News.Page(ProtoChannel.Read<ProtoBlotterItemListReq>(message)), id);
+				Channel.Post(world.News.Page(ProtoChannel.Read<ProtoBlotterItemListReq>(message), _user), id);
 				break;
 			case ProtoCHPayloadType.CID_GET_TRADING_CENTRAL_REQ:
 				Channel.Post(TradingSignals.Answer(world.Market, ProtoChannel.Read<ProtoCIDGetTradingCentralReq>(message), World.Now), id);

@@ -1,7 +1,8 @@
 // Stand-in for the account server's news: the activity feed's items (news with and without an image, economic calendar
-// events, broker messages), made at the start with times around it, paged newest first by time, kind and count as the
-// item list request asks; and the economic calendar (events of each currency over the days around the start) that the
-// calendar request reads by time and currency.
+// events, broker messages), made at the start with times around it, and the opening of each of the user's trading
+// accounts that the user's feed filter does not hide (the filter lists every other account of the user as shown), paged
+// newest first by time, kind and count as the item list request asks; and the economic calendar (events of each currency
+// over the days around the start) that the calendar request reads by time and currency.
 using Core.Protobuf.Blotter;
 using Core.Protobuf.CId.Messages;
 using ProtoBuf;
@@ -64,16 +65,32 @@ public sealed class NewsFeed
 		}
 	}
 
-	private void Add<T>(ProtoBlotterItemType type, long timestamp, T payload)
+	private void Add<T>(ProtoBlotterItemType type, long timestamp, T payload) => _items.Add(Item(_items.Count + 1, type, timestamp, payload));
+
+	private static ProtoBlotterItem Item<T>(long id, ProtoBlotterItemType type, long timestamp, T payload)
 	{
 		using var stream = new MemoryStream();
 		Serializer.Serialize(stream, payload);
-		_items.Add(new ProtoBlotterItem { ItemId = _items.Count + 1, ItemType = type, UtcItemTimestamp = timestamp, ItemPayload = stream.ToArray() });
+		return new ProtoBlotterItem { ItemId = id, ItemType = type, UtcItemTimestamp = timestamp, ItemPayload = stream.ToArray() };
 	}
 
-	public ProtoBlotterItemListRes Page(ProtoBlotterItemListReq request)
+	/// <summary>The user's feed filter: each trading account of the user that it does not hide is in its white list.</summary>
+	public static ProtoBlotterFilter FilterOf(User user)
 	{
-		var matching = _items.Where(i => request.ItemType.Count == 0 || request.ItemType.Contains(i.ItemType))
+		var filter = user.BlotterFilter;
+		foreach (var account in user.Accounts.Where(a => !filter.TradingAccountWhiteList.Concat(filter.TradingAccountBlackList).Any(l => l.TraderLogin == a.Login)))
+			filter.TradingAccountWhiteList.Add(new ProtoBlotterTradingAccount { TraderLogin = account.Login, BrokerName = account.BrokerName, Environment = account.Environment });
+		return filter;
+	}
+
+	public ProtoBlotterItemListRes Page(ProtoBlotterItemListReq request, User user)
+	{
+		var opened = user.Accounts.Where(a => user.BlotterFilter.TradingAccountBlackList.All(l => l.TraderLogin != a.Login))
+			.Select(a => Item(a.CtidTraderAccountId, ProtoBlotterItemType.BlotterAccountCreate, a.Registered, new ProtoBlotterAccountCreateItem
+			{
+				TraderLogin = a.Login, Live = a.Live, DepositCurrency = a.DepositAsset.Name, LeverageInCents = a.Leverage * 100, TraderAccountType = ProtoAccountType.Hedged,
+			}));
+		var matching = _items.Concat(opened).Where(i => request.ItemType.Count == 0 || request.ItemType.Contains(i.ItemType))
 			.Where(i => !request.ShouldSerializeFromTimestamp() || i.UtcItemTimestamp >= request.FromTimestamp)
 			.Where(i => !request.ShouldSerializeToTimestamp() || i.UtcItemTimestamp <= request.ToTimestamp)
 			.OrderByDescending(i => i.UtcItemTimestamp)

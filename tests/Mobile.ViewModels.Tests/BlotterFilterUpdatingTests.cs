@@ -4,10 +4,14 @@ using Core.Tools.Threading;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Application.Events;
 using Mobile.Domain.Application.Ready;
+using Mobile.Domain.Blotter;
 using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Blotter.Filter;
 using Mobile.Domain.Blotter.Filter.Update;
+using Mobile.Domain.Localization;
 using Mobile.ViewModels.Apps.Blotter.Filter;
 using Mobile.ViewModels.Apps.Blotter.Filter.Options;
+using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Tests;
 
@@ -75,6 +79,28 @@ public sealed class BlotterFilterUpdatingTests : IDisposable
 
         Assert.True(updating.AllChangesApplied.Value);
         Assert.Equal(2, _saves.Sent.Count);
+    }
+
+    /// <summary>
+    /// The feed's filter page, closed (and so disposed) and opened again, is a page of its own.
+    /// </summary>
+    [Fact]
+    public void The_filter_page_opened_again_is_a_new_page()
+    {
+        Core.Tools.InfrastructureServices.MainThreadDispatcher ??= Stub.Of<IMainThreadDispatcher>();
+        var container = new ExportContainer([typeof(BlotterFilterViewModel).Assembly]);
+        container.RegisterInstance<IMainThreadDispatcher>(_mainThread);
+        container.RegisterInstance<IUIThreadDispatcher>(_mainThread);
+        container.RegisterInstance(Stub.Of<IBlotterFilterRepository>());
+        container.RegisterInstance<IBlotterFilterPartialUpdateService>(_saves);
+        container.RegisterInstance(Stub.Of<IBlotterItemRepository>());
+        container.RegisterInstance(Stub.Of<INavigationService>());
+        container.RegisterInstance(Stub.Of<ICurrentCultureService>(("CurrentCultureChangedEvent", new Event<ICurrentCultureChangedListener>())));
+
+        var closed = container.Resolve<BlotterFilterViewModel>();
+        closed.Dispose();
+
+        Assert.NotSame(closed, container.Resolve<BlotterFilterViewModel>());
     }
 
     /// <summary>Runs after what the main thread has queued so far (an answered save's continuation).</summary>

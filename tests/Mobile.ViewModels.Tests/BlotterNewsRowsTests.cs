@@ -1,4 +1,5 @@
 using Core.Container;
+using Mobile.Domain.Account;
 using Mobile.Domain.Analytic;
 using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Blotter.Events.BrokerMessages;
@@ -6,6 +7,7 @@ using Mobile.Domain.Blotter.Events.FxStreetNews;
 using Mobile.Domain.EconomicCalendar;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Apps.Blotter.Items;
+using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;
 using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar;
 using Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews;
 using Mobile.ViewModels.Apps.Blotter.ValueSources;
@@ -19,7 +21,7 @@ namespace Mobile.ViewModels.Tests;
 public class BlotterNewsRowsTests
 {
     [Fact]
-    public void News_articles_broker_messages_and_calendar_events_get_their_rows()
+    public void News_articles_broker_messages_calendar_events_and_opened_accounts_get_their_rows()
     {
         var container = new ExportContainer([typeof(BlotterItemViewModelFactory).Assembly]);
         container.RegisterInstance(Stub.Of<INavigationService>());
@@ -34,10 +36,13 @@ public class BlotterNewsRowsTests
             new BrokerMessageNewsItem(2, BlotterItemType.BrokerMessageNews, now, "BrokerMessageNews", "Holiday hours", null, "Early close", "<p>18:00</p>")));
         var calendar = Assert.IsAssignableFrom<IEconomicCalendarItemViewModel>(factory.Create(new EconomicCalendarBlotterItem(3, now, "CsEconomicCalendar",
             Stub.Of<IEconomicEventInfo>(("Name", "Rate decision"), ("Currency", "EUR"), ("CountryCode", "EU")))));
+        var opened = Assert.IsAssignableFrom<IAccountCreatedItemViewModel>(factory.Create(
+            new AccountCreatedItem(4, now, "BlotterAccountCreate", 3001039, true, "USD", 30m, AccountType.Hedged)));
 
         Assert.Equal(("Bitcoin near its high", "BTC gains"), (article.Title, article.Summary));
         Assert.Equal("Holiday hours", message.Title);
         Assert.Equal(("Rate decision", "EUR", "EU"), (calendar.Title, calendar.Currency, calendar.CountryCode));
         Assert.Equal("Rate decision", calendar.NewsInfoViewModel.EconomicEventInfo.Name);
+        Assert.Equal(("Live 3001039", "USD", "1:30", "Hedging", true), (opened.Title, opened.DepositCurrency, opened.Leverage, opened.AccountTypeString, opened.IsLive));
     }
 }

@@ -33,7 +33,7 @@ public class BlotterFilterViewModelParameters
 /// copy of the filter and saved on Apply (or back), after which the items are reloaded.
 /// </summary>
 [Export<BlotterFilterViewModel>]
-public class BlotterFilterViewModel : PageViewModel<BlotterFilterViewModelParameters>
+public class BlotterFilterViewModel : PageViewModel<BlotterFilterViewModelParameters>, IDroidSpecificCustomBackPressedHandlerViewModel
 {
     private readonly IBlotterFilterRepository _blotterFilterRepository;
     private readonly IBlotterFilterUpdatingServiceFactory _blotterFilterUpdatingServiceFactory;

@@ -3,6 +3,7 @@ using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Blotter.Events.BrokerMessages;
 using Mobile.Domain.Blotter.Events.FxStreetNews;
 using Mobile.Domain.Blotter.Events.Trade;
+using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;
 using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages;
 using Mobile.ViewModels.Apps.Blotter.Items.Copy;
 using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar;
@@ -31,6 +32,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
         private readonly Func<IBrokerMessageAffectedSymbolNewsItem, BrokerNewsAffectedSymbolsItemViewModel> _brokerNewsAffectedSymbols;
         private readonly Func<IFxStreetNewsItem, FxStreetNewsItemViewModel> _news;
         private readonly Func<IEconomicCalendarBlotterItem, EconomicCalendarItemViewModel> _economicCalendar;
+        private readonly Func<IAccountCreatedItem, AccountCreatedItemViewModel> _accountCreated;
         private readonly Func<IBlotterItem, UnknownBlotterItemViewModel> _unknown;
 
         public BlotterItemViewModelFactory(
@@ -46,6 +48,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
             Func<IBrokerMessageAffectedSymbolNewsItem, BrokerNewsAffectedSymbolsItemViewModel> brokerNewsAffectedSymbols,
             Func<IFxStreetNewsItem, FxStreetNewsItemViewModel> news,
             Func<IEconomicCalendarBlotterItem, EconomicCalendarItemViewModel> economicCalendar,
+            Func<IAccountCreatedItem, AccountCreatedItemViewModel> accountCreated,
             Func<IBlotterItem, UnknownBlotterItemViewModel> unknown)
         {
             _positionClosed = positionClosed;
@@ -60,6 +63,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
             _brokerNewsAffectedSymbols = brokerNewsAffectedSymbols;
             _news = news;
             _economicCalendar = economicCalendar;
+            _accountCreated = accountCreated;
             _unknown = unknown;
         }
 
@@ -79,6 +83,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
                 IBrokerMessageAffectedSymbolNewsItem item => _brokerNewsAffectedSymbols(item),
                 IFxStreetNewsItem item => _news(item),
                 IEconomicCalendarBlotterItem item => _economicCalendar(item),
+                IAccountCreatedItem item => _accountCreated(item),
                 _ => _unknown(blotterItem),
             };
         }
