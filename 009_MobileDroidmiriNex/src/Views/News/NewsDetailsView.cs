@@ -27,10 +27,15 @@ namespace Mobile.Droid.miriNex.Views.News
 
             bindingSet.BindText(CurrencyTextView, vm => vm.EventInfo, e => e == null ? null : $"{e.Currency} ({e.CountryCode})")
                 .BindText(TimeTextView, vm => vm.EventInfo, e => e?.UtcDateTime.ToLocalTime().ToString("g"))
-                .BindText(ActualTextView, vm => vm.EventInfo, e => $"{MobileStrings.Actual}: {e?.ActualResult}{e?.Unit}")
-                .BindText(ConsensusTextView, vm => vm.EventInfo, e => $"{MobileStrings.Consensus}: {e?.ConsensusResult}{e?.Unit}")
-                .BindText(PreviousTextView, vm => vm.EventInfo, e => $"{MobileStrings.Previous}: {e?.PreviousResult}{e?.Unit}")
+                .BindText(ActualTextView, vm => vm.EventInfo, e => FormatResult(MobileStrings.Actual, e?.ActualResult, e?.Unit))
+                .BindText(ConsensusTextView, vm => vm.EventInfo, e => FormatResult(MobileStrings.Consensus, e?.ConsensusResult, e?.Unit))
+                .BindText(PreviousTextView, vm => vm.EventInfo, e => FormatResult(MobileStrings.Previous, e?.PreviousResult, e?.Unit))
                 .BindText(DescriptionTextView, vm => vm.EventInfo, e => e?.Description);
         }
+
+        /// <summary>
+        /// "Actual: 1.8%"; a result not known yet (an event still to come) shows a dash, without its unit.
+        /// </summary>
+        private static string FormatResult(string title, decimal? value, string unit) => $"{title}: {(value.HasValue ? $"{value}{unit}" : "—")}";
     }
 }
