@@ -1,18 +1,27 @@
+using Core.Tools;
 using Core.Tools.System;
+using Core.Tools.Threading.Asserts;
+using Core.Tools.Threading.Dispatcher;
+using Mobile.Domain.Application.Events;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Context;
 using Mobile.Domain.Drawings.Magnet;
 using Mobile.Domain.Drawings.RiskReward;
+using Mobile.Domain.Localization;
 using Mobile.Domain.Sizes;
 using Mobile.Domain.Traders;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.Validation;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels;
+using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Tests;
 
 /// <summary>
 /// A risk/reward drawing keeps its order size as a volume (its chart strategies and the restoring of its lines read it
-/// so); the calculation sheet's size row shows it in the symbol's lots and writes lots back as a volume.
+/// so); the calculation sheet's size row shows it in the symbol's lots and writes lots back as a volume. Its money row
+/// writes a valid money value to the drawing and keeps one that it refuses out of it.
 /// </summary>
 public class RiskRewardSizeParameterTests
 {
@@ -30,5 +39,27 @@ public class RiskRewardSizeParameterTests
         size.Value = 3;
 
         Assert.Equal(300_000m, drawing.Size);
+    }
+
+    [Fact]
+    public void The_money_row_keeps_a_refused_value_out_of_the_drawing_and_writes_the_next_valid_one()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        // Posted work (the validation of a change) never runs here.
+        InfrastructureServices.MainThreadDispatcher = Stub.Of<IMainThreadDispatcher>();
+        var drawing = new MainThreadRiskRewardDrawingPrototype("US500", "rr", MagnetType.None, TradeSide.Buy, 1000m,
+            default(Argb), 1, 0, 30, default(Argb), 1, 0, 30, RiskRewardCalculationMode.Risk);
+        using var money = new RiskRewardCalculationValuesParameterViewModel(drawing, Stub.Of<Mobile.Domain.Account.IAccountCalculatedInfoProvider>(),
+            Stub.Of<Mobile.Domain.Account.ITradingAccountInfoRepository>(), Stub.Of<Mobile.Domain.Assets.DepositAsset.IDepositAssetProvider>(), null,
+            new RiskRewardCalculationValuesParameterViewModelValidator(),
+            new ValidationAdapterFactory(Stub.Of<ICurrentCultureService>(("CurrentCultureChangedEvent", new Event<ICurrentCultureChangedListener>()))),
+            null, Stub.Of<IRiskRewardSizeParameterViewModel>(), Stub.Of<IRiskRewardPriceParameterViewModel>());
+
+        money.Value = 0;
+        Assert.True(money.HasErrors);
+        Assert.NotEqual(0m, drawing.ProfitValue);
+
+        money.Value = 1500;
+        Assert.Equal(1500m, drawing.ProfitValue);
     }
 }

@@ -80,6 +80,8 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
 
         private void OnValueChanged(decimal value)
         {
+            // The validation that the change posts runs later, so the errors are refreshed before HasErrors is read.
+            RefreshErrors();
             if (!HasErrors)
             {
                 _drawing.ProfitValue = value;
