@@ -28,7 +28,7 @@ namespace Mobile.Infrastructure.Tests;
 /// it out of the chart again. On a panel, the drawings controller places the prototype with its placement strategy and a
 /// tap saves it where it was placed. A Fibonacci retracement's levels lie between its pivot's ends and follow them. A
 /// risk/reward drawing is placed by a tap with its entry at the panel's centre and its lines at the distance of a valid
-/// size for its money value.
+/// size for its money value; a new size or money value of a saved one moves its stop, on the chart's copy too.
 /// </summary>
 public class ChartDrawingsTests
 {
@@ -190,5 +190,44 @@ public class ChartDrawingsTests
         Assert.Equal(5300, drawing.MiddleLeftPoint.Price);
         Assert.Equal((40m, 25m, 25m), (drawing.Size, drawing.RiskDistance!.Value, drawing.RewardDistance!.Value));
         Assert.Equal(drawing.InstanceId, Assert.Single(chart.Drawings).Data.DrawingId);
+    }
+
+    [Fact]
+    public void A_new_size_or_money_value_of_a_saved_risk_reward_drawing_moves_its_stop_on_the_chart()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        ThreadAssert.RegisterUIThread(Environment.CurrentManagedThreadId);
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+        Core.Tools.InfrastructureServices.UIThreadDispatcher = null;
+        var container = new ExportContainer([typeof(MainThreadDrawingRepository).Assembly, typeof(IDrawingsController).Assembly, typeof(IMainThreadDrawingRepository).Assembly, typeof(Core.Tools.Guid.IGuidService).Assembly]);
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Persistence.IPersistenceService>());
+        // An index whose pip is one point, quoted in the deposit's currency.
+        var symbol = Stub.Of<Mobile.Domain.Symbols.ISymbol>(("Name", "US500"), ("DigitsInfo", new Mobile.Domain.Symbols.DigitsInfo(1, 0)));
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Symbols.ISymbolRepository>(("GetSymbolModelByName", (Func<object[], object>)(_ =>
+            Mobile.Domain.Promises.Promise.WithResult(new Mobile.Domain.Symbols.Promises.GetSymbolModelPromiseResult(symbol))))));
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Exchangers.IDepositDeferExchangerWrapperFactory>(("CreateExchangerForFromAsset", (Func<object[], object>)(_ =>
+            Stub.Of<Mobile.Domain.Symbols.Exchangers.Defer.IDeferExchanger>(("CanExchange", true), ("ExchangeRate", (decimal?)1m),
+                ("ChangedEvent", Stub.Of<Mobile.Domain.Application.Events.IEvent<Mobile.Domain.Symbols.Exchangers.Defer.IDeferExchangerChangedListener>>()))))));
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Account.IAccountCalculatedInfoProvider>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Account.ITradingAccountInfoRepository>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Connection.ICIdMainConnectionStatusProvider>());
+        // A buy saved with its entry at 5300, risking 1000 with a size of 40 (25 points), its target 25 points above.
+        var chart = new ChartJson { Drawings = [new RiskRewardDrawingJson { TypeName = DrawingType.RiskReward,
+            Data = new DrawingDataJson { DrawingId = "rr", SymbolName = "US500" },
+            Parameters = new RiskRewardDrawingParametersJson { TradeSide = Mobile.Domain.Traders.TradeSide.Buy, Size = 40 },
+            Points = new Drawing2PointsJson { PointA = new DrawingPointJson { Price = 5300 }, PointB = new DrawingPointJson { Price = 5300 } },
+            Distances = new RiskRewardDistancesJson { Risk = 25, Reward = 25 } }] };
+        var repository = container.Resolve<Func<IChartJsonContext, IMainThreadDrawingRepository>>()(Stub.Of<IChartJsonContext>(("CurrentChart", chart)));
+        var uiDrawing = Assert.IsAssignableFrom<IUIThreadRiskReward>(Assert.Single(container.Resolve<Func<IDrawingForUIThreadFilter, IMainThreadDrawingRepository, IUIThreadDrawingRepository>>()(
+            new DrawingForUIThreadFilter(() => "US500"), repository).Items));
+        var drawing = Assert.IsAssignableFrom<Mobile.Domain.Drawings.RiskReward.IMainThreadRiskRewardDrawing>(Assert.Single(repository.Items));
+        Assert.Equal((5275d, 5325d), (uiDrawing.CPoint.Price, uiDrawing.APoint.Price));
+
+        // The money risked kept, twice the size brings the stop half as far; the target keeps its distance.
+        drawing.Size = 80;
+        Assert.Equal((5287.5d, 5325d, 80m), (uiDrawing.CPoint.Price, uiDrawing.APoint.Price, uiDrawing.Size));
+
+        drawing.ProfitValue = 2000;
+        Assert.Equal((5275d, 2000m), (uiDrawing.CPoint.Price, uiDrawing.ProfitValue));
     }
 }

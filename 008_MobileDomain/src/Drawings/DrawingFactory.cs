@@ -322,6 +322,10 @@ public sealed class DrawingFactory : IDrawingFactory
                     // instrument data, so they are rebuilt from the stored distances rather than
                     // read directly.
                     service.RestorePointsFromDistance(drawing);
+                    // A new size or money value puts the lines again: the mode's line where that size risks
+                    // that money, the other at its saved distance.
+                    drawing.SizeChanged += service.RestorePointsFromDistance;
+                    drawing.ProfitChanged += service.RestorePointsFromDistance;
                 });
         }
 

@@ -1,15 +1,17 @@
 using Core.Tools;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.RiskReward;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
 
 namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 
 /// <summary>
 /// Watches the main-thread drawings that pass the filter and sends each change as a message to the
-/// UI-thread repository: creation, points (changed on the main thread or moved on a chart), settings, selection
-/// and removal. Messages are built on the calling (main) thread, so they carry copies of the state, and applied
-/// through the UI-thread dispatcher when one is set, directly otherwise.
+/// UI-thread repository: creation, points (changed on the main thread or moved on a chart), settings (a risk/reward
+/// drawing's size and money value too, which raise their own events), selection and removal. Messages are built on
+/// the calling (main) thread, so they carry copies of the state, and applied through the UI-thread dispatcher when one
+/// is set, directly otherwise.
 /// </summary>
 public sealed class DrawingSynchronizationService : IDrawingSynchronizationService
 {
@@ -121,6 +123,11 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
         drawing.PointsUpdatedFromUiThread += OnPointsUpdatedFromUiThread;
         drawing.SettingsChanged += OnSettingsChanged;
         drawing.SelectedShapeChangedFromMainThread += OnSelectedShapeChangedFromMainThread;
+        if (drawing is IMainThreadRiskRewardDrawing riskReward)
+        {
+            riskReward.SizeChanged += OnSettingsChanged;
+            riskReward.ProfitChanged += OnSettingsChanged;
+        }
 
         var createMessage = _drawingMessageFactory.NewCreateDrawingMessage(drawing);
         var settingsMessage = _drawingMessageFactory.NewUpdateUiThreadDrawingSettingsMessage(drawing);
@@ -144,6 +151,7 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
         drawing.PointsUpdatedFromUiThread -= OnPointsUpdatedFromUiThread;
         drawing.SettingsChanged -= OnSettingsChanged;
         drawing.SelectedShapeChangedFromMainThread -= OnSelectedShapeChangedFromMainThread;
+        UnsubscribeRiskReward(drawing);
 
         var deleteMessage = _drawingMessageFactory.NewDeleteDrawingMessage(drawing);
         ToUIThread(() => _uiThreadDrawingRepository.Delete(deleteMessage), nameof(Untrack));
@@ -237,8 +245,18 @@ public sealed class DrawingSynchronizationService : IDrawingSynchronizationServi
             drawing.PointsUpdatedFromUiThread -= OnPointsUpdatedFromUiThread;
             drawing.SettingsChanged -= OnSettingsChanged;
             drawing.SelectedShapeChangedFromMainThread -= OnSelectedShapeChangedFromMainThread;
+            UnsubscribeRiskReward(drawing);
         }
 
         _trackedDrawings.Clear();
+    }
+
+    private void UnsubscribeRiskReward(IMainThreadDrawing drawing)
+    {
+        if (drawing is IMainThreadRiskRewardDrawing riskReward)
+        {
+            riskReward.SizeChanged -= OnSettingsChanged;
+            riskReward.ProfitChanged -= OnSettingsChanged;
+        }
     }
 }
