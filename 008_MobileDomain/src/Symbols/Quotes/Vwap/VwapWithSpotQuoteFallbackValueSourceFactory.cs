@@ -1,5 +1,6 @@
 using System;
 using Core.Container;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Sizes;
 using Mobile.Domain.Symbols.MarketDepth;
 using Mobile.Domain.Symbols.MarketDepth.Cached;
@@ -17,8 +18,10 @@ public sealed class VwapWithSpotQuoteFallbackValueSourceFactory : IVwapWithSpotQ
     private readonly IConvertSizeToVolumeValueSourceFactory _convertSizeToVolumeValueSourceFactory;
     private readonly Lazy<IMarketDepthCachedRepository> _marketDepthCachedRepository;
     private readonly Lazy<IMarketDepthCachedSubscriptionManager> _marketDepthCachedSubscriptionManager;
+    private readonly IMainThreadDispatcher _mainThreadDispatcher;
     private readonly Lazy<IMarketDepthRepository> _marketDepthRepository;
     private readonly Lazy<IMarketDepthSubscriptionManager> _marketDepthSubscriptionManager;
+    private readonly IUIThreadDispatcher _uiThreadDispatcher;
     private readonly IVwapCalculationService _vwapCalculationService;
 
     public VwapWithSpotQuoteFallbackValueSourceFactory(
@@ -27,7 +30,9 @@ public sealed class VwapWithSpotQuoteFallbackValueSourceFactory : IVwapWithSpotQ
         Lazy<IMarketDepthSubscriptionManager> marketDepthSubscriptionManager,
         Lazy<IMarketDepthRepository> marketDepthRepository,
         Lazy<IMarketDepthCachedSubscriptionManager> marketDepthCachedSubscriptionManager,
-        Lazy<IMarketDepthCachedRepository> marketDepthCachedRepository)
+        Lazy<IMarketDepthCachedRepository> marketDepthCachedRepository,
+        IMainThreadDispatcher mainThreadDispatcher,
+        IUIThreadDispatcher uiThreadDispatcher)
     {
         _convertSizeToVolumeValueSourceFactory = convertSizeToVolumeValueSourceFactory;
         _vwapCalculationService = vwapCalculationService;
@@ -35,21 +40,25 @@ public sealed class VwapWithSpotQuoteFallbackValueSourceFactory : IVwapWithSpotQ
         _marketDepthRepository = marketDepthRepository;
         _marketDepthCachedSubscriptionManager = marketDepthCachedSubscriptionManager;
         _marketDepthCachedRepository = marketDepthCachedRepository;
+        _mainThreadDispatcher = mainThreadDispatcher;
+        _uiThreadDispatcher = uiThreadDispatcher;
     }
 
     public IValueSourcePerDependency<Quote?> CreateWithLiveSubscription(ISymbol symbolModel, Size size, MarketDepthQuoteType marketDepthQuoteType)
     {
         return new VwapWithSpotQuoteFallbackValueSource(symbolModel, marketDepthQuoteType,
-            _marketDepthSubscriptionManager.Value.Subscribe(symbolModel),
-            _marketDepthRepository.Value.GetMarketDepthForSymbol(symbolModel, marketDepthQuoteType),
-            _convertSizeToVolumeValueSourceFactory.Create(symbolModel, size), _vwapCalculationService);
+            () => _marketDepthSubscriptionManager.Value.Subscribe(symbolModel),
+            () => _marketDepthRepository.Value.GetMarketDepthForSymbol(symbolModel, marketDepthQuoteType),
+            () => _convertSizeToVolumeValueSourceFactory.Create(symbolModel, size), _vwapCalculationService,
+            _mainThreadDispatcher, _uiThreadDispatcher);
     }
 
     public IValueSourcePerDependency<Quote?> CreateWithCachedSubscription(ISymbol symbolModel, Size size, MarketDepthQuoteType marketDepthQuoteType)
     {
         return new VwapWithSpotQuoteFallbackValueSource(symbolModel, marketDepthQuoteType,
-            _marketDepthCachedSubscriptionManager.Value.Subscribe(symbolModel),
-            _marketDepthCachedRepository.Value.GetMarketDepthForSymbol(symbolModel, marketDepthQuoteType),
-            _convertSizeToVolumeValueSourceFactory.Create(symbolModel, size), _vwapCalculationService);
+            () => _marketDepthCachedSubscriptionManager.Value.Subscribe(symbolModel),
+            () => _marketDepthCachedRepository.Value.GetMarketDepthForSymbol(symbolModel, marketDepthQuoteType),
+            () => _convertSizeToVolumeValueSourceFactory.Create(symbolModel, size), _vwapCalculationService,
+            _mainThreadDispatcher, _uiThreadDispatcher);
     }
 }

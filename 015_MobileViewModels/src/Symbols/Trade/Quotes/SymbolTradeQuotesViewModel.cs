@@ -1,4 +1,5 @@
 using Core.Container;
+using Core.Tools.Threading.Dispatcher;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Context;
 using Mobile.Domain.Symbols.MarketDepth;
@@ -16,20 +17,27 @@ namespace Mobile.ViewModels.Symbols.Trade.Quotes
     public sealed class SymbolTradeQuotesViewModel : ViewModel, ISymbolTradeQuotesViewModel
     {
         private readonly ICalculatedField<Quote?> _ask;
-        private readonly IVwapQuoteValueSourceContextAwareWrapper _askSource;
         private readonly ICalculatedField<Quote?> _bid;
-        private readonly IVwapQuoteValueSourceContextAwareWrapper _bidSource;
+        private readonly IUIThreadDispatcher _uiThreadDispatcher;
+        private IVwapQuoteValueSourceContextAwareWrapper _askSource;
+        private IVwapQuoteValueSourceContextAwareWrapper _bidSource;
 
         public SymbolTradeQuotesViewModel(ISymbolContext symbolContext,
                                           ISizeContext sizeContext,
-                                          IVwapQuoteValueSourceFactory vwapQuoteValueSourceFactory)
+                                          IVwapQuoteValueSourceFactory vwapQuoteValueSourceFactory,
+                                          IUIThreadDispatcher uiThreadDispatcher)
         {
-            _bidSource = vwapQuoteValueSourceFactory.Create(MarketDepthQuoteType.Bid, symbolContext, sizeContext);
-            _askSource = vwapQuoteValueSourceFactory.Create(MarketDepthQuoteType.Ask, symbolContext, sizeContext);
-            _bid = CalculatedFields.CreateCalculatedField(this, nameof(Bid), () => _bidSource.Value);
-            _ask = CalculatedFields.CreateCalculatedField(this, nameof(Ask), () => _askSource.Value);
-            _bidSource.Invalidated += OnBidInvalidated;
-            _askSource.Invalidated += OnAskInvalidated;
+            _uiThreadDispatcher = uiThreadDispatcher;
+            _bid = CalculatedFields.CreateCalculatedField(this, nameof(Bid), () => _bidSource?.Value);
+            _ask = CalculatedFields.CreateCalculatedField(this, nameof(Ask), () => _askSource?.Value);
+            // The sides' sources are UI thread ones: made, followed, read and released there.
+            _uiThreadDispatcher.ExecuteAsync(() =>
+            {
+                _bidSource = vwapQuoteValueSourceFactory.Create(MarketDepthQuoteType.Bid, symbolContext, sizeContext);
+                _askSource = vwapQuoteValueSourceFactory.Create(MarketDepthQuoteType.Ask, symbolContext, sizeContext);
+                _bidSource.Invalidated += OnBidInvalidated;
+                _askSource.Invalidated += OnAskInvalidated;
+            }, nameof(SymbolTradeQuotesViewModel));
         }
 
         public Quote? Bid => _bid.Value;
@@ -42,10 +50,13 @@ namespace Mobile.ViewModels.Symbols.Trade.Quotes
 
         public override void Dispose()
         {
-            _bidSource.Invalidated -= OnBidInvalidated;
-            _askSource.Invalidated -= OnAskInvalidated;
-            _bidSource.Dispose();
-            _askSource.Dispose();
+            _uiThreadDispatcher.ExecuteAsync(() =>
+            {
+                _bidSource.Invalidated -= OnBidInvalidated;
+                _askSource.Invalidated -= OnAskInvalidated;
+                _bidSource.Dispose();
+                _askSource.Dispose();
+            }, nameof(SymbolTradeQuotesViewModel) + "." + nameof(Dispose));
             base.Dispose();
         }
     }
