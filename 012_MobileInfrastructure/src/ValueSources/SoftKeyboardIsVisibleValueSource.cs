@@ -22,7 +22,7 @@ public class SoftKeyboardIsVisibleValueSource : AbstractValueSource<bool>, ISoft
 
     private IKeyboardUIThreadEventsSource? _keyboardUIThreadEventsSource;
 
-    public SoftKeyboardIsVisibleValueSource(IKeyboardUIThreadEventsSource keyboardUIThreadEventsSource, IMainThreadDispatcher mainThreadDispatcher) : base(ThreadKind.UI)
+    public SoftKeyboardIsVisibleValueSource(IKeyboardUIThreadEventsSource keyboardUIThreadEventsSource, IMainThreadDispatcher mainThreadDispatcher) : base(ThreadKind.Main)
     {
         _keyboardUIThreadEventsSource = keyboardUIThreadEventsSource;
         _mainThreadDispatcher = mainThreadDispatcher;

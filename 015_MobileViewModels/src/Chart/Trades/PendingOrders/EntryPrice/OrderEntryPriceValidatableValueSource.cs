@@ -21,7 +21,7 @@ public class OrderEntryPriceValidatableValueSource : ValueSourcePerDependency<do
     private double? _dirtyValue;
 
     public OrderEntryPriceValidatableValueSource(IOrder order, IOrderIsValidValueSourceFactory isValidValueSourceFactory)
-        : base(ThreadKind.UI)
+        : base(ThreadKind.Main)
     {
         _order = order;
         _order.Updated += OnOrderUpdated;

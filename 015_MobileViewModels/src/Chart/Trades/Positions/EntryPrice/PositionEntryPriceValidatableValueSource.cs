@@ -14,7 +14,7 @@ public class PositionEntryPriceValidatableValueSource : ValueSourcePerDependency
 {
     private readonly IPosition _position;
 
-    public PositionEntryPriceValidatableValueSource(IPosition position) : base(ThreadKind.UIThread)
+    public PositionEntryPriceValidatableValueSource(IPosition position) : base(ThreadKind.Main)
     {
         _position = position;
 

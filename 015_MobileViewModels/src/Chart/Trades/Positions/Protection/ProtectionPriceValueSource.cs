@@ -14,7 +14,7 @@ public class ProtectionPriceValueSource : ValueSourcePerDependency<double?>, IPr
     private readonly IProtection _protection;
     private double? _dirtyValue;
 
-    public ProtectionPriceValueSource(IProtection protection) : base(ThreadKind.UIThread)
+    public ProtectionPriceValueSource(IProtection protection) : base(ThreadKind.Main)
     {
         _protection = protection;
         _protection.Updated += OnProtectionUpdated;

@@ -18,7 +18,7 @@ public class FormattedOrderSizeValueSource : ValueSourcePerDependency<string>
     private IValueSourcePerDependency<string> _innerValueSource;
 
     public FormattedOrderSizeValueSource(IOrder order, IFormattedSizeValueSourceFactory formattedSizeValueSourceFactory)
-        : base(ThreadKind.UI)
+        : base(ThreadKind.Main)
     {
         _formattedSizeValueSourceFactory = formattedSizeValueSourceFactory;
         _order = order;
