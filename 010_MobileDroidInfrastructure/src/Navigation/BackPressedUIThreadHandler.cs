@@ -1,5 +1,6 @@
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Services;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.ViewModels.Apps.Algo;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Services.Navigation;
@@ -18,14 +19,17 @@ namespace Mobile.Droid.Infrastructure.Navigation
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BackPressedUIThreadHandler));
 
 		private readonly IKillApplicationService _killApplicationService;
+		private readonly IMainThreadDispatcher _mainThreadDispatcher;
 		private readonly INavigationService _navigationService;
 		private readonly IUIThreadBackStack _uiThreadBackStack;
 
-		public BackPressedUIThreadHandler(IUIThreadBackStack uiThreadBackStack, INavigationService navigationService, IKillApplicationService killApplicationService)
+		public BackPressedUIThreadHandler(IUIThreadBackStack uiThreadBackStack, INavigationService navigationService, IKillApplicationService killApplicationService,
+			IMainThreadDispatcher mainThreadDispatcher)
 		{
 			_uiThreadBackStack = uiThreadBackStack;
 			_navigationService = navigationService;
 			_killApplicationService = killApplicationService;
+			_mainThreadDispatcher = mainThreadDispatcher;
 		}
 
 		public void OnBackPressed(bool hardwareBackPressed)
@@ -35,6 +39,12 @@ namespace Mobile.Droid.Infrastructure.Navigation
 
 			_logger.Info($"Back pressed (hardware: {hardwareBackPressed}) on {topViewModel?.GetType().Name ?? "nothing"}");
 
+			// The screens' view models and the navigation are the main thread's.
+			_mainThreadDispatcher.ExecuteAsync(() => HandleBackPressed(topViewModel), nameof(BackPressedUIThreadHandler));
+		}
+
+		private void HandleBackPressed(INavigatableViewModel topViewModel)
+		{
 			switch (topViewModel)
 			{
 				case null:
