@@ -65,6 +65,12 @@ public sealed class ExportContainer
         || (contract.IsGenericType && (_registrations.ContainsKey(contract.GetGenericTypeDefinition())
             || (contract.GetGenericTypeDefinition() == typeof(IEnumerable<>) && _registrations.ContainsKey(contract.GetGenericArguments()[0]))));
 
+    /// <summary>
+    /// True when the contract is exported as one shared instance, which the container keeps (so whoever resolved it
+    /// does not dispose it); false for a new instance per dependency or a contract nothing exports.
+    /// </summary>
+    public bool IsShared(Type contract) => _registrations.TryGetValue(contract, out var registrations) && !registrations[^1].PerDependency;
+
     private static IEnumerable<Type> SafeTypes(Assembly assembly)
     {
         try

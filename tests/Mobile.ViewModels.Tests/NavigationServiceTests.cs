@@ -45,6 +45,38 @@ public class NavigationServiceTests
         Assert.False(killApplication.WasKilled);
     }
 
+    [Fact]
+    public void LeavingScreensDisposesThePageMadeForThemButNotASingleInstance()
+    {
+        var backStack = new NavigationBackStackProvider();
+        var navigationState = new NavigationState();
+        var initialization = new ThreadZoneAwareInitializationService(new UIThreadZoneDetector(), new BlockingUIThreadMarshaller(null), new ViewModelInitializationService());
+        var navigationService = new NavigationService(
+            backStack,
+            new BackStackItemFactory(new ExportContainer([typeof(SingleInstanceScreen).Assembly]), initialization),
+            initialization,
+            navigationState,
+            new CurrentAppService(new LastShownAppPersistenceService(new Lazy<LastShownAppMemento>(() => new LastShownAppMemento()))),
+            new AcceptingBackStackStateValidationService(),
+            new DeleteItemFromBackStackService(backStack, new KillApplicationRecorder(), navigationState));
+
+        navigationService.Push(typeof(SingleInstanceScreen));
+        navigationService.Push(typeof(SecondScreen));
+        var singleInstance = (FirstScreen)backStack.MainThreadBackStack[0].ViewModel;
+        var page = (FirstScreen)backStack.MainThreadBackStack[1].ViewModel;
+        navigationService.SetBackStack(typeof(FirstScreen));
+
+        Assert.True(page.IsDisposed);
+        Assert.False(singleInstance.IsDisposed);
+        navigationService.Push(typeof(SingleInstanceScreen));
+        Assert.Same(singleInstance, backStack.MainThreadBackStack[^1].ViewModel);
+    }
+
+    [Export(InstanceKind.SingleInstance, typeof(SingleInstanceScreen))]
+    private sealed class SingleInstanceScreen : FirstScreen
+    {
+    }
+
     private class FirstScreen : INavigatableViewModel, IDisposable
     {
         public bool IsDisposed { get; private set; }
