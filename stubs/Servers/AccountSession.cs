@@ -282,7 +282,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 				Channel.Post(new ProtoBlotterFilterUpdateRes(), id);
 				break;
 			case ProtoCHPayloadType.CID_BLOTTER_ITEM_LIST_REQ:
-				Channel.Post(world.News.Page(ProtoChannel.Read<ProtoBlotterItemListReq>(message), _user), id);
+				Channel.Post(world.News.Page(ProtoChannel.Read<ProtoBlotterItemListReq>(message), _user, world.Market, World.Now), id);
 				break;
 			case ProtoCHPayloadType.CID_GET_TRADING_CENTRAL_REQ:
 				Channel.Post(TradingSignals.Answer(world.Market, ProtoChannel.Read<ProtoCIDGetTradingCentralReq>(message), World.Now), id);

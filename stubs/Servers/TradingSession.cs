@@ -1,6 +1,6 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
 // group, symbols (full and light lists), assets, asset classes and symbol categories, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
-// tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the closing deals of a range, the account's balance history,
+// the symbols' aliases, tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the closing deals of a range, the account's balance history,
 // the bonus history, trade statistics per symbol and day (TradeStatistics.cs), the statements-by-e-mail switch, ping.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
@@ -167,6 +167,12 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				// A symbol without a description (or an unknown one) answers with none.
 				var described = market.Find(ProtoChannel.Read<ProtoGetSymbolDescriptionReq>(message).SymbolId);
 				Channel.Post(new ProtoGetSymbolDescriptionRes { SymbolDescription = described?.Description == null ? null : new ProtoSymbolDescription { SymbolId = described.Id, Description = described.Description } }, id);
+				break;
+			case ProtoCSPayloadType.PROTO_SYMBOL_ALIAS_LIST_REQ:
+				// A symbol's Trading Central alias is its name (as TradingSignals reads it); none has an Autochartist alias.
+				var aliases = new ProtoSymbolAliasListRes();
+				aliases.SymbolAlias.AddRange(market.Symbols.Select(s => new ProtoSymbolAlias { Name = s.Name, TradingCentralAlias = s.Name }));
+				Channel.Post(aliases, id);
 				break;
 			case ProtoCSPayloadType.PROTO_SYMBOL_BY_AUTOCHARTIST_ALIAS_REQ:
 				// The stand-in's symbols have no Autochartist aliases.

@@ -10,5 +10,6 @@ namespace Mobile.Droid.miriNex.Views.Blotter
         CopyFollowing,
         News,
         EconomicCalendar,
+        Target,
     }
 }

@@ -5,12 +5,13 @@ using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;
 using Mobile.ViewModels.Apps.Blotter.Items.Copy;
 using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar;
 using Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews;
+using Mobile.ViewModels.Apps.Blotter.Items.Target;
 
 namespace Mobile.Droid.miriNex.Views.Blotter
 {
     /// <summary>
-    /// Picks the blotter row for an item: the account-created, copy-following, news and economic calendar
-    /// rows, else the plain row with the event's kind and time.
+    /// Picks the blotter row for an item: the account-created, copy-following, news, economic calendar and
+    /// trading signal rows, else the plain row with the event's kind and time.
     /// </summary>
     public class BlotterItemTemplateSelector : TemplateSelectorBase<BlotterItemKind>
     {
@@ -22,6 +23,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
                 ICopyFollowingViewModel => BlotterItemKind.CopyFollowing,
                 IFxStreetNewsItemViewModel => BlotterItemKind.News,
                 IEconomicCalendarItemViewModel => BlotterItemKind.EconomicCalendar,
+                ITargetBlotterItemViewModel => BlotterItemKind.Target,
                 _ => BlotterItemKind.Plain
             };
         }
@@ -32,7 +34,8 @@ namespace Mobile.Droid.miriNex.Views.Blotter
             { BlotterItemKind.AccountCreated, Resource.Layout.blotter_account_created_item },
             { BlotterItemKind.CopyFollowing, Resource.Layout.copy_following_strategy_provider_item },
             { BlotterItemKind.News, Resource.Layout.blotter_news_item },
-            { BlotterItemKind.EconomicCalendar, Resource.Layout.blotter_economic_calendar_item }
+            { BlotterItemKind.EconomicCalendar, Resource.Layout.blotter_economic_calendar_item },
+            { BlotterItemKind.Target, Resource.Layout.blotter_target_item }
         };
 
         protected override Dictionary<BlotterItemKind, ViewHolderFactory> ViewKindToViewHolderFactoryDictionary { get; } = new()
@@ -41,7 +44,8 @@ namespace Mobile.Droid.miriNex.Views.Blotter
             { BlotterItemKind.AccountCreated, (view, context) => new AccountCreatedItemViewHolder(view, context) },
             { BlotterItemKind.CopyFollowing, (view, context) => new CopyFollowingStrategyProviderItemViewHolder(view, context) },
             { BlotterItemKind.News, (view, context) => new NewsItemViewHolder(view, context) },
-            { BlotterItemKind.EconomicCalendar, (view, context) => new EconomicCalendarItemViewHolder(view, context) }
+            { BlotterItemKind.EconomicCalendar, (view, context) => new EconomicCalendarItemViewHolder(view, context) },
+            { BlotterItemKind.Target, (view, context) => new TargetItemViewHolder(view, context) }
         };
     }
 }

@@ -8,6 +8,7 @@ using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages;
 using Mobile.ViewModels.Apps.Blotter.Items.Copy;
 using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar;
 using Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews;
+using Mobile.ViewModels.Apps.Blotter.Items.Target;
 using Mobile.ViewModels.Apps.Blotter.Items.Trade;
 using Mobile.ViewModels.Apps.Blotter.Items.Unknown;
 
@@ -33,6 +34,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
         private readonly Func<IFxStreetNewsItem, FxStreetNewsItemViewModel> _news;
         private readonly Func<IEconomicCalendarBlotterItem, EconomicCalendarItemViewModel> _economicCalendar;
         private readonly Func<IAccountCreatedItem, AccountCreatedItemViewModel> _accountCreated;
+        private readonly Func<ITargetBlotterItem, TargetBlotterItemViewModel> _target;
         private readonly Func<IBlotterItem, UnknownBlotterItemViewModel> _unknown;
 
         public BlotterItemViewModelFactory(
@@ -49,6 +51,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
             Func<IFxStreetNewsItem, FxStreetNewsItemViewModel> news,
             Func<IEconomicCalendarBlotterItem, EconomicCalendarItemViewModel> economicCalendar,
             Func<IAccountCreatedItem, AccountCreatedItemViewModel> accountCreated,
+            Func<ITargetBlotterItem, TargetBlotterItemViewModel> target,
             Func<IBlotterItem, UnknownBlotterItemViewModel> unknown)
         {
             _positionClosed = positionClosed;
@@ -64,6 +67,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
             _news = news;
             _economicCalendar = economicCalendar;
             _accountCreated = accountCreated;
+            _target = target;
             _unknown = unknown;
         }
 
@@ -84,6 +88,7 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
                 IFxStreetNewsItem item => _news(item),
                 IEconomicCalendarBlotterItem item => _economicCalendar(item),
                 IAccountCreatedItem item => _accountCreated(item),
+                ITargetBlotterItem item => _target(item),
                 _ => _unknown(blotterItem),
             };
         }
