@@ -87,7 +87,7 @@ public class PanelSummaryView : TextView
 		lines.AddRange((_panelViewModel.TitleCollectionViewModel?.Titles.AsEnumerable() ?? []).Select(title =>
 			string.Join(" ", new[] { title.Title }.Concat(title.Values.Where(v => v.IsVisible).Select(v => v.DisplayValue)).Where(s => !string.IsNullOrEmpty(s)))));
 		var drawings = _panelViewModel.ChartContext.UIThreadDrawingRepository.Items
-			.Select(d => d.IsPrototype ? $"{d.DrawingType} (to place)" : $"{d.DrawingType}{Prices(d)}").ToArray();
+			.Select(d => d.IsPrototype ? $"{d.DrawingType} (to place)" : $"{d.DrawingType}{Prices(d)}{Levels(d)}").ToArray();
 		if (drawings.Length > 0)
 		{
 			lines.Add("Drawings: " + string.Join(", ", drawings));
@@ -113,5 +113,24 @@ public class PanelSummaryView : TextView
 			IUIThreadRiskReward riskReward => $" {riskReward.OrderDirection} entry {Price(riskReward.BPoint.Price)}, stop {Price((riskReward.OrderDirection == TradeSide.Buy ? riskReward.CPoint : riskReward.APoint).Price)}, target {Price((riskReward.OrderDirection == TradeSide.Buy ? riskReward.APoint : riskReward.CPoint).Price)}",
 			_ => string.Empty
 		};
+	}
+
+	/// <summary>
+	/// The shown levels of a drawing that has them, in percent.
+	/// </summary>
+	private static string Levels(IUIThreadDrawing drawing)
+	{
+		var levels = drawing switch
+		{
+			IUIThreadFibonacciRetracement retracement => retracement.Levels,
+			IUIThreadFibonacciArc arc => arc.Levels,
+			IUIThreadFibonacciTimezones timezones => timezones.Levels,
+			IUIThreadFibonacciExpansion expansion => expansion.Levels,
+			IUIThreadFibonacciFan fan => fan.PriceLevels.Concat(fan.TimeLevels).ToArray(),
+			IUIThreadPitchfork pitchfork => pitchfork.Levels,
+			_ => null
+		};
+		return levels == null ? string.Empty
+			: " levels " + string.Join(" ", levels.Select(l => (l.Percentage * 100).ToString("0.#", CultureInfo.InvariantCulture) + "%"));
 	}
 }

@@ -55,5 +55,6 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
         IRiskRewardPriceParameterViewModel CreateEntryPriceRiskRewardPriceParameter(string title, IMainThreadRiskRewardDrawing drawing, IThreadSafeContext<ChartOption> chartOptionContext);
         IRiskRewardSizeParameterViewModel CreateRiskRewardSizeParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext);
         IParameterViewModel CreateRiskRewardCalculationValuesParameter(IMainThreadRiskRewardDrawing drawing, IRiskRewardSizeParameterViewModel sizeParameterViewModel, IRiskRewardPriceParameterViewModel priceParameterViewModel);
+        IParameterViewModel CreateDrawingLevels(IMainThreadDrawing drawing);
     }
 }

@@ -3,6 +3,7 @@ using Android.Views;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 
@@ -28,6 +29,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             (vm => vm is MagnetTypeSelectorParameterViewModel, Resource.Layout.drawing_parameter_magnet_type_selector, (view, context) => new DrawingSettingMagnetTypeSelectorItemView(view, context)),
             (vm => vm is IValueStepSizeParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingValueStepSizeParameterItemView(view, context)),
             (vm => vm is RiskRewardCalculationValuesParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingRiskRewardValueParameterItemView(view, context)),
+            (vm => vm is IDrawingLevelGroupViewModel, Resource.Layout.drawing_parameter_header, (view, context) => new DrawingLevelGroupItemView(view, context)),
+            (vm => vm is IExtendedDrawingLevelViewModel, Resource.Layout.drawing_level, (view, context) => new DrawingLevelItemView(view, context)),
         ];
 
         private readonly IExtendedTemplateSelector _fallbackSelector;

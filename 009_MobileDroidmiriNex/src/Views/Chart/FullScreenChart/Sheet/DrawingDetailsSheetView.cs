@@ -6,8 +6,10 @@ using Android.Widget;
 using Core.Binding.BindingContext;
 using Google.Android.Material.TextField;
 using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
+using Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 using Mobile.ViewModels.Instrumentation.Collections;
@@ -17,7 +19,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
 /// <summary>
 /// The selected drawing's details sheet: the parameters of each of its entries, in order, as the view model gives them;
 /// a price is a field that moves the drawing when a valid price is typed (an invalid one shows the field's error) and
-/// follows the drawing when it is dragged, a date shows its value and a header its title.
+/// follows the drawing when it is dragged, a date shows its value and a header its title; a tap on the levels row opens
+/// the drawing's levels page.
 /// </summary>
 [Register("mirinex.DrawingDetailsSheetView")]
 public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsSheetView, IDrawingDetailsSheetViewModel, IDrawingParametersSheetParameterViewModel>
@@ -58,9 +61,17 @@ public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsS
 				PriceParameterViewModel price => PriceField(context, price),
 				DateTimeParameterViewModel date => new TextView(context) { Text = $"{date.Name} {date.Value:yyyy-MM-dd HH:mm}" },
 				INamedParameterViewModel named => new TextView(context) { Text = named.Name },
+				IDrawingLevelsParameterViewModel levels => LevelsRow(context, levels),
 				_ => new TextView(context)
 			});
 		}
+	}
+
+	private static TextView LevelsRow(Context context, IDrawingLevelsParameterViewModel levels)
+	{
+		var row = new TextView(context) { Text = MobileStrings.Levels };
+		row.Click += (_, _) => levels.ClickCommand.Execute();
+		return row;
 	}
 
 	private static TextInputLayout PriceField(Context context, PriceParameterViewModel price)

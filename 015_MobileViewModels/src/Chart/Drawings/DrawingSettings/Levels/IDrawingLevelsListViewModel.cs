@@ -12,7 +12,7 @@ using Mobile.ViewModels.Instrumentation.Collections;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.Levels;
 
-public interface IDrawingLevelsListViewModel : IDisposable
+public interface IDrawingLevelsListViewModel : INavigatableViewModel, IDisposable
 {
     string Title { get; }
     string AnalyticScreenId { get; }

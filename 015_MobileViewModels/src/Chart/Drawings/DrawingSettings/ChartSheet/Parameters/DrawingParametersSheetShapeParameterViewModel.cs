@@ -16,14 +16,14 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters
     public sealed class DrawingParametersSheetShapeParameterViewModel<TDrawing> : ViewModel, IDrawingParametersSheetParameterViewModel
         where TDrawing : IMainThreadDrawing
     {
-        private readonly Func<INamedParameterViewModel[]> _createParameters;
+        private readonly Func<IParameterViewModel[]> _createParameters;
         private readonly SelectedShape _selectedShape;
         private readonly TDrawing _drawing;
-        private INamedParameterViewModel[] _parameters;
+        private IParameterViewModel[] _parameters;
         private bool _isSelected;
 
         public DrawingParametersSheetShapeParameterViewModel(IMobileRelayCommandFactory mobileRelayCommandFactory,
-            Func<INamedParameterViewModel[]> createParameters,
+            Func<IParameterViewModel[]> createParameters,
             SheetDrawingParameterIcon icon,
             SelectedShape selectedShape,
             TDrawing drawing,
