@@ -39,7 +39,7 @@ public class FullScreenChartTests
         var chartJsonContext = Stub.Of<IChartJsonContext>(("SymbolName", (Func<object[], object>)(_ => symbolName)),
             ("set_SymbolName", (Func<object[], object>)(args => symbolName = (string)args[0])));
         using var page = new PhoneFullScreenChartViewModel(chartJsonContext, new SymbolContext(TestSymbols.Create(bid: 1.1m, ask: 1.1002m)),
-            Stub.Of<IChartViewModelFactory>(), Stub.Of<IThreadSafeChartContextFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<IThreadSafeChartContext>()))),
+            Stub.Of<Chart.Symbol.IFullScreenChartSymbolSetter>(), Stub.Of<IChartViewModelFactory>(), Stub.Of<IThreadSafeChartContextFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<IThreadSafeChartContext>()))),
             (_, _) => Stub.Of<IThreadSafeChartContextPersistenceBehavior>(), Stub.Of<IChartSettingsPersistenceService>(),
             Stub.Of<IChartToolsPanelViewModelFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<IChartToolsPanelViewModel>()))),
             Stub.Of<IChartSheetViewModelFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<IChartSheetViewModel>()))),

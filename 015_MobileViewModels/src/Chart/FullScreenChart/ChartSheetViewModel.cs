@@ -29,6 +29,7 @@ public sealed class ChartSheetViewModel : ViewModelWithPropagatedValidation, ICh
 {
     private readonly IThreadSafeContext<ChartSheetKind?> _selectedSheetContext;
     private readonly ICalculatedField<ChartSheetKind?> _selectedSheetField;
+    private readonly IThreadSafeContext<string> _selectedDrawingIdContext;
 
     public ChartSheetViewModel(
         INavigatableViewModel navigatableViewModelToClose,
@@ -131,6 +132,8 @@ public sealed class ChartSheetViewModel : ViewModelWithPropagatedValidation, ICh
 
         // Subscribed only after the field exists, so the handler never finds it unset.
         _selectedSheetContext.ChangedInMainThread += OnSelectedSheetContextValueChanged;
+        _selectedDrawingIdContext = threadSafeChartContext.SelectedDrawingIdContext;
+        _selectedDrawingIdContext.ChangedInMainThread += OnSelectedDrawingIdContextValueChanged;
 
         // Only these two sheets take part in this view model's validation.
         AddChildrenForValidation(CalculationSettingsSheetViewModel);
@@ -202,11 +205,22 @@ public sealed class ChartSheetViewModel : ViewModelWithPropagatedValidation, ICh
         _selectedSheetField.Refresh();
     }
 
+    /// <summary>
+    /// When the selection goes (a tap off the drawing), an open sheet of a kind marked ClosesSheet closes.
+    /// </summary>
+    private void OnSelectedDrawingIdContextValueChanged()
+    {
+        if (_selectedDrawingIdContext.MainThreadValue == null && _selectedSheetContext.MainThreadValue is { } sheet
+            && typeof(ChartSheetKind).GetField(sheet.ToString())!.IsDefined(typeof(ClosesSheetAttribute), false))
+            _selectedSheetContext.SetValue(null);
+    }
+
     public override void Dispose()
     {
         // Unsubscribe before disposing anything, so a late change cannot refresh a field of an
         // object being torn down.
         _selectedSheetContext.ChangedInMainThread -= OnSelectedSheetContextValueChanged;
+        _selectedDrawingIdContext.ChangedInMainThread -= OnSelectedDrawingIdContextValueChanged;
 
         // Every sheet built in the constructor is disposed here, so a sheet added there must be
         // added here too. base.Dispose runs last.

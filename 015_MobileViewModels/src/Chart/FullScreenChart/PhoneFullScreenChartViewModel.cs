@@ -14,6 +14,7 @@ using Mobile.Domain.Chart.Settings;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.Context;
+using Mobile.ViewModels.Chart.Symbol;
 using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.Controls.ActionBar;
 using Mobile.ViewModels.Controls.Alerts;
@@ -36,6 +37,7 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
     private readonly IChartViewModelFactory _chartViewModelFactory;
     private readonly IConnectionStatusUIThreadProvider _connectionStatusProvider;
     private readonly ISymbolContext _symbolContext;
+    private readonly IFullScreenChartSymbolSetter _fullScreenChartSymbolSetter;
     private readonly ITaskSchedulersProvider _taskSchedulersProvider;
     private readonly IThreadSafeChartContext _threadSafeChartContext;
     private readonly IThreadSafeChartContextPersistenceBehavior _threadSafeChartContextPersistenceBehavior;
@@ -46,6 +48,7 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
     public PhoneFullScreenChartViewModel(
         IChartJsonContext chartJsonContext,
         ISymbolContext symbolContext,
+        IFullScreenChartSymbolSetter fullScreenChartSymbolSetter,
         IChartViewModelFactory chartViewModelFactory,
         IThreadSafeChartContextFactory threadSafeChartContextFactory,
         Func<IThreadSafeChartContext, IChartJsonContext, IThreadSafeChartContextPersistenceBehavior> threadSafeChartContextPersistenceBehaviorFactory,
@@ -64,6 +67,7 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
     {
         _chartJsonContext = chartJsonContext;
         _symbolContext = symbolContext;
+        _fullScreenChartSymbolSetter = fullScreenChartSymbolSetter;
         _chartViewModelFactory = chartViewModelFactory;
         _connectionStatusProvider = connectionStatusProvider;
         _taskSchedulersProvider = taskSchedulersProvider;
@@ -137,6 +141,8 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
     private void CreateChart()
     {
         var parameters = _parameters!;
+        // The drawings' settings rows read the chart's symbol (its digits, pip and sizes) from the full-screen chart's provider.
+        _fullScreenChartSymbolSetter.SetSymbolName(_symbolContext.Value.Name);
 
         var factoryParameters = new ChartViewModelFactoryParameters(
             _threadSafeChartContext,

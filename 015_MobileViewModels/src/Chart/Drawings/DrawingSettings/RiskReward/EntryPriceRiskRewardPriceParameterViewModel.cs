@@ -295,11 +295,13 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward
 				// itself. On false nothing was raised, so raise here.
 				if (!SetNewValue(ValueSelectionMode.Closest))
 				{
+					SaveDistancesAndSize();
 					_drawing.RaisePointsUpdatedFromMainThread();
 				}
 			}
 			else
 			{
+				SaveDistancesAndSize();
 				_drawing.RaisePointsUpdatedFromMainThread();
 			}
 		}
@@ -432,6 +434,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward
 			}
 
 			_drawing.MiddleLeftPoint.Price = priceAfterCalculation;
+			SaveDistancesAndSize();
 			_drawing.RaisePointsUpdatedFromMainThread();
 			// Rounded only for the comparison below. The drawing keeps the unrounded price.
 			priceAfterCalculation = Math.Round(priceAfterCalculation.GetValueOrDefault(), MaxDigitsAfterDot);
@@ -443,6 +446,40 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward
 			}
 
 			return true;
+		}
+
+		/// <summary>
+		/// As a drag of the entry line does: the entry line's right end follows the entry, and the drawing keeps its
+		/// lines' distances from the new entry in pips, their ratio (unless it is fixed) and, outside distance mode, the
+		/// valid size at which its mode's line risks (or earns) its money value.
+		/// </summary>
+		private void SaveDistancesAndSize()
+		{
+			var entry = _drawing.MiddleLeftPoint.Price.GetValueOrDefault().ToDecimal();
+			var top = _drawing.TopLeftPoint.Price.GetValueOrDefault().ToDecimal();
+			var bottom = _drawing.BottomLeftPoint.Price.GetValueOrDefault().ToDecimal();
+			var isBuy = _drawing.OrderDirection == TradeSide.Buy;
+			_drawing.MiddleRightPoint.Price = _drawing.MiddleLeftPoint.Price;
+			var riskPips = _pipsCalculationService.CalculateAbsoluteDistanceInPips(entry, isBuy ? bottom : top, PipSize);
+			var rewardPips = _pipsCalculationService.CalculateAbsoluteDistanceInPips(entry, isBuy ? top : bottom, PipSize);
+			_drawing.RiskDistance = riskPips;
+			_drawing.RewardDistance = rewardPips;
+			if (!_drawing.IsFixedRatio)
+			{
+				_drawing.RatioValue = Math.Round(rewardPips / (riskPips == 0 ? 1 : riskPips), 2);
+			}
+
+			if (_drawing.CalculationMode == RiskRewardCalculationMode.Distance)
+			{
+				return;
+			}
+
+			var profitValue = _riskRewardValueCalculationService.GetEstimatedValue(_currentBalance, _currentEquity, _drawing.ProfitType, _drawing.ProfitValue)
+				?? _drawing.ProfitValue;
+			var modeLine = isBuy == (_drawing.CalculationMode == RiskRewardCalculationMode.Reward) ? top : bottom;
+			var step = _sizeConstraints?.Step is { } sizeStep and not 0 ? sizeStep : decimal.One;
+			var volume = Math.Abs(ProfitCalculationService.ReverseGrossProfitToVolumeOrPriceDifference(modeLine - entry, Math.Abs(profitValue), GetExchangeRate(), _depositAssetDigits, true));
+			_drawing.Size = _getStepsForValidSizeService.GetValidSize(Math.Round(volume / (step * _volumeMultiplier)) * step, _sizeConstraints) * _volumeMultiplier;
 		}
 
 		private decimal GetExchangeRate()
