@@ -11,6 +11,7 @@ using Mobile.Domain.Localization;
 using Mobile.Domain.Sizes;
 using Mobile.Domain.Traders;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
+using Mobile.ViewModels.Chart.Drawings.DrawingModels.RiskReward;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.Validation;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels;
@@ -21,7 +22,8 @@ namespace Mobile.ViewModels.Tests;
 /// <summary>
 /// A risk/reward drawing keeps its order size as a volume (its chart strategies and the restoring of its lines read it
 /// so); the calculation sheet's size row shows it in the symbol's lots and writes lots back as a volume. Its money row
-/// writes a valid money value to the drawing and keeps one that it refuses out of it.
+/// writes a valid money value to the drawing and keeps one that it refuses out of it. A new entry price keeps the stop and
+/// target, and the drawing saves their distances from it and the size, as a drag does.
 /// </summary>
 public class RiskRewardSizeParameterTests
 {
@@ -61,5 +63,33 @@ public class RiskRewardSizeParameterTests
 
         money.Value = 1500;
         Assert.Equal(1500m, drawing.ProfitValue);
+    }
+
+    [Fact]
+    public void A_new_entry_price_keeps_the_lines_and_saves_their_distances_from_it_and_the_size()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        InfrastructureServices.MainThreadDispatcher = Stub.Of<IMainThreadDispatcher>();
+        var drawing = new MainThreadRiskRewardDrawingPrototype("EURUSD", "rr", MagnetType.None, TradeSide.Buy, 1_000_000m,
+            default(Argb), 1, 0, 30, default(Argb), 1, 0, 30, RiskRewardCalculationMode.Risk) { ProfitValue = -1000m };
+        (drawing.TopLeftPoint.Price, drawing.MiddleLeftPoint.Price, drawing.BottomLeftPoint.Price) = (1.1020, 1.1000, 1.0990);
+        using var entry = new EntryPriceRiskRewardPriceParameterViewModel(drawing, "Entry price",
+            Stub.Of<Chart.Symbol.IFullScreenChartSymbolProvider>(("Symbol", TestSymbols.Create(bid: 1.1m, ask: 1.1002m))),
+            new Mobile.Domain.Trade.Calculations.PipsCalculationServiceImplementation(), new RiskRewardValueCalculationService(),
+            Stub.Of<Mobile.Domain.Account.ITradingAccountInfoRepository>(("TradingAccountInfo", Stub.Of<Mobile.Domain.Account.ITradingAccountInfo>())),
+            Stub.Of<Mobile.Domain.Exchangers.IDepositDeferExchangerWrapperFactory>(), Stub.Of<Mobile.Domain.Account.IAccountCalculatedInfoProvider>(),
+            Stub.Of<IUISizeKindProvider>(("GetSizeKind", (Func<object[], object>)(_ => UISizeKind.Lot))),
+            Stub.Of<Mobile.Domain.Assets.DepositAsset.IDepositAssetProvider>(), new RiskRewardGetStepsForValidSizeService(),
+            Stub.Of<Mobile.Domain.Trade.Calculations.IProfitCalculationService>(), new Commands.MobileRelayCommandFactory(null),
+            Stub.Of<IThreadSafeContext<Mobile.Domain.Chart.ChartOption>>(), Stub.Of<Controls.Alerts.IAlertMessageService>(),
+            Stub.Of<Services.Vibration.IVibrationService>());
+
+        // 1000 at risk over 15 pips is 6.6667 lots: the entry goes to the distance of 6.67 lots (a step is 0.01 lot) from the stop.
+        entry.Value = 1.1005m;
+
+        Assert.Equal((1.1020, 1.0990), (drawing.TopLeftPoint.Price, drawing.BottomLeftPoint.Price));
+        Assert.Equal(667_000m, drawing.Size);
+        Assert.Equal(14.99m, Math.Round(drawing.RiskDistance!.Value, 2));
+        Assert.Equal(15.01m, Math.Round(drawing.RewardDistance!.Value, 2));
     }
 }
