@@ -118,6 +118,12 @@ public class FragmentManagerAdapter
             fragments.Add(fragment);
         }
 
+        // A bottom sheet's page that the page over it hid shows again once that page is gone.
+        if (fragments.LastOrDefault() is { IsHidden: true } top && top is IBottomSheetPageFragment topSheetPage)
+        {
+            _bottomSheetFragmentManagerAdapter.ShowAsync(topSheetPage);
+        }
+
         var pages = fragments.Where(f => f is not DialogFragment and not IBottomSheetPageFragment).ToList();
         for (var i = 0; i < pages.Count; i++)
         {

@@ -9,8 +9,8 @@ using Mobile.ViewModels.Plugins.PluginSettings;
 namespace Mobile.Droid.miriNex.Views.Plugins.PluginSettings
 {
     /// <summary>
-    /// A plugin's settings sheet: its icon and title with the switch that turns it on, and a check box for each
-    /// placement the plugin offers.
+    /// A plugin's settings sheet: its icon and title with the switch that turns it on, a check box for each
+    /// placement the plugin offers, and the buttons that open its Info and Reorder sheets.
     /// </summary>
     public class PluginSettingsBottomSheetFragment : BaseBottomSheetFragment<IPluginSettingsBottomSheetViewModel>
     {
@@ -33,7 +33,9 @@ namespace Mobile.Droid.miriNex.Views.Plugins.PluginSettings
                 .BindChecked(SymbolOverviewTabsCheckBox, vm => vm.IsSymbolOverviewTabsChecked, BindingMode.TwoWay)
                 .BindVisibility(SymbolOverviewTabsCheckBox, vm => vm.IsSymbolOverviewTabsPlacementAvailable)
                 .BindChecked(SymbolOverviewEmbeddedCheckBox, vm => vm.IsSymbolOverviewEmbeddedChecked, BindingMode.TwoWay)
-                .BindVisibility(SymbolOverviewEmbeddedCheckBox, vm => vm.IsSymbolOverviewEmbeddedPlacementAvailable);
+                .BindVisibility(SymbolOverviewEmbeddedCheckBox, vm => vm.IsSymbolOverviewEmbeddedPlacementAvailable)
+                .BindClick(InfoButton, vm => vm.InfoCommand)
+                .BindClick(ReorderButton, vm => vm.ReorderCommand);
         }
 
         protected override void Localize(View view)
@@ -43,6 +45,8 @@ namespace Mobile.Droid.miriNex.Views.Plugins.PluginSettings
             TradeTabsCheckBox.Text = MobileStrings.TradeTabs;
             SymbolOverviewTabsCheckBox.Text = MobileStrings.Overview;
             SymbolOverviewEmbeddedCheckBox.Text = MobileStrings.PluginPlacementEmbedInSymbolOverview;
+            InfoButton.Text = MobileStrings.Info;
+            ReorderButton.Text = MobileStrings.Reorder;
         }
 
         private ImageView IconImageView => FindViewById<ImageView>(Resource.Id.plugin_icon_imageview)!;
@@ -52,5 +56,7 @@ namespace Mobile.Droid.miriNex.Views.Plugins.PluginSettings
         private CompoundButton TradeTabsCheckBox => FindViewById<CompoundButton>(Resource.Id.plugin_trade_tabs_checkbox)!;
         private CompoundButton SymbolOverviewTabsCheckBox => FindViewById<CompoundButton>(Resource.Id.plugin_symbol_overview_tabs_checkbox)!;
         private CompoundButton SymbolOverviewEmbeddedCheckBox => FindViewById<CompoundButton>(Resource.Id.plugin_symbol_overview_embedded_checkbox)!;
+        private Button InfoButton => FindViewById<Button>(Resource.Id.plugin_info_button)!;
+        private Button ReorderButton => FindViewById<Button>(Resource.Id.plugin_reorder_button)!;
     }
 }
