@@ -1,4 +1,3 @@
-using Core.Tools;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Persistence;
@@ -22,7 +21,6 @@ public class PluginReorderTests
     public void A_dropped_plugin_takes_its_new_place_and_the_order_is_kept()
     {
         ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
-        InfrastructureServices.UIThreadDispatcher = Stub.Of<IUIThreadDispatcher>(("ExecuteAsync", (Func<object[], object>)(args => { ((Action)args[0])(); return Task.CompletedTask; })));
         var saves = 0;
         var persistence = new PluginsPersistenceService(new PluginsMemento(),
             Stub.Of<IPersistenceService>(("SaveMementoAsync", (Func<object[], object>)(_ => { saves++; return Task.CompletedTask; }))));
