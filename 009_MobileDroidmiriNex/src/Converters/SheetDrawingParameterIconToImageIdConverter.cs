@@ -27,6 +27,16 @@ public sealed class SheetDrawingParameterIconToImageIdConverter : ValueConverter
             SheetDrawingParameterIcon.CoordinateRectangleBottomLeft => Resource.Drawable.ic_sheet_coordinate_bottom_left,
             SheetDrawingParameterIcon.CoordinateRectangleBottomRight => Resource.Drawable.ic_sheet_coordinate_bottom_right,
             SheetDrawingParameterIcon.Distance => Resource.Drawable.ic_sheet_distance,
+            SheetDrawingParameterIcon.Color => Resource.Drawable.ChartOptionSheetIcColorsNew,
+            SheetDrawingParameterIcon.BorderColor => Resource.Drawable.ic_sheet_border_color,
+            SheetDrawingParameterIcon.BackgroundColor => Resource.Drawable.ic_sheet_background_color,
+            SheetDrawingParameterIcon.Text => Resource.Drawable.ic_sheet_text,
+            SheetDrawingParameterIcon.TextSize => Resource.Drawable.ic_sheet_text_size,
+            SheetDrawingParameterIcon.Bold => Resource.Drawable.ic_sheet_bold,
+            SheetDrawingParameterIcon.Italic => Resource.Drawable.ic_sheet_italic,
+            SheetDrawingParameterIcon.Options => Resource.Drawable.ChartOptionSheetIcSettingsNew,
+            SheetDrawingParameterIcon.Levels => Resource.Drawable.ic_sheet_levels,
+            SheetDrawingParameterIcon.Magnet => Resource.Drawable.ic_magnet_strong,
             _ => throw new ArgumentOutOfRangeException(nameof(value), value, null),
         };
     }

@@ -87,7 +87,7 @@ public class PanelSummaryView : TextView
 		lines.AddRange((_panelViewModel.TitleCollectionViewModel?.Titles.AsEnumerable() ?? []).Select(title =>
 			string.Join(" ", new[] { title.Title }.Concat(title.Values.Where(v => v.IsVisible).Select(v => v.DisplayValue)).Where(s => !string.IsNullOrEmpty(s)))));
 		var drawings = _panelViewModel.ChartContext.UIThreadDrawingRepository.Items
-			.Select(d => d.IsPrototype ? $"{d.DrawingType} (to place)" : $"{d.DrawingType}{Prices(d)}").ToArray();
+			.Select(d => d.IsPrototype ? $"{d.DrawingType} (to place)" : $"{d.DrawingType}{Prices(d)}{Settings(d)}").ToArray();
 		if (drawings.Length > 0)
 		{
 			lines.Add("Drawings: " + string.Join(", ", drawings));
@@ -95,6 +95,15 @@ public class PanelSummaryView : TextView
 
 		Text = string.Join("\n", lines.Where(l => l.Length > 0));
 	}
+
+	// What the drawing is drawn with: a text's words, size, style and colour; another drawing's colour, opacity and switches.
+	private static string Settings(IUIThreadDrawing drawing) => drawing switch
+	{
+		IUIThreadText text => $" \"{text.Text}\" size {text.TextSize}{(text.IsBold ? " bold" : "")}{(text.IsItalic ? " italic" : "")} colour {text.TextArgb} {text.TextColorOpacityPercent}%",
+		IUIThreadBeamBase beam => $" colour {beam.Argb} {beam.OpacityPercent}%{(beam.ExtendToInfinity ? " extended" : "")}{(beam.ShowAngle ? " angle" : "")}",
+		IUIThreadRiskReward => string.Empty,
+		_ => $" colour {drawing.Argb} {drawing.OpacityPercent}%"
+	};
 
 	private string Prices(IUIThreadDrawing drawing)
 	{

@@ -28,6 +28,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             (vm => vm is MagnetTypeSelectorParameterViewModel, Resource.Layout.drawing_parameter_magnet_type_selector, (view, context) => new DrawingSettingMagnetTypeSelectorItemView(view, context)),
             (vm => vm is IValueStepSizeParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingValueStepSizeParameterItemView(view, context)),
             (vm => vm is RiskRewardCalculationValuesParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingRiskRewardValueParameterItemView(view, context)),
+            (vm => vm is ISliderOpacityParameterViewModel, Resource.Layout.drawing_parameter_integer, (view, context) => new DrawingSettingOpacityItemView(view, context)),
+            (vm => vm is ITextParameterViewModel, Resource.Layout.drawing_parameter_text, (view, context) => new DrawingParameterTextItemView(view, context)),
         ];
 
         private readonly IExtendedTemplateSelector _fallbackSelector;

@@ -24,7 +24,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             // The title and the switch are found by separate ids, so the row layout must contain
             // both views.
             bindingSet.BindText(TitleView, vm => vm.Name)
-                       .BindChecked(Switch, vm => vm.Value);
+                       .BindChecked(Switch, vm => vm.Value, Core.Binding.Bindings.BindingMode.TwoWay);
         }
 
         private SwitchMaterial Switch => FindViewById<SwitchMaterial>(Resource.Id.DrawingParameterSwitch);

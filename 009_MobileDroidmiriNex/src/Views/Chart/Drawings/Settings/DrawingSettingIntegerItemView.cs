@@ -18,10 +18,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
         {
             base.CreateBindings(view, bindingSet);
 
-            // Every binding here is one way, so the control does not write back to the view model
-            // through these bindings. The int values are widened to decimal for the control. A
-            // null MinValue falls back to zero, while MaxValue has no fallback.
-            bindingSet.BindProperty(IncrementableNumericControl, v => v.Value, vm => vm.Value, IntToDecimalConverter.Instance, null, Core.Binding.Bindings.BindingMode.OneWay)
+            // The value is written back to the view model; the other bindings are one way. The int values are widened
+            // to decimal for the control. A null MinValue falls back to zero, while MaxValue has no fallback.
+            bindingSet.BindProperty(IncrementableNumericControl, v => v.Value, vm => vm.Value, IntToDecimalConverter.Instance, null, Core.Binding.Bindings.BindingMode.TwoWay)
                        .BindPropertyWithFallback(IncrementableNumericControl, v => v.MinValue, vm => vm.MinValue, NullableIntToDecimalConverter.Instance, decimal.Zero, Core.Binding.Bindings.BindingMode.OneWay)
                        .BindProperty(IncrementableNumericControl, v => v.MaxValue, vm => vm.MaxValue, NullableIntToDecimalConverter.Instance, null, Core.Binding.Bindings.BindingMode.OneWay)
                        .BindProperty(IncrementableNumericControl, v => v.StepSize, vm => vm.StepSize, IntToDecimalConverter.Instance, null, Core.Binding.Bindings.BindingMode.OneWay)

@@ -1,11 +1,18 @@
 using System.Globalization;
+using System.Runtime.CompilerServices;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
+using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Google.Android.Material.TextField;
+using Mobile.Droid.miriNex.CoreBinding;
+using Mobile.Droid.miriNex.CoreBinding.Binding;
+using Mobile.Droid.miriNex.Views.Chart.Drawings.Settings;
+using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Drawings;
 using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
@@ -15,9 +22,10 @@ using Mobile.ViewModels.Instrumentation.Collections;
 namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
 
 /// <summary>
-/// The selected drawing's details sheet: the parameters of each of its entries, in order, as the view model gives them;
-/// a price is a field that moves the drawing when a valid price is typed (an invalid one shows the field's error) and
-/// follows the drawing when it is dragged, a date shows its value and a header its title.
+/// The selected drawing's details sheet: each of its entries (its entry view: an icon, a colour, a toggle, a label or the
+/// text size), then its parameters as the view model gives them; a price is a field that moves the drawing when a valid
+/// price is typed (an invalid one shows the field's error) and follows the drawing when it is dragged, a date shows its
+/// value and a header its title; the other rows are the drawing settings' row views.
 /// </summary>
 [Register("mirinex.DrawingDetailsSheetView")]
 public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsSheetView, IDrawingDetailsSheetViewModel, IDrawingParametersSheetParameterViewModel>
@@ -42,8 +50,26 @@ public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsS
 		bindingSet.Bind(this).For(v => v.Parameters).To(vm => vm.Parameters).OneWay();
 	}
 
-	protected override void AddItemView(LinearLayout container, IDrawingParametersSheetParameterViewModel entry) =>
+	private static readonly DrawingItemTemplateSelector RowTemplates = new(null);
+
+	// A row view's holder lives as long as its view.
+	private static readonly ConditionalWeakTable<View, RecyclerViewHolder> RowHolders = new();
+
+	protected override void AddItemView(LinearLayout container, IDrawingParametersSheetParameterViewModel entry)
+	{
+		container.AddView(EntryView(container.Context, entry));
 		AddParameterViews(container, entry);
+	}
+
+	private static View EntryView(Context context, IDrawingParametersSheetParameterViewModel entry) => entry switch
+	{
+		IDrawingParametersSheetTextParameterViewModel text => new DrawingParametersSheetTextParameterView(context) { DataContext = text },
+		IDrawingParametersSheetTextSizeParameterViewModel size => new DrawingParametersSheetTextSizeParameterView(context) { DataContext = size },
+		IDrawingParametersSheetToggleParameterViewModel toggle => new DrawingParametersSheetToggleParameterView(context) { DataContext = toggle },
+		IDrawingParametersSheetColorParameterViewModel color => new DrawingParametersSheetColorParameterView(context) { DataContext = color },
+		IDrawingParametersSheetOriginalTintParameterViewModel tint => new DrawingParametersSheetOriginalTintParameterView(context) { DataContext = tint },
+		_ => new DrawingParametersSheetParameterView(context) { DataContext = entry }
+	};
 
 	/// <summary>
 	/// The rows of one entry's parameters; the coordinates sheet shows its entries with them too.
@@ -57,10 +83,27 @@ public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsS
 			{
 				PriceParameterViewModel price => PriceField(context, price),
 				DateTimeParameterViewModel date => new TextView(context) { Text = $"{date.Name} {date.Value:yyyy-MM-dd HH:mm}" },
+				SwitchBooleanParameterViewModel or IColorAndOpacityRowParameterViewModel or DrawingNumberParameterViewModel<int>
+					or ISliderOpacityParameterViewModel or ITextParameterViewModel or MagnetTypeSelectorParameterViewModel => RowView(container, parameter),
 				INamedParameterViewModel named => new TextView(context) { Text = named.Name },
 				_ => new TextView(context)
 			});
 		}
+	}
+
+	/// <summary>
+	/// The drawing settings' row view of the parameter (switch, colour and opacity, number, opacity, text, magnet).
+	/// </summary>
+	private static View RowView(LinearLayout container, IParameterViewModel parameter)
+	{
+		var viewType = RowTemplates.GetItemViewType(parameter);
+		var bindingContext = new AndroidBindingContext(new SimpleLayoutInflaterHolder(LayoutInflater.From(container.Context)), null);
+		var view = bindingContext.BindingInflate(RowTemplates.GetItemLayoutId(viewType), container, false);
+		var holder = RowTemplates.GetViewHolderCreator(viewType)(view, bindingContext);
+		holder.DataContext = parameter;
+		holder.OnAttachedToWindow();
+		RowHolders.Add(view, holder);
+		return view;
 	}
 
 	private static TextInputLayout PriceField(Context context, PriceParameterViewModel price)

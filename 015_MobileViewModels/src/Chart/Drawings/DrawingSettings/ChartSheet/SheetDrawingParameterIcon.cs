@@ -12,6 +12,16 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet
         CoordinateRectangleTopRight,
         CoordinateRectangleBottomLeft,
         CoordinateRectangleBottomRight,
-        Distance
+        Distance,
+        Color,
+        BorderColor,
+        BackgroundColor,
+        Text,
+        TextSize,
+        Bold,
+        Italic,
+        Options,
+        Levels,
+        Magnet
     }
 }
