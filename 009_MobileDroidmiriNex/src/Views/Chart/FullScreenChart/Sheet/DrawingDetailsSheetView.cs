@@ -25,7 +25,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
 /// The selected drawing's details sheet: each of its entries (its entry view: an icon, a colour, a toggle, a label or the
 /// text size), then its parameters as the view model gives them; a price is a field that moves the drawing when a valid
 /// price is typed (an invalid one shows the field's error) and follows the drawing when it is dragged, a date shows its
-/// value and a header its title; the other rows are the drawing settings' row views.
+/// value; the other rows (a header, a switch, a colour...) are the drawing settings' row views.
 /// </summary>
 [Register("mirinex.DrawingDetailsSheetView")]
 public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsSheetView, IDrawingDetailsSheetViewModel, IDrawingParametersSheetParameterViewModel>
@@ -83,7 +83,7 @@ public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsS
 			{
 				PriceParameterViewModel price => PriceField(context, price),
 				DateTimeParameterViewModel date => new TextView(context) { Text = $"{date.Name} {date.Value:yyyy-MM-dd HH:mm}" },
-				SwitchBooleanParameterViewModel or IColorAndOpacityRowParameterViewModel or DrawingNumberParameterViewModel<int>
+				IHeaderDrawingParameterViewModel or SwitchBooleanParameterViewModel or IColorAndOpacityRowParameterViewModel or DrawingNumberParameterViewModel<int>
 					or ISliderOpacityParameterViewModel or ITextParameterViewModel or MagnetTypeSelectorParameterViewModel => RowView(container, parameter),
 				INamedParameterViewModel named => new TextView(context) { Text = named.Name },
 				_ => new TextView(context)
@@ -92,7 +92,7 @@ public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsS
 	}
 
 	/// <summary>
-	/// The drawing settings' row view of the parameter (switch, colour and opacity, number, opacity, text, magnet).
+	/// The drawing settings' row view of the parameter (header, switch, colour and opacity, number, opacity, text, magnet).
 	/// </summary>
 	private static View RowView(LinearLayout container, IParameterViewModel parameter)
 	{
