@@ -31,6 +31,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             (vm => vm is RiskRewardCalculationValuesParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingRiskRewardValueParameterItemView(view, context)),
             (vm => vm is IDrawingLevelGroupViewModel, Resource.Layout.drawing_parameter_header, (view, context) => new DrawingLevelGroupItemView(view, context)),
             (vm => vm is IExtendedDrawingLevelViewModel, Resource.Layout.drawing_level, (view, context) => new DrawingLevelItemView(view, context)),
+            (vm => vm is ISliderOpacityParameterViewModel, Resource.Layout.drawing_parameter_integer, (view, context) => new DrawingSettingOpacityItemView(view, context)),
+            (vm => vm is ITextParameterViewModel, Resource.Layout.drawing_parameter_text, (view, context) => new DrawingParameterTextItemView(view, context)),
         ];
 
         private readonly IExtendedTemplateSelector _fallbackSelector;
