@@ -9,7 +9,7 @@ namespace Mobile.Domain.Plugin
         SymbolOverviewBottomSheet,
         SymbolOverviewEmbedded,
         BottomSheet = SymbolOverviewBottomSheet,
-        SymbolOverview = SymbolOverviewEmbedded,
+        SymbolOverview = SymbolOverviewBottomSheet,
         MarketOverviewWatchlist = TradeAppBottomSheet,
         MarketWatchSymbolBottomSheet = SymbolOverviewBottomSheet,
         MarketWatchSymbolEdgeButtonBadge = SymbolOverviewEmbedded,

@@ -1,21 +1,33 @@
 using Android.Views;
 using Android.Widget;
+using AndroidX.RecyclerView.Widget;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.Infrastructure.Views;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.Droid.miriNex.Views.Plugins.PluginsPanel;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview;
 
 /// <summary>
 /// The overview of one symbol: its tabs (the main tab with the cards, the symbol's positions, its price alerts) come
-/// from the base class, under the symbol's status message while the symbol's state calls for one.
+/// from the base class, under the symbol's status message while the symbol's state calls for one, and the strip of
+/// buttons of the plugins shown on the overview (in their order, then "Add plugin").
 /// </summary>
 public class SymbolOverviewView : BaseFullScreenTabbedFragment<SymbolOverviewViewModel>
 {
     protected override int LayoutId => Resource.Layout.symbol_overview_view;
 
     private TextView SymbolStatusMessageTextView => FindViewById<TextView>(Resource.Id.symbolStatusMessageTextView);
+    private DecoratedRecyclerView PluginButtonsRecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.symbol_overview_plugin_buttons);
+
+    protected override void OnLayoutCreated()
+    {
+        base.OnLayoutCreated();
+        PluginButtonsRecyclerView.SetLayoutManager(new LinearLayoutManager(Context, LinearLayoutManager.Horizontal, false));
+        PluginButtonsRecyclerView.SetViewHolderCreator((itemView, context) => new PluginButtonViewHolder(itemView, context));
+    }
 
     protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<SymbolOverviewViewModel>, SymbolOverviewViewModel> bindingSet)
     {
@@ -23,6 +35,8 @@ public class SymbolOverviewView : BaseFullScreenTabbedFragment<SymbolOverviewVie
 
         bindingSet
             .BindText(SymbolStatusMessageTextView, vm => ((ISymbolStatusMessageViewModel)vm.SymbolStatusMessageViewModel).Message)
-            .BindVisibility(SymbolStatusMessageTextView, vm => ((ISymbolStatusMessageViewModel)vm.SymbolStatusMessageViewModel).IsMessageVisible);
+            .BindVisibility(SymbolStatusMessageTextView, vm => ((ISymbolStatusMessageViewModel)vm.SymbolStatusMessageViewModel).IsMessageVisible)
+            .BindItemsSource(PluginButtonsRecyclerView, vm => vm.PluginButtonsControl.Buttons)
+            .BindVisibility(PluginButtonsRecyclerView, vm => vm.IsPluginButtonsControlVisible);
     }
 }
