@@ -14,7 +14,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
 /// The full-screen chart page on a phone: a back button, the chart's symbol and period (tapping them opens the
 /// symbol selector or the period and date range sheet), the chart, the main tools panel's buttons and, below them,
 /// the sheet the chart has open (the Trading Central target's sheet too, which a tap on the target's level opens), and the
-/// selected drawing's tools panel while a drawing is selected (a risk/reward drawing's own, with its calculation sheet).
+/// selected drawing's tools panel while a drawing is selected (a risk/reward drawing's own, with its order, calculation
+/// and drawing settings sheets).
 /// </summary>
 public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenChartViewModel>
 {
@@ -31,6 +32,8 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 	private ChartDrawingToolsPanelView DrawingToolsPanel => View!.FindViewById<ChartDrawingToolsPanelView>(Resource.Id.full_screen_chart_drawing_tools_panel)!;
 	private ChartDrawingRiskRewardToolsPanelView RiskRewardToolsPanel => View!.FindViewById<ChartDrawingRiskRewardToolsPanelView>(Resource.Id.full_screen_chart_risk_reward_tools_panel)!;
 	private FullScreenChartCalculationSettingsSheetView CalculationSettingsSheet => View!.FindViewById<FullScreenChartCalculationSettingsSheetView>(Resource.Id.full_screen_chart_calculation_settings_sheet)!;
+	private DrawingParametersSheetView OrderSettingsSheet => View!.FindViewById<DrawingParametersSheetView>(Resource.Id.full_screen_chart_order_settings_sheet)!;
+	private DrawingParametersSheetView RiskRewardDrawingSettingsSheet => View!.FindViewById<DrawingParametersSheetView>(Resource.Id.full_screen_chart_risk_reward_drawing_settings_sheet)!;
 	private DrawingDetailsSheetView DrawingDetailsSheet => View!.FindViewById<DrawingDetailsSheetView>(Resource.Id.full_screen_chart_drawing_details_sheet)!;
 	private DrawingCoordinatesSheetView DrawingCoordinatesSheet => View!.FindViewById<DrawingCoordinatesSheetView>(Resource.Id.full_screen_chart_drawing_coordinates_sheet)!;
 	private ChartPlotTypeSheetView PlotTypeSheet => View!.FindViewById<ChartPlotTypeSheetView>(Resource.Id.full_screen_chart_plot_type_sheet)!;
@@ -61,6 +64,10 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 			.BindVisibility(RiskRewardToolsPanel, vm => vm.ChartToolsPanelViewModel.SelectedToolsPanel, panel => panel == SelectedToolsPanel.RiskReward)
 			.BindDataContext(CalculationSettingsSheet, vm => vm.ChartSheetViewModel.CalculationSettingsSheetViewModel)
 			.BindVisibility(CalculationSettingsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.RiskRewardCalculationSettings)
+			.BindDataContext(OrderSettingsSheet, vm => vm.ChartSheetViewModel.OrderSettingsSheetViewModel)
+			.BindVisibility(OrderSettingsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.RiskRewardOrderSettings)
+			.BindDataContext(RiskRewardDrawingSettingsSheet, vm => vm.ChartSheetViewModel.RiskRewardDrawingSettingsSheetViewModel)
+			.BindVisibility(RiskRewardDrawingSettingsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.RiskRewardDrawingSettings)
 			.BindDataContext(DrawingDetailsSheet, vm => vm.ChartSheetViewModel.DrawingDetailsSheetViewModel)
 			.BindVisibility(DrawingDetailsSheet, vm => vm.ChartSheetViewModel.SelectedSheet, sheet => sheet == ChartSheetKind.DrawingDetails)
 			.BindDataContext(DrawingCoordinatesSheet, vm => vm.ChartSheetViewModel.DrawingCoordinatesSheetViewModel)

@@ -109,8 +109,8 @@ public class PanelSummaryView : TextView
 			IUIThreadFibonacciFan fan => $" {Price(fan.StartPoint.Price)} to {Price(fan.EndPoint.Price)}",
 			IUIThreadFibonacciTimezones timezones => $" {Price(timezones.StartPoint.Price)} to {Price(timezones.EndPoint.Price)}",
 			IUIThreadFibonacciExpansion expansion => $" {Price(expansion.APoint.Price)}, {Price(expansion.BPoint.Price)}, {Price(expansion.CPoint.Price)}",
-			// A buy's target is its top line and its stop its bottom one; a sell's the other way round.
-			IUIThreadRiskReward riskReward => $" {riskReward.OrderDirection} entry {Price(riskReward.BPoint.Price)}, stop {Price((riskReward.OrderDirection == TradeSide.Buy ? riskReward.CPoint : riskReward.APoint).Price)}, target {Price((riskReward.OrderDirection == TradeSide.Buy ? riskReward.APoint : riskReward.CPoint).Price)}",
+			// A buy's target is its top line and its stop its bottom one; a sell's the other way round; then the colours of its sides.
+			IUIThreadRiskReward riskReward => $" {riskReward.OrderDirection} {riskReward.OrderType} entry {Price(riskReward.BPoint.Price)}, stop {Price((riskReward.OrderDirection == TradeSide.Buy ? riskReward.CPoint : riskReward.APoint).Price)}, target {Price((riskReward.OrderDirection == TradeSide.Buy ? riskReward.APoint : riskReward.CPoint).Price)}, risk {riskReward.RiskColor}, reward {riskReward.RewardColor}",
 			_ => string.Empty
 		};
 	}

@@ -55,5 +55,12 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
         IRiskRewardPriceParameterViewModel CreateEntryPriceRiskRewardPriceParameter(string title, IMainThreadRiskRewardDrawing drawing, IThreadSafeContext<ChartOption> chartOptionContext);
         IRiskRewardSizeParameterViewModel CreateRiskRewardSizeParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext);
         IParameterViewModel CreateRiskRewardCalculationValuesParameter(IMainThreadRiskRewardDrawing drawing, IRiskRewardSizeParameterViewModel sizeParameterViewModel, IRiskRewardPriceParameterViewModel priceParameterViewModel);
+        IParameterViewModel CreateRiskRewardOrderTypeParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext);
+        IParameterViewModel CreateRiskRewardOrderDirectionParameter(IMainThreadRiskRewardDrawing drawing);
+        IParameterViewModel CreateRiskRewardCalculationModeParameter(IMainThreadRiskRewardDrawing drawing);
+        IParameterViewModel CreateRiskRewardFixedRatioParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext);
+        IParameterViewModel CreateRiskRewardProfitTypeParameter(IMainThreadRiskRewardDrawing drawing);
+        IParameterViewModel CreateRiskRewardDrawingProtectionSettingsParameter(ProtectionType protectionType, IMainThreadRiskRewardDrawing drawing);
+        INamedParameterViewModel CreateRiskRewardColorAndOpacityRowParameter(IMainThreadRiskRewardDrawing drawing, ProtectionType protectionType);
     }
 }

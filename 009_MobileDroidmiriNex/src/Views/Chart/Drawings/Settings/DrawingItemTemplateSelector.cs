@@ -28,6 +28,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             (vm => vm is MagnetTypeSelectorParameterViewModel, Resource.Layout.drawing_parameter_magnet_type_selector, (view, context) => new DrawingSettingMagnetTypeSelectorItemView(view, context)),
             (vm => vm is IValueStepSizeParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingValueStepSizeParameterItemView(view, context)),
             (vm => vm is RiskRewardCalculationValuesParameterViewModel, Resource.Layout.drawing_parameter_price, (view, context) => new DrawingRiskRewardValueParameterItemView(view, context)),
+            (vm => vm is IRiskRewardChoiceParameterViewModel, Resource.Layout.drawing_parameter_risk_reward_choice, (view, context) => new DrawingRiskRewardChoiceItemView(view, context)),
+            (vm => vm is RiskRewardFixedRatioParameterViewModel, Resource.Layout.drawing_parameter_risk_reward_fixed_ratio, (view, context) => new DrawingRiskRewardFixedRatioItemView(view, context)),
+            (vm => vm is RiskRewardDrawingProtectionSettingsParameterViewModel, Resource.Layout.drawing_parameter_risk_reward_protection, (view, context) => new DrawingRiskRewardProtectionSettingsItemView(view, context)),
         ];
 
         private readonly IExtendedTemplateSelector _fallbackSelector;

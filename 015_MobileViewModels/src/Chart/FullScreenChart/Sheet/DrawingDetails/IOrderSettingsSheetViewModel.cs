@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet.DrawingDetails;
 /// Order settings sheet of the selected risk/reward drawing. Its errors take part in the chart
 /// sheet's validation; Initialize is called once, after construction.
 /// </summary>
-public interface IOrderSettingsSheetViewModel : IViewModelWithValidation
+public interface IOrderSettingsSheetViewModel : IViewModelWithValidation, IDrawingParametersSheetViewModel
 {
     void Initialize();
 }

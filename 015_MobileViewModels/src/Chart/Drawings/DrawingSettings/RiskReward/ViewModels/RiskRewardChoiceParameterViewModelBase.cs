@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
     /// <summary>
     /// One option of a risk/reward choice row; its command makes it the row's value.
     /// </summary>
-    public sealed class RiskRewardChoiceOptionViewModel<T> : ViewModel
+    public sealed class RiskRewardChoiceOptionViewModel<T> : ViewModel, IRiskRewardChoiceOptionViewModel
     {
         private bool _isSelected;
 
@@ -48,7 +48,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
     /// A row of a risk/reward drawing offering a few fixed options. Value is read from the drawing,
     /// a change is written back, and a change of the drawing made elsewhere is shown again.
     /// </summary>
-    public abstract class RiskRewardChoiceParameterViewModelBase<T> : ViewModel, INamedParameterViewModel
+    public abstract class RiskRewardChoiceParameterViewModelBase<T> : ViewModel, IRiskRewardChoiceParameterViewModel
     {
         private readonly IThreadSafeField<T> _value;
 
@@ -69,6 +69,8 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
         public string Name { get; }
 
         public IReadOnlyList<RiskRewardChoiceOptionViewModel<T>> Options { get; }
+
+        IReadOnlyList<IRiskRewardChoiceOptionViewModel> IRiskRewardChoiceParameterViewModel.Options => Options;
 
         public T Value
         {

@@ -7,7 +7,13 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.Drawings.RiskReward
 /// </summary>
 public interface IChartDrawingRiskRewardToolsPanelViewModel : IChartDrawingToolsPanelViewModel
 {
+    IMobileCommand OrderSettingsCommand { get; }
+
     IMobileCommand CalculationSettingsCommand { get; }
+
+    IMobileCommand DrawingSettingsCommand { get; }
+
+    IMobileCommand PlaceOrderCommand { get; }
 
     IMobileCommand RemoveCommand { get; }
 }
