@@ -1,5 +1,6 @@
 using Android.Views;
 using Android.Widget;
+using Core.Binding.Bindings;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls;
@@ -24,8 +25,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             base.CreateBindings(view, bindingSet);
 
             bindingSet.BindText(FindViewById<TextView>(Resource.Id.RiskRewardProtectionTitle), vm => vm.Name)
-                      .BindProperty(FindViewById<MaterialIncrementableNumericControl>(Resource.Id.RiskRewardLineWidth), v => v.Value, vm => vm.LineWidth, IntToDecimalConverter.Instance)
-                      .BindProperty(FindViewById<MaterialIncrementableNumericControl>(Resource.Id.RiskRewardLineDash), v => v.Value, vm => vm.LineDash, IntToDecimalConverter.Instance);
+                      .BindProperty(FindViewById<MaterialIncrementableNumericControl>(Resource.Id.RiskRewardLineWidth), v => v.Value, vm => vm.LineWidth, IntToDecimalConverter.Instance, null, BindingMode.TwoWay)
+                      .BindProperty(FindViewById<MaterialIncrementableNumericControl>(Resource.Id.RiskRewardLineDash), v => v.Value, vm => vm.LineDash, IntToDecimalConverter.Instance, null, BindingMode.TwoWay);
         }
     }
 }
