@@ -70,5 +70,12 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
         IRiskRewardSizeParameterViewModel CreateRiskRewardSizeParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext);
         IParameterViewModel CreateRiskRewardCalculationValuesParameter(IMainThreadRiskRewardDrawing drawing, IRiskRewardSizeParameterViewModel sizeParameterViewModel, IRiskRewardPriceParameterViewModel priceParameterViewModel);
         IParameterViewModel CreateDrawingLevels(IMainThreadDrawing drawing);
+        IParameterViewModel CreateRiskRewardOrderTypeParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext);
+        IParameterViewModel CreateRiskRewardOrderDirectionParameter(IMainThreadRiskRewardDrawing drawing);
+        IParameterViewModel CreateRiskRewardCalculationModeParameter(IMainThreadRiskRewardDrawing drawing);
+        IParameterViewModel CreateRiskRewardFixedRatioParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext);
+        IParameterViewModel CreateRiskRewardProfitTypeParameter(IMainThreadRiskRewardDrawing drawing);
+        IParameterViewModel CreateRiskRewardDrawingProtectionSettingsParameter(ProtectionType protectionType, IMainThreadRiskRewardDrawing drawing);
+        INamedParameterViewModel CreateRiskRewardColorAndOpacityRowParameter(IMainThreadRiskRewardDrawing drawing, ProtectionType protectionType);
     }
 }

@@ -33,6 +33,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             (vm => vm is IExtendedDrawingLevelViewModel, Resource.Layout.drawing_level, (view, context) => new DrawingLevelItemView(view, context)),
             (vm => vm is ISliderOpacityParameterViewModel, Resource.Layout.drawing_parameter_integer, (view, context) => new DrawingSettingOpacityItemView(view, context)),
             (vm => vm is ITextParameterViewModel, Resource.Layout.drawing_parameter_text, (view, context) => new DrawingParameterTextItemView(view, context)),
+            (vm => vm is IRiskRewardChoiceParameterViewModel, Resource.Layout.drawing_parameter_risk_reward_choice, (view, context) => new DrawingRiskRewardChoiceItemView(view, context)),
+            (vm => vm is RiskRewardFixedRatioParameterViewModel, Resource.Layout.drawing_parameter_risk_reward_fixed_ratio, (view, context) => new DrawingRiskRewardFixedRatioItemView(view, context)),
+            (vm => vm is RiskRewardDrawingProtectionSettingsParameterViewModel, Resource.Layout.drawing_parameter_risk_reward_protection, (view, context) => new DrawingRiskRewardProtectionSettingsItemView(view, context)),
         ];
 
         private readonly IExtendedTemplateSelector _fallbackSelector;
