@@ -1,6 +1,6 @@
 // Stand-in for the account server's news: the activity feed's items (news with and without an image, economic calendar
-// events, broker messages), made at the start with times around it, each symbol's short-term trading signal (as
-// TradingSignals answers the chart), and the opening of each of the user's trading
+// events, broker messages), made at the start with times around it, the short-term trading signal of each symbol of the
+// user's feed filter's Trading Central list (as TradingSignals answers the chart), and the opening of each of the user's trading
 // accounts that the user's feed filter does not hide (the filter lists every other account of the user as shown), paged
 // newest first by time, kind and count as the item list request asks; and the economic calendar (events of each currency
 // over the days around the start) that the calendar request reads by time and currency.
@@ -86,10 +86,10 @@ public sealed class NewsFeed
 
 	public ProtoBlotterItemListRes Page(ProtoBlotterItemListReq request, User user, Market market, long now)
 	{
-		// The short-term Trading Central signal of each symbol of the market (its alias is its name), as the chart gets it;
+		// The short-term Trading Central signal of each symbol of the user's feed filter (its alias is its name), as the chart gets it;
 		// their ids fall with the symbol's, so that the feed (newest first, then the higher id) lists them in the market's order.
 		var signalRequest = new ProtoCIDGetTradingCentralReq { Term = ProtoCIDAnalyticalDataTargetTerm.ShortTerm };
-		signalRequest.Symbol.AddRange(market.Symbols.Select(s => s.Name));
+		signalRequest.Symbol.AddRange(user.BlotterFilter.TradingCentralSymbols);
 		var signals = TradingSignals.Answer(market, signalRequest, now)
 			.Data.Select(s => Item(1_000_000 - market.Find(s.Symbol).Id, ProtoBlotterItemType.TargetItem, s.Timestamp, s));
 		var opened = user.Accounts.Where(a => user.BlotterFilter.TradingAccountBlackList.All(l => l.TraderLogin != a.Login))

@@ -19,6 +19,7 @@ using Mobile.Infrastructure.Analytic.Monitors.CampaignData;
 using Mobile.Infrastructure.Analytic.Monitors.Identification;
 using Mobile.Infrastructure.Analytic.Monitors.Trading;
 using Mobile.Infrastructure.Analytic.Monitors.TradingAccount;
+using Mobile.Infrastructure.Application;
 using Mobile.Infrastructure.Application.ApplicationVersion;
 using Mobile.Infrastructure.Application.Startup.Main;
 using Mobile.Infrastructure.Application.Startup.Main.IdleState;
@@ -58,6 +59,8 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
     private Mobile.Infrastructure.Services.PersistenceAutomaticSaveService _persistenceAutomaticSaveService;
     private readonly Lazy<ILanguageSwitchHandler> _languageSwitchHandlerLazy;
     private ILanguageSwitchHandler _languageSwitchHandler;
+    private readonly Lazy<ICurrentAppAutomaticInitializationService> _currentAppAutomaticInitializationServiceLazy;
+    private ICurrentAppAutomaticInitializationService _currentAppAutomaticInitializationService;
 
     public DroidMainApplicationInitializer(
             Lazy<IApplicationStartupHandler> applicationStartupHandlerLazy,
@@ -106,7 +109,8 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
             Lazy<IPersistenceServiceEnabledDaemon> persistenceServiceEnabledDaemonLazy,
             Lazy<IGetChartSettingsMonitor> getChartSettingsMonitorLazy,
             Lazy<Mobile.Infrastructure.Services.PersistenceAutomaticSaveService> persistenceAutomaticSaveServiceLazy,
-            Lazy<ILanguageSwitchHandler> languageSwitchHandlerLazy)
+            Lazy<ILanguageSwitchHandler> languageSwitchHandlerLazy,
+            Lazy<ICurrentAppAutomaticInitializationService> currentAppAutomaticInitializationServiceLazy)
         : base(
                 buildConfiguration,
                 mainThreadDispatcher,
@@ -156,6 +160,7 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
         _maintenanceReconnectionServiceLazy = maintenanceReconnectionServiceLazy;
         _persistenceAutomaticSaveServiceLazy = persistenceAutomaticSaveServiceLazy;
         _languageSwitchHandlerLazy = languageSwitchHandlerLazy;
+        _currentAppAutomaticInitializationServiceLazy = currentAppAutomaticInitializationServiceLazy;
     }
 
     /// <summary>
@@ -179,6 +184,9 @@ public sealed class DroidMainApplicationInitializer : MainApplicationInitializer
         base.InitializeImportantServices();
         // Saves the mementos (the sign-in kept for "keep me logged in" among them) once quotes come, then every minute.
         _persistenceAutomaticSaveService = _persistenceAutomaticSaveServiceLazy.Value;
+        // An app's services start when it is first selected (the blotter's daemons with the news feed), before the first navigation.
+        _currentAppAutomaticInitializationService = _currentAppAutomaticInitializationServiceLazy.Value;
+        _currentAppAutomaticInitializationService.InitializeCurrentAppIfNeeded();
         _independentSingletonsInitializerLazy.Value.BeginInitializationAsync(_independentSingletonsCollectionFactoryLazy.Value.Create());
     }
 
