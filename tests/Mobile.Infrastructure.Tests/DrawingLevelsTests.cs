@@ -48,10 +48,16 @@ public class DrawingLevelsTests
             opened = (DrawingLevelsListParameter)args[1];
             return Stub.Of<INavigationCommand>();
         })));
-        // The settings rows' factory with the navigation that its levels row takes (the other rows' services unset).
+        // The settings rows' factory with the navigation that its levels row takes (the other rows' services the container's,
+        // where it has them).
         var factory = typeof(DrawingParameterViewModelFactory).GetConstructors().Single();
         container.RegisterInstance<IDrawingParameterViewModelFactory>((DrawingParameterViewModelFactory)factory.Invoke(
-            factory.GetParameters().Select(p => p.ParameterType == typeof(INavigationCommandFactory) ? navigation : null).ToArray()));
+            factory.GetParameters().Select(p => p.ParameterType == typeof(INavigationCommandFactory) ? navigation : TryResolve(p.ParameterType)).ToArray()));
+        object TryResolve(Type type)
+        {
+            try { return container.Resolve(type); }
+            catch (InvalidOperationException) { return null; }
+        }
         var chart = new ChartJson();
         var chartJsonContext = Stub.Of<IChartJsonContext>(("CurrentChart", chart));
         var repository = container.Resolve<Func<IChartJsonContext, IMainThreadDrawingRepository>>()(chartJsonContext);
@@ -63,8 +69,7 @@ public class DrawingLevelsTests
             Stub.Of<IThreadSafeChartContext>(("SelectedDrawingIdContext", selected)), repository, Stub.Of<IChartFramePeriodContext>(), chartJsonContext);
         sheet.Initialize();
 
-        var entry = (IDrawingParametersSheetParameterViewModelBase)Assert.Single(sheet.Parameters);
-        Assert.IsAssignableFrom<IDrawingLevelsParameterViewModel>(Assert.Single(entry.ContainedParameters));
+        Assert.Single(sheet.Parameters.Cast<IDrawingParametersSheetParameterViewModelBase>().SelectMany(p => p.ContainedParameters).OfType<IDrawingLevelsParameterViewModel>());
         Assert.Same(retracement, opened.Drawing);
         using var page = container.Resolve<IDrawingLevelsListViewModel>();
         await ((IInitializableViewModel)page).InitializeAsync(opened);
