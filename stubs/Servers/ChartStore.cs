@@ -1,6 +1,8 @@
 // Stand-in for the account server's chart store (payloads 7002-7019) of one user: charts by uuid with their workspace,
 // symbol, period and JSON body, the body assembled from the delta entries that the app uploads; lists by workspace
-// and by uuid, and deleting a workspace with its charts.
+// and by uuid, and deleting a workspace with its charts. Kept in a file when one is given, as the server keeps them across
+// the app's starts.
+using System.Text.Json;
 using System.Text.Json.Nodes;
 using Core.Protobuf.Common;
 using Core.Protobuf.DataStore;
@@ -19,7 +21,22 @@ public sealed class ChartStore
 		public long UtcLastUpdate;
 	}
 
+	private static readonly JsonSerializerOptions _fileOptions = new() { IncludeFields = true };
 	private readonly Dictionary<string, Chart> _charts = new();
+	private string _file;
+
+	/// <summary>Keeps the charts in this file from now on, starting from those it already holds.</summary>
+	public void Keep(string file)
+	{
+		_file = file;
+		if (!File.Exists(file)) return;
+		foreach (var chart in JsonSerializer.Deserialize<List<Chart>>(File.ReadAllText(file), _fileOptions)) _charts[chart.Uuid] = chart;
+	}
+
+	private void Save()
+	{
+		if (_file != null) File.WriteAllText(_file, JsonSerializer.Serialize(_charts.Values.ToList(), _fileOptions));
+	}
 
 	/// <summary>False when the message is not a chart store request.</summary>
 	public bool Handle(ProtoMessage message, ProtoChannel channel, string id)
@@ -33,6 +50,7 @@ public sealed class ChartStore
 				chart.SymbolName = meta.SymbolName;
 				chart.Period = meta.Period;
 				chart.UtcLastUpdate = World.Now;
+				Save();
 				channel.Post(new ProtoUPSv1ChartMetaUpdateRes { UtcLastUpdateTimestamp = chart.UtcLastUpdate }, id);
 				return true;
 			case ProtoDSPayloadType.PROTO_UPS_V1_CHART_DATA_UPDATE_REQ:
@@ -44,6 +62,7 @@ public sealed class ChartStore
 				}
 				foreach (var delta in data.Delta) Apply(chart.Body, JsonNode.Parse(delta)?.AsObject());
 				chart.UtcLastUpdate = World.Now;
+				Save();
 				channel.Post(new ProtoUPSv1ChartDataUpdateRes { UtcLastUpdateTimestamp = chart.UtcLastUpdate }, id);
 				return true;
 			case ProtoDSPayloadType.PROTO_UPS_V1_CHARTLIST_REQ:
@@ -62,6 +81,7 @@ public sealed class ChartStore
 			case ProtoDSPayloadType.PROTO_UPS_V1_WORKSPACE_DELETE_REQ:
 				var delete = ProtoChannel.Read<ProtoUPSv1WorkspaceDeleteReq>(message);
 				foreach (var c in _charts.Values.Where(c => c.Workspace == delete.Workspace).ToList()) _charts.Remove(c.Uuid);
+				Save();
 				channel.Post(new ProtoUPSv1WorkspaceDeleteRes(), id);
 				return true;
 			default:

@@ -34,6 +34,7 @@ foreach (var (login, password) in options.Users)
 if (options.PlistListen != null) WebPages.Base = $"https://{options.PublicHost}:{options.PlistListen.Port}/web";
 var world = new World(seed) { TokenFile = options.TokenFile };
 world.LoadTokens();
+world.KeepCharts();
 var certificate = SelfSignedCertificate.Create(options.CertNames, options.CertOut);
 
 var builder = WebApplication.CreateSlimBuilder();

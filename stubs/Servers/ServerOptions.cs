@@ -33,7 +33,7 @@ public sealed class ServerOptions
 		  --cert-out PATH             where the self-signed certificate is written as PEM (default $TMPDIR/servers-cert.pem)
 		  --cert-name NAME            one more DNS name or IP in the certificate (repeatable)
 		  --seed PATH                 JSON with users (email, nickname, password, accounts) and symbols (default: built-in demo set)
-		  --token-file PATH           keeps the login tokens issued (for "keep me logged in") in this file, read at start
+		  --token-file PATH           keeps the login tokens issued (for "keep me logged in") in this file, read at start; the charts beside it
 		  --user LOGIN:PASSWORD       one more user with a 10000 USD demo account, 1:100 (repeatable)
 		  --tick-ms N                 price step period in milliseconds (default 500)
 		  --heartbeat-s N             heartbeat event period in seconds (default 10)

@@ -121,6 +121,12 @@ public sealed class World
 			if (Users.FirstOrDefault(u => u.Matches(line[1])) is { } user) UserTokens[line[0]] = user;
 	}
 
+	/// <summary>With a token file, each user's charts are kept beside it, so that a restarted stand-in has them.</summary>
+	public void KeepCharts()
+	{
+		if (TokenFile != null) foreach (var user in Users) user.Charts.Keep($"{TokenFile}-charts-{user.Id}.json");
+	}
+
 	public void SaveTokens()
 	{
 		if (TokenFile != null) File.WriteAllLines(TokenFile, UserTokens.Select(t => $"{t.Key} {t.Value.Email}"));

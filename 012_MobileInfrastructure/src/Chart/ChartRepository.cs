@@ -63,13 +63,18 @@ public sealed class ChartRepository : ReadyStatusProviderBase, IChartRepository
         var contexts = new List<IChartJsonContext>();
         foreach (var fullChart in fullCharts)
         {
-            var chartJson = _jsonSerializationService.Deserialize<ChartJson>(fullChart.Json);
-            // The server leaves out empty sections (a chart without indicators has no indicator list), so they are
-            // filled as for a chart stored on the device.
-            await _chartSettingsInitializer.InitializeMissingJsonSections(chartJson, publicCancellationToken);
-            foreach (var complementer in _complementers)
+            // The chart as last changed on the device (each change is saved under the chart's id), else the server's.
+            var chartJson = await _chartJsonLoader.LoadChart(fullChart.Metadata.Uuid, publicCancellationToken);
+            if (chartJson == null)
             {
-                complementer.Complement(chartJson);
+                chartJson = _jsonSerializationService.Deserialize<ChartJson>(fullChart.Json);
+                // The server leaves out empty sections (a chart without indicators has no indicator list), so they are
+                // filled as for a chart stored on the device.
+                await _chartSettingsInitializer.InitializeMissingJsonSections(chartJson, publicCancellationToken);
+                foreach (var complementer in _complementers)
+                {
+                    complementer.Complement(chartJson);
+                }
             }
 
             contexts.Add(_chartJsonContextFactory.Create(fullChart.Metadata.Uuid, chartJson, fullChart.Metadata));

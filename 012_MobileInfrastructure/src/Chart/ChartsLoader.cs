@@ -7,6 +7,7 @@ using Core.Protobuf.DataStore;
 using Core.Tools.Cancellation;
 using Mobile.Domain.Chart;
 using Mobile.Domain.CId.Authentication;
+using Mobile.Domain.Extensions;
 
 namespace Mobile.Infrastructure.Chart;
 
@@ -70,6 +71,8 @@ public class ChartsLoader : IChartsLoader
     private async Task<IReadOnlyCollection<ProtoUPSv1Chart>> LoadWorkspace(string workspaceName, bool includeData,
         IPublicCancellationToken cancellationToken)
     {
+        // The last used workspace is known at start, before the account server's connection is signed in.
+        await _cIdCommunicator.ReadyAsync(cancellationToken);
         var request = new ProtoUPSv1ChartListReq { Workspace = workspaceName, IncludeData = includeData };
         var response = await _cIdCommunicator.SendRequestAsTask<ProtoUPSv1ChartListRes>(request, cancellationToken);
         if (cancellationToken.IsCanceled)

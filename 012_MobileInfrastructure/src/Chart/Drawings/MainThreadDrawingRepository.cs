@@ -32,7 +32,7 @@ public sealed class MainThreadDrawingRepository : IMainThreadDrawingRepository
         _drawingFactory = drawingFactory;
         _copyDrawingSettingsService = copyDrawingSettingsService;
         _guidService = guidService;
-        _items.AddRange(Drawings.Select(json => _drawingFactory.Create(json, null)));
+        _items.AddRange(Drawings.Select(json => Watch(_drawingFactory.Create(json, null))));
     }
 
     public IRepositoryItems<IMainThreadDrawing> Items => _items;
@@ -92,6 +92,9 @@ public sealed class MainThreadDrawingRepository : IMainThreadDrawingRepository
             return;
         }
 
+        drawing.SettingsChanged -= OnDrawingChanged;
+        drawing.PointsUpdatedFromMainThread -= OnDrawingChanged;
+        drawing.PointsUpdatedFromUiThread -= OnDrawingChanged;
         if (Drawings.RemoveAll(json => json.Data?.DrawingId == drawing.InstanceId) > 0)
         {
             _chartJsonContext.SaveChart();
@@ -113,8 +116,21 @@ public sealed class MainThreadDrawingRepository : IMainThreadDrawingRepository
     {
         Drawings.Add(json);
         _chartJsonContext.SaveChart();
-        _items.Add(_drawingFactory.Create(json, originalDrawingId));
+        _items.Add(Watch(_drawingFactory.Create(json, originalDrawingId)));
     }
+
+    /// <summary>
+    /// A saved drawing writes its settings and points into the chart JSON; each such change is saved.
+    /// </summary>
+    private IMainThreadDrawing Watch(IMainThreadDrawing drawing)
+    {
+        drawing.SettingsChanged += OnDrawingChanged;
+        drawing.PointsUpdatedFromMainThread += OnDrawingChanged;
+        drawing.PointsUpdatedFromUiThread += OnDrawingChanged;
+        return drawing;
+    }
+
+    private void OnDrawingChanged(IMainThreadDrawing drawing) => _chartJsonContext.SaveChart();
 
     public void Dispose()
     {

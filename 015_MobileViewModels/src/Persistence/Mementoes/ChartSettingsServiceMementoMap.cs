@@ -17,5 +17,6 @@ public class ChartSettingsServiceMementoMap : ClassMap<ChartSettingsServiceMemen
         // LocalCharts is mapped as a dictionary under its literal property name.
         MapAsDictionary("LocalCharts", m => m.LocalCharts,
             (m, value) => m.LocalCharts = value);
+        Map(m => m.LastUsedWorkspace, (m, value) => m.LastUsedWorkspace = value);
     }
 }
