@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.Tests;
 /// <summary>
 /// Drawings on a chart, made by the program's container: the drawings sheet's horizontal line is a prototype on the
 /// chart's drawings (the sheet closes for it to be placed); once placed it is saved in the chart, and removing it takes
-/// it out of the chart again. On a panel, the drawings controller places the prototype with its placement strategy and a
+/// it out of the chart again; a saved drawing's settings change saves the chart again. On a panel, the drawings controller places the prototype with its placement strategy and a
 /// tap saves it where it was placed. A Fibonacci retracement's levels lie between its pivot's ends and follow them. A
 /// risk/reward drawing is placed by a tap with its entry at the panel's centre and its lines at the distance of a valid
 /// size for its money value; a new size or money value of a saved one moves its stop, on the chart's copy too.
@@ -64,6 +64,26 @@ public class ChartDrawingsTests
         repository.Remove(drawing);
         Assert.Empty(repository.Items);
         Assert.Empty(chart.Drawings);
+    }
+
+    [Fact]
+    public void A_saved_drawing_whose_settings_change_saves_the_chart_again()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var container = new ExportContainer([typeof(MainThreadDrawingRepository).Assembly, typeof(IMainThreadDrawingRepository).Assembly, typeof(Core.Tools.Guid.IGuidService).Assembly]);
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Persistence.IPersistenceService>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Connection.ICIdMainConnectionStatusProvider>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Symbols.ISymbolRepository>());
+        var saves = 0;
+        var repository = container.Resolve<Func<IChartJsonContext, IMainThreadDrawingRepository>>()(Stub.Of<IChartJsonContext>(
+            ("CurrentChart", new ChartJson()), ("SaveChart", (Func<object[], object>)(_ => saves++))));
+        repository.AddDrawing("EURUSD", new DrawingInfoGeneral(DrawingType.HorizontalLine));
+        repository.CreateDrawingFromPrototype(Assert.Single(repository.Items).InstanceId);
+        Assert.Equal(1, saves);
+
+        Assert.Single(repository.Items).IsLocked = true;
+
+        Assert.Equal(2, saves);
     }
 
     [Fact]
