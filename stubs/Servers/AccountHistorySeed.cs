@@ -12,6 +12,7 @@ public static class AccountHistorySeed
 	{
 		var now = World.Now;
 		long Ago(double hours) => now - (long)(hours * Hour);
+		if (seed.DepositNote != null) account.BalanceHistory[0].ExternalNote = seed.DepositNote;
 		var times = seed.Positions.Concat(seed.Orders).Concat(seed.ClosedTrades).Select(t => t.HoursAgo).Concat(seed.Bonuses.Select(b => b.HoursAgo));
 		if (times.Any())
 		{

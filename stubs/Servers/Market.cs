@@ -53,6 +53,8 @@ public sealed class MarketSymbol
 	public int Digits { get; }
 	public int SpreadPoints { get; }
 	public string Description { get; set; }
+	/// <summary>When set, the market is closed between these two times (Unix ms): the schedule leaves them out.</summary>
+	public (long From, long To)? Closed { get; set; }
 	/// <summary>Volumes in hundredths of a unit, as the trading server counts them: 1 lot = 100000 units.</summary>
 	public long LotSize { get; } = 100000 * 100;
 	public long MinVolume { get; } = 1000 * 100;
@@ -72,15 +74,32 @@ public sealed class MarketSymbol
 	public double BidPrice => Bid / 100000d;
 	public double AskPrice => Ask / 100000d;
 
-	public ProtoSymbol ToProto() => new()
+	public ProtoSymbol ToProto()
 	{
-		SymbolId = Id, Name = Name, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id, SymbolCategoryId = Base.AssetClassId,
-		Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume, LotSize = LotSize,
-		// A pip is the fourth (second for yen) decimal of a 5 (3) digit price, else the last digit.
-		PipPosition = Digits is 5 or 3 ? Digits - 1 : Digits,
-		// Open the whole week, so that a run on any day can trade.
-		Schedule = { new ProtoInterval { StartSecond = 0, EndSecond = 7 * 24 * 3600 } },
-	};
+		var symbol = new ProtoSymbol
+		{
+			SymbolId = Id, Name = Name, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id, SymbolCategoryId = Base.AssetClassId,
+			Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume, LotSize = LotSize,
+			// A pip is the fourth (second for yen) decimal of a 5 (3) digit price, else the last digit.
+			PipPosition = Digits is 5 or 3 ? Digits - 1 : Digits,
+		};
+		// Open the whole week, so that a run on any day can trade, but for a closed period.
+		symbol.Schedule.AddRange(Schedule());
+		return symbol;
+	}
+
+	/// <summary>The trading intervals in seconds from the week's start (Sunday 00:00 UTC).</summary>
+	private IEnumerable<ProtoInterval> Schedule()
+	{
+		const int week = 7 * 24 * 3600;
+		if (Closed is not var (from, to)) return [new ProtoInterval { StartSecond = 0, EndSecond = week }];
+		var day = DateTimeOffset.FromUnixTimeMilliseconds(from).UtcDateTime;
+		var weekStart = new DateTimeOffset(day.Date.AddDays(-(int)day.DayOfWeek)).ToUnixTimeMilliseconds();
+		int close = (int)((from - weekStart) / 1000), open = (int)((to - weekStart) / 1000);
+		return open <= week
+			? [new ProtoInterval { StartSecond = 0, EndSecond = close }, new ProtoInterval { StartSecond = open, EndSecond = week }]
+			: [new ProtoInterval { StartSecond = open - week, EndSecond = close }];
+	}
 
 	public ProtoLightSymbol ToLightProto(int sortingNumber) => new()
 	{

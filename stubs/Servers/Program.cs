@@ -33,6 +33,8 @@ foreach (var (login, password) in options.Users)
 	seed.Users.Add(new SeedUser { Email = login.Contains('@') ? login : $"{login}@example.com", Nickname = login, Password = password, Accounts = [new SeedAccount()] });
 if (options.PlistListen != null) WebPages.Base = $"https://{options.PublicHost}:{options.PlistListen.Port}/web";
 var world = new World(seed) { TokenFile = options.TokenFile };
+if (options.Closed is var (closedSymbol, closedFor))
+	world.Market.Find(closedSymbol).Closed = (World.Now, World.Now + closedFor * 1000L);
 world.LoadTokens();
 world.KeepCharts();
 var certificate = SelfSignedCertificate.Create(options.CertNames, options.CertOut);

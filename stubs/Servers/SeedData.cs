@@ -10,6 +10,8 @@ public sealed class SeedAccount
 	public double Balance { get; set; } = 10000;
 	public int Leverage { get; set; } = 100;
 	public string Currency { get; set; } = "USD";
+	/// <summary>The note the broker wrote on the first deposit, if any.</summary>
+	public string DepositNote { get; set; }
 	/// <summary>What the account holds from the start (AccountHistorySeed.cs makes it): open positions, pending orders, earlier closed trades, bonus operations.</summary>
 	public List<SeedTrade> Positions { get; set; } = [];
 	public List<SeedTrade> Orders { get; set; } = [];
@@ -103,7 +105,7 @@ public sealed class SeedData
 			{
 				Email = "demo@example.com", Nickname = "demo", Password = "demo1234",
 				// The app opens the live account first; both hold trades (the live one, with less money, smaller ones).
-				Accounts = [Traded(new SeedAccount { Live = false, Balance = 10000, Leverage = 100 }, 10000), Traded(new SeedAccount { Live = true, Balance = 500, Leverage = 30 }, 1000)],
+				Accounts = [Traded(new SeedAccount { Live = false, Balance = 10000, Leverage = 100 }, 10000), Traded(new SeedAccount { Live = true, Balance = 500, Leverage = 30, DepositNote = "Bank transfer" }, 1000)],
 				// Invited by alice, who granted a bot and two web plugins.
 				AlgoAccess = [501, 502, 503], Partner = "alice",
 			},

@@ -21,6 +21,8 @@ public sealed class ServerOptions
 	public bool Help { get; private set; }
 	/// <summary>The announced maintenance: its start and length in seconds from the stand-ins' start, if any.</summary>
 	public (int In, int For)? Maintenance { get; private set; }
+	/// <summary>A symbol whose market is closed from the stand-ins' start for a number of seconds, if any.</summary>
+	public (string Symbol, int For)? Closed { get; private set; }
 
 	public const string Usage = """
 		Stand-ins for the trading server and the account server (CId), with the proxy lists.
@@ -40,6 +42,8 @@ public sealed class ServerOptions
 		  --maintenance IN:FOR        announce a maintenance at /broker-maintenance.json (the app's MOBILE_MAINTENANCE_URL)
 		                              from IN seconds after the start, lasting FOR seconds (default: the environment's
 		                              STANDINS_MAINTENANCE, else none)
+		  --closed SYMBOL:FOR         that symbol's market is closed from the start for FOR seconds (default: the
+		                              environment's STANDINS_CLOSED, else none)
 		  --help                      this text
 		""";
 
@@ -68,11 +72,14 @@ public sealed class ServerOptions
 				case "--tick-ms": options.TickMs = Math.Max(10, int.Parse(Value())); break;
 				case "--heartbeat-s": options.HeartbeatSeconds = Math.Max(1, int.Parse(Value())); break;
 				case "--maintenance": options.Maintenance = Period(Value()); break;
+				case "--closed": options.Closed = Closing(Value()); break;
 				default: throw new ArgumentException($"Unknown argument {args[i]}");
 			}
 		}
 		if (options.Maintenance == null && Environment.GetEnvironmentVariable("STANDINS_MAINTENANCE") is { Length: > 0 } maintenance)
 			options.Maintenance = Period(maintenance);
+		if (options.Closed == null && Environment.GetEnvironmentVariable("STANDINS_CLOSED") is { Length: > 0 } closed)
+			options.Closed = Closing(closed);
 		options.PublicHost ??= LocalAddress();
 		options.CertNames.Add(options.PublicHost);
 		return options;
@@ -80,6 +87,9 @@ public sealed class ServerOptions
 
 	private static (int, int) Period(string text) =>
 		text.Split(':') is [var start, var length] ? (int.Parse(start), int.Parse(length)) : throw new ArgumentException("--maintenance takes IN:FOR (seconds)");
+
+	private static (string, int) Closing(string text) =>
+		text.Split(':') is [var symbol, var length] ? (symbol, int.Parse(length)) : throw new ArgumentException("--closed takes SYMBOL:FOR (seconds)");
 
 	private static IPEndPoint EndPoint(string text)
 	{

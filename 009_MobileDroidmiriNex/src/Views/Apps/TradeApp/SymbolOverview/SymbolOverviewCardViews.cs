@@ -12,7 +12,8 @@ using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details;
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview;
 
 /// <summary>
-/// The overview's details card: the symbol's description and its properties (a name and a value each).
+/// The overview's details card: the symbol's description, its inverted rate where it has one, and its properties (a name and a
+/// value each).
 /// </summary>
 public class SymbolOverviewDetailsCardView : BindableView<SymbolOverviewDetailsCardView, ISymbolOverviewDetailsCardViewModel>
 {
@@ -29,13 +30,16 @@ public class SymbolOverviewDetailsCardView : BindableView<SymbolOverviewDetailsC
         var properties = FindViewById<DecoratedRecyclerView>(Resource.Id.symbol_overview_details);
         properties.SetViewHolderCreator((itemView, context) => new SymbolPropertyViewHolder(itemView, context));
         bindingSet.BindText(FindViewById<TextView>(Resource.Id.symbol_overview_description), vm => vm.SymbolDescription)
+            .BindVisibility(FindViewById<LinearLayout>(Resource.Id.symbol_overview_inverted_rate), vm => vm.IsInvertedRateVisible)
+            .BindProperty(FindViewById<TextView>(Resource.Id.symbol_overview_inverted_bid), v => v.Text, vm => vm.InvertedRate.Bid.Value, bid => $"{MobileStrings.Sell} {bid}")
+            .BindProperty(FindViewById<TextView>(Resource.Id.symbol_overview_inverted_ask), v => v.Text, vm => vm.InvertedRate.Ask.Value, ask => $"{MobileStrings.Buy} {ask}")
             .BindItemsSource(properties, vm => vm.PropertiesBlock);
     }
 }
 
 /// <summary>
-/// The overview's depth card, shown where the symbol's category offers depth of market: the top levels of the book
-/// and the button that opens the depth page.
+/// The overview's depth card, shown where the symbol's category offers depth of market: while the market is closed, when the
+/// next session starts and the time until then; the top levels of the book and the button that opens the depth page.
 /// </summary>
 public class SymbolOverviewMarketDepthCardView : BindableView<SymbolOverviewMarketDepthCardView, ISymbolOverviewMarketDepthCardViewModel>
 {
@@ -54,6 +58,10 @@ public class SymbolOverviewMarketDepthCardView : BindableView<SymbolOverviewMark
         var rows = FindViewById<DecoratedRecyclerView>(Resource.Id.symbol_overview_depth);
         rows.SetViewHolderCreator((itemView, context) => new MarketDepthRowViewHolder(itemView, context));
         bindingSet.BindItemsSource(rows, vm => vm.CollectionViewModel.Items)
+            .BindVisibility(FindViewById<LinearLayout>(Resource.Id.symbol_overview_depth_availability), vm => vm.MarketDepthTradingAvailabilityViewModel.IsTradingActive, active => !active)
+            .BindText(FindViewById<TextView>(Resource.Id.symbol_overview_depth_next_session), vm => vm.MarketDepthTradingAvailabilityViewModel.StartTimeOfNextSessionText)
+            .BindProperty(FindViewById<TextView>(Resource.Id.symbol_overview_depth_time_to_session), v => v.Text, vm => vm.MarketDepthTradingAvailabilityViewModel.TimeToNextOpenSession,
+                time => time is { } t ? $"{(int)t.TotalHours:00}:{t.Minutes:00}:{t.Seconds:00}" : null)
             .BindClickAndEnability(DepthButton, vm => vm.NavigateToMarketDepthPageCommand);
     }
 

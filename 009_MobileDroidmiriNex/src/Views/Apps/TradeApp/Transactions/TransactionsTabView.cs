@@ -33,7 +33,7 @@ public class TransactionsTabView : TabFragment<TransactionsTabViewModel>
 }
 
 /// <summary>
-/// One transaction row: its date, kind (deposit, withdrawal or a closed position's result) and amount.
+/// One transaction row: its date, kind (deposit, withdrawal or a closed position's result), amount and note, if it has one.
 /// </summary>
 public class TransactionRecyclerViewHolder : BaseRecyclerViewHolder<ITransactionViewModel>
 {
@@ -44,6 +44,7 @@ public class TransactionRecyclerViewHolder : BaseRecyclerViewHolder<ITransaction
     private TextView DateTextView => FindViewById<TextView>(Resource.Id.transaction_date_text_view);
     private TextView TypeTextView => FindViewById<TextView>(Resource.Id.transaction_type_text_view);
     private TextView AmountTextView => FindViewById<TextView>(Resource.Id.transaction_amount_text_view);
+    private TextView NoteTextView => FindViewById<TextView>(Resource.Id.transaction_note_text_view);
 
     protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<ITransactionViewModel>, ITransactionViewModel> bindingSet)
     {
@@ -57,6 +58,8 @@ public class TransactionRecyclerViewHolder : BaseRecyclerViewHolder<ITransaction
                 TransactionType.ClosePosition => MobileStrings.Closed,
                 _ => MobileStrings.DepositAsNoun,
             }, vm => vm.Type)
-            .BindText(AmountTextView, vm => vm.AmountText);
+            .BindText(AmountTextView, vm => vm.AmountText)
+            .BindText(NoteTextView, vm => vm.ExternalNote)
+            .BindVisibility(NoteTextView, vm => vm.ExternalNote, note => !string.IsNullOrEmpty(note));
     }
 }

@@ -24,7 +24,8 @@ public sealed class InvertedRateValueSource : ValueSourcePerDependency<string>
 
 	private void OnQuotesChanged(QuoteType quoteType)
 	{
-		if (quoteType == _sourceQuoteType)
+		// The flags name every quote of a batch: a tick raises Bid | Ask.
+		if ((quoteType & _sourceQuoteType) != 0)
 			Invalidate();
 	}
 
