@@ -9,8 +9,15 @@ using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Blotter.Filter;
 using Mobile.Domain.Blotter.Filter.Update;
 using Mobile.Domain.Localization;
+using Mobile.Domain.Repositories;
+using Mobile.Domain.Repositories.Collections;
+using Mobile.Domain.Symbols;
+using Mobile.Domain.Symbols.Aliases;
 using Mobile.ViewModels.Apps.Blotter.Filter;
 using Mobile.ViewModels.Apps.Blotter.Filter.Options;
+using Mobile.ViewModels.Apps.Blotter.Filter.SymbolAliases;
+using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Controls.CheckBoxTree;
 using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Tests;
@@ -101,6 +108,46 @@ public sealed class BlotterFilterUpdatingTests : IDisposable
         closed.Dispose();
 
         Assert.NotSame(closed, container.Resolve<BlotterFilterViewModel>());
+    }
+
+    /// <summary>
+    /// A signal card's symbols page: a symbol unticked, the back press (as the Android back handler calls it) saves the
+    /// filter's Trading Central aliases without it, reloads the feed and closes the page. Commands run on the calling
+    /// thread (the test's main thread); the dispatcher is put back to none afterwards.
+    /// </summary>
+    [Fact]
+    public async Task The_signal_symbols_page_saves_the_symbols_left_ticked_on_back()
+    {
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = Stub.Of<IMainThreadDispatcher>(("IsMainThread", true));
+        var refreshed = 0;
+        object closed = null;
+        var symbols = new[] { "EURUSD", "GBPUSD", "US500" }.Select(name => Stub.Of<ILightSymbol>(("Name", name))).ToList();
+        var container = new ExportContainer([typeof(TradingCentralSymbolAliasesViewModel).Assembly, typeof(PrivateCancellationTokenFactory).Assembly]);
+        container.RegisterInstance<IMainThreadDispatcher>(_mainThread);
+        container.RegisterInstance<IUIThreadDispatcher>(_mainThread);
+        container.RegisterInstance(Stub.Of<IBlotterFilterRepository>(("IsReady", true),
+            ("Filter", new BlotterFilter([], [], [], [], [], ["EURUSD", "GBPUSD", "US500"], [], [], new Dictionary<string, bool>()))));
+        container.RegisterInstance(Stub.Of<ILazySymbolAliasesRepository>(("IsReady", true),
+            ("Items", symbols.Select(symbol => new SymbolAlias(symbol.Name, null, symbol.Name)).ToArray())));
+        container.RegisterInstance(Stub.Of<ILazyLightSymbolRepository>(("IsReady", true),
+            ("EnabledSymbols", Stub.Of<IRepositoryItems<ILightSymbol>>(("GetEnumerator", (Func<object[], object>)(_ => symbols.GetEnumerator()))))));
+        container.RegisterInstance<IBlotterFilterPartialUpdateService>(_saves);
+        container.RegisterInstance(Stub.Of<IBlotterItemRepository>(("Refresh", (Func<object[], object>)(_ => refreshed++))));
+        container.RegisterInstance(Stub.Of<INavigationService>(("TryDisposeAndClose", (Func<object[], object>)(args => closed = args[0]))));
+        container.RegisterInstance(Stub.Of<ICurrentCultureService>(("CurrentCultureChangedEvent", new Event<ICurrentCultureChangedListener>())));
+        var page = container.Resolve<TradingCentralSymbolAliasesViewModel>();
+        await _mainThread.ExecuteAsync(() => ((IInitializableViewModel)page).InitializeAsync(null), "test");
+
+        await _mainThread.ExecuteAsync(() => page.AllItemsGroupViewModel!.Items.Cast<ISimpleCheckBoxTreeItemViewModel>()
+            .Single(item => item.Title == "GBPUSD").ToggleIsCheckedCommand.Execute(), "test");
+        await _mainThread.ExecuteAsync(((IDroidSpecificCustomBackPressedHandlerViewModel)page).HandleBackPressed, "test");
+        var (request, done) = await _saves.NextAsync();
+        done.SetResult(true);
+        await DrainMainThread();
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+
+        Assert.Equal(["EURUSD", "US500"], request.TradingCentralAliases);
+        Assert.Equal((1, page), (refreshed, closed));
     }
 
     /// <summary>Runs after what the main thread has queued so far (an answered save's continuation).</summary>

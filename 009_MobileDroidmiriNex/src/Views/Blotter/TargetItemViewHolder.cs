@@ -12,12 +12,14 @@ namespace Mobile.Droid.miriNex.Views.Blotter
 {
     /// <summary>
     /// Feed row of a trading signal: its symbol, term, story title and summary, time and the trade controls of its
-    /// symbol (none when the symbol is not known); a tap opens the signal's details. The card follows quotes while
-    /// the row is attached (told on the main thread, where the card subscribes).
+    /// symbol (none when the symbol is not known); a tap opens the signal's details, its settings button the page of the
+    /// symbols whose signals the feed shows. The card follows quotes while the row is attached (told on the main thread,
+    /// where the card subscribes).
     /// </summary>
     public class TargetItemViewHolder : BaseRecyclerViewHolder<ITargetBlotterItemViewModel>
     {
         private TextView TitleTextView => FindViewById<TextView>(Resource.Id.title_text_view);
+        private ImageButton SettingsImageButton => FindViewById<ImageButton>(Resource.Id.settings_image_button);
         private TextView TermTextView => FindViewById<TextView>(Resource.Id.term_text_view);
         private TextView StoryTitleTextView => FindViewById<TextView>(Resource.Id.story_title_text_view);
         private TextView SummaryTextView => FindViewById<TextView>(Resource.Id.summary_text_view);
@@ -40,6 +42,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
                 .BindText(TimeTextView, vm => vm.TimeViewModel.Value)
                 .BindDataContext(TargetTradeView, vm => vm.ContentViewModel.TradeViewModel)
                 .BindVisibility(TargetTradeView, vm => vm.ContentViewModel.TradeViewModel, NullToGoneNotNullToVisibleConverter.Instance)
+                .BindClick(SettingsImageButton, vm => vm.ContentViewModel.ShowSettingsCommand)
                 .BindClick(view, vm => vm.ContentViewModel.ShowDetailsCommand);
         }
 

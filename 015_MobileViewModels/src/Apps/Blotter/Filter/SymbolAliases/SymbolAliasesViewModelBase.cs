@@ -37,7 +37,7 @@ public class SymbolAliasesViewModelParameters
 }
 
 public abstract class SymbolAliasesViewModelBase
-    : PageViewModel<SymbolAliasesViewModelParameters>, IBlotterFilterSettingsViewModel
+    : PageViewModel<SymbolAliasesViewModelParameters>, IBlotterFilterSettingsViewModel, IDroidSpecificCustomBackPressedHandlerViewModel
 {
     private readonly IBlotterFilterRepository _blotterFilterRepository;
     private readonly IBlotterFilterUpdatingServiceFactory _blotterFilterUpdatingServiceFactory;
