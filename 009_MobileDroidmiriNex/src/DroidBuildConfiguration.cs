@@ -162,6 +162,6 @@ public sealed class DroidBuildConfiguration : IDroidBuildConfiguration
     bool IBuildConfiguration.ShowPPEulaTermsOnStartScreens => false;
     bool IBuildConfiguration.IsBrokerSelectionEnabled => false;
     string IBuildConfiguration.WebViewPluginStoreUrl => UrlSetting( "MOBILE_PLUGIN_STORE_URL", "/web/web-plugins" ) ?? "https://mobile-store.platform.example/web-plugins";
-    string IBuildConfiguration.WebViewPluginReportSendUrl => "";
+    string IBuildConfiguration.WebViewPluginReportSendUrl => UrlSetting( "MOBILE_PLUGIN_REPORT_URL", "/" ) ?? "";
     bool IBuildConfiguration.ShowWebviewPlugins => true;
 }

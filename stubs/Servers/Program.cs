@@ -6,7 +6,8 @@
 // One secure WebSocket port (5034, fixed in the app's WebSocketSslStream) serves both servers: a client asking for the
 // sub-protocol uproxy-hub-v1 gets the account server, any other the trading server. Each binary WebSocket message is one
 // ProtoMessage envelope (payloadType, payload, clientMsgId) of Core.Protobuf. The proxy lists answer at /cs/broker/plist
-// (trading) and /cid/broker/plist (account) over HTTPS and name --public-host; reports and contact forms are taken at /obdavia/. The TLS certificate is made at start,
+// (trading) and /cid/broker/plist (account) over HTTPS and name --public-host; reports and contact forms are taken at /obdavia/,
+// plugin reports at /api/v1/report_webview_plugin. The TLS certificate is made at start,
 // self-signed, and written as PEM to --cert-out so a run can trust it. State lives in memory: users and passwords, their
 // trading accounts (balance, leverage), symbols whose prices move on a timer, positions, orders, deals, price alerts.
 // Default user: demo@example.com (nickname demo), password demo1234, with a demo and a live account.
@@ -64,6 +65,18 @@ app.MapPost("/obdavia/{**kind}", async (HttpContext c) =>
 	foreach (var field in (await c.Request.ReadFormAsync()).Where(f => f.Key != "log"))
 		Console.WriteLine($"[report {c.Request.RouteValues["kind"]}] {field.Key}: {field.Value.ToString()[..Math.Min(200, field.Value.ToString().Length)]}");
 	return Results.Text("OK");
+});
+// The plugin report service (WebViewPluginReportSendUrl): a signed-in user's report of a web plugin is kept (Social.Reports) and printed.
+app.MapPost("/api/v1/report_webview_plugin", async (HttpContext c) =>
+{
+	var form = await c.Request.ReadFormAsync();
+	lock (world.Gate)
+	{
+		if (!world.UserTokens.TryGetValue(form["AuthToken"].ToString(), out var user)) return Results.Unauthorized();
+		if (!long.TryParse(form["PluginId"], out var pluginId) || world.Social.Report(user, pluginId, form["Reason"]) is not { } count) return Results.NotFound();
+		Console.WriteLine($"[plugin report] plugin {pluginId} by {user.Email}: {form["Reason"]} (that plugin's report {count})");
+		return Results.Text("OK");
+	}
 });
 app.Use(async (context, next) =>
 {

@@ -1,7 +1,8 @@
 // Stand-in for the social server's part that the account connection routes: the algorithms (bots and web plugins) of
 // the seed data, the access each user was granted to them (the algo access list, which turns the algo app on), the
 // user's algo key, the algorithm search (by ids, or an author's algorithms for invitees) with each file's metadata,
-// and the user's partner (the sponsor who invited them: nickname, referral link and partner settings).
+// the user's partner (the sponsor who invited them: nickname, referral link and partner settings), and the users'
+// reports of web plugins (the app's Report sheet posts them over HTTPS, Program.cs).
 using System.Security.Cryptography;
 using Core.Protobuf.Common;
 using Core.Protobuf.Social;
@@ -24,6 +25,17 @@ public sealed class SeedAlgo
 public sealed class Social(World world, List<SeedAlgo> algos)
 {
 	private readonly Dictionary<User, string> _keys = [];
+
+	/// <summary>The reports of web plugins, oldest first: the plugin, the user who sent it and the reason's name.</summary>
+	public List<(SeedAlgo Algo, User User, string Reason)> Reports { get; } = [];
+
+	/// <summary>Keeps a user's report of a web plugin and gives how many reports that plugin has; null for no such plugin.</summary>
+	public int? Report(User user, long algoId, string reason)
+	{
+		if (algos.FirstOrDefault(a => a.Id == algoId && a.Page != null) is not { } algo) return null;
+		Reports.Add((algo, user, reason));
+		return Reports.Count(r => r.Algo == algo);
+	}
 
 	public bool Handle(AccountSession session, User user, ProtoMessage message, string id)
 	{

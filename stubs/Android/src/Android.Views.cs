@@ -1444,7 +1444,8 @@ namespace Android.Views
 		}
 	}
 
-	/// <summary>Animates view properties: the end values are set when the duration has passed on the main looper.</summary>
+	/// <summary>Animates view properties: the end values are set when the duration has passed on the main looper. As on
+	/// Android, an animation whose properties are set starts on its own (posted to the looper) unless Start is called first.</summary>
 	public sealed class ViewPropertyAnimator : Java.Lang.Object
 	{
 		private readonly View _view;
@@ -1457,16 +1458,25 @@ namespace Android.Views
 
 		internal ViewPropertyAnimator(View view) { _view = view; }
 
-		public ViewPropertyAnimator Alpha(float value) { _setters.Add(() => _view.Alpha = value); return this; }
-		public ViewPropertyAnimator TranslationX(float value) { _setters.Add(() => _view.TranslationX = value); return this; }
-		public ViewPropertyAnimator TranslationY(float value) { _setters.Add(() => _view.TranslationY = value); return this; }
-		public ViewPropertyAnimator TranslationYBy(float value) { _setters.Add(() => _view.TranslationY += value); return this; }
-		public ViewPropertyAnimator ScaleX(float value) { _setters.Add(() => _view.ScaleX = value); return this; }
-		public ViewPropertyAnimator ScaleY(float value) { _setters.Add(() => _view.ScaleY = value); return this; }
-		public ViewPropertyAnimator Rotation(float value) { _setters.Add(() => _view.Rotation = value); return this; }
-		public ViewPropertyAnimator RotationBy(float value) { _setters.Add(() => _view.Rotation += value); return this; }
-		public ViewPropertyAnimator X(float value) { _setters.Add(() => _view.X = value); return this; }
-		public ViewPropertyAnimator Y(float value) { _setters.Add(() => _view.Y = value); return this; }
+		private ViewPropertyAnimator Set(Action setter)
+		{
+			_setters.Add(setter);
+			if (!_startPosted) _view.Post(() => { if (_startPosted) Start(); });
+			_startPosted = true;
+			return this;
+		}
+		private bool _startPosted;
+
+		public ViewPropertyAnimator Alpha(float value) => Set(() => _view.Alpha = value);
+		public ViewPropertyAnimator TranslationX(float value) => Set(() => _view.TranslationX = value);
+		public ViewPropertyAnimator TranslationY(float value) => Set(() => _view.TranslationY = value);
+		public ViewPropertyAnimator TranslationYBy(float value) => Set(() => _view.TranslationY += value);
+		public ViewPropertyAnimator ScaleX(float value) => Set(() => _view.ScaleX = value);
+		public ViewPropertyAnimator ScaleY(float value) => Set(() => _view.ScaleY = value);
+		public ViewPropertyAnimator Rotation(float value) => Set(() => _view.Rotation = value);
+		public ViewPropertyAnimator RotationBy(float value) => Set(() => _view.Rotation += value);
+		public ViewPropertyAnimator X(float value) => Set(() => _view.X = value);
+		public ViewPropertyAnimator Y(float value) => Set(() => _view.Y = value);
 		public ViewPropertyAnimator SetDuration(long duration) { _duration = duration; return this; }
 		public ViewPropertyAnimator SetStartDelay(long startDelay) { _startDelay = startDelay; return this; }
 		public ViewPropertyAnimator SetInterpolator(Android.Animation.ITimeInterpolator interpolator) => this;
@@ -1480,6 +1490,7 @@ namespace Android.Views
 
 		public void Start()
 		{
+			_startPosted = false;
 			var setters = _setters.ToList();
 			var start = _startAction;
 			var end = _endAction;

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Plugins.ReportPlugin;
 
 [Export(typeof(IPluginReportBottomSheetViewModel))]
 [Export(typeof(PluginReportBottomSheetViewModel))]
-public sealed class PluginReportBottomSheetViewModel : BottomSheetViewModelBase, IPluginReportBottomSheetViewModel
+public sealed class PluginReportBottomSheetViewModel : BottomSheetViewModelBase, IPluginReportBottomSheetViewModel, IInitializableViewModel
 {
     private readonly IPluginReportReasonListProvider _pluginReportReasonListProvider;
     private IPluginInfo _pluginInfo;

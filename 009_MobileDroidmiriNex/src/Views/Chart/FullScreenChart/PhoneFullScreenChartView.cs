@@ -2,6 +2,7 @@ using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Controls.Alerts;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.SymbolSelector;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.Targets;
@@ -12,8 +13,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart;
 
 /// <summary>
 /// The full-screen chart page on a phone: a back button, the chart's symbol and period (tapping them opens the
-/// symbol selector or the period and date range sheet), the chart, the main tools panel's buttons and, below them,
-/// the sheet the chart has open (the Trading Central target's sheet too, which a tap on the target's level opens), and the
+/// symbol selector or the period and date range sheet), the alert banner, the chart, the main tools panel's buttons
+/// and, below them, the sheet the chart has open (the Trading Central target's sheet too, which a tap on the target's level opens), and the
 /// selected drawing's tools panel while a drawing is selected (a risk/reward drawing's own, with its order, calculation
 /// and drawing settings sheets).
 /// </summary>
@@ -24,6 +25,7 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 	private View BackButton => View!.FindViewById(Resource.Id.full_screen_chart_back)!;
 	private TextView SymbolTextView => View!.FindViewById<TextView>(Resource.Id.full_screen_chart_symbol)!;
 	private TextView PeriodTextView => View!.FindViewById<TextView>(Resource.Id.full_screen_chart_period)!;
+	private AlertsPanelView AlertsPanel => View!.FindViewById<AlertsPanelView>(Resource.Id.full_screen_chart_alerts_panel)!;
 	private ChartView ChartView => View!.FindViewById<ChartView>(Resource.Id.full_screen_chart_chart)!;
 	private View PlotTypeButton => View!.FindViewById(Resource.Id.full_screen_chart_plot_type_button)!;
 	private View IndicatorsButton => View!.FindViewById(Resource.Id.full_screen_chart_indicators_button)!;
@@ -53,6 +55,7 @@ public class PhoneFullScreenChartView : BaseFullScreenFragment<IPhoneFullScreenC
 			.BindClick(SymbolTextView, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowSymbolSelectorCommand)
 			.BindText(PeriodTextView, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ChartFramePeriodName)
 			.BindClick(PeriodTextView, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowChartFramesCommand)
+			.BindDataContext(AlertsPanel, vm => vm.AlertsPanelViewModel)
 			.BindDataContext(ChartView, vm => vm.ChartViewModel)
 			.BindClick(PlotTypeButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowPlotTypeCommand)
 			.BindClick(IndicatorsButton, vm => vm.ChartToolsPanelViewModel.ChartMainToolsPanelViewModel.ShowIndicatorsCommand)
