@@ -15,9 +15,10 @@ namespace Mobile.Droid.miriNex.Views.Chart.Panels;
 
 /// <summary>
 /// The panel's content as plain text beside its drawing: its plot type, how many bars it holds, the last bar's open time and prices,
+/// the open times of the first and last bars on screen (the view port's),
 /// the panel's title lines (the bar's values and each indicator's) and the chart's drawings (a drawing still to be
 /// placed marked so; a placed line with its prices, a risk/reward one with its side, entry, stop and target), as the panel's view model gives them. It is refreshed whenever the
-/// panel asks for a redraw or its bars, title lines or drawings change.
+/// panel asks for a redraw, its view port moves or its bars, title lines or drawings change.
 /// </summary>
 [Register("mirinex.PanelSummaryView")]
 public class PanelSummaryView : TextView
@@ -37,6 +38,7 @@ public class PanelSummaryView : TextView
 			if (_panelViewModel != null)
 			{
 				_panelViewModel.RedrawRequired -= Refresh;
+				_panelViewModel.ChartContext.ViewPort.Changed -= Refresh;
 				_panelViewModel.PlotTypeViewModel.PropertyChanged -= OnPlotTypeChanged;
 				_panelViewModel.ChartContext.UIThreadDrawingRepository.Items.Changed -= Refresh;
 				if (_panelViewModel.TitleCollectionViewModel != null)
@@ -51,6 +53,7 @@ public class PanelSummaryView : TextView
 			if (_panelViewModel != null)
 			{
 				_panelViewModel.RedrawRequired += Refresh;
+				_panelViewModel.ChartContext.ViewPort.Changed += Refresh;
 				_panelViewModel.PlotTypeViewModel.PropertyChanged += OnPlotTypeChanged;
 				_panelViewModel.ChartContext.UIThreadDrawingRepository.Items.Changed += Refresh;
 				if (_panelViewModel.TitleCollectionViewModel != null)
@@ -83,7 +86,7 @@ public class PanelSummaryView : TextView
 			: new[] { string.Format(CultureInfo.InvariantCulture, "{0}, {1} bars, last {2:yyyy-MM-dd HH:mm} O {3} H {4} L {5} C {6}",
 				_panelViewModel.PlotTypeViewModel.PlotType, count,
 				_dataManager.OpenTime[count - 1].DateTime, _dataManager.Open[count - 1], _dataManager.High[count - 1],
-				_dataManager.Low[count - 1], _dataManager.Close[count - 1]) }.ToList();
+				_dataManager.Low[count - 1], _dataManager.Close[count - 1]), Shown(count) }.ToList();
 		lines.AddRange((_panelViewModel.TitleCollectionViewModel?.Titles.AsEnumerable() ?? []).Select(title =>
 			string.Join(" ", new[] { title.Title }.Concat(title.Values.Where(v => v.IsVisible).Select(v => v.DisplayValue)).Where(s => !string.IsNullOrEmpty(s)))));
 		var drawings = _panelViewModel.ChartContext.UIThreadDrawingRepository.Items
@@ -94,6 +97,16 @@ public class PanelSummaryView : TextView
 		}
 
 		Text = string.Join("\n", lines.Where(l => l.Length > 0));
+	}
+
+	// The bars on screen: from the view port's first bar, as many as it shows.
+	private string Shown(int count)
+	{
+		var viewPort = _panelViewModel!.ChartContext.ViewPort;
+		var first = System.Math.Clamp(viewPort.XCoordinate.Index, 0, count - 1);
+		var last = System.Math.Clamp(first + viewPort.VisibleRecordCount - 1, first, count - 1);
+		return string.Format(CultureInfo.InvariantCulture, "shown {0:yyyy-MM-dd HH:mm} to {1:yyyy-MM-dd HH:mm}",
+			_dataManager!.OpenTime[first].DateTime, _dataManager.OpenTime[last].DateTime);
 	}
 
 	// What the drawing is drawn with: a text's words, size, style and colour; another drawing's colour, opacity and switches.

@@ -10,7 +10,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.ChartFrames;
 
 /// <summary>
 /// The full-screen chart's period and date range sheet: the favourite periods and the date ranges, each row
-/// selecting its item; the selected ones are marked.
+/// selecting its item; the selected ones are marked. "Go to date" asks for a date and time and moves the chart there.
 /// </summary>
 public sealed class ChartFrameSheetFragment : BaseBottomSheetFragment<IChartFrameSheetViewModel>
 {
@@ -18,10 +18,18 @@ public sealed class ChartFrameSheetFragment : BaseBottomSheetFragment<IChartFram
 
 	private DecoratedRecyclerView PeriodsRecyclerView => View!.FindViewById<DecoratedRecyclerView>(Resource.Id.chart_frame_sheet_periods)!;
 	private DecoratedRecyclerView DateRangesRecyclerView => View!.FindViewById<DecoratedRecyclerView>(Resource.Id.chart_frame_sheet_date_ranges)!;
+	private TextView GoToDateTextView => View!.FindViewById<TextView>(Resource.Id.chart_frame_sheet_go_to_date)!;
 
 	protected override View CreateToolbarTitleView() => string.Empty.ToTextView(Context!);
 
 	protected override View CreateToolbarRightView() => new View(Context);
+
+	protected override void Localize(View view)
+	{
+		base.Localize(view);
+
+		GoToDateTextView.Text = MobileStrings.GoToDate;
+	}
 
 	protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<IChartFrameSheetViewModel>, IChartFrameSheetViewModel> bindingSet)
 	{
@@ -32,7 +40,8 @@ public sealed class ChartFrameSheetFragment : BaseBottomSheetFragment<IChartFram
 
 		bindingSet
 			.BindItemsSource(PeriodsRecyclerView, vm => vm.Periods.Items)
-			.BindItemsSource(DateRangesRecyclerView, vm => vm.DateRanges.Items);
+			.BindItemsSource(DateRangesRecyclerView, vm => vm.DateRanges.Items)
+			.BindClick(GoToDateTextView, vm => vm.DateRanges.GoToCalendarCommand);
 	}
 }
 
