@@ -1,11 +1,14 @@
 // Stand-in for the public broker settings set (the app's BrokerSettingsUrl, read by 001's BrokerConfigurationTranslator):
 // one entry, the build's broker, with the values of the app's built-in configuration except that Trading Central
-// (the chart's targets) and the refer item (the menu's invite share) are on.
+// (the chart's targets) and the refer item (the menu's invite share) are on; with --follower-confirmation the broker asks
+// its live accounts to confirm a start of copying.
 namespace Servers;
 
 public static class BrokerSettings
 {
-	public const string Json = """
+	public static bool FollowerConfirmation { get; set; }
+
+	public static string Json => $$"""
 		{
 		  "comparableVersionNumber": 1,
 		  "brokers": {
@@ -17,7 +20,7 @@ public static class BrokerSettings
 		      "SwapFree": { "isenabled": true },
 		      "FixApi": { "available": true },
 		      "Mobile": { "isnotenoughbalanceredirectenabled": false, "hidecopyhelpmessagebutton": true, "showrefer": true, "showmarketsentiments": false,
-		        "showtradingcentral": true, "iscopyenabled": true, "iscopyhelpbuttonenabled": true, "createfollowerconfirmation": false,
+		        "showtradingcentral": true, "iscopyenabled": true, "iscopyhelpbuttonenabled": true, "createfollowerconfirmation": {{(FollowerConfirmation ? "true" : "false")}},
 		        "issignallinkenabled": true, "copystrategyproviderlastdealhours": 8760, "isinviteappenabled": true, "newauthreq": true },
 		      "MobileAndroid": { "isblotterenabled": true, "isbottommenuenabled": true, "isdepositappenabled": true, "isautomateenabled": true },
 		      "CrossBroker": { "crossbrokergroupname": "", "isexcludedfrombigcrossbroker": false, "isaccountcreationenabled": false, "isfeaturedbroker": false,

@@ -31,6 +31,7 @@ if (options.Help)
 var seed = World.LoadSeed(options.Seed);
 foreach (var (login, password) in options.Users)
 	seed.Users.Add(new SeedUser { Email = login.Contains('@') ? login : $"{login}@example.com", Nickname = login, Password = password, Accounts = [new SeedAccount()] });
+BrokerSettings.FollowerConfirmation = options.FollowerConfirmation;
 if (options.PlistListen != null) WebPages.Base = $"https://{options.PublicHost}:{options.PlistListen.Port}/web";
 var world = new World(seed) { TokenFile = options.TokenFile };
 world.LoadTokens();

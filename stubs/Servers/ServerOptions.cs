@@ -21,6 +21,7 @@ public sealed class ServerOptions
 	public bool Help { get; private set; }
 	/// <summary>The announced maintenance: its start and length in seconds from the stand-ins' start, if any.</summary>
 	public (int In, int For)? Maintenance { get; private set; }
+	public bool FollowerConfirmation { get; private set; }
 
 	public const string Usage = """
 		Stand-ins for the trading server and the account server (CId), with the proxy lists.
@@ -40,6 +41,8 @@ public sealed class ServerOptions
 		  --maintenance IN:FOR        announce a maintenance at /broker-maintenance.json (the app's MOBILE_MAINTENANCE_URL)
 		                              from IN seconds after the start, lasting FOR seconds (default: the environment's
 		                              STANDINS_MAINTENANCE, else none)
+		  --follower-confirmation     the broker settings ask live accounts to confirm a start of copying (also when the
+		                              environment's STANDINS_FOLLOWER_CONFIRMATION is set)
 		  --help                      this text
 		""";
 
@@ -68,11 +71,13 @@ public sealed class ServerOptions
 				case "--tick-ms": options.TickMs = Math.Max(10, int.Parse(Value())); break;
 				case "--heartbeat-s": options.HeartbeatSeconds = Math.Max(1, int.Parse(Value())); break;
 				case "--maintenance": options.Maintenance = Period(Value()); break;
+				case "--follower-confirmation": options.FollowerConfirmation = true; break;
 				default: throw new ArgumentException($"Unknown argument {args[i]}");
 			}
 		}
 		if (options.Maintenance == null && Environment.GetEnvironmentVariable("STANDINS_MAINTENANCE") is { Length: > 0 } maintenance)
 			options.Maintenance = Period(maintenance);
+		options.FollowerConfirmation |= Environment.GetEnvironmentVariable("STANDINS_FOLLOWER_CONFIRMATION") is { Length: > 0 };
 		options.PublicHost ??= LocalAddress();
 		options.CertNames.Add(options.PublicHost);
 		return options;

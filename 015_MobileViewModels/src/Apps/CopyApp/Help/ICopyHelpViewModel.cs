@@ -1,28 +1,16 @@
 using System;
-using System.Threading.Tasks;
 using Core.Binding.Core;
-using Core.Binding.Interaction;
-using Core.Container;
-using Core.Tools.Cancellation;
-using Core.Tools.Extensions;
-using Core.Tools.Threading.SafeFields;
-using Mobile.Domain.Parameters;
-using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Commands.Async.Factories;
-using Mobile.ViewModels.Services.Analytic;
-using Mobile.ViewModels.Services.Dialogs;
-using System.ComponentModel;
+using Mobile.ViewModels.Controls.WebView;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Help;
 
-public interface ICopyHelpViewModel : INotifyPropertyChanged, IDisposable
+/// <summary>
+/// The copy help page that the copy app's help button pushes: a web page under its title.
+/// </summary>
+public interface ICopyHelpViewModel : INavigatableViewModel, ITitleProvider, IWebViewContainer, IDisposable
 {
-    string AnalyticScreenId { get; }
     string Url { get; }
-    string Title { get; }
     bool ShowSendEmail { get; }
     IMobileCommand SendEmailCommand { get; }
-    bool CanGoBack { get; set; }
-    IViewInteraction GoBackViewInteraction { get; }
 }

@@ -123,6 +123,8 @@ public sealed class StartCopyingCommand : MobileCommandBase, IStartCopyingComman
 		_isCommandExecuting = true;
 		await StartCopying();
 		_isCommandExecuting = false;
+		// CanExecute reads the flag, so a start cancelled on the confirmation page leaves the button enabled again.
+		RaiseCanExecuteChanged();
 	}
 
 	private async Task StartCopying()
