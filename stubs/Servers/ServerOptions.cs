@@ -23,6 +23,7 @@ public sealed class ServerOptions
 	public (int In, int For)? Maintenance { get; private set; }
 	/// <summary>A symbol whose market is closed from the stand-ins' start for a number of seconds, if any.</summary>
 	public (string Symbol, int For)? Closed { get; private set; }
+	public bool FollowerConfirmation { get; private set; }
 
 	public const string Usage = """
 		Stand-ins for the trading server and the account server (CId), with the proxy lists.
@@ -44,6 +45,8 @@ public sealed class ServerOptions
 		                              STANDINS_MAINTENANCE, else none)
 		  --closed SYMBOL:FOR         that symbol's market is closed from the start for FOR seconds (default: the
 		                              environment's STANDINS_CLOSED, else none)
+		  --follower-confirmation     the broker settings ask live accounts to confirm a start of copying (also when the
+		                              environment's STANDINS_FOLLOWER_CONFIRMATION is set)
 		  --help                      this text
 		""";
 
@@ -73,6 +76,7 @@ public sealed class ServerOptions
 				case "--heartbeat-s": options.HeartbeatSeconds = Math.Max(1, int.Parse(Value())); break;
 				case "--maintenance": options.Maintenance = Period(Value()); break;
 				case "--closed": options.Closed = Closing(Value()); break;
+				case "--follower-confirmation": options.FollowerConfirmation = true; break;
 				default: throw new ArgumentException($"Unknown argument {args[i]}");
 			}
 		}
@@ -80,6 +84,7 @@ public sealed class ServerOptions
 			options.Maintenance = Period(maintenance);
 		if (options.Closed == null && Environment.GetEnvironmentVariable("STANDINS_CLOSED") is { Length: > 0 } closed)
 			options.Closed = Closing(closed);
+		options.FollowerConfirmation |= Environment.GetEnvironmentVariable("STANDINS_FOLLOWER_CONFIRMATION") is { Length: > 0 };
 		options.PublicHost ??= LocalAddress();
 		options.CertNames.Add(options.PublicHost);
 		return options;
