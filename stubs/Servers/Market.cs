@@ -53,6 +53,8 @@ public sealed class MarketSymbol
 	public int Digits { get; }
 	public int SpreadPoints { get; }
 	public string Description { get; set; }
+	/// <summary>Whether a stop loss on the symbol may be guaranteed.</summary>
+	public bool GuaranteedStopLoss { get; set; }
 	/// <summary>Volumes in hundredths of a unit, as the trading server counts them: 1 lot = 100000 units.</summary>
 	public long LotSize { get; } = 100000 * 100;
 	public long MinVolume { get; } = 1000 * 100;
@@ -75,7 +77,7 @@ public sealed class MarketSymbol
 	public ProtoSymbol ToProto() => new()
 	{
 		SymbolId = Id, Name = Name, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id, SymbolCategoryId = Base.AssetClassId,
-		Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume, LotSize = LotSize,
+		Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume, LotSize = LotSize, GuaranteedStopLoss = GuaranteedStopLoss,
 		// A pip is the fourth (second for yen) decimal of a 5 (3) digit price, else the last digit.
 		PipPosition = Digits is 5 or 3 ? Digits - 1 : Digits,
 		// Open the whole week, so that a run on any day can trade.

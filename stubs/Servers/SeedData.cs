@@ -61,6 +61,8 @@ public sealed class SeedSymbol
 	public long AssetClass { get; set; } = 1;
 	/// <summary>The plain description the symbol description request answers with.</summary>
 	public string Description { get; set; }
+	/// <summary>Whether a stop loss on the symbol may be guaranteed.</summary>
+	public bool GuaranteedStopLoss { get; set; }
 }
 
 public sealed class SeedData
@@ -127,7 +129,7 @@ public sealed class SeedData
 		Symbols =
 		[
 			new SeedSymbol { Name = "EURUSD", Base = "EUR", Quote = "USD", Digits = 5, Price = 1.08500, SpreadPoints = 8, Description = "Euro vs US Dollar" },
-			new SeedSymbol { Name = "GBPUSD", Base = "GBP", Quote = "USD", Digits = 5, Price = 1.27100, SpreadPoints = 12, Description = "British Pound vs US Dollar" },
+			new SeedSymbol { Name = "GBPUSD", Base = "GBP", Quote = "USD", Digits = 5, Price = 1.27100, SpreadPoints = 12, Description = "British Pound vs US Dollar", GuaranteedStopLoss = true },
 			new SeedSymbol { Name = "USDJPY", Base = "USD", Quote = "JPY", Digits = 3, Price = 151.500, SpreadPoints = 10, Description = "US Dollar vs Japanese Yen" },
 			new SeedSymbol { Name = "AUDUSD", Base = "AUD", Quote = "USD", Digits = 5, Price = 0.65500, SpreadPoints = 10, Description = "Australian Dollar vs US Dollar" },
 			new SeedSymbol { Name = "USDCHF", Base = "USD", Quote = "CHF", Digits = 5, Price = 0.88000, SpreadPoints = 12, Description = "US Dollar vs Swiss Franc" },

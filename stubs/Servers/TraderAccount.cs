@@ -1,5 +1,6 @@
 // Stand-in for a trading account on the trading server: balance, leverage, positions, pending orders,
-// deals and balance history, with the order checks (symbol, volume limits, enough margin) and fills.
+// deals and balance history, with the order checks (symbol, volume limits, enough margin, stop loss options) and fills;
+// a stop loss keeps its trigger side, trailing and guaranteed options, and a trailing one follows the price.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
 
@@ -15,6 +16,9 @@ public sealed class OpenPosition
 	public long OpenTime { get; init; }
 	public double? StopLoss { get; set; }
 	public double? TakeProfit { get; set; }
+	public StopLossOptions StopLossOptions { get; set; } = new();
+	/// <summary>A trailing stop loss's distance from the price that closes the position, kept as the price moves in its favour.</summary>
+	public double TrailingDistance { get; set; }
 	public long Updated { get; set; }
 	public ProtoPositionStatus Status { get; set; } = ProtoPositionStatus.POSITION_STATUS_OPEN;
 	public double Units => Volume / 100d;
@@ -37,9 +41,17 @@ public sealed class PendingOrder
 	public long RelativeTakeProfit { get; set; }
 	public double StopLoss { get; set; }
 	public double TakeProfit { get; set; }
+	public StopLossOptions StopLossOptions { get; set; } = new();
 	public long Created { get; init; }
 	public long Updated { get; set; }
 	public ProtoOrderStatus Status { get; set; } = ProtoOrderStatus.ORDER_STATUS_ACCEPTED;
+}
+
+/// <summary>How a stop loss triggers (on the closing side's price or the other's, once or on two prices in a row), whether it trails and whether it is guaranteed.</summary>
+public sealed record StopLossOptions(ProtoOrderTriggerMethod TriggerMethod = ProtoOrderTriggerMethod.TRADE, bool Trailing = false, bool Guaranteed = false)
+{
+	public void WriteTo(ProtoPosition proto) => (proto.StopLossTriggerMethod, proto.TrailingStopLoss, proto.GuaranteedStopLoss) = (TriggerMethod, Trailing, Guaranteed);
+	public void WriteTo(ProtoOrder proto) => (proto.StopLossTriggerMethod, proto.TrailingStopLoss, proto.GuaranteedStopLoss) = (TriggerMethod, Trailing, Guaranteed);
 }
 
 /// <summary>The outcome of one trading request: an error code, or the execution events it produced in order.</summary>
@@ -122,7 +134,11 @@ public sealed class TraderAccount
 			PositionId = p.Id, TradeData = TradeData(p.Symbol, p.Side, p.Volume, p.OpenTime), PositionStatus = p.Status,
 			Price = p.Price, UtcLastUpdateTimestamp = p.Updated,
 		};
-		if (p.StopLoss is { } sl) proto.StopLoss = sl;
+		if (p.StopLoss is { } sl)
+		{
+			proto.StopLoss = sl;
+			p.StopLossOptions.WriteTo(proto);
+		}
 		if (p.TakeProfit is { } tp) proto.LanmeTor = tp;
 		return proto;
 	}
@@ -148,6 +164,7 @@ public sealed class TraderAccount
 		{
 			if (o.StopLoss > 0) proto.StopLoss = o.StopLoss;
 			else if (o.RelativeStopLoss > 0) proto.StopLoss = Math.Round(o.TriggerPrice - sign * o.RelativeStopLoss / 100000d, o.Symbol.Digits);
+			if (proto.ShouldSerializeStopLoss()) o.StopLossOptions.WriteTo(proto);
 			if (o.TakeProfit > 0) proto.LanmeTor = o.TakeProfit;
 			else if (o.RelativeTakeProfit > 0) proto.LanmeTor = Math.Round(o.TriggerPrice + sign * o.RelativeTakeProfit / 100000d, o.Symbol.Digits);
 		}
@@ -184,6 +201,14 @@ public sealed class TraderAccount
 		return null;
 	}
 
+	/// <summary>
+	/// A guaranteed stop loss only on a symbol that allows one; it closes at its own price, so it cannot trail.
+	/// </summary>
+	private static string CheckStopLossOptions(MarketSymbol symbol, StopLossOptions options) =>
+		options.Guaranteed && (!symbol.GuaranteedStopLoss || options.Trailing) ? ProtoCSErrorCode.INCORRECT_SL.ToString() : null;
+
+	private static StopLossOptions OptionsOf(IProtoAmendOrderRequest request) => new(request.StopLossTriggerMethod, request.TrailingStopLoss, request.GuaranteedStopLoss);
+
 	private string CheckMargin(Market market, MarketSymbol symbol, long volume) =>
 		Margin(market, symbol, volume) > Equity(market) - UsedMargin(market) ? ProtoCSErrorCode.NOT_ENOUGH_MONEY.ToString() : null;
 
@@ -194,7 +219,7 @@ public sealed class TraderAccount
 		var market = world.Market;
 		var symbol = market.Find(request.SymbolId);
 		if (symbol == null) return TradeResult.Fail(ProtoCSErrorCode.UNKNOWN_SYMBOL.ToString());
-		var error = CheckVolume(symbol, request.Volume);
+		var error = CheckVolume(symbol, request.Volume) ?? CheckStopLossOptions(symbol, OptionsOf(request));
 		if (error != null) return TradeResult.Fail(error);
 		if (request.OrderType is ProtoOrderType.MARKET or ProtoOrderType.MARKET_RANGE)
 		{
@@ -220,7 +245,7 @@ public sealed class TraderAccount
 			var order = new PendingOrder
 			{
 				Id = world.NextId(), Symbol = symbol, Side = request.TradeSide, Type = request.OrderType, Volume = request.Volume,
-				RelativeStopLoss = request.RelativeStopLoss, RelativeTakeProfit = request.RelativeLanmeTor, Created = now, Updated = now,
+				RelativeStopLoss = request.RelativeStopLoss, RelativeTakeProfit = request.RelativeLanmeTor, StopLossOptions = OptionsOf(request), Created = now, Updated = now,
 				TimeInForce = ProtoTimeInForce.IMMEDIATE_OR_CANCEL,
 			};
 			// The accepted order already names the position it will open; that position has no volume until the fill.
@@ -250,7 +275,7 @@ public sealed class TraderAccount
 			Id = world.NextId(), Symbol = symbol, Side = request.TradeSide, Type = request.OrderType,
 			LimitPrice = Math.Round(trigger + (request.TradeSide == ProtoTradeSide.BUY ? 1 : -1) * request.SlippageInPoints * symbol.PointUnits / 100000d, symbol.Digits),
 			Volume = request.Volume, TriggerPrice = trigger, RelativeStopLoss = request.RelativeStopLoss, RelativeTakeProfit = request.RelativeLanmeTor,
-			StopLoss = request.StopLoss, TakeProfit = request.LanmeTor,
+			StopLoss = request.StopLoss, TakeProfit = request.LanmeTor, StopLossOptions = OptionsOf(request),
 			TimeInForce = request.TimeInForce == ProtoTimeInForce.GOOD_TILL_DATE ? ProtoTimeInForce.GOOD_TILL_DATE : ProtoTimeInForce.GOOD_TILL_CANCEL,
 			Expiration = request.ExpirationTimestamp, Created = now, Updated = now,
 		};
@@ -270,6 +295,8 @@ public sealed class TraderAccount
 		if (order.RelativeStopLoss > 0) position.StopLoss = Math.Round(price - position.Sign * order.RelativeStopLoss / 100000d, symbol.Digits);
 		if (order.RelativeTakeProfit > 0) position.TakeProfit = Math.Round(price + position.Sign * order.RelativeTakeProfit / 100000d, symbol.Digits);
 		if (order.RelativeStopLoss <= 0 && order.StopLoss > 0) position.StopLoss = order.StopLoss;
+		position.StopLossOptions = order.StopLossOptions;
+		if (position.StopLoss is { } stopLoss) position.TrailingDistance = Math.Abs(price - stopLoss);
 		if (order.RelativeTakeProfit <= 0 && order.TakeProfit > 0) position.TakeProfit = order.TakeProfit;
 		Positions[position.Id] = position;
 		Orders.Remove(order.Id);
@@ -397,6 +424,7 @@ public sealed class TraderAccount
 		if (!Orders.TryGetValue(request.OrderId, out var order)) return TradeResult.Fail(ProtoCSErrorCode.ORDER_NOT_FOUND.ToString(), request.OrderId);
 		var trigger = (order.Type == ProtoOrderType.LIMIT ? request.LimitPrice : request.StopPrice) is > 0 and var price ? price : order.TriggerPrice;
 		var pricesError = CheckPendingPrices(order.Symbol, order.Side, order.Type, trigger, request.StopLoss, request.LanmeTor);
+		pricesError ??= CheckStopLossOptions(order.Symbol, OptionsOf(request));
 		if (pricesError != null) return TradeResult.Fail(pricesError, order.Id);
 		if (request.Volume != 0)
 		{
@@ -420,6 +448,7 @@ public sealed class TraderAccount
 		if (request.RelativeLanmeTor != 0) (order.RelativeTakeProfit, order.TakeProfit) = (request.RelativeLanmeTor, 0);
 		if (request.StopLoss > 0) (order.StopLoss, order.RelativeStopLoss) = (request.StopLoss, 0);
 		if (request.LanmeTor > 0) (order.TakeProfit, order.RelativeTakeProfit) = (request.LanmeTor, 0);
+		order.StopLossOptions = OptionsOf(request);
 		order.Updated = now;
 		return new TradeResult(null, [Event(ProtoExecutionType.ORDER_REPLACED, ToProto(order), null)], order.Id);
 	}
@@ -431,7 +460,10 @@ public sealed class TraderAccount
 		var bid = position.Symbol.BidPrice;
 		if (sl is { } s && (position.Side == ProtoTradeSide.BUY ? s >= bid : s <= position.Symbol.AskPrice)) return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_SL.ToString(), 0, position.Id);
 		if (tp is { } t && (position.Side == ProtoTradeSide.BUY ? t <= bid : t >= position.Symbol.AskPrice)) return TradeResult.Fail(ProtoCSErrorCode.INCORRECT_TP.ToString(), 0, position.Id);
-		position.StopLoss = sl; position.TakeProfit = tp; position.Updated = now;
+		var options = new StopLossOptions(request.StopLossTriggerMethod, request.TrailingStopLoss, request.GuaranteedStopLoss);
+		if (CheckStopLossOptions(position.Symbol, options) is { } optionsError) return TradeResult.Fail(optionsError, 0, position.Id);
+		position.StopLoss = sl; position.TakeProfit = tp; position.StopLossOptions = options; position.Updated = now;
+		if (sl is { } stop) position.TrailingDistance = Math.Abs((position.Side == ProtoTradeSide.BUY ? bid : position.Symbol.AskPrice) - stop);
 		var order = new ProtoOrder
 		{
 			OrderId = 0, TradeData = TradeData(position.Symbol, position.Side, position.Volume, position.OpenTime), OrderType = ProtoOrderType.STOP_LOSS_TAKE_PROFIT,
@@ -446,8 +478,20 @@ public sealed class TraderAccount
 		var events = new List<IHasPayloadType>();
 		foreach (var position in Positions.Values.ToList())
 		{
-			var exit = position.Side == ProtoTradeSide.BUY ? position.Symbol.BidPrice : position.Symbol.AskPrice;
-			var hitStop = position.StopLoss is { } sl && (position.Side == ProtoTradeSide.BUY ? exit <= sl : exit >= sl);
+			var symbol = position.Symbol;
+			var exit = position.Side == ProtoTradeSide.BUY ? symbol.BidPrice : symbol.AskPrice;
+			// A trailing stop follows the closing price at its distance when the price moves in the position's favour.
+			if (position.StopLoss is { } current && position.StopLossOptions.Trailing &&
+			    Math.Round(exit - position.Sign * position.TrailingDistance, symbol.Digits) is var trailed && (trailed - current) * position.Sign > 0)
+			{
+				position.StopLoss = trailed;
+				events.Add(new ProtoTrailingSLChangedEvent { PositionId = position.Id, StopPrice = trailed });
+			}
+			// The trigger side: the closing side's price (trade) or the other side's (opposite); a double trigger needs the previous price past the stop too.
+			var method = position.StopLossOptions.TriggerMethod;
+			var onBid = (position.Side == ProtoTradeSide.BUY) != (method is ProtoOrderTriggerMethod.OPPOSITE or ProtoOrderTriggerMethod.DOUBLE_OPPOSITE);
+			bool Past(long bid) => position.StopLoss is { } sl && ((onBid ? bid : bid + symbol.SpreadPoints * symbol.PointUnits) / 100000d - sl) * position.Sign <= 0;
+			var hitStop = Past(symbol.Bid) && (method is ProtoOrderTriggerMethod.TRADE or ProtoOrderTriggerMethod.OPPOSITE || Past(symbol.PreviousBid));
 			var hitTake = position.TakeProfit is { } tp && (position.Side == ProtoTradeSide.BUY ? exit >= tp : exit <= tp);
 			if (hitStop || hitTake) events.AddRange(Close(world, position, position.Volume, now).Events);
 		}

@@ -60,7 +60,11 @@ public sealed class World
 	public World(SeedData seed)
 	{
 		Market = new Market(seed.RandomSeed);
-		foreach (var s in seed.Symbols) Market.Add(s.Name, s.Base, s.Quote, s.Digits, s.Price, s.SpreadPoints, s.Volatility, s.AssetClass).Description = s.Description;
+		foreach (var s in seed.Symbols)
+		{
+			var symbol = Market.Add(s.Name, s.Base, s.Quote, s.Digits, s.Price, s.SpreadPoints, s.Volatility, s.AssetClass);
+			(symbol.Description, symbol.GuaranteedStopLoss) = (s.Description, s.GuaranteedStopLoss);
+		}
 		foreach (var u in seed.Users) AddUser(u);
 		Copy = new CopyTrading(this, seed.Strategies);
 		Social = new Social(this, seed.Algos);

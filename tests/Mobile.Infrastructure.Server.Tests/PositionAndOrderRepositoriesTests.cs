@@ -19,6 +19,7 @@ using Mobile.Domain.Trade.Calculations;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading.Orders;
 using Mobile.Domain.Trading.Positions;
+using Mobile.Domain.Trading.Protection;
 using Mobile.Infrastructure.Server.Repositories.Orders;
 using Mobile.Infrastructure.Server.Repositories.Positions;
 using Mobile.Infrastructure.Server.Repositories.TradingAccount;
@@ -38,7 +39,8 @@ public class PositionAndOrderRepositoriesTests
         server.SetReady(true);
         var symbols = new OneSymbolRepository();
         var tradesList = new ProtoReadyTradesListProvider(server);
-        var positions = new PositionRepository(server, tradesList, symbols, new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server));
+        var positions = new PositionRepository(server, tradesList, symbols, new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server),
+            new ProtoTrailingSLChangedEventSource(server));
         var orders = new OrderRepository(server, tradesList, symbols,
             new ProtoOrderToOrderTranslator(new PipsCalculationServiceImplementation(), new Lazy<ITradingAccountInfoRepository>(() => new AccountInfo())));
 
@@ -163,7 +165,8 @@ public class PositionAndOrderRepositoriesTests
         var server = new FakeServerCommunicator();
         server.SetReady(true);
         var positions = new PositionRepository(server, new ProtoReadyTradesListProvider(server), new OneSymbolRepository(),
-            new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server));
+            new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server),
+            new ProtoTrailingSLChangedEventSource(server));
         var list = new ProtoReadyTradesListRes();
         foreach (var id in new[] { 20L, 21L })
             list.Position.Add(new ProtoPosition { PositionId = id, TradeData = TradeData(ProtoTradeSide.BUY, 100_000), PositionStatus = ProtoPositionStatus.POSITION_STATUS_OPEN, Price = 1.1 });
@@ -202,7 +205,8 @@ public class PositionAndOrderRepositoriesTests
         var server = new FakeServerCommunicator();
         server.SetReady(true);
         var positions = new PositionRepository(server, new ProtoReadyTradesListProvider(server), new OneSymbolRepository(),
-            new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server));
+            new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server),
+            new ProtoTrailingSLChangedEventSource(server));
         var list = new ProtoReadyTradesListRes();
         foreach (var id in new[] { 20L, 21L })
             list.Position.Add(new ProtoPosition { PositionId = id, TradeData = TradeData(ProtoTradeSide.BUY, 100_000), PositionStatus = ProtoPositionStatus.POSITION_STATUS_OPEN, Price = 1.1 });
@@ -221,6 +225,37 @@ public class PositionAndOrderRepositoriesTests
 
         Assert.Equal(11m, positions.GetPositionById(20).UsedMargin);
         Assert.Equal(0m, positions.GetPositionById(21).UsedMargin);
+    }
+
+    /// <summary>
+    /// A position's stop loss options come with it; the server moves a trailing stop loss in an event of its own, which
+    /// changes the position's stop loss and reports it to the position's listeners.
+    /// </summary>
+    [Fact]
+    public void A_trailing_stop_loss_event_moves_the_stop_loss_of_its_position()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var server = new FakeServerCommunicator();
+        server.SetReady(true);
+        var positions = new PositionRepository(server, new ProtoReadyTradesListProvider(server), new OneSymbolRepository(),
+            new ProtoPositionToPositionTranslator(new IdleExchangers()), new ProtoMarginChangedEventSource(server),
+            new ProtoTrailingSLChangedEventSource(server));
+        var list = new ProtoReadyTradesListRes();
+        list.Position.Add(new ProtoPosition
+        {
+            PositionId = 20, TradeData = TradeData(ProtoTradeSide.BUY, 100_000), PositionStatus = ProtoPositionStatus.POSITION_STATUS_OPEN, Price = 1.1,
+            StopLoss = 1.098, TrailingStopLoss = true, StopLossTriggerMethod = ProtoOrderTriggerMethod.OPPOSITE,
+        });
+        server.Push(list);
+        var position = positions.GetPositionById(20);
+        var updates = new List<PositionUpdatedArgs>();
+        positions.PositionUpdatedEvent.AddListener(new SimpleEventListener<PositionUpdatedArgs>(updates.Add));
+
+        Assert.Equal((true, OrderTriggerMethod.Opposite, false), (position.IsStopLossTrailing, position.StopLossTriggerMethod, position.IsGuaranteedStopLoss));
+        server.Push(new ProtoTrailingSLChangedEvent { PositionId = 20, StopPrice = 1.0995 });
+
+        Assert.Equal(1.0995m, position.StopLoss);
+        Assert.Equal(PositionUpdatedFieldsEnum.StopLoss, Assert.Single(updates).UpdatedFieldsEnum);
     }
 
     [Fact]

@@ -10,6 +10,7 @@ using Mobile.Domain.Localization;
 using Mobile.Domain.Protection;
 using Mobile.Domain.Traders;
 using Mobile.Domain.Trading.Positions;
+using Mobile.Domain.Trading.Protection;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Controls.Protections;
 using Mobile.ViewModels.ValueSources.Profit;
@@ -38,15 +39,21 @@ public class ModifyPositionStopLossTests
         _container.RegisterInstance(Stub.Of<Mobile.ViewModels.ValueSources.Orders.IOrderValuesFactory>());
     }
 
+    /// <summary>
+    /// The page's stop loss context holds the position's own stop loss (here a trailing one triggered on the opposite
+    /// side); the editor opens with it.
+    /// </summary>
     [Fact]
-    public void The_stop_loss_editor_of_a_position_opens_with_the_first_trigger_method()
+    public void The_stop_loss_editor_of_a_position_opens_with_its_trigger_method_and_trailing_stop()
     {
         var symbol = TestSymbols.Create(bid: 1.10000m, ask: 1.10020m, minStopLossDistance: 50m);
         var position = Stub.Of<IPosition>(("Symbol", symbol), ("TradeSide", TradeSide.Buy), ("EntryPrice", 1.10100m), ("Id", 20L));
+        var context = new StopLossContext(new PriceCalculationService()) { IsTrailing = true, TriggerMethod = OrderTriggerMethod.Opposite };
 
         using var stopLoss = _container.Resolve<IModifyPositionStopLossViewModelFactory>()
-            .Create(new SymbolContext(symbol), new Context<TradeSide>(TradeSide.Buy), new PositionContext(position), new StopLossContext(new PriceCalculationService()));
+            .Create(new SymbolContext(symbol), new Context<TradeSide>(TradeSide.Buy), new PositionContext(position), context);
 
-        Assert.Same(stopLoss.TriggerMethods.First(), stopLoss.SelectedTriggerMethod);
+        Assert.Equal(OrderTriggerMethod.Opposite, stopLoss.SelectedTriggerMethod.Value);
+        Assert.True(stopLoss.IsTrailingStopLoss);
     }
 }

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Server.Symbols;
 /// <summary>
 /// Builds the domain symbol from the server's symbol message and the asset class, category and
 /// assets looked up for it. The message carries id, name, assets, category, digits and the volume
-/// limits and the lot size (in hundredths of a unit, read as units by the stake translator); everything it does not carry (swaps, commissions, sessions,
+/// limits and the lot size (in hundredths of a unit, read as units by the stake translator) and whether a stop loss may be guaranteed; everything it does not carry (swaps, commissions, sessions,
 /// protection distances, the other aliases) takes the same neutral values the domain uses for an
 /// archived symbol. The Trading Central alias, which the message does not carry, is the symbol's
 /// name. Without a pip position in the message, a pip is one point.
@@ -76,7 +76,7 @@ public class SymbolTranslator : ISymbolTranslator
             TimeZoneInfo.Utc,
             (long?)null,
             TradingMode.FullAccess,
-            false,
+            protoSymbol.GuaranteedStopLoss,
             decimal.Zero,
             decimal.Zero,
             decimal.Zero,

@@ -72,10 +72,10 @@ public sealed class ProtoOrderToOrderTranslator : IProtoOrderToOrderTranslator
             slippageInPips: null,
             timeInForce: ToTimeInForce(protoOrder.TimeInForce),
             isClosingOrder: false,
-            isStopLossTrailing: false,
+            isStopLossTrailing: protoOrder.TrailingStopLoss,
             stopTriggerMethod: null,
-            stopLossTriggerMethod: null,
-            isGuaranteedStopLoss: false);
+            stopLossTriggerMethod: protoOrder.ShouldSerializeStopLossTriggerMethod() ? protoOrder.StopLossTriggerMethod.ToDomain() : null,
+            isGuaranteedStopLoss: protoOrder.GuaranteedStopLoss);
         order.PositionId = protoOrder.ShouldSerializePositionId() && protoOrder.PositionId != 0 ? protoOrder.PositionId : null;
         return order;
     }

@@ -62,10 +62,10 @@ public sealed class ProtoPositionToPositionTranslator : IProtoPositionToPosition
             status: ToStatus(protoPosition),
             partnerCommission: 0m,
             mirroringCommission: 0m,
-            isStopLossTrailing: false,
-            stopLossTriggerMethod: null,
+            isStopLossTrailing: protoPosition.TrailingStopLoss,
+            stopLossTriggerMethod: protoPosition.ShouldSerializeStopLossTriggerMethod() ? protoPosition.StopLossTriggerMethod.ToDomain() : null,
             traderDeferExchangerFactory: _depositDeferExchangerWrapperFactory,
-            isGuaranteedStopLoss: false,
+            isGuaranteedStopLoss: protoPosition.GuaranteedStopLoss,
             pnlConversionFeeRate: 0m,
             additionalChannel: Array.Empty<AdditionalChannel>());
     }

@@ -145,6 +145,37 @@ namespace Core.Protobuf.Server.Common
         public void ResetLanmeTor() => __pbn__LanmeTor = null;
         private double? __pbn__LanmeTor;
 
+        [ProtoMember(16, Name = @"stopLossTriggerMethod")]
+        [DefaultValue(ProtoOrderTriggerMethod.TRADE)]
+        public ProtoOrderTriggerMethod StopLossTriggerMethod
+        {
+            get => __pbn__StopLossTriggerMethod ?? ProtoOrderTriggerMethod.TRADE;
+            set => __pbn__StopLossTriggerMethod = value;
+        }
+        public bool ShouldSerializeStopLossTriggerMethod() => __pbn__StopLossTriggerMethod != null;
+        public void ResetStopLossTriggerMethod() => __pbn__StopLossTriggerMethod = null;
+        private ProtoOrderTriggerMethod? __pbn__StopLossTriggerMethod;
+
+        [ProtoMember(17, Name = @"trailingStopLoss")]
+        public bool TrailingStopLoss
+        {
+            get => __pbn__TrailingStopLoss.GetValueOrDefault();
+            set => __pbn__TrailingStopLoss = value;
+        }
+        public bool ShouldSerializeTrailingStopLoss() => __pbn__TrailingStopLoss != null;
+        public void ResetTrailingStopLoss() => __pbn__TrailingStopLoss = null;
+        private bool? __pbn__TrailingStopLoss;
+
+        [ProtoMember(18, Name = @"guaranteedStopLoss")]
+        public bool GuaranteedStopLoss
+        {
+            get => __pbn__GuaranteedStopLoss.GetValueOrDefault();
+            set => __pbn__GuaranteedStopLoss = value;
+        }
+        public bool ShouldSerializeGuaranteedStopLoss() => __pbn__GuaranteedStopLoss != null;
+        public void ResetGuaranteedStopLoss() => __pbn__GuaranteedStopLoss = null;
+        private bool? __pbn__GuaranteedStopLoss;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(OrderId, nameof(OrderId))
@@ -161,7 +192,10 @@ namespace Core.Protobuf.Server.Common
                 .TimestampProperty(UtcLastUpdateTimestamp, ShouldSerializeUtcLastUpdateTimestamp(), nameof(UtcLastUpdateTimestamp))
                 .TimestampProperty(ExpirationTimestamp, ShouldSerializeExpirationTimestamp(), nameof(ExpirationTimestamp))
                 .Property(StopLoss, ShouldSerializeStopLoss(), nameof(StopLoss))
-                .Property(LanmeTor, ShouldSerializeLanmeTor(), nameof(LanmeTor));
+                .Property(LanmeTor, ShouldSerializeLanmeTor(), nameof(LanmeTor))
+                .Property(StopLossTriggerMethod, ShouldSerializeStopLossTriggerMethod(), nameof(StopLossTriggerMethod))
+                .Property(TrailingStopLoss, ShouldSerializeTrailingStopLoss(), nameof(TrailingStopLoss))
+                .Property(GuaranteedStopLoss, ShouldSerializeGuaranteedStopLoss(), nameof(GuaranteedStopLoss));
         }
     }
 }

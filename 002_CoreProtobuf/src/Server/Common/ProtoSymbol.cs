@@ -93,6 +93,19 @@ namespace Core.Protobuf.Server.Common
         public void ResetLotSize() => __pbn__LotSize = null;
         private long? __pbn__LotSize;
 
+        /// <summary>
+        /// Whether a stop loss on the symbol may be guaranteed.
+        /// </summary>
+        [ProtoMember(13, Name = @"guaranteedStopLoss")]
+        public bool GuaranteedStopLoss
+        {
+            get => __pbn__GuaranteedStopLoss.GetValueOrDefault();
+            set => __pbn__GuaranteedStopLoss = value;
+        }
+        public bool ShouldSerializeGuaranteedStopLoss() => __pbn__GuaranteedStopLoss != null;
+        public void ResetGuaranteedStopLoss() => __pbn__GuaranteedStopLoss = null;
+        private bool? __pbn__GuaranteedStopLoss;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(SymbolId, nameof(SymbolId))
@@ -106,7 +119,8 @@ namespace Core.Protobuf.Server.Common
                 .Property(StepStake, ShouldSerializeStepStake(), nameof(StepStake))
                 .ListProperty(Schedule, nameof(Schedule))
                 .Property(PipPosition, ShouldSerializePipPosition(), nameof(PipPosition))
-                .Property(LotSize, ShouldSerializeLotSize(), nameof(LotSize));
+                .Property(LotSize, ShouldSerializeLotSize(), nameof(LotSize))
+                .Property(GuaranteedStopLoss, ShouldSerializeGuaranteedStopLoss(), nameof(GuaranteedStopLoss));
         }
     }
 }

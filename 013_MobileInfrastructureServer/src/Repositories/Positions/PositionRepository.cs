@@ -36,6 +36,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
         private readonly IProtoReadyTradesListProvider _protoReadyTradesListProvider;
         private readonly IProtoPositionToPositionTranslator _protoPositionToPositionTranslator;
         private readonly IProtoMarginChangedEventSource _protoMarginChangedEventSource;
+        private readonly IProtoTrailingSLChangedEventSource _protoTrailingSLChangedEventSource;
         private readonly SymbolResolvingQueue _symbolResolvingQueue;
         private readonly RepositoryItemsCollection<IPosition> _positions = new RepositoryItemsCollection<IPosition>(ThreadKind.Main);
         private readonly Dictionary<long, IPosition> _positionsById = new Dictionary<long, IPosition>();
@@ -48,13 +49,15 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
             IProtoReadyTradesListProvider protoReadyTradesListProvider,
             ISymbolRepository symbolRepository,
             IProtoPositionToPositionTranslator protoPositionToPositionTranslator,
-            IProtoMarginChangedEventSource protoMarginChangedEventSource)
+            IProtoMarginChangedEventSource protoMarginChangedEventSource,
+            IProtoTrailingSLChangedEventSource protoTrailingSLChangedEventSource)
             : base(ThreadKind.Main)
         {
             _serverCommunicator = serverCommunicator;
             _protoReadyTradesListProvider = protoReadyTradesListProvider;
             _protoPositionToPositionTranslator = protoPositionToPositionTranslator;
             _protoMarginChangedEventSource = protoMarginChangedEventSource;
+            _protoTrailingSLChangedEventSource = protoTrailingSLChangedEventSource;
             _symbolResolvingQueue = new SymbolResolvingQueue(symbolRepository);
 
             _protoReadyTradesListProvider.TradesReceived += OnTradesReceived;
@@ -62,6 +65,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
             _serverCommunicator.IsReadyChanged += OnServerCommunicatorIsReadyChanged;
             _protoMarginChangedEventSource.PositionChanged += OnMarginChanged;
             _protoMarginChangedEventSource.Start();
+            _protoTrailingSLChangedEventSource.PositionChanged += OnTrailingStopLossChanged;
+            _protoTrailingSLChangedEventSource.Start();
 
             if (_serverCommunicator.IsReady)
             {
@@ -270,6 +275,21 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
                     ProtoMoneyDigitsExtensions.ToMoneyWithPrecision(marginChangedEvent.UsedMargin, marginChangedEvent.MoneyDigits)));
         }
 
+        /// <summary>
+        /// A trailing stop loss that the server moved after the price; queued as the margin events are.
+        /// </summary>
+        private void OnTrailingStopLossChanged(string clientMessageId, ProtoTrailingSLChangedEvent trailingSLChangedEvent)
+        {
+            _symbolResolvingQueue.Enqueue(Array.Empty<long>(), _ =>
+            {
+                if (GetPositionById(trailingSLChangedEvent.PositionId) is { } position)
+                {
+                    position.UpdateTrailingStopLoss((decimal)trailingSLChangedEvent.StopPrice);
+                    _positionUpdatedEvent.Raise(new PositionUpdatedArgs(position, null, PositionUpdatedFieldsEnum.StopLoss));
+                }
+            });
+        }
+
         private void UpdateExisting(IPosition existing, IPosition newer, IClosingDealDetails closingDealDetails)
         {
             // The server sends no margin with a position; the stored one stays until a margin
@@ -401,6 +421,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Positions
             _serverCommunicator.IsReadyChanged -= OnServerCommunicatorIsReadyChanged;
             _protoMarginChangedEventSource.PositionChanged -= OnMarginChanged;
             _protoMarginChangedEventSource.Reset();
+            _protoTrailingSLChangedEventSource.PositionChanged -= OnTrailingStopLossChanged;
+            _protoTrailingSLChangedEventSource.Reset();
             _symbolResolvingQueue.Clear();
             ClearPositions();
         }

@@ -106,15 +106,14 @@ namespace Mobile.ViewModels.Controls.Protections
                     .AsEager()
                     .ToThreadSafeViewModel();
 
-            // Starts at the first option, not at the context's current method. The context's
-            // method is applied only when its TriggerMethodChanged event fires.
+            // Both start from the context, which holds the position's own stop loss.
             _selectedTriggerMethodField =
                 ThreadSafeFields.CreateMutable(this,
-                    TriggerMethods.First(),
+                    GetTriggerMethodViewModelFromContext(),
                     OnTriggerMethodChanged);
 
             _trailingStopLossField =
-                ThreadSafeFields.CreateMutable<bool>(this, OnIsTrailingChanged);
+                ThreadSafeFields.CreateMutable(this, _stopLossContext.IsTrailing, OnIsTrailingChanged);
 
             _isGuaranteedStopLossField =
                 ThreadSafeFields.CreateMutable<bool>(this,
