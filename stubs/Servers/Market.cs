@@ -55,6 +55,8 @@ public sealed class MarketSymbol
 	public string Description { get; set; }
 	/// <summary>When set, the market is closed between these two times (Unix ms): the schedule leaves them out.</summary>
 	public (long From, long To)? Closed { get; set; }
+	/// <summary>Whether a stop loss on the symbol may be guaranteed.</summary>
+	public bool GuaranteedStopLoss { get; set; }
 	/// <summary>Volumes in hundredths of a unit, as the trading server counts them: 1 lot = 100000 units.</summary>
 	public long LotSize { get; } = 100000 * 100;
 	public long MinVolume { get; } = 1000 * 100;
@@ -79,7 +81,7 @@ public sealed class MarketSymbol
 		var symbol = new ProtoSymbol
 		{
 			SymbolId = Id, Name = Name, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id, SymbolCategoryId = Base.AssetClassId,
-			Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume, LotSize = LotSize,
+			Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume, LotSize = LotSize, GuaranteedStopLoss = GuaranteedStopLoss,
 			// A pip is the fourth (second for yen) decimal of a 5 (3) digit price, else the last digit.
 			PipPosition = Digits is 5 or 3 ? Digits - 1 : Digits,
 		};
