@@ -9,6 +9,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
         AccountCreated,
         CopyFollowing,
         News,
+        BrokerNewsAffectedSymbols,
         EconomicCalendar,
         Target,
     }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Mobile.Droid.miriNex.Views.Blotter.Copy;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;
+using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages;
 using Mobile.ViewModels.Apps.Blotter.Items.Copy;
 using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar;
 using Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews;
@@ -10,7 +11,8 @@ using Mobile.ViewModels.Apps.Blotter.Items.Target;
 namespace Mobile.Droid.miriNex.Views.Blotter
 {
     /// <summary>
-    /// Picks the blotter row for an item: the account-created, copy-following, news, economic calendar and
+    /// Picks the blotter row for an item: the account-created, copy-following, news (a broker message's with its affected
+    /// symbols button), economic calendar and
     /// trading signal rows, else the plain row with the event's kind and time.
     /// </summary>
     public class BlotterItemTemplateSelector : TemplateSelectorBase<BlotterItemKind>
@@ -21,6 +23,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
             {
                 IAccountCreatedItemViewModel => BlotterItemKind.AccountCreated,
                 ICopyFollowingViewModel => BlotterItemKind.CopyFollowing,
+                IBrokerNewsAffectedSymbolsItemViewModel => BlotterItemKind.BrokerNewsAffectedSymbols,
                 IFxStreetNewsItemViewModel => BlotterItemKind.News,
                 IEconomicCalendarItemViewModel => BlotterItemKind.EconomicCalendar,
                 ITargetBlotterItemViewModel => BlotterItemKind.Target,
@@ -34,6 +37,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
             { BlotterItemKind.AccountCreated, Resource.Layout.blotter_account_created_item },
             { BlotterItemKind.CopyFollowing, Resource.Layout.copy_following_strategy_provider_item },
             { BlotterItemKind.News, Resource.Layout.blotter_news_item },
+            { BlotterItemKind.BrokerNewsAffectedSymbols, Resource.Layout.blotter_broker_news_item },
             { BlotterItemKind.EconomicCalendar, Resource.Layout.blotter_economic_calendar_item },
             { BlotterItemKind.Target, Resource.Layout.blotter_target_item }
         };
@@ -44,6 +48,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
             { BlotterItemKind.AccountCreated, (view, context) => new AccountCreatedItemViewHolder(view, context) },
             { BlotterItemKind.CopyFollowing, (view, context) => new CopyFollowingStrategyProviderItemViewHolder(view, context) },
             { BlotterItemKind.News, (view, context) => new NewsItemViewHolder(view, context) },
+            { BlotterItemKind.BrokerNewsAffectedSymbols, (view, context) => new BrokerNewsItemViewHolder(view, context) },
             { BlotterItemKind.EconomicCalendar, (view, context) => new EconomicCalendarItemViewHolder(view, context) },
             { BlotterItemKind.Target, (view, context) => new TargetItemViewHolder(view, context) }
         };
