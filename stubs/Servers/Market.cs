@@ -110,12 +110,13 @@ public sealed class MarketSymbol
 	public long Round(double price) => (long)Math.Round(price * 100000 / PointUnits) * PointUnits;
 
 	/// <summary>One random-walk step at the given time; the bid never falls below ten points.</summary>
-	public void Step(Random random, long time)
+	public void Step(Random random, long time) => Set(Walk(random, Bid), time);
+
+	private long Walk(Random random, long from)
 	{
 		var gauss = Math.Sqrt(-2 * Math.Log(1 - random.NextDouble())) * Math.Cos(2 * Math.PI * random.NextDouble());
-		var bid = Math.Max(Round(BidPrice * Math.Exp(_volatility * gauss)), 10 * PointUnits);
-		if (bid == Bid) bid += (gauss >= 0 ? 1 : -1) * PointUnits;
-		Set(bid, time);
+		var bid = Math.Max(Round(from / 100000d * Math.Exp(_volatility * gauss)), 10 * PointUnits);
+		return bid == from ? bid + (gauss >= 0 ? 1 : -1) * PointUnits : bid;
 	}
 
 	private void Set(long bid, long time)
@@ -142,6 +143,24 @@ public sealed class MarketSymbol
 		var steps = (long)span.TotalMinutes * ticksPerMinute;
 		var start = now - (long)span.TotalMilliseconds;
 		for (long i = 0; i < steps; i++) Step(random, start + i * (long)span.TotalMilliseconds / steps);
+	}
+
+	/// <summary>
+	/// Fills the bars of the days before the history, one bar every barMinutes: a walk of its own, run back in time from
+	/// the price where the history starts (called before BuildHistory, while that is still the bid).
+	/// </summary>
+	public void BuildOlderHistory(Random random, long end, TimeSpan span, int barMinutes, int ticksPerMinute)
+	{
+		var period = barMinutes * 60000L;
+		var bid = Bid;
+		var prices = new long[barMinutes * ticksPerMinute];
+		for (var time = end - end % period - period; time >= end - (long)span.TotalMilliseconds; time -= period)
+		{
+			for (var i = prices.Length - 1; i >= 0; i--) (prices[i], bid) = (bid, Walk(random, bid));
+			var bar = new Bar(time, prices[0]);
+			foreach (var price in prices.Skip(1)) bar.Add(price);
+			Minutes.Insert(0, bar);
+		}
 	}
 
 	/// <summary>Bars of periodMinutes built from the one-minute bars, between from and to (Unix ms).</summary>
@@ -209,9 +228,9 @@ public sealed class MarketSymbol
 
 public sealed class Market
 {
-	private readonly Random _random;
+	private readonly Random _random, _olderRandom;
 
-	public Market(int seed) { _random = new Random(seed); }
+	public Market(int seed) { _random = new Random(seed); _olderRandom = new Random(~seed); }
 
 	public List<MarketAsset> Assets { get; } = [];
 	public List<MarketSymbol> Symbols { get; } = [];
@@ -248,6 +267,8 @@ public sealed class Market
 
 	public void BuildHistory(long now)
 	{
+		// Nine days: the last two by the walk that goes on live, the seven before them in 15-minute bars of a walk of their own.
+		foreach (var symbol in Symbols) symbol.BuildOlderHistory(_olderRandom, now - (long)TimeSpan.FromDays(2).TotalMilliseconds, TimeSpan.FromDays(7), 15, 6);
 		foreach (var symbol in Symbols) symbol.BuildHistory(_random, now, TimeSpan.FromDays(2), 6);
 	}
 

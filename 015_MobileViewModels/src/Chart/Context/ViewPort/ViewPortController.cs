@@ -268,6 +268,9 @@ namespace Mobile.ViewModels.Chart.Context.ViewPort
 				return;
 			}
 
+			// The scroll limits follow the new record count first, so that a remembered start
+			// time past the old limit (older bars loaded before it) can still be restored.
+			Update();
 			if (!_keepStartTimeUIThreadService.TryToRestoreStartTime() && ScrollToTheRightestPosition())
 			{
 				return;
