@@ -10,6 +10,7 @@ using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Copy.StrategyProviders.ValueSources;
 using Mobile.Domain.Extensions;
+using Mobile.Domain.Localization;
 using Mobile.Domain.Repositories;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector;
@@ -84,6 +85,7 @@ public sealed class StartCopyingViewModel : PageViewModel<StartCopyingViewModelP
                                  ICopyAccountScreenSwitcherService copyAccountScreenSwitcherService,
                                  IBrowserViewModelFactory browserViewModelFactory,
                                  IBuildConfiguration buildConfiguration,
+                                 ILinkLocalizationService linkLocalizationService,
                                  INavigationService navigationService,
                                  IMobileRelayCommandFactory mobileRelayCommandFactory)
         : base(mainThreadDispatcher, privateCancellationTokenFactory, validator, validationAdapterFactory, ValidationMode.OnPropertyChanged)
@@ -112,7 +114,7 @@ public sealed class StartCopyingViewModel : PageViewModel<StartCopyingViewModelP
 
         StartCopyingCommand = startCopyingCommandFactory.Create(_strategyContext, _amountValueSource, validator, this);
         ShowEulaCommand = mobileRelayCommandFactory.Create(() =>
-            navigationService.Push(browserViewModelFactory.Create(buildConfiguration.EulaLink, MobileStrings.CtraderEula)));
+            navigationService.Push(browserViewModelFactory.Create(linkLocalizationService.FormatLinkWithLanguage(buildConfiguration.EulaLink), MobileStrings.CtraderEula)));
         ShowAmountInfoCommand = mobileRelayCommandFactory.Create(() =>
             startCopyingNotificationsFactory.CreateAmountTooltipNotification().ShowWithLowestPriority());
     }
