@@ -1,5 +1,5 @@
 // Stand-in for the account server (CId, sub-protocol uproxy-hub-v1), one connection: session data, session id, GUI settings,
-// geo-IP country, login by password or token, profile changes, allowed application version, trading account list, trading tokens, price alerts (with their update events), alert settings and margin-call levels,
+// geo-IP country, login by password or token (each noted in the user's feed, with the application and device that the session data named), profile changes, allowed application version, trading account list, trading tokens, price alerts (with their update events), alert settings and margin-call levels,
 // market sentiment (the buying share of all open positions in the symbol, sent on subscribing),
 // hub cloud objects (watchlists; each change also sent as its create, update or remove event), the activity feed's filter,
 // its items and the economic calendar (NewsFeed), Trading Central signals (TradingSignals),
@@ -17,6 +17,8 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 	public const string Protocol = "uproxy-hub-v1";
 	private readonly string _sessionId = World.NewToken();
 	private User _user;
+	/// <summary>The application, device and address that the connection's session data named.</summary>
+	private ProtoCIDSessionDataReq _sessionData;
 
 	public ProtoChannel Channel { get; } = channel;
 	public User User => _user;
@@ -30,7 +32,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 			switch ((ProtoCHPayloadType)message.PayloadType)
 			{
 				case ProtoCHPayloadType.CID_SESSION_DATA_REQ:
-					ProtoChannel.Read<ProtoCIDSessionDataReq>(message);
+					_sessionData = ProtoChannel.Read<ProtoCIDSessionDataReq>(message);
 					Channel.Post(new ProtoCIDSessionDataRes(), id);
 					return;
 				case ProtoCHPayloadType.CID_DROP_SESSION_DATA_REQ:
@@ -73,6 +75,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 					else
 					{
 						_user = known;
+						world.News.SignedIn(known, _sessionData);
 						Channel.Post(new ProtoCHCtidTokenAuthRes { UserId = known.Id, AuthToken = tokenLogin.AuthToken, Email = known.Email, Nickname = known.Nickname, Profile = Profile(known, tokenLogin.AuthToken) }, id);
 					}
 					return;
@@ -94,6 +97,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 		world.UserTokens[token] = user;
 		world.SaveTokens();
 		_user = user;
+		world.News.SignedIn(user, _sessionData);
 		return token;
 	}
 

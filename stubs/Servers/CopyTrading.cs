@@ -2,7 +2,8 @@
 // (filters, sorting, paging), lookup, positions and deals (the seed's trades), returns over time; the plants' statuses (all full),
 // available funds and conversion rates; the users' followers with their equity, return, positions and deals. A follower is a sub-account
 // of one of the user's accounts: starting to copy moves the invested amount from that account to the sub-account,
-// adding funds moves more, removing funds and stopping move it back; the strategy's followers and investor funds follow.
+// adding funds moves more, removing funds and stopping move it back; the strategy's followers and investor funds follow. A follower's
+// creation, restart and stop go into the user's feed (NewsFeed).
 // The money a follower receives opens the strategy's open positions in its sub-account, scaled to it; removing funds closes
 // the share they held, stopping closes them all.
 using Core.Protobuf.CId.Messages;
@@ -213,6 +214,7 @@ public sealed class CopyTrading
 				session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, CtidTraderAccount = session.ToProto(sub) });
 				Move(session, parent, sub, copied, create.Deposit);
 				CopyPositions(copied, sub, create.Deposit);
+				Feed(user, Core.Protobuf.Blotter.ProtoBlotterItemType.FollowingCreatedUpdateItem, follower, sub);
 				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.ADDED, LightFollower = follower });
 				return true;
 			case JM.ProtoCHPayloadType.JM_DEPOSIT_INVESTMENT_REQ:
@@ -253,6 +255,7 @@ public sealed class CopyTrading
 				stopped.Strategy.LiveFollowersCount--;
 				foreach (var copyId in stopped.Sub.Positions.Keys.ToList())
 					stopped.Sub.ClosePosition(_world, new ProtoClosePositionReq { PositionId = copyId }, World.Now);
+				Feed(user, Core.Protobuf.Blotter.ProtoBlotterItemType.FollowingStoppedItem, stopped.Follower, stopped.Sub);
 				Move(session, stopped.Sub, stopped.Parent, stopped.Strategy, stopped.Sub.Balance);
 				session.Channel.Post(new JM.ProtoJMStopFollowingRes(), id);
 				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = stopped.Follower });
@@ -264,6 +267,7 @@ public sealed class CopyTrading
 				restarted.Follower.AccountSlEquityThreshold = restart.AccountSlEquityThreshold;
 				restarted.Follower.MoneyDigits = restart.MoneyDigits;
 				restarted.Strategy.LiveFollowersCount++;
+				Feed(user, Core.Protobuf.Blotter.ProtoBlotterItemType.FollowingStartedItem, restarted.Follower, restarted.Sub);
 				session.Channel.Post(new JM.ProtoJMStartFollowingRes(), id);
 				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = restarted.Follower });
 				return true;
@@ -388,6 +392,14 @@ public sealed class CopyTrading
 		if (follower == null) { Error(session, id, "JM_FOLLOWER_NOT_FOUND", $"Follower {strategyFollowerId} not found"); return null; }
 		var sub = user.Accounts.Find(a => a.Login == follower.TraderLogin);
 		return new Following(follower, sub, user.Accounts.Find(a => a.CtidTraderAccountId == sub.SubaccountOf), _strategies.Find(s => s.StrategyProviderId == follower.StrategyProviderId));
+	}
+
+	/// <summary>Notes the follower's creation, start or stop in the user's feed, with the funds invested in it and its return on them so far
+	/// (in whole percent: the feed's items carry it so, where the follower's returns come in hundredths of a percent).</summary>
+	private void Feed(User user, Core.Protobuf.Blotter.ProtoBlotterItemType type, JM.ProtoJMFollower follower, TraderAccount sub)
+	{
+		var invested = _invested.GetValueOrDefault(sub.Login);
+		_world.News.Following(user, type, follower, sub, invested, invested > 0 ? (Cents(sub.Equity(_world.Market)) - invested) * 100 / invested : 0);
 	}
 
 	/// <summary>Moves an amount (cents) between a user's account and its follower sub-account; the strategy's investor funds follow,

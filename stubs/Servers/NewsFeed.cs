@@ -1,11 +1,13 @@
 // Stand-in for the account server's news: the activity feed's items (news with and without an image, economic calendar
 // events, broker messages), made at the start with times around it, the short-term trading signal of each symbol of the
-// user's feed filter's Trading Central list (as TradingSignals answers the chart), and the opening of each of the user's trading
-// accounts that the user's feed filter does not hide (the filter lists every other account of the user as shown), paged
-// newest first by time, kind and count as the item list request asks; and the economic calendar (events of each currency
-// over the days around the start) that the calendar request reads by time and currency.
+// user's feed filter's Trading Central list (as TradingSignals answers the chart), the opening of each of the user's trading
+// accounts that the user's feed filter does not hide (the filter lists every other account of the user as shown), and the user's
+// own events as they happened (copying a strategy created, started and stopped, hidden with the account it copies into or from;
+// each sign-in to the user's account), paged newest first by time, kind and count as the item list request asks; and the
+// economic calendar (events of each currency over the days around the start) that the calendar request reads by time and currency.
 using Core.Protobuf.Blotter;
 using Core.Protobuf.CId.Messages;
+using Core.Protobuf.JavaMirror.Messages;
 using ProtoBuf;
 
 namespace Servers;
@@ -14,6 +16,12 @@ public sealed class NewsFeed
 {
 	private readonly List<ProtoBlotterItem> _items = [];
 	private readonly List<ProtoCIDNews> _calendar = [];
+	/// <summary>Each user's own events, with the login of the trading account each belongs to (0: none); their ids count from
+	/// 2 000 000, clear of the other items' (and the world's ids are left to the accounts and trades).</summary>
+	private readonly Dictionary<User, List<(long Login, ProtoBlotterItem Item)>> _own = [];
+	private long _ownCount;
+	/// <summary>The session data of each user's last sign-in.</summary>
+	private readonly Dictionary<User, ProtoCIDSessionDataReq> _sessions = [];
 
 	public NewsFeed(long now)
 	{
@@ -75,6 +83,42 @@ public sealed class NewsFeed
 		return new ProtoBlotterItem { ItemId = id, ItemType = type, UtcItemTimestamp = timestamp, ItemPayload = stream.ToArray() };
 	}
 
+	/// <summary>Notes in the user's feed that copying a strategy was created, started or stopped: the follower's sub-account, the
+	/// strategy, the funds invested (cents) and the return on them so far (percent). The three items have the same
+	/// fields, so one message serves them.</summary>
+	public void Following(User user, ProtoBlotterItemType type, ProtoJMFollower follower, TraderAccount sub, long invested, long roi) =>
+		Own(user, sub.Login, type, new ProtoFollowingStartedItem
+		{
+			TraderLogin = sub.Login, StrategyFollowerId = follower.StrategyFollowerId, StrategyProviderName = follower.StrategyProviderName,
+			DepositCurrency = sub.DepositAsset.Name, Investment = invested, AllTimeTWRoi = roi, MoneyDigits = TraderAccount.MoneyDigits,
+		});
+
+	/// <summary>Notes a sign-in to the user's account in the user's feed: the application, device and address that the connection's
+	/// session data named (no city or place: the stand-ins' network has no geo-IP). The app sends its session data once a run, so a
+	/// connection without it is the app that signed in last.</summary>
+	public void SignedIn(User user, ProtoCIDSessionDataReq session)
+	{
+		if (session != null) _sessions[user] = session;
+		else session = _sessions.GetValueOrDefault(user);
+		Own(user, 0, ProtoBlotterItemType.CsUserLogin, new ProtoBlotterUserLoginItem
+		{
+			AppName = $"{session?.ApplicationType} {session?.ApplicationVersion}".Trim(), DeviceName = session?.MachineId ?? "", ClientIp = session?.Ip ?? "",
+		});
+	}
+
+	private void Own<T>(User user, long login, ProtoBlotterItemType type, T payload)
+	{
+		if (!_own.TryGetValue(user, out var items)) _own[user] = items = [];
+		items.Add((login, Item(2_000_000 + ++_ownCount, type, World.Now, payload)));
+	}
+
+	/// <summary>Whether the user's feed filter hides the account, or the account whose copying sub-account it is.</summary>
+	private static bool Hidden(User user, long login)
+	{
+		var parent = user.Accounts.Find(a => a.CtidTraderAccountId == user.Accounts.Find(s => s.Login == login)?.SubaccountOf);
+		return user.BlotterFilter.TradingAccountBlackList.Any(l => l.TraderLogin == login || l.TraderLogin == parent?.Login);
+	}
+
 	/// <summary>The user's feed filter: each trading account of the user that it does not hide is in its white list.</summary>
 	public static ProtoBlotterFilter FilterOf(User user)
 	{
@@ -97,7 +141,8 @@ public sealed class NewsFeed
 			{
 				TraderLogin = a.Login, Live = a.Live, DepositCurrency = a.DepositAsset.Name, LeverageInCents = a.Leverage * 100, TraderAccountType = ProtoAccountType.Hedged,
 			}));
-		var matching = _items.Concat(opened).Concat(signals).Where(i => request.ItemType.Count == 0 || request.ItemType.Contains(i.ItemType))
+		var own = _own.GetValueOrDefault(user, []).Where(o => o.Login == 0 || !Hidden(user, o.Login)).Select(o => o.Item);
+		var matching = _items.Concat(opened).Concat(own).Concat(signals).Where(i => request.ItemType.Count == 0 || request.ItemType.Contains(i.ItemType))
 			.Where(i => !request.ShouldSerializeFromTimestamp() || i.UtcItemTimestamp >= request.FromTimestamp)
 			.Where(i => !request.ShouldSerializeToTimestamp() || i.UtcItemTimestamp <= request.ToTimestamp)
 			.OrderByDescending(i => i.UtcItemTimestamp)

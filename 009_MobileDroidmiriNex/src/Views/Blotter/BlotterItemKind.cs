@@ -8,6 +8,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
         Plain,
         AccountCreated,
         CopyFollowing,
+        CtidLogin,
         News,
         EconomicCalendar,
         Target,

@@ -6,6 +6,7 @@ using Mobile.Domain.Blotter.Events.Trade;
 using Mobile.ViewModels.Apps.Blotter.Items.AccountCreated;
 using Mobile.ViewModels.Apps.Blotter.Items.BrokerMessages;
 using Mobile.ViewModels.Apps.Blotter.Items.Copy;
+using Mobile.ViewModels.Apps.Blotter.Items.CtidLogin;
 using Mobile.ViewModels.Apps.Blotter.Items.EconomicCalendar;
 using Mobile.ViewModels.Apps.Blotter.Items.FxStreetNews;
 using Mobile.ViewModels.Apps.Blotter.Items.Target;
@@ -30,6 +31,8 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
         private readonly Func<ICopyStrategyRemovedBlotterItem, CopyStrategyRemovedItemViewModel> _copyStrategyRemoved;
         private readonly Func<ICopyPaidCommissionsBlotterItem, CopyPaidCommissionsBlotterItemViewModel> _copyPaidCommissions;
         private readonly Func<ICopyReceivedCommissionsBlotterItem, CopyReceivedCommissionsBlotterItemViewModel> _copyReceivedCommissions;
+        private readonly Func<IBlotterItem, CopyFollowingItemViewModel> _copyFollowing;
+        private readonly Func<ICtidLoginItem, CtidLoginItemViewModel> _ctidLogin;
         private readonly Func<IBrokerMessageAffectedSymbolNewsItem, BrokerNewsAffectedSymbolsItemViewModel> _brokerNewsAffectedSymbols;
         private readonly Func<IFxStreetNewsItem, FxStreetNewsItemViewModel> _news;
         private readonly Func<IEconomicCalendarBlotterItem, EconomicCalendarItemViewModel> _economicCalendar;
@@ -47,6 +50,8 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
             Func<ICopyStrategyRemovedBlotterItem, CopyStrategyRemovedItemViewModel> copyStrategyRemoved,
             Func<ICopyPaidCommissionsBlotterItem, CopyPaidCommissionsBlotterItemViewModel> copyPaidCommissions,
             Func<ICopyReceivedCommissionsBlotterItem, CopyReceivedCommissionsBlotterItemViewModel> copyReceivedCommissions,
+            Func<IBlotterItem, CopyFollowingItemViewModel> copyFollowing,
+            Func<ICtidLoginItem, CtidLoginItemViewModel> ctidLogin,
             Func<IBrokerMessageAffectedSymbolNewsItem, BrokerNewsAffectedSymbolsItemViewModel> brokerNewsAffectedSymbols,
             Func<IFxStreetNewsItem, FxStreetNewsItemViewModel> news,
             Func<IEconomicCalendarBlotterItem, EconomicCalendarItemViewModel> economicCalendar,
@@ -63,6 +68,8 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
             _copyStrategyRemoved = copyStrategyRemoved;
             _copyPaidCommissions = copyPaidCommissions;
             _copyReceivedCommissions = copyReceivedCommissions;
+            _copyFollowing = copyFollowing;
+            _ctidLogin = ctidLogin;
             _brokerNewsAffectedSymbols = brokerNewsAffectedSymbols;
             _news = news;
             _economicCalendar = economicCalendar;
@@ -84,6 +91,8 @@ namespace Mobile.ViewModels.Apps.Blotter.Items
                 ICopyStrategyRemovedBlotterItem item => _copyStrategyRemoved(item),
                 ICopyPaidCommissionsBlotterItem item => _copyPaidCommissions(item),
                 ICopyReceivedCommissionsBlotterItem item => _copyReceivedCommissions(item),
+                ICopyFollowingCreatedBlotterItem or ICopyFollowingStartedBlotterItem or ICopyFollowingStoppedBlotterItem => _copyFollowing(blotterItem),
+                ICtidLoginItem item => _ctidLogin(item),
                 IBrokerMessageAffectedSymbolNewsItem item => _brokerNewsAffectedSymbols(item),
                 IFxStreetNewsItem item => _news(item),
                 IEconomicCalendarBlotterItem item => _economicCalendar(item),
