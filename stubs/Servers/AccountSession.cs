@@ -104,7 +104,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 		BrokerTitle = a.BrokerName, ShortBrokerTitle = a.BrokerName, DepositCurrency = a.DepositAsset.Name, TraderRegistrationTimestamp = a.Registered,
 		UtcCreateTimestamp = a.Registered, Leverage = a.Leverage, LeverageInCents = a.Leverage * 100, Balance = a.Balance, MoneyDigits = TraderAccount.MoneyDigits,
 		DepositCurrencyDigits = (uint)a.DepositAsset.Digits, Online = true, GroupEnabled = true, IsHidden = a.Hidden, UserId = a.UserId, TraderId = a.TraderId,
-		AccountName = a.Name, Environment = a.Environment, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = _user.Nickname,
+		AccountName = a.Name, Environment = a.Environment, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = world.Users.Find(u => u.Id == a.UserId)?.Nickname, SharedWith = a.SharedWith,
 		AccountStatus = ProtoCHCtidTraderAccountStatus.CTID_TRADER_ACCOUNT_STATUS_ACTIVE, TraderToken = IssueTradingToken(a),
 	});
 

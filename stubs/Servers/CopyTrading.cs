@@ -1,4 +1,4 @@
-// Stand-in for the copy-trading part of the account server: the strategies that providers offer (seeded), their search
+// Stand-in for the copy-trading part of the account server: the strategies that providers offer (seeded; a provider may stop one, --stop-strategy), their search
 // (filters, sorting, paging), lookup, positions and deals (the seed's trades), returns over time; the plants' statuses (all full),
 // available funds and conversion rates; the users' followers with their equity, return, positions and deals. A follower is a sub-account
 // of one of the user's accounts: starting to copy moves the invested amount from that account to the sub-account,
@@ -72,6 +72,16 @@ public sealed class CopyTrading
 			account.ChangeBalance(world, strategy.Balance, created);
 			AccountHistorySeed.Apply(world, account, new SeedAccount { Positions = s.Positions, ClosedTrades = s.ClosedTrades });
 		}
+	}
+
+	/// <summary>The provider stops a strategy: searches no longer find it, and every user's account sessions are told (its followers keep
+	/// their copies).</summary>
+	public void StopStrategy(string name)
+	{
+		if (_strategies.Find(s => s.StrategyProviderName == name) is not { } strategy) return;
+		strategy.Status = JM.ProtoJMProviderStatus.PROVIDER_STOPPED;
+		foreach (var user in _world.Users)
+			_world.PublishToUser(user, new JM.ProtoJMProviderEvent { Action = JM.ProtoCHStrategyProviderUpdateAction.UpdateAction, StrategyProvider = strategy });
 	}
 
 	private static long Cents(double value) => (long)Math.Round(value * 100);

@@ -2,7 +2,7 @@
 // point it at them.
 //
 // Usage: dotnet run --project stubs/Servers -- [--listen 0.0.0.0:5034] [--plist-listen 0.0.0.0:443] [--public-host HOST]
-//        [--cert-out /tmp/servers-cert.pem] [--seed users.json] [--user LOGIN:PASSWORD] (--help lists every option).
+//        [--cert-out /tmp/servers-cert.pem] [--seed users.json] [--user LOGIN:PASSWORD[:WITH]] (--help lists every option).
 // One secure WebSocket port (5034, fixed in the app's WebSocketSslStream) serves both servers: a client asking for the
 // sub-protocol uproxy-hub-v1 gets the account server, any other the trading server. Each binary WebSocket message is one
 // ProtoMessage envelope (payloadType, payload, clientMsgId) of Core.Protobuf. The proxy lists answer at /cs/broker/plist
@@ -29,8 +29,8 @@ if (options.Help)
 }
 
 var seed = World.LoadSeed(options.Seed);
-foreach (var (login, password) in options.Users)
-	seed.Users.Add(new SeedUser { Email = login.Contains('@') ? login : $"{login}@example.com", Nickname = login, Password = password, Accounts = [new SeedAccount()] });
+foreach (var (login, password, sharedWith) in options.Users)
+	seed.Users.Add(new SeedUser { Email = login.Contains('@') ? login : $"{login}@example.com", Nickname = login, Password = password, Accounts = [new SeedAccount { SharedWith = sharedWith }] });
 if (options.PlistListen != null) WebPages.Base = $"https://{options.PublicHost}:{options.PlistListen.Port}/web";
 var world = new World(seed) { TokenFile = options.TokenFile };
 world.LoadTokens();
@@ -99,6 +99,8 @@ app.Use(async (context, next) =>
 });
 
 _ = world.RunPricesAsync(TimeSpan.FromMilliseconds(options.TickMs), app.Lifetime.ApplicationStopping);
+if (options.StopStrategy is var (stoppedName, stopIn))
+	_ = Task.Delay(TimeSpan.FromSeconds(stopIn)).ContinueWith(_ => { lock (world.Gate) world.Copy.StopStrategy(stoppedName); });
 try { await app.StartAsync(); }
 catch (IOException ex)
 {

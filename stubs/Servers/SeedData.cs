@@ -10,6 +10,8 @@ public sealed class SeedAccount
 	public double Balance { get; set; } = 10000;
 	public int Leverage { get; set; } = 100;
 	public string Currency { get; set; } = "USD";
+	/// <summary>The nickname or e-mail of a user the owner shares the account with.</summary>
+	public string SharedWith { get; set; }
 	/// <summary>What the account holds from the start (AccountHistorySeed.cs makes it): open positions, pending orders, earlier closed trades, bonus operations.</summary>
 	public List<SeedTrade> Positions { get; set; } = [];
 	public List<SeedTrade> Orders { get; set; } = [];

@@ -15,12 +15,14 @@ public sealed class ServerOptions
 	public List<string> CertNames { get; } = ["localhost", "127.0.0.1", "splist.platform-cloud.example", "plist.platform-cloud.example", "plist.platform.example"];
 	public string Seed { get; private set; }
 	public string TokenFile { get; private set; }
-	public List<(string Login, string Password)> Users { get; } = [];
+	public List<(string Login, string Password, string SharedWith)> Users { get; } = [];
 	public int TickMs { get; private set; } = 500;
 	public int HeartbeatSeconds { get; private set; } = 10;
 	public bool Help { get; private set; }
 	/// <summary>The announced maintenance: its start and length in seconds from the stand-ins' start, if any.</summary>
 	public (int In, int For)? Maintenance { get; private set; }
+	/// <summary>The strategy whose provider stops it, and when: seconds from the stand-ins' start.</summary>
+	public (string Name, int In)? StopStrategy { get; private set; }
 
 	public const string Usage = """
 		Stand-ins for the trading server and the account server (CId), with the proxy lists.
@@ -34,12 +36,16 @@ public sealed class ServerOptions
 		  --cert-name NAME            one more DNS name or IP in the certificate (repeatable)
 		  --seed PATH                 JSON with users (email, nickname, password, accounts) and symbols (default: built-in demo set)
 		  --token-file PATH           keeps the login tokens issued (for "keep me logged in") in this file, read at start; the charts beside it
-		  --user LOGIN:PASSWORD       one more user with a 10000 USD demo account, 1:100 (repeatable)
+		  --user LOGIN:PASSWORD[:WITH] one more user with a 10000 USD demo account, 1:100, shared with the user WITH
+		                              (nickname or e-mail) if given (repeatable; also the environment's STANDINS_USERS,
+		                              space separated)
 		  --tick-ms N                 price step period in milliseconds (default 500)
 		  --heartbeat-s N             heartbeat event period in seconds (default 10)
 		  --maintenance IN:FOR        announce a maintenance at /broker-maintenance.json (the app's MOBILE_MAINTENANCE_URL)
 		                              from IN seconds after the start, lasting FOR seconds (default: the environment's
 		                              STANDINS_MAINTENANCE, else none)
+		  --stop-strategy NAME:IN     the provider of strategy NAME stops it IN seconds after the start (default: the
+		                              environment's STANDINS_STOP_STRATEGY, else never)
 		  --help                      this text
 		""";
 
@@ -60,11 +66,8 @@ public sealed class ServerOptions
 				case "--cert-name": options.CertNames.Add(Value()); break;
 				case "--seed": options.Seed = Value(); break;
 				case "--token-file": options.TokenFile = Value(); break;
-				case "--user":
-					var user = Value().Split(':', 2);
-					if (user.Length != 2 || user[0].Length == 0) throw new ArgumentException("--user takes LOGIN:PASSWORD");
-					options.Users.Add((user[0], user[1]));
-					break;
+				case "--user": options.AddUser(Value()); break;
+				case "--stop-strategy": options.StopStrategy = Stop(Value()); break;
 				case "--tick-ms": options.TickMs = Math.Max(10, int.Parse(Value())); break;
 				case "--heartbeat-s": options.HeartbeatSeconds = Math.Max(1, int.Parse(Value())); break;
 				case "--maintenance": options.Maintenance = Period(Value()); break;
@@ -73,10 +76,24 @@ public sealed class ServerOptions
 		}
 		if (options.Maintenance == null && Environment.GetEnvironmentVariable("STANDINS_MAINTENANCE") is { Length: > 0 } maintenance)
 			options.Maintenance = Period(maintenance);
+		foreach (var user in Environment.GetEnvironmentVariable("STANDINS_USERS")?.Split(' ', StringSplitOptions.RemoveEmptyEntries) ?? [])
+			options.AddUser(user);
+		if (options.StopStrategy == null && Environment.GetEnvironmentVariable("STANDINS_STOP_STRATEGY") is { Length: > 0 } stop)
+			options.StopStrategy = Stop(stop);
 		options.PublicHost ??= LocalAddress();
 		options.CertNames.Add(options.PublicHost);
 		return options;
 	}
+
+	private void AddUser(string text)
+	{
+		var user = text.Split(':', 3);
+		if (user.Length < 2 || user[0].Length == 0) throw new ArgumentException("--user takes LOGIN:PASSWORD[:WITH]");
+		Users.Add((user[0], user[1], user.Length == 3 ? user[2] : null));
+	}
+
+	private static (string, int) Stop(string text) =>
+		text.LastIndexOf(':') is var colon and > 0 ? (text[..colon], int.Parse(text[(colon + 1)..])) : throw new ArgumentException("--stop-strategy takes NAME:IN (seconds)");
 
 	private static (int, int) Period(string text) =>
 		text.Split(':') is [var start, var length] ? (int.Parse(start), int.Parse(length)) : throw new ArgumentException("--maintenance takes IN:FOR (seconds)");

@@ -65,6 +65,8 @@ public sealed class TraderAccount
 	public long InitialBalance { get; init; }
 	public long Registered { get; set; }
 	public bool Hidden { get; set; }
+	/// <summary>The nickname or e-mail of the user the owner shares the account with (null: not shared); it is in that user's list too.</summary>
+	public string SharedWith { get; set; }
 	/// <summary>The account a copy-trading follower's sub-account belongs to.</summary>
 	public long? SubaccountOf { get; set; }
 	/// <summary>Whether the account's statements go out by e-mail (the settings' alerts tab switches it).</summary>

@@ -62,6 +62,8 @@ public sealed class World
 		Market = new Market(seed.RandomSeed);
 		foreach (var s in seed.Symbols) Market.Add(s.Name, s.Base, s.Quote, s.Digits, s.Price, s.SpreadPoints, s.Volatility, s.AssetClass).Description = s.Description;
 		foreach (var u in seed.Users) AddUser(u);
+		foreach (var shared in Users.SelectMany(u => u.Accounts).Where(a => a.SharedWith != null).ToList())
+			Users.Find(u => u.Matches(shared.SharedWith))?.Accounts.Add(shared);
 		Copy = new CopyTrading(this, seed.Strategies);
 		Social = new Social(this, seed.Algos);
 		Market.BuildHistory(Now);
@@ -93,7 +95,12 @@ public sealed class World
 	{
 		var user = new User { Id = NextId(), Email = seed.Email, Nickname = seed.Nickname, Password = seed.Password, Partner = seed.Partner };
 		user.AlgoAccess.AddRange(seed.AlgoAccess);
-		foreach (var a in seed.Accounts) AccountHistorySeed.Apply(this, AddAccount(user, a.Live, a.Balance, a.Leverage, a.Currency), a);
+		foreach (var a in seed.Accounts)
+		{
+			var account = AddAccount(user, a.Live, a.Balance, a.Leverage, a.Currency);
+			account.SharedWith = a.SharedWith;
+			AccountHistorySeed.Apply(this, account, a);
+		}
 		user.ChatMessages.Add(new ProtoCIDMessage { MessageId = NextId(), Text = $"Welcome, {user.Nickname}! Write to us here whenever you need help.", FromBroker = true, UtcCreateTimestamp = Now });
 		Users.Add(user);
 		return user;
@@ -202,7 +209,7 @@ public sealed class World
 				var moved = Market.Step(now);
 				foreach (var session in _tradingSessions) session.OnPrices(moved);
 				foreach (var symbol in moved) FireAlerts(symbol);
-				foreach (var account in Users.SelectMany(u => u.Accounts))
+				foreach (var account in Users.SelectMany(u => u.Accounts).Distinct())
 				{
 					if (account.Positions.Count == 0 && account.Orders.Count == 0) continue;
 					var events = account.OnPrices(this, now);

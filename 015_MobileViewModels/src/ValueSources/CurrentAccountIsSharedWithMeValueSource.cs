@@ -7,17 +7,25 @@ using Mobile.ViewModels.Services;
 namespace Mobile.ViewModels.ValueSources;
 
 [Export(InstanceKind.Transient, typeof(ICurrentAccountIsSharedWithMeValueSource))]
-public sealed class CurrentAccountIsSharedWithMeValueSource(
-    ICurrentTraderAccountProvider currentTraderAccountProvider,
-    ILastLoggedInUserInformationService lastLoggedInUserInformationService,
-    ISharingStatusDetectionService sharingStatusDetectionService) : ValueSourcePerDependency<bool?>, ICurrentAccountIsSharedWithMeValueSource
+public sealed class CurrentAccountIsSharedWithMeValueSource : ValueSourcePerDependency<bool?>, ICurrentAccountIsSharedWithMeValueSource
 {
-    private readonly ICurrentTraderAccountProvider _currentTraderAccountProvider = currentTraderAccountProvider;
+    private readonly ICurrentTraderAccountProvider _currentTraderAccountProvider;
 
-    private readonly ILastLoggedInUserInformationService _lastLoggedInUserInformationService
-        = lastLoggedInUserInformationService;
+    private readonly ILastLoggedInUserInformationService _lastLoggedInUserInformationService;
 
-    private readonly ISharingStatusDetectionService _sharingStatusDetectionService = sharingStatusDetectionService;
+    private readonly ISharingStatusDetectionService _sharingStatusDetectionService;
+
+    public CurrentAccountIsSharedWithMeValueSource(
+        ICurrentTraderAccountProvider currentTraderAccountProvider,
+        ILastLoggedInUserInformationService lastLoggedInUserInformationService,
+        ISharingStatusDetectionService sharingStatusDetectionService)
+    {
+        _currentTraderAccountProvider = currentTraderAccountProvider;
+        _lastLoggedInUserInformationService = lastLoggedInUserInformationService;
+        _sharingStatusDetectionService = sharingStatusDetectionService;
+        // Recalculated when the user switches to another account.
+        _currentTraderAccountProvider.CurrentTraderAccountChanged += Invalidate;
+    }
 
     /// <summary>
     /// A current trader account takes precedence. Without one, the last logged-in user's stored
@@ -36,5 +44,11 @@ public sealed class CurrentAccountIsSharedWithMeValueSource(
             return null;
 
         return _lastLoggedInUserInformationService.SharingStatus == AccountSharingStatus.SharedWithMe;
+    }
+
+    public override void Dispose()
+    {
+        _currentTraderAccountProvider.CurrentTraderAccountChanged -= Invalidate;
+        base.Dispose();
     }
 }

@@ -1,4 +1,5 @@
 using Android.Views;
+using Android.Widget;
 using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Apps.CopyApp.Help;
@@ -8,7 +9,8 @@ using Mobile.ViewModels.Apps.CopyApp;
 namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
 {
 	/// <summary>
-	/// The copy app's tabs with the help button, which the broker configuration shows or hides.
+	/// The copy app's tabs with the help button, which the broker configuration shows or hides; on an account shared with the
+	/// user, a line that copying is not available there in place of the tabs.
 	/// </summary>
 	public class CopyAppView : BaseFullScreenTabbedFragment<ICopyAppViewModel>
 	{
@@ -26,7 +28,11 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
 
 			bindingSet
 				.BindClickAndEnability(HelpButtonView.ClickArea, vm => vm.ShowHelpCommand)
-				.BindVisibility(HelpButtonView, vm => vm.IsCopyHelpButtonVisible);
+				.BindVisibility(HelpButtonView, vm => vm.IsCopyHelpButtonVisible)
+				.BindVisibility(FindViewById<TextView>(Resource.Id.copyAppNotAvailableTextView), vm => vm.ShowNotAvailableForSharedAccounts)
+				.BindInvertedVisibility(FindViewById<View>(TabLayoutId), vm => vm.ShowNotAvailableForSharedAccounts)
+				.BindInvertedVisibility(FindViewById<View>(ViewPager2Id), vm => vm.ShowNotAvailableForSharedAccounts);
+			FindViewById<TextView>(Resource.Id.copyAppNotAvailableTextView).Text = "Copy trading is not available for shared accounts.";
 		}
 
 		/// <summary>

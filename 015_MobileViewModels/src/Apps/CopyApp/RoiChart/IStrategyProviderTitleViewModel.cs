@@ -8,4 +8,5 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart;
 /// </summary>
 public interface IStrategyProviderTitleViewModel : INotifyPropertyChanged, IDisposable
 {
+    string Name { get; }
 }

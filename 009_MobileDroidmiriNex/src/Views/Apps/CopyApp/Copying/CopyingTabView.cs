@@ -14,8 +14,8 @@ using Mobile.ViewModels.Apps.CopyApp.Copying.Grouping;
 namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Copying
 {
     /// <summary>
-    /// The copying tab: the brokers, under each the user's accounts that copy, under each its followers with their
-    /// status, equity and actions.
+    /// The copying tab: the brokers (a tap on the status tells what it means), under each the user's accounts that copy, under
+    /// each its followers with their status, equity, all-time ROI, whether their strategy has stopped, and actions.
     /// </summary>
     public class CopyingTabView : TabFragment<ICopyingTabViewModel>
     {
@@ -73,7 +73,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Copying
                 base.CreateBindings(view, bindingSet);
 
                 bindingSet.BindText(FindViewById<TextView>(Resource.Id.copyListItemTitleTextView), vm => vm.Name)
-                    .BindText(FindViewById<TextView>(Resource.Id.copyListItemValueTextView), vm => vm.PlantStatusTitle);
+                    .BindText(FindViewById<TextView>(Resource.Id.copyListItemValueTextView), vm => vm.PlantStatusTitle)
+                    .BindClick(FindViewById<TextView>(Resource.Id.copyListItemValueTextView), vm => vm.InfoTooltipCommand);
             }
         }
 
@@ -102,9 +103,13 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Copying
             {
                 base.CreateBindings(view, bindingSet);
 
+                FindViewById<TextView>(Resource.Id.followerStrategyStoppedTextView).Text = MobileStrings.TheStrategyWasRemovedByProvider;
                 bindingSet.BindText(FindViewById<TextView>(Resource.Id.followerStrategyTextView), vm => vm.StrategyProviderName)
                     .BindText(FindViewById<TextView>(Resource.Id.followerStatusTextView), vm => vm.CopyingStatusDescription)
                     .BindText(FindViewById<TextView>(Resource.Id.followerEquityTextView), vm => vm.EquityText)
+                    .BindProperty(FindViewById<TextView>(Resource.Id.followerRoiTextView), v => v.Text, vm => vm.AllTimeRoiViewModel.Value,
+                        roi => roi is { } value ? $"ROI {value:0.##}%" : string.Empty)
+                    .BindVisibility(FindViewById<TextView>(Resource.Id.followerStrategyStoppedTextView), vm => vm.StrategyProviderHasStoppedOrDeleted)
                     .BindProperty(FindViewById<ActionMenuItemsView>(Resource.Id.followerActionsView), v => v.ItemsSource, vm => vm.ActionMenuItems)
                     .BindClickAndEnability(FindViewById<TextView>(Resource.Id.followerStrategyTextView), vm => vm.ShowDetailsCommand);
             }
