@@ -12,6 +12,8 @@ public sealed class SeedAccount
 	public string Currency { get; set; } = "USD";
 	/// <summary>The note the broker wrote on the first deposit, if any.</summary>
 	public string DepositNote { get; set; }
+	/// <summary>The nickname or e-mail of a user the owner shares the account with.</summary>
+	public string SharedWith { get; set; }
 	/// <summary>What the account holds from the start (AccountHistorySeed.cs makes it): open positions, pending orders, earlier closed trades, bonus operations.</summary>
 	public List<SeedTrade> Positions { get; set; } = [];
 	public List<SeedTrade> Orders { get; set; } = [];
