@@ -20,6 +20,8 @@ public class RiskRewardOrderSettingsTests
     public void The_type_row_writes_the_chosen_type_and_a_buy_stop_below_the_ask_becomes_a_limit()
     {
         ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        // A stub dispatcher that an earlier test left would queue the options' commands instead of running them.
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
         var drawing = new MainThreadRiskRewardDrawingPrototype("EURUSD", "rr", MagnetType.None, TradeSide.Buy, 100_000m,
             default(Argb), 1, 0, 30, default(Argb), 1, 0, 30, RiskRewardCalculationMode.Risk);
         drawing.MiddleLeftPoint.Price = 1.09;
