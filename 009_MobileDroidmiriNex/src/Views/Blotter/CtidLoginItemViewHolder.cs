@@ -15,7 +15,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
     /// </summary>
     public class CtidLoginItemViewHolder : BaseRecyclerViewHolder<ICtidLoginItemViewModel>
     {
-        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.title_text_view);
+        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.login_title_text_view);
         private TextView TimeTextView => FindViewById<TextView>(Resource.Id.time_text_view);
         private TextView ApplicationTextView => FindViewById<TextView>(Resource.Id.application_text_view);
         private TextView DeviceTextView => FindViewById<TextView>(Resource.Id.device_text_view);
