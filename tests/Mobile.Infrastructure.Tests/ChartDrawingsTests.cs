@@ -87,6 +87,27 @@ public class ChartDrawingsTests
     }
 
     [Fact]
+    public void A_new_trend_line_takes_the_style_last_edited_on_one()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var container = new ExportContainer([typeof(MainThreadDrawingRepository).Assembly, typeof(IMainThreadDrawingRepository).Assembly, typeof(Core.Tools.Guid.IGuidService).Assembly]);
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Persistence.IPersistenceService>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Connection.ICIdMainConnectionStatusProvider>());
+        container.RegisterInstance(Stub.Of<Mobile.Domain.Symbols.ISymbolRepository>());
+        // The saved styles: one memento, as the app's persistence keeps it.
+        container.RegisterInstance(new DrawingParametersCollectionMemento<DrawingParametersMemento>());
+        var repository = container.Resolve<Func<IChartJsonContext, IMainThreadDrawingRepository>>()(Stub.Of<IChartJsonContext>(("CurrentChart", new ChartJson())));
+        repository.AddDrawing("EURUSD", new DrawingInfoGeneral(DrawingType.TrendLine));
+        repository.CreateDrawingFromPrototype(Assert.Single(repository.Items).InstanceId);
+        Assert.Equal(100, ((IMainThreadDrawingWithLines)Assert.Single(repository.Items)).OpacityPercent);
+
+        ((IMainThreadDrawingWithLines)Assert.Single(repository.Items)).OpacityPercent = 40;
+        repository.AddDrawing("EURUSD", new DrawingInfoGeneral(DrawingType.TrendLine));
+
+        Assert.Equal(40, ((IMainThreadDrawingWithLines)Assert.IsAssignableFrom<IMainThreadDrawingPrototype>(repository.Items.Last())).OpacityPercent);
+    }
+
+    [Fact]
     public void A_tap_places_the_horizontal_line_prototype_and_saves_it_at_the_price_of_the_panel_centre()
     {
         ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);

@@ -7,6 +7,7 @@ using Core.Tools.Threading;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Drawings;
+using Mobile.Domain.Drawings.Levels;
 using Mobile.Domain.Repositories.Collections;
 
 namespace Mobile.Infrastructure.Chart.Drawings;
@@ -14,7 +15,8 @@ namespace Mobile.Infrastructure.Chart.Drawings;
 /// <summary>
 /// The drawings of one chart on the main thread: the saved ones of the chart JSON, and prototypes that are still
 /// being placed, which become saved drawings through CreateDrawingFromPrototype. Every change to saved drawings is
-/// written to the chart JSON and saved.
+/// written to the chart JSON and saved. Its drawings' style and levels edits are kept as the last edited ones, which
+/// new drawings of their type take.
 /// </summary>
 [Export(InstanceKind.PerDependency, typeof(IMainThreadDrawingRepository))]
 public sealed class MainThreadDrawingRepository : IMainThreadDrawingRepository
@@ -26,13 +28,17 @@ public sealed class MainThreadDrawingRepository : IMainThreadDrawingRepository
     private readonly RepositoryItemsCollection<IMainThreadDrawing> _items = new(ThreadKind.Main);
 
     public MainThreadDrawingRepository(IChartJsonContext chartJsonContext, IDrawingFactory drawingFactory,
-        Lazy<ICopyDrawingSettingsService> copyDrawingSettingsService, IGuidService guidService)
+        Lazy<ICopyDrawingSettingsService> copyDrawingSettingsService, IGuidService guidService,
+        Func<IMainThreadDrawingRepository, ILastEditedDrawingParametersMonitor> lastEditedDrawingParametersMonitorFactory,
+        Func<IMainThreadDrawingRepository, ILastEditedLevelsObserver> lastEditedLevelsObserverFactory)
     {
         _chartJsonContext = chartJsonContext;
         _drawingFactory = drawingFactory;
         _copyDrawingSettingsService = copyDrawingSettingsService;
         _guidService = guidService;
         _items.AddRange(Drawings.Select(json => Watch(_drawingFactory.Create(json, null))));
+        lastEditedDrawingParametersMonitorFactory(this);
+        lastEditedLevelsObserverFactory(this);
     }
 
     public IRepositoryItems<IMainThreadDrawing> Items => _items;

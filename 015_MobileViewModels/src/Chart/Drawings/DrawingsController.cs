@@ -14,6 +14,7 @@ using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.Geometry;
+using Mobile.ViewModels.Chart.Drawings.Magnet;
 
 namespace Mobile.ViewModels.Chart.Drawings;
 
@@ -45,6 +46,7 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
     private readonly ISinglePointerScrollGestureRecognizer _singlePointerScrollGestureRecognizer;
     private readonly IDrawingPlacementStrategyProvider _placementStrategyProvider;
     private readonly IDrawingPlacementModeDetectionService _placementModeDetectionService;
+    private readonly IMagneticPixelCoordinatesCalculator _magneticPixelCoordinatesCalculator;
 
     /// <summary>
     /// In the order the drawings arrived, which is the order they are drawn in: later ones on top.
@@ -53,6 +55,12 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
 
     private DrawingEntry? _pickedEntry;
     private IShape? _pickedShape;
+
+    /// <summary>
+    /// Where the finger has dragged the picked shape to; a point of the drawing is put where its magnet takes it from
+    /// there.
+    /// </summary>
+    private PixelCoordinates _dragCoordinates;
     private bool _isDisposed;
 
     public DrawingsController
@@ -67,7 +75,8 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
             ISingleTapGestureRecognizerFactory singleTapGestureRecognizerFactory,
             ISinglePointerScrollGestureRecognizerFactory singlePointerScrollGestureRecognizerFactory,
             IDrawingPlacementStrategyProvider placementStrategyProvider,
-            IDrawingPlacementModeDetectionService placementModeDetectionService
+            IDrawingPlacementModeDetectionService placementModeDetectionService,
+            IMagneticPixelCoordinatesCalculator magneticPixelCoordinatesCalculator
         )
     {
         _drawingsView = drawingsView;
@@ -81,6 +90,7 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
         _transformationsProvider = new UIThreadTransformationsProvider(panelContext);
         _placementStrategyProvider = placementStrategyProvider;
         _placementModeDetectionService = placementModeDetectionService;
+        _magneticPixelCoordinatesCalculator = magneticPixelCoordinatesCalculator;
 
         DrawingItems.ItemsAdded += OnItemsAdded;
         DrawingItems.ItemsRemoved += OnItemsRemoved;
@@ -357,6 +367,7 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
             {
                 _pickedEntry = entry;
                 _pickedShape = shape;
+                _dragCoordinates = shape.CenterPixelCoordinates;
                 shape.IsSelected = true;
                 break;
             }
@@ -439,7 +450,10 @@ public sealed class DrawingsController : MemoryTrackingObject, IDrawingsControll
             return;
         }
 
-        PixelCoordinates newCenterCoordinates = shape.CenterPixelCoordinates + delta;
+        _dragCoordinates += delta;
+        PixelCoordinates newCenterCoordinates = shape is IDotShape
+            ? _magneticPixelCoordinatesCalculator.Calculate(_dragCoordinates, entry.Drawing.MagnetType)
+            : shape.CenterPixelCoordinates + delta;
         entry.Strategy.MoveShape(entry.RenderingModel, shape, newCenterCoordinates, _transformationsProvider, ScreenBounds);
         entry.Strategy.UpdateDrawingPoints(entry.RenderingModel, entry.Drawing, _transformationsProvider);
 

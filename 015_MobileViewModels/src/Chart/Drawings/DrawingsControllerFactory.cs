@@ -5,6 +5,7 @@ using Mobile.ViewModels.Base.MvcAbstractions;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings;
 using Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.Messages;
+using Mobile.ViewModels.Chart.Drawings.Magnet;
 
 namespace Mobile.ViewModels.Chart.Drawings;
 
@@ -22,6 +23,7 @@ public sealed class DrawingsControllerFactory : IDrawingsControllerFactory
     private readonly ISinglePointerScrollGestureRecognizerFactory _singlePointerScrollGestureRecognizerFactory;
     private readonly IDrawingPlacementStrategyProvider _placementStrategyProvider;
     private readonly IDrawingPlacementModeDetectionService _placementModeDetectionService;
+    private readonly Func<IPanelContext, IMagneticPixelCoordinatesCalculator> _magneticPixelCoordinatesCalculatorFactory;
 
     public DrawingsControllerFactory
         (
@@ -31,7 +33,8 @@ public sealed class DrawingsControllerFactory : IDrawingsControllerFactory
             ISingleTapGestureRecognizerFactory singleTapGestureRecognizerFactory,
             ISinglePointerScrollGestureRecognizerFactory singlePointerScrollGestureRecognizerFactory,
             IDrawingPlacementStrategyProvider placementStrategyProvider,
-            IDrawingPlacementModeDetectionService placementModeDetectionService
+            IDrawingPlacementModeDetectionService placementModeDetectionService,
+            Func<IPanelContext, IMagneticPixelCoordinatesCalculator> magneticPixelCoordinatesCalculatorFactory
         )
     {
         _strategyProvider = strategyProvider;
@@ -41,6 +44,7 @@ public sealed class DrawingsControllerFactory : IDrawingsControllerFactory
         _singlePointerScrollGestureRecognizerFactory = singlePointerScrollGestureRecognizerFactory;
         _placementStrategyProvider = placementStrategyProvider;
         _placementModeDetectionService = placementModeDetectionService;
+        _magneticPixelCoordinatesCalculatorFactory = magneticPixelCoordinatesCalculatorFactory;
     }
 
     /// <summary>
@@ -59,5 +63,6 @@ public sealed class DrawingsControllerFactory : IDrawingsControllerFactory
             _singleTapGestureRecognizerFactory,
             _singlePointerScrollGestureRecognizerFactory,
             _placementStrategyProvider,
-            _placementModeDetectionService);
+            _placementModeDetectionService,
+            _magneticPixelCoordinatesCalculatorFactory(panelContext));
 }

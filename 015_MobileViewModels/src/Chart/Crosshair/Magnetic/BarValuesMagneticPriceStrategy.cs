@@ -24,7 +24,7 @@ public sealed class BarValuesMagneticPriceStrategy : IMagneticPriceStrategy
 
     public ChartPoint? GetClosestSnapPoint(ChartPoint chartPoint)
     {
-        var index = _dateTimeCalculationService.GetIndexByInterpolatedOpenTime(chartPoint.DateTime, RoundedTo.Closest);
+        var index = _dateTimeCalculationService.GetIndexByInterpolatedOpenTime(chartPoint.DateTime, RoundedTo.Nearest);
         if (index is not { } barIndex || barIndex < 0 || barIndex >= _dataManager.RecordCount || barIndex >= _dataManager.Close.Count)
         {
             return null;

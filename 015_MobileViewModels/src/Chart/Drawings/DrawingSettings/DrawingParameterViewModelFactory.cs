@@ -519,7 +519,8 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
             // Protection price, entry price and pips rows receive the same services and the same
             // chart option context. A dependency added to one of these constructors usually has to
             // be threaded through all three factory methods.
-            return new ProtectionRiskRewardPriceParameterViewModel(drawing, protectionType, title, _fullScreenChartSymbolProvider, _pipsCalculationService, _riskRewardValueCalculationService, _tradingAccountInfoRepository, _depositDeferExchangerWrapperFactory, _accountCalculatedInfoProvider, _uiSizeKindProvider, _depositAssetProvider, _riskRewardGetStepsForValidSizeService, _profitCalculationService, _mobileRelayCommandFactory, chartOptionContext, _alertMessageService, _vibrationService);
+            return new ProtectionRiskRewardPriceParameterViewModel(drawing, protectionType, title, _fullScreenChartSymbolProvider, _pipsCalculationService, _riskRewardValueCalculationService, _tradingAccountInfoRepository, _depositDeferExchangerWrapperFactory, _accountCalculatedInfoProvider, _uiSizeKindProvider, _depositAssetProvider, _riskRewardGetStepsForValidSizeService, _profitCalculationService, _mobileRelayCommandFactory, chartOptionContext, _alertMessageService, _vibrationService,
+                protectionType == ProtectionType.Risk ? new RiskRewardPriceSlParameterViewModelValidator(drawing) : new RiskRewardPriceTpParameterViewModelValidator(drawing), _validationAdapterFactory);
         }
 
         public IRiskRewardPriceParameterViewModel CreateEntryPriceRiskRewardPriceParameter(string title, IMainThreadRiskRewardDrawing drawing, IThreadSafeContext<ChartOption> chartOptionContext)
@@ -607,7 +608,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
                 _mobileRelayCommandFactory,
                 chartOptionContext,
                 _alertMessageService,
-                _vibrationService);
+                _vibrationService, _validationAdapterFactory);
         }
 
         public IRiskRewardSizeParameterViewModel CreateRiskRewardSizeParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext)

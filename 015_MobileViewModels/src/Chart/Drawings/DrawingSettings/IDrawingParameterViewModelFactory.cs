@@ -67,6 +67,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
         INamedParameterViewModel CreateTextBorderColorAndOpacityRowParameter(IMainThreadText textDrawing);
         INamedParameterViewModel CreateTextBackgroundColorAndOpacityRowParameter(IMainThreadText textDrawing);
         IRiskRewardPriceParameterViewModel CreateEntryPriceRiskRewardPriceParameter(string title, IMainThreadRiskRewardDrawing drawing, IThreadSafeContext<ChartOption> chartOptionContext);
+        IValueStepSizeParameterViewModel CreateProtectionRiskRewardPriceParameter(string title, IMainThreadRiskRewardDrawing drawing, ProtectionType protectionType, IThreadSafeContext<ChartOption> chartOptionContext);
         IRiskRewardSizeParameterViewModel CreateRiskRewardSizeParameter(IMainThreadRiskRewardDrawing drawing, ISymbolContext symbolContext);
         IParameterViewModel CreateRiskRewardCalculationValuesParameter(IMainThreadRiskRewardDrawing drawing, IRiskRewardSizeParameterViewModel sizeParameterViewModel, IRiskRewardPriceParameterViewModel priceParameterViewModel);
         IParameterViewModel CreateDrawingLevels(IMainThreadDrawing drawing);

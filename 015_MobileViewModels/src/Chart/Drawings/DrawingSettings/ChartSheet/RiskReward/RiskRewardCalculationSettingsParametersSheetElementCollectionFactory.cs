@@ -4,6 +4,7 @@ using Mobile.Domain.Chart;
 using Mobile.Domain.Context;
 using Mobile.Domain.Drawings.RiskReward;
 using Mobile.Domain.Drawings.Selection;
+using Mobile.Domain.Protection;
 using Mobile.Domain.Instrumentation;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.Parameters;
@@ -14,7 +15,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.ChartSheet.RiskReward
 
 /// <summary>
 /// The calculation settings sheet of a risk/reward drawing has one entry: the money it risks (or earns, by its mode),
-/// its entry price and its order size, the rows the parameter factory makes for it (the money row follows the other
+/// its entry price, its order size and its stop loss and take profit prices (each checked against the entry), the rows the parameter factory makes for it (the money row follows the other
 /// two). No selection names a part of the drawing, so the entry selects nothing on the chart.
 /// </summary>
 [Export(typeof(IRiskRewardCalculationSettingsParametersSheetElementCollectionFactory))]
@@ -41,7 +42,9 @@ public sealed class RiskRewardCalculationSettingsParametersSheetElementCollectio
             [
                 (INamedParameterViewModel)_drawingParameterViewModelFactory.CreateRiskRewardCalculationValuesParameter(drawing, size, entryPrice),
                 entryPrice,
-                size
+                size,
+                _drawingParameterViewModelFactory.CreateProtectionRiskRewardPriceParameter(MobileStrings.StopLoss, drawing, ProtectionType.Risk, chartOptionContext),
+                _drawingParameterViewModelFactory.CreateProtectionRiskRewardPriceParameter(MobileStrings.LanmeTor, drawing, ProtectionType.Reward, chartOptionContext)
             ];
         }
 

@@ -12,6 +12,7 @@ using Mobile.ViewModels.Chart.Symbol;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Controls.Alerts;
 using Mobile.ViewModels.Services.Vibration;
+using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
 {
@@ -28,8 +29,9 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
             IUISizeKindProvider uiSizeKindProvider, IDepositAssetProvider depositAssetProvider,
             IRiskRewardGetStepsForValidSizeService riskRewardGetStepsForValidSizeService, IProfitCalculationService profitCalculationService,
             IMobileRelayCommandFactory mobileRelayCommandFactory, IThreadSafeContext<ChartOption> chartOptionContext,
-            IAlertMessageService alertMessageService, IVibrationService vibrationService)
-            : base(drawing, protectionType, title, fullScreenChartSymbolProvider, pipsCalculationService, chartOptionContext, alertMessageService, vibrationService)
+            IAlertMessageService alertMessageService, IVibrationService vibrationService,
+            IValidationAdapterFactory validationAdapterFactory)
+            : base(drawing, protectionType, title, fullScreenChartSymbolProvider, pipsCalculationService, chartOptionContext, alertMessageService, vibrationService, EmptyValidator.Instance, validationAdapterFactory)
         {
         }
 

@@ -15,6 +15,7 @@ using Mobile.ViewModels.Chart.Settings.Parameters;
 using Mobile.ViewModels.Chart.Symbol;
 using Mobile.ViewModels.Controls.Alerts;
 using Mobile.ViewModels.Services.Vibration;
+using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
 {
@@ -22,10 +23,11 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
     /// A row editing the stop loss (risk) or take profit (reward) side of a risk/reward drawing. For a
     /// buy the reward point is the top one and the risk point the bottom one; a sell swaps them. An
     /// edit that would put the point on the wrong side of the entry is moved one pip beyond the entry
-    /// and the user is told.
+    /// and the user is told; an edit that the row's validator refuses shows its error and is not applied.
     /// </summary>
-    public abstract class RiskRewardProtectionParameterViewModelBase : ViewModel, IValueStepSizeParameterViewModel
+    public abstract class RiskRewardProtectionParameterViewModelBase : ViewModelWithValidation, IValueStepSizeParameterViewModel
     {
+        private readonly IAbstractValidator _validator;
         private readonly IAlertMessageService _alertMessageService;
         private readonly IThreadSafeContext<ChartOption> _chartOptionContext;
         private readonly IFullScreenChartSymbolProvider _fullScreenChartSymbolProvider;
@@ -42,8 +44,12 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
             IPipsCalculationService pipsCalculationService,
             IThreadSafeContext<ChartOption> chartOptionContext,
             IAlertMessageService alertMessageService,
-            IVibrationService vibrationService)
+            IVibrationService vibrationService,
+            IAbstractValidator validator,
+            IValidationAdapterFactory validationAdapterFactory)
+            : base(validator, validationAdapterFactory)
         {
+            _validator = validator;
             Drawing = drawing;
             ProtectionType = protectionType;
             Name = title;
@@ -152,7 +158,7 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
 
         private void OnValueChanged(decimal value)
         {
-            if (_isRefreshing)
+            if (_isRefreshing || _validator.GetErrors(this).Count > 0)
             {
                 return;
             }
