@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Server.ChartSource.ServerTimeBars;
 /// <summary>
 /// Requests the time bars of one symbol and time frame. A time frame the server has no period for
 /// (for example 6 minutes or 2 days) is built from a shorter server period whose bars are grouped
-/// by the frame's open time. The last bar is the live bar when its period contains the end time.
+/// by the frame's open time. The last bar is the live bar when its period contains the present moment.
 /// For Heikin-Ashi the finished bars are converted; the live bar stays a real bar, so that live
 /// quotes can keep updating it.
 /// </summary>
@@ -29,7 +29,6 @@ public sealed class GetTrendBarsHistoryPromise : Promise<HistoricalTrendBarsProm
     private readonly IServerCommunicator _serverCommunicator;
     private readonly ISymbol _symbol;
     private readonly TimeFrame _timeFrame;
-    private readonly DateTime _toTimestamp;
     private readonly ProtoGetTrendbarsReq _request;
     private readonly int _groupFactor;
     private bool _begun;
@@ -42,7 +41,6 @@ public sealed class GetTrendBarsHistoryPromise : Promise<HistoricalTrendBarsProm
         _isHeikinAshi = isHeikinAshi;
         _symbol = symbol;
         _timeFrame = timeFrame;
-        _toTimestamp = toTimestamp;
         _serverCommunicator = serverCommunicator;
         _protoTrendBarTranslator = protoTrendBarTranslator;
 
@@ -127,10 +125,13 @@ public sealed class GetTrendBarsHistoryPromise : Promise<HistoricalTrendBarsProm
         RaiseCompleted(new HistoricalTrendBarsPromiseResult(true, finished, liveBar, trendbarsRes.HasMore));
     }
 
+    /// <summary>
+    /// Only the bar of the present period is live: an older page ends just before the first loaded bar, and its
+    /// newest bar, whose period holds that end time, is finished.
+    /// </summary>
     private bool IsLive(TrendBar bar)
     {
-        var toUtc = _toTimestamp.Kind == DateTimeKind.Local ? _toTimestamp.ToUniversalTime() : _toTimestamp;
-        return bar.OpenDateTime.DateTime.AddMinutes(_timeFrame.GetLengthInMinutes()) > toUtc;
+        return bar.OpenDateTime.DateTime.AddMinutes(_timeFrame.GetLengthInMinutes()) > DateTime.UtcNow;
     }
 
     /// <summary>

@@ -147,7 +147,8 @@ public class ViewPager2Adapter : FragmentStateAdapter
 
 	/// <summary>
 	/// The tab fragment of this assembly whose bound view model type is the closest to the tab's
-	/// type: the type itself, then its base classes, then the interface that extends the most.
+	/// type: the type itself, then its base classes, then the interface that extends the most; among views bound to
+	/// the same type, the one named as the view model (PeriodSelectorRangeTabView for PeriodSelectorRangeTabViewModel).
 	/// </summary>
 	private static Type FindTabViewType(Type viewModelType)
 	{
@@ -157,6 +158,7 @@ public class ViewPager2Adapter : FragmentStateAdapter
 			.Select(t => (ViewType: t, ViewModelType: GetBoundViewModelType(t)))
 			.Where(x => x.ViewModelType != null && typeof(ITabViewModel).IsAssignableFrom(x.ViewModelType) && x.ViewModelType.IsAssignableFrom(viewModelType))
 			.OrderByDescending(x => Closeness(x.ViewModelType, viewModelType))
+			.ThenByDescending(x => x.ViewType.Name + "Model" == viewModelType.Name)
 			.Select(x => x.ViewType)
 			.FirstOrDefault();
 	}

@@ -7,6 +7,8 @@ using Core.Container;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.AlgoModel.Chart;
+using Mobile.Domain;
+using Mobile.Domain.Chart;
 using Mobile.Domain.ChartFrames;
 using Mobile.Domain.Localization;
 using Mobile.Domain.TickCharts;
@@ -16,6 +18,7 @@ using Mobile.ViewModels.Chart.Commands;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Services.Analytic;
+using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Validation;
 
@@ -23,7 +26,8 @@ namespace Mobile.ViewModels.Chart.Settings.Period;
 
 /// <summary>
 /// The period selector page for one chart: a tab per kind of period, opened on the tab of the chart's current
-/// period. Picking a period sets it on the chart and closes the page. The callers' factory also hands in the chart
+/// period. Picking a period sets it on the chart and closes the page; a row's star adds the period to the favourites
+/// (up to Constants.MaxFavoriteChartFramePeriods) or removes it. The callers' factory also hands in the chart
 /// JSON context, which the page does not need.
 /// </summary>
 [Export(InstanceKind.Transient, typeof(IPeriodSelectorTabbedViewModel))]
@@ -36,15 +40,17 @@ public sealed class PeriodSelectorTabbedViewModel : TabbedPageViewModel<PeriodSe
 
     private static readonly Dictionary<PeriodSelectorTabKind, Type> TabKindToViewModelType = new()
     {
-        [PeriodSelectorTabKind.Standard] = typeof(StandardPeriodSelectorTabViewModel),
-        [PeriodSelectorTabKind.Tick] = typeof(TickPeriodSelectorTabViewModel),
-        [PeriodSelectorTabKind.Renko] = typeof(RenkoPeriodSelectorTabViewModel),
-        [PeriodSelectorTabKind.Range] = typeof(RangePeriodSelectorTabViewModel),
-        [PeriodSelectorTabKind.HeikinAshi] = typeof(HeikinAshiPeriodSelectorTabViewModel),
+        [PeriodSelectorTabKind.Standard] = typeof(PeriodSelectorStandardTabViewModel),
+        [PeriodSelectorTabKind.Tick] = typeof(PeriodSelectorTickTabViewModel),
+        [PeriodSelectorTabKind.Renko] = typeof(PeriodSelectorRenkoTabViewModel),
+        [PeriodSelectorTabKind.Range] = typeof(PeriodSelectorRangeTabViewModel),
+        [PeriodSelectorTabKind.HeikinAshi] = typeof(PeriodSelectorHeikinAshiTabViewModel),
     };
 
     private readonly IChartFramePeriodContext _chartFramePeriodContext;
     private readonly INavigationService _navigationService;
+    private readonly IFavoriteChartFramePeriodPersistenceService _favoriteChartFramePeriodPersistenceService;
+    private readonly IDialogService _dialogService;
     private readonly PeriodSelectorTabViewModel[] _tabs;
 
     public PeriodSelectorTabbedViewModel(
@@ -56,23 +62,27 @@ public sealed class PeriodSelectorTabbedViewModel : TabbedPageViewModel<PeriodSe
         Func<IFluidOnBoardingRibbonViewModel> fluidOnBoardingRibbonViewModelFactory,
         IScreenAnalyticService screenAnalyticService,
         ICurrentCultureService currentCultureService,
-        IValidationAdapterFactory validationAdapterFactory)
+        IValidationAdapterFactory validationAdapterFactory,
+        IFavoriteChartFramePeriodPersistenceService favoriteChartFramePeriodPersistenceService,
+        IDialogService dialogService)
         : base(mainThreadDispatcher, privateCancellationTokenFactory, fluidOnBoardingRibbonViewModelFactory,
             screenAnalyticService, currentCultureService, validationAdapterFactory)
     {
         _chartFramePeriodContext = chartFramePeriodContext;
         _navigationService = navigationService;
+        _favoriteChartFramePeriodPersistenceService = favoriteChartFramePeriodPersistenceService;
+        _dialogService = dialogService;
 
         var timeFrames = ChartFramePeriodsForPeriodSelector.Items;
         PeriodSelectorItemViewModel Item(ChartFramePeriod period) => new(period, this, mobileRelayCommandFactory);
         _tabs =
         [
-            new StandardPeriodSelectorTabViewModel(timeFrames.OfType<StandardTimeFramePeriod>().Select(Item)),
-            new TickPeriodSelectorTabViewModel(Enum.GetValues<TickBarVolume>().Distinct()
+            new PeriodSelectorStandardTabViewModel(timeFrames.OfType<StandardTimeFramePeriod>().Select(Item)),
+            new PeriodSelectorTickTabViewModel(Enum.GetValues<TickBarVolume>().Distinct()
                 .Select(volume => new TickFramePeriod(volume)).OrderBy(period => period.GetTickCount()).Select(Item)),
-            new RenkoPeriodSelectorTabViewModel(BarHeights.Select(height => Item(new RenkoFramePeriod(height)))),
-            new RangePeriodSelectorTabViewModel(BarHeights.Select(height => Item(new RangeFramePeriod(height)))),
-            new HeikinAshiPeriodSelectorTabViewModel(timeFrames.OfType<HeikinAshiTimeFramePeriod>().Select(Item)),
+            new PeriodSelectorRenkoTabViewModel(BarHeights.Select(height => Item(new RenkoFramePeriod(height)))),
+            new PeriodSelectorRangeTabViewModel(BarHeights.Select(height => Item(new RangeFramePeriod(height)))),
+            new PeriodSelectorHeikinAshiTabViewModel(timeFrames.OfType<HeikinAshiTimeFramePeriod>().Select(Item)),
         ];
         AddTabs(_tabs);
         _chartFramePeriodContext.UpdatedInMainThread += OnChartFramePeriodUpdated;
@@ -99,6 +109,18 @@ public sealed class PeriodSelectorTabbedViewModel : TabbedPageViewModel<PeriodSe
     {
         _chartFramePeriodContext.ChartFramePeriod = period;
         _navigationService.TryDisposeAndClose(this);
+    }
+
+    internal bool IsFavorite(ChartFramePeriod period) => _favoriteChartFramePeriodPersistenceService.Items.Contains(period);
+
+    internal void ToggleFavorite(ChartFramePeriod period)
+    {
+        if (IsFavorite(period))
+            _favoriteChartFramePeriodPersistenceService.RemoveFavorite(period);
+        else if (_favoriteChartFramePeriodPersistenceService.Items.Count >= Constants.MaxFavoriteChartFramePeriods)
+            _dialogService.ShowMessageBoxAsync(MobileStrings.YourFavoriteTimeframesPeriods, MobileStrings.YouExceedMaximumAmountOfFavouritesTimeframes, MobileStrings.OK);
+        else
+            _favoriteChartFramePeriodPersistenceService.AddFavorite(period);
     }
 
     private void OnChartFramePeriodUpdated()
@@ -131,38 +153,38 @@ public abstract class PeriodSelectorTabViewModel(IEnumerable<IPeriodSelectorItem
     }
 }
 
-public sealed class StandardPeriodSelectorTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
+public sealed class PeriodSelectorStandardTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
 {
     public override string Title => MobileStrings.StandardAsPluralAdjective;
     public override string AnalyticScreenId => AnalyticScreen.PeriodSelectorStandard;
 }
 
-public sealed class TickPeriodSelectorTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
+public sealed class PeriodSelectorTickTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
 {
     public override string Title => "Tick";
     public override string AnalyticScreenId => AnalyticScreen.PeriodSelectorTick;
 }
 
-public sealed class RenkoPeriodSelectorTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
+public sealed class PeriodSelectorRenkoTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
 {
     public override string Title => "Renko";
     public override string AnalyticScreenId => AnalyticScreen.PeriodSelectorRenko;
 }
 
-public sealed class RangePeriodSelectorTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
+public sealed class PeriodSelectorRangeTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
 {
     public override string Title => "Range";
     public override string AnalyticScreenId => AnalyticScreen.PeriodSelectorRange;
 }
 
-public sealed class HeikinAshiPeriodSelectorTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
+public sealed class PeriodSelectorHeikinAshiTabViewModel(IEnumerable<IPeriodSelectorItemViewModel> items) : PeriodSelectorTabViewModel(items)
 {
     public override string Title => "Heikin-Ashi";
     public override string AnalyticScreenId => AnalyticScreen.PeriodSelectorHeikinAshi;
 }
 
 /// <summary>
-/// A period row; selected while it equals the chart's period.
+/// A period row; selected while it equals the chart's period, a favourite while the favourites hold it.
 /// </summary>
 public sealed class PeriodSelectorItemViewModel : Base.ViewModel, IPeriodSelectorItemViewModel
 {
@@ -173,19 +195,33 @@ public sealed class PeriodSelectorItemViewModel : Base.ViewModel, IPeriodSelecto
         Period = period;
         _owner = owner;
         SelectCommand = mobileRelayCommandFactory.Create(() => _owner.Select(Period));
+        ToggleFavoriteCommand = mobileRelayCommandFactory.Create(ToggleFavorite);
     }
 
     public ChartFramePeriod Period { get; }
+
+    public string Title => Period.ToShortName();
 
     public bool IsSelected => Equals(Period, _owner.CurrentPeriod);
 
     public IMobileCommand SelectCommand { get; }
 
+    public bool IsFavorite => _owner.IsFavorite(Period);
+
+    public IMobileCommand ToggleFavoriteCommand { get; }
+
     internal void Refresh() => RaisePropertyChanged(nameof(IsSelected));
+
+    private void ToggleFavorite()
+    {
+        _owner.ToggleFavorite(Period);
+        RaisePropertyChanged(nameof(IsFavorite));
+    }
 
     public override void Dispose()
     {
         SelectCommand.Dispose();
+        ToggleFavoriteCommand.Dispose();
         base.Dispose();
     }
 }

@@ -6,7 +6,6 @@ using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Chart.Settings.Period;
-using Mobile.ViewModels.Converters;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
 {
@@ -29,7 +28,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
     }
 
     /// <summary>
-    /// One period row: its name, bold and selected while it is the chart's period.
+    /// One period row: its name, bold and selected while it is the chart's period; its star, checked while it is a
+    /// favourite, adds or removes it.
     /// </summary>
     public class PeriodSelectorItemViewHolder : BaseRecyclerViewHolder<IPeriodSelectorItemViewModel>
     {
@@ -39,15 +39,18 @@ namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
         }
 
         private TextView Title => FindViewById<TextView>(Resource.Id.PeriodTitle);
+        private CheckBox Favorite => FindViewById<CheckBox>(Resource.Id.PeriodFavorite);
 
         protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<IPeriodSelectorItemViewModel>, IPeriodSelectorItemViewModel> bindingSet)
         {
             base.CreateBindings(view, bindingSet);
 
-            bindingSet.BindText(Title, vm => vm.Period, ChartFramePeriodToStringConverter.Instance);
+            bindingSet.BindText(Title, vm => vm.Title);
             bindingSet.BindTrueToBold(Title, vm => vm.IsSelected);
             bindingSet.BindProperty(Title, v => v.Selected, vm => vm.IsSelected);
             bindingSet.BindClickAndEnability(Title, vm => vm.SelectCommand);
+            bindingSet.BindChecked(Favorite, vm => vm.IsFavorite);
+            bindingSet.BindClick(Favorite, vm => vm.ToggleFavoriteCommand);
         }
     }
 }

@@ -10,7 +10,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet.ChartFrames;
 
 /// <summary>
 /// The full-screen chart's period and date range sheet: the favourite periods and the date ranges, each row
-/// selecting its item; the selected ones are marked. "Go to date" asks for a date and time and moves the chart there.
+/// selecting its item; the selected ones are marked. "All periods" opens the period selector page; "Go to date" asks
+/// for a date and time and moves the chart there.
 /// </summary>
 public sealed class ChartFrameSheetFragment : BaseBottomSheetFragment<IChartFrameSheetViewModel>
 {
@@ -18,6 +19,7 @@ public sealed class ChartFrameSheetFragment : BaseBottomSheetFragment<IChartFram
 
 	private DecoratedRecyclerView PeriodsRecyclerView => View!.FindViewById<DecoratedRecyclerView>(Resource.Id.chart_frame_sheet_periods)!;
 	private DecoratedRecyclerView DateRangesRecyclerView => View!.FindViewById<DecoratedRecyclerView>(Resource.Id.chart_frame_sheet_date_ranges)!;
+	private TextView AllPeriodsTextView => View!.FindViewById<TextView>(Resource.Id.chart_frame_sheet_all_periods)!;
 	private TextView GoToDateTextView => View!.FindViewById<TextView>(Resource.Id.chart_frame_sheet_go_to_date)!;
 
 	protected override View CreateToolbarTitleView() => string.Empty.ToTextView(Context!);
@@ -28,6 +30,7 @@ public sealed class ChartFrameSheetFragment : BaseBottomSheetFragment<IChartFram
 	{
 		base.Localize(view);
 
+		AllPeriodsTextView.Text = MobileStrings.AllPeriods;
 		GoToDateTextView.Text = MobileStrings.GoToDate;
 	}
 
@@ -40,6 +43,7 @@ public sealed class ChartFrameSheetFragment : BaseBottomSheetFragment<IChartFram
 
 		bindingSet
 			.BindItemsSource(PeriodsRecyclerView, vm => vm.Periods.Items)
+			.BindClick(AllPeriodsTextView, vm => vm.Periods.BrowsePeriodsItem.ClickCommand)
 			.BindItemsSource(DateRangesRecyclerView, vm => vm.DateRanges.Items)
 			.BindClick(GoToDateTextView, vm => vm.DateRanges.GoToCalendarCommand);
 	}
