@@ -261,12 +261,7 @@ public sealed class CopyTrading
 			case JM.ProtoCHPayloadType.JM_STOP_FOLLOWING_REQ:
 				var stop = ProtoChannel.Read<JM.ProtoJMStopFollowingReq>(message);
 				if (Find(session, user, followers, stop.StrategyFollowerId, id) is not { } stopped) return true;
-				stopped.Follower.FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Stopped;
-				stopped.Strategy.LiveFollowersCount--;
-				foreach (var copyId in stopped.Sub.Positions.Keys.ToList())
-					stopped.Sub.ClosePosition(_world, new ProtoClosePositionReq { PositionId = copyId }, World.Now);
-				Feed(user, Core.Protobuf.Blotter.ProtoBlotterItemType.FollowingStoppedItem, stopped.Follower, stopped.Sub);
-				Move(session, stopped.Sub, stopped.Parent, stopped.Strategy, stopped.Sub.Balance);
+				Stop(session, user, stopped);
 				session.Channel.Post(new JM.ProtoJMStopFollowingRes(), id);
 				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = stopped.Follower });
 				return true;
@@ -385,6 +380,35 @@ public sealed class CopyTrading
 			gain += _world.Market.Convert((exit - price) * sign * volume / 100d, symbol.Quote, account.DepositAsset);
 		}
 		return account.BalanceHistory.Last(b => b.ChangeTimestamp <= time).Balance + account.ToCents(gain);
+	}
+
+	/// <summary>Stops copying: the copies close and the sub-account's balance goes back to the account it belongs to.</summary>
+	private void Stop(AccountSession session, User user, Following stopped)
+	{
+		stopped.Follower.FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Stopped;
+		stopped.Strategy.LiveFollowersCount--;
+		foreach (var copyId in stopped.Sub.Positions.Keys.ToList())
+			stopped.Sub.ClosePosition(_world, new ProtoClosePositionReq { PositionId = copyId }, World.Now);
+		Feed(user, Core.Protobuf.Blotter.ProtoBlotterItemType.FollowingStoppedItem, stopped.Follower, stopped.Sub);
+		Move(session, stopped.Sub, stopped.Parent, stopped.Strategy, stopped.Sub.Balance);
+	}
+
+	/// <summary>After each price step: a copying follower whose equity has fallen to its equity stop loss is stopped, and the user's
+	/// account sessions get its update and the equity stop loss event (while the user is signed in on one).</summary>
+	public void StopOnEquityStopLoss()
+	{
+		foreach (var (user, followers) in _followers)
+		{
+			if (_world.AccountSessionsOf(user).FirstOrDefault() is not { } session) continue;
+			foreach (var follower in followers.Where(f => f.FollowerStatus == JM.ProtoCHStrategyFollowerStatus.Started && f.AccountSlEquityThreshold > 0).ToList())
+			{
+				var sub = user.Accounts.Find(a => a.Login == follower.TraderLogin);
+				if (Cents(sub.Equity(_world.Market)) > follower.AccountSlEquityThreshold) continue;
+				Stop(session, user, new Following(follower, sub, user.Accounts.Find(a => a.CtidTraderAccountId == sub.SubaccountOf), _strategies.Find(s => s.StrategyProviderId == follower.StrategyProviderId)));
+				_world.PublishToUser(user, new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = follower });
+				_world.PublishToUser(user, new JM.ProtoJMMirroringEquitySLEvent { PlantId = follower.PlantId, TraderLogin = follower.TraderLogin });
+			}
+		}
 	}
 
 	private sealed record Following(JM.ProtoJMFollower Follower, TraderAccount Sub, TraderAccount Parent, JM.ProtoJMStrategyProvider Strategy);

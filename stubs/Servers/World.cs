@@ -213,6 +213,7 @@ public sealed class World
 				var moved = Market.Step(now);
 				foreach (var session in _tradingSessions) session.OnPrices(moved);
 				foreach (var symbol in moved) FireAlerts(symbol);
+				Copy.StopOnEquityStopLoss();
 				foreach (var account in Users.SelectMany(u => u.Accounts).Distinct())
 				{
 					if (account.Positions.Count == 0 && account.Orders.Count == 0) continue;

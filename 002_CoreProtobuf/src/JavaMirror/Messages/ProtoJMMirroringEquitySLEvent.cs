@@ -24,6 +24,12 @@ namespace Core.Protobuf.JavaMirror.Messages
         public void ResetPayloadType() => __pbn__PayloadType = null;
         private ProtoCHPayloadType? __pbn__PayloadType;
 
+        [ProtoMember(2, IsRequired = true, Name = @"plantId")]
+        public string PlantId { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"traderLogin")]
+        public long TraderLogin { get; set; }
+
         uint IHasPayloadType.PayloadType => (uint)PayloadType;
     }
 }

@@ -5,6 +5,7 @@ using Mobile.Domain.Connection.Logging;
 using Mobile.Infrastructure.Connection;
 using Mobile.Infrastructure.Connection.CId;
 using Mobile.Infrastructure.Connection.Server;
+using Mobile.Infrastructure.Copy.Followers.FundsManagement.EquityStopLoss;
 using Mobile.Infrastructure.Network.Ping;
 using Mobile.Infrastructure.Server;
 using Mobile.Infrastructure.Server.Connection.CId.GuiSettings;
@@ -52,6 +53,7 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 		private readonly Lazy<IUserRegionChangedReconnectionSupervisor> _userRegionChangedReconnectionSupervisorLazy;
 		private readonly Lazy<CIdProxyListSaverDaemon> _cIdProxyListSaverDaemonLazy;
 		private readonly Lazy<ServerProxyListSaverDaemon> _serverProxyListSaverDaemonLazy;
+		private readonly Lazy<EquityStopLossTriggeredPopupService> _equityStopLossTriggeredPopupServiceLazy;
 
 		/// <summary>
 		/// One flag per stage. Each stage method returns early once its flag is set, so repeated
@@ -115,7 +117,8 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			Lazy<ICrossBrokerGuiSettingsLoadingMonitor> crossBrokerGuiSettingsLoadingMonitorLazy,
 			Lazy<ICidConnectionStateMachine> cidConnectionStateMachineLazy,
 			Lazy<CIdProxyListSaverDaemon> cIdProxyListSaverDaemonLazy,
-			Lazy<ServerProxyListSaverDaemon> serverProxyListSaverDaemonLazy) {
+			Lazy<ServerProxyListSaverDaemon> serverProxyListSaverDaemonLazy,
+			Lazy<EquityStopLossTriggeredPopupService> equityStopLossTriggeredPopupServiceLazy) {
 			_loginTimeoutErrorReporterLazy = loginTimeoutErrorReporterLazy;
 			_cIdAccountRegistrationObserverLazy = cIdAccountRegistrationObserverLazy;
 			_autoConnectDaemonLazy = autoConnectDaemonLazy;
@@ -139,6 +142,7 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			_cidConnectionStateMachineLazy = cidConnectionStateMachineLazy;
 			_cIdProxyListSaverDaemonLazy = cIdProxyListSaverDaemonLazy;
 			_serverProxyListSaverDaemonLazy = serverProxyListSaverDaemonLazy;
+			_equityStopLossTriggeredPopupServiceLazy = equityStopLossTriggeredPopupServiceLazy;
 		}
 
 		/// <inheritdoc />
@@ -208,6 +212,8 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			_cidPreferredLanguageSaveService.StartLoadingLanguageFromProfileIfRequired();
 
 			_crossBrokerGuiSettingsLoadingMonitor = _crossBrokerGuiSettingsLoadingMonitorLazy.Value;
+			// A follower stopped by its equity stop loss is told of wherever the user is in the app.
+			_ = _equityStopLossTriggeredPopupServiceLazy.Value;
 		}
 	}
 }
