@@ -5,7 +5,8 @@
 // adding funds moves more, removing funds and stopping move it back; the strategy's followers and investor funds follow. A follower's
 // creation, restart and stop go into the user's feed (NewsFeed).
 // The money a follower receives opens the strategy's open positions in its sub-account, scaled to it; removing funds closes
-// the share they held, stopping closes them all.
+// the share they held, stopping closes them all; a follower whose equity falls to its equity stop loss is stopped (and the event sent).
+// A follower's statements-by-e-mail switch is kept; with a token file, each user's followers are kept beside it for a restarted stand-in.
 using Core.Protobuf.CId.Messages;
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
@@ -113,8 +114,15 @@ public sealed class CopyTrading
 		return found.Skip(r.Skip).Take(r.ShouldSerializeLimit() ? r.Limit : int.MaxValue);
 	}
 
-	/// <summary>Answers the copy-trading requests; false for a message of another kind.</summary>
+	/// <summary>Answers the copy-trading requests (the user's followers are kept after each); false for a message of another kind.</summary>
 	public bool Handle(AccountSession session, User user, ProtoMessage message, string id)
+	{
+		var handled = HandleRequest(session, user, message, id);
+		if (handled) Keep(user);
+		return handled;
+	}
+
+	private bool HandleRequest(AccountSession session, User user, ProtoMessage message, string id)
 	{
 		var followers = _followers.TryGetValue(user, out var list) ? list : _followers[user] = [];
 		switch ((JM.ProtoCHPayloadType)message.PayloadType)
@@ -209,17 +217,7 @@ public sealed class CopyTrading
 				var copied = _strategies.Find(s => s.StrategyProviderId == create.StrategyProviderId);
 				if (parent == null || copied == null) { Error(session, id, "CH_CTID_TRADER_ACCOUNT_NOT_FOUND", "No such account or strategy"); return true; }
 				if (create.Deposit > parent.Balance) { Error(session, id, "JM_NOT_ENOUGH_MONEY", "Not enough money"); return true; }
-				var sub = _world.AddAccount(user, parent.Live, 0, parent.Leverage, parent.DepositAsset.Name);
-				sub.SubaccountOf = parent.CtidTraderAccountId;
-				sub.Name = $"{copied.StrategyProviderName} {sub.Login}";
-				var follower = new JM.ProtoJMFollower
-				{
-					StrategyFollowerId = _world.NextId(), StrategyProviderId = copied.StrategyProviderId, StrategyProviderName = copied.StrategyProviderName,
-					PlantId = sub.Environment, TraderLogin = sub.Login, Environment = sub.Environment, AccountSlEquityThreshold = create.AccountSlEquityThreshold,
-					FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Started, StartCopingTimestamp = World.Now, MoneyDigits = create.MoneyDigits,
-				};
-				followers.Add(follower);
-				copied.LiveFollowersCount++;
+				var (follower, sub) = Follow(user, parent, copied, create.AccountSlEquityThreshold, create.MoneyDigits);
 				session.Channel.Post(new JM.ProtoJMCreateFollowerRes { StrategyFollowerId = follower.StrategyFollowerId }, id);
 				session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Added, CtidTraderAccount = session.ToProto(sub) });
 				Move(session, parent, sub, copied, create.Deposit);
@@ -257,6 +255,13 @@ public sealed class CopyTrading
 				guarded.AccountSlEquityThreshold = stopLoss.AccountSlEquityThreshold;
 				session.Channel.Post(new JM.ProtoJMSetMirroringEquitySLRes(), id);
 				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = guarded });
+				return true;
+			case JM.ProtoCHPayloadType.JM_CHANGE_SEND_OWN_STATEMENT_REQ:
+				var statement = ProtoChannel.Read<JM.ProtoJMChangeSendOwnStatementReq>(message);
+				if (Find(session, user, followers, statement.StrategyFollowerId, id) is not { } reported) return true;
+				reported.Follower.SendOwnStatement = statement.SendOwnStatement;
+				session.Channel.Post(new JM.ProtoJMChangeSendOwnStatementRes(), id);
+				session.Channel.Post(new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = reported.Follower });
 				return true;
 			case JM.ProtoCHPayloadType.JM_STOP_FOLLOWING_REQ:
 				var stop = ProtoChannel.Read<JM.ProtoJMStopFollowingReq>(message);
@@ -382,6 +387,61 @@ public sealed class CopyTrading
 		return account.BalanceHistory.Last(b => b.ChangeTimestamp <= time).Balance + account.ToCents(gain);
 	}
 
+	/// <summary>A new follower of the strategy, copying into a new sub-account of the parent account.</summary>
+	private (JM.ProtoJMFollower, TraderAccount) Follow(User user, TraderAccount parent, JM.ProtoJMStrategyProvider copied, long threshold, uint moneyDigits)
+	{
+		var sub = _world.AddAccount(user, parent.Live, 0, parent.Leverage, parent.DepositAsset.Name);
+		sub.SubaccountOf = parent.CtidTraderAccountId;
+		sub.Name = $"{copied.StrategyProviderName} {sub.Login}";
+		var follower = new JM.ProtoJMFollower
+		{
+			StrategyFollowerId = _world.NextId(), StrategyProviderId = copied.StrategyProviderId, StrategyProviderName = copied.StrategyProviderName,
+			PlantId = sub.Environment, TraderLogin = sub.Login, Environment = sub.Environment, AccountSlEquityThreshold = threshold,
+			FollowerStatus = JM.ProtoCHStrategyFollowerStatus.Started, StartCopingTimestamp = World.Now, MoneyDigits = moneyDigits,
+		};
+		_followers[user].Add(follower);
+		copied.LiveFollowersCount++;
+		return (follower, sub);
+	}
+
+	/// <summary>A follower as kept beside the token file: its strategy, the account it copies from, its state and its sub-account's money.</summary>
+	private sealed record KeptFollower(string Strategy, long Parent, JM.ProtoCHStrategyFollowerStatus Status, long Threshold, bool SendOwnStatement,
+		uint MoneyDigits, long Balance, long Invested);
+
+	private string KeptFile(User user) => _world.TokenFile == null ? null : $"{_world.TokenFile}-followers-{user.Id}.json";
+
+	private void Keep(User user)
+	{
+		if (KeptFile(user) is not { } file || !_followers.TryGetValue(user, out var followers)) return;
+		File.WriteAllText(file, System.Text.Json.JsonSerializer.Serialize(followers.Select(f => user.Accounts.Find(a => a.Login == f.TraderLogin) is var sub
+			? new KeptFollower(f.StrategyProviderName, sub.SubaccountOf.Value, f.FollowerStatus, f.AccountSlEquityThreshold, f.SendOwnStatement, f.MoneyDigits,
+				sub.Balance, _invested.GetValueOrDefault(sub.Login)) : null)));
+	}
+
+	/// <summary>With a token file, each user's followers are made again at the start as they were kept: the sub-account's money comes from
+	/// the account it belongs to again, and a copying follower's copies open again.</summary>
+	public void LoadKept()
+	{
+		foreach (var user in _world.Users)
+		{
+			if (KeptFile(user) is not { } file || !File.Exists(file)) continue;
+			_followers[user] = [];
+			foreach (var kept in System.Text.Json.JsonSerializer.Deserialize<List<KeptFollower>>(File.ReadAllText(file)))
+			{
+				var parent = user.Accounts.Find(a => a.CtidTraderAccountId == kept.Parent);
+				var strategy = _strategies.Find(s => s.StrategyProviderName == kept.Strategy);
+				var (follower, sub) = Follow(user, parent, strategy, kept.Threshold, kept.MoneyDigits);
+				(follower.FollowerStatus, follower.SendOwnStatement) = (kept.Status, kept.SendOwnStatement);
+				parent.ChangeBalance(_world, -kept.Balance, World.Now);
+				sub.ChangeBalance(_world, kept.Balance, World.Now);
+				_invested[sub.Login] = kept.Invested;
+				strategy.MirroringFundsInUsd += kept.Invested;
+				if (kept.Status == JM.ProtoCHStrategyFollowerStatus.Started) CopyPositions(strategy, sub, kept.Balance);
+				else strategy.LiveFollowersCount--;
+			}
+		}
+	}
+
 	/// <summary>Stops copying: the copies close and the sub-account's balance goes back to the account it belongs to.</summary>
 	private void Stop(AccountSession session, User user, Following stopped)
 	{
@@ -407,6 +467,7 @@ public sealed class CopyTrading
 				Stop(session, user, new Following(follower, sub, user.Accounts.Find(a => a.CtidTraderAccountId == sub.SubaccountOf), _strategies.Find(s => s.StrategyProviderId == follower.StrategyProviderId)));
 				_world.PublishToUser(user, new JM.ProtoJMFollowerEvent { Action = JM.ProtoCHStrategyFollowerUpdateAction.UPDATED, LightFollower = follower });
 				_world.PublishToUser(user, new JM.ProtoJMMirroringEquitySLEvent { PlantId = follower.PlantId, TraderLogin = follower.TraderLogin });
+				Keep(user);
 			}
 		}
 	}

@@ -39,6 +39,7 @@ if (options.Closed is var (closedSymbol, closedFor))
 	world.Market.Find(closedSymbol).Closed = (World.Now, World.Now + closedFor * 1000L);
 world.LoadTokens();
 world.KeepCharts();
+world.Copy.LoadKept();
 var certificate = SelfSignedCertificate.Create(options.CertNames, options.CertOut);
 
 var builder = WebApplication.CreateSlimBuilder();

@@ -2,18 +2,23 @@ using System;
 using System.Collections.Generic;
 using Core.Binding.Core;
 using Core.Container;
+using Core.Tools.Extensions;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Base.TabToolbarItems;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.TabToolbarItems;
 
 /// <summary>
-/// The copying tab's overflow menu. It holds no items yet (the email statements screen is not
-/// written), and it is hidden while it has none.
+/// The copying tab's overflow menu: the e-mail statements page.
 /// </summary>
 [Export(InstanceKind.Dependency, typeof(IFollowersToolbarMenuItemViewModel))]
 public class FollowersToolbarMenuItemViewModel : ViewModel, IFollowersToolbarMenuItemViewModel
 {
+    public FollowersToolbarMenuItemViewModel(Func<EmailStatementsToolbarItemViewModel> emailStatementsToolbarItemViewModelFactory)
+    {
+        MenuItems = new IToolbarItemViewModel[] { emailStatementsToolbarItemViewModelFactory() };
+    }
+
     public TabToolbarItemKind Kind => TabToolbarItemKind.Menu;
 
     public bool IsVisible => MenuItems.Count > 0;
@@ -22,5 +27,11 @@ public class FollowersToolbarMenuItemViewModel : ViewModel, IFollowersToolbarMen
 
     public string Title => string.Empty;
 
-    public IReadOnlyCollection<IToolbarItemViewModel> MenuItems { get; } = Array.Empty<IToolbarItemViewModel>();
+    public IReadOnlyCollection<IToolbarItemViewModel> MenuItems { get; }
+
+    public override void Dispose()
+    {
+        MenuItems.DisposeAll();
+        base.Dispose();
+    }
 }
