@@ -136,7 +136,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(DroidConnectivityTroubleshootingStateProvider), Scope.SingleInstance, typeof(ITroubleshootingServiceStateProvider))]
 	[Register(typeof(Mobile.Droid.miriNex.Views.Chart.Dimensions), Scope.SingleInstance, typeof(Mobile.ViewModels.Chart.Context.IDimensions))]
 	[Register(typeof(Mobile.Droid.miriNex.Services.Charts.AndroidChartYAxisWidthCalculationService), Scope.SingleInstance, typeof(Mobile.ViewModels.Chart.Services.IChartYAxisWidthCalculationService))]
-	[Register(typeof(Mobile.Droid.miriNex.Views.GestureRecognizers.DroidChartGestureRecognizerFactory), Scope.SingleInstance, typeof(Mobile.ViewModels.Base.MvcAbstractions.ISingleTapGestureRecognizerFactory), typeof(Mobile.ViewModels.Base.MvcAbstractions.ISinglePointerScrollGestureRecognizerFactory))]
+	[Register(typeof(Mobile.Droid.miriNex.Views.GestureRecognizers.DroidChartGestureRecognizerFactory), Scope.SingleInstance, typeof(Mobile.ViewModels.Base.MvcAbstractions.ISingleTapGestureRecognizerFactory), typeof(Mobile.ViewModels.Base.MvcAbstractions.ISinglePointerScrollGestureRecognizerFactory), typeof(Mobile.ViewModels.Base.MvcAbstractions.ITouchGestureRecognizerFactory), typeof(Mobile.ViewModels.Base.MvcAbstractions.ILongTapGestureRecognizerFactory))]
 	[Register(typeof(Mobile.Droid.miriNex.Infrastructure.Chart.DroidDrawingPlacementModeDetectionService), Scope.SingleInstance, typeof(Mobile.Domain.Drawings.PlacementMode.IDrawingPlacementModeDetectionService))]
 	public sealed class DroidDIContainerRegistrations
 	{

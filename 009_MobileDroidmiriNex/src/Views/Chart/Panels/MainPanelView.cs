@@ -8,18 +8,21 @@ using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Chart.Drawings;
 using Mobile.Droid.miriNex.Views.Chart.Targets.TradingCentral;
+using Mobile.Droid.miriNex.Views.Chart.Trades;
 using Mobile.Droid.miriNex.Views.Chart.Zoom;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Infrastructure;
 using Mobile.ViewModels.Chart.Drawings;
 using Mobile.ViewModels.Chart.Panels;
+using Mobile.ViewModels.Chart.Trades;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Panels;
 
 /// <summary>
 /// The price panel: the symbol's trend bars in the chosen plot type. While attached with a view
-/// model (with the Trading Central levels of a full-screen chart over it), its size feeds the panel's view port and pinches on it zoom the chart.
-/// The chart's drawings show over the bars, and taps on them place and select drawings (the drawings controller). Off a
+/// model (with the chart symbol's positions and pending orders, and the Trading Central levels of a full-screen chart, over it), its size feeds the panel's view port and pinches on it zoom the chart.
+/// The chart's drawings show over the bars, and taps on them place and select drawings (the drawings controller); taps
+/// and drags on a position's or order's lines select and move them (the price-scrollable controller). Off a
 /// device there are no fingers: a click on the bars is taken as a tap at the panel's centre (a stand-in for the touch);
 /// nor does anything lay the screen out there, so a panel left without a size takes the screen's width and half its
 /// height.
@@ -30,6 +33,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 	private SizeController _sizeController;
 	private ZoomController _zoomController;
 	private IDrawingsController _drawingsController;
+	private IChartPriceScrollableCollectionController _priceScrollableCollectionController;
 
 	public MainPanelView(Context context, IAttributeSet attrs) : base(context, attrs)
 	{
@@ -40,6 +44,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 	private TrendBarsView TrendBarsView => FindViewById<TrendBarsView>(Resource.Id.mainPanelTrendBars);
 	private DrawingsView DrawingsView => FindViewById<DrawingsView>(Resource.Id.mainPanelDrawings);
 	private PanelSummaryView SummaryView => FindViewById<PanelSummaryView>(Resource.Id.mainPanelSummary);
+	private ChartPriceScrollableCollectionView PriceScrollablesView => FindViewById<ChartPriceScrollableCollectionView>(Resource.Id.mainPanelPriceScrollables);
 	private ChartTradingCentralTargetLevelCollectionView TradingCentralLevelsView => FindViewById<ChartTradingCentralTargetLevelCollectionView>(Resource.Id.mainPanelTradingCentralLevels);
 
 	protected override void CreateBindings(BindingDescriptionSet<MainPanelView, IMainPanelViewModel> bindingSet)
@@ -51,6 +56,7 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 			.BindOneWayNullifyOnDispose(SummaryView, (v, value) => v.PanelViewModel = value, vm => vm)
 			.BindOneWayNullifyOnDispose(DrawingsView, (v, value) => v.PanelViewModel = value, vm => vm)
 			.BindOneWay(DrawingsView, (v, value) => v.ChartTheme = value, vm => vm.ColorsViewModel.Theme)
+			.BindOneWay(PriceScrollablesView, (v, value) => v.ItemsSource = value, vm => vm.ChartPriceScrollables.MainThreadViewModel.Items)
 			.BindOneWay(TradingCentralLevelsView, (v, value) => v.ItemsSource = value, vm => vm.TradingCentralTarget.MainThreadTradingCentralViewModel.Levels)
 			.BindBackgroundToArgb(this, vm => vm.ColorsViewModel.Configuration.Background);
 	}
@@ -67,6 +73,9 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 		_zoomController = new ZoomController(TrendBarsView, newViewModel, CommonInfrastructureServices.ZoomService);
 		_drawingsController = CommonInfrastructureServices.DrawingsControllerFactory.Create(DrawingsView, TrendBarsView,
 			newViewModel.PanelContext, AllDrawingsMatchFilter.Instance);
+		_priceScrollableCollectionController = CommonInfrastructureServices.ChartPriceScrollableCollectionControllerFactory.Create(
+			newViewModel.PanelContext, newViewModel.ChartPriceScrollables, TrendBarsView);
+		PriceScrollablesView.GridArea = TrendBarsView;
 		TrendBarsView.Click += OnTrendBarsClick;
 		Post(LayOutIfNobodyDid);
 	}
@@ -99,6 +108,9 @@ public class MainPanelView : ChartViewWithInnerControllers<MainPanelView, IMainP
 
 		_zoomController?.Dispose();
 		_zoomController = null;
+
+		_priceScrollableCollectionController?.Dispose();
+		_priceScrollableCollectionController = null;
 
 		if (_drawingsController != null)
 		{

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
 using Android.Util;
+using Android.Widget;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.ViewModels.Chart.Geometry;
@@ -13,9 +15,10 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing
 	/// <summary>
 	/// A trade label on the chart: a row of drawable items in a rounded rectangle, left-aligned and
 	/// centred on a height in pixels set by SetPositionY. A negative height hides it. The items are
-	/// made by the subclass on the first draw and again when it assigns DrawableItems.
+	/// made by the subclass on the first draw and again when it assigns DrawableItems. Its text is the texts it draws,
+	/// as a reader of the screen reads the label; the view draws them itself.
 	/// </summary>
-	public abstract class TradeInformationViewBase : ViewWithMemoryTracking
+	public abstract class TradeInformationViewBase : TextView
 	{
 		private const float VerticalPaddingInDiu = 3;
 		private const float CornerRadiusInDiu = 2;
@@ -80,7 +83,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing
 
 		protected override void OnDraw(Canvas canvas)
 		{
-			base.OnDraw(canvas);
+			var shownText = _positionY < 0 ? string.Empty : string.Join("  ", DrawableItems.OfType<DrawableText>().Select(t => t.Text).Where(t => !string.IsNullOrEmpty(t)));
+			if (Text != shownText)
+				Text = shownText;
 
 			if (_positionY < 0)
 			{

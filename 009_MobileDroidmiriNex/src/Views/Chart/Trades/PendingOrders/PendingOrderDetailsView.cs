@@ -157,7 +157,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.PendingOrders
 				return null;
 
 			var paint = new Paint { AntiAlias = true, Color = _color, StrokeWidth = 1.ToPixelsFloat() };
-			paint.SetStyle(Paint.Style.Stroke);
+			paint.SetStyle(Android.Graphics.Paint.Style.Stroke);
 			return paint;
 		}
 
