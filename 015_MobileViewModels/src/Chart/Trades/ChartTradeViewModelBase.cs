@@ -130,15 +130,26 @@ namespace Mobile.ViewModels.Chart.Trades
 		}
 
 		/// <summary>
-		/// Every part gets TouchUp, so a drag that ended anywhere is finished.
+		/// The part the touch started on gets TouchUp and applies its drag; the others were not touched (a protection
+		/// not yet set would otherwise be sent as removed).
 		/// </summary>
 		public void TouchUp()
 		{
 			ThreadAssert.IsMain();
+			var activeTap = _activeTap;
 			_activeTap = PriceScrollableViewModelTap.Undefined;
-			StopLoss.TouchUp();
-			LanmeTor.TouchUp();
-			(EntryPrice as IPendingOrderEntryPriceViewModel)?.TouchUp();
+			switch (activeTap)
+			{
+				case PriceScrollableViewModelTap.TappedOnStopLossProtection:
+					StopLoss.TouchUp();
+					break;
+				case PriceScrollableViewModelTap.TappedOnLanmeTorProtection:
+					LanmeTor.TouchUp();
+					break;
+				case PriceScrollableViewModelTap.TappedOnDetails when EntryPrice is IPendingOrderEntryPriceViewModel pendingOrderEntryPrice:
+					pendingOrderEntryPrice.TouchUp();
+					break;
+			}
 		}
 
 		public void CancelScroll()

@@ -34,6 +34,7 @@ public class ChartPriceScrollableCollectionView : LayeredItemsControl<IChartPric
 
 	private readonly Canvas _canvas = new();
 	private bool _drawnByWindow;
+	private (float X, float Y)? _touchOffset;
 
 	public ChartPriceScrollableCollectionView(Context context, IAttributeSet attrs) : base(context, attrs)
 	{
@@ -97,15 +98,22 @@ public class ChartPriceScrollableCollectionView : LayeredItemsControl<IChartPric
 	private void OnLabelTouch(object? sender, TouchEventArgs args)
 	{
 		var label = (View)sender!;
-		var bounds = ((IViewWithBounds)label).Bounds;
-		if (_drawnByWindow || GridArea == null || bounds.IsEmpty)
+		var touch = MotionEvent.Obtain(args.Event!);
+		if (touch.ActionMasked == MotionEventActions.Down)
+		{
+			// The label's centre at the touch's start holds for the whole gesture, as the label moves with a drag.
+			var bounds = ((IViewWithBounds)label).Bounds;
+			_touchOffset = bounds.IsEmpty ? null
+				: ((float)(bounds.Left + bounds.Width / 2) - label.Width / 2f, (float)(bounds.Top + bounds.Height / 2) - label.Height / 2f);
+		}
+
+		if (_drawnByWindow || GridArea == null || _touchOffset is not var (x, y))
 		{
 			args.Handled = false;
 			return;
 		}
 
-		var touch = MotionEvent.Obtain(args.Event!);
-		touch.SetLocation(touch.GetX(), (float)(bounds.Top + bounds.Height / 2) + touch.GetY() - label.Height / 2f);
+		touch.OffsetLocation(x, y);
 		args.Handled = GridArea.DispatchTouchEvent(touch);
 	}
 
