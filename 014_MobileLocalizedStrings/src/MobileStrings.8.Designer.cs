@@ -136,5 +136,32 @@ namespace Mobile.LocalizedStrings {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Copy trading is not available for shared accounts..
+        /// </summary>
+        public static string CopyTradingIsNotAvailableForSharedAccounts {
+            get {
+                return ResourceManager.GetString("CopyTradingIsNotAvailableForSharedAccounts", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Equity.
+        /// </summary>
+        public static string Equity {
+            get {
+                return ResourceManager.GetString("Equity", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Available funds.
+        /// </summary>
+        public static string AvailableFunds {
+            get {
+                return ResourceManager.GetString("AvailableFunds", resourceCulture);
+            }
+        }
+
     }
 }

@@ -163,12 +163,16 @@ public sealed class CopyTrading
 					.Select(plant => new JM.ProtoJMPlantStatus { PlantId = plant, PlantStatus = ProtoCHPlantStatus.PLANT_STATUS_FULL }));
 				session.Channel.Post(plants, id);
 				return true;
-			// An account's available funds are its free margin; a rate converts between two assets at the market's prices.
+			// An account's available funds are its free margin; a follower's sub-account adds the fees its strategy would take now
+			// (AccruedFees); a rate converts between two assets at the market's prices.
 			case JM.ProtoCHPayloadType.JM_AVAILABLE_FUNDS_REQ:
 				var fundsRequest = ProtoChannel.Read<JM.ProtoJMAvailableFundsReq>(message);
 				if (Account(session, user, fundsRequest.TraderLogin, fundsRequest.PlantId, id) is not { } fundsAccount) return true;
 				var freeMargin = fundsAccount.Equity(_world.Market) - fundsAccount.UsedMargin(_world.Market);
-				session.Channel.Post(new JM.ProtoJMAvailableFundsRes { FreeMargin = Cents(Math.Max(0, freeMargin)), MoneyDigits = TraderAccount.MoneyDigits }, id);
+				var funds = new JM.ProtoJMAvailableFundsRes { FreeMargin = Cents(Math.Max(0, freeMargin)), MoneyDigits = TraderAccount.MoneyDigits };
+				if (followers.Find(f => f.TraderLogin == fundsAccount.Login) is { } funded)
+					(funds.UnrealizedPerformanceFee, funds.UnrealizedManagementFee) = AccruedFees(funded, fundsAccount);
+				session.Channel.Post(funds, id);
 				return true;
 			case JM.ProtoCHPayloadType.JM_GET_CONVERSION_RATE_REQ:
 				var rateRequest = ProtoChannel.Read<JM.ProtoJMGetConversionRateReq>(message);
@@ -385,6 +389,17 @@ public sealed class CopyTrading
 			gain += _world.Market.Convert((exit - price) * sign * volume / 100d, symbol.Quote, account.DepositAsset);
 		}
 		return account.BalanceHistory.Last(b => b.ChangeTimestamp <= time).Balance + account.ToCents(gain);
+	}
+
+	/// <summary>The fees (cents) a follower's strategy would take from its sub-account now: the performance fee's share of what the
+	/// equity gained over the net funds invested, and the yearly management fee's share of the equity for the time since copying started.</summary>
+	private (long Performance, long Management) AccruedFees(JM.ProtoJMFollower follower, TraderAccount sub)
+	{
+		var strategy = _strategies.Find(s => s.StrategyProviderId == follower.StrategyProviderId);
+		var equity = Cents(sub.Equity(_world.Market));
+		var years = (World.Now - follower.StartCopingTimestamp) / (365.25 * 86_400_000);
+		return ((long)Math.Round(Math.Max(0, equity - _invested.GetValueOrDefault(sub.Login)) * strategy.PerformanceFee / 10_000d),
+			(long)Math.Round(Math.Max(0, equity) * strategy.ManagementFee / 10_000d * years));
 	}
 
 	private sealed record Following(JM.ProtoJMFollower Follower, TraderAccount Sub, TraderAccount Parent, JM.ProtoJMStrategyProvider Strategy);

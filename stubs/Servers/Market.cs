@@ -1,5 +1,6 @@
 // Stand-in for the trading server's market: assets, symbols whose prices move by a random walk on a timer,
 // the ticks they leave and the one-minute trend bars and tick bars built from them.
+using Core.Protobuf.JavaMirror.Messages;
 using Core.Protobuf.Server.Common;
 
 namespace Servers;
@@ -10,7 +11,12 @@ public sealed class MarketAsset(long id, string name, int digits, long assetClas
 	public string Name { get; } = name;
 	public int Digits { get; } = digits;
 	public long AssetClassId { get; } = assetClassId;
-	public ProtoAsset ToProto() => new() { AssetId = Id, Name = Name, DisplayName = Name, Digits = Digits };
+	/// <summary>The asset's type follows its class (Forex, Metals, Crypto, Indices).</summary>
+	public ProtoAsset ToProto() => new()
+	{
+		AssetId = Id, Name = Name, DisplayName = Name, Digits = Digits,
+		AssetType = AssetClassId switch { 2 => ProtoCHAssetType.Metals, 3 => ProtoCHAssetType.Crypto, 4 => ProtoCHAssetType.Indices, _ => ProtoCHAssetType.Currency },
+	};
 }
 
 /// <summary>A bar in server quote units (1/100000); Time is its start in Unix milliseconds.</summary>

@@ -1,13 +1,15 @@
 using Core.Container;
 using Core.Protobuf.Server.Common;
 using Mobile.Domain.Symbols;
+using Mobile.Infrastructure.Server.Repositories.Positions;
 
 namespace Mobile.Infrastructure.Server.Symbol;
 
 /// <summary>
 /// Turns a server asset into a domain asset: id, name, display name (the name when the server sends
-/// none) and digits. The asset message carries no type, calendar alias, description or deposit
-/// flags, so those stay at the domain's neutral values (a currency, empty texts, no flags).
+/// none), digits and type (a currency when the server sends none). The asset message carries no
+/// calendar alias, description or deposit flags, so those stay at the domain's neutral values
+/// (empty texts, no flags).
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(IAssetTranslator))]
 public class AssetTranslator : IAssetTranslator
@@ -24,7 +26,7 @@ public class AssetTranslator : IAssetTranslator
             name,
             string.Empty,
             string.Empty,
-            AssetType.Currency,
+            protoObject.AssetType.ToDomain(),
             false,
             false,
             false);

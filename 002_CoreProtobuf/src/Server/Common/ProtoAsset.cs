@@ -11,7 +11,7 @@ namespace Core.Protobuf.Server.Common
     /// An asset (currency, metal, index unit) that symbols quote.
     /// </summary>
     [ProtoContract()]
-    [DebuggerDisplay("AssetId:{AssetId};Digits:{Digits};DisplayName:{DisplayName};Name:{Name}")]
+    [DebuggerDisplay("AssetId:{AssetId};AssetType:{AssetType};Digits:{Digits};DisplayName:{DisplayName};Name:{Name}")]
     public class ProtoAsset : IExtensible, ILoggableProtoObject
     {
         private IExtension __pbn__extensionData;
@@ -45,12 +45,23 @@ namespace Core.Protobuf.Server.Common
         public void ResetDigits() => __pbn__Digits = null;
         private int? __pbn__Digits;
 
+        [ProtoMember(5, Name = @"assetType")]
+        public Core.Protobuf.JavaMirror.Messages.ProtoCHAssetType AssetType
+        {
+            get => __pbn__AssetType.GetValueOrDefault();
+            set => __pbn__AssetType = value;
+        }
+        public bool ShouldSerializeAssetType() => __pbn__AssetType != null;
+        public void ResetAssetType() => __pbn__AssetType = null;
+        private Core.Protobuf.JavaMirror.Messages.ProtoCHAssetType? __pbn__AssetType;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(AssetId, nameof(AssetId))
                 .Property(Name, nameof(Name))
                 .Property(DisplayName, ShouldSerializeDisplayName(), nameof(DisplayName))
-                .Property(Digits, ShouldSerializeDigits(), nameof(Digits));
+                .Property(Digits, ShouldSerializeDigits(), nameof(Digits))
+                .Property(AssetType, ShouldSerializeAssetType(), nameof(AssetType));
         }
     }
 }

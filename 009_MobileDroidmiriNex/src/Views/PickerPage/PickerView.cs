@@ -6,6 +6,7 @@ using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Accounts;
 using Mobile.ViewModels.Accounts.Selector;
 using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.PickerPage;
@@ -93,7 +94,7 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
     }
 
     /// <summary>
-    /// Any other item's row on the picker: its title, marked when it is the selected item; a tap picks it.
+    /// Any other item's row on the picker: its title, marked when it is the selected item; a tap picks it (not a group header).
     /// </summary>
     public class PickerItemViewHolder : BaseRecyclerViewHolder<object>
     {
@@ -102,7 +103,14 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
         public PickerItemViewHolder(View itemView, IAndroidBindingContext context, Func<IPickerViewModel> picker) : base(itemView, context)
         {
             _picker = picker;
-            ItemView.Click += (_, _) => _picker().SelectedItem = DataContext;
+            ItemView.Click += (_, _) =>
+            {
+                // A group header (accounts shared with me) only titles the accounts under it.
+                if (DataContext is not IAccountSharingStatusGroupViewModel)
+                {
+                    _picker().SelectedItem = DataContext;
+                }
+            };
         }
 
         private TextView NameTextView => FindViewById<TextView>(Resource.Id.text_row_name);
@@ -113,7 +121,7 @@ namespace Mobile.Droid.miriNex.Views.PickerPage
         {
             base.CreateBindings(view, bindingSet);
 
-            bindingSet.BindOneWay(NameTextView, (v, item) => v.Text = (item as IListOptionViewModel)?.Title ?? item?.ToString(), vm => vm)
+            bindingSet.BindOneWay(NameTextView, (v, item) => v.Text = (item as IListOptionViewModel)?.Title ?? (item as IAccountSharingStatusGroupViewModel)?.Title ?? item?.ToString(), vm => vm)
                 .BindOneWay(ValueTextView, (v, item) => v.Text = item != null && Equals(item, _picker?.Invoke()?.SelectedItem) ? "✓" : null, vm => vm);
         }
     }

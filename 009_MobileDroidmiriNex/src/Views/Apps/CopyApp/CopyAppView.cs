@@ -4,6 +4,7 @@ using Core.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Apps.CopyApp.Help;
 using Mobile.Droid.Infrastructure.Views;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.CopyApp;
 
 namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
@@ -32,7 +33,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp
 				.BindVisibility(FindViewById<TextView>(Resource.Id.copyAppNotAvailableTextView), vm => vm.ShowNotAvailableForSharedAccounts)
 				.BindInvertedVisibility(FindViewById<View>(TabLayoutId), vm => vm.ShowNotAvailableForSharedAccounts)
 				.BindInvertedVisibility(FindViewById<View>(ViewPager2Id), vm => vm.ShowNotAvailableForSharedAccounts);
-			FindViewById<TextView>(Resource.Id.copyAppNotAvailableTextView).Text = "Copy trading is not available for shared accounts.";
+			FindViewById<TextView>(Resource.Id.copyAppNotAvailableTextView).Text = MobileStrings.CopyTradingIsNotAvailableForSharedAccounts;
 		}
 
 		/// <summary>

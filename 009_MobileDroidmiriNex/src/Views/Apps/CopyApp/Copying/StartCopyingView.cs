@@ -65,7 +65,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Copying
         /// <summary>
         /// A warning: its message, and the button of its popup where it has one.
         /// </summary>
-        private sealed class WarningViewHolder(View itemView, IAndroidBindingContext context) : BaseRecyclerViewHolder<IWarningViewModel>(itemView, context)
+        internal sealed class WarningViewHolder(View itemView, IAndroidBindingContext context) : BaseRecyclerViewHolder<IWarningViewModel>(itemView, context)
         {
             protected override void CreateBindings(View view, BindingDescriptionSet<BaseRecyclerViewHolder<IWarningViewModel>, IWarningViewModel> bindingSet)
             {

@@ -1,8 +1,8 @@
 using Core.Container;
 using Mobile.Domain.Copy.Followers;
+using Mobile.Domain.Copy.Followers.Account;
 using Mobile.Domain.Copy.Followers.Equity;
 using Mobile.Domain.Copy.Followers.Roi;
-using Mobile.Domain.Repositories.Account;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Instrumentation.Formatting;
 using Mobile.ViewModels.Services.Copy;
@@ -10,7 +10,8 @@ using Mobile.ViewModels.Services.Copy;
 namespace Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.GeneralCard;
 
 /// <summary>
-/// The follower's figures: deposit currency, login and leverage of its account, all-time ROI,
+/// The follower's figures: deposit currency, login and leverage of its account (a copy sub-account,
+/// which the linked accounts leave out), all-time ROI,
 /// equity, equity stop loss and copying status. Values are read from the follower and its value
 /// sources each time; an update or an invalidated source raises the changed properties.
 /// </summary>
@@ -22,7 +23,7 @@ public sealed class FollowerGeneralCardViewModel : ViewModel, IFollowerGeneralCa
     private readonly IFollowerAllTimeRoiValueSource _allTimeRoiValueSource;
     private readonly IFollowerCurrencyNameValueSource _currencyNameValueSource;
     private readonly IFollowerCurrencyDigitsValueSource _currencyDigitsValueSource;
-    private readonly ILoginableLinkedAccountRepository _accountRepository;
+    private readonly ICopyAccountsRepository _accountRepository;
     private readonly IMoneyFormatter _moneyFormatter;
 
     public FollowerGeneralCardViewModel(IFollower follower,
@@ -30,7 +31,7 @@ public sealed class FollowerGeneralCardViewModel : ViewModel, IFollowerGeneralCa
         IFollowerAllTimeRoiValueSourceFactory allTimeRoiValueSourceFactory,
         Func<IFollower, IFollowerCurrencyNameValueSource> currencyNameValueSourceFactory,
         Func<IFollower, IFollowerCurrencyDigitsValueSource> currencyDigitsValueSourceFactory,
-        ILoginableLinkedAccountRepository accountRepository,
+        ICopyAccountsRepository accountRepository,
         IMoneyFormatter moneyFormatter)
     {
         _follower = follower;
@@ -51,7 +52,7 @@ public sealed class FollowerGeneralCardViewModel : ViewModel, IFollowerGeneralCa
 
     public long TraderLogin => _follower.TraderLogin;
 
-    public decimal? Leverage => _accountRepository.FindTraderAccount(_follower.TraderLogin)?.Leverage;
+    public decimal? Leverage => _accountRepository.Accounts.FirstOrDefault(a => a.TraderLogin == _follower.TraderLogin)?.Leverage;
 
     public decimal? AllTimeRoi => _allTimeRoiValueSource.Value;
 
