@@ -57,7 +57,7 @@ public class TestToolsItemBindingTests
 	/// Runs the action on the main looper, which a thread of its own keeps running for the rest of the test run, as the
 	/// host does: an application that another test starts later takes its UI-thread work to that looper.
 	/// </summary>
-	private static Task OnMainLooper(Action action)
+	internal static Task OnMainLooper(Action action)
 	{
 		_ = MainThread.Value;
 		var done = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);

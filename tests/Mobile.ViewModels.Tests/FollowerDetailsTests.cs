@@ -1,8 +1,15 @@
 using Core.Tools.Cancellation;
+using Mobile.Domain.CId.Account;
 using Mobile.Domain.Copy.Followers;
+using Mobile.Domain.Copy.Followers.Account;
+using Mobile.Domain.Copy.Followers.Equity;
+using Mobile.Domain.Copy.Followers.Roi;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.ViewModels.Apps.CopyApp.Copying;
 using Mobile.ViewModels.Apps.CopyApp.Copying.Details.Context;
+using Mobile.ViewModels.Apps.CopyApp.Copying.Details.Tabs.Performance.GeneralCard;
+using Mobile.ViewModels.Instrumentation.Formatting;
+using Mobile.ViewModels.Services.Copy;
 
 namespace Mobile.ViewModels.Tests;
 
@@ -27,5 +34,23 @@ public class FollowerDetailsTests
         followers.Add(follower);
         using var context = await creating;
         Assert.Same(follower, context.Follower);
+    }
+
+    /// <summary>
+    /// The follower page's leverage is its own account's: a copy sub-account, which the copy accounts hold.
+    /// </summary>
+    [Fact]
+    public void FollowerLeverageIsItsSubAccounts()
+    {
+        var accounts = new RepositoryItemsCollection<ICIdTraderAccount>();
+        accounts.Add(Stub.Of<ICIdTraderAccount>(("TraderLogin", 3001039L), ("Leverage", 100)));
+        accounts.Add(Stub.Of<ICIdTraderAccount>(("TraderLogin", 3001102L), ("Leverage", 30)));
+        var card = new FollowerGeneralCardViewModel(Stub.Of<IFollower>(("TraderLogin", 3001102L)),
+            Stub.Of<IFollowerFormattedEquityValueSourceFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<IFollowerFormattedEquityValueSource>()))),
+            Stub.Of<IFollowerAllTimeRoiValueSourceFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<IFollowerAllTimeRoiValueSource>()))),
+            _ => Stub.Of<IFollowerCurrencyNameValueSource>(), _ => Stub.Of<IFollowerCurrencyDigitsValueSource>(),
+            Stub.Of<ICopyAccountsRepository>(("Accounts", accounts)), Stub.Of<IMoneyFormatter>());
+
+        Assert.Equal(30m, card.Leverage);
     }
 }

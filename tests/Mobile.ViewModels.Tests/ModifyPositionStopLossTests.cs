@@ -12,7 +12,9 @@ using Mobile.Domain.Traders;
 using Mobile.Domain.Trading.Positions;
 using Mobile.Domain.Trading.Protection;
 using Mobile.Domain.ValueSources;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Controls.Protections;
+using Mobile.ViewModels.Controls.Protections.Items;
 using Mobile.ViewModels.ValueSources.Profit;
 
 namespace Mobile.ViewModels.Tests;
@@ -55,5 +57,14 @@ public class ModifyPositionStopLossTests
 
         Assert.Equal(OrderTriggerMethod.Opposite, stopLoss.SelectedTriggerMethod.Value);
         Assert.True(stopLoss.IsTrailingStopLoss);
+    }
+
+    /// <summary>
+    /// The editor's estimated distance (in pips) reads "Distance: ~ N" under the stop loss.
+    /// </summary>
+    [Fact]
+    public void The_estimated_distance_shows_in_the_distance_template()
+    {
+        Assert.Equal("Distance: ~ 136", EstimatedToStringConverter.Instance.Convert(136m, MobileStrings.Distance_0));
     }
 }
