@@ -129,7 +129,10 @@ namespace Android.Content
 		public virtual void StartActivity(Intent intent) => RequestActivity(intent, -1);
 
 		protected void RequestActivity(Intent intent, int requestCode)
-			=> ActivityStartRequested?.Invoke(this, new IntentEventArgs(this, intent, requestCode));
+		{
+			ActivityStartRequested?.Invoke(this, new IntentEventArgs(this, intent, requestCode));
+			DocumentsPicker.Answer(this, intent, requestCode);
+		}
 
 		public virtual void SendBroadcast(Intent intent)
 		{
@@ -551,6 +554,31 @@ namespace Android.Content
 			}
 			var names = projection ?? columns.Keys.ToArray();
 			return new Database.ListCursor(names, new List<string[]> { names.Select(n => columns.TryGetValue(n, out var v) ? v : null).ToArray() });
+		}
+	}
+
+	/// <summary>
+	/// The system's document picker, which answers GET_CONTENT (also through the chooser) started for a result: the user
+	/// "picks" the files that the setting ANDROID_PICKED_FILES names (paths separated by the path separator), one a
+	/// pick and in turn; each comes back as content with its name and type. Without the setting the pick is cancelled.
+	/// </summary>
+	internal static class DocumentsPicker
+	{
+		private static int _picks;
+
+		public static void Answer(Context context, Intent intent, int requestCode)
+		{
+			var target = intent?.Action == Intent.ActionChooser ? intent.Extras?.Get(Intent.ExtraIntent) as Intent : intent;
+			if (target?.Action != Intent.ActionGetContent || requestCode < 0 || context is not Android.App.Activity activity) return;
+			var files = (System.Environment.GetEnvironmentVariable("ANDROID_PICKED_FILES") ?? "").Split(System.IO.Path.PathSeparator, StringSplitOptions.RemoveEmptyEntries);
+			Intent result = null;
+			if (files.Length > 0)
+			{
+				var path = files[_picks++ % files.Length];
+				var type = Android.Webkit.MimeTypeMap.Singleton.GetMimeTypeFromExtension(System.IO.Path.GetExtension(path).TrimStart('.')) ?? "application/octet-stream";
+				result = new Intent().SetData(ContentResolver.Instance.AddContent("com.android.providers.downloads.documents/document", System.IO.Path.GetFileName(path), type, File.ReadAllBytes(path)));
+			}
+			new Handler(Looper.MainLooper).Post(() => activity.DispatchActivityResult(requestCode, result == null ? Android.App.Result.Canceled : Android.App.Result.Ok, result));
 		}
 	}
 

@@ -131,6 +131,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(DroidLanguageSwitchHandler), Scope.SingleInstance, typeof(Mobile.Infrastructure.Localization.ILanguageSwitchHandler))]
 	[Register(typeof(ChatAttachmentStorageProvider), Scope.SingleInstance, typeof(IChatAttachmentStorage))]
 	[Register(typeof(DroidCompressImageService), Scope.SingleInstance, typeof(ICompressImageService))]
+	[Register(typeof(DroidFileAdapter), Scope.InstancePerDependency, typeof(Mobile.Domain.Services.Files.IFileAdapter))]
 	[Register(typeof(Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google.GoogleTokenReceiverFactory), Scope.SingleInstance, typeof(Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google.IGoogleTokenReceiverFactory))]
 	[Register(typeof(DroidConnectivityInfoProvider), Scope.SingleInstance, typeof(IDroidConnectivityInfoProvider))]
 	[Register(typeof(DroidConnectivityTroubleshootingStateProvider), Scope.SingleInstance, typeof(ITroubleshootingServiceStateProvider))]

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Binding.Core;
-using Core.Binding.Interaction;
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Core.Tools.Cancellation;
@@ -25,6 +24,7 @@ using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Controls.Progress;
 using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Services.Analytic;
+using Mobile.ViewModels.Services.Files.Compressors;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Validation;
 
@@ -67,7 +67,9 @@ public sealed class ChatAppViewModel : PageViewModel<EmptyViewModelParameter>, I
         ILastChatAttachmentService lastChatAttachmentService,
         IChatAttachmentInfoFormatter chatAttachmentInfoFormatter,
         IMobileRelayCommandFactory mobileRelayCommandFactory,
-        Func<IViewInteraction> viewInteractionFactory,
+        IChatAttachmentCommandFactory chatAttachmentCommandFactory,
+        IFileAdapter fileAdapter,
+        IFileCompressor fileCompressor,
         IBrokerConfigurationRepository brokerConfigurationRepository,
         IMultiAppNavigationService multiAppNavigationService,
         INavigationService navigationService,
@@ -96,9 +98,8 @@ public sealed class ChatAppViewModel : PageViewModel<EmptyViewModelParameter>, I
         _isSendingMessage = this.CreateMutable(false, OnDraftChanged);
 
         SendMessageCommand = mobileRelayCommandFactory.Create(SendMessage, CanSendMessage);
-        ShowAttachmentSourcePickerViewInteraction = viewInteractionFactory();
-        ShowAttachmentSourcePickerCommand = mobileRelayCommandFactory.Create(
-            ShowAttachmentSourcePickerViewInteraction.Request, () => IsAttachFileVisible);
+        // The file adapter shows the platform's picker of attachment sources (camera, gallery, files).
+        ShowAttachmentSourcePickerCommand = chatAttachmentCommandFactory.Create(fileAdapter, fileCompressor, () => IndexToScroll = 0);
         DiscardAttachmentCommand = mobileRelayCommandFactory.Create(
             () => _lastChatAttachmentService.LastAttachment = null, () => AttachmentViewModel is not null);
 
@@ -120,12 +121,6 @@ public sealed class ChatAppViewModel : PageViewModel<EmptyViewModelParameter>, I
     public UIThreadCollection<IChatMessageViewModel> Messages { get; }
 
     public ILoadingStatusViewModel LoadingStatusViewModel { get; }
-
-    /// <summary>
-    /// Raised by <see cref="ShowAttachmentSourcePickerCommand"/>: the view shows the platform's
-    /// picker of attachment sources (camera, gallery, files).
-    /// </summary>
-    public IViewInteraction ShowAttachmentSourcePickerViewInteraction { get; }
 
     /// <summary>
     /// One attachment per message: the attach button is shown only while there is none in the draft
