@@ -71,6 +71,10 @@ public static partial class DroidInfrastructureServices
 
     public static Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing.Services.IClosingDealChartBarWidthCalculator ClosingDealChartBarWidthCalculator { get; set; }
 
+    public static Mobile.Droid.Infrastructure.Services.File.ITemporarySharedFilesService TemporarySharedFilesService { get; set; }
+
+    public static Mobile.ViewModels.Services.IShareFileService ShareFileService { get; set; }
+
     public static Mobile.Droid.miriNex.Infrastructure.ActivityLifecycle.IActivitiesLifecycleUIThreadEventsSource ActivitiesLifecycleUIThreadEventsSource { get; set; }
 
     /// <summary>

@@ -7,6 +7,7 @@ using Mobile.Domain.Deals;
 using Mobile.Domain.Trading.Deals;
 using Mobile.Domain.User;
 using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Closing;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Info;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Price;
 using Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.ResultsAndFee;
@@ -31,13 +32,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails;
 /// <summary>
 /// Details screen of one closing deal of the trading account's history, found by id among the
 /// loaded deals, shown as the deal-details cards (symbol, volume, price, info, time, results and
-/// fees), as the copy deal's page shows them. When the deal is not loaded yet, the screen stays
+/// fees), as the copy deal's page shows them, under the deal's map card. When the deal is not loaded yet, the screen stays
 /// loading until it arrives. Amounts are in the deposit currency.
 /// </summary>
 [Export(InstanceKind.Transient, typeof(DealDetailsViewModel))]
 public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelParameters>
 {
     private readonly IBrokerSpecificStringsProvider _brokerSpecificStringsProvider;
+    private readonly Func<IClosingLightDeal, IDealDetailsClosingDealMapCardViewModel> _closingDealMapCardViewModelFactory;
     private readonly IDealSizeFormatService _dealSizeFormatService;
     private readonly IDepositAssetProvider _depositAssetProvider;
     private readonly IDealDetailsFieldsVisibilityProvider _fieldsVisibilityProvider;
@@ -61,7 +63,8 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
                                 IDealDetailsFieldsVisibilityProvider fieldsVisibilityProvider,
                                 IBrokerSpecificStringsProvider brokerSpecificStringsProvider,
                                 IUserTimeOffsetService userTimeOffsetService,
-                                IMobileRelayCommandFactory mobileRelayCommandFactory)
+                                IMobileRelayCommandFactory mobileRelayCommandFactory,
+                                Func<IClosingLightDeal, IDealDetailsClosingDealMapCardViewModel> closingDealMapCardViewModelFactory)
         : base(mainThreadDispatcher, privateCancellationTokenFactory, validationAdapterFactory)
     {
         _lightDealRepository = lightDealRepository;
@@ -73,6 +76,7 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
         _brokerSpecificStringsProvider = brokerSpecificStringsProvider;
         _userTimeOffsetService = userTimeOffsetService;
         _mobileRelayCommandFactory = mobileRelayCommandFactory;
+        _closingDealMapCardViewModelFactory = closingDealMapCardViewModelFactory;
     }
 
     public override string AnalyticScreenId => AnalyticScreen.DealDetails;
@@ -82,6 +86,8 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
     public bool IsLoading { get; private set; } = true;
 
     public IClosingLightDeal? Deal { get; private set; }
+
+    public IDealDetailsClosingDealMapCardViewModel? ClosingDealMapCardViewModel { get; private set; }
 
     public IDealDetailsSymbolCardViewModel? SymbolCardViewModel { get; private set; }
 
@@ -127,6 +133,7 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
         Unsubscribe();
 
         Deal = deal;
+        ClosingDealMapCardViewModel = _closingDealMapCardViewModelFactory(deal);
         SymbolCardViewModel = new DealDetailsSymbolCardViewModel(deal, _tradeSideLocalizationService, _brokerSpecificStringsProvider);
         VolumeCardViewModel = new DealDetailsVolumeCardViewModel(deal, _dealSizeFormatService, _fieldsVisibilityProvider, _brokerSpecificStringsProvider);
         PriceCardViewModel = new DealDetailsPriceCardViewModel(deal, _mobileRelayCommandFactory);
@@ -154,6 +161,7 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
         Unsubscribe();
         PriceCardViewModel?.Dispose();
         InfoCardViewModel?.Dispose();
+        (ClosingDealMapCardViewModel as IDisposable)?.Dispose();
         base.Dispose();
     }
 }
