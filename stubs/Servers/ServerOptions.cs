@@ -37,7 +37,8 @@ public sealed class ServerOptions
 		  --public-host HOST          host or IPv4 the proxy lists announce (default: first non-loopback IPv4 here)
 		  --cert-out PATH             where the self-signed certificate is written as PEM (default $TMPDIR/servers-cert.pem)
 		  --cert-name NAME            one more DNS name or IP in the certificate (repeatable)
-		  --seed PATH                 JSON with users (email, nickname, password, accounts) and symbols (default: built-in demo set)
+		  --seed PATH                 JSON with users (email, nickname, password, accounts) and symbols (default: built-in demo set;
+		                              also the environment's STANDINS_SEED)
 		  --token-file PATH           keeps the login tokens issued (for "keep me logged in") in this file, read at start; the charts beside it
 		  --user LOGIN:PASSWORD[:WITH] one more user with a 10000 USD demo account, 1:100, shared with the user WITH
 		                              (nickname or e-mail) if given (repeatable; also the environment's STANDINS_USERS,
@@ -83,6 +84,8 @@ public sealed class ServerOptions
 				default: throw new ArgumentException($"Unknown argument {args[i]}");
 			}
 		}
+		if (options.Seed == null && Environment.GetEnvironmentVariable("STANDINS_SEED") is { Length: > 0 } seedPath)
+			options.Seed = seedPath;
 		if (options.Maintenance == null && Environment.GetEnvironmentVariable("STANDINS_MAINTENANCE") is { Length: > 0 } maintenance)
 			options.Maintenance = Period(maintenance);
 		if (options.Closed == null && Environment.GetEnvironmentVariable("STANDINS_CLOSED") is { Length: > 0 } closed)
