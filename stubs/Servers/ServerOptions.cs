@@ -42,7 +42,8 @@ public sealed class ServerOptions
 		  --user LOGIN:PASSWORD[:WITH] one more user with a 10000 USD demo account, 1:100, shared with the user WITH
 		                              (nickname or e-mail) if given (repeatable; also the environment's STANDINS_USERS,
 		                              space separated)
-		  --tick-ms N                 price step period in milliseconds (default 500)
+		  --tick-ms N                 price step period in milliseconds (default: the environment's
+		                              STANDINS_TICK_MS, else 500)
 		  --heartbeat-s N             heartbeat event period in seconds (default 10)
 		  --maintenance IN:FOR        announce a maintenance at /broker-maintenance.json (the app's MOBILE_MAINTENANCE_URL)
 		                              from IN seconds after the start, lasting FOR seconds (default: the environment's
@@ -92,6 +93,8 @@ public sealed class ServerOptions
 			options.AddUser(user);
 		if (options.StopStrategy == null && Environment.GetEnvironmentVariable("STANDINS_STOP_STRATEGY") is { Length: > 0 } stop)
 			options.StopStrategy = Stop(stop);
+		if (!args.Contains("--tick-ms") && Environment.GetEnvironmentVariable("STANDINS_TICK_MS") is { Length: > 0 } tickMs)
+			options.TickMs = Math.Max(10, int.Parse(tickMs));
 		options.PublicHost ??= LocalAddress();
 		options.CertNames.Add(options.PublicHost);
 		return options;
