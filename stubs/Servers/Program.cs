@@ -34,7 +34,7 @@ foreach (var (login, password, sharedWith) in options.Users)
 	seed.Users.Add(new SeedUser { Email = login.Contains('@') ? login : $"{login}@example.com", Nickname = login, Password = password, Accounts = [new SeedAccount { SharedWith = sharedWith }] });
 BrokerSettings.FollowerConfirmation = options.FollowerConfirmation;
 if (options.PlistListen != null) WebPages.Base = $"https://{options.PublicHost}:{options.PlistListen.Port}/web";
-var world = new World(seed) { TokenFile = options.TokenFile };
+var world = new World(seed) { TokenFile = options.TokenFile, MinimumAppVersion = options.MinimumAppVersion ?? "" };
 if (options.Closed is var (closedSymbol, closedFor))
 	world.Market.Find(closedSymbol).Closed = (World.Now, World.Now + closedFor * 1000L);
 world.LoadTokens();

@@ -24,6 +24,8 @@ public sealed class ServerOptions
 	/// <summary>A symbol whose market is closed from the stand-ins' start for a number of seconds, if any.</summary>
 	public (string Symbol, int For)? Closed { get; private set; }
 	public bool FollowerConfirmation { get; private set; }
+	/// <summary>The lowest app version that the account server allows, if any.</summary>
+	public string MinimumAppVersion { get; private set; }
 	/// <summary>The strategy whose provider stops it, and when: seconds from the stand-ins' start.</summary>
 	public (string Name, int In)? StopStrategy { get; private set; }
 
@@ -53,6 +55,8 @@ public sealed class ServerOptions
 		                              environment's STANDINS_FOLLOWER_CONFIRMATION is set)
 		  --stop-strategy NAME:IN     the provider of strategy NAME stops it IN seconds after the start (default: the
 		                              environment's STANDINS_STOP_STRATEGY, else never)
+		  --minimum-app-version V     the account server allows app versions from V on (default: the environment's
+		                              STANDINS_MINIMUM_APP_VERSION, else any)
 		  --help                      this text
 		""";
 
@@ -80,6 +84,7 @@ public sealed class ServerOptions
 				case "--maintenance": options.Maintenance = Period(Value()); break;
 				case "--closed": options.Closed = Closing(Value()); break;
 				case "--follower-confirmation": options.FollowerConfirmation = true; break;
+				case "--minimum-app-version": options.MinimumAppVersion = Value(); break;
 				default: throw new ArgumentException($"Unknown argument {args[i]}");
 			}
 		}
@@ -87,6 +92,7 @@ public sealed class ServerOptions
 			options.Maintenance = Period(maintenance);
 		if (options.Closed == null && Environment.GetEnvironmentVariable("STANDINS_CLOSED") is { Length: > 0 } closed)
 			options.Closed = Closing(closed);
+		options.MinimumAppVersion ??= Environment.GetEnvironmentVariable("STANDINS_MINIMUM_APP_VERSION");
 		options.FollowerConfirmation |= Environment.GetEnvironmentVariable("STANDINS_FOLLOWER_CONFIRMATION") is { Length: > 0 };
 		foreach (var user in Environment.GetEnvironmentVariable("STANDINS_USERS")?.Split(' ', StringSplitOptions.RemoveEmptyEntries) ?? [])
 			options.AddUser(user);

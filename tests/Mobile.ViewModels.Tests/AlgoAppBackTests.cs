@@ -42,7 +42,7 @@ public class AlgoAppBackTests
         var item = new BackStackItem(typeof(AlgoAppViewModel), null);
         item.SetViewModel(algo);
         backStack.Push(item);
-        var back = new BackPressedUIThreadHandler(backStack, null, Stub.Of<IKillApplicationService>(("KillApplication", (Func<object[], object>)(_ => killed++))),
+        var back = new BackPressedUIThreadHandler(backStack, null, new Lazy<IConfirmApplicationExitService>(() => Stub.Of<IConfirmApplicationExitService>(("Start", (Func<object[], object>)(_ => killed++)))),
             Stub.Of<Core.Tools.Threading.Dispatcher.IMainThreadDispatcher>(("ExecuteAsync", (Func<object[], object>)(args => { ((Action)args[0])(); return Task.CompletedTask; }))));
 
         // A link opened an algorithm's page (its title hides the menus); the web view has gone on from it.

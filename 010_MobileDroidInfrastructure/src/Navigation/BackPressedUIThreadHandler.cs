@@ -1,5 +1,5 @@
 using Core.Tools.Application.Instrumentation.Log;
-using Core.Tools.Services;
+using System;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.ViewModels.Apps.Algo;
 using Mobile.ViewModels.Base;
@@ -11,24 +11,24 @@ namespace Mobile.Droid.Infrastructure.Navigation
 {
 	/// <summary>
 	/// Back goes to the top screen of the back stack: a screen that handles back itself gets it;
-	/// otherwise the screen is closed, and when it is the last one the application is closed.
+	/// otherwise the screen is closed, and when it is the last one the user is asked whether to exit the application.
 	/// </summary>
 	[Export(InstanceKind.Singleton, typeof(IBackPressedUIThreadHandler))]
 	public class BackPressedUIThreadHandler : IBackPressedUIThreadHandler
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BackPressedUIThreadHandler));
 
-		private readonly IKillApplicationService _killApplicationService;
+		private readonly Lazy<IConfirmApplicationExitService> _confirmApplicationExitService;
 		private readonly IMainThreadDispatcher _mainThreadDispatcher;
 		private readonly INavigationService _navigationService;
 		private readonly IUIThreadBackStack _uiThreadBackStack;
 
-		public BackPressedUIThreadHandler(IUIThreadBackStack uiThreadBackStack, INavigationService navigationService, IKillApplicationService killApplicationService,
+		public BackPressedUIThreadHandler(IUIThreadBackStack uiThreadBackStack, INavigationService navigationService, Lazy<IConfirmApplicationExitService> confirmApplicationExitService,
 			IMainThreadDispatcher mainThreadDispatcher)
 		{
 			_uiThreadBackStack = uiThreadBackStack;
 			_navigationService = navigationService;
-			_killApplicationService = killApplicationService;
+			_confirmApplicationExitService = confirmApplicationExitService;
 			_mainThreadDispatcher = mainThreadDispatcher;
 		}
 
@@ -70,7 +70,7 @@ namespace Mobile.Droid.Infrastructure.Navigation
 			}
 			else
 			{
-				_killApplicationService.KillApplication();
+				_confirmApplicationExitService.Value.Start();
 			}
 		}
 	}

@@ -56,7 +56,8 @@ namespace Android.Content.Res
 			var designer = AppDomain.CurrentDomain.GetAssemblies()
 				.Select(a => a.GetType("_Microsoft.Android.Resource.Designer.ResourceConstant", false))
 				.FirstOrDefault(t => t != null);
-			foreach (var root in new[] { designer, typeof(Android.Resource) }.Where(t => t != null))
+			// The app's names come last, so that its own @+id/Content is its id, not the platform's of that name.
+			foreach (var root in new[] { typeof(Android.Resource), designer }.Where(t => t != null))
 			{
 				foreach (var nested in root.GetNestedTypes())
 				{

@@ -44,8 +44,9 @@ namespace Android.OS
 
 		public static class VERSION
 		{
-			/// <summary>The API level the stand-in plays; the host may change it.</summary>
-			public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.UpsideDownCake;
+			/// <summary>The API level the stand-in plays (the environment's ANDROID_SDK_INT, else 34); the host may change it.</summary>
+			public static BuildVersionCodes SdkInt { get; set; } =
+				int.TryParse(System.Environment.GetEnvironmentVariable("ANDROID_SDK_INT"), out var level) ? (BuildVersionCodes)level : BuildVersionCodes.UpsideDownCake;
 			public static string Release { get; set; } = "14";
 		}
 	}

@@ -98,6 +98,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
 	[Register(typeof(ActivitiesLifecycleEventsSource), Scope.SingleInstance, typeof(IActivitiesLifecycleEventsSource), typeof(IActivitiesLifecycleUIThreadEventsSource))]
 	[Register(typeof(KillApplicationService), Scope.SingleInstance, typeof(IKillApplicationService))]
 	[Register(typeof(DroidPlatformStoreService), Scope.SingleInstance, typeof(IPlatformStoreService))]
+	[Register(typeof(DroidShouldShowOsDeprecatedWarningChecker), Scope.SingleInstance, typeof(Mobile.Infrastructure.Services.DeprecatedOsWarning.IShouldShowOsDeprecatedWarningChecker))]
 	[Register(typeof(AliveApplicationState), Scope.SingleInstance, typeof(IAliveApplicationState))]
 	[Register(typeof(ActivitiesLifecycleBasedApplicationLifecycleEventsSource), Scope.SingleInstance, typeof(IApplicationLifecycleEventsSource), typeof(IApplicationLifecycleUIThreadEventsSource))]
 	[Register(typeof(GooglePlayServicesAvailabilityService), Scope.SingleInstance, typeof(IGooglePlayServicesAvailabilityService))]

@@ -14,6 +14,9 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.Connection.Promises;
 using Mobile.Domain.Connection.Tasks;
 using Mobile.Domain.Promises;
+using Mobile.Domain.Services;
+using Mobile.Infrastructure.Server.Application.ApplicationVersion;
+using Mobile.Infrastructure.Server.Connection.CId.Promises;
 using Mobile.Domain.ValueSources;
 using Mobile.Infrastructure.Server.Connection.CId.Authentication;
 using Mobile.Infrastructure.Server.Connection.CId.Translators;
@@ -38,6 +41,10 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 
 	private readonly ICIdAuthEventTranslator _authEventTranslator;
 
+	private readonly ICheckApplicationVersionService _checkApplicationVersionService;
+
+	private readonly Lazy<IShowDialogOnAppVersionMismatchService> _showDialogOnAppVersionMismatchService;
+
 	private readonly Func<string, ICIdConnection> _connectionFactory;
 
 	private readonly ICIdLoginService _loginService;
@@ -56,7 +63,10 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 
 	private bool _isDisconnectedManually;
 
-	public CIdMainConnectionManager(Func<string, ICIdConnection> connectionFactory, ICIdLoginService loginService, ICIdProfileTranslator profileTranslator, ICIdTokenAuthenticationResultFactory tokenResultFactory, ICIdAuthEventTranslator authEventTranslator)
+	private bool _isVersionUnacceptable;
+
+	public CIdMainConnectionManager(Func<string, ICIdConnection> connectionFactory, ICIdLoginService loginService, ICIdProfileTranslator profileTranslator, ICIdTokenAuthenticationResultFactory tokenResultFactory, ICIdAuthEventTranslator authEventTranslator,
+		ICheckApplicationVersionService checkApplicationVersionService, Lazy<IShowDialogOnAppVersionMismatchService> showDialogOnAppVersionMismatchService)
 		: base(ThreadKind.Main)
 	{
 		_connectionFactory = connectionFactory;
@@ -64,6 +74,8 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 		_profileTranslator = profileTranslator;
 		_tokenResultFactory = tokenResultFactory;
 		_authEventTranslator = authEventTranslator;
+		_checkApplicationVersionService = checkApplicationVersionService;
+		_showDialogOnAppVersionMismatchService = showDialogOnAppVersionMismatchService;
 		_status = new VariableValueSource<ICIdConnectionStatus>(new ConnectionStatus(CIdMainConnectionState.Disconnected, null, false), ThreadKind.Main);
 	}
 
@@ -296,6 +308,11 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 	/// </summary>
 	private async Task<Error> ConnectAsync()
 	{
+		if (_isVersionUnacceptable)
+		{
+			return new VersionMismatchError();
+		}
+
 		var connection = Connection;
 		if (connection.IsReady)
 		{
@@ -316,7 +333,7 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 		var finished = await Task.WhenAny(connecting, Task.Delay(ConnectTimeout));
 		if (finished == connecting && connecting.Result)
 		{
-			return null;
+			return await CheckApplicationVersionAsync(connection);
 		}
 
 		if (finished != connecting)
@@ -326,6 +343,22 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 		}
 
 		return new Error(NotConnectedErrorCode, "Could not connect to the account server");
+	}
+
+	/// <summary>
+	/// A new connection first asks which version the server allows: an older app signs in no more (on this
+	/// connection or a later one) and shows the update prompt. A check that fails lets the app go on.
+	/// </summary>
+	private async Task<Error> CheckApplicationVersionAsync(ICIdConnection connection)
+	{
+		if (await _checkApplicationVersionService.CheckAsync(connection, PublicCancellationToken.None) != CheckApplicationVersionResult.VersionUnacceptable)
+		{
+			return null;
+		}
+
+		_isVersionUnacceptable = true;
+		_showDialogOnAppVersionMismatchService.Value.ShowDialog();
+		return new VersionMismatchError();
 	}
 
 	private ICIdConnection CreateConnection()

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Dialogs.Base
 {
-    public interface IModalConfirmationDialogFragmentViewModel
+    public interface IModalConfirmationDialogFragmentViewModel : IConfirmationDialogFragmentViewModelBase
     {
         string AnalyticScreenId { get; }
     }

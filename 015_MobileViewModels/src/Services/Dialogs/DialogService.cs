@@ -59,18 +59,16 @@ namespace Mobile.ViewModels.Services.Dialogs
 		}
 
 		/// <summary>
-		/// The positive button is OK, the negative one "Don't ask again".
+		/// Yes answers OK, no Cancel, and "Don't ask again" DoNotAskAgain.
 		/// </summary>
 		public async Task<DialogResult<DialogButton>> ShowModalConfirmationWithDoNotAskAsync(string title, string message)
 		{
-			var button = await ShowModalAsync(title, message, MobileStrings.OK, MobileStrings.DontAskAgainButton, false);
+			var completion = new TaskCompletionSource<DialogButton>(TaskCreationOptions.RunContinuationsAsynchronously);
+			_navigationService.Push(new ModalConfirmationWithDoNotAskDialogViewModel(completion, title, message,
+				_navigationService, _asyncMobileRelayCommandFactory));
+			var button = await completion.Task;
 
-			return button switch
-			{
-				DialogButton.Positive => DialogResult.Success(DialogButton.Ok),
-				DialogButton.Negative => DialogResult.Success(DialogButton.DoNotAskAgain),
-				_ => DialogResult.Cancel<DialogButton>()
-			};
+			return button is DialogButton.Close ? DialogResult.Cancel<DialogButton>() : DialogResult.Success(button);
 		}
 
 		public async Task<DialogResult<DialogButton>> ShowDialogAsync(string title, string message, string positiveButtonText, string negativeButtonText = null)

@@ -6,17 +6,21 @@ using Mobile.Infrastructure.Connection;
 using Mobile.Infrastructure.Connection.CId;
 using Mobile.Infrastructure.Connection.Server;
 using Mobile.Infrastructure.Network.Ping;
+using Mobile.Infrastructure.Pushes;
 using Mobile.Infrastructure.Server;
 using Mobile.Infrastructure.Server.Connection.CId.GuiSettings;
 using Mobile.Infrastructure.Server.Managers;
 using Mobile.Infrastructure.Server.Managers.CidStateMachine;
 using Mobile.Infrastructure.Server.Reconnect;
 using Mobile.Infrastructure.Services;
+using Mobile.Infrastructure.Services.DeprecatedOsWarning;
+using Mobile.Infrastructure.Services.Time;
 using Mobile.Infrastructure.Trading;
 using Mobile.ViewModels.Accounts.ValueSources;
 using Mobile.ViewModels.CId;
 using Mobile.ViewModels.Monitors;
 using Mobile.ViewModels.Notifications.PopupNotifications;
+using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Vibration;
 using Core.Container;
 
@@ -52,6 +56,12 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 		private readonly Lazy<IUserRegionChangedReconnectionSupervisor> _userRegionChangedReconnectionSupervisorLazy;
 		private readonly Lazy<CIdProxyListSaverDaemon> _cIdProxyListSaverDaemonLazy;
 		private readonly Lazy<ServerProxyListSaverDaemon> _serverProxyListSaverDaemonLazy;
+		private readonly Lazy<IPushSystemBootstrapper> _pushSystemBootstrapperLazy;
+		private readonly Lazy<IUserTimeOffsetMismatchMonitorService> _userTimeOffsetMismatchMonitorServiceLazy;
+		private readonly Lazy<IDeprecatedOsWarningService> _deprecatedOsWarningServiceLazy;
+		private readonly Lazy<IInvalidAccountsStateMonitor> _invalidAccountsStateMonitorLazy;
+		private readonly Lazy<IOnTradingAccountDisableDisconnectionService> _onTradingAccountDisableDisconnectionServiceLazy;
+		private readonly Lazy<IOnTradingAccountBrokerSuspendedDisconnectionService> _onTradingAccountBrokerSuspendedDisconnectionServiceLazy;
 
 		/// <summary>
 		/// One flag per stage. Each stage method returns early once its flag is set, so repeated
@@ -88,6 +98,12 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 		private ICidPreferredLanguageSaveService _cidPreferredLanguageSaveService = null!;
 		private ICrossBrokerGuiSettingsLoadingMonitor _crossBrokerGuiSettingsLoadingMonitor = null!;
 		private ICidConnectionStateMachine _cidConnectionStateMachine = null!;
+		private IPushSystemBootstrapper _pushSystemBootstrapper = null!;
+		private IUserTimeOffsetMismatchMonitorService _userTimeOffsetMismatchMonitorService = null!;
+		private IDeprecatedOsWarningService _deprecatedOsWarningService = null!;
+		private IInvalidAccountsStateMonitor _invalidAccountsStateMonitor = null!;
+		private IOnTradingAccountDisableDisconnectionService _onTradingAccountDisableDisconnectionService = null!;
+		private IOnTradingAccountBrokerSuspendedDisconnectionService _onTradingAccountBrokerSuspendedDisconnectionService = null!;
 
 		/// <summary>
 		///     Constructor
@@ -115,7 +131,13 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			Lazy<ICrossBrokerGuiSettingsLoadingMonitor> crossBrokerGuiSettingsLoadingMonitorLazy,
 			Lazy<ICidConnectionStateMachine> cidConnectionStateMachineLazy,
 			Lazy<CIdProxyListSaverDaemon> cIdProxyListSaverDaemonLazy,
-			Lazy<ServerProxyListSaverDaemon> serverProxyListSaverDaemonLazy) {
+			Lazy<ServerProxyListSaverDaemon> serverProxyListSaverDaemonLazy,
+			Lazy<IPushSystemBootstrapper> pushSystemBootstrapperLazy,
+			Lazy<IUserTimeOffsetMismatchMonitorService> userTimeOffsetMismatchMonitorServiceLazy,
+			Lazy<IDeprecatedOsWarningService> deprecatedOsWarningServiceLazy,
+			Lazy<IInvalidAccountsStateMonitor> invalidAccountsStateMonitorLazy,
+			Lazy<IOnTradingAccountDisableDisconnectionService> onTradingAccountDisableDisconnectionServiceLazy,
+			Lazy<IOnTradingAccountBrokerSuspendedDisconnectionService> onTradingAccountBrokerSuspendedDisconnectionServiceLazy) {
 			_loginTimeoutErrorReporterLazy = loginTimeoutErrorReporterLazy;
 			_cIdAccountRegistrationObserverLazy = cIdAccountRegistrationObserverLazy;
 			_autoConnectDaemonLazy = autoConnectDaemonLazy;
@@ -139,6 +161,12 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			_cidConnectionStateMachineLazy = cidConnectionStateMachineLazy;
 			_cIdProxyListSaverDaemonLazy = cIdProxyListSaverDaemonLazy;
 			_serverProxyListSaverDaemonLazy = serverProxyListSaverDaemonLazy;
+			_pushSystemBootstrapperLazy = pushSystemBootstrapperLazy;
+			_userTimeOffsetMismatchMonitorServiceLazy = userTimeOffsetMismatchMonitorServiceLazy;
+			_deprecatedOsWarningServiceLazy = deprecatedOsWarningServiceLazy;
+			_invalidAccountsStateMonitorLazy = invalidAccountsStateMonitorLazy;
+			_onTradingAccountDisableDisconnectionServiceLazy = onTradingAccountDisableDisconnectionServiceLazy;
+			_onTradingAccountBrokerSuspendedDisconnectionServiceLazy = onTradingAccountBrokerSuspendedDisconnectionServiceLazy;
 		}
 
 		/// <inheritdoc />
@@ -162,6 +190,9 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			// The proxy lists that come in are kept, so that the next start connects through them.
 			_ = _cIdProxyListSaverDaemonLazy.Value;
 			_ = _serverProxyListSaverDaemonLazy.Value;
+			// The push token goes to the server (unauthorized first, then with the user), and pushes are shown.
+			_pushSystemBootstrapper = _pushSystemBootstrapperLazy.Value;
+			_pushSystemBootstrapper.Start();
 		}
 
 		/// <inheritdoc />
@@ -181,6 +212,13 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			_tradeCommandVibrationSupervisor = _tradeCommandVibrationSupervisorLazy.Value;
 			_tradePopupsSupervisor = _tradePopupsSupervisorLazy.Value;
 			_mobileNetworkStateReconnectionSupervisor = _mobileNetworkStateReconnectionSupervisorLazy.Value;
+			// The prompts of a running app (time zone, outdated OS) and the account watchers start with the
+			// first server connection, once the app's screens are set.
+			_userTimeOffsetMismatchMonitorService = _userTimeOffsetMismatchMonitorServiceLazy.Value;
+			_deprecatedOsWarningService = _deprecatedOsWarningServiceLazy.Value;
+			_invalidAccountsStateMonitor = _invalidAccountsStateMonitorLazy.Value;
+			_onTradingAccountDisableDisconnectionService = _onTradingAccountDisableDisconnectionServiceLazy.Value;
+			_onTradingAccountBrokerSuspendedDisconnectionService = _onTradingAccountBrokerSuspendedDisconnectionServiceLazy.Value;
 		}
 
 		/// <inheritdoc />
