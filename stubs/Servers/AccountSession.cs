@@ -110,6 +110,7 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 		DepositCurrencyDigits = (uint)a.DepositAsset.Digits, Online = true, GroupEnabled = true, IsHidden = a.Hidden, UserId = a.UserId, TraderId = a.TraderId,
 		AccountName = a.Name, Environment = a.Environment, TraderAccountType = ProtoCHTraderAccountType.HEDGED, OwnerNickname = world.Users.Find(u => u.Id == a.UserId)?.Nickname, SharedWith = a.SharedWith,
 		AccountStatus = ProtoCHCtidTraderAccountStatus.CTID_TRADER_ACCOUNT_STATUS_ACTIVE, TraderToken = IssueTradingToken(a),
+		AccountAccessRights = a.CloseOnly ? ProtoCHTraderAccountAccessRights.CLOSE_ONLY : ProtoCHTraderAccountAccessRights.FULL_ACCESS,
 	});
 
 	/// <summary>A token that logs in to the account on the trading server.</summary>

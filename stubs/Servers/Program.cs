@@ -117,6 +117,8 @@ app.Use(async (context, next) =>
 _ = world.RunPricesAsync(TimeSpan.FromMilliseconds(options.TickMs), app.Lifetime.ApplicationStopping);
 if (options.StopStrategy is var (stoppedName, stopIn))
 	_ = Task.Delay(TimeSpan.FromSeconds(stopIn)).ContinueWith(_ => { lock (world.Gate) world.Copy.StopStrategy(stoppedName); });
+if (options.CloseOnly is var (closeOnlyLogin, closeOnlyIn))
+	_ = Task.Delay(TimeSpan.FromSeconds(closeOnlyIn)).ContinueWith(_ => { lock (world.Gate) world.MakeCloseOnly(long.Parse(closeOnlyLogin)); });
 try { await app.StartAsync(); }
 catch (IOException ex)
 {

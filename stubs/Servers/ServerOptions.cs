@@ -26,6 +26,8 @@ public sealed class ServerOptions
 	public bool FollowerConfirmation { get; private set; }
 	/// <summary>The lowest app version that the account server allows, if any.</summary>
 	public string MinimumAppVersion { get; private set; }
+	/// <summary>The trading account (its login) whose access becomes close-only, and when: seconds from the stand-ins' start.</summary>
+	public (string Login, int In)? CloseOnly { get; private set; }
 	/// <summary>The strategy whose provider stops it, and when: seconds from the stand-ins' start.</summary>
 	public (string Name, int In)? StopStrategy { get; private set; }
 
@@ -57,6 +59,8 @@ public sealed class ServerOptions
 		                              environment's STANDINS_STOP_STRATEGY, else never)
 		  --minimum-app-version V     the account server allows app versions from V on (default: the environment's
 		                              STANDINS_MINIMUM_APP_VERSION, else any)
+		  --close-only LOGIN:IN       IN seconds after the start the trading account LOGIN may only close (its owner's
+		                              sessions get the account's update; default: STANDINS_CLOSE_ONLY, else never)
 		  --help                      this text
 		""";
 
@@ -85,6 +89,7 @@ public sealed class ServerOptions
 				case "--closed": options.Closed = Closing(Value()); break;
 				case "--follower-confirmation": options.FollowerConfirmation = true; break;
 				case "--minimum-app-version": options.MinimumAppVersion = Value(); break;
+				case "--close-only": options.CloseOnly = Stop(Value()); break;
 				default: throw new ArgumentException($"Unknown argument {args[i]}");
 			}
 		}
@@ -92,6 +97,8 @@ public sealed class ServerOptions
 			options.Maintenance = Period(maintenance);
 		if (options.Closed == null && Environment.GetEnvironmentVariable("STANDINS_CLOSED") is { Length: > 0 } closed)
 			options.Closed = Closing(closed);
+		if (options.CloseOnly == null && Environment.GetEnvironmentVariable("STANDINS_CLOSE_ONLY") is { Length: > 0 } closeOnly)
+			options.CloseOnly = Stop(closeOnly);
 		options.MinimumAppVersion ??= Environment.GetEnvironmentVariable("STANDINS_MINIMUM_APP_VERSION");
 		options.FollowerConfirmation |= Environment.GetEnvironmentVariable("STANDINS_FOLLOWER_CONFIRMATION") is { Length: > 0 };
 		foreach (var user in Environment.GetEnvironmentVariable("STANDINS_USERS")?.Split(' ', StringSplitOptions.RemoveEmptyEntries) ?? [])

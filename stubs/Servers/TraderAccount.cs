@@ -83,6 +83,8 @@ public sealed class TraderAccount
 	public long? SubaccountOf { get; set; }
 	/// <summary>Whether the account's statements go out by e-mail (the settings' alerts tab switches it).</summary>
 	public bool SendOwnStatement { get; set; }
+	/// <summary>Its access is close-only (the account server's access rights).</summary>
+	public bool CloseOnly { get; set; }
 	public double StopOutLevel { get; init; } = 0.5;
 	public Dictionary<long, OpenPosition> Positions { get; } = [];
 	public Dictionary<long, PendingOrder> Orders { get; } = [];

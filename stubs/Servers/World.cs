@@ -187,6 +187,15 @@ public sealed class World
 	public void PublishAlert(User user, ProtoCHPriceAlert alert, ProtoCHNotificationSubscriptionUpdateAction action) =>
 		PublishToUser(user, new ProtoCHPriceAlertUpdateEvent { CtidTraderAccountId = alert.CtidTraderAccountId, PriceAlert = alert, Action = action });
 
+	/// <summary>The account may only close from now on; its owner's account sessions get its update.</summary>
+	public void MakeCloseOnly(long login)
+	{
+		var account = Users.SelectMany(u => u.Accounts).First(a => a.Login == login);
+		account.CloseOnly = true;
+		foreach (var session in _accountSessions.Where(s => s.User?.Id == account.UserId))
+			session.Channel.Post(new ProtoCHTraderAccountUpdateEvent { Action = ProtoCHTraderAccountUpdateAction.Modified, CtidTraderAccount = session.ToProto(account) });
+	}
+
 	/// <summary>Sends an event to every account session of the user.</summary>
 	public void PublishToUser(User user, IHasPayloadType payload)
 	{
