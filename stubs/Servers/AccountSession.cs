@@ -45,6 +45,14 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 					ProtoChannel.Read<ProtoCIDAllowedApplicationVersionReq>(message);
 					Channel.Post(new ProtoCIDAllowedApplicationVersionRes { ApplicationVersion = world.MinimumAppVersion }, id);
 					return;
+				case ProtoCHPayloadType.CID_UNAUTHORIZED_CLIENT_SUBSCRIBE_PUSH_TOKEN_REQ:
+					Console.WriteLine($"Push token of a device not signed in: {ProtoChannel.Read<ProtoCIDUnauthorizedClientSubscribePushTokenReq>(message).RegistrationToken}");
+					Channel.Post(new ProtoCIDUnauthorizedClientSubscribePushTokenRes(), id);
+					return;
+				case ProtoCHPayloadType.CID_V1_USER_PUSH_TOKEN_SUBSCRIBE_REQ when _user != null:
+					Console.WriteLine($"Push token of {_user.Email}: {ProtoChannel.Read<ProtoCIDv1UserPushTokenSubscribeReq>(message).RegistrationToken}");
+					Channel.Post(new ProtoCIDv1UserPushTokenSubscribeRes(), id);
+					return;
 				case ProtoCHPayloadType.CID_GUI_SETTINGS_VERSION_REQ:
 					ProtoChannel.Read<ProtoCIDGuiSettingsVersionReq>(message);
 					Channel.Post(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = world.GuiSettingsVersion }, id);

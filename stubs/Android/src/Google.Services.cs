@@ -598,7 +598,10 @@ namespace Firebase.Messaging
 	{
 		public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
 
-		public static Func<string> TokenSource { get; set; }
+		/// <summary>The registration token: with Play services (ANDROID_PLAY_SERVICES=1) one made for this run, else none; the host may change it.</summary>
+		public static Func<string> TokenSource { get; set; } = Android.Gms.Common.GoogleApiAvailability.IsInstalled ? () => _token : null;
+
+		private static readonly string _token = "standin-" + System.Guid.NewGuid().ToString("N");
 
 		public bool AutoInitEnabled { get; set; } = true;
 
