@@ -207,6 +207,9 @@ public sealed class CIdLoginTests : IClassFixture<StandInServers>
             Container.RegisterInstance<IPersistenceService>(new InMemoryPersistence());
             Container.RegisterInstance<IDownloadService>(new HttpDownloadService());
             Container.RegisterInstance<ISessionDataRequestManager>(new UnauthSessionData());
+            // The version check is the program's (012): here the stand-ins allow any version.
+            Container.RegisterInstance(Fake.Of<Mobile.Infrastructure.Server.Connection.CId.Promises.ICheckApplicationVersionService>(
+                ("CheckAsync", Task.FromResult(Mobile.Infrastructure.Server.Application.ApplicationVersion.CheckApplicationVersionResult.Successful))));
             Container.RegisterInstance<IProxyListRepositoryProvider<ICIdProxyListRepository>>(new CIdProxyList(
                 Container.Resolve<IProxyListDownloaderFactory>(), Container.Resolve<IBestCidProxySequenceFactory>(), Container.Resolve<IBuildConfiguration>()));
         }

@@ -551,6 +551,8 @@ namespace Android.App
 
 		public void Notify(string tag, int id, Notification notification)
 		{
+			// Off a device nothing draws the notification shade: the host's output notes it.
+			System.Console.WriteLine($"### notification: {notification.Title} | {notification.Text} | {notification.ContentIntent?.Intent?.DataString}");
 			lock (_active) _active[(tag, id)] = notification;
 		}
 

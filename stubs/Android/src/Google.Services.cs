@@ -603,6 +603,22 @@ namespace Firebase.Messaging
 
 		private static readonly string _token = "standin-" + System.Guid.NewGuid().ToString("N");
 
+		/// <summary>
+		/// The push that the host sends (ANDROID_PUSH="IN|key=value|key=value…"): IN seconds after the app first asks for its
+		/// token, its data reach the app's messaging service (in the assembly of its Application class) on a worker thread, as Firebase delivers a data message.
+		/// </summary>
+		static FirebaseMessaging()
+		{
+			if (System.Environment.GetEnvironmentVariable("ANDROID_PUSH")?.Split('|') is not [var delay, .. var entries]) return;
+			var data = entries.Select(e => e.Split('=', 2)).ToDictionary(e => e[0], e => e.Length > 1 ? e[1] : "");
+			System.Threading.Tasks.Task.Delay(System.TimeSpan.FromSeconds(double.Parse(delay, System.Globalization.CultureInfo.InvariantCulture))).ContinueWith(_ =>
+			{
+				var service = Android.App.Application.Context.GetType().Assembly.GetTypes()
+					.First(t => t.IsSubclassOf(typeof(FirebaseMessagingService)) && !t.IsAbstract);
+				((FirebaseMessagingService)System.Activator.CreateInstance(service)).OnMessageReceived(new RemoteMessage(data));
+			});
+		}
+
 		public bool AutoInitEnabled { get; set; } = true;
 
 		public Android.Gms.Tasks.Task GetToken()
