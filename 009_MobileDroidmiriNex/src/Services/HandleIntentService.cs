@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Android.Content;
 using Mobile.Droid.miriNex.Infrastructure.DeepLinks;
+using Mobile.Infrastructure.DeepLinks;
 
 namespace Mobile.Droid.miriNex.Services;
 
@@ -13,7 +14,8 @@ namespace Mobile.Droid.miriNex.Services;
 /// </summary>
 public static class HandleIntentService
 {
-    private const string DeepLinkParameterName = "deeplink";
+    // A link of its own, else that of a tapped push's data (a chat message's in its deep link info).
+    private static readonly INotificationDeepLinkExtractor NotificationDeepLinkExtractor = new NotificationDeepLinkExtractor();
 
     private static readonly IReadOnlyDictionary<string, string> NoParameters = new Dictionary<string, string>();
 
@@ -27,8 +29,7 @@ public static class HandleIntentService
         var parameters = IntentParameterTranslator.Translate(intent);
         // An intent that carries nothing (the launcher's) asks for no start of its own: the application's initializer
         // starts the app; one with parameters but no deep link starts it plainly.
-        var launchUri = parameters.TryGetValue(DeepLinkParameterName, out var deepLink) ? deepLink
-            : parameters.Count > 0 ? string.Empty : null;
+        var launchUri = NotificationDeepLinkExtractor.Extract(parameters) ?? (parameters.Count > 0 ? string.Empty : null);
 
         return new HandleIntentResult(launchUri, new Dictionary<string, string>(parameters));
     }
