@@ -34,7 +34,7 @@ foreach (var (login, password, sharedWith) in options.Users)
 	seed.Users.Add(new SeedUser { Email = login.Contains('@') ? login : $"{login}@example.com", Nickname = login, Password = password, Accounts = [new SeedAccount { SharedWith = sharedWith }] });
 BrokerSettings.FollowerConfirmation = options.FollowerConfirmation;
 if (options.PlistListen != null) WebPages.Base = $"https://{options.PublicHost}:{options.PlistListen.Port}/web";
-var world = new World(seed) { TokenFile = options.TokenFile };
+var world = new World(seed) { TokenFile = options.TokenFile, MinimumAppVersion = options.MinimumAppVersion ?? "" };
 if (options.Closed is var (closedSymbol, closedFor))
 	world.Market.Find(closedSymbol).Closed = (World.Now, World.Now + closedFor * 1000L);
 world.LoadTokens();
@@ -118,6 +118,8 @@ app.Use(async (context, next) =>
 _ = world.RunPricesAsync(TimeSpan.FromMilliseconds(options.TickMs), app.Lifetime.ApplicationStopping);
 if (options.StopStrategy is var (stoppedName, stopIn))
 	_ = Task.Delay(TimeSpan.FromSeconds(stopIn)).ContinueWith(_ => { lock (world.Gate) world.Copy.StopStrategy(stoppedName); });
+if (options.CloseOnly is var (closeOnlyLogin, closeOnlyIn))
+	_ = Task.Delay(TimeSpan.FromSeconds(closeOnlyIn)).ContinueWith(_ => { lock (world.Gate) world.MakeCloseOnly(long.Parse(closeOnlyLogin)); });
 try { await app.StartAsync(); }
 catch (IOException ex)
 {
