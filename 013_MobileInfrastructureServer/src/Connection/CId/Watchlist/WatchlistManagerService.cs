@@ -42,7 +42,9 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Watchlist
 			string watchListName, string immutableSimplifiedBrokerName, IEnumerable<string> symbols)
 		{
 			var key = Guid.NewGuid().ToString();
-			var watchlist = new CIdCloudWatchlist(key, 0, watchListName, immutableSimplifiedBrokerName, ToItems(symbols));
+			// Each list gets an id of its own (the symbol's watchlists dialog tells the lists apart by it).
+			var id = _cloudWatchlistRepository.Watchlists.Select(model => model.Id).DefaultIfEmpty(0).Max() + 1;
+			var watchlist = new CIdCloudWatchlist(key, id, watchListName, immutableSimplifiedBrokerName, ToItems(symbols));
 			var request = _cloudWatchlistService.CreateWatchList(watchlist);
 			request.OnSuccess(_ => UpdateOrder(keys => keys.Add(key)));
 

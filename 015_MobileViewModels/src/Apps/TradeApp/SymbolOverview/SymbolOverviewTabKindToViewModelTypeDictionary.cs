@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Core.Container;
+using Mobile.ViewModels.Apps.TradeApp.History;
 using Mobile.ViewModels.Apps.TradeApp.Positions;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
@@ -19,5 +20,6 @@ public sealed class SymbolOverviewTabKindToViewModelTypeDictionary : ISymbolOver
 		[SymbolOverviewTabs.Overview] = typeof(ISymbolOverviewMainTabViewModelBase),
 		[SymbolOverviewTabs.Positions] = typeof(SymbolPositionsTabViewModel),
 		[SymbolOverviewTabs.PriceAlerts] = typeof(SymbolPriceAlertsTabViewModel),
+		[SymbolOverviewTabs.History] = typeof(SymbolHistoryTabViewModel),
 	};
 }

@@ -1,6 +1,7 @@
 using System;
 using Core.Container;
 using Mobile.Domain.Context;
+using Mobile.ViewModels.Apps.TradeApp.History;
 using Mobile.ViewModels.Apps.TradeApp.Positions;
 using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
@@ -11,7 +12,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
 
 /// <summary>
 /// The overview's tabs for one symbol context: the main tab (its quick-trade variant while quick trade is on, else the
-/// regular one; it gets the plugin id to scroll to), the symbol's positions and its price alerts. Owns and disposes them.
+/// regular one; it gets the plugin id to scroll to), the symbol's positions, its price alerts and its closed deals. Owns and disposes them.
 /// </summary>
 [Export(InstanceKind.InstancePerDependency, typeof(ISymbolOverviewTabsProvider))]
 public sealed class SymbolOverviewTabsProvider : ISymbolOverviewTabsProvider
@@ -23,7 +24,8 @@ public sealed class SymbolOverviewTabsProvider : ISymbolOverviewTabsProvider
 		Func<ISymbolContext, long?, ISymbolOverviewQuickTradeMainTabViewModel> quickTradeMainTabViewModelFactory,
 		Func<ISymbolContext, long?, ISymbolOverviewRegularTradeMainTabViewModel> regularTradeMainTabViewModelFactory,
 		Func<ISymbolContext, SymbolPositionsTabViewModel> positionsTabViewModelFactory,
-		Func<ISymbolContext, SymbolPriceAlertsTabViewModel> priceAlertsTabViewModelFactory)
+		Func<ISymbolContext, SymbolPriceAlertsTabViewModel> priceAlertsTabViewModelFactory,
+		Func<ISymbolContext, SymbolHistoryTabViewModel> historyTabViewModelFactory)
 	{
 		ISymbolOverviewMainTabViewModelBase mainTab = quickTradeService.IsQuickTradeModeAllowed && quickTradeService.IsQuickTradeEnabled
 			? quickTradeMainTabViewModelFactory(symbolContext, pluginId)
@@ -33,6 +35,7 @@ public sealed class SymbolOverviewTabsProvider : ISymbolOverviewTabsProvider
 			mainTab,
 			positionsTabViewModelFactory(symbolContext),
 			priceAlertsTabViewModelFactory(symbolContext),
+			historyTabViewModelFactory(symbolContext),
 		];
 	}
 

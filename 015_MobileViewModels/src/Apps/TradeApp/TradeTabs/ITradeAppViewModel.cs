@@ -4,8 +4,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs;
 
 /// <summary>
 /// The trade app: chart, watchlists, positions, orders, alerts, history, transactions and
-/// bonuses as tabs.
+/// bonuses as tabs, over the buttons of the plugins shown in the trade tabs.
 /// </summary>
-public interface ITradeAppViewModel : IAppViewModel, ITabbedPageViewModel
+public interface ITradeAppViewModel : IAppViewModel, ITabbedPageWithPluginsViewModel
 {
 }

@@ -5,7 +5,9 @@ using Core.Container;
 using Core.Tools.Cancellation;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.Dispatcher;
+using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Localization;
+using Mobile.Domain.Plugin;
 using Mobile.Domain.Services.App;
 using Mobile.ViewModels.Apps.FundsManagementApp;
 using Mobile.ViewModels.Apps.TradeApp.Bonuses;
@@ -17,7 +19,9 @@ using Mobile.ViewModels.Apps.TradeApp.PriceAlerts;
 using Mobile.ViewModels.Apps.TradeApp.Transactions;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 using Mobile.ViewModels.Base.Tabs;
+using Mobile.ViewModels.Controls.Alerts;
 using Mobile.ViewModels.FluidOnBoardingRibbon;
+using Mobile.ViewModels.Plugins.PluginsPanel;
 using Mobile.ViewModels.Services.Analytic;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Validation;
@@ -27,7 +31,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs;
 /// <summary>
 /// The trade app. It first shows the light tabs of the tabs provider, then replaces them with
 /// the full tabs once those are initialized; the desired tab kind is applied to whichever tab set
-/// first contains it.
+/// first contains it. Above the tabs, the buttons of the plugins marked for the trade tabs (each opens its sheet in the
+/// trade tab placement) and the alert banner.
 /// </summary>
 [Export(InstanceKind.PerDependency, typeof(TradeAppViewModel), typeof(ITradeAppViewModel))]
 public class TradeAppViewModel : TabbedPageViewModel<TradeAppViewModelParameters, TradeTabs>, ITradeAppViewModel
@@ -56,7 +61,11 @@ public class TradeAppViewModel : TabbedPageViewModel<TradeAppViewModelParameters
         Func<IFluidOnBoardingRibbonViewModel> fluidOnBoardingRibbonViewModelFactory,
         IScreenAnalyticService screenAnalyticService,
         ICurrentCultureService currentCultureService,
-        IValidationAdapterFactory validationAdapterFactory)
+        IValidationAdapterFactory validationAdapterFactory,
+        IPluginButtonsControlViewModelFactory pluginButtonsControlViewModelFactory,
+        ITradeTabsPluginsFilter tradeTabsPluginsFilter,
+        Func<IAlertsPanelViewModel> alertsPanelViewModelFactory,
+        IBuildConfiguration buildConfiguration)
         : base(
             mainThreadDispatcher,
             privateCancellationTokenFactory,
@@ -67,7 +76,16 @@ public class TradeAppViewModel : TabbedPageViewModel<TradeAppViewModelParameters
     {
         _tradeTabsProvider = tradeTabsProvider;
         _openFundsManagementInExternalBrowserService = openFundsManagementInExternalBrowserService;
+        IsPluginButtonsControlVisible = buildConfiguration.ShowWebviewPlugins;
+        PluginButtonsControl = pluginButtonsControlViewModelFactory.Create(tradeTabsPluginsFilter, PluginPlacement.TradeTabBottomSheet, null);
+        Alerts = alertsPanelViewModelFactory();
     }
+
+    public IPluginButtonsControlViewModel PluginButtonsControl { get; }
+
+    public IAlertsPanelViewModel Alerts { get; }
+
+    public bool IsPluginButtonsControlVisible { get; }
 
     /// <summary>
     /// Navigating to the trade app again only selects the requested tab.
@@ -117,6 +135,8 @@ public class TradeAppViewModel : TabbedPageViewModel<TradeAppViewModelParameters
     public override void Dispose()
     {
         _tradeTabsProvider.DisposeIfCreated();
+        PluginButtonsControl.Dispose();
+        Alerts.Dispose();
         base.Dispose();
     }
 }

@@ -14,10 +14,21 @@ using Mobile.ViewModels.Apps.TradeApp.History;
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History;
 
 /// <summary>
-/// The history tab: the period caption and realized profit of the shown deals over the list of
+/// The trade app's history tab; the layout and bindings come from the base class.
+/// </summary>
+public class HistoryTabView : HistoryTabViewBase<MainHistoryTabViewModel>;
+
+/// <summary>
+/// The symbol overview's history tab: the deals of its symbol, shown as the trade app's history tab shows them.
+/// </summary>
+public class SymbolHistoryTabView : HistoryTabViewBase<SymbolHistoryTabViewModel>;
+
+/// <summary>
+/// A history tab: the period caption and realized profit of the shown deals over the list of
 /// closing deals, with a loading indicator.
 /// </summary>
-public class HistoryTabView : TabFragment<MainHistoryTabViewModel>
+public abstract class HistoryTabViewBase<TViewModel> : TabFragment<TViewModel>
+    where TViewModel : HistoryTabViewModelBase
 {
     protected override int LayoutId => Resource.Layout.HistoryTabView;
 
@@ -26,7 +37,7 @@ public class HistoryTabView : TabFragment<MainHistoryTabViewModel>
     private TextView RealizedPlTextView => FindViewById<TextView>(Resource.Id.history_realized_pl_text_view);
     private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.HistoryRecyclerView);
 
-    protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<MainHistoryTabViewModel>, MainHistoryTabViewModel> bindingSet)
+    protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet)
     {
         base.CreateBindings(view, bindingSet);
 

@@ -12,7 +12,7 @@ using Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview;
 
 /// <summary>
-/// The overview of one symbol: its tabs (the main tab with the cards, the symbol's positions, its price alerts) come
+/// The overview of one symbol: its tabs (the main tab with the cards, the symbol's positions, price alerts and deals) come
 /// from the base class, under the alert banner, the symbol's status message while the symbol's state calls for one, and
 /// the strip of buttons of the plugins shown on the overview (in their order, then "Add plugin").
 /// </summary>

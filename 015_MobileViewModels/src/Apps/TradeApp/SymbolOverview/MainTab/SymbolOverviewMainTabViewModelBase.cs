@@ -76,7 +76,7 @@ public abstract class SymbolOverviewMainTabViewModelBase : TabViewModel, ISymbol
         ISymbolOverviewLeverageCardViewModelFactory symbolOverviewLeverageCardViewModelFactory,
         ICreateOrderActionButtonViewModelFactory createOrderActionButtonViewModelFactory,
         Func<ISymbolContext, ICreateMarketOrderParametersFromSymbolContextFactory> createOrderParametersFactoryFactory,
-        Func<ISymbolOverviewTabViewModelToolbarItemsProvider> toolbarItemsProviderFactory,
+        Func<ISymbolContext, ISymbolOverviewTabViewModelToolbarItemsProvider> toolbarItemsProviderFactory,
         Func<ISymbolContext, ISymbolOverviewPriceAlertCardViewModel> symbolOverviewPriceAlertCardViewModelFactory,
         IChartRepository chartRepository,
         ISymbolOverviewPluginsCardViewModelFactory symbolOverviewPluginsCardViewModelFactory)
@@ -98,7 +98,7 @@ public abstract class SymbolOverviewMainTabViewModelBase : TabViewModel, ISymbol
         _chartRepository = chartRepository;
         // The provider factory is invoked once here. This view model owns the resulting instance
         // and disposes it in Dispose.
-        _tabToolbarItemsProvider = toolbarItemsProviderFactory.Invoke();
+        _tabToolbarItemsProvider = toolbarItemsProviderFactory.Invoke(symbolContext);
         _symbolOverviewPluginsCardViewModelFactory = symbolOverviewPluginsCardViewModelFactory;
 
         // The quick order button is created eagerly in the constructor, with parameters built from

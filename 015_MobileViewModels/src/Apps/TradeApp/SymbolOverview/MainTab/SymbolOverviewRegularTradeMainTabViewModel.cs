@@ -51,7 +51,7 @@ public class SymbolOverviewRegularTradeMainTabViewModel : SymbolOverviewMainTabV
         ISymbolOverviewLeverageCardViewModelFactory symbolOverviewLeverageCardViewModelFactory,
         ICreateOrderActionButtonViewModelFactory createOrderActionButtonViewModelFactory,
         Func<ISymbolContext, ICreateMarketOrderParametersFromSymbolContextFactory> createOrderParametersFactoryFactory,
-        Func<ISymbolOverviewTabViewModelToolbarItemsProvider> toolbarItemsProviderFactory,
+        Func<ISymbolContext, ISymbolOverviewTabViewModelToolbarItemsProvider> toolbarItemsProviderFactory,
         Func<ISymbolContext, ISymbolOverviewPriceAlertCardViewModel> symbolOverviewPriceAlertCardViewModelFactory,
         IChartRepository chartRepository,
         ISymbolOverviewPluginsCardViewModelFactory symbolOverviewPluginsCardViewModelFactory)
