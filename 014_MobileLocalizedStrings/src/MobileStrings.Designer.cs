@@ -158,6 +158,15 @@ namespace Mobile.LocalizedStrings {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Cancel Orders?.
+        /// </summary>
+        public static string Orders_CancelAllConfirmationTitle {
+            get {
+                return ResourceManager.GetString("Orders_CancelAllConfirmationTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Cancel order?.
         /// </summary>
         public static string Orders_CancelOneConfirmationTitle {

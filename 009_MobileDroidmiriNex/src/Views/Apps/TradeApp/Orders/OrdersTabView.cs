@@ -11,7 +11,7 @@ using Mobile.ViewModels.Apps.TradeApp.Orders;
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders;
 
 /// <summary>
-/// The pending orders tab: a row for each order, a loading indicator and an empty-state hint.
+/// The pending orders tab: a row for each order, a loading indicator, the Cancel all button and an empty-state hint.
 /// </summary>
 public class OrdersTabView : TabFragment<OrdersTabViewModel>
 {
@@ -20,6 +20,7 @@ public class OrdersTabView : TabFragment<OrdersTabViewModel>
     private SmallProgressBar ProgressBar => FindViewById<SmallProgressBar>(Resource.Id.SmallProgressBar);
     private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.OrdersRecyclerView);
     private TextView EmptyListTextView => FindViewById<TextView>(Resource.Id.EmptyListTextView);
+    private Button CancelAllButton => FindViewById<Button>(Resource.Id.CancelAllOrdersButton);
 
     protected override void CreateBindings(View view, BindingDescriptionSet<BaseFragment<OrdersTabViewModel>, OrdersTabViewModel> bindingSet)
     {
@@ -28,12 +29,15 @@ public class OrdersTabView : TabFragment<OrdersTabViewModel>
         RecyclerView.SetViewHolderCreator((itemView, context) => new OrdersRecyclerViewHolder(itemView, context));
         bindingSet.BindItemsSource(RecyclerView, vm => vm.Orders)
             .BindVisibility(ProgressBar, vm => vm.LoadingStatusViewModel.IsLoading)
-            .BindVisibility(EmptyListTextView, vm => vm.IsListEmpty);
+            .BindVisibility(EmptyListTextView, vm => vm.IsListEmpty)
+            .BindClickAndEnability(CancelAllButton, vm => vm.CancelAllCommand)
+            .BindVisibility(CancelAllButton, vm => vm.IsCancelAllCommandVisible);
     }
 
     protected override void Localize(View view)
     {
         base.Localize(view);
         EmptyListTextView.Text = MobileStrings.EmptyStateBasic;
+        CancelAllButton.Text = MobileStrings.CancelAll;
     }
 }

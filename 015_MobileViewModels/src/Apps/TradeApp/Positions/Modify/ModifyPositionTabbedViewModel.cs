@@ -9,6 +9,7 @@ using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Context;
 using Mobile.Domain.Extensions;
 using Mobile.Domain.Localization;
+using Mobile.Domain.Sizes;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Positions;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs;
@@ -24,7 +25,7 @@ using Mobile.ViewModels.Validation;
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify;
 
 /// <summary>
-/// Modify screen of an open position. Its tabs (stop loss and take profit, details, chart) come from
+/// Modify screen of an open position. Its tabs (size and side, stop loss and take profit, details, chart) come from
 /// the tab provider, built from the contexts of the position this screen owns. The screen closes
 /// itself when the position is not (or no longer) open.
 /// </summary>
@@ -33,8 +34,7 @@ public sealed class ModifyPositionTabbedViewModel : TabbedPageViewModel<ModifyPo
 {
     private static readonly Dictionary<ModifyPositionTabs, Type> TabTypes = new()
     {
-        // No tab edits the size here, so a request for the modify tab opens the protections.
-        [ModifyPositionTabs.Modify] = typeof(IModifyPositionProtectTabViewModel),
+        [ModifyPositionTabs.Modify] = typeof(ModifyPositionModifyTabViewModel),
         [ModifyPositionTabs.Protect] = typeof(IModifyPositionProtectTabViewModel),
         [ModifyPositionTabs.Details] = typeof(ModifyPositionDetailsTabViewModel),
         [ModifyPositionTabs.Chart] = typeof(ModifyPositionChartTabViewModel),
@@ -48,9 +48,11 @@ public sealed class ModifyPositionTabbedViewModel : TabbedPageViewModel<ModifyPo
     private readonly IPositionRepository _positionRepository;
     private readonly Func<ISymbolContext, ISymbolInfoContextViewModel> _symbolInfoContextViewModelFactory;
     private readonly IModifyPositionTabProviderFactory _tabProviderFactory;
+    private readonly IPositionContextViewModelFactory _positionContextViewModelFactory;
     private ISymbolContext? _symbolContext;
     private IPositionContext? _positionContext;
     private ISymbolInfoContextViewModel? _symbolInfoContextViewModel;
+    private IPositionContextViewModel? _positionContextViewModel;
     private IModifyPositionTabProvider? _tabProvider;
     private long? _positionId;
     private bool _isOpenedFromFullScreenChart;
@@ -69,7 +71,8 @@ public sealed class ModifyPositionTabbedViewModel : TabbedPageViewModel<ModifyPo
                                          ICloseScreenServiceFactory closeScreenServiceFactory,
                                          Func<ISymbolContext, ISymbolInfoContextViewModel> symbolInfoContextViewModelFactory,
                                          IModifyPositionTabProviderFactory tabProviderFactory,
-                                         IOpenedFromFullScreenChartScreensService openedFromFullScreenChartScreensService)
+                                         IOpenedFromFullScreenChartScreensService openedFromFullScreenChartScreensService,
+                                         IPositionContextViewModelFactory positionContextViewModelFactory)
         : base(mainThreadDispatcher, privateCancellationTokenFactory, fluidOnBoardingRibbonViewModelFactory, screenAnalyticService, currentCultureService, validationAdapterFactory)
     {
         _navigationService = navigationService;
@@ -80,6 +83,7 @@ public sealed class ModifyPositionTabbedViewModel : TabbedPageViewModel<ModifyPo
         _symbolInfoContextViewModelFactory = symbolInfoContextViewModelFactory;
         _tabProviderFactory = tabProviderFactory;
         _openedFromFullScreenChartScreensService = openedFromFullScreenChartScreensService;
+        _positionContextViewModelFactory = positionContextViewModelFactory;
     }
 
     public override string Title => _title;
@@ -119,9 +123,11 @@ public sealed class ModifyPositionTabbedViewModel : TabbedPageViewModel<ModifyPo
         _symbolInfoContextViewModel = _symbolInfoContextViewModelFactory(_symbolContext);
         var closeScreenService = _closeScreenServiceFactory.Create();
         closeScreenService.Initialize(this);
-        // No tab edits the size or shows the position summary, so neither is created.
-        _tabProvider = _tabProviderFactory.Create(null, _contextFactory.CreateTradeSideContext(position.TradeSide), closeScreenService, _positionContext,
-            _symbolInfoContextViewModel, _symbolContext, null, _chartRepository.LocalChartContext);
+        // The modify tab starts from the position's size and side and shows its summary.
+        _positionContextViewModel = _positionContextViewModelFactory.Create(_positionContext);
+        _tabProvider = _tabProviderFactory.Create(_contextFactory.CreateSizeContext(position.Size, DefaultOrderSizeGroup.None),
+            _contextFactory.CreateTradeSideContext(position.TradeSide), closeScreenService, _positionContext,
+            _symbolInfoContextViewModel, _symbolContext, _positionContextViewModel, _chartRepository.LocalChartContext);
         AddTabs(_tabProvider.Tabs);
         RaisePropertyChanged(nameof(Title));
     }
@@ -140,6 +146,7 @@ public sealed class ModifyPositionTabbedViewModel : TabbedPageViewModel<ModifyPo
         if (_isOpenedFromFullScreenChart)
             _openedFromFullScreenChartScreensService.NotifyScreenClosed(this);
         _tabProvider?.Dispose();
+        _positionContextViewModel?.Dispose();
         _symbolInfoContextViewModel?.Dispose();
         _positionContext?.Dispose();
         _symbolContext?.Dispose();

@@ -9,6 +9,7 @@ using Mobile.Domain.Sizes;
 using Mobile.Domain.Trading;
 using Mobile.Domain.Trading.Parameters;
 using Mobile.Domain.Trading.Protection;
+using Mobile.Domain.Trading.Signals.Common;
 using Mobile.Domain.Traders;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Controls.LabelSize;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
@@ -24,8 +25,9 @@ using Mobile.ViewModels.Symbols.Status;
 namespace Mobile.ViewModels.Chart.Targets.Common.Trade;
 
 /// <summary>
-/// Trading on a signal: a market order of the chosen size on the signal's side, with the signal's stop loss and take
-/// profit (in pips from the price of the side) while they are checked. A single tap trades in the given tap mode
+/// Trading on a signal: a market order of the chosen size on the signal's side through the target trading service,
+/// with the signal's stop loss and take profit while they are checked (in pips from the price of the side, then set at
+/// the signal's prices once the position is there). A single tap trades in the given tap mode
 /// (with a confirmation when asked for), a double tap at once. Made by ITargetTradeViewModelFactory.
 /// </summary>
 [Export(InstanceKind.InstancePerDependency, typeof(ITargetTradeViewModel))]
@@ -34,15 +36,13 @@ public sealed class TargetTradeViewModel : ViewModel, ITargetTradeViewModel
     private readonly ISymbolContext _symbolContext;
     private readonly ITargetTradingDataProvider _targetTradingDataProvider;
     private readonly string _analyticSource;
-    private readonly string _signalSourceTitle;
     private readonly ISizeContext _sizeContext;
     private readonly IContext<TradeSide> _tradeSideContext;
     private readonly TargetProtectionsViewModel _protectionsViewModel;
     private readonly ISymbolStatusValueSource _symbolStatusValueSource;
     private readonly IThreadSafeSymbolQuotesViewModelFactory _quotesViewModelFactory;
     private readonly ITapTradeConfirmationService _confirmationService;
-    private readonly ITradeCommandFactory _tradeCommandFactory;
-    private readonly ITradingCommandService _tradingCommandService;
+    private readonly ITargetTradingService _targetTradingService;
     private readonly IPrivateCancellationToken _cancellationToken;
     private IMobileSymbolQuotesViewModel _quotesViewModel;
 
@@ -51,7 +51,6 @@ public sealed class TargetTradeViewModel : ViewModel, ITargetTradeViewModel
         ICloseScreenService? closeScreenService,
         TapTradeMode tapTradeMode,
         string analyticSource,
-        string signalSourceTitle,
         ISizeContextFactory sizeContextFactory,
         Func<ISizeContext, ISymbolContext, ISizeViewModelWithDescription> sizeViewModelFactory,
         IContextFactory contextFactory,
@@ -60,18 +59,15 @@ public sealed class TargetTradeViewModel : ViewModel, ITargetTradeViewModel
         IThreadSafeSymbolQuotesViewModelFactory quotesViewModelFactory,
         IMobileRelayCommandFactory mobileRelayCommandFactory,
         ITapTradeConfirmationService confirmationService,
-        ITradeCommandFactory tradeCommandFactory,
-        ITradingCommandService tradingCommandService,
+        ITargetTradingService targetTradingService,
         IPrivateCancellationTokenFactory privateCancellationTokenFactory)
     {
         _symbolContext = symbolContext;
         _targetTradingDataProvider = targetTradingDataProvider;
         _analyticSource = analyticSource;
-        _signalSourceTitle = signalSourceTitle;
         _quotesViewModelFactory = quotesViewModelFactory;
         _confirmationService = confirmationService;
-        _tradeCommandFactory = tradeCommandFactory;
-        _tradingCommandService = tradingCommandService;
+        _targetTradingService = targetTradingService;
         _cancellationToken = privateCancellationTokenFactory.Create();
         TapTradeMode = tapTradeMode;
 
@@ -172,28 +168,11 @@ public sealed class TargetTradeViewModel : ViewModel, ITargetTradeViewModel
             return;
         }
 
-        var entry = tradeSide == TradeSide.Buy ? QuotesViewModel?.Ask : QuotesViewModel?.Bid;
         var protections = _protectionsViewModel;
-        var parameter = new MarketOrderParameter(_analyticSource, tradeSide, symbol, size, VwapCalculationMode.LiveData)
-        {
-            Comment = _signalSourceTitle,
-        };
-        if (entry is { } price)
-        {
-            if (protections.IsStopLossChecked && protections.StopLossPrice is { } stopLossPrice)
-            {
-                parameter.StopLoss = RelativeStopLoss.TryCreate(
-                    Math.Abs(StaticPriceCalculationService.CalculatePips(stopLossPrice, tradeSide, price.DigitsInfo, price.Value)),
-                    OrderTriggerMethod.Trade, false, protections.IsGuaranteedStopLossChecked);
-            }
-
-            if (protections.IsLanmeTorChecked && protections.LanmeTorPrice is { } lanmeTorPrice)
-            {
-                parameter.LanmeTorProtection = Math.Abs(StaticPriceCalculationService.CalculatePips(lanmeTorPrice, tradeSide, price.DigitsInfo, price.Value));
-            }
-        }
-
-        _tradingCommandService.ExecuteCommandWithNotification(_tradeCommandFactory.CreateMarketOrderCommand(parameter));
+        await _targetTradingService.TradeAsync(tradeSide, symbol, size,
+            protections.IsStopLossChecked ? protections.StopLossPrice : null,
+            protections.IsLanmeTorChecked ? protections.LanmeTorPrice : null,
+            protections.IsGuaranteedStopLossChecked, _analyticSource);
     }
 
     private void RaiseCommandsCanExecuteChanged()

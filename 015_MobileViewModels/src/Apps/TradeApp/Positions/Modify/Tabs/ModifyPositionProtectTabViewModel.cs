@@ -66,7 +66,8 @@ public sealed class ModifyPositionProtectTabViewModel : TabViewModel, IModifyPos
 		ModifyCommand = mobileRelayCommandFactory.Create(Modify, CanModify);
 	}
 
-	public override string Title => MobileStrings.Modify;
+	// The modify tab is titled Modify.
+	public override string Title => $"{MobileStrings.SL}/{MobileStrings.TP}";
 
 	public override string AnalyticScreenId => AnalyticScreen.ModifyPositionProtect;
 
