@@ -479,6 +479,7 @@ public sealed class CopyTrading
 		{
 			DealId = d.DealId, PositionId = d.PositionId, DealStatus = d.DealStatus, Symbol = ToSymbolInfo(symbol), TradeSide = d.TradeSide == ProtoTradeSide.BUY ? JM.ProtoCMTradeSide.Buy : JM.ProtoCMTradeSide.Sell,
 			FilledVolume = d.FilledVolume, LotSize = symbol.LotSize, ExecutionPrice = d.ExecutionPrice, CreateTimestamp = d.CreateTimestamp, ExecutionTimestamp = d.ExecutionTimestamp, MoneyDigits = TraderAccount.MoneyDigits,
+			BaseToUsdConversionRate = d.BaseToUsdConversionRate, FilledUsdVolume = (long)(d.FilledVolume * d.BaseToUsdConversionRate),
 		};
 		if (d.ClosePositionDetail is { } c)
 			deal.PositionCloseDetails = new JM.ProtoJMClosePositionDetail { ClosedVolume = c.ClosedVolume, EntryPrice = c.EntryPrice, Profit = c.Profit, PositionOpenTimestamp = c.OffsetDealTimestamp, MoneyDigits = c.MoneyDigits };

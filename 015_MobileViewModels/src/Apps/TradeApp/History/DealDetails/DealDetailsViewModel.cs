@@ -127,11 +127,11 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
         Unsubscribe();
 
         Deal = deal;
-        SymbolCardViewModel = new DealDetailsSymbolCardViewModel(deal, _tradeSideLocalizationService, _brokerSpecificStringsProvider);
+        SymbolCardViewModel = new DealDetailsSymbolCardViewModel(deal.Symbol?.Name, deal.Symbol?.Description, deal.TradeSide, _tradeSideLocalizationService, _brokerSpecificStringsProvider);
         VolumeCardViewModel = new DealDetailsVolumeCardViewModel(deal, _dealSizeFormatService, _fieldsVisibilityProvider, _brokerSpecificStringsProvider);
         PriceCardViewModel = new DealDetailsPriceCardViewModel(deal, _mobileRelayCommandFactory);
         InfoCardViewModel = new DealDetailsInfoCardViewModel(deal);
-        TimeCardViewModel = new DealDetailsTimeCardViewModel(deal, _userTimeOffsetService, _fieldsVisibilityProvider);
+        TimeCardViewModel = new DealDetailsTimeCardViewModel(deal.PositionOpenTime, deal.CreateTime, deal.ExecutionTimeUtc, _userTimeOffsetService, _fieldsVisibilityProvider);
         ResultsAndFeeCardViewModel = new DealDetailsResultsAndFeeCardViewModel(deal, _depositAssetProvider.DepositAsset?.Info, _resultsFormatterFactory,
             _fieldsVisibilityProvider, _brokerSpecificStringsProvider);
         IsLoading = false;

@@ -1,4 +1,3 @@
-using Mobile.Domain.Deals;
 using Mobile.Domain.Traders;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
@@ -8,20 +7,21 @@ using Mobile.ViewModels.Localization;
 namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Symbol;
 
 /// <summary>
-/// The symbol of a closing deal of the account's history and the two directions of its position:
-/// the position was opened on the side opposite to the deal that closed it.
+/// The symbol of a closing deal (of the account's history or a copied one) and the two directions of
+/// its position: the position was opened on the side opposite to the deal that closed it.
 /// </summary>
 public sealed class DealDetailsSymbolCardViewModel : ViewModel, IDealDetailsSymbolCardViewModel
 {
-    public DealDetailsSymbolCardViewModel(IClosingLightDeal deal, ITradeSideLocalizationService tradeSideLocalizationService,
+    public DealDetailsSymbolCardViewModel(string? symbolName, string? symbolDescription, TradeSide closingSide,
+                                          ITradeSideLocalizationService tradeSideLocalizationService,
                                           IBrokerSpecificStringsProvider brokerSpecificStringsProvider)
     {
         SymbolNameTitle = brokerSpecificStringsProvider.Symbol;
         SymbolDescriptionTitle = MobileStrings.SymbolDescription;
-        SymbolName = deal.Symbol?.Name ?? "–";
-        SymbolDescription = string.IsNullOrEmpty(deal.Symbol?.Description) ? "–" : deal.Symbol.Description;
-        OpeningDirection = tradeSideLocalizationService.ToLocalizedString(deal.TradeSide.Invert());
-        ClosingDirection = tradeSideLocalizationService.ToLocalizedString(deal.TradeSide);
+        SymbolName = symbolName ?? "–";
+        SymbolDescription = string.IsNullOrEmpty(symbolDescription) ? "–" : symbolDescription;
+        OpeningDirection = tradeSideLocalizationService.ToLocalizedString(closingSide.Invert());
+        ClosingDirection = tradeSideLocalizationService.ToLocalizedString(closingSide);
     }
 
     public string SymbolNameTitle { get; }

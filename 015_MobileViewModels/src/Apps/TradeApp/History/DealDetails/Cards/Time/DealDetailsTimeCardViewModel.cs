@@ -1,5 +1,4 @@
 using System.Globalization;
-using Mobile.Domain.Deals;
 using Mobile.Domain.User;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.DealDetails;
@@ -8,19 +7,20 @@ using Mobile.ViewModels.DealDetails.Time;
 namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails.Cards.Time;
 
 /// <summary>
-/// The times of a closing deal in the user's time offset: when its position opened, when the deal
-/// was created (matched) and when it was executed, which closed the position.
+/// The times of a closing deal (of the account's history or a copied one) in the user's time offset:
+/// when its position opened, when the deal was created (matched) and when it was executed, which
+/// closed the position.
 /// </summary>
 public sealed class DealDetailsTimeCardViewModel : ViewModel, IDealDetailsTimeCardViewModel
 {
-    public DealDetailsTimeCardViewModel(IClosingLightDeal deal, IUserTimeOffsetService userTimeOffsetService,
-                                        IDealDetailsFieldsVisibilityProvider visibilityProvider)
+    public DealDetailsTimeCardViewModel(DateTime? positionOpenTime, DateTime createTime, DateTime executionTime,
+                                        IUserTimeOffsetService userTimeOffsetService, IDealDetailsFieldsVisibilityProvider visibilityProvider)
     {
-        string Format(DateTime utc) => (utc + userTimeOffsetService.UserTimeOffset).ToString("G", CultureInfo.CurrentCulture);
+        string Format(DateTime? utc) => (utc + userTimeOffsetService.UserTimeOffset)?.ToString("G", CultureInfo.CurrentCulture) ?? "–";
 
-        OpeningTime = Format(deal.PositionOpenTime);
-        MatchingTime = Format(deal.CreateTime);
-        ExecutionTime = ClosingTime = Format(deal.ExecutionTimeUtc);
+        OpeningTime = Format(positionOpenTime);
+        MatchingTime = Format(createTime);
+        ExecutionTime = ClosingTime = Format(executionTime);
         IsMatchingTimeVisible = visibilityProvider.IsMatchingTimeVisible;
         IsExecutionTimeVisible = visibilityProvider.IsExecutionTimeVisible;
     }
