@@ -4,6 +4,8 @@
 // of one of the user's accounts: starting to copy moves the invested amount from that account to the sub-account,
 // adding funds moves more, removing funds and stopping move it back; the strategy's followers and investor funds follow. A follower's
 // creation, restart and stop go into the user's feed (NewsFeed).
+// Each user's favourite strategies are kept in the order marked; a mark or unmark is told to all the user's sessions (--mark-favorite
+// marks one as if on another device).
 // The money a follower receives opens the strategy's open positions in its sub-account, scaled to it; removing funds closes
 // the share they held, stopping closes them all.
 using Core.Protobuf.CId.Messages;
@@ -47,6 +49,8 @@ public sealed class CopyTrading
 	private readonly Dictionary<long, TraderAccount> _accounts = [];
 	/// <summary>A follower sub-account's copy of a strategy position: (sub-account login, strategy position id) to the copy's id.</summary>
 	private readonly Dictionary<(long, long), long> _copies = [];
+	/// <summary>Each user's favourite strategies (their ids), in the order marked.</summary>
+	private readonly Dictionary<User, List<long>> _favorites = [];
 
 	public CopyTrading(World world, IEnumerable<SeedStrategy> seeds)
 	{
@@ -83,6 +87,23 @@ public sealed class CopyTrading
 		strategy.Status = JM.ProtoJMProviderStatus.PROVIDER_STOPPED;
 		foreach (var user in _world.Users)
 			_world.PublishToUser(user, new JM.ProtoJMProviderEvent { Action = JM.ProtoCHStrategyProviderUpdateAction.UpdateAction, StrategyProvider = strategy });
+	}
+
+	/// <summary>Marks a strategy a favourite of every user, as done elsewhere (another device): their sessions get the marked event.</summary>
+	public void MarkFavorite(string name)
+	{
+		if (_strategies.Find(s => s.StrategyProviderName == name) is not { } strategy) return;
+		foreach (var user in _world.Users)
+			SetFavorite(user, strategy.StrategyProviderId, true);
+	}
+
+	private void SetFavorite(User user, long strategyId, bool favorite)
+	{
+		var favorites = _favorites.TryGetValue(user, out var list) ? list : _favorites[user] = [];
+		favorites.Remove(strategyId);
+		if (favorite) favorites.Add(strategyId);
+		_world.PublishToUser(user, favorite ? new JM.ProtoJMFavoriteStrategyProviderMarkedEvent { StrategyProviderId = strategyId }
+			: new JM.ProtoJMFavoriteStrategyProviderUnmarkedEvent { StrategyProviderId = strategyId });
 	}
 
 	private static long Cents(double value) => (long)Math.Round(value * 100);
@@ -128,6 +149,42 @@ public sealed class CopyTrading
 				var wanted = ProtoChannel.Read<JM.ProtoJMGetStrategyProviderReq>(message).StrategyProviderId;
 				if (_strategies.Find(s => s.StrategyProviderId == wanted) is { } strategy) session.Channel.Post(new JM.ProtoJMGetStrategyProviderRes { StrategyProvider = strategy }, id);
 				else Error(session, id, "CH_STRATEGY_PROVIDER_NOT_FOUND", $"Strategy provider {wanted} not found");
+				return true;
+			// A strategy's followers: active now, and all-time (the active ones and the users' stopped followers of it); the chart's daily
+			// counts grow evenly from none at the strategy's start to today's count.
+			case JM.ProtoCHPayloadType.JM_GET_PROVIDER_FOLLOWERS_STATS_REQ:
+				var statsOf = _strategies.Find(s => s.StrategyProviderId == ProtoChannel.Read<JM.ProtoJMGetProviderFollowersStatsReq>(message).StrategyProviderId);
+				if (statsOf == null) { Error(session, id, "CH_STRATEGY_PROVIDER_NOT_FOUND", "Strategy provider not found"); return true; }
+				var stoppedFollowers = _followers.Values.SelectMany(f => f).Count(f => f.StrategyProviderId == statsOf.StrategyProviderId && f.FollowerStatus != JM.ProtoCHStrategyFollowerStatus.Started);
+				session.Channel.Post(new JM.ProtoJMGetProviderFollowersStatsRes
+				{
+					StrategyProviderId = statsOf.StrategyProviderId, ActiveLiveFollowersCount = statsOf.Live ? statsOf.LiveFollowersCount : 0,
+					ActiveDemoFollowersCount = statsOf.Live ? 0 : statsOf.LiveFollowersCount, AllTimeActiveFollowersCount = statsOf.LiveFollowersCount + stoppedFollowers,
+				}, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_GET_FOLLOWERS_CHART_REQ:
+				var chartRequest = ProtoChannel.Read<JM.ProtoJMGetFollowersChartReq>(message);
+				var chartOf = _strategies.Find(s => s.StrategyProviderId == chartRequest.StrategyProviderId);
+				var chart = new JM.ProtoJMGetFollowersChartRes();
+				for (var day = Math.Max(chartRequest.FromTimestamp, chartOf?.UtcCreateTimestamp ?? long.MaxValue) / 86_400_000 * 86_400_000; day <= chartRequest.ToTimestamp; day += 86_400_000)
+				{
+					var count = (int)Math.Round(chartOf.LiveFollowersCount * Math.Clamp((double)(day - chartOf.UtcCreateTimestamp) / (World.Now - chartOf.UtcCreateTimestamp), 0, 1));
+					chart.FollowersChart.Add(new JM.ProtoJMFollowersChartPoint { Timestamp = day, LiveFollowersCount = chartOf.Live ? count : 0, DemoFollowersCount = chartOf.Live ? 0 : count });
+				}
+				session.Channel.Post(chart, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_FAVORITE_STRATEGY_PROVIDER_LIST_REQ:
+				var favoriteList = new JM.ProtoJMFavoriteStrategyProviderListRes();
+				favoriteList.StrategyProvider.AddRange(_favorites.GetValueOrDefault(user, []).Select(f => _strategies.Find(s => s.StrategyProviderId == f)));
+				session.Channel.Post(favoriteList, id);
+				return true;
+			case JM.ProtoCHPayloadType.JM_MARK_FAVORITE_STRATEGY_PROVIDER_REQ or JM.ProtoCHPayloadType.JM_UNMARK_FAVORITE_STRATEGY_PROVIDER_REQ:
+				var mark = message.PayloadType == (uint)JM.ProtoCHPayloadType.JM_MARK_FAVORITE_STRATEGY_PROVIDER_REQ;
+				var marked = mark ? ProtoChannel.Read<JM.ProtoJMMarkFavoriteStrategyProviderReq>(message).StrategyProviderId
+					: ProtoChannel.Read<JM.ProtoJMUnmarkFavoriteStrategyProviderReq>(message).StrategyProviderId;
+				if (_strategies.All(s => s.StrategyProviderId != marked)) { Error(session, id, "CH_STRATEGY_PROVIDER_NOT_FOUND", $"Strategy provider {marked} not found"); return true; }
+				session.Channel.Post(mark ? new JM.ProtoJMMarkFavoriteStrategyProviderRes() : new JM.ProtoJMUnmarkFavoriteStrategyProviderRes(), id);
+				SetFavorite(user, marked, mark);
 				return true;
 			// A strategy's open positions and closing deals (the history of closed positions) are its account's; a follower's, its sub-account's (the copies).
 			case JM.ProtoCHPayloadType.CH_STRATEGY_PROVIDER_POSITION_LIST_REQ:

@@ -117,6 +117,8 @@ app.Use(async (context, next) =>
 _ = world.RunPricesAsync(TimeSpan.FromMilliseconds(options.TickMs), app.Lifetime.ApplicationStopping);
 if (options.StopStrategy is var (stoppedName, stopIn))
 	_ = Task.Delay(TimeSpan.FromSeconds(stopIn)).ContinueWith(_ => { lock (world.Gate) world.Copy.StopStrategy(stoppedName); });
+if (options.MarkFavorite is var (favoriteName, markIn))
+	_ = Task.Delay(TimeSpan.FromSeconds(markIn)).ContinueWith(_ => { lock (world.Gate) world.Copy.MarkFavorite(favoriteName); });
 try { await app.StartAsync(); }
 catch (IOException ex)
 {

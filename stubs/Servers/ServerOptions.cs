@@ -26,6 +26,8 @@ public sealed class ServerOptions
 	public bool FollowerConfirmation { get; private set; }
 	/// <summary>The strategy whose provider stops it, and when: seconds from the stand-ins' start.</summary>
 	public (string Name, int In)? StopStrategy { get; private set; }
+	/// <summary>The strategy that every user marks a favourite elsewhere (another device), and when: seconds from the stand-ins' start.</summary>
+	public (string Name, int In)? MarkFavorite { get; private set; }
 
 	public const string Usage = """
 		Stand-ins for the trading server and the account server (CId), with the proxy lists.
@@ -53,6 +55,8 @@ public sealed class ServerOptions
 		                              environment's STANDINS_FOLLOWER_CONFIRMATION is set)
 		  --stop-strategy NAME:IN     the provider of strategy NAME stops it IN seconds after the start (default: the
 		                              environment's STANDINS_STOP_STRATEGY, else never)
+		  --mark-favorite NAME:IN     every user marks strategy NAME a favourite elsewhere IN seconds after the start (default:
+		                              the environment's STANDINS_MARK_FAVORITE, else never)
 		  --help                      this text
 		""";
 
@@ -75,6 +79,7 @@ public sealed class ServerOptions
 				case "--token-file": options.TokenFile = Value(); break;
 				case "--user": options.AddUser(Value()); break;
 				case "--stop-strategy": options.StopStrategy = Stop(Value()); break;
+				case "--mark-favorite": options.MarkFavorite = Stop(Value(), "--mark-favorite"); break;
 				case "--tick-ms": options.TickMs = Math.Max(10, int.Parse(Value())); break;
 				case "--heartbeat-s": options.HeartbeatSeconds = Math.Max(1, int.Parse(Value())); break;
 				case "--maintenance": options.Maintenance = Period(Value()); break;
@@ -92,6 +97,8 @@ public sealed class ServerOptions
 			options.AddUser(user);
 		if (options.StopStrategy == null && Environment.GetEnvironmentVariable("STANDINS_STOP_STRATEGY") is { Length: > 0 } stop)
 			options.StopStrategy = Stop(stop);
+		if (options.MarkFavorite == null && Environment.GetEnvironmentVariable("STANDINS_MARK_FAVORITE") is { Length: > 0 } favorite)
+			options.MarkFavorite = Stop(favorite, "--mark-favorite");
 		options.PublicHost ??= LocalAddress();
 		options.CertNames.Add(options.PublicHost);
 		return options;
@@ -104,8 +111,8 @@ public sealed class ServerOptions
 		Users.Add((user[0], user[1], user.Length == 3 ? user[2] : null));
 	}
 
-	private static (string, int) Stop(string text) =>
-		text.LastIndexOf(':') is var colon and > 0 ? (text[..colon], int.Parse(text[(colon + 1)..])) : throw new ArgumentException("--stop-strategy takes NAME:IN (seconds)");
+	private static (string, int) Stop(string text, string option = "--stop-strategy") =>
+		text.LastIndexOf(':') is var colon and > 0 ? (text[..colon], int.Parse(text[(colon + 1)..])) : throw new ArgumentException($"{option} takes NAME:IN (seconds)");
 
 	private static (int, int) Period(string text) =>
 		text.Split(':') is [var start, var length] ? (int.Parse(start), int.Parse(length)) : throw new ArgumentException("--maintenance takes IN:FOR (seconds)");

@@ -10,17 +10,18 @@ namespace Mobile.ViewModels.Apps.CopyApp;
 
 /// <summary>
 /// The copy app's tabs, made once for each copy app page and registered with the active-tab registry; Dispose unregisters
-/// and disposes them: the strategies tab, then the copying tab.
+/// and disposes them: the strategies tab, the copying tab, then the favourites tab.
 /// </summary>
 [Export(InstanceKind.PerDependency, typeof(ICopyAppTabsProvider))]
 public class CopyAppTabsProvider : ICopyAppTabsProvider
 {
     private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;
 
-    public CopyAppTabsProvider(IActiveTabViewModelRegistry activeTabViewModelRegistry, Func<IStrategyProvidersTabViewModel> strategyProvidersTabViewModelFactory, Func<ICopyingTabViewModel> copyingTabViewModelFactory)
+    public CopyAppTabsProvider(IActiveTabViewModelRegistry activeTabViewModelRegistry, Func<IStrategyProvidersTabViewModel> strategyProvidersTabViewModelFactory, Func<ICopyingTabViewModel> copyingTabViewModelFactory,
+        Func<IFavoriteStrategyProvidersTabViewModel> favoriteStrategyProvidersTabViewModelFactory)
     {
         _activeTabViewModelRegistry = activeTabViewModelRegistry;
-        Tabs = new ITabViewModel[] { strategyProvidersTabViewModelFactory(), copyingTabViewModelFactory() };
+        Tabs = new ITabViewModel[] { strategyProvidersTabViewModelFactory(), copyingTabViewModelFactory(), favoriteStrategyProvidersTabViewModelFactory() };
         _activeTabViewModelRegistry.RegisterAll(Tabs);
     }
 

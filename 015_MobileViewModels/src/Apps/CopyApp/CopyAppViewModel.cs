@@ -21,7 +21,7 @@ using Mobile.ViewModels.ValueSources;
 namespace Mobile.ViewModels.Apps.CopyApp;
 
 /// <summary>
-/// The copy app: strategy providers and the copying tab. The help button follows the current broker
+/// The copy app: strategy providers, the copying tab and the favourite strategy providers. The help button follows the current broker
 /// configuration, and the shared-account notice follows the current account.
 /// </summary>
 [Export(InstanceKind.PerDependency, typeof(CopyAppViewModel), typeof(ICopyAppViewModel))]
@@ -31,6 +31,7 @@ public class CopyAppViewModel : TabbedPageViewModel<CopyAppTabKind>, ICopyAppVie
     {
         [CopyAppTabKind.FilteredStrategyProviders] = typeof(IStrategyProvidersTabViewModel),
         [CopyAppTabKind.Copying] = typeof(ICopyingTabViewModel),
+        [CopyAppTabKind.FavoriteStrategyProviders] = typeof(IFavoriteStrategyProvidersTabViewModel),
     };
 
     private readonly IBrokerConfigurationRepository _brokerConfigurationRepository;

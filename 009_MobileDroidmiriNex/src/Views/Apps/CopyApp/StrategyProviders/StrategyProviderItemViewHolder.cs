@@ -8,7 +8,8 @@ using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List;
 namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders
 {
     /// <summary>
-    /// One strategy of the list: its main figures; a click opens its details.
+    /// One strategy of the list: its main figures and its star (checked while a favourite; a click marks or unmarks it); a
+    /// click elsewhere opens its details.
     /// </summary>
     public class StrategyProviderItemViewHolder : BaseRecyclerViewHolder<IStrategyProviderListItemViewModel>
     {
@@ -21,7 +22,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders
         {
             base.CreateBindings(view, bindingSet);
 
-            bindingSet.BindClickAndEnability(ItemView, vm => vm.ShowDetailsCommand);
+            var favoriteCheckBox = FindViewById<CheckBox>(Resource.Id.strategyFavoriteCheckBox);
+            bindingSet.BindClickAndEnability(ItemView, vm => vm.ShowDetailsCommand)
+                .BindChecked(favoriteCheckBox, vm => vm.IsFavorite)
+                .BindClickAndEnability(favoriteCheckBox, vm => vm.ToggleIsFavoriteStatusCommand);
             StrategyProviderMainDetailsBindings.Bind(bindingSet, ItemView, vm => vm.MainDetailsViewModel);
         }
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Android.Views;
 using Android.Widget;
 using Core.Binding.BindingContext;
@@ -7,7 +8,8 @@ using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview;
 namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders
 {
     /// <summary>
-    /// The overview tab: the strategy's main figures and the start-copying button.
+    /// The overview tab: the strategy's main figures, its followers card (the copiers now and all time, the live investor
+    /// funds, the monthly average followers of its chart) and the start-copying button.
     /// </summary>
     public class StrategyProviderOverviewTabView : TabFragment<IStrategyProviderOverviewTabViewModel>
     {
@@ -20,7 +22,14 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders
             base.CreateBindings(view, bindingSet);
 
             StrategyProviderMainDetailsBindings.Bind(bindingSet, view, vm => vm.DetailsCard.MainDetailsViewModel);
-            bindingSet.BindText(StartCopyingButton, vm => vm.StartCopying.Caption)
+            bindingSet.BindOneWay(FindViewById<TextView>(Resource.Id.strategyFollowersCountTextView), (v, count) => v.Text = $"{LocalizedStrings.MobileStrings.Copiers} {count}",
+                    vm => vm.FollowersCard.ActiveFollowersCount)
+                .BindOneWay(FindViewById<TextView>(Resource.Id.strategyAllTimeFollowersTextView), (v, count) => v.Text = $"{LocalizedStrings.MobileStrings.AllTimeCopied} {count}",
+                    vm => vm.FollowersCard.AllTimeFollowersCount)
+                .BindText(FindViewById<TextView>(Resource.Id.strategyFollowersFundsTextView), vm => vm.FollowersCard.LiveFollowingFundsInUsdFormatted)
+                .BindOneWay(FindViewById<TextView>(Resource.Id.strategyFollowersChartTextView), (v, chart) => v.Text = chart == null ? string.Empty
+                    : string.Join(", ", chart.Months.Select(m => $"{m.MonthInUtc:MMM yyyy}: {m.FollowersAverageCount}")), vm => vm.FollowersCard.FollowersChartViewModel)
+                .BindText(StartCopyingButton, vm => vm.StartCopying.Caption)
                 .BindClickAndEnability(StartCopyingButton, vm => vm.StartCopying.Command);
         }
     }

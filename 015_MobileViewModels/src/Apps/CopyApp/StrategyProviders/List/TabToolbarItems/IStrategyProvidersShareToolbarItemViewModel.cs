@@ -11,7 +11,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.List.TabToolbarItems;
 
-public interface IStrategyProvidersShareToolbarItemViewModel : INotifyPropertyChanged, IDisposable
+public interface IStrategyProvidersShareToolbarItemViewModel : INotifyPropertyChanged, IDisposable, IToolbarItemViewModel
 {
     TabToolbarItemKind Kind { get; }
     bool IsVisible { get; }

@@ -10,4 +10,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
 
 public interface IStrategyProviderAverageFollowersCalculator
 {
+    /// <summary>
+    /// The average followers of each month from the chart's first month (not before the strategy's creation) to the current one.
+    /// </summary>
+    IReadOnlyList<IStrategyProviderFollowersChartMonth> CalculateMonths(IStrategyProviderFollowersChart followersChart, DateTime strategyCreationUtcTime);
 }

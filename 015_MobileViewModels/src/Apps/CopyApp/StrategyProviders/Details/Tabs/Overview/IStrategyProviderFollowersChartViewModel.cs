@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using Mobile.Domain.Copy.StrategyProviders;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview;
 
@@ -8,4 +10,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
 /// </summary>
 public interface IStrategyProviderFollowersChartViewModel : INotifyPropertyChanged, IDisposable
 {
+    /// <summary>
+    /// The average followers of each month the chart shows, oldest first.
+    /// </summary>
+    IReadOnlyList<IStrategyProviderFollowersChartMonth> Months { get; }
 }

@@ -23,6 +23,15 @@ public class StrategyProviderAverageFollowersCalculator: IStrategyProviderAverag
         _utcNow = timeService.ServerUtcNow ?? localTimeService.LocalUtcNow;
     }
 
+    public IReadOnlyList<IStrategyProviderFollowersChartMonth> CalculateMonths(IStrategyProviderFollowersChart followersChart, DateTime strategyCreationUtcTime)
+    {
+        var months = new List<IStrategyProviderFollowersChartMonth>();
+        var firstDay = followersChart.Days.Count > 0 ? followersChart.Days.Min(day => day.DayUtc) : _utcNow;
+        for (var month = (firstDay < strategyCreationUtcTime ? strategyCreationUtcTime : firstDay).TruncateToMonth(); month <= _utcNow; month = month.AddMonths(1))
+            months.Add(new StrategyProviderFollowersChartMonth(month, CalculateFollowersAverageCount(month, followersChart.Days, strategyCreationUtcTime)));
+        return months;
+    }
+
     /// <summary>
     /// Ceiling of summed daily counts over the counted days. Example: a sum of 45 over 30 days
     /// gives 1.5, which rounds up to 2. A month without records gives 0. Month must already be

@@ -1,7 +1,6 @@
 using Mobile.Domain.Application.Ready;
-using Mobile.Domain.Copy.StrategyProviders;
 
-namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders;
+namespace Mobile.Domain.Copy.StrategyProviders;
 
 public interface IFavoriteStrategyProviderRepository : IReadyStatusProviderExtended, IStrategyProviderRepositoryBase
 {
