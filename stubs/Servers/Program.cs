@@ -120,6 +120,8 @@ if (options.StopStrategy is var (stoppedName, stopIn))
 	_ = Task.Delay(TimeSpan.FromSeconds(stopIn)).ContinueWith(_ => { lock (world.Gate) world.Copy.StopStrategy(stoppedName); });
 if (options.CloseOnly is var (closeOnlyLogin, closeOnlyIn))
 	_ = Task.Delay(TimeSpan.FromSeconds(closeOnlyIn)).ContinueWith(_ => { lock (world.Gate) world.MakeCloseOnly(long.Parse(closeOnlyLogin)); });
+if (options.MarkFavorite is var (favoriteName, markIn))
+	_ = Task.Delay(TimeSpan.FromSeconds(markIn)).ContinueWith(_ => { lock (world.Gate) world.Copy.MarkFavorite(favoriteName); });
 try { await app.StartAsync(); }
 catch (IOException ex)
 {
