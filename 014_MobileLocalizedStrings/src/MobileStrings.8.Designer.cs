@@ -163,5 +163,32 @@ namespace Mobile.LocalizedStrings {
             }
         }
 
+        /// <summary>
+        ///   Looks up a localized string similar to Enjoying the app?.
+        /// </summary>
+        public static string PromptReview_Title {
+            get {
+                return ResourceManager.GetString("PromptReview_Title", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Your last trade made {0} USD. Would you rate the app in the store?.
+        /// </summary>
+        public static string PromptReview_Content_0 {
+            get {
+                return ResourceManager.GetString("PromptReview_Content_0", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Rate.
+        /// </summary>
+        public static string PromptReview_Rate {
+            get {
+                return ResourceManager.GetString("PromptReview_Rate", resourceCulture);
+            }
+        }
+
     }
 }

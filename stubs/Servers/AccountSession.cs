@@ -3,7 +3,7 @@
 // market sentiment (the buying share of all open positions in the symbol, sent on subscribing),
 // hub cloud objects (watchlists; each change also sent as its create, update or remove event), the activity feed's filter,
 // its items and the economic calendar (NewsFeed), Trading Central signals (TradingSignals),
-// the chat with the broker (history pages, the trader's messages), copy trading (CopyTrading answers; an empty plant status list), algorithms and partners (Social).
+// the chat with the broker (history pages, the trader's messages), copy trading (CopyTrading answers; an empty plant status list), algorithms and partners (Social), referrals of known traders.
 // Chart store requests (charts and workspaces) go to the user's ChartStore.
 using Core.Protobuf.Blotter;
 using Core.Protobuf.CId.Messages;
@@ -143,6 +143,19 @@ public sealed partial class AccountSession(World world, ProtoChannel channel)
 				var tokenRequest = ProtoChannel.Read<ProtoCHGetTraderAccountAuthTokenReq>(message);
 				if (!OwnAccount(tokenRequest.CtidTraderAccountId, id)) return;
 				Channel.Post(new ProtoCHGetTraderAccountAuthTokenRes { AuthToken = IssueTradingToken(world.FindAccount(tokenRequest.CtidTraderAccountId)) }, id);
+				break;
+			case ProtoCHPayloadType.CID_CREATE_REFERRAL_REQ:
+				// A referral names the trader who referred the signed-in user: known traders only.
+				var referral = ProtoChannel.Read<ProtoCIDCreateReferralReq>(message);
+				var referrer = world.Users.SelectMany(u => u.Accounts).FirstOrDefault(a => a.TraderId == referral.TraderId && a.Environment == referral.PlantId);
+				if (referrer == null)
+				{
+					Console.WriteLine($"Referral of {_user.Email} refused: no trader {referral.TraderId} on {referral.PlantId}");
+					Channel.Post(new ProtoErrorRes { ErrorCode = "CID_REFERRAL_TRADER_NOT_FOUND", Description = "No such referring trader" }, id);
+					return;
+				}
+				Console.WriteLine($"Referral of {_user.Email}: trader {referral.TraderId} on {referral.PlantId} (account {referrer.Login}, {referral.IbEnvironmentName})");
+				Channel.Post(new ProtoCIDCreateReferralRes(), id);
 				break;
 			case ProtoCHPayloadType.CID_USER_LOGOUT_REQ:
 				var logout = ProtoChannel.Read<ProtoCIDUserLogoutReq>(message);

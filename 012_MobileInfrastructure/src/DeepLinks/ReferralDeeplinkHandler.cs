@@ -3,6 +3,7 @@ using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
 using Mobile.ViewModels.Services.Deeplink;
 using Mobile.Infrastructure.Http;
+using Mobile.Infrastructure.Partner;
 
 namespace Mobile.Infrastructure.DeepLinks;
 
@@ -10,10 +11,17 @@ namespace Mobile.Infrastructure.DeepLinks;
 public class ReferralDeeplinkHandler : IReferralDeeplinkHandler
 {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ReferralDeeplinkHandler");
+    private readonly IThirdPartyIBParametersStorage _thirdPartyIBParametersStorage;
+
+    public ReferralDeeplinkHandler(IThirdPartyIBParametersStorage thirdPartyIBParametersStorage)
+    {
+        _thirdPartyIBParametersStorage = thirdPartyIBParametersStorage;
+    }
 
     /// <summary>
-    /// Only logs, and nothing is stored or returned. The log line needs both referralId and
-    /// referralPlantId. new Uri throws on a link that is not absolute.
+    /// Keeps the referring trader, for the referral sent with a signed-in session; nothing is
+    /// returned. It needs both referralId (a number) and referralPlantId. new Uri throws on a link
+    /// that is not absolute.
     /// </summary>
     public void Handle(string link)
     {
@@ -24,6 +32,10 @@ public class ReferralDeeplinkHandler : IReferralDeeplinkHandler
         if (referralId != null && plantId != null)
         {
             _logger.Info($"Found referral deeplink with parameters: referralId={referralId}, referralPlantId={plantId}");
+            if (long.TryParse(referralId, out var traderId))
+            {
+                _thirdPartyIBParametersStorage.SetParameters(traderId, plantId);
+            }
         }
     }
 }

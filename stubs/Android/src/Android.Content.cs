@@ -678,7 +678,11 @@ namespace Android.Content.PM
 			return new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher).SetPackage(packageName);
 		}
 
-		private readonly List<(string packageName, string action, string scheme)> _activities = new List<(string, string, string)>();
+		/// <summary>The device's browser views web addresses (a store page too, where no store app is installed).</summary>
+		private readonly List<(string packageName, string action, string scheme)> _activities = new List<(string, string, string)>
+		{
+			("com.android.browser", Intent.ActionView, "http"), ("com.android.browser", Intent.ActionView, "https"),
+		};
 
 		/// <summary>The host installs an activity of another app that handles an action (and, when given, a data scheme).</summary>
 		public void RegisterActivity(string packageName, string action, string scheme = null)

@@ -47,6 +47,8 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 
 	private readonly Func<string, ICIdConnection> _connectionFactory;
 
+	private readonly Lazy<ICreateReferralService> _createReferralService;
+
 	private readonly ICIdLoginService _loginService;
 
 	private readonly ICIdProfileTranslator _profileTranslator;
@@ -66,7 +68,8 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 	private bool _isVersionUnacceptable;
 
 	public CIdMainConnectionManager(Func<string, ICIdConnection> connectionFactory, ICIdLoginService loginService, ICIdProfileTranslator profileTranslator, ICIdTokenAuthenticationResultFactory tokenResultFactory, ICIdAuthEventTranslator authEventTranslator,
-		ICheckApplicationVersionService checkApplicationVersionService, Lazy<IShowDialogOnAppVersionMismatchService> showDialogOnAppVersionMismatchService)
+		ICheckApplicationVersionService checkApplicationVersionService, Lazy<IShowDialogOnAppVersionMismatchService> showDialogOnAppVersionMismatchService,
+		Lazy<ICreateReferralService> createReferralService)
 		: base(ThreadKind.Main)
 	{
 		_connectionFactory = connectionFactory;
@@ -76,6 +79,7 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 		_authEventTranslator = authEventTranslator;
 		_checkApplicationVersionService = checkApplicationVersionService;
 		_showDialogOnAppVersionMismatchService = showDialogOnAppVersionMismatchService;
+		_createReferralService = createReferralService;
 		_status = new VariableValueSource<ICIdConnectionStatus>(new ConnectionStatus(CIdMainConnectionState.Disconnected, null, false), ThreadKind.Main);
 	}
 
@@ -437,6 +441,12 @@ public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnect
 		if (profile.CTIdStatus == CTIdStatus.Active)
 		{
 			ProfileActivated.Raise();
+		}
+
+		// A referral kept from a referral link goes to the server with each signed-in session until it is taken.
+		if (_createReferralService.Value.HasPendingData)
+		{
+			_ = _createReferralService.Value.SendRequest(_connection);
 		}
 	}
 

@@ -7,6 +7,7 @@ using Mobile.Infrastructure.Connection.CId;
 using Mobile.Infrastructure.Connection.Server;
 using Mobile.Infrastructure.Copy.Followers.FundsManagement.EquityStopLoss;
 using Mobile.Infrastructure.Network.Ping;
+using Mobile.Infrastructure.PromptReview;
 using Mobile.Infrastructure.Pushes;
 using Mobile.Infrastructure.Server;
 using Mobile.Infrastructure.Server.Connection.CId.GuiSettings;
@@ -23,6 +24,7 @@ using Mobile.ViewModels.Monitors;
 using Mobile.ViewModels.Notifications.PopupNotifications;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Vibration;
+using Mobile.Domain.Application.Configuration;
 using Core.Container;
 
 namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
@@ -64,6 +66,8 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 		private readonly Lazy<IInvalidAccountsStateMonitor> _invalidAccountsStateMonitorLazy;
 		private readonly Lazy<IOnTradingAccountDisableDisconnectionService> _onTradingAccountDisableDisconnectionServiceLazy;
 		private readonly Lazy<IOnTradingAccountBrokerSuspendedDisconnectionService> _onTradingAccountBrokerSuspendedDisconnectionServiceLazy;
+		private readonly Lazy<IPromptReviewDaemon> _promptReviewDaemonLazy;
+		private readonly IBuildConfiguration _buildConfiguration;
 
 		/// <summary>
 		/// One flag per stage. Each stage method returns early once its flag is set, so repeated
@@ -140,7 +144,9 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			Lazy<IDeprecatedOsWarningService> deprecatedOsWarningServiceLazy,
 			Lazy<IInvalidAccountsStateMonitor> invalidAccountsStateMonitorLazy,
 			Lazy<IOnTradingAccountDisableDisconnectionService> onTradingAccountDisableDisconnectionServiceLazy,
-			Lazy<IOnTradingAccountBrokerSuspendedDisconnectionService> onTradingAccountBrokerSuspendedDisconnectionServiceLazy) {
+			Lazy<IOnTradingAccountBrokerSuspendedDisconnectionService> onTradingAccountBrokerSuspendedDisconnectionServiceLazy,
+			Lazy<IPromptReviewDaemon> promptReviewDaemonLazy,
+			IBuildConfiguration buildConfiguration) {
 			_loginTimeoutErrorReporterLazy = loginTimeoutErrorReporterLazy;
 			_cIdAccountRegistrationObserverLazy = cIdAccountRegistrationObserverLazy;
 			_autoConnectDaemonLazy = autoConnectDaemonLazy;
@@ -171,6 +177,8 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			_invalidAccountsStateMonitorLazy = invalidAccountsStateMonitorLazy;
 			_onTradingAccountDisableDisconnectionServiceLazy = onTradingAccountDisableDisconnectionServiceLazy;
 			_onTradingAccountBrokerSuspendedDisconnectionServiceLazy = onTradingAccountBrokerSuspendedDisconnectionServiceLazy;
+			_promptReviewDaemonLazy = promptReviewDaemonLazy;
+			_buildConfiguration = buildConfiguration;
 		}
 
 		/// <inheritdoc />
@@ -223,6 +231,9 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 			_invalidAccountsStateMonitor = _invalidAccountsStateMonitorLazy.Value;
 			_onTradingAccountDisableDisconnectionService = _onTradingAccountDisableDisconnectionServiceLazy.Value;
 			_onTradingAccountBrokerSuspendedDisconnectionService = _onTradingAccountBrokerSuspendedDisconnectionServiceLazy.Value;
+			// Closed deals with a profit ask for a review from now on, where the build shows the prompt.
+			if (_buildConfiguration.ShowPromptReview)
+				_ = _promptReviewDaemonLazy.Value;
 		}
 
 		/// <inheritdoc />
