@@ -210,6 +210,8 @@ public sealed class CIdLoginTests : IClassFixture<StandInServers>
             // The version check is the program's (012): here the stand-ins allow any version.
             Container.RegisterInstance(Fake.Of<Mobile.Infrastructure.Server.Connection.CId.Promises.ICheckApplicationVersionService>(
                 ("CheckAsync", Task.FromResult(Mobile.Infrastructure.Server.Application.ApplicationVersion.CheckApplicationVersionResult.Successful))));
+            // So is the referral that a referral link keeps (012): here none is kept.
+            Container.RegisterInstance(Fake.Of<Mobile.Infrastructure.Server.Connections.CId.ICreateReferralService>());
             Container.RegisterInstance<IProxyListRepositoryProvider<ICIdProxyListRepository>>(new CIdProxyList(
                 Container.Resolve<IProxyListDownloaderFactory>(), Container.Resolve<IBestCidProxySequenceFactory>(), Container.Resolve<IBuildConfiguration>()));
         }
