@@ -1,5 +1,5 @@
 // Stand-in for the trading server's market: assets, symbols whose prices move by a random walk on a timer,
-// the ticks they leave and the one-minute trend bars and tick bars built from them.
+// the ticks they leave and the one-minute trend bars, tick bars, range bars and renko bricks built from them.
 using Core.Protobuf.JavaMirror.Messages;
 using Core.Protobuf.Server.Common;
 
@@ -79,6 +79,8 @@ public sealed class MarketSymbol
 	public List<Bar> Minutes { get; } = [];
 	/// <summary>One server quote unit per point: a 5-digit symbol moves by 1, a 2-digit one by 1000.</summary>
 	public long PointUnits => (long)Math.Pow(10, 5 - Digits);
+	/// <summary>A pip (the unit of range and renko heights) in server quote units, at the symbol's pip position.</summary>
+	public long PipUnits => PointUnits * (Digits is 5 or 3 ? 10 : 1);
 	public double BidPrice => Bid / 100000d;
 	public double AskPrice => Ask / 100000d;
 
@@ -221,6 +223,52 @@ public sealed class MarketSymbol
 		var size = (int)period;
 		var inBar = (int)Math.Min((TickCount - 1) % size + 1, Ticks.Count);
 		return ToTickbar(period, Ticks.GetRange(Ticks.Count - inBar, inBar));
+	}
+
+	/// <summary>
+	/// Range bars of height from the kept bid ticks, as the app's aggregator goes on with them: a bar closes at its low
+	/// plus the height (or its high less it) once a bid passes that, and the next opens at that bid; the last one, still
+	/// forming, has no close. Those opened between from and to.
+	/// </summary>
+	public List<ProtoRangebar> RangeBars(long height, long from, long to)
+	{
+		var result = new List<ProtoRangebar>();
+		ProtoRangebar bar = null;
+		foreach (var tick in Ticks)
+		{
+			if (bar != null && (tick.Bid > bar.Low + height || tick.Bid < bar.High - height))
+			{
+				if (tick.Bid > bar.Low + height) bar.Close = bar.High = bar.Low + height;
+				else bar.Close = bar.Low = bar.High - height;
+				bar = null;
+			}
+			if (bar == null) result.Add(bar = new ProtoRangebar { OpenTime = tick.Time, OpenPrice = tick.Bid, High = tick.Bid, Low = tick.Bid });
+			bar.High = Math.Max(bar.High, tick.Bid);
+			bar.Low = Math.Min(bar.Low, tick.Bid);
+		}
+		return result.Where(b => b.OpenTime >= from && b.OpenTime <= to).ToList();
+	}
+
+	/// <summary>
+	/// Renko bricks of height from the kept bid ticks, as the app's aggregator builds them from a base brick (the first
+	/// bid its low): a bid a full height above the brick, or more than one below it, completes bricks. Returns the bids
+	/// that completed bricks opened between from and to, each with the base brick's low and open time before it.
+	/// </summary>
+	public List<(ProtoRenkoBid Bid, long Low, long OpenTime)> RenkoBids(long height, long from, long to)
+	{
+		var result = new List<(ProtoRenkoBid, long, long)>();
+		if (Ticks.Count == 0) return result;
+		long low = Ticks[0].Bid, openTime = Ticks[0].Time;
+		foreach (var tick in Ticks)
+		{
+			var newLow = low;
+			while (tick.Bid >= newLow + 2 * height) newLow += height;
+			while (tick.Bid < newLow - height) newLow -= height;
+			if (newLow == low) continue;
+			if (openTime >= from && openTime <= to) result.Add((new ProtoRenkoBid { Timestamp = tick.Time, Price = tick.Bid }, low, openTime));
+			(low, openTime) = (newLow, tick.Time);
+		}
+		return result;
 	}
 
 	private static ProtoTickbar ToTickbar(ProtoTickbarPeriod period, List<Tick> ticks)

@@ -1,6 +1,6 @@
 // Stand-in for the trading server, one connection: session data, token authentication (3500 → 3999), account,
 // group, symbols (full and light lists), assets, asset classes and symbol categories, spot subscriptions with pushed quotes (and spot timestamp subscriptions), depth subscriptions with pushed levels,
-// the symbols' aliases, tick data, tick bars and trend bars, orders, positions, a position's details with its deals, deals, the closing deals of a range, the account's balance history,
+// the symbols' aliases, tick data, tick bars, range bars, renko bricks and trend bars, orders, positions, a position's details with its deals, deals, the closing deals of a range, the account's balance history,
 // the bonus history, trade statistics per symbol and day (TradeStatistics.cs), the statements-by-e-mail switch, ping.
 using Core.Protobuf.Common;
 using Core.Protobuf.Server.Common;
@@ -274,6 +274,40 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				}));
 				Channel.Post(trendbars, id);
 				break;
+			case ProtoCSPayloadType.PROTO_GET_TICKBARS_REQ:
+				// Tick bars of the market's ticks: from FromTimestamp, or the last Count bars, up to ToTimestamp.
+				var tickBarsRequest = ProtoChannel.Read<ProtoGetTickbarsReq>(message);
+				var tickBarsSymbol = market.Find(tickBarsRequest.SymbolId) ?? throw new ArgumentException($"Symbol {tickBarsRequest.SymbolId} not found");
+				var allTickBars = tickBarsSymbol.TickBars(tickBarsRequest.Period, tickBarsRequest.FromTimestamp, tickBarsRequest.ToTimestamp, int.MaxValue);
+				var tickBars = new ProtoGetTickbarsRes { SymbolId = tickBarsSymbol.Id, Period = tickBarsRequest.Period };
+				tickBars.Tickbar.AddRange(Last(allTickBars, tickBarsRequest.Count));
+				tickBars.HasMore = allTickBars.Count > tickBars.Tickbar.Count;
+				Channel.Post(tickBars, id);
+				break;
+			case ProtoCSPayloadType.PROTO_GET_RANGE_REQ:
+				// Range bars of Height pips of the market's ticks, the last one still forming: from FromTimestamp, or the last Count bars, up to ToTimestamp.
+				var rangeRequest = ProtoChannel.Read<ProtoGetRangebarReq>(message);
+				var rangeSymbol = market.Find(rangeRequest.SymbolId) ?? throw new ArgumentException($"Symbol {rangeRequest.SymbolId} not found");
+				var allRangeBars = rangeSymbol.RangeBars(rangeRequest.Height * rangeSymbol.PipUnits, (long)rangeRequest.FromTimestamp, (long)rangeRequest.ToTimestamp);
+				var rangeBars = new ProtoGetRangebarRes();
+				rangeBars.Rangebar.AddRange(Last(allRangeBars, rangeRequest.Count));
+				rangeBars.HasMore = allRangeBars.Count > rangeBars.Rangebar.Count;
+				Channel.Post(rangeBars, id);
+				break;
+			case ProtoCSPayloadType.PROTO_GET_RENKO_REQ:
+				// The bids that completed renko bricks of Height pips, from the low and open time of the brick before the first; a span without one answers with none.
+				var renkoRequest = ProtoChannel.Read<ProtoGetRenkoReq>(message);
+				var renkoSymbol = market.Find(renkoRequest.SymbolId) ?? throw new ArgumentException($"Symbol {renkoRequest.SymbolId} not found");
+				var allRenkoBids = renkoSymbol.RenkoBids(renkoRequest.Height * renkoSymbol.PipUnits, (long)renkoRequest.FromTimestamp, (long)renkoRequest.ToTimestamp);
+				var renkoBids = Last(allRenkoBids, renkoRequest.Count);
+				var renko = new ProtoGetRenkoRes { HasMore = allRenkoBids.Count > renkoBids.Count };
+				if (renkoBids.Count > 0)
+				{
+					(renko.StartPrice, renko.StartTimestamp) = (renkoBids[0].Low, renkoBids[0].OpenTime);
+					renko.Renkobid.AddRange(renkoBids.Select(b => b.Bid));
+				}
+				Channel.Post(renko, id);
+				break;
 			case ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_TIMESTAMP_REQ:
 				// Every spot event of the stand-in carries its quote time already.
 				Channel.PostEmpty((uint)ProtoCSPayloadType.PROTO_SUBSCRIBE_SPOT_TIMESTAMP_RES, id);
@@ -379,6 +413,9 @@ public sealed class TradingSession(World world, ProtoChannel channel)
 				break;
 		}
 	}
+
+	/// <summary>The last count items (all of them for a count of 0, sent when a request gives its start instead).</summary>
+	private static List<T> Last<T>(List<T> items, uint count) => count == 0 || count >= items.Count ? items : items.GetRange(items.Count - (int)count, (int)count);
 
 	/// <summary>The length of a trend bar period in minutes (a month counts from the week it starts in).</summary>
 	private static int TrendbarMinutes(ProtoTrendbarPeriod period) => period switch
