@@ -14,7 +14,7 @@ public static class InstanceKindExtensions
     {
         var name = kind.ToString();
         return kind is InstanceKind.Factory or InstanceKind.FactoryMethod or InstanceKind.FactoryWithLifetimeScope
-                   or InstanceKind.Dependency or InstanceKind.ViewModel or InstanceKind.Unique or InstanceKind.AlwaysNew or InstanceKind.AutoResolve
+                   or InstanceKind.Dependency or InstanceKind.Registered or InstanceKind.ViewModel or InstanceKind.Unique or InstanceKind.AlwaysNew or InstanceKind.AutoResolve
                    or InstanceKind.PerLifetimeScope or InstanceKind.SingleInstancePerChildLifetimeScope
                || _perDependencyMarks.Any(m => name.Contains(m, StringComparison.OrdinalIgnoreCase));
     }

@@ -5,7 +5,8 @@ namespace Mobile.Infrastructure.Server.Tests;
 /// <summary>
 /// Implements a wide interface of which a test needs a few members: the named properties answer the given values,
 /// RegisterCallback keeps its handler for Push (as a connection hands pushed messages to them), SendRequest keeps
-/// the request for Sent, every other member answers its type's default.
+/// the request for Sent, a value that is a function of the call's arguments answers what it returns, every other
+/// member answers its type's default.
 /// </summary>
 public class Fake : DispatchProxy
 {
@@ -42,7 +43,7 @@ public class Fake : DispatchProxy
         }
         if (_values.TryGetValue(targetMethod.Name.StartsWith("get_") ? targetMethod.Name[4..] : targetMethod.Name, out var value))
         {
-            return value;
+            return value is Func<object[], object> answer ? answer(args) : value;
         }
         var returnType = targetMethod.ReturnType;
         return returnType == typeof(void) || !returnType.IsValueType ? null : Activator.CreateInstance(returnType);
