@@ -17,11 +17,11 @@ public abstract class MainThreadDrawingWithLinesBase<TJson, TParametersJson>(
   where TParametersJson : CommonLineDrawingParametersJson
 {
   /// <summary>
-  /// Percent comes from the stored alpha by integer division, so alpha 128 gives 50. A missing
+  /// Percent comes from the stored alpha rounded to the nearest, so alpha 89 gives 35. A missing
   /// colour gives 0.
   /// </summary>
   private int _opacityPercent =
-    drawingJson.Parameters.NotNull().Color?.A * 100
+    (drawingJson.Parameters.NotNull().Color?.A * 100 + 127)
           / 255
        ?? 0;
 
@@ -99,8 +99,8 @@ public abstract class MainThreadDrawingWithLinesBase<TJson, TParametersJson>(
         _opacityPercent = value;
       }
 
-      // Integer math truncates, so 50% writes alpha 127. Reading that back gives 49.
-      var alpha = _opacityPercent * 255 / 100;
+      // Rounded to the nearest, so 35% writes alpha 89, which reads back as 35.
+      var alpha = (_opacityPercent * 255 + 50) / 100;
 
       // The write and the event are skipped when the alpha is unchanged, but the cached percent is
       // still updated.

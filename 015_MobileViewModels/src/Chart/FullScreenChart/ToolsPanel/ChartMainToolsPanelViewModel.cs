@@ -9,6 +9,7 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFrameDateRange;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Navigation;
+using Mobile.ViewModels.Services.Navigation.BackStack;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel;
 
@@ -28,7 +29,8 @@ public sealed class ChartMainToolsPanelViewModel : ViewModel, IChartMainToolsPan
     public ChartMainToolsPanelViewModel(IThreadSafeChartContext threadSafeChartContext, IChartFramePeriodContext chartFramePeriodContext,
         IChartJsonContext chartJsonContext, ISymbolContext symbolContext, IMobileRelayCommandFactory mobileRelayCommandFactory,
         INavigationService navigationService, IChartFramePeriodSheetViewModelFactory chartFramePeriodSheetViewModelFactory,
-        IChartFrameDateRangeSheetViewModelFactory chartFrameDateRangeSheetViewModelFactory, IChartFrameSheetViewModelFactory chartFrameSheetViewModelFactory)
+        IChartFrameDateRangeSheetViewModelFactory chartFrameDateRangeSheetViewModelFactory, IChartFrameSheetViewModelFactory chartFrameSheetViewModelFactory,
+        IMainThreadBackStack mainThreadBackStack, IDeleteItemFromBackStackService deleteItemFromBackStackService)
     {
         _threadSafeChartContext = threadSafeChartContext;
         _chartJsonContext = chartJsonContext;
@@ -43,13 +45,26 @@ public sealed class ChartMainToolsPanelViewModel : ViewModel, IChartMainToolsPan
         ShowIndicatorsCommand = mobileRelayCommandFactory.Create(() => ToggleSheet(ChartSheetKind.Indicators));
         ShowDrawingsCommand = mobileRelayCommandFactory.Create(() => ToggleSheet(ChartSheetKind.Drawings));
         ShowOptionsCommand = mobileRelayCommandFactory.Create(() => ToggleSheet(ChartSheetKind.Options));
-        // The period and date range lists are a bottom sheet of their own, made anew each time it opens.
+        // The period and date range lists are a bottom sheet of their own, made anew each time it opens. It is the
+        // selected ChartFramePeriod sheet: once another sheet or none is selected (a period, a date range or "All periods"
+        // picked), it alone leaves the back stack, so a page pushed over it stays.
         ShowChartFramesCommand = mobileRelayCommandFactory.Create(() =>
         {
-            _threadSafeChartContext.SelectedSheetContext.SetValue(null);
-            navigationService.Push(chartFrameSheetViewModelFactory.Create(
+            var selectedSheetContext = _threadSafeChartContext.SelectedSheetContext;
+            var sheet = chartFrameSheetViewModelFactory.Create(
                 chartFramePeriodSheetViewModelFactory.Create(threadSafeChartContext, chartFramePeriodContext, chartJsonContext),
-                chartFrameDateRangeSheetViewModelFactory.Create(threadSafeChartContext, chartJsonContext, symbolContext)));
+                chartFrameDateRangeSheetViewModelFactory.Create(threadSafeChartContext, chartJsonContext, symbolContext));
+            void CloseSheet()
+            {
+                if (selectedSheetContext.MainThreadValue == ChartSheetKind.ChartFramePeriod)
+                    return;
+                selectedSheetContext.ChangedInMainThread -= CloseSheet;
+                if (mainThreadBackStack.MainThreadBackStack.FirstOrDefault(item => item.ViewModel == sheet) is { } sheetItem)
+                    deleteItemFromBackStackService.TryDisposeAndDelete(sheetItem);
+            }
+            selectedSheetContext.ChangedInMainThread += CloseSheet;
+            selectedSheetContext.SetValue(ChartSheetKind.ChartFramePeriod);
+            navigationService.Push(sheet);
         });
     }
 
