@@ -23,7 +23,8 @@ namespace Mobile.ViewModels.Tests;
 /// A risk/reward drawing keeps its order size as a volume (its chart strategies and the restoring of its lines read it
 /// so); the calculation sheet's size row shows it in the symbol's lots and writes lots back as a volume. Its money row
 /// writes a valid money value to the drawing and keeps one that it refuses out of it. A new entry price keeps the stop and
-/// target, and the drawing saves their distances from it and the size, as a drag does.
+/// target, and the drawing saves their distances from it and the size, as a drag does. A typed stop loss is saved so too,
+/// and the amount at risk follows it at the same size.
 /// </summary>
 public class RiskRewardSizeParameterTests
 {
@@ -91,5 +92,28 @@ public class RiskRewardSizeParameterTests
         Assert.Equal(667_000m, drawing.Size);
         Assert.Equal(14.99m, Math.Round(drawing.RiskDistance!.Value, 2));
         Assert.Equal(15.01m, Math.Round(drawing.RewardDistance!.Value, 2));
+    }
+
+    [Fact]
+    public void A_typed_stop_loss_saves_the_distances_and_the_amount_at_risk_follows_it()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        InfrastructureServices.MainThreadDispatcher = Stub.Of<IMainThreadDispatcher>();
+        var drawing = new MainThreadRiskRewardDrawingPrototype("EURUSD", "rr", MagnetType.None, TradeSide.Buy, 1_000_000m,
+            default(Argb), 1, 0, 30, default(Argb), 1, 0, 30, RiskRewardCalculationMode.Risk) { ProfitValue = -1000m };
+        (drawing.TopLeftPoint.Price, drawing.MiddleLeftPoint.Price, drawing.BottomLeftPoint.Price) = (1.1020, 1.1000, 1.0990);
+        using var stopLoss = new ProtectionRiskRewardPriceParameterViewModel(drawing, Mobile.Domain.Protection.ProtectionType.Risk, "Stop loss",
+            Stub.Of<Chart.Symbol.IFullScreenChartSymbolProvider>(("Symbol", TestSymbols.Create(bid: 1.1m, ask: 1.1002m))),
+            new Mobile.Domain.Trade.Calculations.PipsCalculationServiceImplementation(), null, null, null, null, null, null, null, null, null,
+            Stub.Of<IThreadSafeContext<Mobile.Domain.Chart.ChartOption>>(), Stub.Of<Controls.Alerts.IAlertMessageService>(),
+            Stub.Of<Services.Vibration.IVibrationService>(), new RiskRewardPriceSlParameterViewModelValidator(drawing),
+            new ValidationAdapterFactory(Stub.Of<ICurrentCultureService>(("CurrentCultureChangedEvent", new Event<ICurrentCultureChangedListener>()))));
+
+        // The stop 10 pips below the entry risks 1000; typed 30 pips below, it risks 3000 at the same size.
+        stopLoss.Value = 1.0970m;
+
+        Assert.Equal(1.0970, drawing.BottomLeftPoint.Price);
+        Assert.Equal((30m, 20m), (Math.Round(drawing.RiskDistance!.Value, 2), Math.Round(drawing.RewardDistance!.Value, 2)));
+        Assert.Equal((-3000m, 1_000_000m), (drawing.ProfitValue, drawing.Size));
     }
 }

@@ -2,6 +2,7 @@ using System;
 using Core.Tools.Extensions;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Chart;
+using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Context;
 using Mobile.Domain.Drawings;
 using Mobile.Domain.Drawings.RiskReward;
@@ -172,7 +173,10 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
                 price = limit;
             }
 
+            var distance = PipsCalculationService.CalculateAbsoluteDistanceInPips(EntryPrice, price, PipSize);
+            var lastDistance = PipsCalculationService.CalculateAbsoluteDistanceInPips(EntryPrice, ProtectionPrice, PipSize);
             ProtectionPoint.Price = price.ToDouble();
+            SaveDistancesAndAmount(distance, lastDistance);
             Drawing.RaisePointsUpdatedFromMainThread();
 
             if (isAdjusted)
@@ -184,6 +188,29 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings.RiskReward.ViewModels
                 {
                     _vibrationService.ShortestVibrate();
                 }
+            }
+        }
+
+        /// <summary>
+        /// As a drag of the line or a new entry price does: the drawing keeps its lines' distances from the entry in pips
+        /// and their ratio (unless it is fixed); the size stays, so when this row's line is the one its mode sizes from,
+        /// the amount follows the line's distance.
+        /// </summary>
+        private void SaveDistancesAndAmount(decimal distance, decimal lastDistance)
+        {
+            var otherPoint = IsUpperPoint ? Drawing.BottomLeftPoint : Drawing.TopLeftPoint;
+            var otherDistance = PipsCalculationService.CalculateAbsoluteDistanceInPips(EntryPrice, otherPoint.Price.GetValueOrDefault().ToDecimal(), PipSize);
+            var (riskPips, rewardPips) = ProtectionType == ProtectionType.Risk ? (distance, otherDistance) : (otherDistance, distance);
+            Drawing.RiskDistance = riskPips;
+            Drawing.RewardDistance = rewardPips;
+            if (!Drawing.IsFixedRatio)
+            {
+                Drawing.RatioValue = Math.Round(rewardPips / (riskPips == 0 ? 1 : riskPips), 2);
+            }
+
+            if (Drawing.CalculationMode == (ProtectionType == ProtectionType.Risk ? RiskRewardCalculationMode.Risk : RiskRewardCalculationMode.Reward))
+            {
+                Drawing.ProfitValue = Math.Round(Drawing.ProfitValue * distance / (lastDistance == 0 ? 1 : lastDistance), 2);
             }
         }
 
