@@ -4,6 +4,7 @@ using Mobile.Domain.Application.Configuration;
 using Mobile.Domain.Deeplinks;
 using Mobile.Domain.Parameters;
 using Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers;
+using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
 using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.Infrastructure.DeepLinks.DeepLinkParserFactories
@@ -52,6 +53,9 @@ namespace Mobile.Infrastructure.DeepLinks.DeepLinkParserFactories
                 DeepLinkTypesProvider.Search => new SearchDeepLinkParser(),
                 SettingsLinkParser.Prefix => new SettingsLinkParser(),
                 SignalDeepLinkParser.Prefix => _signalDeepLinkParserFactory(),
+                DeepLinkTypesProvider.Watchlists => new TradeTabDeepLinkParser(DeepLinkTypesProvider.Watchlists, TradeTabs.Watchlists),
+                DeepLinkTypesProvider.Transactions => new TradeTabDeepLinkParser(DeepLinkTypesProvider.Transactions, TradeTabs.Transactions),
+                DeepLinkTypesProvider.History => new TradeTabDeepLinkParser(DeepLinkTypesProvider.History, TradeTabs.History),
                 var other => throw new InvalidDeepLinkException(other)
             };
     }
