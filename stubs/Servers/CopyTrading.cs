@@ -621,7 +621,7 @@ public sealed class CopyTrading
 	}
 
 	private static JM.ProtoCHSymbolInfo ToSymbolInfo(MarketSymbol s) =>
-		new() { SymbolName = s.Name, Description = s.Name, Digits = s.Digits, PipPosition = s.Digits is 5 or 3 ? s.Digits - 1 : s.Digits, BaseAssetName = s.Base.Name };
+		new() { SymbolName = s.Name, Description = s.Description, Digits = s.Digits, PipPosition = s.Digits is 5 or 3 ? s.Digits - 1 : s.Digits, BaseAssetName = s.Base.Name };
 
 	private JM.ProtoCHPosition ToProto(TraderAccount account, OpenPosition p) => new()
 	{

@@ -87,7 +87,7 @@ public sealed class MarketSymbol
 		var symbol = new ProtoSymbol
 		{
 			SymbolId = Id, Name = Name, BaseAssetId = Base.Id, QuoteAssetId = Quote.Id, SymbolCategoryId = Base.AssetClassId,
-			Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume, LotSize = LotSize, GuaranteedStopLoss = GuaranteedStopLoss,
+			Digits = Digits, MinStake = MinVolume, MaxStake = MaxVolume, StepStake = StepVolume, LotSize = LotSize, GuaranteedStopLoss = GuaranteedStopLoss, Description = Description,
 			// A pip is the fourth (second for yen) decimal of a 5 (3) digit price, else the last digit.
 			PipPosition = Digits is 5 or 3 ? Digits - 1 : Digits,
 		};

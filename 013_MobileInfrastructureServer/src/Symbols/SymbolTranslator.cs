@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Server.Symbols;
 
 /// <summary>
 /// Builds the domain symbol from the server's symbol message and the asset class, category and
-/// assets looked up for it. The message carries id, name, assets, category, digits and the volume
+/// assets looked up for it. The message carries id, name, description, assets, category, digits and the volume
 /// limits and the lot size (in hundredths of a unit, read as units by the stake translator) and whether a stop loss may be guaranteed; everything it does not carry (swaps, commissions, sessions,
 /// protection distances, the other aliases) takes the same neutral values the domain uses for an
 /// archived symbol. The Trading Central alias, which the message does not carry, is the symbol's
@@ -55,7 +55,7 @@ public class SymbolTranslator : ISymbolTranslator
             baseAsset ?? CreateEmptyAsset(protoSymbol.BaseAssetId),
             quoteAsset ?? CreateEmptyAsset(protoSymbol.QuoteAssetId),
             true,
-            string.Empty,
+            protoSymbol.Description,
             decimal.Zero,
             string.Empty,
             new SymbolSwap(decimal.Zero, decimal.Zero),

@@ -106,6 +106,17 @@ namespace Core.Protobuf.Server.Common
         public void ResetGuaranteedStopLoss() => __pbn__GuaranteedStopLoss = null;
         private bool? __pbn__GuaranteedStopLoss;
 
+        [ProtoMember(14, Name = @"description")]
+        [DefaultValue("")]
+        public string Description
+        {
+            get => __pbn__Description ?? "";
+            set => __pbn__Description = value;
+        }
+        public bool ShouldSerializeDescription() => __pbn__Description != null;
+        public void ResetDescription() => __pbn__Description = null;
+        private string __pbn__Description;
+
         public void Log(IProtoLogBuilder builder)
         {
             builder.Property(SymbolId, nameof(SymbolId))
@@ -120,7 +131,8 @@ namespace Core.Protobuf.Server.Common
                 .ListProperty(Schedule, nameof(Schedule))
                 .Property(PipPosition, ShouldSerializePipPosition(), nameof(PipPosition))
                 .Property(LotSize, ShouldSerializeLotSize(), nameof(LotSize))
-                .Property(GuaranteedStopLoss, ShouldSerializeGuaranteedStopLoss(), nameof(GuaranteedStopLoss));
+                .Property(GuaranteedStopLoss, ShouldSerializeGuaranteedStopLoss(), nameof(GuaranteedStopLoss))
+                .Property(Description, ShouldSerializeDescription(), nameof(Description));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Server.Repositories.Deals;
 /// The closing deals of the trading session: it is ready while the trading connection is, and each
 /// deal that closes (part of) a position is added as it is executed and raised through Received. A
 /// lost connection clears it. Once connected it loads the account's earlier closing deals (all the
-/// history), loading meanwhile.
+/// history) into the items, raising no Received for them, loading meanwhile.
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(ILightDealRepository))]
 public sealed class LightDealRepository : ReadyStatusProviderBase, ILightDealRepository, IDisposable
@@ -78,10 +78,8 @@ public sealed class LightDealRepository : ReadyStatusProviderBase, ILightDealRep
         {
             if (result is Ok<IReadOnlyCollection<IClosingLightDeal>> { Value: var deals })
             {
-                foreach (var deal in deals)
-                {
-                    OnReceived(deal);
-                }
+                // The history fills the items alone: Received tells of the deals that close meanwhile.
+                _items.AddRange(deals.Where(deal => _items.All(d => d.Id != deal.Id)));
             }
 
             SetIsLoading(false);

@@ -115,14 +115,15 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
             return;
         }
 
-        _lightDealRepository.Received += OnDealReceived;
+        _lightDealRepository.Items.ItemsAdded += OnDealsAdded;
         _isSubscribed = true;
         RaiseAllPropertiesChanged();
     }
 
-    private void OnDealReceived(IClosingLightDeal deal)
+    private void OnDealsAdded(IReadOnlyCollection<IClosingLightDeal> deals)
     {
-        if (deal.Id != _dealId)
+        var deal = deals.FirstOrDefault(d => d.Id == _dealId);
+        if (deal == null)
             return;
 
         MainThreadDispatcher.RunAsyncOnMainThread(() => Show(deal));
@@ -153,7 +154,7 @@ public sealed class DealDetailsViewModel : PageViewModel<DealDetailsViewModelPar
             return;
 
         _isSubscribed = false;
-        _lightDealRepository.Received -= OnDealReceived;
+        _lightDealRepository.Items.ItemsAdded -= OnDealsAdded;
     }
 
     public override void Dispose()
