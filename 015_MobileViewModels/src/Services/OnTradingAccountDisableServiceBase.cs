@@ -57,10 +57,9 @@ namespace Mobile.ViewModels.Services
 
 			if (ShouldDisconnect(_currentAccount))
 			{
-				// Unsubscribes and clears first so further updates cannot trigger a second
-				// disconnect.
+				// Unsubscribes first so further updates cannot trigger a second disconnect; the
+				// account is kept, so coming back to it after the reconnection does not subscribe again.
 				_currentAccount.Updated -= OnCurrentAccountUpdated;
-				_currentAccount = null;
 
 				// The server connection is closed before the CId connection.
 				_connectionManager.DisconnectFromServer(DisconnectReason.Failure);

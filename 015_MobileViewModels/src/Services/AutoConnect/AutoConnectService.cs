@@ -1,13 +1,15 @@
 using Core.Container;
 using Core.Tools.Application.Instrumentation.Log;
+using Mobile.Domain.CId;
 using Mobile.Domain.CId.Authentication;
 using Mobile.Domain.Connection;
 
 namespace Mobile.ViewModels.Services.AutoConnect;
 
 /// <summary>
-/// Signs in to the account server again with the stored token when the user chose to stay signed in. While a
-/// pause is held, Connect waits for it to end; a failed sign-in is reported through LoginFailed.
+/// Signs in to the account server again with the stored token when the user chose to stay signed in: at the start
+/// and after a lost connection (not a sign-out). While a pause is held, Connect waits for it to end; a failed sign-in
+/// is reported through LoginFailed.
 /// </summary>
 [Export(InstanceKind.Singleton, typeof(IAutoConnectService))]
 public sealed class AutoConnectService : IAutoConnectService
@@ -24,6 +26,7 @@ public sealed class AutoConnectService : IAutoConnectService
     {
         _connectionManager = connectionManager;
         _cIdLoginPersistenceService = cIdLoginPersistenceService;
+        _connectionManager.CId.ConnectionLost += OnConnectionLost;
     }
 
     public event Action<Error> LoginFailed;
@@ -38,7 +41,7 @@ public sealed class AutoConnectService : IAutoConnectService
 
         await resumed;
 
-        if (_connectionManager.CId.LoggedInUser != null
+        if (_connectionManager.CId.Status.Value.State != CIdMainConnectionState.Disconnected
             || !_cIdLoginPersistenceService.IsAutoLoginNeededOnStart
             || !_cIdLoginPersistenceService.TryGetAuthToken(out var authToken))
         {
@@ -51,6 +54,13 @@ public sealed class AutoConnectService : IAutoConnectService
         {
             LoginFailed?.Invoke(result.Error);
         }
+    }
+
+    private async void OnConnectionLost()
+    {
+        // Raised while the connection is still being torn down: the new sign-in starts after that.
+        await Task.Yield();
+        await Connect();
     }
 
     public IDisposable Pause()
