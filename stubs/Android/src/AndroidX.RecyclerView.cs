@@ -30,6 +30,7 @@ namespace AndroidX.RecyclerView.Widget
 		private readonly List<OnScrollListener> _scrollListeners = new List<OnScrollListener>();
 		private readonly List<ItemDecoration> _decorations = new List<ItemDecoration>();
 		private readonly AdapterObserver _observer;
+		private bool _passing, _changedInPass;
 
 		public RecyclerView(Context context) : this(context, null) { }
 		public RecyclerView(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
@@ -69,7 +70,7 @@ namespace AndroidX.RecyclerView.Widget
 			{
 				_adapter.RegisterAdapterDataObserver(_observer);
 				_adapter.OnAttachedToRecyclerView(this);
-				Rebuild();
+				Pass(Rebuild);
 			}
 		}
 
@@ -168,6 +169,17 @@ namespace AndroidX.RecyclerView.Widget
 			holder.Position = position;
 			holder.ItemId = _adapter.HasStableIds ? _adapter.GetItemId(position) : NoPosition;
 			_adapter.OnBindViewHolder(holder, position);
+		}
+
+		// As on a device, a change that the adapter tells of during a pass over the rows (from a row's binding, or from the
+		// app's main thread while the UI thread binds) is applied after that pass: the list is then built again.
+		private void Pass(Action change)
+		{
+			lock (_holders) if (_passing) { _changedInPass = true; return; } else _passing = true;
+			var again = false;
+			try { change(); }
+			finally { lock (_holders) { _passing = false; again = _changedInPass; _changedInPass = false; } }
+			if (again) Pass(OnDataSetChanged);
 		}
 
 		private void Rebuild()
@@ -279,11 +291,11 @@ namespace AndroidX.RecyclerView.Widget
 		{
 			private readonly RecyclerView _owner;
 			public AdapterObserver(RecyclerView owner) { _owner = owner; }
-			public override void OnChanged() => _owner.OnDataSetChanged();
-			public override void OnItemRangeChanged(int positionStart, int itemCount) => _owner.OnItemRangeChanged(positionStart, itemCount);
-			public override void OnItemRangeInserted(int positionStart, int itemCount) => _owner.OnItemRangeInserted(positionStart, itemCount);
-			public override void OnItemRangeRemoved(int positionStart, int itemCount) => _owner.OnItemRangeRemoved(positionStart, itemCount);
-			public override void OnItemRangeMoved(int fromPosition, int toPosition, int itemCount) => _owner.OnItemMoved(fromPosition, toPosition);
+			public override void OnChanged() => _owner.Pass(_owner.OnDataSetChanged);
+			public override void OnItemRangeChanged(int positionStart, int itemCount) => _owner.Pass(() => _owner.OnItemRangeChanged(positionStart, itemCount));
+			public override void OnItemRangeInserted(int positionStart, int itemCount) => _owner.Pass(() => _owner.OnItemRangeInserted(positionStart, itemCount));
+			public override void OnItemRangeRemoved(int positionStart, int itemCount) => _owner.Pass(() => _owner.OnItemRangeRemoved(positionStart, itemCount));
+			public override void OnItemRangeMoved(int fromPosition, int toPosition, int itemCount) => _owner.Pass(() => _owner.OnItemMoved(fromPosition, toPosition));
 		}
 
 		public class ScrollEventArgs : EventArgs
