@@ -45,12 +45,12 @@ public class AccountServerReconnectionTests
 			new Lazy<ICreateReferralService>(Stub.Of<ICreateReferralService>()));
 		var connectionManager = new ConnectionManager(Stub.Of<IServerConnectionManager>(), cId, null, Stub.Of<IConnectionDependentServicesInitializer>(), null, null);
 		var reconnected = new SemaphoreSlim(0);
-		cId.ProfileUpdated += () => reconnected.Release();
 		_ = new AutoConnectService(connectionManager, loginService);
 		var account = Stub.Of<ICIdTraderAccount>(("AccountAccessRights", AccountAccessRights.CloseOnly),
 			("add_Updated", (Func<object[], object>)(a => updated += (Action)a[0])), ("remove_Updated", (Func<object[], object>)(a => updated -= (Action)a[0])));
 		_ = new OnTradingAccountDisableDisconnectionService(connectionManager, Stub.Of<ICurrentTraderAccountProvider>(("CurrentTraderAccount", account)));
 		await cId.LoginWithToken("kept-token");
+		cId.ProfileUpdated += () => reconnected.Release();
 
 		updated();
 		Assert.True(await reconnected.WaitAsync(TimeSpan.FromSeconds(10)));

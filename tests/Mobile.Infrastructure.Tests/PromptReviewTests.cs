@@ -34,6 +34,7 @@ public class PromptReviewTests
 	public async Task Rate_opens_the_store_and_later_does_not(bool rate)
 	{
 		ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+		Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
 		var pushed = new TaskCompletionSource<INavigatableViewModel>();
 		var redirects = 0;
 		var storeOpened = new TaskCompletionSource<bool>();
