@@ -86,7 +86,12 @@ public abstract class TimeBarsChartSourceBase : ChartSourceBase<TrendBarsSourceD
             return;
         }
 
-        var quoteOpenTime = _timeFrame.CutToOpenByNewYorkRegardlessIsInvalidTime(chartQuote.Time);
+        // Periods go on from the newest bar as the server stamped it (a UTC day opens at 00:00); with no bar, the time is cut.
+        var lastOpenTime = Count > 0 ? Data.OpenTime[Count - 1].DateTime : (DateTime?)null;
+        var length = _timeFrame.GetLengthInMinutes();
+        var quoteOpenTime = lastOpenTime == null
+            ? _timeFrame.CutToOpenByNewYorkRegardlessIsInvalidTime(chartQuote.Time)
+            : lastOpenTime.Value.AddMinutes(Math.Floor((chartQuote.Time - lastOpenTime.Value).TotalMinutes / length) * length);
         var isNewBar = false;
 
         if (_liveBar == null || quoteOpenTime > _liveBar.OpenDateTime.DateTime)
