@@ -1,4 +1,6 @@
 using Core.Protobuf.CId.Messages;
+using Core.Tools.Threading;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.CId;
 using Mobile.Domain.CId.Account;
 using Mobile.Domain.CId.Authentication;
@@ -25,6 +27,15 @@ public class AccountServerReconnectionTests
 {
 	[Fact]
 	public async Task A_close_only_disconnect_signs_in_again_and_a_sign_out_does_not()
+	{
+		// On a main thread with its dispatcher, as in the app: what the drop posts runs once the disconnect is done.
+		using var main = new QueueThreadDispatcher("Main", ThreadKind.Main);
+		Task test = null;
+		await main.RunAsyncOnMainThread(() => test = DisconnectAndSignOut());
+		await test;
+	}
+
+	private static async Task DisconnectAndSignOut()
 	{
 		var tokenLogins = 0;
 		var isReady = false;
