@@ -5,11 +5,11 @@ namespace Core.BrokerConfiguration;
 /// </summary>
 public enum MarketUrlType
 {
-    None = CrossBrokerType.NotCrossBroker, // Given value for CrossBrokerType in xml file
+    None = (int)CrossBrokerType.NotCrossBroker, // Given value for CrossBrokerType in xml file
 
-    GooglePlay = CrossBrokerType.BigCrossBroker, // Given value for CrossBrokerType in xml file
+    GooglePlay = (int)CrossBrokerType.BigCrossBroker, // Given value for CrossBrokerType in xml file
 
-    Amazon = CrossBrokerType.SmallCrossBroker, // Given value for CrossBrokerType in xml file
+    Amazon = (int)CrossBrokerType.SmallCrossBroker, // Given value for CrossBrokerType in xml file
 
     /// <summary>
     /// Evaluates to 1 + 2 = 3.
