@@ -17,6 +17,7 @@ namespace Mobile.AlgoModel.Chart
         private readonly IDataManagerChartSourceCommandFactory _chartSourceCommandFactory;
         private readonly IChartSourceRepository _chartSourceRepository;
         private IChartSourceToken? _chartSourceToken;
+        private int _loadVersion;
 
         public MainThreadChartDataSource(IMainThreadDataManager dataManager,
               IChartSourceRepository chartSourceRepository, IDataManagerChartSourceCommandFactory chartSourceCommandFactory)
@@ -45,11 +46,22 @@ namespace Mobile.AlgoModel.Chart
                     // The old token is unsubscribed before the new one is created, so its late
                     // events can no longer write into the shared DataManager.
                     DisposeToken(_chartSourceToken);
+                    _chartSourceToken = null;
+                }
+
+                var loadVersion = ++_loadVersion;
+                var chartSourceToken = await CreateToken(symbolName, chartFramePeriod);
+
+                // A newer Load started while this token was being created; this token is dropped.
+                if (loadVersion != _loadVersion)
+                {
+                    DisposeToken(chartSourceToken);
+                    return;
                 }
 
                 // The token is assigned before the data manager is cleared, so handlers fired
                 // after this point can find it.
-                _chartSourceToken = await CreateToken(symbolName, chartFramePeriod);
+                _chartSourceToken = chartSourceToken;
 
                 DataManager.ClearData();
                 DataManager.ChartFramePeriod = chartFramePeriod;
@@ -208,6 +220,8 @@ namespace Mobile.AlgoModel.Chart
 
         public void Dispose()
         {
+            _loadVersion++;
+
             if (_chartSourceToken == null)
             {
                 return;
