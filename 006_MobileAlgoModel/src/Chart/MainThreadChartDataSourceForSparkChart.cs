@@ -17,6 +17,7 @@ namespace Mobile.AlgoModel.Chart
         private readonly IChartSourceRepository _chartSourceRepository;
         private readonly IDataManagerChartSourceCommandFactory _dataManagerChartSourceCommandFactory;
         private IChartSourceToken? _chartSourceToken;
+        private int _loadVersion;
 
         public MainThreadChartDataSourceForSparkChart(IMainThreadDataManagerForSparkChart dataManager,
               IChartSourceRepository chartSourceRepository, IDataManagerChartSourceCommandFactory dataManagerChartSourceCommandFactory)
@@ -41,9 +42,18 @@ namespace Mobile.AlgoModel.Chart
                 }
 
                 DisposeToken(_chartSourceToken);
+                _chartSourceToken = null;
             }
 
-            _chartSourceToken = await CreateToken(symbolName, chartFramePeriod);
+            var loadVersion = ++_loadVersion;
+            var chartSourceToken = await CreateToken(symbolName, chartFramePeriod);
+            if (loadVersion != _loadVersion)
+            {
+                DisposeToken(chartSourceToken);
+                return;
+            }
+
+            _chartSourceToken = chartSourceToken;
 
             DataManager.ClearData();
             DataManager.ChartFramePeriod = chartFramePeriod;
@@ -148,12 +158,15 @@ namespace Mobile.AlgoModel.Chart
 
         public void Dispose()
         {
+            _loadVersion++;
+
             if (_chartSourceToken == null)
             {
                 return;
             }
 
             DisposeToken(_chartSourceToken);
+            _chartSourceToken = null;
         }
     }
 }
