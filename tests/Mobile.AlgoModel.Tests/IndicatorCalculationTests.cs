@@ -1,5 +1,10 @@
+using Core.Tools.Threading.Asserts;
+using Mobile.AlgoModel.Chart.Visitors;
+using Mobile.AlgoModel.DataManager;
 using Mobile.AlgoModel.Metadata;
 using Mobile.Domain.ChartFrames;
+using Mobile.Domain.ChartSource;
+using Mobile.Domain.Extensions;
 using Mobile.Indicators;
 using Mobile.Indicators.Internals;
 
@@ -95,6 +100,20 @@ public class IndicatorCalculationTests
         Assert.Equal(new[] { "Source", "Periods" }, sma.Parameters.Select(parameter => parameter.PropertyName));
         Assert.Equal("Main", Assert.Single(sma.Lines).Type);
         Assert.Equal(sma.TypeGuid, StaticIndicatorMetadata.Metadatas.Single(metadata => metadata.Type == typeof(SimpleMovingAverageIndicator)).TypeGuid);
+    }
+
+    [Fact]
+    public void A_spark_chart_live_update_larger_than_the_source_adds_every_source_bar()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var dataManager = new MainThreadDataManagerForSparkChart();
+        var source = new TrendBarsSourceData(new[] { new DateTime(2026, 1, 5, 10, 0, 0).ToDateTimeWithZeroOffset() },
+            new[] { 1.1 }, new[] { 1.2 }, new[] { 1.0 }, new[] { 1.15 }, new[] { 3.0 });
+
+        new ApplyLiveToDataManagerForSparkChartCommand(dataManager, 2).Handle(source);
+
+        Assert.Equal(1, dataManager.RecordCount);
+        Assert.Equal(1.15, dataManager.Close[0]);
     }
 
     private static void CalculateBars(Mobile.Indicators.Interfaces.Indicator indicator, int count)

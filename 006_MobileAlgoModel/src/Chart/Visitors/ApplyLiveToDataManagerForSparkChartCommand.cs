@@ -22,9 +22,8 @@ namespace Mobile.AlgoModel.Chart.Visitors
 
         public void Handle(TrendBarsSourceData trendBarsSourceData)
         {
-            // Unlike the full chart command, there is no guard here: a _count larger than Count
-            // gives a negative start index.
-            for (var i = trendBarsSourceData.Count - _count; i < trendBarsSourceData.Count; i++)
+            // A _count larger than Count is clamped, so the start index is never negative.
+            for (var i = Math.Max(0, trendBarsSourceData.Count - _count); i < trendBarsSourceData.Count; i++)
             {
                 _dataManager.AddLiveTrendBarOhlc(trendBarsSourceData.OpenTime[i],
                     trendBarsSourceData.Open[i], trendBarsSourceData.High[i], trendBarsSourceData.Low[i],
