@@ -117,9 +117,9 @@ namespace Mobile.AlgoModel.DataManager
             var barCount = _dateTimeKeysContainer.OpenTime.Count;
             if (barCount >= 3)
             {
-                // Span divided by the bar count: 4 bars at minutes 0, 60, 120 and 180 give 180 / 4
-                // = 45 minutes.
-                var averageTimeInMillisecond = (_dateTimeKeysContainer.GetDateTimeByIndex(barCount - 1) - _dateTimeKeysContainer.GetDateTimeByIndex(0)).TotalMilliseconds / barCount;
+                // Span divided by the gap count: 4 bars at minutes 0, 60, 120 and 180 give 180 / 3
+                // = 60 minutes.
+                var averageTimeInMillisecond = (_dateTimeKeysContainer.GetDateTimeByIndex(barCount - 1) - _dateTimeKeysContainer.GetDateTimeByIndex(0)).TotalMilliseconds / (barCount - 1);
                 var result = TimeSpan.FromMilliseconds(averageTimeInMillisecond);
                 return result;
             }
