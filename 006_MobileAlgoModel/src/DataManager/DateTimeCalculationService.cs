@@ -142,9 +142,9 @@ namespace Mobile.AlgoModel.DataManager
             switch (roundedTo)
             {
                 case RoundedTo.AutomaticWithPriorityLeft:
-                    // searchDate and nextDate still bound the whole run. A tie rounds left because
-                    // the comparison is strict.
-                    return dateTime - searchDate > nextDate - dateTime ? nextBarIndex : searchBarIndex;
+                    // Compared with the interpolated open times of the two neighbouring bars. A tie
+                    // rounds left because the comparison is strict.
+                    return dateTime - GetInterpolatedOpenTime(searchBarIndex) > GetInterpolatedOpenTime(nextBarIndex) - dateTime ? nextBarIndex : searchBarIndex;
                 case RoundedTo.Left:
                     return searchBarIndex;
                 case RoundedTo.Right:
