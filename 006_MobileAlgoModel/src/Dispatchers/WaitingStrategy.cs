@@ -81,7 +81,7 @@ namespace Mobile.AlgoModel.Dispatchers
                     _addedEvent.Reset();
                     // Index 0 is the break event, so Dispose ends the wait even with an empty
                     // queue.
-                    if (WaitHandle.WaitAny(eventSignals) == 0)
+                    if (_queue.IsEmpty && WaitHandle.WaitAny(eventSignals) == 0)
                     {
                         break;
                     }
