@@ -50,8 +50,16 @@ public class BigSymbolSubscriptionController : IBigSymbolSubscriptionController
 
     private SymbolQuoteData SubscribeInternal( IBigSymbolSubscription subscription )
     {
-        // The name must not already be held, because Add throws on a duplicate. Entries stay until
-        // Dispose.
+        // A name already held keeps its earlier subscription and the new one is released. Entries
+        // stay until Dispose.
+        IBigSymbolSubscription existing;
+        if ( _subscriptions.TryGetValue( subscription.SymbolName, out existing ) )
+        {
+            if ( !ReferenceEquals( existing, subscription ) )
+                subscription.Dispose();
+            return GetSymbolQuoteData( existing );
+        }
+
         _subscriptions.Add( subscription.SymbolName, subscription );
         subscription.QuotesChanged += OnSubscriptionQuotesChanged;
         return new SymbolQuoteData( subscription.SymbolName, subscription.Bid, subscription.Ask );
