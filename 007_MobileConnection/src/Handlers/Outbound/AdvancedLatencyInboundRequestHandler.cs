@@ -84,5 +84,6 @@ public sealed class AdvancedLatencyInboundRequestHandler : IAdvancedLatencyInbou
         _logger.Debug("Received response: " + responseBody);
 
         context.SendInboundStream(new AdvancedLatencyResponseMessage(responseBody));
+        Reset();
     }
 }
