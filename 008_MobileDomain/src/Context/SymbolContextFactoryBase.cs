@@ -178,15 +178,15 @@ public abstract class SymbolContextFactoryBase
 
         await _symbolRepository.ReadyAsync(cancellationToken);
 
-        // Archived symbols are passed over. A name that fails to resolve ends this step with null
-        // straight away, so later names in the watchlist are not tried.
+        // Archived symbols are passed over. A name that fails to resolve is skipped, and later
+        // names in the watchlist are still tried.
         foreach (var symbolName in currentWatchlistSymbols)
         {
             var getSymbolModelPromiseResult = await _symbolRepository.GetSymbolModelByName(symbolName, cancellationToken);
             var symbol = getSymbolModelPromiseResult.Succeed ? getSymbolModelPromiseResult.SymbolModel : null;
             if (symbol == null)
             {
-                return null;
+                continue;
             }
 
             if (!symbol.IsArchived)
