@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Mobile.Domain.Copy;
 using Mobile.Domain.Promises;
 
 namespace Mobile.Domain.Tests;
@@ -84,5 +85,29 @@ public class PromiseTests
         Assert.NotNull(result);
         Assert.False(result.Succeed);
         Assert.Equal(new[] { PromiseResult.Success, PromiseResult.Failure }, result.Results);
+    }
+
+    [Fact]
+    public void WaitingForFollowersRequests_Ends_WhenTheStatusJumpsPastThem()
+    {
+        var statusReader = new StatusReader();
+        var wait = AsyncRequestStatusSubscription.WaitForStatus(statusReader, AvailableStatus.FollowersRequestsAllowed, CancellationToken.None);
+
+        statusReader.Change(AvailableStatus.AllRequestsAllowed);
+
+        Assert.True(wait.IsCompletedSuccessfully);
+    }
+
+    private sealed class StatusReader : ICopyAvailableRequestsStatusReader
+    {
+        public AvailableStatus Status { get; private set; }
+
+        public event Action StatusChanged;
+
+        public void Change(AvailableStatus status)
+        {
+            Status = status;
+            StatusChanged?.Invoke();
+        }
     }
 }

@@ -52,7 +52,7 @@ namespace Mobile.Domain.Copy
 
         private void OnStatusChanged()
         {
-            if (_copyAvailableRequestsStatusReader.Status != _status) return;
+            if (_copyAvailableRequestsStatusReader.Status < _status) return;
 
             // Detach before completing, because continuations may run inline inside TrySetResult.
             CleanUp();
