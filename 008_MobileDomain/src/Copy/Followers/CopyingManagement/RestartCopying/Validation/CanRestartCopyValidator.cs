@@ -12,9 +12,9 @@ using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation.Rul
 namespace Mobile.Domain.Copy.Followers.CopyingManagement.RestartCopying.Validation;
 
 /// <summary>
-/// Singleton. It subscribes to every rule for its whole lifetime, until Dispose.
+/// One instance per resolve. It subscribes to every rule for its whole lifetime, until Dispose.
 /// </summary>
-[Export(typeof(ICanRestartCopyValidator), InstanceKind.Singleton)]
+[Export(typeof(ICanRestartCopyValidator), InstanceKind.Transient)]
 public class CanRestartCopyValidator : ICanRestartCopyValidator
 {
     private readonly IEnumerable<IStartCopyRule> _rules;
