@@ -21,8 +21,11 @@ namespace Mobile.Domain.Dispatchers
 		private readonly ConcurrentDictionary<Type, ICallbackWrapper[]> _subscriptions =
 			new ConcurrentDictionary<Type, ICallbackWrapper[]>();
 
+		private readonly object _writeLock = new object();
+
 		public void AddCallback(Type messageType, ICallbackWrapper callbackWrapper)
 		{
+			lock (_writeLock)
 			if (_subscriptions.TryGetValue(messageType, out var callbacks))
 			{
 				var newArray = new ICallbackWrapper[callbacks.Length + 1];
@@ -39,6 +42,7 @@ namespace Mobile.Domain.Dispatchers
 
 		public void RemoveCallback(Type messageType, ICallbackWrapper callbackWrapper)
 		{
+			lock (_writeLock)
 			if (_subscriptions.TryGetValue(messageType, out var callbacks))
 			{
 				var index = callbacks.IndexOf(callbackWrapper);
