@@ -25,4 +25,20 @@ public class DrawingOpacityTests
 
         Assert.Equal(35, new MainThreadTrendLine(json, null).OpacityPercent);
     }
+
+    [Fact]
+    public void A_trend_line_with_no_colour_keeps_its_opacity_when_a_colour_is_set()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var json = new TrendLineDrawingJson
+        {
+            Points = new Drawing2PointsJson { PointA = new DrawingPointJson(), PointB = new DrawingPointJson() },
+            Parameters = new CommonTrendLineParametersJson()
+        };
+        var trendLine = new MainThreadTrendLine(json, null);
+
+        trendLine.SetArgbIncludingLevels(Argb.From(255, 0xAA, 0x89, 0xC6));
+
+        Assert.Equal(trendLine.MinOpacity, trendLine.OpacityPercent);
+    }
 }

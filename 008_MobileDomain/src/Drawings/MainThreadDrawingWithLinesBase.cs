@@ -44,13 +44,18 @@ public abstract class MainThreadDrawingWithLinesBase<TJson, TParametersJson>(
 
     protected set
     {
-      // The stored alpha is kept, or 0 when there is no colour yet, so setting the colour never
-      // changes the opacity.
-      var newValue = value.WithAlpha(Parameters.Color?.A ?? (byte)0);
+      // The stored alpha is kept, or the alpha for MinOpacity when there is no colour yet, so setting
+      // the colour never changes the opacity.
+      var newValue = value.WithAlpha(Parameters.Color?.A ?? (byte)(MinOpacity * 255 / 100));
 
       if (Parameters.Color == newValue)
       {
         return;
+      }
+
+      if (Parameters.Color is null)
+      {
+        _opacityPercent = MinOpacity;
       }
 
       Parameters.Color = newValue;
