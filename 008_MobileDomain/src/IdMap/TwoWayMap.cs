@@ -18,6 +18,10 @@ public class TwoWayMap<TSource, TDest> : IEnumerable<KeyValuePair<TSource, TDest
         // in each dictionary.
         set
         {
+            if (_directWayMap.TryGetValue(key, out var oldValue))
+                _backWayMap.Remove(oldValue);
+            if (_backWayMap.TryGetValue(value, out var oldKey))
+                _directWayMap.Remove(oldKey);
             _directWayMap[key] = value;
             _backWayMap[value] = key;
         }
