@@ -34,13 +34,18 @@ public class PromiseAwaiter<T> : INotifyCompletion where T : PromiseResult
 
     public void OnCompleted(Action continuation)
     {
-        if (IsCompleted)
+        bool runNow;
+        lock (_continuations)
+        {
+            runNow = IsCompleted;
+            if (!runNow)
+            {
+                _continuations.AddLast(continuation);
+            }
+        }
+        if (runNow)
         {
             continuation();
-        }
-        else
-        {
-            _continuations.AddLast(continuation);
         }
     }
     
@@ -62,12 +67,18 @@ public class PromiseAwaiter<T> : INotifyCompletion where T : PromiseResult
     /// </summary>
     private void NotifyCompleted()
     {
-        IsCompleted = true;
-        foreach (var action in _continuations)
+        Action[] actions;
+        lock (_continuations)
+        {
+            IsCompleted = true;
+            actions = new Action[_continuations.Count];
+            _continuations.CopyTo(actions, 0);
+            _continuations.Clear();
+        }
+        foreach (var action in actions)
         {
             action();
         }
-        _continuations.Clear();
     }
         
     /// <summary>
