@@ -27,7 +27,7 @@ public class RepositoryItemsDictionary<TKey, TItem> : RepositoryItemsCollection<
     /// The thread kind that is owning this object and that will be able to read and change the items collection and
     /// its items. Default is <see cref="ThreadKind.Main"/>.
     /// </param>
-    public RepositoryItemsDictionary(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Main) : base(items, threadKind)
+    public RepositoryItemsDictionary(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Main) : base(items = items.ToList(), threadKind)
     {
         // Must be assigned before AddItemsToDictionary, which calls it for every item.
         _keyGetter = keyGetter;
