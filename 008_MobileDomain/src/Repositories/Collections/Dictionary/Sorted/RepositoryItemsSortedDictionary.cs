@@ -21,7 +21,7 @@ public class RepositoryItemsSortedDictionary<TKey, TItem> : RepositoryItemsColle
     /// The thread kind that is owning this object and that will be able to read and change the items collection and
     /// its items. Default is <see cref="ThreadKind.Main"/>.
     /// </param>
-    public RepositoryItemsSortedDictionary(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Main) : base(items, threadKind)
+    public RepositoryItemsSortedDictionary(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Main) : base(items = items.ToList(), threadKind)
     {
         _keyGetter = keyGetter;
         _dictionary = new SortedDictionary<TKey, TItem>();
