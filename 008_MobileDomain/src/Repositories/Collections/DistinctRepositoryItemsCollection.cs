@@ -84,7 +84,7 @@ public sealed class DistinctRepositoryItemsCollection<T> : MemoryTrackingObject,
 	/// </summary>
 	public void OnItemsRemoved(IReadOnlyCollection<T> items)
 	{
-		_internalCollection.RemoveRange(items.Distinct());
+		_internalCollection.RemoveRange(items.Distinct().Where(item => !_sourceItems.Contains(item)));
 	}
 
 	/// <summary>
