@@ -16,6 +16,7 @@ public class RepositoryItemProvider<T> : ReadyStatusProviderBase, IRepositoryIte
 	private readonly IItemByIdProvider<T> _itemByIdProvider;
 	private T? _item;
 	private long _itemId;
+	private int _updateVersion;
 
 	public RepositoryItemProvider(long itemId,
 		IItemByIdProvider<T> itemByIdProvider) : base(ThreadKind.Main)
@@ -80,9 +81,12 @@ public class RepositoryItemProvider<T> : ReadyStatusProviderBase, IRepositoryIte
 	/// </summary>
 	private async void UpdateState()
 	{
+		var version = ++_updateVersion;
 		if (_itemByIdProvider.IsReady)
 		{
 			var item = await _itemByIdProvider.TryGetAsync(_itemId);
+			if (version != _updateVersion)
+				return;
 			Item = item;
 		}
 		else
@@ -109,6 +113,7 @@ public class RepositoryItemProvider<T> : ReadyStatusProviderBase, IRepositoryIte
 		ThreadAssert.IsMain();
 		if (_item != null)
 			_item.Updated -= OnUpdated;
+		_updateVersion++;
 		_itemByIdProvider.IsReadyChanged -= UpdateState;
 	}
 }
