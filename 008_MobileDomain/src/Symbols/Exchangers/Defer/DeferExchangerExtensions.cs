@@ -93,7 +93,8 @@ namespace Mobile.Domain.Symbols.Exchangers.Defer
         {
             if (deferExchanger.IsFaulted)
             {
-                _completionSource.SetResult(null);
+                _handled = true;
+                _completionSource.TrySetResult(null);
                 return;
             }
 
