@@ -94,6 +94,7 @@ namespace Mobile.Domain.Symbols.MarketDepth.Cached
             // Stale subscriptions stop here, before touching counters that were already cleared.
             if (subscriptionContextId != _contextIdProvider.GetContextId())
             {
+                key.SpotQuotesSubscription.Unsubscribe();
                 return;
             }
 
