@@ -162,6 +162,7 @@ public partial class
         _isAskReceived = false;
         _ask = null;
         _bid = null;
+        RecalculateSpread();
 
         RaiseQuotesChangedEvent(new QuoteChangedFlags { WasAskChanged = true, WasBidChanged = true });
     }
