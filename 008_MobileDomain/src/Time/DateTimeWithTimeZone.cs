@@ -42,6 +42,13 @@ public readonly struct DateTimeWithTimeZone : IComparable<DateTimeWithTimeZone>
 			: dateTime.ConvertTimeToUtc(_timeZone);
 	}
 
+	private DateTimeWithTimeZone(DateTime dateTime, DateTime dateTimeInUtc, TimeZoneInfo timeZone)
+	{
+		_timeZone = timeZone;
+		DateTime = dateTime;
+		DateTimeInUtc = dateTimeInUtc;
+	}
+
 	public DateTimeWithTimeZone GetStartOfTheWeek(DayOfWeek dayOfWeek)
 	{
 		return new DateTimeWithTimeZone(DateTime.GetStartOfTheWeekInLocal(dayOfWeek), _timeZone);
@@ -152,7 +159,7 @@ public readonly struct DateTimeWithTimeZone : IComparable<DateTimeWithTimeZone>
 		{
 			_logger.DevError("Time must be in Utc timezone");
 		}
-		return new DateTimeWithTimeZone(dateTimeInUtc.ConvertTimeFromUtc(timeZone), timeZone);
+		return new DateTimeWithTimeZone(dateTimeInUtc.ConvertTimeFromUtc(timeZone), dateTimeInUtc, timeZone);
 	}
 
 	public int CompareTo(DateTimeWithTimeZone other)
