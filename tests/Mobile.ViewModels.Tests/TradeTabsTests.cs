@@ -2,6 +2,8 @@ using Core.Container;
 using Mobile.Domain.Application;
 using Mobile.Domain.Assets.DepositAsset;
 using Mobile.Domain.Deals;
+using Mobile.Domain.Time;
+using Mobile.Domain.Trade.History;
 using Mobile.Domain.Trading.Orders;
 using Mobile.ViewModels.Apps.TradeApp.Bonuses;
 using Mobile.ViewModels.Apps.TradeApp.History;
@@ -42,6 +44,24 @@ public class TradeTabsTests
 
         Assert.Equal(typeof(DealDetailsViewModel), _navigation.Pushed);
         Assert.Equal(31L, Assert.IsType<DealDetailsViewModelParameters>(_navigation.Parameter).DealId);
+    }
+
+    /// <summary>
+    /// The History tab's custom range (the 10th to the 12th) loads its deals up to the end of its last day, which the
+    /// tab shows.
+    /// </summary>
+    [Fact]
+    public void A_custom_history_range_loads_the_deals_of_its_last_day()
+    {
+        var day = new DateTime(2026, 12, 10, 0, 0, 0, DateTimeKind.Utc);
+        var calculator = new ClosingLightDealRangeCalculator(Stub.Of<IUserTimeService>(("IsReady", true),
+            ("UserTimeToUtc", (Func<object[], object>)(args => DateTime.SpecifyKind((DateTime)args[0], DateTimeKind.Utc)))));
+        var settings = new ImmutableHistoryFilterSymbolSettings(HistoryFilterPeriod.CustomRange, default, default, day, day.AddDays(2).AddHours(15));
+
+        var range = calculator.CalculateRangeForRequestIncludingCache(new DateTime(2026, 12, 15, 12, 0, 0, DateTimeKind.Local),
+            day.AddDays(12), day.AddDays(-30), [settings]);
+
+        Assert.Equal((day, day.AddDays(3)), range);
     }
 
     /// <summary>

@@ -176,7 +176,7 @@ public sealed class ClosingLightDealRangeCalculator : IClosingLightDealRangeCalc
                 // Custom dates are already UTC; they are truncated to their UTC date and not
                 // shifted by the user offset.
                 var fromDateSettingsUtc = settings.FromDateUtc.Date;
-                var toDateSettingsUtc = settings.ToDateUtc.Date;
+                var toDateSettingsUtc = settings.ToDateUtc.Date.AddDays(1);
 
                 return (fromDateSettingsUtc, toDateSettingsUtc);
 
