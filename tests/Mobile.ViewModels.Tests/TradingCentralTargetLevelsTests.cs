@@ -65,6 +65,21 @@ public class TradingCentralTargetLevelsTests
         Assert.Equal(["Pivot", "R1", "R2", "R3", "S2", "S3"], levels.Select(l => l.TradingCentralLevelViewModel.Title));
     }
 
+    [Fact]
+    public void A_rising_signal_with_a_single_resistance_shows_its_pivot_without_a_target()
+    {
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+        var container = new ExportContainer([typeof(TradingCentralLevelViewModelCollectionMasterFactory).Assembly, typeof(TradingCentralTarget).Assembly]);
+        var panel = Stub.Of<IPanelContext>(("ChartContext", Stub.Of<IChartContext>(("SymbolWrapper", Stub.Of<IChartSymbolWrapper>()))));
+        var target = new TradingCentralTarget("EURUSD", TargetTerm.ShortTerm);
+
+        target.Update(new TradingCentralTargetData { SymbolAlias = "EURUSD", Pivot = 1.0950m, SupportLevels = [1.0950m], ResistanceLevels = [1.1000m] });
+
+        Assert.True(target.IsReady);
+        var levels = container.Resolve<ITradingCentralLevelViewModelCollectionMasterFactory>().Create(panel, target, false);
+        Assert.Equal(["Pivot"], levels.Select(l => l.TradingCentralLevelViewModel.Title));
+    }
+
     private static TradingCentralTarget RisingSignal()
     {
         var target = new TradingCentralTarget("EURUSD", TargetTerm.ShortTerm);

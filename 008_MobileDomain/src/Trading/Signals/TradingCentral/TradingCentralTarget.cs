@@ -49,9 +49,10 @@ public class TradingCentralTarget : ReadyStatusProviderBase, ITradingCentralTarg
         ImageUrl = tradingCentralTargetData.ImageUrl;
         // Rising when the pivot equals the first support level. For example, pivot 1.10 with
         // support [1.10, 1.08] and resistance [1.12, 1.15] is rising, so the target is 1.15. This
-        // needs at least two entries in the array that is read.
-        IsRising = Pivot == SupportLevels[0];
-        TargetPrice = IsRising.Value ? ResistanceLevels[1] : SupportLevels[1];
+        // stays null when the array that is read has too few entries.
+        IsRising = SupportLevels.Length > 0 ? Pivot == SupportLevels[0] : (bool?)null;
+        var targetLevels = IsRising == true ? ResistanceLevels : SupportLevels;
+        TargetPrice = IsRising.HasValue && targetLevels.Length > 1 ? targetLevels[1] : (decimal?)null;
         // Set before Updated is raised so handlers see the target as ready.
         IsReady = true;
         Updated.Raise();
