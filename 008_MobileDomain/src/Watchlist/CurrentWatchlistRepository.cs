@@ -45,7 +45,12 @@ public class CurrentWatchlistRepository : ICurrentWatchlistRepository, ISymbolsC
         if (!AreDependenciesReady)
             SetDefaultWatchlist();
         else
+        {
             UpdateState();
+            // Without a trader account UpdateState sets nothing, so a default list is shown instead.
+            if (_current == null)
+                SetDefaultWatchlist();
+        }
 
         // Subscribed after the first list is set, so setup never runs UpdateState twice.
         _allWatchlistRepository.Items.Reset += UpdateState;
