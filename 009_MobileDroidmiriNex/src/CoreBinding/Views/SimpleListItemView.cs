@@ -23,7 +23,7 @@ public class SimpleListItemView : ListItemView
             var dataContext = base.DataContext = value;
             if (Content is TextView text)
             {
-                text.Text = dataContext.ToString();
+                text.Text = dataContext?.ToString();
             }
         }
     }
