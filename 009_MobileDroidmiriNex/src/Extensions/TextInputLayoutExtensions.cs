@@ -19,7 +19,7 @@ namespace Mobile.Droid.miriNex.Extensions
                 || inputType.HasFlag(InputTypes.ClassPhone)
                 || inputType.HasFlag(InputTypes.TextFlagCapWords)
                 || inputType.HasFlag(InputTypes.TextFlagCapCharacters)
-                || inputType.HasFlag(InputTypes.Null);
+                || inputType == InputTypes.Null;
 
             if (!shouldSetDirectionToLeftToRight)
             {
