@@ -43,7 +43,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.Chat
 
             // Recycles the original as soon as the scaled copy exists, so both full bitmaps aren't
             // held in memory while encoding.
-            originalImage.Recycle();
+            if (!ReferenceEquals(scaledImage, originalImage))
+                originalImage.Recycle();
 
             if (scaledImage == null)
                 return null;
