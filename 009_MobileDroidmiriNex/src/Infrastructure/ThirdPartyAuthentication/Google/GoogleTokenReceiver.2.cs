@@ -32,9 +32,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google
         /// </summary>
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(GoogleTokenReceiver));
         /// <summary>
-        /// These descriptions are used only for logging. They are read through the indexer, so
-        /// every ConnectionResults value accepted by IsDefined needs an entry here, or Translate
-        /// throws KeyNotFoundException.
+        /// These descriptions are used only for logging. They are read through TryGetValue, so
+        /// a ConnectionResults value without an entry here is simply not logged.
         /// </summary>
         private static readonly Dictionary<ConnectionResults, string> _connectionResultDescriptions = new()
         {
@@ -66,7 +65,10 @@ namespace Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google
             if (System.Enum.IsDefined(typeof(ConnectionResults), connectionResultCode))
             {
                 var connectionResult = (ConnectionResults)connectionResultCode;
-                _logger.Info(_connectionResultDescriptions[connectionResult]);
+                if (_connectionResultDescriptions.TryGetValue(connectionResult, out var description))
+                {
+                    _logger.Info(description);
+                }
 
                 if (connectionResult == ConnectionResults.NetworkError)
                 {
