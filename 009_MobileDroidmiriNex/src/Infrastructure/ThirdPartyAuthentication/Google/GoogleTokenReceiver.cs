@@ -229,7 +229,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google
             catch (Exception e)
             {
                 _logger.Warn($"Error occured during processing activity result| isDisposed = {_isDisposed}, error ={e.Message}");
-                throw;
+                TrySetErrorResult(new Error(e.GetType().Name, e.Message ?? ""));
             }
         }
 
