@@ -127,6 +127,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.Invite
             
             var gestureDetector = new GestureDetector(Context, _swipeGestureListener);
             WebView.SetOnTouchListener(new OnTouchListener(gestureDetector));
+
+            if (!_currentUrl.IsNullOrEmpty())
+            {
+                _logger.Info($"Navigating to {_currentUrl}");
+                WebView.LoadUrl(_currentUrl);
+            }
         }
 
         private void OnHttpErrorReceived(string url, int statusCode)
@@ -266,6 +272,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.Invite
             {
                 CurrentWebViewUrl = url;
             }
+
+            UpdateCanGoBack();
         }
         
         public int DoNotMoveRegionPlease => 0;
