@@ -41,8 +41,8 @@ public abstract class BaseFragment<TViewModel> : Fragment, IInflatePriorityProvi
     private PrivateCancellationToken _inflateCancellationTokenSource;
     private bool _isFragmentRemoved;
     /// <summary>
-    /// Set once and never reset in this class, so OnLayoutCreated and BindAndLocalize run at most
-    /// once per fragment instance, whether reached from OnViewStateRestored or TryInflateViewStub.
+    /// Set once per view and reset when the view is destroyed, so OnLayoutCreated and BindAndLocalize
+    /// run at most once per view, whether reached from OnViewStateRestored or TryInflateViewStub.
     /// </summary>
     private bool _onLayoutInflatedEventsHappened;
     protected bool IsLayoutInflated { get; private set; }
@@ -280,6 +280,7 @@ public abstract class BaseFragment<TViewModel> : Fragment, IInflatePriorityProvi
             }
             _viewStub = null;
             IsLayoutInflated = false;
+            _onLayoutInflatedEventsHappened = false;
             _inflateCancellationTokenSource?.Cancel();
         }
 
