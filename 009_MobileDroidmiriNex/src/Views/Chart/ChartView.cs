@@ -262,12 +262,25 @@ namespace Mobile.Droid.miriNex.Views.Chart
                     vm => vm.PanelsCollectionViewModel.MainPanelViewModel.ChartPriceScrollables.MainThreadViewModel.ShowLimitWarningDialogCommand);
         }
 
+        protected override void OnLayoutAttachedToWindow()
+        {
+            base.OnLayoutAttachedToWindow();
+
+            // The detach below destroys a pinned panel, so it is pinned again here.
+            if (DataContext is not null)
+            {
+                IsMainPanelPinned = DataContext.PanelsCollectionViewModel.IsMainPanelPinned;
+            }
+        }
+
         protected override void OnLayoutDetachedFromWindow()
         {
             base.OnLayoutDetachedFromWindow();
 
             DisposeControllersIfNeeded();
             DestroyMainPanel();
+            _isMainPanelPinned = false;
+            MainPanelHolder.Visibility = ViewStates.Gone;
         }
 
         /// <summary>
