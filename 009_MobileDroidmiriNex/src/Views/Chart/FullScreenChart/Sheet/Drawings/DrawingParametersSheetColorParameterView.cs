@@ -22,6 +22,8 @@ public sealed class DrawingParametersSheetColorParameterView :
     {
     }
 
+    protected override bool ShouldTint => false;
+
     protected override void CreateBindings(BindingDescriptionSet<DrawingParametersSheetColorParameterView, IDrawingParametersSheetColorParameterViewModel> bindingSet)
     {
         base.CreateBindings(bindingSet);

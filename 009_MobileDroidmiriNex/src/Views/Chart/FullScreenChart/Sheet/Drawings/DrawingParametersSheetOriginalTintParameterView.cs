@@ -17,7 +17,7 @@ public sealed class DrawingParametersSheetOriginalTintParameterView :
     }
 
     /// <summary>
-    /// Unlike the colour option view, this view reports false for ShouldTint and adds no tint
+    /// Like the colour option view, this view reports false for ShouldTint, but it adds no tint
     /// binding.
     /// </summary>
     protected override bool ShouldTint => false;
