@@ -82,6 +82,15 @@ public sealed class ChartColorsButtonsComponent :
             .BindProperty(this, v => v.SelectedParameter, vm => vm.SelectedParameter, BindingMode.Default);
     }
 
+    protected override void OnLayoutAttachedToWindow()
+    {
+        base.OnLayoutAttachedToWindow();
+
+        // ScrollChange is only available from API 23, hence the version check.
+        if (OperatingSystem.IsAndroidVersionAtLeast(23) && HorizontalScrollView is not null)
+            HorizontalScrollView.ScrollChange += SnapToCenterIfNeeded;
+    }
+
     protected override void OnLayoutDetachedFromWindow()
     {
         // ScrollChange is only available from API 23, hence the version check.
