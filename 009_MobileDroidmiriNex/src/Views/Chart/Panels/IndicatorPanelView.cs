@@ -169,6 +169,7 @@ public class IndicatorPanelView : ChartViewWithInnerControllers<IndicatorPanelVi
 		// A new token is created per view model; DisposeControllersIfNeeded cancels it and clears
 		// it along with the controllers.
 		_privateCancellationToken = new PrivateCancellationToken();
+		var cancellationToken = _privateCancellationToken;
 
 		var panelContext = newViewModel.PanelContext;
 
@@ -179,6 +180,12 @@ public class IndicatorPanelView : ChartViewWithInnerControllers<IndicatorPanelVi
 			// Unsubscribes first so the controllers are built only once per view model, even if
 			// the grid area raises LayoutInflated again.
 			IndicatorPanelGridArea.LayoutInflated -= OnLayoutInflated;
+
+			// A token that was cancelled or replaced means this view model is no longer current.
+			if (!ReferenceEquals(cancellationToken, _privateCancellationToken))
+			{
+				return;
+			}
 
 			_scrollController = CreateScrollController(IndicatorPanelGridArea, newViewModel);
 			_autoScaleController = CreateAutoScaleController(newViewModel);
