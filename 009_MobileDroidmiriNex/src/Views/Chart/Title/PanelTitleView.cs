@@ -110,6 +110,14 @@ namespace Mobile.Droid.miriNex.Views.Chart.Title
             Invalidate();
         }
 
+        protected override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            UnsubscribeFromViewModel();
+            SubscribeToViewModel();
+            Invalidate();
+        }
+
         protected override void OnDetachedFromWindow()
         {
             base.OnDetachedFromWindow();
