@@ -58,6 +58,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Zoom
 			if (motionEvent.PointerCount < 2)
 			{
 				DroidInfrastructureServices.GestureCoordinator.ReleaseExclusiveForTwoFingerGestures(this);
+				if (_hasExclusiveTwoFingerGestures)
+					_chartContext.Mode.SetValue(ChartMode.Default);
 				StopZoom();
 
 				return;
