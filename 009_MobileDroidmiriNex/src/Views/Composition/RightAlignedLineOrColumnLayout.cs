@@ -15,8 +15,6 @@ namespace Mobile.Droid.miriNex.Views.Composition;
 [Register("ctrader.RightAlignedLineOrColumnLayout")]
 public class RightAlignedLineOrColumnLayout : ViewGroup
 {
-	private int _lineHeight;
-	
 	public RightAlignedLineOrColumnLayout(nint javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
 	{
 	}
@@ -94,15 +92,13 @@ public class RightAlignedLineOrColumnLayout : ViewGroup
 				: PaddingLeft + availableWidth + PaddingRight, 
 			Math.Max(yPos, height)
 			);
-
-		// Only the last line's height is kept, and OnLayout uses it as the step for every wrap.
-		_lineHeight = maxHeight;
 	}
 
 	protected override void OnLayout(bool b, int left, int _, int right, int __)
 	{
 		int xPos = right - left - PaddingRight;
 		int yPos = PaddingTop;
+		int lineHeight = 0;
 
 		for (int i = 0; i < ChildCount; ++i)
 		{
@@ -118,11 +114,13 @@ public class RightAlignedLineOrColumnLayout : ViewGroup
 			if (xPos - childWidth < 0)
 			{
 				xPos = right - left - PaddingRight;
-				yPos += _lineHeight;
+				yPos += lineHeight;
+				lineHeight = 0;
 			}
 			
 			child.Layout(xPos - childWidth, yPos, xPos, yPos + childHeight);
 			xPos -= childWidth;
+			lineHeight = Math.Max(lineHeight, childHeight);
 		}
 	}
 }
