@@ -120,16 +120,15 @@ public abstract class BindableViewWithoutLayout<TView, TViewModel> : View, IBind
             var bindingSet = new BindingDescriptionSet<TView, TViewModel>((TView)this);
 
             // A token exists only after the first attach, so a view never attached is never bound.
-            if (_attachedStateCancellationToken == null)
+            if (cancellationToken == null)
                 return;
 
-            await DataContext.AwaitInitializationIfNeededAsync(_attachedStateCancellationToken.PublicToken)
+            await DataContext.AwaitInitializationIfNeededAsync(cancellationToken.PublicToken)
                 .HandleCancellation();
 
-            // Re-read after the await because detaching cancels the token that was current while
-            // the view model was initialising.
-            cancellationToken = _attachedStateCancellationToken;
-            if (cancellationToken is { IsCanceled: true })
+            // Checked against the token captured before the await, because detaching cancels the
+            // token that was current while the view model was initialising.
+            if (cancellationToken.IsCanceled || cancellationToken != _attachedStateCancellationToken)
                 return;
 
             // Bindings are created only after the view model has finished initialising, so
