@@ -59,7 +59,7 @@ public class ComboBoxWithMultipleLayouts : AndroidX.ConstraintLayout.Widget.Cons
         _logger.Info("ComboBoxWithMultipleLayouts ctor2 started");
         // The resource name's last segment is used only in log lines; _idName stays null when no
         // name comes back.
-        string resourceName = Resources.GetResourceName(Id);
+        string resourceName = Id != NoId ? Resources.GetResourceName(Id) : null;
         if (resourceName != null)
         {
             _idName = resourceName.Split('/', StringSplitOptions.RemoveEmptyEntries).Last();
