@@ -202,9 +202,10 @@ public class ComboBoxWithMultipleLayoutsAdapter : BaseAdapter
             ItemTemplateSelector.NotNull().GetItemViewType(dataContext));
 
         BaseListItemView bindableView;
-        // A recycled view is reused only when it was built for the same layout; otherwise a new
-        // view is created and tagged with its wrapper so it can be reused later.
-        if (convertView?.Tag is BaseListItemView recycledView && recycledView.TemplateId == itemLayoutId)
+        // A recycled view is reused only when it was built for the same layout and clickability;
+        // otherwise a new view is created and tagged with its wrapper so it can be reused later.
+        if (convertView?.Tag is BaseListItemView recycledView && recycledView.TemplateId == itemLayoutId
+            && recycledView.Content.HasOnClickListeners == IsClickable(dataContext))
         {
             bindableView = recycledView;
             bindableView.Localize();
