@@ -44,6 +44,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.HtmlTextView
             }
 
             var where = output.GetSpanStart(tag);
+            output.RemoveSpan(tag);
             var len = output.Length();
             // An element with no text inside gets no spans.
             if (where == len)
