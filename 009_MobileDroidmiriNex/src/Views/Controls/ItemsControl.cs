@@ -124,6 +124,21 @@ public abstract class ItemsControl<TViewModel> : FrameLayout
 				// NewStartingIndex.
 				Move(e.NewStartingIndex, (TViewModel)e.NewItems[0]);
 				break;
+			case NotifyCollectionChangedAction.Replace:
+				foreach (TViewModel oldItem in e.OldItems)
+				{
+					RemoveViewByViewModel(oldItem);
+				}
+
+				if (e.NewStartingIndex < 0)
+				{
+					AddViews(e.NewItems);
+				}
+				else
+				{
+					InsertViews(e.NewItems, e.NewStartingIndex);
+				}
+				break;
 			default:
 				throw new ArgumentOutOfRangeException();
 		}
@@ -144,6 +159,7 @@ public abstract class ItemsControl<TViewModel> : FrameLayout
 			AddViewByViewModel(viewModel);
 		}
 
+		BringTopItemToFront();
 		RaiseViewModelsToViewsSynced();
 	}
 
@@ -154,6 +170,7 @@ public abstract class ItemsControl<TViewModel> : FrameLayout
 			AddViewByViewModel(viewModel, startIndex++);
 		}
 
+		BringTopItemToFront();
 		RaiseViewModelsToViewsSynced();
 	}
 
@@ -184,7 +201,16 @@ public abstract class ItemsControl<TViewModel> : FrameLayout
 			AddViewByViewModel(viewModel);
 		}
 
+		BringTopItemToFront();
 		RaiseViewModelsToViewsSynced();
+	}
+
+	private void BringTopItemToFront()
+	{
+		if (TopItem is not null && ItemsPanel is not null && _viewModelViewMap.TryGetValue(TopItem, out var topItemView))
+		{
+			ItemsPanel.BringChildToFront(topItemView);
+		}
 	}
 
 	public event Action ViewModelsToViewsSynced;
