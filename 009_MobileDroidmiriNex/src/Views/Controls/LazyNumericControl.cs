@@ -121,6 +121,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
         protected override void OnAttachedToWindow()
         {
             base.OnAttachedToWindow();
+            UpdateFilters();
             _textInputEditText.TextChanged += OnTextChanged;
             _textInputEditText.FocusChange += OnTextInputEditTextFocusChanged;
             _textInputEditText.EditorAction += OnEditorAction;
