@@ -450,7 +450,8 @@ public sealed class MaterialIncrementableNumericControl : FrameLayout, IEnableCo
             // Removing first prevents a duplicate subscription from this setter.
             EditText.EditorAction -= OnEditTextEditorAction;
 
-            if (!value)
+            // In deferred mode OnAttachedToWindow subscribes while detached.
+            if (!value || IsAttachedToWindow)
             {
                 EditText.EditorAction += OnEditTextEditorAction;
             }
