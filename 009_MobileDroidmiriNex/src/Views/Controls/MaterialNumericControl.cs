@@ -129,6 +129,8 @@ namespace Mobile.Droid.miriNex.Views.Controls
             // OnDetachedFromWindow.
             _textInputEditText.TextChanged += OnTextChanged;
             _textInputEditText.FocusChange += OnDecoratedEditTextFocusChanged;
+            // Filters are removed in OnDetachedFromWindow, so they are installed again here.
+            UpdateFiltersAndFormatting();
         }
 
         private void OnTextChanged(object? sender, TextChangedEventArgs textChangedEventArgs)
