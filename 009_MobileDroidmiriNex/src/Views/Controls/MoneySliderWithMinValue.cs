@@ -151,9 +151,9 @@ namespace Mobile.Droid.miriNex.Views.Controls
                 return;
             }
 
-            // A zero value, a zero bound or an empty range puts the thumb at the start. This also
+            // A zero value, a zero maximum or an empty range puts the thumb at the start. This also
             // keeps the divisions below away from a zero range.
-            if (_value == 0 || MaxValue == 0 || MinValue == 0 || MaxValue == MinValue)
+            if (_value == 0 || MaxValue == 0 || MaxValue == MinValue)
             {
                 Progress = 0;
                 return;
@@ -161,12 +161,13 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
             // Example: min 100, max 1100, value 600 gives 500 * 5000 / 1000 = 2500.
             var newSliderPosition = (int)((_initialValue - MinValue) * maxSliderValue / (MaxValue - MinValue)).NotNull();
-            // Progress is moved only when the computed position differs from the stored one.
+            // The stored position is updated when it differs; Progress always follows Value.
             if (_initialSliderPosition != newSliderPosition)
             {
                 _initialSliderPosition = newSliderPosition;
-                Progress = (int)(((_value - MinValue) * maxSliderValue / (MaxValue - MinValue)).NotNull());
             }
+
+            Progress = (int)(((_value - MinValue) * maxSliderValue / (MaxValue - MinValue)).NotNull());
         }
 
         /// <summary>
