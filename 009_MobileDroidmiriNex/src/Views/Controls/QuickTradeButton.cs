@@ -209,6 +209,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
             InitializeBackground();
             UpdateBackground();
+            SetTextAndTriangleColors(Enabled);
         }
 
         private void InitializeBackground()
