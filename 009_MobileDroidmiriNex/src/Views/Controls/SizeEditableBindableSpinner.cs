@@ -112,6 +112,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
                     return;
                 }
 
+                _actualItemSource = null;
                 Adapter.ItemsSource = value;
             }
         }
@@ -240,8 +241,8 @@ namespace Mobile.Droid.miriNex.Views.Controls
         private void OnPopupWindowDismissEvent(object sender, EventArgs e)
         {
             // Applies a source parked while the popup was open, then the setter sees the popup
-            // closed and passes it to the adapter. The parked value is not cleared, so later
-            // dismissals reapply it.
+            // closed and passes it to the adapter. The setter clears the parked value when it
+            // applies a source, so later dismissals do not reapply it.
             if (!_listPopupWindow.IsShowing && _actualItemSource != null)
             {
                 ItemsSource = _actualItemSource;
