@@ -48,6 +48,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 		{
 			base.OnAttachedToWindow();
 			CounterEnabled = true;
+			CharacterLimit = _characterLimit;
 		}
 
 		protected override void OnDetachedFromWindow()
