@@ -163,7 +163,7 @@ namespace Mobile.Droid.miriNex.Views.WebView
     }
 
     private static bool IsDeepLink(string url) =>
-      url.StartsWith(DroidBuildConfiguration.Instance.CTraderWebUrl ?? "")
+      (DroidBuildConfiguration.Instance.CTraderWebUrl.HasChars() && url.StartsWith(DroidBuildConfiguration.Instance.CTraderWebUrl))
         || url.StartsWith(DroidBuildConfiguration.Instance.CustomLinkScheme);
 
     private bool TryHandleByExternalBrowser(string url)
