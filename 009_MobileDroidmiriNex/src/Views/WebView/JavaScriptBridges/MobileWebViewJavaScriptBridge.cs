@@ -103,7 +103,7 @@ public class MobileWebViewJavaScriptBridge : JObject
             {
                 CommonInfrastructureServices.WebViewMessageDispatcher.CallServiceByMessageRoute(messageRoute, message);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 _logger.Error(e, "Failed to save execute webView action");
             }
