@@ -3,6 +3,7 @@ using Core.Tools.Cancellation;
 using Core.Tools.Threading.Asserts;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.CId.ThirdPartyAuthentication;
+using System;
 using System.Threading.Tasks;
 
 namespace Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google
@@ -34,10 +35,21 @@ namespace Mobile.Droid.Infrastructure.ThirdPartyAuthentication.Google
 				ThreadAssert.IsUI();
 				// The result is set inside the using block, so it is delivered before the receiver
 				// is disposed.
-				using (var googleTokenReceiver = _googleTokenReceiverFactory.Create())
+				try
 				{
-					RequestExternalTokenResult result = await googleTokenReceiver.Task;
-					taskSource.SetResult(result);
+					using (var googleTokenReceiver = _googleTokenReceiverFactory.Create())
+					{
+						RequestExternalTokenResult result = await googleTokenReceiver.Task;
+						taskSource.SetResult(result);
+					}
+				}
+				catch (OperationCanceledException)
+				{
+					taskSource.TrySetCanceled();
+				}
+				catch (Exception ex)
+				{
+					taskSource.TrySetException(ex);
 				}
 			}, $"{nameof(GoogleTokenProvider)}.{nameof(RequestToken)}", DispatcherPriority.Low, PublicCancellationToken.None);
 
