@@ -142,6 +142,7 @@ public class BlotterFilterRepository : ReadyStatusProviderBase, IBlotterFilterRe
 	
 		_logger.Info("Use filter from update event");
 		Filter = _translator.ToDomain(proto.Filter,out _);
+		FilterUpdated?.Raise();
 	}
 
 	private async Task Start(IPublicCancellationToken token)
