@@ -106,9 +106,16 @@ namespace Mobile.Infrastructure.CId.Chat
                 return;
             }
 
+            IPrivateCancellationToken sessionToken = _sessionCancellationToken;
             IChatMessage[]? newItems = await _chatMessageLoader
-                                               .LoadMore(lastKnownMessageId, _sessionCancellationToken.PublicToken)
+                                               .LoadMore(lastKnownMessageId, sessionToken.PublicToken)
                                                .HandleCancellationForNullable();
+
+            // A page requested in an earlier loader session is dropped.
+            if (sessionToken != _sessionCancellationToken)
+            {
+                return;
+            }
 
             // A null result, which also covers cancellation, stops further paging until the loader
             // becomes ready again.
