@@ -225,6 +225,10 @@ namespace Mobile.Infrastructure.Connection.BestProxy.Core
                 _proxyListDownloadTaskCompletionSource.TrySetCanceled();
                 _proxyListDownloadTaskCompletionSource = new TaskCompletionSource<object>();
             }
+            else if (_proxyListDownloadTaskCompletionSource.Task.IsCompleted)
+            {
+                _proxyListDownloadTaskCompletionSource = new TaskCompletionSource<object>();
+            }
 
             _isProxyListDownloadInProgress = true;
 
