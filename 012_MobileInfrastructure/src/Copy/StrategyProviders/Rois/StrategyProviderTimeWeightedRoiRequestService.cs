@@ -160,6 +160,14 @@ public sealed class StrategyProviderTimeWeightedRoiRequestService : ReadyStatusW
 			return;
 		}
 
+		// An AllTime batch needs at least one registration time to pick its start date.
+		if (requestContexts.First().StrategyRoiPeriod == StrategyRoiPeriod.AllTime
+			&& !requestContexts.Any(c => c.TraderRegistrationUtcDateTime.HasValue))
+		{
+			FailRequests(requestContexts);
+			return;
+		}
+
 		var request = CreateRequest(requestContexts);
 		var response = await _cIdCommunicator.SendRequestAsTask<ProtoJMTWRoiByProviderRes>(request, _instanceCancellationToken)
 			.HandleCancellation();
