@@ -47,7 +47,7 @@ namespace Mobile.Infrastructure.Http
                     _logger.Warn(exception, message);
                     taskCompletionSource.SetException(exception);
                 }
-            }, publicCancellationToken.SystemThreadingToken);
+            }, publicCancellationToken.SystemThreadingToken).ContinueWith(t => taskCompletionSource.TrySetCanceled(), TaskContinuationOptions.OnlyOnCanceled);
 
             return taskCompletionSource.Task;
         }
@@ -60,8 +60,12 @@ namespace Mobile.Infrastructure.Http
             {
                 // GetResponse throws WebException for error status codes as well as transport
                 // failures, so both reach the catch below.
-                var streamReader = new System.IO.StreamReader(httpWebRequest.GetResponse().GetResponseStream());
-                string responseFromServer = streamReader.ReadToEnd();
+                string responseFromServer;
+                using (var response = httpWebRequest.GetResponse())
+                using (var streamReader = new System.IO.StreamReader(response.GetResponseStream()))
+                {
+                    responseFromServer = streamReader.ReadToEnd();
+                }
 
                 taskCompletionSource.SetResult(responseFromServer);
 
