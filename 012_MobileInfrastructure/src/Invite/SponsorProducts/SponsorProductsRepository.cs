@@ -88,6 +88,7 @@ public class SponsorProductsRepository : ISponsorProductsRepository
 	/// </summary>
 	private async Task LoadItems(IPublicCancellationToken publicCancellationToken)
 	{
+		_products.DisposeAll();
 		_products.Clear();
 
 		_products.Add(_sponsorProductPlatformFactory());
