@@ -70,6 +70,7 @@ namespace Mobile.Infrastructure.Maintenance
             // the device clock otherwise. For example, an end of 12:30 with server time 12:00
             // gives 30 minutes. MaintenanceDateEnd must have a value whenever maintenance mode is
             // on, or this throws.
+            TryDropDeferCall();
             _eventWithThrottling = _eventWithThrottlingFactory.Create(maintenanceMode.MaintenanceDateEnd!.Value - (_timeService.ServerUtcNow ?? _localTimeService.LocalUtcNow), false, TimerPriority.Low);
             _eventWithThrottling.Raised += Reconnect;
             _eventWithThrottling.RaiseIfNeeded();
