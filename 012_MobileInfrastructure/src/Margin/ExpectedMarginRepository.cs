@@ -239,8 +239,8 @@ namespace Mobile.Infrastructure.Margin
             var requestSet = promisesMap.Keys.ToArray();
             var excessKeys = responseSet.Except(requestSet);
             var excessRequestKeys = requestSet.Except(responseSet);
-            // A mismatch is only logged. Requested sizes missing from the response are not
-            // completed here, and extra sizes from the server are ignored.
+            // A mismatch is logged. Requested sizes missing from the response complete with a
+            // failure result below, and extra sizes from the server are ignored.
             if (excessKeys.Any() || excessRequestKeys.Any())
             {
                 // The group is never empty here, because a request is only sent for a group that
@@ -254,6 +254,10 @@ namespace Mobile.Infrastructure.Margin
                 {
                     responseData.Promise.RaiseCompleted(GetExpectedMarginResult.CreateSuccess(GetExpectedMargin(response, responseData.Size)));
                 }
+            }
+            foreach (var missingKey in excessRequestKeys)
+            {
+                promisesMap[missingKey].Promise.RaiseCompleted(GetExpectedMarginResult.CreateFailure());
             }
         }
 
