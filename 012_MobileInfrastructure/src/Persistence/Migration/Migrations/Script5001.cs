@@ -107,8 +107,6 @@ public class Script5001
                 continue;
             }
 
-            fileService.WriteAllTextAsync(chartsFilePath, settingsChart, CancellationToken.None);
-
             if (!fileService.CreateDirectoryIfNeeded(Path.GetDirectoryName(chartsFilePath).NotNull()))
             {
                 fileService.TryDeleteFile(chartsFilePath);
@@ -912,7 +910,7 @@ public class Script5001
                 var jsonPropertyName = indicatorMetadata.Parameters.SingleOrDefault(p => p.PropertyName == parameter.Key)
                     ?.JsonPropertyName;
                 if (!jsonPropertyName.HasChars())
-                    return;
+                    continue;
                 // Dictionary.Add throws ArgumentException when two stored parameters map to the
                 // same JSON name. The catch in the caller then drops the whole indicator.
                 indicatorJson.Parameters.Add(jsonPropertyName,
@@ -927,7 +925,7 @@ public class Script5001
                 var jsonPropertyName = indicatorMetadata.Lines.SingleOrDefault(p =>
                                            p.Type == lineStyle.GetData("Type") as string)?.JsonPropertyName;
                 if (!jsonPropertyName.HasChars())
-                    return;
+                    continue;
 
                 // Lines are keyed by the metadata JSON name. A second line style with the same
                 // Type throws on Add, which drops the indicator in the caller's catch.
