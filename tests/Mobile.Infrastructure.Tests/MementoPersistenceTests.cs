@@ -1,9 +1,17 @@
 using Core.Mapper;
 using Core.Mapper.Configuration;
 using Core.Mapper.Storage;
+using Core.Tools.Tasks;
+using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Application;
+using Mobile.Domain.Application.Configuration;
+using Mobile.Domain.Persistence;
+using Mobile.Domain.Persistence.Initialization;
+using Mobile.Infrastructure.FileManagement;
+using Mobile.Infrastructure.Persistence.Migration;
 using Mobile.Infrastructure.Persistence.PersistenceService;
 using Mobile.Infrastructure.Services.Time;
+using Mobile.ViewModels.Tests;
 
 namespace Mobile.Infrastructure.Tests;
 
@@ -33,6 +41,33 @@ public class MementoPersistenceTests : IDisposable
 
         storage.Remove(nameof(UserTimeOffsetMemento));
         Assert.False(File.Exists(Path.Combine(_directory, nameof(UserTimeOffsetMemento))));
+    }
+
+    /// <summary>
+    /// A storage migration that fails at the start still lets the app get its mementoes, from the files.
+    /// </summary>
+    [Fact]
+    public void A_failed_migration_still_gives_the_mementoes()
+    {
+        var persistence = new PersistenceService(
+            new MementoFileStorage(new JsonFileStorage(), new TestSettingsFolder(_directory)),
+            Stub.Of<IMementoesIdentityMap>(("GetMementoIdentity", nameof(UserTimeOffsetMemento))),
+            new TestStorageTranslator(),
+            new DefaultTaskFactory(),
+            Stub.Of<ITaskSchedulersProvider>(("ThreadPool", TaskScheduler.Default)),
+            Stub.Of<IMementoFactory>(("Create", (Func<object[], object>)(args => Activator.CreateInstance((Type)args[0])))),
+            Stub.Of<IMementoesLoadingQueue>(),
+            Stub.Of<IMobileStorageMigrator>(("Migrate", (Func<object[], object>)(_ => throw new IOException("Storage is not readable")))),
+            Stub.Of<IBuildConfiguration>(),
+            Stub.Of<IMainThreadDispatcher>(),
+            Stub.Of<IFreeMemoryLogger>(),
+            Stub.Of<IFirstLaunchService>());
+
+        persistence.LoadAsync();
+        var memento = Task.Run(() => persistence.GetMementoByType(typeof(UserTimeOffsetMemento)));
+
+        Assert.True(memento.Wait(TimeSpan.FromSeconds(10)));
+        Assert.IsType<UserTimeOffsetMemento>(memento.Result);
     }
 
     public void Dispose()

@@ -41,8 +41,8 @@ public sealed class PersistenceService : IPersistenceService
 	private readonly Dictionary<string, Task<IRootMemento>> _loadingTasks = new();
 	private readonly Dictionary<Type, IRootMemento> _mementoes = new();
 	/// <summary>
-	/// Set only after Migrate returns and _migratedStorages is assigned. Readers and savers wait on
-	/// it, so they never see pre-migration data.
+	/// Set after Migrate returns and _migratedStorages is assigned, or after migration fails. Readers
+	/// and savers wait on it, so they never see pre-migration data when migration succeeds.
 	/// </summary>
 	private readonly ManualResetEvent _storagesMigrated = new(false);
 	private readonly object _syncObject = new();
@@ -112,6 +112,7 @@ public sealed class PersistenceService : IPersistenceService
 			catch (Exception ex)
 			{
 				_logger.Error(ex, "Exception during storage migration");
+				_storagesMigrated.Set();
 
 				return;
 			}
@@ -185,11 +186,14 @@ public sealed class PersistenceService : IPersistenceService
 
 		_saveEnabled = true;
 
-		// Saves requested before sign-in were held in _additionalMementoesToSave. Here the first
-		// of them is saved and the call is not awaited.
+		// Saves requested before sign-in were held in _additionalMementoesToSave. Here all of
+		// them are saved and the call is not awaited.
 		if (_additionalMementoesToSave.Any())
 		{
-			SaveInternalWhileRequested(_additionalMementoesToSave.First());
+			var firstType = _additionalMementoesToSave.First();
+			_additionalMementoesToSave.Remove(firstType);
+			_additionalSaveRequested = _additionalMementoesToSave.Any();
+			SaveInternalWhileRequested(firstType);
 		}
 	}
 
@@ -249,39 +253,44 @@ public sealed class PersistenceService : IPersistenceService
 		// Non-null marks a save in progress; later callers join it instead of starting another.
 		_saveOperationTaskCompletionSource = new();
 
-		_logger.Info("SaveAsync SaveInternal starting");
-
-		await SaveInternal(type?.AsArray());
-
-		_logger.Info("SaveAsync SaveInternal starting");
-
-		while (_additionalSaveRequested)
+		try
 		{
-			_logger.Info("SaveAsync _additionalSaveRequested = true");
+			_logger.Info("SaveAsync SaveInternal starting");
 
-			// Null tells SaveInternal to save every kept memento.
-			var mementoesToSave = _additionalSaveAllRequested
-				? null
-				: _additionalMementoesToSave.ToArray();
-
-			// The flags are cleared before the await, so requests arriving during this pass cause
-			// one more loop iteration.
-			_additionalSaveRequested = false;
-			_additionalMementoesToSave.Clear();
-			_additionalSaveAllRequested = false;
+			await SaveInternal(type?.AsArray());
 
 			_logger.Info("SaveAsync SaveInternal starting");
 
-			await SaveInternal(mementoesToSave);
+			while (_additionalSaveRequested)
+			{
+				_logger.Info("SaveAsync _additionalSaveRequested = true");
 
-			_logger.Info("SaveAsync SaveInternal starting");
-			_logger.Info("SaveAsync mementoes saved");
+				// Null tells SaveInternal to save every kept memento.
+				var mementoesToSave = _additionalSaveAllRequested
+					? null
+					: _additionalMementoesToSave.ToArray();
+
+				// The flags are cleared before the await, so requests arriving during this pass cause
+				// one more loop iteration.
+				_additionalSaveRequested = false;
+				_additionalMementoesToSave.Clear();
+				_additionalSaveAllRequested = false;
+
+				_logger.Info("SaveAsync SaveInternal starting");
+
+				await SaveInternal(mementoesToSave);
+
+				_logger.Info("SaveAsync SaveInternal starting");
+				_logger.Info("SaveAsync mementoes saved");
+			}
 		}
-
-		// Waiters are released before the field is cleared, so the next call starts a fresh
-		// operation.
-		_saveOperationTaskCompletionSource.SetResult(true);
-		_saveOperationTaskCompletionSource = null;
+		finally
+		{
+			// Waiters are released before the field is cleared, so the next call starts a fresh
+			// operation.
+			_saveOperationTaskCompletionSource.SetResult(true);
+			_saveOperationTaskCompletionSource = null;
+		}
 
 		_logger.Info("SaveAsync completed");
 	}
@@ -480,19 +489,22 @@ public sealed class PersistenceService : IPersistenceService
 
 	private void TryCreateMissingMemento(Type mementoType)
 	{
-		if (TryGetMemento(mementoType, out var loadedMemento))
+		lock (_syncObject)
 		{
-			return;
+			if (TryGetMemento(mementoType, out var loadedMemento))
+			{
+				return;
+			}
+
+			var memento = _mementoFactory.Create(mementoType) as IRootMemento;
+
+			if (memento is null)
+			{
+				throw new InvalidOperationException($"Memento of type {mementoType} should be {nameof(IRootMemento)}");
+			}
+
+			KeepMemento(memento);
 		}
-
-		var memento = _mementoFactory.Create(mementoType) as IRootMemento;
-
-		if (memento is null)
-		{
-			throw new InvalidOperationException($"Memento of type {mementoType} should be {nameof(IRootMemento)}");
-		}
-
-		KeepMemento(memento);
 	}
 
 	private DynamicVariantType? TryGetStorage(string identity)
@@ -557,16 +569,19 @@ public sealed class PersistenceService : IPersistenceService
 			_logger.Info(mementoType.Name + " loaded");
 		}
 
-		if (TryGetMemento(mementoType, out var loadedMemento))
+		lock (_syncObject)
 		{
-			return loadedMemento;
+			if (TryGetMemento(mementoType, out var loadedMemento))
+			{
+				return loadedMemento;
+			}
+
+			// Reached when no storage existed or translation failed; a default memento is kept so
+			// later calls return the same instance.
+			var memento = (IRootMemento)_mementoFactory.Create(mementoType);
+			KeepMemento(memento);
+
+			return memento;
 		}
-
-		// Reached when no storage existed or translation failed; a default memento is kept so
-		// later calls return the same instance.
-		var memento = (IRootMemento)_mementoFactory.Create(mementoType);
-		KeepMemento(memento);
-
-		return memento;
 	}
 }
