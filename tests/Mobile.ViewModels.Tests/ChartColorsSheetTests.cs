@@ -1,7 +1,9 @@
 using Core.Container;
+using Core.Tools.System;
 using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Application.Themes;
 using Mobile.Domain.Persistence;
+using Mobile.Infrastructure.PostMessages;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet.ColorSettings;
 using Mobile.ViewModels.Controls.ColorPicker;
 using Mobile.ViewModels.Dialogs.ColorPicker.Custom;
@@ -38,5 +40,18 @@ public class ChartColorsSheetTests
         Assert.NotSame(first, again);
         Assert.Equal("Background", again.SelectedTab.SelectedParameter.Title);
         Assert.Equal(picked.Argb, again.SelectedTab.SelectedParameter.ColorAndOpacityRowParameterViewModel.ColorRowParameterViewModel.Argb);
+    }
+
+    /// <summary>
+    /// Chart settings that the web chart posts with its colours give the settings and the colours.
+    /// </summary>
+    [Fact]
+    public void Chart_settings_posted_with_colours_give_the_colours()
+    {
+        var settings = new PostMessageParser().ParseChartSettings(
+            """{"type":"MobileWeb/SetChartSettings","payload":{"ShowDealMap":true,"ChartColor":{"lightTheme":{"background":"#FF0000"}}}}""");
+
+        Assert.Single(settings!.Settings);
+        Assert.Equal(Argb.From(255, 255, 0, 0), settings.ChartColor?.LightTheme.Background);
     }
 }

@@ -120,7 +120,7 @@ public class PostMessageParser : IPostMessageParser
                 // Keys must match ChartSettingTypes member names exactly, because Enum.TryParse is
                 // case-sensitive here. ChartColor is handled by the branch below, not by this
                 // switch.
-                if (Enum.TryParse<ChartSettingTypes>(key, out var chartSettingType))
+                if (key != nameof(ChartSettingTypes.ChartColor) && Enum.TryParse<ChartSettingTypes>(key, out var chartSettingType))
                 {
                     switch (chartSettingType)
                     {
