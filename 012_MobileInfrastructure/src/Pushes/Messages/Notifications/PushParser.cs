@@ -99,7 +99,7 @@ public class PushParser : IPushParser
     /// Underscores are removed and the value lowercased, e.g. "STOP_LIMIT" becomes "stoplimit", so
     /// the case-insensitive enum parse can match.
     /// </summary>
-    private string? OrderTypeString => Get(OrderTypeKey)?.Replace(@"_", string.Empty).ToLower();
+    private string? OrderTypeString => HasValue(OrderTypeKey) ? Get(OrderTypeKey).Replace(@"_", string.Empty).ToLower() : null;
 
     public string? ShortBrokerTitle => HasValue(ShortBrokerTitleKey) ? Get(ShortBrokerTitleKey) : null;
 
