@@ -118,9 +118,9 @@ public class UserTimeOffsetMismatchMonitorService:IUserTimeOffsetMismatchMonitor
 
 		var lastDetectedLocalTimeOffset=_userTimeOffsetMismatchPersistenceService.LastDetectedLocalTimeOffset;
 
-		// A stored offset of zero, the memento default, counts as no decline recorded. A new
-		// device offset also prompts at once.
-		if(lastDetectedLocalTimeOffset==TimeSpan.Zero||lastDetectedLocalTimeOffset!=currentLocalTimeOffset)
+		// A missing decline is judged by the default decline time below. A new device offset
+		// prompts at once.
+		if(lastDetectedLocalTimeOffset!=currentLocalTimeOffset)
 			return true;
 
 		var lastDeclinedDateTime=_userTimeOffsetMismatchPersistenceService.LastDeclinedDateTime;
