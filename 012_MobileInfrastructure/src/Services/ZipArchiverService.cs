@@ -34,7 +34,7 @@ namespace Mobile.Infrastructure.Services
 		{
 			using (var archive = new InMemoryZipArchive())
 			{
-				archive.AddStringData(fileName, text, Encoding.UTF8);
+				archive.AddStringData(fileName, text, encoding);
 				return archive.CloseAndGetBuffer();
 			}
 		}
