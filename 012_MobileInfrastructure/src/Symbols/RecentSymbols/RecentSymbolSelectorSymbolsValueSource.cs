@@ -97,6 +97,10 @@ namespace Mobile.Infrastructure.Symbols.RecentSymbols
                     symbols.Add(symbolPromise.SymbolModel);
             }
 
+            // A cancelled run holds only part of the names, so it leaves storage untouched.
+            if (cancellationToken.IsCanceled)
+                return symbols;
+
             return CreateSymbolSequenceAndUpdateStorage(symbols);
         }
 
