@@ -158,9 +158,9 @@ public partial class PluginMessageDispatcher : IPluginMessageDispatcher, IDispos
 
         if (_bridgeSymbolCounters.TryGetValue(bridgeId, out var symbolCounter) && symbolCounter.Count > 0)
         {
-            // The keys are copied first because unsubscribing removes entries from this same
-            // dictionary.
-            UnsubscribeBridgeFromQuotes(bridgeId, symbolCounter.Keys.ToList());
+            // Each key is copied once per count first because unsubscribing removes entries from
+            // this same dictionary.
+            UnsubscribeBridgeFromQuotes(bridgeId, symbolCounter.SelectMany(pair => Enumerable.Repeat(pair.Key, pair.Value)).ToList());
         }
     }
 
@@ -562,7 +562,7 @@ public partial class PluginMessageDispatcher : IPluginMessageDispatcher, IDispos
 
         // Entries stored here come from SubscribeToSymbols and may be null.
         foreach (var subscription in _symbolSubscriptions.Values)
-            subscription.Unsubscribe();
+            subscription?.Unsubscribe();
 
         _symbolSubscriptions.Clear();
     }
