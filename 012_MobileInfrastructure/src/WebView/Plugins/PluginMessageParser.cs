@@ -53,7 +53,7 @@ public class PluginMessageParser : IPluginMessageParser
 
             return false;
         }
-        catch (JsonException)
+        catch (Exception ex) when (ex is JsonException or InvalidOperationException or FormatException)
         {
             return false;
         }
@@ -107,7 +107,7 @@ public class PluginMessageParser : IPluginMessageParser
 
             return false;
         }
-        catch (JsonException)
+        catch (Exception ex) when (ex is JsonException or InvalidOperationException)
         {
             return false;
         }
@@ -138,7 +138,7 @@ public class PluginMessageParser : IPluginMessageParser
 
             return false;
         }
-        catch (JsonException)
+        catch (Exception ex) when (ex is JsonException or InvalidOperationException)
         {
             return false;
         }
@@ -205,7 +205,7 @@ public class PluginMessageParser : IPluginMessageParser
 
             return true;
         }
-        catch (JsonException)
+        catch (Exception ex) when (ex is JsonException or InvalidOperationException)
         {
             return false;
         }
@@ -260,7 +260,7 @@ public class PluginMessageParser : IPluginMessageParser
 
             return false;
         }
-        catch (JsonException)
+        catch (Exception ex) when (ex is JsonException or InvalidOperationException or FormatException)
         {
             return false;
         }
