@@ -50,10 +50,8 @@ public class PluginReportService : IPluginReportService
         var parameters = _parametersCreator.CreateReportParameters(pluginInfo, reportReason);
         var uploadParameters = new PluginReportUploadParameters(_apiUrl, parameters);
 
-        // The upload is blocking and runs inside the delegate handed to the main-thread
-        // dispatcher.
-        await _mainThreadDispatcher.ExecuteAsync(() => TryUpload(uploadParameters), $"{nameof(PluginReportService)}.{nameof(SendReportAsync)}", DispatcherPriority.Normal,
-            PublicCancellationToken.None);
+        // The upload is blocking and runs on a thread-pool thread, off the main thread.
+        await Task.Run(() => TryUpload(uploadParameters));
     }
 
     private void TryUpload(IUploadParameters uploadParameters)
