@@ -192,6 +192,15 @@ public class WebViewProtoRequestsService : IWebViewProtoRequestsService
               {
                 value = propertyValue.GetDecimal();
               }
+              else
+              {
+                var numericType = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                if (numericType.IsEnum || numericType == typeof(float) || numericType == typeof(uint) ||
+                    numericType == typeof(ulong))
+                {
+                  value = JsonSerializer.Deserialize(propertyValue.GetRawText(), property.PropertyType);
+                }
+              }
 
               break;
             case JsonValueKind.True:
