@@ -21,6 +21,8 @@ using Mobile.Domain.Localization;
 using Mobile.Domain.Plugin;
 using Mobile.Domain.Social;
 using Mobile.Infrastructure.Plugin;
+using Mobile.Infrastructure.WebView;
+using Mobile.Infrastructure.WebView.Route;
 using Mobile.Infrastructure.Server.GuiSettings.Infrastructure;
 using Mobile.Infrastructure.Server.Repositories.Social.InviteLinks;
 using Mobile.ViewModels.Plugins.Store;
@@ -148,5 +150,11 @@ public class WebAppsTests
         });
         found.AlgoInfo.RemoveAll(a => !ids.Contains(a.AlgoInfo.AlgorithmId));
         return found;
+    }
+
+    [Fact]
+    public void A_web_view_message_whose_type_is_not_text_has_no_route()
+    {
+        Assert.Equal(WebViewPostMessageRoute.Unknown, new WebViewMessageRouteParser().Parse("""{ "type": 5 }"""));
     }
 }

@@ -53,7 +53,7 @@ public class WebViewMessageRouteParser : IWebViewMessageTypeParser
   
   private static bool TryGetMessageType(JsonNode jsonNode, out string postMessageType)
   {
-    var messageType = jsonNode["type"]?.GetValue<string>().Trim();
+    var messageType = (jsonNode as JsonObject)?["type"] is JsonValue typeValue && typeValue.TryGetValue<string>(out var typeText) ? typeText.Trim() : null;
     
     if (messageType is null)
     {
