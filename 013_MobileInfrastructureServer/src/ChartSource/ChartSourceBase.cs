@@ -257,10 +257,23 @@ namespace Mobile.Infrastructure.Server.ChartSource
             IsLoading = true;
             // Created only after the readiness check. When not ready, the token stays null and
             // LoadHistoryAsync is refused.
-            _cancellationToken = _privateCancellationTokenFactory.Create();
+            IPrivateCancellationToken cancellationToken = _privateCancellationTokenFactory.Create();
+            _cancellationToken = cancellationToken;
 
             void InitialLoadFinished(ChartSourcePromiseResult result)
             {
+                // A load superseded by a later reload or by Dispose leaves the state alone, but a
+                // date jump still reports completion to the mediator.
+                if (cancellationToken.IsCanceled)
+                {
+                    if (customStartTime.HasValue)
+                    {
+                        _chartGoToDateTimeMediator.NotifyFinishedLoading();
+                    }
+
+                    return;
+                }
+
                 // The cache is updated only for loads without a custom start, so a date jump never
                 // overwrites it with bars around that date.
                 OnInitialLoaded(result, !customStartTime.HasValue);
@@ -274,7 +287,7 @@ namespace Mobile.Infrastructure.Server.ChartSource
             }
 
             {
-                GetSymbolModelPromiseResult result = await _symbolRepository.GetSymbolModelByName(SymbolName, _cancellationToken.PublicToken);
+                GetSymbolModelPromiseResult result = await _symbolRepository.GetSymbolModelByName(SymbolName, cancellationToken.PublicToken);
                 switch (result)
                 {
                     case { Succeed: false }:
@@ -289,7 +302,7 @@ namespace Mobile.Infrastructure.Server.ChartSource
                     default:
                         ChartSourcePromiseResult loadResult = await OnInitialLoad(
                             result.SymbolModel.NotNull(),
-                            _cancellationToken.SystemThreadingToken,
+                            cancellationToken.SystemThreadingToken,
                             customStartTime);
 
                         InitialLoadFinished(loadResult);
