@@ -212,7 +212,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Watchlist
 				.OnCompleted(result =>
 				{
 					_logger.Info($"CTXM-12963 Watchlists updated for broker {brokerName}: " +
-					             $"{string.Join(", ", watchlistResult.Result.Select(item => item.Name))}");
+					             $"{string.Join(", ", watchlistResult.Result?.Select(item => item.Name) ?? Enumerable.Empty<string>())}");
 
 					CreateWatchlistItemsIfDifferent(watchlistOrderResult, watchlistResult);
 
@@ -247,7 +247,7 @@ namespace Mobile.Infrastructure.Server.Connection.CId.Watchlist
 		private void ClearAndFillWatchListDictionary(ServerResult<IList<CIdCloudWatchlist>> watchlistResult)
 		{
 			_watchlistDictionary.Clear();
-			foreach (var cIdCloudWatchlist in watchlistResult.Result.NotNull())
+			foreach (var cIdCloudWatchlist in watchlistResult.Result ?? Enumerable.Empty<CIdCloudWatchlist>())
 			{
 				_watchlistDictionary.Add(cIdCloudWatchlist.Key, CreateWatchListModel(cIdCloudWatchlist));
 			}
