@@ -53,4 +53,20 @@ public class ProxyListJsonValidationTests
         var exception = Assert.Throws<ArgumentException>(() => new JsonProxyCloudConfigurationValidator().Validate(configuration));
         Assert.Contains("same host name", exception.Message);
     }
+
+    [Fact]
+    public void A_list_of_proxies_with_only_ip_addresses_passes_validation()
+    {
+        var configuration = Parse("""
+            {
+              "date": 1700000000000,
+              "proxies": [
+                { "friendly_name": "Proxy A", "ipaddr": "10.0.0.1", "priority": 1 },
+                { "friendly_name": "Proxy B", "ipaddr": "10.0.0.2", "priority": 2 }
+              ]
+            }
+            """);
+
+        new JsonProxyCloudConfigurationValidator().Validate(configuration);
+    }
 }

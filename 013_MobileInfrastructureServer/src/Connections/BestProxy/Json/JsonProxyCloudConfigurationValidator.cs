@@ -58,9 +58,10 @@ namespace Mobile.Infrastructure.Server.Connections.BestProxy.Json
 
         private static void ValidateThatProxyListDoesNotContainProxiesWithTheSameHostName(IEnumerable<JsonProxyInfo> proxyInfoListAsArray)
         {
-            // All proxies without a host name group under the null key, so two IP-only proxies
-            // also fail this check.
-            var hostNameList = proxyInfoListAsArray.GroupBy(proxyInfo => proxyInfo.HostName);
+            // Proxies without a host name are skipped, so several IP-only proxies pass this check.
+            var hostNameList = proxyInfoListAsArray
+                .Where(proxyInfo => !string.IsNullOrEmpty(proxyInfo.HostName))
+                .GroupBy(proxyInfo => proxyInfo.HostName);
             if (hostNameList.Any(hostName => hostName.Count() > 1))
             {
                 throw
