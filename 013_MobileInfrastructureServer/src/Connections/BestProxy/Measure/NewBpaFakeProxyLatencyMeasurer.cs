@@ -50,8 +50,8 @@ namespace Mobile.Infrastructure.Server.Connections.BestProxy.Measure
             // Only a string value under the host key yields a URL. Any other value type returns
             // null below.
             if (JsonNode
-                    .Parse(latencyResponse)![host]!
-                    .AsValue().TryGetValue(out string? url))
+                    .Parse(latencyResponse)?[host] is JsonValue hostValue
+                && hostValue.TryGetValue(out string? url))
             {
                 _logger.Info($"GET {url} for proxy {host}");
                 var result = await GetConnections(url);
