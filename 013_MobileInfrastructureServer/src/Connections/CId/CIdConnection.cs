@@ -87,6 +87,8 @@ public class CIdConnection : ReadyStatusProviderBase, ICIdConnection
 
 	private bool _isMainConnection;
 
+	private bool _isPipelineOpen;
+
 	public CIdConnection(string logSuffix, IPipelineManagerFactory<ICIdPipelineFactory> pipelineManagerFactory, Func<IPipelineManager, IHeartbeatService> heartbeatServiceFactory, Func<IPipelineManager, ICriticalRequestsTimeoutService> criticalRequestsTimeoutServiceFactory, IResponsePublisher responsePublisher, ICIdConnectionNameProvider cIdConnectionNameProvider, ICIdErrorTranslator errorTranslator, IProxyDiagnosticService proxyDiagnosticService, Lazy<IConnectionAllowanceService> connectionAllowanceService, IBuildConfiguration buildConfiguration, IProxyListRepositoryProvider<ICIdProxyListRepository> proxyListRepositoryProvider, ICriticalRequestsDetector criticalRequestsDetector, IRequestAsTaskSenderAdapterFactory requestAsTaskSenderAdapterFactory, IPrivateCancellationTokenFactory privateCancellationTokenFactory, ISessionDataRequestManager sessionDataRequestManager, IProxyQualityService proxyQualityService, ILocalHostChecker localHostChecker)
 		: base(ThreadKind.Main)
 	{
@@ -172,8 +174,8 @@ public class CIdConnection : ReadyStatusProviderBase, ICIdConnection
 	}
 
 	/// <summary>
-	/// While the proxy search is running, IsReady is false, so this only cancels pending work and
-	/// leaves the pipeline as it is. The default UnexpectedError is the one reason for which
+	/// While the proxy search is running, IsReady is false, so this cancels pending work and closes
+	/// the pipeline only if it is already open. The default UnexpectedError is the one reason for which
 	/// OnDisconnected records no proxy error.
 	/// </summary>
 	public void Disconnect(DisconnectReason disconnectReason = DisconnectReason.UnexpectedError)
@@ -181,7 +183,7 @@ public class CIdConnection : ReadyStatusProviderBase, ICIdConnection
 		ThreadAssert.IsMain();
 		RestartAsyncOperations();
 		_logger.Info($"Disconnect from CId with reason {disconnectReason}, IsReady = {base.IsReady}");
-		if (base.IsReady)
+		if (base.IsReady || _isPipelineOpen)
 		{
 			_pipelineManager.Disconnect(disconnectReason);
 		}
@@ -300,6 +302,8 @@ public class CIdConnection : ReadyStatusProviderBase, ICIdConnection
 	{
 		RestartAsyncOperations();
 		base.IsReady = false;
+		_isPipelineOpen = false;
+		_sessionDataRequestManager.UnauthSessionDataRequestCompleted -= RunProxyDiagnosticOnSessionDataRequestCompleted;
 		_heartbeatService.Stop();
 		if (!_disconnectSilently)
 		{
@@ -327,6 +331,7 @@ public class CIdConnection : ReadyStatusProviderBase, ICIdConnection
 	{
 		_logger.Info("Performance | Proxy CID connected");
 		_logger.Info("Start to check proxy connectivity to CId");
+		_isPipelineOpen = true;
 		_heartbeatService.Start();
 		if (_isMainConnection)
 		{
@@ -423,6 +428,7 @@ public class CIdConnection : ReadyStatusProviderBase, ICIdConnection
 	/// </summary>
 	public void Dispose()
 	{
+		_sessionDataRequestManager.UnauthSessionDataRequestCompleted -= RunProxyDiagnosticOnSessionDataRequestCompleted;
 		_pipelineManager.Connecting -= OnConnecting;
 		_pipelineManager.Connected -= OnConnected;
 		_pipelineManager.Disconnected -= OnDisconnected;
