@@ -17,7 +17,7 @@ public class ServerConnectionStateMachine : IServerConnectionStateMachine
 
     private readonly IServerConnectionStateTransition _serverConnectionStateTransition;
     /// <summary>
-    /// True only inside ProcessState. A move requested from Exit, Enter or an event handler is
+    /// True while StateChanged is raised and inside ProcessState. A move requested from Exit, Enter or an event handler is
     /// queued instead of run.
     /// </summary>
     private bool _isStateProcessing;
@@ -86,6 +86,7 @@ public class ServerConnectionStateMachine : IServerConnectionStateMachine
         }
 
         // Raised before Exit and Enter, while _state is still the old state.
+        _isStateProcessing = true;
         StateChanged?.Invoke(_state, newState);
 
         ProcessState(newState);
