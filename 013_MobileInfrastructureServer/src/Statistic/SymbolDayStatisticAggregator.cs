@@ -60,7 +60,7 @@ namespace Mobile.Infrastructure.Server.Statistic
 			}
 
 			return _symbolDayStatisticCalculator.GetCalculateStatistics(statistic,
-				_startingBalanceProvider.StartingBalance, null);
+				_startingBalanceProvider.StartingBalance, period);
 		}
 
 		public event Action StatisticChanged;
