@@ -159,15 +159,17 @@ namespace Mobile.Infrastructure.Server.Statistic
             return statisticsFromCacheUntilServerStart.Concat(statisticsFromServer).ToArray();
         }
 
-        private void SaveToCache(IFileCacheService<ProtoCalculateTradeStatistics> fileCacheService, ProtoCalculateTradeStatistics[] allSymbolsStatistics, IPublicCancellationToken publicCancellationToken)
+        private async void SaveToCache(IFileCacheService<ProtoCalculateTradeStatistics> fileCacheService, ProtoCalculateTradeStatistics[] allSymbolsStatistics, IPublicCancellationToken publicCancellationToken)
         {
             try
             {
-                fileCacheService.SaveAsync(allSymbolsStatistics, publicCancellationToken.SystemThreadingToken);
+                // Marked before the write ends, so a deal added meanwhile still resets it.
                 _isCacheActual = true;
+                await fileCacheService.SaveAsync(allSymbolsStatistics, publicCancellationToken.SystemThreadingToken);
             }
             catch (Exception ex)
             {
+                ResetCacheStatus();
                 // A probable full disk is only a warning. Other failures are logged as errors. In
                 // both cases the cache stays not actual.
                 if (ex is ProbablyDiskFullIOException)
