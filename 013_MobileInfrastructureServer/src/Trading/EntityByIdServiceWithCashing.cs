@@ -40,10 +40,17 @@ public class EntityByIdServiceWithCashing<TDomain, TProtoRequest, TProtoResponse
 
 	public async Task<GetEntityResult<TDomain>> GetEntity(long entityId, IPublicCancellationToken publicCancellationToken)
 	{
-		if (Contains(entityId))
+		TDomain cached;
+		bool found;
+		lock (_lockObject)
+		{
+			found = _domainObjects.TryGetValue(entityId, out cached);
+		}
+
+		if (found)
 		{
 			// Cache hit, so no request is sent.
-			return new GetEntityResult<TDomain>(succeed: true, _domainObjects[entityId]);
+			return new GetEntityResult<TDomain>(succeed: true, cached);
 		}
 
 		var request = new TProtoRequest();
@@ -84,6 +91,9 @@ public class EntityByIdServiceWithCashing<TDomain, TProtoRequest, TProtoResponse
 
 	private bool Contains(long orderId)
 	{
-		return _domainObjects.ContainsKey(orderId);
+		lock (_lockObject)
+		{
+			return _domainObjects.ContainsKey(orderId);
+		}
 	}
 }
