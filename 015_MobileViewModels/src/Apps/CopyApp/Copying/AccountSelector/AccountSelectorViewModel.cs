@@ -270,7 +270,10 @@ public class AccountSelectorViewModel : ViewModel, IAccountSelectorViewModel, IS
             BrokerTitle = selectedAccount.Account.BrokerTitle;
             // The instance token is cancelled in Dispose, so a lookup still pending when the view
             // model is disposed is stopped.
-            PlantStatus = await _plantStatusProvider.GetPlantStatusAsync(selectedAccount.Account.PlantId, _instanceCancellationToken.PublicToken).HandleCancellationForValueTypeResult();
+            var plantStatus = await _plantStatusProvider.GetPlantStatusAsync(selectedAccount.Account.PlantId, _instanceCancellationToken.PublicToken).HandleCancellationForValueTypeResult();
+            if (!ReferenceEquals(SelectedAccount, selectedAccount))
+                return;
+            PlantStatus = plantStatus;
             if (PlantStatus is not null)
             {
                 var tooltipNotification = _plantStatusNotificationFactory.Invoke(PlantStatus.Value);
