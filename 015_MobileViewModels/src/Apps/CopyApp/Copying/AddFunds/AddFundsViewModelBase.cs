@@ -225,6 +225,9 @@ public abstract class AddFundsViewModelBase : PageViewModel<AddFundsViewModelPar
       .GetAvailableFundsAsync(account.TraderLogin, account.PlantId, false, CancellationToken.PublicToken)
       .HandleCancellationForNullable();
 
+    if (CancellationToken.IsCanceled)
+      return;
+
     // A null result replaces the previous funds and shows the generic error popup. The fields are
     // still refreshed, so stale funds are not shown.
     if (_availableFundsInfo is null)
