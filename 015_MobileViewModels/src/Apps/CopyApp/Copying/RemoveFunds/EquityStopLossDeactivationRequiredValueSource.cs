@@ -70,6 +70,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds
         private readonly IRepositoryItemProvider<IFollower> _followerProvider;
 
         private bool? _value;
+        private int _calculationVersion;
 
         #endregion
 
@@ -118,6 +119,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds
                 return;
 
             var follower = _followerProvider.Item;
+            var version = ++_calculationVersion;
 
             // The amount is read when the call starts, so each run uses the amount current at that
             // moment.
@@ -125,6 +127,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.RemoveFunds
                             follower,
                             _amountValueSource.Value,
                             PublicCancellationToken.None);
+
+            if (version != _calculationVersion)
+                return;
 
             _value = value;
             // Listeners re-read Value only after the new result is stored.
