@@ -46,9 +46,9 @@ public sealed class SelectInvestmentAccountViewModel : ViewModel, ISelectInvestm
 
     private void Click()
     {
-        // Completes the task the dialog's caller awaits. TaskCompletionSource.SetResult throws if
+        // Completes the task the dialog's caller awaits. TaskCompletionSource.TrySetResult does nothing if
         // the task has already completed or been cancelled.
-        _selectInvestmentContext.TaskCompletionSource?.SetResult(_follower);
+        _selectInvestmentContext.TaskCompletionSource?.TrySetResult(_follower);
     }
 
     /// <summary>
