@@ -78,6 +78,7 @@ public class EquityChartWithAxesViewModel : ViewModel, IEquityChartWithAxesViewM
     private void EquityDataSourceIsReadyChanged()
     {
         _isLoadingField.Refresh();
+        _isChartVisibleField.Refresh();
     }
 
     private void EquityDataSourceUpdated()
