@@ -22,4 +22,17 @@ public class StrategyProviderFollowersChartTests
 
         Assert.Equal([(new DateTime(2026, 11, 1), 9L), (new DateTime(2026, 12, 1), 3L)], chart.Months.Select(m => (m.MonthInUtc, m.FollowersAverageCount)));
     }
+
+    [Fact]
+    public void A_strategy_created_on_the_last_day_of_a_past_month_averages_that_month_over_one_day()
+    {
+        var now = new DateTime(2026, 12, 10, 12, 0, 0, DateTimeKind.Utc);
+        var calculator = new StrategyProviderAverageFollowersCalculator(Stub.Of<ITimeService>(("ServerUtcNow", (DateTime?)now)), Stub.Of<ILocalTimeService>());
+        var days = Enumerable.Range(0, 11).Select(i => (IStrategyProviderFollowersChartDay)new StrategyProviderFollowersChartDay(new DateTime(2026, 11, 30).AddDays(i), 3)).ToList();
+        var details = Stub.Of<IStrategyProviderDetails>(("CreationUtcTime", new DateTime(2026, 11, 30)));
+
+        var chart = new StrategyProviderFollowersChartViewModel(new StrategyProviderFollowerChart(days), details, calculator);
+
+        Assert.Equal([(new DateTime(2026, 11, 1), 3L), (new DateTime(2026, 12, 1), 3L)], chart.Months.Select(m => (m.MonthInUtc, m.FollowersAverageCount)));
+    }
 }

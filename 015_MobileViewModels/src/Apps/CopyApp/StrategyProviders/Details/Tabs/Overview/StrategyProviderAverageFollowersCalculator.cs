@@ -65,7 +65,7 @@ public class StrategyProviderAverageFollowersCalculator: IStrategyProviderAverag
             return _utcNow.Day - strategyCreationUtcTime.Day;
 
         if (month == strategyCreationUtcTime.TruncateToMonth())
-            return month.GetDaysInMonth() - strategyCreationUtcTime.Day;
+            return Math.Max(1, month.GetDaysInMonth() - strategyCreationUtcTime.Day);
 
         if (month == _utcNow.TruncateToMonth())
             return _utcNow.Day;
