@@ -58,6 +58,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
             // Each source refreshes only the field it feeds.
             _accountCalculatedInfoProvider.Updated += RefreshActiveBonus;
             _tradingAccountInfoRepository.TradingAccountInfo.Updated += RefreshTotalBonus;
+            _tradingAccountInfoRepository.TradingAccountInfo.Updated += RefreshRatio;
 
             _realizedBonusProvider.RealizedBonusChanged += RefreshConverted;
 
@@ -131,6 +132,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
             _totalBonusField.Refresh();
         }
 
+        private void RefreshRatio()
+        {
+            _ratioField.Refresh();
+        }
+
         private void RefreshActiveBonus()
         {
             _activeBonusField.Refresh();
@@ -178,6 +184,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
         {
             _accountCalculatedInfoProvider.Updated -= RefreshActiveBonus;
             _tradingAccountInfoRepository.TradingAccountInfo.Updated -= RefreshTotalBonus;
+            _tradingAccountInfoRepository.TradingAccountInfo.Updated -= RefreshRatio;
 
             _realizedBonusProvider.RealizedBonusChanged -= RefreshConverted;
 
