@@ -256,9 +256,9 @@ public class NewMarketOrderTabViewModelBase : NewOrderBaseTabViewModel, INewMark
         }
 
         // The values are read from the contexts when the result arrives, not when the order was
-        // placed. TaskCompletionSource.SetResult throws if the task has already completed, so this
-        // can complete only once per context.
-        _afterPlaceOrderNavigationActionContext.TaskCompletionSource?.SetResult(new CreateOrderResult(
+        // placed. TaskCompletionSource.TrySetResult does nothing if the task has already completed,
+        // so only the first success completes the result for a context.
+        _afterPlaceOrderNavigationActionContext.TaskCompletionSource?.TrySetResult(new CreateOrderResult(
             didCreateOrder: true,
             tabKind: TabKind,
             symbolId: SymbolContext.Value.Id,
