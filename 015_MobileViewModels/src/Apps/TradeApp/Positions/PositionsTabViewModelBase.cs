@@ -225,7 +225,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
         private static int CompareEntryTime(IPositionViewModel first, IPositionViewModel second)
         {
             if (first.EntryTime?.Value == null)
-                return 1;
+                return second.EntryTime?.Value == null ? 0 : 1;
 
             if (second.EntryTime?.Value == null)
                 return -1;
