@@ -100,10 +100,11 @@ public class SymbolOverviewNewsCardViewModel : ViewModel, ISymbolOverviewNewsCar
         await _mainNewsInfoProvider.ReadyAsync(cancellationToken);
 
         var currentMainNewsInfo = await _mainNewsInfoProvider.GetAsync(_symbolContext.Value, cancellationToken).HandleCancellationForNullable();
-        // With no item, the method returns without touching MainNewsInfoViewModel or visibility,
-        // so the previously shown item stays in place.
+        // With no item, the previously shown item is cleared and the card is hidden.
         if (currentMainNewsInfo == null)
         {
+            MainNewsInfoViewModel = null;
+            _isVisible.Refresh();
             return;
         }
 
