@@ -60,6 +60,7 @@ public abstract class SymbolOverviewMainTabViewModelBase : TabViewModel, ISymbol
     private ISymbolOverviewSentimentsCardViewModel _symbolOverviewSentimentsCardViewModel;
     private ISymbolOverviewSymbolDescriptionCardViewModel _symbolOverviewSymbolDescriptionCardViewModel;
     private ISymbolOverviewTradeStatisticsCardViewModel _symbolOverviewTradeStatisticsCardViewModel;
+    private volatile bool _isDisposed;
 
     protected SymbolOverviewMainTabViewModelBase(ISymbolContext symbolContext,
         long? pluginId,
@@ -265,6 +266,8 @@ public abstract class SymbolOverviewMainTabViewModelBase : TabViewModel, ISymbol
         // closes. LocalChartContext is read only after this point, because the chart card needs
         // it.
         await _chartRepository.ReadyAsync(PublicCancellationToken.None);
+        if (_isDisposed)
+            return;
         // This measures the whole CreateCards pass. Each step inside it measures its own card
         // resolution separately.
         using (SystemTrace.Measure())
@@ -336,6 +339,7 @@ public abstract class SymbolOverviewMainTabViewModelBase : TabViewModel, ISymbol
     /// </summary>
     public override void Dispose()
     {
+        _isDisposed = true;
         SymbolOverviewChartCardViewModel?.Dispose();
         SymbolOverviewAutochartistsCardViewModel?.Dispose();
         SymbolOverviewDetailsCardViewModel?.Dispose();
