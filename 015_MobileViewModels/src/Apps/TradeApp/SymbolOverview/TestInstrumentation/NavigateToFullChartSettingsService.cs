@@ -25,6 +25,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.TestInstrumentation
 		private readonly INavigationService _navigationService;
 
 		private INavigationCommand _chartSettingsDevCommand;
+		private IPhoneFullScreenChartViewModel _chartViewModel;
 
 		public NavigateToFullChartSettingsService(Lazy<IChartRepository> chartRepositoryLazy, 
 			INavigationCommandFactory navigationCommandFactory, 
@@ -43,14 +44,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.TestInstrumentation
 			await _chartRepositoryLazy.Value.ReadyAsync(cancellationToken);
 			var viewModel = _phoneFullScreenChartViewModelFactory(_chartRepositoryLazy.Value.LocalChartContext, symbolContext);
 			await viewModel.InitializeAsync(new FullScreenChartViewModelParameters());
-			// The command is created only once, and its closure keeps the view model from the
-			// first call. Later calls build and initialize a new view model, but the command still
-			// pushes the first one.
+			// The command is created only once; its closure reads the latest view model, so each
+			// call pushes the view model it built and initialized.
+			_chartViewModel = viewModel;
 			if (_chartSettingsDevCommand == null)
 			{
 				_chartSettingsDevCommand = _navigationCommandFactory.Create(async () =>
 				{
-					_navigationService.Push(viewModel);
+					_navigationService.Push(_chartViewModel);
 					// Waits for the chart page push to settle before the settings sheet is pushed
 					// on top of it.
 					await Task.Delay(2.Seconds());
