@@ -221,6 +221,7 @@ namespace Mobile.ViewModels.Base.Tabs
 
 				if (_tabViewModels.Count <= i || tab != _tabViewModels[i])
 				{
+					_tabViewModels.Remove(tab);
 					_tabViewModels.Insert(i, tab);
 				}
 			}
