@@ -87,9 +87,16 @@ public class ChartViewModelFactory : IChartViewModelFactory
                 // The trace covers the whole construction, including the chart context and panels.
                 using (SystemTrace.Measure("Resolve ChartViewModel"))
                 {
-                    IChartViewModel chartViewModel = CreateForUiThread(chartViewModelFactoryParameters);
+                    try
+                    {
+                        IChartViewModel chartViewModel = CreateForUiThread(chartViewModelFactoryParameters);
 
-                    taskCompletionSource.SetResult(chartViewModel);
+                        taskCompletionSource.SetResult(chartViewModel);
+                    }
+                    catch (Exception exception)
+                    {
+                        taskCompletionSource.SetException(exception);
+                    }
                 }
             },
             $"{nameof(ChartViewModelFactory)}.{nameof(CreateAsyncInUiThread)}",
