@@ -41,8 +41,8 @@ public class DrawingLevelsViewModelFactory : IDrawingLevelsViewModelFactory
 
     private IEnumerable<IExtendedDrawingLevelViewModel> CreateLevelsForDrawingWithLevels(IDrawingWithLevels drawingWithLevels)
     {
-        // Select is lazy, so rows are created each time the result is enumerated.
-        return drawingWithLevels.Levels.Select(level => _extendedDrawingLevelViewModelFactory.Invoke(level));
+        // Rows are created once, so every enumeration of the result yields the same rows.
+        return drawingWithLevels.Levels.Select(level => _extendedDrawingLevelViewModelFactory.Invoke(level)).ToList();
     }
 
     private IEnumerable<IDrawingLevelViewModel> CreateLevelsForFibonacciFan(IMainThreadFibonacciFan fibonacciFan)
