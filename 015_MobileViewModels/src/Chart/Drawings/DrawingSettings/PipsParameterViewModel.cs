@@ -130,6 +130,8 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
         /// </summary>
         private void OnValueChanged(decimal latestValue)
         {
+            if (latestValue == CalculateValue())
+                return;
             var priceValue = _pipsCalculationService.CalculatePriceFromPips(latestValue, _pipSize);
             _setValue.Invoke(priceValue);
         }
