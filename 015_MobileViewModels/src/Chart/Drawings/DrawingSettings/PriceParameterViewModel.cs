@@ -92,10 +92,13 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
             get => _valueField.Get() ?? default;
             set
             {
-                // A value equal to the drawing's current rounded price is ignored, so echoes from
+                // A value equal to the drawing's current rounded price is only stored, so echoes from
                 // the binding do not trigger a redundant write back to the drawing.
                 if (value == CalculateValue(_digitsInfo))
+                {
+                    SetValueInternal(value);
                     return;
+                }
 
                 SetValueFromUser(value);
             }
