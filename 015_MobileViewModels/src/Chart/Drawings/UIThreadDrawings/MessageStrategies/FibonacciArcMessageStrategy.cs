@@ -29,7 +29,7 @@ public sealed class FibonacciArcMessageStrategy : DrawingTypeMessageHandlerBase<
 
     protected override UpdateUIThreadFibonacciArcPointsMessage CreateUpdateUIThreadDrawingPointsMessage(IMainThreadFibonacciArc mainThreadDrawing)
     {
-        return new UpdateUIThreadFibonacciArcPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint, mainThreadDrawing.EndPoint);
+        return new UpdateUIThreadFibonacciArcPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint.Clone(), mainThreadDrawing.EndPoint.Clone());
     }
 
     protected override CreateFibonacciArcMessage CreateMessageToCreateUIThreadDrawing(IMainThreadFibonacciArc drawing)

@@ -31,7 +31,7 @@ public sealed class FibonacciExpansionMessageStrategy : DrawingTypeMessageHandle
 
     protected override UpdateUIThreadFibonacciExpansionPointsMessage CreateUpdateUIThreadDrawingPointsMessage(IMainThreadFibonacciExpansion mainThreadDrawing)
     {
-        return new UpdateUIThreadFibonacciExpansionPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.APoint, mainThreadDrawing.BPoint, mainThreadDrawing.CPoint);
+        return new UpdateUIThreadFibonacciExpansionPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.APoint.Clone(), mainThreadDrawing.BPoint.Clone(), mainThreadDrawing.CPoint.Clone());
     }
 
     protected override CreateFibonacciExpansionMessage CreateMessageToCreateUIThreadDrawing(IMainThreadFibonacciExpansion drawing)

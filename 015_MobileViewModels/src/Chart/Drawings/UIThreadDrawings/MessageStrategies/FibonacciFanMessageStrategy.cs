@@ -32,7 +32,7 @@ public sealed class FibonacciFanMessageStrategy : DrawingTypeMessageHandlerBase<
 
     protected override UpdateUIThreadFibonacciFanPointsMessage CreateUpdateUIThreadDrawingPointsMessage(IMainThreadFibonacciFan mainThreadDrawing)
     {
-        return new UpdateUIThreadFibonacciFanPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint, mainThreadDrawing.EndPoint);
+        return new UpdateUIThreadFibonacciFanPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint.Clone(), mainThreadDrawing.EndPoint.Clone());
     }
 
     protected override CreateFibonacciFanMessage CreateMessageToCreateUIThreadDrawing(IMainThreadFibonacciFan drawing)

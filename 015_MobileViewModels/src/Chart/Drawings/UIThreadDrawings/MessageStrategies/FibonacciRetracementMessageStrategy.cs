@@ -29,7 +29,7 @@ namespace Mobile.ViewModels.Chart.Drawings.UIThreadDrawings.MessageStrategies
 
         protected override UpdateUIThreadFibonacciRetracementPointsMessage CreateUpdateUIThreadDrawingPointsMessage(IMainThreadFibonacciRetracement mainThreadDrawing)
         {
-            return new UpdateUIThreadFibonacciRetracementPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint, mainThreadDrawing.EndPoint);
+            return new UpdateUIThreadFibonacciRetracementPointsMessage(mainThreadDrawing.InstanceId, mainThreadDrawing.StartPoint.Clone(), mainThreadDrawing.EndPoint.Clone());
         }
 
         protected override CreateFibonacciRetracementMessage CreateMessageToCreateUIThreadDrawing(IMainThreadFibonacciRetracement drawing)

@@ -28,9 +28,9 @@ public sealed class PitchforkMessageStrategy
     protected override UpdateUIThreadPitchforkPointsMessage CreateUpdateUIThreadDrawingPointsMessage(IMainThreadPitchfork mainThreadDrawing)
     {
         return new UpdateUIThreadPitchforkPointsMessage(mainThreadDrawing.InstanceId,
-            mainThreadDrawing.PointA,
-            mainThreadDrawing.PointB,
-            mainThreadDrawing.PointC);
+            mainThreadDrawing.PointA.Clone(),
+            mainThreadDrawing.PointB.Clone(),
+            mainThreadDrawing.PointC.Clone());
     }
 
     protected override CreatePitchforkMessage CreateMessageToCreateUIThreadDrawing(IMainThreadPitchfork drawing)
