@@ -26,8 +26,8 @@ public sealed class FibonacciTimezonesMessageStrategy
     protected override UpdateUIThreadFibonacciTimezonesPointsMessage CreateUpdateUIThreadDrawingPointsMessage(Domain.Drawings.FibonacciTimezones.IMainThreadFibonacciTimezones mainThreadDrawing)
     {
         return new UpdateUIThreadFibonacciTimezonesPointsMessage(mainThreadDrawing.InstanceId,
-            mainThreadDrawing.StartPoint,
-            mainThreadDrawing.EndPoint);
+            mainThreadDrawing.StartPoint.Clone(),
+            mainThreadDrawing.EndPoint.Clone());
     }
 
     protected override CreateFibonacciTimezonesMessage CreateMessageToCreateUIThreadDrawing(Domain.Drawings.FibonacciTimezones.IMainThreadFibonacciTimezones drawing)
