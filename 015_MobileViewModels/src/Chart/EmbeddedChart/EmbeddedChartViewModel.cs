@@ -246,6 +246,7 @@ namespace Mobile.ViewModels.Chart.EmbeddedChart
     private void OnChartViewModelCreated(Task<IChartViewModel> task, object state)
     {
       ThreadAssert.IsUI();
+      if (task != _createChartViewModelTask) return;
       ChartViewModel = task.Result;
       ChartViewModelCreated.Raise();
     }

@@ -159,7 +159,13 @@ public sealed class PhoneFullScreenChartViewModel : PageViewModel<FullScreenChar
         // The chart is built on the UI thread; it is assigned there, once built.
         _createChartViewModelTask = Task.Factory.StartNew(() => _chartViewModelFactory.CreateAsyncInUiThread(factoryParameters),
             CancellationToken.None, TaskCreationOptions.None, _taskSchedulersProvider.UIThread).Unwrap();
-        _ = _createChartViewModelTask.ContinueWith(task => ChartViewModel = _isDisposed ? null : task.Result, CancellationToken.None,
+        _ = _createChartViewModelTask.ContinueWith(task =>
+        {
+            if (_isDisposed)
+                ChartViewModel = null;
+            else if (task == _createChartViewModelTask)
+                ChartViewModel = task.Result;
+        }, CancellationToken.None,
             TaskContinuationOptions.OnlyOnRanToCompletion, _taskSchedulersProvider.UIThread);
     }
 
