@@ -79,6 +79,8 @@ public class SetChartSettingsPostMessageHandler : ISetChartSettingsPostMessageHa
 	{
 		_chartColorProviderDarkTheme.ColorsChanged -= OnColorsChanged;
 		_chartColorProviderLightTheme.ColorsChanged -= OnColorsChanged;
+		try
+		{
 		// Properties are read from the light theme object and the same PropertyInfo is reused for
 		// the dark theme, so both must be of the same type.
 		var array = theme.LightTheme.GetType().GetProperties();
@@ -86,7 +88,7 @@ public class SetChartSettingsPostMessageHandler : ISetChartSettingsPostMessageHa
 		foreach (var chartColorParameter in array2)
 		{
 			// First throws if the DTO has no property named after an enum value;
-			// HandleSetChartColor turns that into a failure result, with handlers still detached.
+			// HandleSetChartColor turns that into a failure result, and the handlers are re-attached.
 			var p = array.First((System.Reflection.PropertyInfo x) => Enum.TryParse<ChartColorParameter>(x.Name, out var named) && named == chartColorParameter);
 			var value = p.GetValue(theme.LightTheme);
 			// A null light value only skips the light side; the dark value for the same parameter
@@ -119,10 +121,14 @@ public class SetChartSettingsPostMessageHandler : ISetChartSettingsPostMessageHa
 				_chartColorProviderForCurrentThemeProvider.CurrentThemeColorProvider.SetColor(chartColorParameter, argb2);
 			}
 		}
+		}
+		finally
+		{
 		// Re-attached before the single explicit post, so one settings message follows a batch of
 		// changes.
 		_chartColorProviderDarkTheme.ColorsChanged += OnColorsChanged;
 		_chartColorProviderLightTheme.ColorsChanged += OnColorsChanged;
+		}
 		OnColorsChanged();
 	}
 
