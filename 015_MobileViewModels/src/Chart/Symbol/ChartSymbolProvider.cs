@@ -141,6 +141,11 @@ public class ChartSymbolProvider : IChartSymbolProvider, IDisposable
             () =>
             {
                 _symbolRepository.Value.Ready -= OnSymbolRepositoryReady;
+
+                if (_symbolModel is not null)
+                {
+                    _symbolModel.QuotesChanged -= OnQuotesChangedMainThread;
+                }
             },
             nameof(ChartSymbolProvider) + "." + nameof(Dispose),
             DispatcherPriority.High
