@@ -174,7 +174,8 @@ public class
         var tradingCentralAlias = actualSymbol.TradingCentralAlias;
 
         // A fresh token is made for each request. RecreateTarget and Dispose cancel it.
-        _targetRequestCancellationToken = _privateCancellationTokenFactory.Create();
+        var requestCancellationToken = _privateCancellationTokenFactory.Create();
+        _targetRequestCancellationToken = requestCancellationToken;
         // Disposing _targetArc in UnsubscribeAndDisposeTarget releases the target taken from it
         // here.
         _targetArc = _tradingCentralTargetRepository.GetSingleTarget(tradingCentralAlias, CurrentTargetTerm);
@@ -186,8 +187,8 @@ public class
             // UnsubscribeAndDisposeTarget.
             _target.Updated += RecreateLevels;
 
-            await _target.ReadyAsync(_targetRequestCancellationToken.PublicToken);
-            if (_targetRequestCancellationToken.IsCanceled)
+            await _target.ReadyAsync(requestCancellationToken.PublicToken);
+            if (requestCancellationToken.IsCanceled)
             {
                 return;
             }
