@@ -169,6 +169,7 @@ namespace Mobile.ViewModels.Chart.Trades
 			_protectionPriceField.Refresh();
 			_pipsWithTitle.Refresh();
 			RemoveProtectionSingleTapCommand.RaiseCanExecuteChanged();
+			RemoveProtectionDoubleTapCommand.RaiseCanExecuteChanged();
 		}
 
 		private string FormatPipsWithTitle()
