@@ -63,6 +63,7 @@ namespace Mobile.ViewModels.Chart.Trades
 				_uiThreadDispatcher.ExecuteAsync(() =>
 				{
 					_isReadyChangedEvent.ForEachListener(listener => listener.OnIsReadyChanged(this));
+					IsReadyChanged?.Invoke();
 				}, "UIThreadChartPriceScrollableCollectionViewModel.IsReady", DispatcherPriority.Normal, _cancellationToken.PublicToken);
 			}
 		}
