@@ -24,6 +24,7 @@ namespace Mobile.ViewModels.Controls.BalanceLine
 		{
 			_statusPanelMemento = statusPanelMemento;
 			_uiThreadDispatcher = uiThreadDispatcher;
+			_showStatusPanelSettingUi = statusPanelMemento.ShowStatusPanelSetting;
 		}
 
 		/// <summary>
@@ -60,7 +61,7 @@ namespace Mobile.ViewModels.Controls.BalanceLine
 
 		/// <summary>
 		/// A UI-thread copy that changes only through dispatched calls from
-		/// SetShowStatusPanelSetting. It starts as false, whatever the memento holds.
+		/// SetShowStatusPanelSetting. It starts as the value the memento holds at construction.
 		/// </summary>
 		public bool ShowStatusPanelSettingUiThread
 		{
