@@ -57,6 +57,17 @@ public class OrderValidationTests
     }
 
     [Fact]
+    public void A_guaranteed_buy_stop_loss_past_both_limits_is_told_the_lower_one()
+    {
+        // Stop loss limit 1.09950, guaranteed limit 1.09900: 1.09960 breaks both, and only a price below 1.09900 passes.
+        var validator = new StopLossBuySellPriceValidator();
+
+        Assert.Equal(string.Format(MobileStrings.ModifyPositionStopLossBuyValidationError_0, 1.09900m),
+            validator.GetErrorOrNull(TradeSide.Buy, true, 1.09960m, 1.09900m, 1.09950m));
+        Assert.Null(validator.GetErrorOrNull(TradeSide.Buy, true, 1.09890m, 1.09900m, 1.09950m));
+    }
+
+    [Fact]
     public void Take_profit_of_a_sell_limit_must_stay_the_minimum_distance_below_the_entry_price()
     {
         var symbolContext = new SymbolContext(TestSymbols.Create(minLanmeTorDistance: 50m));

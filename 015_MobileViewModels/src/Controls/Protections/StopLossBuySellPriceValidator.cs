@@ -43,9 +43,11 @@ public class StopLossBuySellPriceValidator : IStopLossBuySellPriceValidator
         var isGuaranteedStopLossError = isGuaranteedStopLoss
                                      && (tradeSide == TradeSide.Buy ? price >= guaranteedStopLossLimit : price <= guaranteedStopLossLimit);
 
-        // When both limits are broken, the larger of the two is reported, whatever the trade side.
+        // When both limits are broken, the stricter one is reported: the lower for a buy, the higher for a sell.
         if (isStopLossError && isGuaranteedStopLossError)
-            return Math.Max(guaranteedStopLossLimit, stopLossLimit);
+            return tradeSide == TradeSide.Buy
+                ? Math.Min(guaranteedStopLossLimit, stopLossLimit)
+                : Math.Max(guaranteedStopLossLimit, stopLossLimit);
 
         if (isStopLossError)
             return stopLossLimit;
