@@ -92,7 +92,7 @@ namespace Mobile.ViewModels.Controls.SizeControl
                 return _accountCalculatedInfoProvider.Equity;
             }
 
-            return expectedDeltaEquity.Value + _accountCalculatedInfoProvider.Equity;
+            return _accountCalculatedInfoProvider.Equity - expectedDeltaEquity.Value;
         }
 
         private static async Task<decimal?> ExchangeToDepositAssetAsync(decimal amount, IDeferExchanger deferExchanger, IPublicCancellationToken publicCancellationToken)
