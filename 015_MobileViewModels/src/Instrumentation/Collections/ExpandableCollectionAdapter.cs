@@ -285,10 +285,24 @@ namespace Mobile.ViewModels.Instrumentation.Collections
                         throw new NotSupportedException($"Only move of one element at a time is supported, but was {e.OldItems.Count} items moved");
                     }
 
-                    T movedItem = (T)e.OldItems[0];
+                    object movedItem = e.OldItems[0];
 
-                    _internalCollection.RemoveAt(e.OldStartingIndex);
-                    _internalCollection.Insert(e.NewStartingIndex, movedItem);
+                    // The moved entry carries its expanded subtree along, and source indexes are
+                    // turned into flat indexes within the owning group.
+                    int oldInternalIndex = GetInternalIndexForGroupItem(indexOfFirstGroupItem, e.OldStartingIndex);
+                    int movedEntriesCount = 1 + (movedItem is IExpandableGroup<T> movedGroup ? _groupInfos[movedGroup].InternalItemsCount : 0);
+                    List<object> movedEntries = new List<object>();
+                    for (int i = 0; i < movedEntriesCount; i++)
+                    {
+                        movedEntries.Add(_internalCollection[oldInternalIndex]);
+                        _internalCollection.RemoveAt(oldInternalIndex);
+                    }
+
+                    int newInternalIndex = GetInternalIndexForGroupItem(indexOfFirstGroupItem, e.NewStartingIndex);
+                    for (int i = 0; i < movedEntries.Count; i++)
+                    {
+                        _internalCollection.Insert(newInternalIndex + i, movedEntries[i]);
+                    }
                     break;
                 }
                 default:
