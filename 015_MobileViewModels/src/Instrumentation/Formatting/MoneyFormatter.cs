@@ -28,10 +28,11 @@ public class MoneyFormatter : IMoneyFormatter
 
         string FormatWithPrecisionMineNoCommas()
         {
-            return MoneyFormatHelper.FormatMoneyWithPrecisionAndGroupSeparator(
+            var text = MoneyFormatHelper.FormatMoneyWithPrecisionAndGroupSeparator(
                 value,
                 digits,
-                string.Empty).TrimEnd('0');
+                string.Empty);
+            return digits > 0 ? text.TrimEnd('0').TrimEnd('.', ',') : text;
         }
     }
 
