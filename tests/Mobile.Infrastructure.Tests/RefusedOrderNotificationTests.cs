@@ -86,4 +86,26 @@ public class RefusedOrderNotificationTests
         items.Remove(executed);
         Assert.Same(executed, Assert.Single(filled));
     }
+
+    /// <summary>
+    /// Orders that leave the list together are told of one by one: a cancelled one before a filled one does not keep
+    /// the filled one from its notification.
+    /// </summary>
+    [Fact]
+    public void A_filled_pending_order_leaving_the_list_with_a_cancelled_one_gets_the_filled_notification()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        var items = new RepositoryItemsCollection<IOrder>(ThreadKind.Main);
+        var orders = Fake<IPendingOrderRepository>.Create(("get_Items", _ => items), ("get_OrderUpdatedEvent", _ => new SimpleEvent<OrderUpdatedEventArgs>(ThreadKind.Main)));
+        var filled = new List<IOrder>();
+        using var supervisor = new MobileTradePopupsSupervisor(Fake<ITradingCommandService>.Create(), orders, Fake<IPositionRepository>.Create(), null, null,
+            order => { filled.Add(order); return Fake<IPendingOrderFilledNotification>.Create(); }, null, null, null);
+        var cancelled = Fake<IOrder>.Create(("get_Id", _ => 1069L), ("get_Status", _ => OrderStatus.Cancelled));
+        var executed = Fake<IOrder>.Create(("get_Id", _ => 1068L), ("get_Status", _ => OrderStatus.Filled));
+        items.AddRange([cancelled, executed]);
+
+        items.RemoveRange([cancelled, executed]);
+
+        Assert.Same(executed, Assert.Single(filled));
+    }
 }

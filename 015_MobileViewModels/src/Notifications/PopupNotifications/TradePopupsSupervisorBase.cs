@@ -155,7 +155,7 @@ public abstract class TradePopupsSupervisorBase : TradePopupsSupervisor
                     notification = _pendingOrderFilledNotificationFactory.Invoke(order);
                     break;
                 default:
-                    return;
+                    continue;
             }
 
             notification.Show();
