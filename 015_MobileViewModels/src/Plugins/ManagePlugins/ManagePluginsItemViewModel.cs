@@ -75,7 +75,7 @@ public class ManagePluginsItemViewModel : ViewModel, IManagePluginsItemViewModel
             confirmButtonText: MobileStrings.Confirm,
             cancelButtonText: MobileStrings.Cancel);
 
-        if (dialogResult.SucceededWith(false))
+        if (!dialogResult.SucceededWith(true))
         {
             return;
         }
