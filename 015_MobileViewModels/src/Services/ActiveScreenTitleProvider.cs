@@ -37,7 +37,7 @@ public class ActiveScreenTitleProvider : IActiveScreenTitleProvider, IDisposable
 
     public event Action Changed;
 
-    void ICurrentCultureChangedListener.OnCurrentCultureChanged() => TrySetTitle();
+    void ICurrentCultureChangedListener.OnCurrentCultureChanged() => ResubscribeAndTrySetTitle();
 
     private void ResubscribeAndTrySetTitle()
     {
