@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Core.Container;
 using Core.Tools.Services;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Instrumentation.ThreadZone;
+using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Services.Navigation.BackStack;
 
@@ -70,6 +72,32 @@ public class NavigationServiceTests
         Assert.False(singleInstance.IsDisposed);
         navigationService.Push(typeof(SingleInstanceScreen));
         Assert.Same(singleInstance, backStack.MainThreadBackStack[^1].ViewModel);
+    }
+
+    [Fact]
+    public void ANavigationThatFailsDoesNotBlockTheNextOne()
+    {
+        var firstScreen = new FirstScreen();
+        var secondScreen = new SecondScreen();
+        var closedScreens = new List<object>();
+        var navigationService = new NavigationQueueManager(
+            Stub.Of<INavigationServiceInternal>(("TryDisposeAndClose", (Func<object[], object>)(args =>
+            {
+                if (args[0] == firstScreen)
+                {
+                    throw new InvalidOperationException("The first screen cannot be closed");
+                }
+
+                closedScreens.Add(args[0]);
+                return null;
+            }))),
+            Stub.Of<IAutomaticRedirectionTargetProvider>(),
+            Stub.Of<IMultiAppBackStackService>());
+
+        navigationService.TryDisposeAndClose(firstScreen);
+        navigationService.TryDisposeAndClose(secondScreen);
+
+        Assert.Same(secondScreen, Assert.Single(closedScreens));
     }
 
     [Export(InstanceKind.SingleInstance, typeof(SingleInstanceScreen))]

@@ -103,6 +103,8 @@ public class NavigationQueueManager : INavigationService, IDisposable
             return;
         }
 
+        try
+        {
         while (_navigationRequests.TryDequeue(out var navigationRequest))
         {
             if (navigationRequest.AppKind is null)
@@ -127,7 +129,11 @@ public class NavigationQueueManager : INavigationService, IDisposable
             }
         }
 
-        _semaphore.Release();
+        }
+        finally
+        {
+            _semaphore.Release();
+        }
 
         // NavigationEnded fires only if nothing was queued after the loop ended. Otherwise a later
         // processor raises it.
