@@ -14,7 +14,8 @@ namespace Mobile.ViewModels.Settings
         {
             // Both bounds are inclusive. With MinValue 1 and MaxValue 10, 10 passes and 10.5 gets
             // "between 1 and 10". A null result means no error.
-            return viewModel.Value <= viewModel.MaxValue && viewModel.Value >= viewModel.MinValue
+            return (viewModel.MaxValue == null || viewModel.Value <= viewModel.MaxValue)
+                   && (viewModel.MinValue == null || viewModel.Value >= viewModel.MinValue)
                 ? null
                 : string.Format(MobileStrings.EnterValueBetween_0_And_1, viewModel.MinValue ?? double.MinValue,
                                 viewModel.MaxValue ?? double.MaxValue);
