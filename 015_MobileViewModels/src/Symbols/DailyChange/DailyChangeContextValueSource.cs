@@ -31,6 +31,7 @@ namespace Mobile.ViewModels.Symbols.DailyChange
             // previous symbol no longer reach this source.
             DisposeInnerValueSource();
             InitializeInnerValueSource();
+            Invalidate();
         }
 
         private void InitializeInnerValueSource()
