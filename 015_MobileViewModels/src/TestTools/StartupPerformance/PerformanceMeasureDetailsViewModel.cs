@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Mobile.ViewModels.TestTools.StartupPerformance;
 
-[Export(InstanceKind.Singleton, typeof(IPerformanceMeasureDetailsViewModel))]
+[Export(InstanceKind.Transient, typeof(IPerformanceMeasureDetailsViewModel))]
 public class PerformanceMeasureDetailsViewModel : ViewModel, IPerformanceMeasureDetailsViewModel
 {
     public PerformanceMeasureDetailsViewModel(
