@@ -48,4 +48,10 @@ public class ForgotPasswordTests
         Assert.Equal([$"{MobileStrings.LinkSent}: {MobileStrings.LcgResetPasswordView_PasswordResetLinkHasBeenSentToYourEmail}",
             $"{MobileStrings.Error}: No such account"], shown);
     }
+
+    [Fact]
+    public void An_e_mail_with_capital_letters_is_valid()
+    {
+        Assert.Null(new EmailValidator().TryToGetErrorMessage("NewUser@Example.com"));
+    }
 }

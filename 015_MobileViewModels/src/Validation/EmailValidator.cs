@@ -9,11 +9,11 @@ namespace Mobile.ViewModels.Validation;
 public class EmailValidator : IEmailValidator
 {
   /// <summary>
-  /// Case-sensitive: only lowercase letters match, and the last domain label needs two or more
+  /// Case-insensitive: letters of either case match, and the last domain label needs two or more
   /// letters.
   /// </summary>
   private static readonly Regex _emailRegex =
-        new("^[a-z0-9,!#\\$%&'\\*\\+/=\\?\\^_`\\{\\|}~-]+(\\.[a-z0-9,!#\\$%&'\\*\\+/=\\?\\^_`\\{\\|}~-]+)*@[a-z0-9-]+(\\.[a-z0-9-]+)*\\.([a-z]{2,})$");
+        new("^[a-z0-9,!#\\$%&'\\*\\+/=\\?\\^_`\\{\\|}~-]+(\\.[a-z0-9,!#\\$%&'\\*\\+/=\\?\\^_`\\{\\|}~-]+)*@[a-z0-9-]+(\\.[a-z0-9-]+)*\\.([a-z]{2,})$", RegexOptions.IgnoreCase);
 
   public string? TryToGetErrorMessage(string email)
   {
