@@ -15,8 +15,8 @@ public class Errors : IErrors
   {
     _generalErrors = generalErrors;
     _propertyErrors = propertyErrors;
-    // Only property errors count here; general errors alone leave HasAny false.
-    HasAny = _propertyErrors.Count > 0;
+    // Both general and property errors count here.
+    HasAny = _generalErrors.Length > 0 || _propertyErrors.Count > 0;
   }
 
   /// <summary>

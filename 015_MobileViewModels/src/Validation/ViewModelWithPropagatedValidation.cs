@@ -42,8 +42,7 @@ public abstract class ViewModelWithPropagatedValidation : ViewModelWithValidatio
 
     // Own property errors are copied into a new dictionary owned by the new Errors.
     var propertyErrors  = base.GetErrors().PropertyErrors.ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
-    // HasAny ignores general errors, so child errors reach HasErrors only through
-    // CalculateHasErrors.
+    // Child errors count in HasAny as general errors, as they do in CalculateHasErrors.
     return new Errors(generalErrors, propertyErrors);
   }
 
