@@ -99,13 +99,14 @@ public sealed class ProfitValuesFactory : IProfitValuesFactory
             _depositDeferExchangerWrapperFactory);
     }
 
-    // For the Maximum size kind, the stake-based notional volume source is returned directly and
-    // pips are not used on that path.
+    // For the Maximum size kind, the stake-based notional volume source is used as the volume for
+    // the profit calculation.
     public IValueSourcePerDependency<decimal?> GrossProfitInQuoteAsset(ISymbol symbol, Size size, decimal pips)
     {
         if (size.Kind == DomainSizeKind.Maximum)
         {
-            return new NotionalVolumeValueSource(size.Stake, symbol, _depositDeferExchangerFactory);
+            var notionalVolumeValueSource = new NotionalVolumeValueSource(size.Stake, symbol, _depositDeferExchangerFactory);
+            return new GrossProfitInQuoteAssetValueSource(symbol, pips, _profitCalculationService, notionalVolumeValueSource);
         }
 
         // Other size kinds use a fixed volume, wrapped as a constant so it fits the same
