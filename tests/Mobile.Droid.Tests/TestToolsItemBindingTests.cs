@@ -1,14 +1,20 @@
 using System;
+using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
 using Android.App;
 using Android.Content.Res;
 using Android.OS;
 using Android.Views;
+using Android.Text;
+using Android.Text.Style;
 using Android.Widget;
 using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Configuration;
 using Mobile.Droid.miriNex.CoreBinding;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
+using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.Droid.miriNex.Views.Controls.HtmlTextView;
 using Mobile.Droid.miriNex.Views.TestTools;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Navigation;
@@ -51,6 +57,43 @@ public class TestToolsItemBindingTests
 		}
 
 		Assert.Equal(1, executions);
+	}
+
+	[Fact]
+	public async Task ItemsControlShowsAReplacedItemInItsPlace()
+	{
+		var items = new ObservableCollection<object> { "EURUSD", "GBPUSD", "USDJPY" };
+		HorizontalItemsControl control = null;
+		await OnMainLooper(() =>
+		{
+			control = new HorizontalItemsControl(Application.Context, null);
+			control.SetViewFactory((item, context) => new TextView(context) { Text = (string)item });
+			control.ItemsSource = items;
+			items[1] = "AUDUSD";
+		});
+
+		Assert.Equal(new[] { "EURUSD", "AUDUSD", "USDJPY" },
+			Enumerable.Range(0, control.ItemsPanel.ChildCount).Select(i => ((TextView)control.ItemsPanel.GetChildAt(i)).Text));
+	}
+
+	[Fact]
+	public async Task MoneySliderPutsTheThumbMidwayForAValueMidwayFromZero()
+	{
+		MoneySliderWithMinValue slider = null;
+		await OnMainLooper(() =>
+			slider = new MoneySliderWithMinValue(Application.Context, null) { MinValue = 0, MaxValue = 1000, Value = 500 });
+
+		Assert.Equal(2500, slider.Progress);
+	}
+
+	[Fact]
+	public void HtmlStyledSpanBoldsOnlyItsOwnText()
+	{
+		var text = HtmlDroidConverter.ConvertHtmlToSpannedText("<section><p><span style=\"font-weight:bold\">Buy</span> now</p></section>");
+
+		Assert.Equal("Buy now", text.ToString());
+		var bold = text.GetSpans(0, text.Length(), Java.Lang.Class.FromType(typeof(StyleSpan))).Single();
+		Assert.Equal((0, 3), (text.GetSpanStart(bold), text.GetSpanEnd(bold)));
 	}
 
 	/// <summary>
