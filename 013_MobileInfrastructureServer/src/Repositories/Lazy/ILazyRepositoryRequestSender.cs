@@ -7,5 +7,8 @@ namespace Mobile.Infrastructure.Server.Repositories.Lazy;
 /// </summary>
 public interface ILazyRepositoryRequestSender : IDisposable
 {
+    /// <summary>
+    /// Callers may invoke this freely; the sender decides whether to send.
+    /// </summary>
     void SendRequestIfNeeded();
 }

@@ -9,5 +9,8 @@ namespace Mobile.Infrastructure.Server.Repositories.MarketDepth.Storage;
 /// </summary>
 public interface IDepthEventTranslator
 {
+    /// <summary>
+    /// The quote type comes from the caller and is applied to the event.
+    /// </summary>
     DepthEvent ToDomain(ProtoDepthEvent protoDepthEvent, MarketDepthQuoteType marketDepthQuoteType);
 }

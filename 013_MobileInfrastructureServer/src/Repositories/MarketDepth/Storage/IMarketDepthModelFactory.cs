@@ -9,5 +9,8 @@ namespace Mobile.Infrastructure.Server.Repositories.MarketDepth.Storage;
 /// </summary>
 public interface IMarketDepthModelFactory
 {
+    /// <summary>
+    /// Price ordering is supplied by the caller, per quote type.
+    /// </summary>
     IUpdateableMarketDepthModel Create(ISymbol symbolModel, IComparer<decimal> pricesComparer);
 }

@@ -8,5 +8,8 @@ namespace Mobile.Infrastructure.Server.Repositories.MarketDepth.Storage;
 /// </summary>
 public interface IMarketDepthModelPerQuoteTypeStorageFactory
 {
+    /// <summary>
+    /// Each created storage is tied to the given price comparer.
+    /// </summary>
     IMarketDepthModelPerQuoteTypeStorage Create(IComparer<decimal> pricesComparer);
 }

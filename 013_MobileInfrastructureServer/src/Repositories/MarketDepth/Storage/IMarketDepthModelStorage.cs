@@ -18,6 +18,9 @@ public interface IMarketDepthModelStorage
 
     IMarketDepthModel GetAskMarketDepthForSymbol(ISymbol symbol);
 
+    /// <summary>
+    /// Takes raw proto events, unlike the per-type storage, which takes a translated DepthEvent.
+    /// </summary>
     void UpdateMarketDepth(ISymbol symbolModel, ProtoDepthEvent protoDepthEvent);
 
     void Clear();

@@ -7,6 +7,7 @@ public interface IMarketDepthPricesComparerFactory
 {
     /// <summary>
     /// Ascending for Ask, descending for every other type.
+    /// Price ordering depends on quote type, hence one comparer per type.
     /// </summary>
     IComparer<decimal> Create(MarketDepthQuoteType quoteType);
 }
