@@ -78,7 +78,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying
 
             if (model.AvailableFunds < decimal.Zero || value <= model.AvailableFunds)
             {
-                // avoid validation if availability of funds isn't checked because of ME-4885
+                // avoid validation if availability of funds isn't checked
                 return default;
             }
 
