@@ -62,7 +62,7 @@ var started = DateTimeOffset.UtcNow;
 // The maintenance period the app reads once (Unix seconds, as 012's MaintenancePeriodInfo); {} when none is announced.
 app.MapGet("/broker-maintenance.json", () => Results.Json(options.Maintenance is var (start, length)
 	? new { maintenanceStart = started.AddSeconds(start).ToUnixTimeSeconds(), maintenanceEnd = started.AddSeconds(start + length).ToUnixTimeSeconds() }
-	: (object)new { }));
+	: new { }));
 // The report service (ObdaViaUrl): a report or contact form is printed, its fields one a line (long ones cut).
 app.MapPost("/obdavia/{**kind}", async (HttpContext c) =>
 {

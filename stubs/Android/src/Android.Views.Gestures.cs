@@ -259,8 +259,8 @@ namespace Android.Views
 	[Register("android/view/ViewStub")]
 	public sealed class ViewStub : View
 	{
-		public ViewStub(Context context) : this(context, (IAttributeSet)null) { }
-		public ViewStub(Context context, int layoutResource) : this(context, (IAttributeSet)null) { LayoutResource = layoutResource; }
+		public ViewStub(Context context) : this(context, null) { }
+		public ViewStub(Context context, int layoutResource) : this(context, null) { LayoutResource = layoutResource; }
 		public ViewStub(Context context, IAttributeSet attrs) : base(context, attrs)
 		{
 			Visibility = ViewStates.Gone;

@@ -765,7 +765,7 @@ namespace Android.Widget
 		public void SetScaleType(ScaleType scaleType) => ImageScaleType = scaleType;
 		public void SetColorFilter(ColorFilter cf) { ColorFilter = cf; Invalidate(); }
 		public void SetColorFilter(Color color) => SetColorFilter(new PorterDuffColorFilter(color, PorterDuff.Mode.SrcAtop));
-		public void ClearColorFilter() => SetColorFilter((ColorFilter)null);
+		public void ClearColorFilter() => SetColorFilter(null);
 
 		protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
 		{
