@@ -23,7 +23,7 @@ public static class BindingSetOneWayPropertyExtensions
         var owner = (TOwningTarget)Expression.Lambda<Func<object>>(Expression.Convert(member.Expression!, typeof(object))).Compile()();
         var property = (PropertyInfo)member.Member;
 
-        return set.BindOneWay(owner, (Action<TOwningTarget, TValue>)((target, value) => property.SetValue(target, value)), source);
+        return set.BindOneWay(owner, (target, value) => property.SetValue(target, value), source);
     }
 
     public static BindingDescriptionSet<TOwningTarget, TSource> BindOneWay<TOwningTarget, TSource, TChildTarget, TValue>(this BindingDescriptionSet<TOwningTarget, TSource> set,
@@ -34,7 +34,7 @@ public static class BindingSetOneWayPropertyExtensions
         where TChildTarget : class, IJavaObject
     {
         var property = GetProperty(targetProperty);
-        return set.BindOneWay(target, (Action<TChildTarget, TValue>)((t, value) => property.SetValue(t, value)), source);
+        return set.BindOneWay(target, (t, value) => property.SetValue(t, value), source);
     }
 
     public static BindingDescriptionSet<TOwningTarget, TSource> BindOneWay<TOwningTarget, TSource, TChildTarget, TSourceValue, TValue>(this BindingDescriptionSet<TOwningTarget, TSource> set,
@@ -46,7 +46,7 @@ public static class BindingSetOneWayPropertyExtensions
         where TChildTarget : class, IJavaObject
     {
         var property = GetProperty(targetProperty);
-        return set.BindOneWay(target, (Action<TChildTarget, TSourceValue>)((t, value) => property.SetValue(t, convert(value))), source);
+        return set.BindOneWay(target, (t, value) => property.SetValue(t, convert(value)), source);
     }
 
     /// <summary>

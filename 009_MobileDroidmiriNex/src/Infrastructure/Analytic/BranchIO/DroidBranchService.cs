@@ -14,7 +14,7 @@ public static class DroidBranchService
     private static readonly object _sync = new();
     private static bool _isInitialized;
 
-    public static bool IsEnabled => !string.IsNullOrEmpty(((IBuildConfiguration)DroidBuildConfiguration.Instance).BranchApiKey);
+    public static bool IsEnabled => !string.IsNullOrEmpty(DroidBuildConfiguration.Instance.BranchApiKey);
 
     public static bool IsInitialized
     {

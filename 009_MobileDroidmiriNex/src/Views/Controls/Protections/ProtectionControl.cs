@@ -43,7 +43,7 @@ public abstract class ProtectionControl<TView, TViewModel> : BindableView<TView,
             .BindChecked(IsEnabledCheckBox, vm => vm.IsEnabled, BindingMode.TwoWay)
             .BindVisibility(ContentContainer, vm => vm.IsEnabled)
             .BindWithValidation(PipsMaterialIncrementableNumericControl, vm => vm.PipsValue)
-            .BindProperty(PipsMaterialIncrementableNumericControl, v => v.DefaultValue, vm => (decimal?)vm.PipsDefaultValue)
+            .BindProperty(PipsMaterialIncrementableNumericControl, v => v.DefaultValue, vm => vm.PipsDefaultValue)
             .BindOneWay(PipsMaterialIncrementableNumericControl, (v, value) => v.MaxDigitsAfterDot = value, vm => vm.DigitsInfoViewModel.Value.PointDigits)
             .BindOneWay(PipsMaterialIncrementableNumericControl, (v, value) => { if (value != null) v.MinValue = value.Value; }, vm => vm.MinPipsValue)
             .BindOneWay(PipsMaterialIncrementableNumericControl, (v, value) => { if (value != null) v.MaxValue = value.Value; }, vm => vm.MaxPipsValue);

@@ -49,7 +49,7 @@ public abstract class WatchlistItemRecyclerViewHolderBase<TViewModel> : BaseRecy
                 GetType().Name + ".Unsubscribe");
         }
 
-        CurrentViewModel = DataContext as TViewModel;
+        CurrentViewModel = DataContext;
 
         if (CurrentViewModel is null)
             return;

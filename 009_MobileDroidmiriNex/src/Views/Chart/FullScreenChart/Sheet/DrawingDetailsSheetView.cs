@@ -80,7 +80,7 @@ public sealed class DrawingDetailsSheetView : ItemsContainerView<DrawingDetailsS
 	internal static void AddParameterViews(LinearLayout container, IDrawingParametersSheetParameterViewModel entry)
 	{
 		var context = container.Context;
-		foreach (var parameter in ((IDrawingParametersSheetParameterViewModelBase)entry).ContainedParameters)
+		foreach (var parameter in entry.ContainedParameters)
 		{
 			container.AddView(parameter switch
 			{
