@@ -74,7 +74,7 @@ public class SymbolTranslator : ISymbolTranslator
             decimal.Zero,
             new GracePeriod(0),
             TimeZoneInfo.Utc,
-            (long?)null,
+            null,
             TradingMode.FullAccess,
             protoSymbol.GuaranteedStopLoss,
             decimal.Zero,

@@ -63,7 +63,7 @@ public sealed class ProtoOrderToOrderTranslator : IProtoOrderToOrderTranslator
             tradeCommand: ToTradeCommand(protoOrder.OrderType, tradeSide),
             tradeSide: tradeSide,
             pendingOrderType: orderType,
-            expireDate: protoOrder.ShouldSerializeExpirationTimestamp() ? protoOrder.ExpirationTimestamp.GetDateTimeFromMilliseconds() : (DateTime?)null,
+            expireDate: protoOrder.ShouldSerializeExpirationTimestamp() ? protoOrder.ExpirationTimestamp.GetDateTimeFromMilliseconds() : null,
             label: null,
             orderStatus: status,
             utcLastUpdateTime: lastUpdateTime,

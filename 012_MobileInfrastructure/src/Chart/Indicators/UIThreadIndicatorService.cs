@@ -128,7 +128,7 @@ public class UIThreadIndicatorService : IUIThreadIndicatorService
 			{
 				added.Add(new UIThreadIndicatorSettings(
 					settings.Metadata, settings.InstanceId,
-					settings.ParameterValues.ToDictionary(x => x.Key, x => (object?)x.Value),
+					settings.ParameterValues.ToDictionary(x => x.Key, x => x.Value),
 					settings.LineStyles.Select(ToLineStyle).ToList(), settings.SortOrder));
 
 				continue;
@@ -145,7 +145,7 @@ public class UIThreadIndicatorService : IUIThreadIndicatorService
 				    .SequenceEqual(settings.ParameterValues.OrderBy(x => x.Key)!))
 			{
 				mutable.UpdateParameterValues(
-					settings.ParameterValues.ToDictionary(x => x.Key, x => (object?)x.Value));
+					settings.ParameterValues.ToDictionary(x => x.Key, x => x.Value));
 			}
 
 			foreach (var lineStyle in settings.LineStyles)
