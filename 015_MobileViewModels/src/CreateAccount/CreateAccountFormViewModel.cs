@@ -71,7 +71,7 @@ namespace Mobile.ViewModels.CreateAccount
             _accountCreatedEventSource = accountCreatedEventSource;
             _analyticService = analyticService;
 
-            Currencies = settings.DepositCurrencies ?? (IReadOnlyList<string>)new string[0];
+            Currencies = settings.DepositCurrencies ?? new string[0];
             AdvancedAccountSettingsViewModel = advancedAccountSettingsViewModelFactory.Create(settings, leveragesValueSource, defaultLeverageProvider, propertiesStorage);
             CreateAccountCommand = new MobileRelayCommand(CreateAccount, CanCreateAccount);
 

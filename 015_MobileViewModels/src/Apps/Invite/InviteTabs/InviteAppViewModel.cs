@@ -60,7 +60,7 @@ namespace Mobile.ViewModels.Apps.Invite.InviteTabs
             // The settings tab is one instance for the whole app, so only the invited traders tab is
             // owned (and disposed) here. Both tab view models are tab view models of the web tab views.
             _invitedTradersTabViewModel = invitedTradersTabViewModelFactory();
-            AddTabs((ITabViewModel)_invitedTradersTabViewModel, (ITabViewModel)settingsTabViewModelFactory());
+            AddTabs((ITabViewModel)_invitedTradersTabViewModel, settingsTabViewModelFactory());
         }
 
         public INavigationCommand ShowHelpCommand { get; }
