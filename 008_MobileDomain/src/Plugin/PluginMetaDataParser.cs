@@ -60,9 +60,9 @@ public class PluginMetaDataParser : IPluginMetaDataParser
                          && brokerLimitedProperty.ValueKind == JsonValueKind.True;
 
             // Non-string entries are skipped. A missing or non-array value gives an empty list.
-            var brokersWhiteList = pluginProperty.TryGetProperty("BrokersWhiteList", out var boolerWhiteListProperty) 
-                               && boolerWhiteListProperty.ValueKind == JsonValueKind.Array 
-                ? boolerWhiteListProperty.EnumerateArray()
+            var brokersWhiteList = pluginProperty.TryGetProperty("BrokersWhiteList", out var brokersWhiteListProperty) 
+                               && brokersWhiteListProperty.ValueKind == JsonValueKind.Array 
+                ? brokersWhiteListProperty.EnumerateArray()
                     .Where(x => x.ValueKind == JsonValueKind.String)
                     .Select(x => x.GetString())
                     .OfType<string>()
