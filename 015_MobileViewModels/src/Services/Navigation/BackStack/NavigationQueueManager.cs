@@ -105,30 +105,29 @@ public class NavigationQueueManager : INavigationService, IDisposable
 
         try
         {
-        while (_navigationRequests.TryDequeue(out var navigationRequest))
-        {
-            if (navigationRequest.AppKind is null)
+            while (_navigationRequests.TryDequeue(out var navigationRequest))
             {
-                navigationRequest.NavigationOperation.Invoke();
-            }
-            else
-            {
-                // Each redirect check is awaited before the next request is dequeued, which keeps
-                // requests in order.
-                var redirectionTarget = await _automaticRedirectionTargetProvider.CheckIfRedirectionNeeded(navigationRequest.AppKind.Value, navigationRequest.Parameters, PublicCancellationToken.None);
-                if (redirectionTarget is null)
+                if (navigationRequest.AppKind is null)
                 {
                     navigationRequest.NavigationOperation.Invoke();
                 }
                 else
                 {
-                    // When a redirect is needed, the original operation is dropped and the target
-                    // app's back stack is queued instead.
-                    await RedirectToApp(redirectionTarget.Value);
+                    // Each redirect check is awaited before the next request is dequeued, which keeps
+                    // requests in order.
+                    var redirectionTarget = await _automaticRedirectionTargetProvider.CheckIfRedirectionNeeded(navigationRequest.AppKind.Value, navigationRequest.Parameters, PublicCancellationToken.None);
+                    if (redirectionTarget is null)
+                    {
+                        navigationRequest.NavigationOperation.Invoke();
+                    }
+                    else
+                    {
+                        // When a redirect is needed, the original operation is dropped and the target
+                        // app's back stack is queued instead.
+                        await RedirectToApp(redirectionTarget.Value);
+                    }
                 }
             }
-        }
-
         }
         finally
         {

@@ -81,53 +81,53 @@ public class SetChartSettingsPostMessageHandler : ISetChartSettingsPostMessageHa
 		_chartColorProviderLightTheme.ColorsChanged -= OnColorsChanged;
 		try
 		{
-		// Properties are read from the light theme object and the same PropertyInfo is reused for
-		// the dark theme, so both must be of the same type.
-		var array = theme.LightTheme.GetType().GetProperties();
-		var array2 = Enum.GetValues<ChartColorParameter>();
-		foreach (var chartColorParameter in array2)
-		{
-			// First throws if the DTO has no property named after an enum value;
-			// HandleSetChartColor turns that into a failure result, and the handlers are re-attached.
-			var p = array.First((System.Reflection.PropertyInfo x) => Enum.TryParse<ChartColorParameter>(x.Name, out var named) && named == chartColorParameter);
-			var value = p.GetValue(theme.LightTheme);
-			// A null light value only skips the light side; the dark value for the same parameter
-			// is still applied.
-			if (value == null)
+			// Properties are read from the light theme object and the same PropertyInfo is reused for
+			// the dark theme, so both must be of the same type.
+			var array = theme.LightTheme.GetType().GetProperties();
+			var array2 = Enum.GetValues<ChartColorParameter>();
+			foreach (var chartColorParameter in array2)
 			{
-				_logger.DevError("Chart color dto doesn't have property: " + p.Name);
-			}
-			else
-			{
-				Core.Tools.System.Argb argb = (Core.Tools.System.Argb)value;
-				_chartColorProviderLightTheme.SetColor(chartColorParameter, argb);
-				// Only the provider for the theme currently on the main thread receives the colour
-				// as well, so the visible chart updates straight away.
-				if (_themeProvider.MainThreadTheme == Theme.Light)
+				// First throws if the DTO has no property named after an enum value;
+				// HandleSetChartColor turns that into a failure result, and the handlers are re-attached.
+				var p = array.First((System.Reflection.PropertyInfo x) => Enum.TryParse<ChartColorParameter>(x.Name, out var named) && named == chartColorParameter);
+				var value = p.GetValue(theme.LightTheme);
+				// A null light value only skips the light side; the dark value for the same parameter
+				// is still applied.
+				if (value == null)
 				{
-					_chartColorProviderForCurrentThemeProvider.CurrentThemeColorProvider.SetColor(chartColorParameter, argb);
+					_logger.DevError("Chart color dto doesn't have property: " + p.Name);
+				}
+				else
+				{
+					Core.Tools.System.Argb argb = (Core.Tools.System.Argb)value;
+					_chartColorProviderLightTheme.SetColor(chartColorParameter, argb);
+					// Only the provider for the theme currently on the main thread receives the colour
+					// as well, so the visible chart updates straight away.
+					if (_themeProvider.MainThreadTheme == Theme.Light)
+					{
+						_chartColorProviderForCurrentThemeProvider.CurrentThemeColorProvider.SetColor(chartColorParameter, argb);
+					}
+				}
+				var value2 = p.GetValue(theme.DarkTheme);
+				if (value2 == null)
+				{
+					_logger.DevError("Chart color dto doesn't have property: " + p.Name);
+					continue;
+				}
+				Core.Tools.System.Argb argb2 = (Core.Tools.System.Argb)value2;
+				_chartColorProviderDarkTheme.SetColor(chartColorParameter, argb2);
+				if (_themeProvider.MainThreadTheme == Theme.Dark)
+				{
+					_chartColorProviderForCurrentThemeProvider.CurrentThemeColorProvider.SetColor(chartColorParameter, argb2);
 				}
 			}
-			var value2 = p.GetValue(theme.DarkTheme);
-			if (value2 == null)
-			{
-				_logger.DevError("Chart color dto doesn't have property: " + p.Name);
-				continue;
-			}
-			Core.Tools.System.Argb argb2 = (Core.Tools.System.Argb)value2;
-			_chartColorProviderDarkTheme.SetColor(chartColorParameter, argb2);
-			if (_themeProvider.MainThreadTheme == Theme.Dark)
-			{
-				_chartColorProviderForCurrentThemeProvider.CurrentThemeColorProvider.SetColor(chartColorParameter, argb2);
-			}
-		}
 		}
 		finally
 		{
-		// Re-attached before the single explicit post, so one settings message follows a batch of
-		// changes.
-		_chartColorProviderDarkTheme.ColorsChanged += OnColorsChanged;
-		_chartColorProviderLightTheme.ColorsChanged += OnColorsChanged;
+			// Re-attached before the single explicit post, so one settings message follows a batch of
+			// changes.
+			_chartColorProviderDarkTheme.ColorsChanged += OnColorsChanged;
+			_chartColorProviderLightTheme.ColorsChanged += OnColorsChanged;
 		}
 		OnColorsChanged();
 	}
