@@ -108,6 +108,16 @@ public sealed class PipelineRoundTripTests : IDisposable
         await RunOnMainThreadAsync(() => manager.Disconnect(DisconnectReason.Manually));
     }
 
+    [Fact]
+    public async Task Ip_only_end_point_refuses_a_trusted_certificate_made_for_another_address()
+    {
+        await using var server = new TestWebSocketServer(_ => [], System.Net.IPAddress.Parse("127.0.0.2"));
+
+        var exception = await Assert.ThrowsAsync<Xunit.Sdk.XunitException>(CreateConnectedManagerAsync);
+
+        Assert.StartsWith("Connecting failed", exception.Message);
+    }
+
     private async Task<IPipelineManager> CreateConnectedManagerAsync()
     {
         var manager = await RunOnMainThreadAsync(() => CreatePipelineManagerFactory().Create("TestCId"));

@@ -13,8 +13,9 @@ namespace Mobile.Connection.Tests;
 /// A secure WebSocket server on 127.0.0.1 for the pipeline tests. The app's socket layer always
 /// connects with wss:// to port 5034, so the server listens there with TLS. Its self-signed
 /// certificate is trusted for the time of the test by adding it to the user's root store (removed
-/// again on dispose); the app accepts the certificate name mismatch of an IP-only end point. Each
-/// binary WebSocket message is one ProtoMessage; Respond gives the messages sent back for it.
+/// again on dispose); it names 127.0.0.1 (or certificateAddress), which an IP-only end point is
+/// checked against. Each binary WebSocket message is one ProtoMessage; Respond gives the messages
+/// sent back for it.
 /// </summary>
 public sealed class TestWebSocketServer : IAsyncDisposable
 {
@@ -27,10 +28,10 @@ public sealed class TestWebSocketServer : IAsyncDisposable
     private readonly Func<ProtoMessage, IEnumerable<ProtoMessage>> _respond;
     private readonly Task _acceptLoop;
 
-    public TestWebSocketServer(Func<ProtoMessage, IEnumerable<ProtoMessage>> respond)
+    public TestWebSocketServer(Func<ProtoMessage, IEnumerable<ProtoMessage>> respond, IPAddress certificateAddress = null)
     {
         _respond = respond;
-        _certificate = CreateCertificate();
+        _certificate = CreateCertificate(certificateAddress ?? IPAddress.Loopback);
         _trustedCertificate = X509CertificateLoader.LoadCertificate(_certificate.RawData);
 
         using (var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser))
@@ -71,13 +72,13 @@ public sealed class TestWebSocketServer : IAsyncDisposable
         _trustedCertificate.Dispose();
     }
 
-    private static X509Certificate2 CreateCertificate()
+    private static X509Certificate2 CreateCertificate(IPAddress address)
     {
         using var key = ECDsa.Create(ECCurve.NamedCurves.nistP256);
         var request = new CertificateRequest($"CN=Mobile.Connection.Tests {Guid.NewGuid():N}", key, HashAlgorithmName.SHA256);
         request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
         var subjectAlternativeNames = new SubjectAlternativeNameBuilder();
-        subjectAlternativeNames.AddIpAddress(IPAddress.Loopback);
+        subjectAlternativeNames.AddIpAddress(address);
         request.CertificateExtensions.Add(subjectAlternativeNames.Build());
 
         using var certificate = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(1));

@@ -42,9 +42,8 @@ public sealed class WebSocketSslStream : ISslStream
         {
             _socket.Options.RemoteCertificateValidationCallback = static (_, _, _, sslPolicyErrors) =>
             {
-                // We don't validate cert name, as we don't have name.
-                // If we change the WebSocket proxying on our side to have some domain we can validate it.
-                return sslPolicyErrors is SslPolicyErrors.None or SslPolicyErrors.RemoteCertificateNameMismatch;
+                // With no host name, the certificate's name is checked against the IP address the URI names.
+                return sslPolicyErrors is SslPolicyErrors.None;
             };
         }
 
