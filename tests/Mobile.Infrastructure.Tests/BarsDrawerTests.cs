@@ -53,6 +53,24 @@ public class BarsDrawerTests
         Assert.All(lines.Skip(3), line => Assert.Equal(new PaintKey(down, 1f, FillType.Stroke), line.Paint));
     }
 
+    [Fact]
+    public void LinePointsAtTheNewestRecordsEndAtTheLastClose()
+    {
+        // Four closes; the view shows records 1 to 3, so the record after the last visible one lies past the end.
+        double[] close = [10, 11, 12, 13];
+        var dataManager = Fake<IUIThreadReadOnlyDataManager>.Create(("get_Close", _ => Series(close)));
+        var viewPort = Fake<IViewPort>.Create(("get_XCoordinate", _ => new ChartXCoordinate(1, 0)), ("get_VisibleRecordCount", _ => 3));
+        var calculator = Fake<IDateTimeTransformationCalculator>.Create(("GetPixelByIndex", args => 20 * (double)args[1]));
+        var yTransformation = Fake<IYTransformation>.Create(("GetPixelByPrice", args => (double)args[0]));
+        var args = new DrawingArgs(viewPort, null, dataManager, Fake<IDateTimeTransformation>.Create(), yTransformation, false, null, calculator);
+
+        var points = LineChartTools.GetPoints(in args);
+
+        // Records 0 to 3: the one before the first visible record through the last close.
+        Assert.Equal(4, points.Length);
+        Assert.Equal((60f, 13f), (points[3].X, points[3].Y));
+    }
+
     private static IReadOnlyDataSeries<double> Series(double[] values) =>
         Fake<IReadOnlyDataSeries<double>>.Create(("get_Item", args => values[(int)args[0]]), ("get_Count", _ => values.Length));
 }

@@ -73,7 +73,8 @@ namespace Mobile.Views.TrendBars
             }
             checked
             {
-                while (double.IsNaN(bidDataSeries[i]) && i >= 0)
+                i = dataSeriesCount - 1;
+                while (i >= 0 && double.IsNaN(bidDataSeries[i]))
                     i--;
                 return i;
             }
