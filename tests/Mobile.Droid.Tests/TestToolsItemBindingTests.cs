@@ -15,6 +15,7 @@ using Mobile.Droid.miriNex.CoreBinding;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.Droid.miriNex.Views.Controls.HtmlTextView;
+using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.Droid.miriNex.Views.TestTools;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Navigation;
@@ -94,6 +95,24 @@ public class TestToolsItemBindingTests
 		Assert.Equal("Buy now", text.ToString());
 		var bold = text.GetSpans(0, text.Length(), Java.Lang.Class.FromType(typeof(StyleSpan))).Single();
 		Assert.Equal((0, 3), (text.GetSpanStart(bold), text.GetSpanEnd(bold)));
+	}
+
+	[Fact]
+	public async Task ViewAtAPointBesideTheOnlyChildIsTheGroup()
+	{
+		View hit = null;
+		FrameLayout group = null;
+		await OnMainLooper(() =>
+		{
+			group = new FrameLayout(Application.Context);
+			var child = new TextView(Application.Context);
+			group.AddView(child);
+			group.Layout(0, 0, 100, 100);
+			child.Layout(0, 0, 10, 10);
+			hit = group.FindViewAtPosition(50, 50);
+		});
+
+		Assert.Same(group, hit);
 	}
 
 	/// <summary>

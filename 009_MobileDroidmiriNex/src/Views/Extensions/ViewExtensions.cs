@@ -301,15 +301,10 @@ namespace Mobile.Droid.miriNex.Views.Extensions
 
         /// <summary>
         /// x and y are screen coordinates, compared against GetLocationOnScreen. Returns null when
-        /// the point lies outside a group's bounds; points on the edge count as inside.
+        /// the point lies outside a view's bounds; points on the edge count as inside.
         /// </summary>
         public static View FindViewAtPosition(this View parent, float x, float y)
         {
-            if (parent is not ViewGroup viewGroup)
-            {
-                return parent;
-            }
-
             var location = new int[2];
             parent.GetLocationOnScreen(location);
 
@@ -319,6 +314,11 @@ namespace Mobile.Droid.miriNex.Views.Extensions
             if (relativeX < 0 || relativeX > parent.Width || relativeY < 0 || relativeY > parent.Height)
             {
                 return null;
+            }
+
+            if (parent is not ViewGroup viewGroup)
+            {
+                return parent;
             }
 
             // Later children are drawn over earlier ones, so the walk starts from the last child
