@@ -65,6 +65,24 @@ public class TradeTabsTests
     }
 
     /// <summary>
+    /// The History tab's list (all symbols) is filtered again once its date range service becomes ready, so deals loaded
+    /// before that are listed.
+    /// </summary>
+    [Fact]
+    public void The_history_list_is_filtered_again_once_its_date_range_is_ready()
+    {
+        Action readyChanged = null;
+        var changed = 0;
+        using var filter = new AllSymbolsHistoryFilter(Stub.Of<IHistoryFilterSettingsStorage>(),
+            Stub.Of<IHistoryFilterDateRangeService>(("add_IsReadyChanged", (Func<object[], object>)(args => readyChanged = (Action)args[0]))));
+        filter.Changed += () => changed++;
+
+        readyChanged?.Invoke();
+
+        Assert.Equal(1, changed);
+    }
+
+    /// <summary>
     /// Leaving the trade app disposes its tabs; the trade app opened again (a new tabs provider from the program's
     /// container) gets a watchlist tab of its own, not the disposed one.
     /// </summary>

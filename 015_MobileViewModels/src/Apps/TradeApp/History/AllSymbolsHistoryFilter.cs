@@ -18,6 +18,8 @@ public sealed class AllSymbolsHistoryFilter : IAllSymbolsHistoryFilter
         // The storage keeps a reference to this filter through the handler until Dispose
         // unsubscribes it.
         _historyFilterSettingsStorage.PeriodChangedForAll += RaiseChanged;
+        _historyFilterDateRangeService.IsReadyChanged += RaiseChanged;
+        _historyFilterDateRangeService.RecalculationRequired += RaiseChanged;
     }
 
     public event Action? Changed;
@@ -35,6 +37,8 @@ public sealed class AllSymbolsHistoryFilter : IAllSymbolsHistoryFilter
     public void Dispose()
     {
         _historyFilterSettingsStorage.PeriodChangedForAll -= RaiseChanged;
+        _historyFilterDateRangeService.IsReadyChanged -= RaiseChanged;
+        _historyFilterDateRangeService.RecalculationRequired -= RaiseChanged;
     }
 
     #endregion
