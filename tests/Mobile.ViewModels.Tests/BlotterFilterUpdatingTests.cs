@@ -4,15 +4,19 @@ using Core.Tools.Threading;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Application.Events;
 using Mobile.Domain.Application.Ready;
+using Mobile.Domain.Async;
 using Mobile.Domain.Blotter;
 using Mobile.Domain.Blotter.Events;
 using Mobile.Domain.Blotter.Filter;
 using Mobile.Domain.Blotter.Filter.Update;
+using Mobile.Domain.CId.Account;
 using Mobile.Domain.Localization;
 using Mobile.Domain.Repositories;
+using Mobile.Domain.Repositories.Account;
 using Mobile.Domain.Repositories.Collections;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.Symbols.Aliases;
+using Mobile.Domain.Watchlist;
 using Mobile.ViewModels.Apps.Blotter.Filter;
 using Mobile.ViewModels.Apps.Blotter.Filter.Options;
 using Mobile.ViewModels.Apps.Blotter.Filter.SymbolAliases;
@@ -148,6 +152,30 @@ public sealed class BlotterFilterUpdatingTests : IDisposable
 
         Assert.Equal(["EURUSD", "US500"], request.TradingCentralAliases);
         Assert.Equal((1, page), (refreshed, closed));
+    }
+
+    /// <summary>
+    /// The feed's filter follows the watchlists' symbols: after a failed sync of them, a watchlist change syncs them again
+    /// and reloads the feed.
+    /// </summary>
+    [Fact]
+    public void A_watchlist_change_after_a_failed_symbol_sync_syncs_again_and_reloads_the_feed()
+    {
+        Action watchlistChanged = null;
+        var syncs = 0;
+        var refreshed = 0;
+        using var daemon = new BlotterFilterAutoUpdateDaemon(Stub.Of<IBlotterFilterRepository>(("IsReady", true)),
+            Stub.Of<ILoginableLinkedAccountRepository>(("IsReady", true), ("Accounts", Stub.Of<IRepositoryItems<ICIdTraderAccount>>())),
+            Stub.Of<IUpdateSymbolsInBlotterFilterService>(("UpdateSymbolsAsync", (Func<object[], object>)(_ => Task.FromResult(++syncs > 1)))),
+            Stub.Of<IUpdateAccountsInBlotterFilterService>(("UpdateAccountsAsync", Task.FromResult(true))),
+            _saves,
+            new SingularAsyncOperationFactory((name, callback) => new SingularAsyncOperation(name, callback, new PrivateCancellationTokenFactory())),
+            Stub.Of<IAllWatchlistSymbolRepository>(("add_Changed", (Func<object[], object>)(args => watchlistChanged = (Action)args[0]))),
+            Stub.Of<IBlotterItemRepository>(("Refresh", (Func<object[], object>)(_ => refreshed++))));
+
+        watchlistChanged();
+
+        Assert.Equal((2, 1), (syncs, refreshed));
     }
 
     /// <summary>Runs after what the main thread has queued so far (an answered save's continuation).</summary>

@@ -71,11 +71,10 @@ namespace Mobile.Domain.Blotter.Filter.Update
 
         private void RestartUpdateAndRequestItemsRefresh()
         {
-            // The flag is set even when not ready; the refresh then happens after the next
-            // successful pass started by another trigger.
+            // The flag is set even when not ready; the pass started here (or a later one) refreshes
+            // the items once it succeeds.
             _shouldRefreshItems = true;
-            if (IsReady)
-                _updateFilterOperation.Start();
+            _updateFilterOperation.Start();
         }
 
         private async Task UpdateFilter(IPublicCancellationToken cancellationToken)
