@@ -178,6 +178,25 @@ public sealed class BlotterFilterUpdatingTests : IDisposable
         Assert.Equal((2, 1), (syncs, refreshed));
     }
 
+    /// <summary>
+    /// A save asked for while the filter has not loaded yet fails; the next one, once it has, is sent.
+    /// </summary>
+    [Fact]
+    public async Task A_save_before_the_filter_has_loaded_fails_and_the_next_one_is_sent()
+    {
+        IBlotterFilter loaded = null;
+        var service = new BlotterFilterPartialUpdateService(Stub.Of<IBlotterFilterRepository>(("Filter", (Func<object[], object>)(_ => loaded)),
+            ("UpdateFilterAsync", (Func<object[], object>)(_ => Task.FromResult(true)))), new PartialUpdateRequestToBlotterFilterTranslator());
+        var request = new PartialUpdateFilterRequest([BlotterItemType.EconomicCalendar]);
+
+        var first = service.UpdateFilterAsync(request, new PrivateCancellationToken().PublicToken);
+        loaded = new BlotterFilter([], [], [], [], [], [], [], [], new Dictionary<string, bool>());
+        var second = service.UpdateFilterAsync(request, new PrivateCancellationToken().PublicToken);
+
+        Assert.True(await second.WaitAsync(TimeSpan.FromSeconds(5)));
+        Assert.True(first.IsFaulted);
+    }
+
     /// <summary>Runs after what the main thread has queued so far (an answered save's continuation).</summary>
     private Task DrainMainThread() => _mainThread.ExecuteAsync(() => { }, "test").WaitAsync(TimeSpan.FromSeconds(5));
 

@@ -60,10 +60,9 @@ namespace Mobile.Domain.Blotter.Filter.Update
                     _logger.Info($"_filterRepository.IsReady == null: {_filterRepository.IsReady}");
                 }
 
-                IBlotterFilter newFilter = _filterTranslator.ToFilter(currentItem.Request, _filterRepository.Filter);
-
                 try
                 {
+                    IBlotterFilter newFilter = _filterTranslator.ToFilter(currentItem.Request, _filterRepository.Filter);
                     bool locUpdateResult = await _filterRepository.UpdateFilterAsync(newFilter, currentItem.CancellationToken);
                     taskCompletionSource.SetResult(locUpdateResult);
                 }
