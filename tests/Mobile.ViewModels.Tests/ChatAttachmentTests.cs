@@ -10,7 +10,8 @@ namespace Mobile.ViewModels.Tests;
 
 /// <summary>
 /// The chat's attach command: a picked file over the 10 MB limit is refused with its message and the draft keeps no
-/// attachment; a picked file within it becomes the chat's last attachment.
+/// attachment; a picked file within it becomes the chat's last attachment. An attachment being downloaded reads as
+/// downloading.
 /// </summary>
 public class ChatAttachmentTests
 {
@@ -39,5 +40,13 @@ public class ChatAttachmentTests
         Assert.Equal(2048, lastAttachment.LastAttachment?.Data.Length);
         Assert.Equal(1, succeeded);
         Assert.Single(shown);
+    }
+
+    [Fact]
+    public void An_attachment_being_downloaded_reads_as_downloading()
+    {
+        var statuses = new Mobile.Infrastructure.CId.Chat.ChatAttachmentStatusService(Stub.Of<IChatAttachmentStorage>(), Stub.Of<IChatAttachmentFileNameProvider>());
+        statuses.UpdateDownloadingStatus(7, AttachmentDownloadingStatus.InProgress);
+        Assert.Equal(AttachmentStatus.Downloading, statuses.GetStatus(7, "chart.png"));
     }
 }

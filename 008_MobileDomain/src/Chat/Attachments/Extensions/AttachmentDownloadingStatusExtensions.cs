@@ -3,7 +3,7 @@ namespace Mobile.Domain.Chat.Attachments.Extensions;
 public static class AttachmentDownloadingStatusExtensions
 {
     /// <summary>
-    /// InProgress maps to Uploading and Failed maps to Failed. Any other value, including ones
+    /// InProgress maps to Downloading and Failed maps to Failed. Any other value, including ones
     /// added later, yields null.
     /// </summary>
     public static AttachmentStatus? ToAttachmentStatus(this AttachmentDownloadingStatus uploadingStatus)
@@ -11,7 +11,7 @@ public static class AttachmentDownloadingStatusExtensions
         switch (uploadingStatus)
         {
             case AttachmentDownloadingStatus.InProgress:
-                return AttachmentStatus.Uploading;
+                return AttachmentStatus.Downloading;
 
             case AttachmentDownloadingStatus.Failed:
                 return AttachmentStatus.Failed;
