@@ -151,6 +151,25 @@ public class TradingRulesTests
         Assert.Equal("-0.50", (-0.499m).ToStringWithSpaceAndPointSeparatorsRoundedToTwoDecimalPlaces());
     }
 
+    // ---- Value sources ----
+
+    [Fact]
+    public void EagerValueSource_RaisesAChange_ThatAnotherListenerOfItsSourceReadFirst()
+    {
+        var source = new VariableValueSource<int>(1);
+        IEagerValueSource<int> eager = null;
+        var readByOther = 0;
+        source.Invalidated += () => readByOther = eager.Value;
+        eager = source.AsEager();
+        var raised = 0;
+        eager.Invalidated += () => raised++;
+
+        source.SetValue(2);
+
+        Assert.Equal(2, readByOther);
+        Assert.Equal(1, raised);
+    }
+
     private sealed record MarginInfo(string SymbolName, TradeSide TradeSide, decimal UsedMargin) : IMarginInfo;
 
     private sealed class FixedDigits(int digits) : IDepositAssetDigitsEagerValueSource

@@ -32,8 +32,7 @@ public class EagerValueSourceDecorator<TValue> : AbstractValueSource<TValue>, IE
     private TValue GetValue()
     {
         // Reads always go to the inner source; the cached copy only serves change detection.
-        _value = InnerValueSource.Value;
-        return _value;
+        return InnerValueSource.Value;
     }
 
     private void SetValue(TValue value)
