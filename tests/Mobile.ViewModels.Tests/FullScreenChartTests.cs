@@ -7,9 +7,14 @@ using Mobile.AlgoModel.Chart;
 using Mobile.Domain.Application.Events;
 using Mobile.Domain.Chart.JsonObjects;
 using Mobile.Domain.Chart.Settings;
+using Mobile.Domain.Chart.Workspaces;
 using Mobile.Domain.Context;
 using Mobile.Domain.Localization;
+using Mobile.Domain.Repositories.Collections.Sorting;
 using Mobile.Domain.Symbols;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.TradeApp.Charts;
+using Mobile.ViewModels.Apps.TradeApp.FindSymbol;
 using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.FullScreenChart;
@@ -19,6 +24,9 @@ using Mobile.ViewModels.Chart.Panels.ScalePrecision;
 using Mobile.ViewModels.Chart.Symbol;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Instrumentation.Collections;
+using Mobile.ViewModels.PickerPage;
+using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Tests;
@@ -97,5 +105,29 @@ public class FullScreenChartTests
         Assert.False(options.ShowTargets);
         Assert.False(chart.ChartTargetsOptionContext.MainThreadValue);
         Assert.False(chart.ChartTargetsOptionContext.UiThreadValue);
+    }
+
+    /// <summary>
+    /// The Charts tab's new workspace, named and given a symbol, whose first chart the server refuses: the error is shown.
+    /// </summary>
+    [Fact]
+    public void A_workspace_that_the_server_refuses_shows_the_error()
+    {
+        ThreadAssert.RegisterMainThread(Environment.CurrentManagedThreadId);
+        InfrastructureServices.MainThreadDispatcher = null;
+        var shown = new List<string>();
+        var dialogs = Stub.Of<IDialogService>(("ShowTextInputDialogAsync", Task.FromResult(DialogResult.Success("Forex"))),
+            ("ShowMessageBoxAsync", (Func<object[], object>)(args => { shown.Add((string)args[0]); return Task.CompletedTask; })));
+        var workspaces = Stub.Of<IViewModelCollection<IChartsWorkspaceViewModel>>(
+            ("GetEnumerator", (Func<object[], object>)(_ => Enumerable.Empty<IChartsWorkspaceViewModel>().GetEnumerator())));
+        using var header = new ChartsTabHeaderViewModel(Stub.Of<IChartsWorkspaceRepository>(), Stub.Of<IWorkspaceSelectorService>(),
+            Stub.Of<IViewModelCollectionFactory>(("Create", workspaces)), dialogs, new MobileRelayCommandFactory(null), _ => null,
+            Stub.Of<IPickerNavigationCommandFactory>(),
+            Stub.Of<IWorkspaceCreatorService>(("CreateWorkspaceAsync", Task.FromException<IChartsWorkspaceModel>(new InvalidOperationException("Failed to upload chart")))),
+            Stub.Of<IFindSymbolService>(("FindSymbolAsync", Task.FromResult(Stub.Of<ILightSymbol>(("Name", "EURUSD"))))));
+
+        header.CreateWorkspaceCommand.Execute();
+
+        Assert.Equal([MobileStrings.Error], shown);
     }
 }

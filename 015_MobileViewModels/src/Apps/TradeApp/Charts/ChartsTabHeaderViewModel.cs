@@ -5,6 +5,7 @@ using Core.Tools.Cancellation;
 using Core.Tools.Threading.SafeFields;
 using Mobile.Domain.Chart.Workspaces;
 using Mobile.Domain.Repositories.Collections.Sorting;
+using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.FindSymbol;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
@@ -134,11 +135,23 @@ public class ChartsTabHeaderViewModel : ViewModel, IChartsTabHeaderViewModel
             return;
         }
 
-        var createWorkspaceAsync = await _workspaceCreatorService.CreateWorkspaceAsync(result.Value, lightSymbol.Name, PublicCancellationToken.None);
+        // Any failure while creating the workspace only shows a generic error message; it is not
+        // rethrown.
+        try
+        {
+            var createWorkspaceAsync = await _workspaceCreatorService.CreateWorkspaceAsync(result.Value, lightSymbol.Name, PublicCancellationToken.None);
 
-        // The new workspace is selected through the shared selector rather than by setting
-        // SelectedWorkspace directly.
-        _workspaceSelectorService.SelectWorkspace(createWorkspaceAsync);
+            // The new workspace is selected through the shared selector rather than by setting
+            // SelectedWorkspace directly.
+            _workspaceSelectorService.SelectWorkspace(createWorkspaceAsync);
+        }
+        catch
+        {
+            await _dialogService.ShowMessageBoxAsync(
+                MobileStrings.Error,
+                MobileStrings.WeApologizeForTheInconveniencePleaseTryAgainLaterIfTheProblemPersistsPleaseContactSupport,
+                MobileStrings.OK);
+        }
     }
 
     public override void Dispose()
