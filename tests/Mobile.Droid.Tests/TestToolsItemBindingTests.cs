@@ -13,7 +13,9 @@ using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Configuration;
 using Mobile.Droid.miriNex.CoreBinding;
 using Mobile.Droid.miriNex.CoreBinding.Binding;
+using Mobile.Droid.Infrastructure;
 using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.Droid.miriNex.Views.Controls.ComboBoxes;
 using Mobile.Droid.miriNex.Views.Controls.HtmlTextView;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.Droid.miriNex.Views.TestTools;
@@ -85,6 +87,34 @@ public class TestToolsItemBindingTests
 			slider = new MoneySliderWithMinValue(Application.Context, null) { MinValue = 0, MaxValue = 1000, Value = 500 });
 
 		Assert.Equal(2500, slider.Progress);
+	}
+
+	[Fact]
+	public async Task ComboBoxWithNothingSelectedOpensItsListOnATap()
+	{
+		Window window = null;
+		await OnMainLooper(() =>
+		{
+			ResourceTable.LoadFolder(Path.Combine(AppContext.BaseDirectory, "res"));
+			new DroidBindingInitializer().Initialize();
+			DroidInfrastructureServices.ForegroundUIThreadApplicationState ??= new ActiveApplicationState();
+			window = new Window(Application.Context);
+			window.SetContentView(Resource.Layout.TemplateAdvancedAccountSettings);
+			var comboBox = window.FindViewById<ComboBox>(Resource.Id.LeverageComboBox);
+			comboBox.ItemsSource = new[] { "1:100", "1:200" };
+			window.Attach();
+			comboBox.PerformClick();
+		});
+
+		Assert.IsType<ListView>(window.DecorView.GetChildAt(1));
+	}
+
+	private sealed class ActiveApplicationState : Mobile.Droid.Infrastructure.Application.IForegroundUIThreadApplicationState
+	{
+		public bool IsActive => true;
+		public event Action Activated { add { } remove { } }
+		public event Action Deactivated { add { } remove { } }
+		public Task Activation => Task.CompletedTask;
 	}
 
 	[Fact]

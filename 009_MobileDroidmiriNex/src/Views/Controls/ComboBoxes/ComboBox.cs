@@ -291,14 +291,14 @@ public class ComboBox : ConstraintLayout, IEnableControl
 
         SetupDropDownArrow();
         SetupBottomLine();
+        Click += OnClick;
 
         InstanceLog("OnAttachedToWindow finished");
     }
 
     private void CreateSelectedViewIfNeeded()
     {
-        // With nothing selected, the container keeps its inflated content and no Click handler is
-        // added here.
+        // With nothing selected, the container keeps its inflated content.
         if (SelectedItem == null)
             return;
 
@@ -307,7 +307,6 @@ public class ComboBox : ConstraintLayout, IEnableControl
         // child.
         SelectedItemContainer.RemoveAllViews();
         SelectedItemContainer.AddView(_selectedView.Content);
-        Click += OnClick;
     }
 
     protected override void OnDetachedFromWindow()

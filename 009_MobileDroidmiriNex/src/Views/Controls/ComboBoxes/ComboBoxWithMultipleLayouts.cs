@@ -327,6 +327,13 @@ public class ComboBoxWithMultipleLayouts : AndroidX.ConstraintLayout.Widget.Cons
 
     private void CreateSelectedViewIfNeeded()
     {
+        // Click is wired before the null check, so the popup opens also while nothing is selected.
+        if (!_isClickSubscribed)
+        {
+            Click += OnClick;
+            _isClickSubscribed = true;
+        }
+
         if (SelectedItem == null)
         {
             return;
@@ -336,14 +343,6 @@ public class ComboBoxWithMultipleLayouts : AndroidX.ConstraintLayout.Widget.Cons
         _selectedView = Adapter.CreateSelectedItemView(SelectedItem, SelectedItemContainer, _selectedTemplateId);
         SelectedItemContainer.RemoveAllViews();
         SelectedItemContainer.AddView(_selectedView.Content);
-
-        // Click is only wired here, after a non-null SelectedItem, so the popup cannot open until
-        // an item has been selected.
-        if (!_isClickSubscribed)
-        {
-            Click += OnClick;
-            _isClickSubscribed = true;
-        }
     }
 
     protected override void OnDetachedFromWindow()
