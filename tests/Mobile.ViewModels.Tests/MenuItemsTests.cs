@@ -1,7 +1,18 @@
 using System.ComponentModel;
 using Core.Binding.Core;
+using Core.BrokerConfiguration;
 using Core.Container;
+using Mobile.Domain.Application.Configuration;
+using Mobile.Domain.Application.Events;
+using Mobile.Domain.Async;
+using Mobile.Domain.Broker;
+using Mobile.Domain.Localization;
+using Mobile.Domain.Parameters;
 using Mobile.ViewModels.Apps.Menu.Items;
+using Mobile.ViewModels.Apps.Menu.Items.NewAccount;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.CreateAccount;
+using Mobile.ViewModels.CreateAccount.Demo;
 using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Tests;
@@ -20,6 +31,31 @@ public class MenuItemsTests
         using var menu = container.Resolve<MenuItemsObservableCollection>();
 
         Assert.Equal(["Settings", "Follow us"], menu.Select(item => item.Title));
+    }
+
+    [Fact]
+    public void The_new_trading_account_item_joins_the_menu_when_a_broker_that_opens_accounts_arrives()
+    {
+        var brokers = new Dictionary<string, IBrokerConfiguration>();
+        Action setChanged = null;
+        var item = new NewTradingAccountMenuItemViewModel(
+            Stub.Of<ICurrentCultureService>(("CurrentCultureChangedEvent", new Event<ICurrentCultureChangedListener>())),
+            Stub.Of<IMobileRelayCommandFactory>(("Create", Stub.Of<IMobileCommand>())),
+            Stub.Of<IBuildConfiguration>(("IsPropTradingBroker", true)),
+            Stub.Of<IOpenDemoAccountPageService>(),
+            Stub.Of<ISingularAsyncOperationFactory>(("Create", Stub.Of<ISingularAsyncOperation>())),
+            Stub.Of<INavigationService>(),
+            Stub.Of<IBrokerConfigurationRepository>(("Set", brokers),
+                ("add_SetChanged", (Func<object[], object>)(args => setChanged = (Action)args[0]))),
+            Stub.Of<IBrokersWithAvailableAccountCreationDetectionService>(("CanCreateAccount", true)),
+            Stub.Of<IBrokerIsSuspendedProvider>());
+        using var menu = new MenuItemsObservableCollection([item]);
+        Assert.Empty(menu);
+
+        brokers["broker"] = new BrokerConfiguration();
+        setChanged();
+
+        Assert.Equal([item], menu);
     }
 
     public interface ISettingsItem : IMenuItemViewModelBase;

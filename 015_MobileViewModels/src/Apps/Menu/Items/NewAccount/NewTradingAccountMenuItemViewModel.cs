@@ -91,6 +91,7 @@ namespace Mobile.ViewModels.Apps.Menu.Items.NewAccount
         private void OnBrokerConfigurationChanged()
         {
             _isVisible.Refresh();
+            RaiseIsVisibleChanged();
         }
 
         private void Execute()
