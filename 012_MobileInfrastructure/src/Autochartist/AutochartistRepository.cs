@@ -53,7 +53,7 @@ public class AutochartistRepository : ReadyStatusWrapper, IAutochartistRepositor
 				AddToCache(symbolAlias, autochartists);
 			}
 
-			result.RaiseCompleted(new LoadingAutochartistResult(true, autochartists));
+			result.RaiseCompleted(new LoadingAutochartistResult(newsResult.Succeed, autochartists));
 		});
 
 		return result;
