@@ -4,13 +4,14 @@ using Mobile.Domain.Connection;
 using Mobile.Domain.Symbols.MarketDepth;
 using Mobile.Domain.Symbols.Quotes;
 using Mobile.Infrastructure.Server.Repositories.MarketDepth;
+using Mobile.Infrastructure.Server.Repositories.MarketDepth.Storage;
 
 namespace Mobile.Infrastructure.Server.Tests;
 
 /// <summary>
 /// The depth subscription manager, made by the program's container, over a trading connection that
 /// records what is sent: one server subscription per symbol however many hold it, none while suspended
-/// (except forced symbols) or not ready.
+/// (except forced symbols) or not ready. A server quote with neither side set is refused, not put in the bid book.
 /// </summary>
 public class MarketDepthSubscriptionTests
 {
@@ -74,6 +75,12 @@ public class MarketDepthSubscriptionTests
         _server.SetReady(true);
         _manager.Subscribe(1);
         Assert.Equal(["+1"], Sent());
+    }
+
+    [Fact]
+    public void A_quote_with_neither_ask_nor_bid_is_no_bid()
+    {
+        Assert.Throws<InvalidOperationException>(() => new DepthQuoteTypeProvider().GetQuoteType(new ProtoDepthQuote { Id = 1, Size = 100 }));
     }
 
     /// <summary>The depth requests sent since the last call: "+ids" subscribes, "-ids" unsubscribes.</summary>

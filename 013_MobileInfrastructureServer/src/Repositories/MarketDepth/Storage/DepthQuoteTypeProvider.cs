@@ -1,3 +1,4 @@
+using System;
 using Core.Container;
 using Core.Protobuf.Server.Common;
 using Mobile.Domain.Symbols.MarketDepth;
@@ -9,8 +10,10 @@ public class DepthQuoteTypeProvider : IDepthQuoteTypeProvider
 {
     public MarketDepthQuoteType GetQuoteType(ProtoDepthQuote protoDepthQuote)
     {
-        // A quote with Ask set is an ask. Every other quote, including one with neither field set,
-        // counts as a bid.
-        return protoDepthQuote.ShouldSerializeAsk() ? MarketDepthQuoteType.Ask : MarketDepthQuoteType.Bid;
+        // A quote with Ask set is an ask, one with Bid set a bid. A quote with neither field set is
+        // invalid.
+        return protoDepthQuote.ShouldSerializeAsk() ? MarketDepthQuoteType.Ask
+            : protoDepthQuote.ShouldSerializeBid() ? MarketDepthQuoteType.Bid
+            : throw new InvalidOperationException($"Depth quote {protoDepthQuote.Id} has neither ask nor bid.");
     }
 }

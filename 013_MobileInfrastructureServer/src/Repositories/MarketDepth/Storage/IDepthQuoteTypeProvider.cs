@@ -5,7 +5,7 @@ using Mobile.Domain.Symbols.MarketDepth;
 namespace Mobile.Infrastructure.Server.Repositories.MarketDepth.Storage;
 
 /// <summary>
-/// Ask when the Ask field is set, otherwise Bid.
+/// Ask when the Ask field is set, otherwise Bid when the Bid field is set.
 /// Documents the same InvalidOperationException as IDepthQuoteTranslator for a quote with no
 /// defined type.
 /// </summary>
