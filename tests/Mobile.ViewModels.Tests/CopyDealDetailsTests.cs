@@ -2,6 +2,7 @@ using Core.Container;
 using Core.Tools.Cancellation;
 using Core.Tools.Threading.Dispatcher;
 using Mobile.Domain.Copy;
+using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Copy.StrategyProviders.History;
 using Mobile.Domain.Deals;
 using Mobile.Domain.Application.Events;
@@ -10,7 +11,10 @@ using Mobile.Domain.Symbols;
 using Mobile.Domain.Traders;
 using Mobile.Domain.User;
 using Mobile.ViewModels.Apps.CopyApp.DealsHistory.DealDetails;
+using Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems;
+using Mobile.ViewModels.Base.TabToolbarItems;
 using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Commands.Navigation;
 using Mobile.ViewModels.DealDetails;
 using Mobile.ViewModels.Services.Navigation;
 
@@ -48,5 +52,32 @@ public class CopyDealDetailsTests
         Assert.Equal("0.65200|0.65450", $"{page.PriceCardViewModel.EntryPrice}|{page.PriceCardViewModel.ClosingPrice}");
         Assert.Contains("500.00", page.ResultsAndFeeCardViewModel.NetRealizedPnL);
         Assert.Contains("1080", page.InfoCardViewModel.DealID);
+    }
+
+    /// <summary>
+    /// A second strategy's History tab, opened after the first one's page was closed (which disposes its tab's toolbar items),
+    /// gets a filter button of its own that still marks a changed saved filter.
+    /// </summary>
+    [Fact]
+    public void The_second_strategy_history_filter_button_follows_the_saved_filter()
+    {
+        var isDefault = true;
+        var listeners = new List<Action>();
+        var storage = Stub.Of<IStrategyDetailsFilterSettingStorage>(("IsDefault", (Func<object[], object>)(_ => isDefault)),
+            ("add_SortingChanged", (Func<object[], object>)(a => { listeners.Add((Action)a[0]); return null; })),
+            ("remove_SortingChanged", (Func<object[], object>)(a => listeners.Remove((Action)a[0]))));
+        var container = new ExportContainer([typeof(CopyDealDetailsPageViewModel).Assembly, typeof(CopyDeal).Assembly]);
+        container.RegisterInstance(storage);
+        container.RegisterInstance(Stub.Of<INavigationService>());
+        container.RegisterInstance(Stub.Of<INavigationCommandFactory>(("Create", (Func<object[], object>)(_ => Stub.Of<INavigationCommand>()))));
+        var toolbarItems = container.Resolve<Func<IStrategyDetailsHistoryTabViewModelToolbarItemsProvider>>();
+
+        toolbarItems().Dispose();
+        var filter = toolbarItems().TabToolbarItemViewModelCollection.Single();
+        Assert.Equal(TabToolbarItemKind.Filter, filter.Kind);
+        isDefault = false;
+        listeners.ToList().ForEach(l => l());
+
+        Assert.Equal(TabToolbarItemKind.FilterActive, filter.Kind);
     }
 }

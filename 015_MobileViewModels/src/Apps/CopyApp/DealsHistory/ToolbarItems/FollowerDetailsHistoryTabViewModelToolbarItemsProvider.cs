@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems
     /// <summary>
     /// Follower-details variant. Only the injected filter item factory differs from the base.
     /// </summary>
-    [Export(typeof(IFollowerDetailsHistoryTabViewModelToolbarItemsProvider))]
+    [Export(typeof(IFollowerDetailsHistoryTabViewModelToolbarItemsProvider), InstanceKind.TransientReusable)]
     public class FollowerDetailsHistoryTabViewModelToolbarItemsProvider: CopyDealsHistoryTabViewModelToolbarItemsProvider, IFollowerDetailsHistoryTabViewModelToolbarItemsProvider
     {
         public FollowerDetailsHistoryTabViewModelToolbarItemsProvider(System.Func<IFollowerDetailsHistoryFilterToolbarItemViewModel> copyHistoryFilterToolbarItemViewModelFactory) 

@@ -8,10 +8,10 @@ using Mobile.ViewModels.Services.Navigation;
 namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems;
 
 /// <summary>
-/// One shared instance, registered only under its interface, so consumers must resolve it through
-/// that interface.
+/// A new instance for each history tab's provider, which disposes it; registered only under its interface, so
+/// consumers must resolve it through that interface.
 /// </summary>
-[Export(InstanceKind.SingleInstance, typeof(IStrategyDetailsHistoryFilterToolbarItemViewModel))]
+[Export(InstanceKind.PerDependency, typeof(IStrategyDetailsHistoryFilterToolbarItemViewModel))]
 public class StrategyDetailsHistoryFilterToolbarItemViewModel :
 	CopyHistoryFilterToolbarItemViewModel<IStrategyDetailsHistoryFilterViewModel>,
 	IStrategyDetailsHistoryFilterToolbarItemViewModel

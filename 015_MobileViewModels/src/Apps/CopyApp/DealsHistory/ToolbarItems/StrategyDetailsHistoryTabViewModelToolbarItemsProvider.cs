@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.DealsHistory.ToolbarItems
     /// Strategy-details variant. The injected factory produces the strategy history filter item for
     /// the single toolbar slot.
     /// </summary>
-    [Export(typeof(IStrategyDetailsHistoryTabViewModelToolbarItemsProvider))]
+    [Export(typeof(IStrategyDetailsHistoryTabViewModelToolbarItemsProvider), InstanceKind.TransientReusable)]
     public class StrategyDetailsHistoryTabViewModelToolbarItemsProvider: CopyDealsHistoryTabViewModelToolbarItemsProvider, IStrategyDetailsHistoryTabViewModelToolbarItemsProvider
     {
         public StrategyDetailsHistoryTabViewModelToolbarItemsProvider(Func<IStrategyDetailsHistoryFilterToolbarItemViewModel> copyHistoryFilterToolbarItemViewModelFactory) 
