@@ -71,6 +71,23 @@ public class BarsDrawerTests
         Assert.Equal((60f, 13f), (points[3].X, points[3].Y));
     }
 
+    [Fact]
+    public void LinePointsEndAtTheLastCloseWhenTheNewerRecordsHaveNoClose()
+    {
+        // Records 3 and 4 have no close; the view shows records 1 and 2, so the scan after them meets only NaN.
+        double[] close = [10, 11, 12, double.NaN, double.NaN];
+        var dataManager = Fake<IUIThreadReadOnlyDataManager>.Create(("get_Close", _ => Series(close)));
+        var viewPort = Fake<IViewPort>.Create(("get_XCoordinate", _ => new ChartXCoordinate(1, 0)), ("get_VisibleRecordCount", _ => 2));
+        var calculator = Fake<IDateTimeTransformationCalculator>.Create(("GetPixelByIndex", args => 20 * (double)args[1]));
+        var yTransformation = Fake<IYTransformation>.Create(("GetPixelByPrice", args => (double)args[0]));
+        var args = new DrawingArgs(viewPort, null, dataManager, Fake<IDateTimeTransformation>.Create(), yTransformation, false, null, calculator);
+
+        var points = LineChartTools.GetPoints(in args);
+
+        Assert.Equal(3, points.Length);
+        Assert.Equal((40f, 12f), (points[2].X, points[2].Y));
+    }
+
     private static IReadOnlyDataSeries<double> Series(double[] values) =>
         Fake<IReadOnlyDataSeries<double>>.Create(("get_Item", args => values[(int)args[0]]), ("get_Count", _ => values.Length));
 }

@@ -57,7 +57,7 @@ namespace Mobile.Views.TrendBars
 
         /// <summary>
         /// From the record after endIndex, scans forward past NaN values. When that record lies
-        /// past the end of the series, it scans backward instead.
+        /// past the end of the series, or only NaN values follow, it scans backward instead.
         /// </summary>
         private static int GetRealUpperIndex(Mobile.Domain.DataSeries.IReadOnlyDataSeries<double> bidDataSeries, int endIndex, int dataSeriesCount)
         {
@@ -68,7 +68,8 @@ namespace Mobile.Views.TrendBars
                 {
                     while (i < dataSeriesCount && double.IsNaN(bidDataSeries[i]))
                         i++;
-                    return i;
+                    if (i < dataSeriesCount)
+                        return i;
                 }
             }
             checked
