@@ -88,6 +88,23 @@ public class BarsDrawerTests
         Assert.Equal((40f, 12f), (points[2].X, points[2].Y));
     }
 
+    [Fact]
+    public void LinePointsStartAtTheFirstVisibleRecordWhenTheOlderRecordsHaveNoClose()
+    {
+        // Records 0 and 1 have no close; the view shows records 2 and 3.
+        double[] close = [double.NaN, double.NaN, 12, 13];
+        var dataManager = Fake<IUIThreadReadOnlyDataManager>.Create(("get_Close", _ => Series(close)));
+        var viewPort = Fake<IViewPort>.Create(("get_XCoordinate", _ => new ChartXCoordinate(2, 0)), ("get_VisibleRecordCount", _ => 2));
+        var calculator = Fake<IDateTimeTransformationCalculator>.Create(("GetPixelByIndex", args => 20 * (double)args[1]));
+        var yTransformation = Fake<IYTransformation>.Create(("GetPixelByPrice", args => (double)args[0]));
+        var args = new DrawingArgs(viewPort, null, dataManager, Fake<IDateTimeTransformation>.Create(), yTransformation, false, null, calculator);
+
+        var points = LineChartTools.GetPoints(in args);
+
+        Assert.Equal(2, points.Length);
+        Assert.Equal((40f, 12f), (points[0].X, points[0].Y));
+    }
+
     private static IReadOnlyDataSeries<double> Series(double[] values) =>
         Fake<IReadOnlyDataSeries<double>>.Create(("get_Item", args => values[(int)args[0]]), ("get_Count", _ => values.Length));
 }

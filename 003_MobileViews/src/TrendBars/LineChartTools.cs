@@ -84,13 +84,13 @@ namespace Mobile.Views.TrendBars
         private static int GetRealLowerIndex(Mobile.Domain.DataSeries.IReadOnlyDataSeries<double> bidDataSeries, int startIndex)
         {
             // Goes one record before startIndex, except at 0, so the segment coming into the
-            // screen is drawn.
+            // screen is drawn. With no real value there, the line starts at startIndex.
             int i = startIndex == 0 ? 0 : checked(startIndex - 1);
             checked
             {
                 while (i >= 0 && double.IsNaN(bidDataSeries[i]))
                     i--;
-                return i;
+                return i >= 0 ? i : startIndex;
             }
         }
 
