@@ -105,8 +105,27 @@ public class BarsDrawerTests
         Assert.Equal((40f, 12f), (points[0].X, points[0].Y));
     }
 
-    private static IReadOnlyDataSeries<double> Series(double[] values) =>
-        Fake<IReadOnlyDataSeries<double>>.Create(("get_Item", args => values[(int)args[0]]), ("get_Count", _ => values.Length));
+    [Fact]
+    public void RealPointsNearTheOldestRecordsKeepTheBidsOfAChartWithoutRealAsks()
+    {
+        // Four bars with real bids and no real asks; the view shows records 1 to 3.
+        double[] open = [10, 11, 12, 13], ask = [double.NaN, double.NaN, double.NaN, double.NaN];
+        bool[] realBid = [true, true, true, true], realAsk = [false, false, false, false];
+        var dataManager = Fake<IUIThreadReadOnlyDataManager>.Create(("get_RecordCount", _ => 4),
+            ("get_Open", _ => Series(open)), ("get_Ask", _ => Series(ask)), ("get_IsRealBid", _ => Series(realBid)), ("get_IsRealAsk", _ => Series(realAsk)));
+        var viewPort = Fake<IViewPort>.Create(("get_XCoordinate", _ => new ChartXCoordinate(1, 0)), ("get_MaxVisibleIndex", _ => 3));
+        var calculator = Fake<IDateTimeTransformationCalculator>.Create(("GetPixelByIndex", args => 20 * (double)args[1]));
+        var yTransformation = Fake<IYTransformation>.Create(("GetPixelByPrice", args => (double)args[0]));
+        var args = new DrawingArgs(viewPort, null, dataManager, Fake<IDateTimeTransformation>.Create(), yTransformation, false, null, calculator);
+
+        var points = LineChartTools.GetRealPoints(in args);
+
+        Assert.Equal([(20f, 11f), (40f, 12f), (60f, 13f)], points.Bids.Select(p => (p.X, p.Y)));
+        Assert.Empty(points.Asks);
+    }
+
+    private static IReadOnlyDataSeries<T> Series<T>(T[] values) where T : struct =>
+        Fake<IReadOnlyDataSeries<T>>.Create(("get_Item", args => values[(int)args[0]]), ("get_Count", _ => values.Length));
 }
 
 /// <summary>

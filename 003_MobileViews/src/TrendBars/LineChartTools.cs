@@ -139,7 +139,7 @@ namespace Mobile.Views.TrendBars
         /// <summary>
         /// Walks left from startIndex until a real ask and a real bid have both been seen, possibly
         /// at different records. For example, startIndex 200 scans 200 down to 150 and returns 200
-        /// if the search fails.
+        /// if the search fails. The scan stops at record 0.
         /// </summary>
         private static int GetCorrectedStartIndex(int startIndex, Mobile.AlgoModel.DataManager.IUIThreadReadOnlyDataManager dataManager)
         {
@@ -147,7 +147,7 @@ namespace Mobile.Views.TrendBars
             bool hasBid = false;
             checked
             {
-                for (int index = startIndex; index >= startIndex - TriesToGetPointOutsideTheScreen; index--)
+                for (int index = startIndex; index >= 0 && index >= startIndex - TriesToGetPointOutsideTheScreen; index--)
                 {
                     if (dataManager.IsRealAsk[index])
                     {
