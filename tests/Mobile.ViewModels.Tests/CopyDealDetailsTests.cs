@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Tests;
 /// <summary>
 /// A copied deal's details page, made by the program's container as a History row's command pushes it: its cards show the
 /// closing deal (the symbol and both directions, the volume in lots, the entry and closing prices, the results in the
-/// provider's currency).
+/// provider's currency; no conversion fee, as a copied deal carries only the conversion rate).
 /// </summary>
 public class CopyDealDetailsTests
 {
@@ -51,6 +51,7 @@ public class CopyDealDetailsTests
         Assert.StartsWith("2", page.VolumeCardViewModel.FilledSizeValue);
         Assert.Equal("0.65200|0.65450", $"{page.PriceCardViewModel.EntryPrice}|{page.PriceCardViewModel.ClosingPrice}");
         Assert.Contains("500.00", page.ResultsAndFeeCardViewModel.NetRealizedPnL);
+        Assert.Equal("–", page.ResultsAndFeeCardViewModel.RealizedCurrencyConversionFee);
         Assert.Contains("1080", page.InfoCardViewModel.DealID);
     }
 

@@ -53,14 +53,15 @@ public sealed class CopyDealDetailsResultsAndFeeCardViewModel : ViewModel, IDeal
 		IDealDetailsResultsFormatter formatter = formatterFactory.Create(currency, null, 0m);
 		if (deal.ClosePositionDetail != null)
 		{
-			// A zero swap shows as a dash instead of a signed zero. The other amounts still format
+			// A zero swap shows as a dash instead of a signed zero, and the conversion fee, which a copied
+			// deal does not carry (it has only the rate), always does. The other amounts still format
 			// zero as a number.
 			RealizedSwaps = ((deal.ClosePositionDetail!.Swap == 0m) ? "–" : formatter.FormatWithPrecisionAndPrefixAsSign(deal.ClosePositionDetail!.Swap));
 			RealizedBrokerCommission = formatter.FormatWithPrecisionAndPrefixAsSign(deal.ClosePositionDetail!.Commission);
 			GrossRealizedPnL = formatter.FormatWithPrecisionAndPrefixAsSign(deal.ClosePositionDetail!.Profit);
 			NetRealizedPnL = formatter.FormatWithPrecisionAndPrefixAsSign(deal.ClosePositionDetail!.NetProfit);
 			RealizedPartnerCommission = formatter.FormatWithPrecisionAndPrefixAsSign(deal.ClosePositionDetail!.IntroducingBrokerCommission);
-			RealizedCurrencyConversionFee = formatter.FormatWithPrecisionAndPrefixAsSign(deal.ClosePositionDetail!.PnlConversionRate);
+			RealizedCurrencyConversionFee = "–";
 			RealizedCopyTradingCommission = formatter.FormatWithPrecisionAndPrefixAsSign(deal.ClosePositionDetail!.MirroringCommission);
 		}
 		else
