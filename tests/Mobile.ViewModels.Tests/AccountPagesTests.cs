@@ -6,8 +6,11 @@ using Mobile.ViewModels.Accounts;
 using Mobile.ViewModels.Apps.Menu.Items.Commands;
 using Mobile.ViewModels.Apps.Menu.Items.SignOut;
 using Mobile.ViewModels.Base;
+using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.ManageAccount;
 using Mobile.ViewModels.Commands.Navigation;
+using Mobile.ViewModels.Dialogs.CreateAccount;
+using Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog;
 using Mobile.ViewModels.Instrumentation.ThreadZone;
 using Mobile.ViewModels.PickerPage;
 using Mobile.ViewModels.Services.Navigation;
@@ -17,7 +20,7 @@ namespace Mobile.ViewModels.Tests;
 
 /// <summary>
 /// The account pages that the drawer header and the menu reach: the account selector's picker, the profile page and
-/// the sign-out item.
+/// the sign-out item; and the dialog that offers the first account in a browser.
 /// </summary>
 public class AccountPagesTests
 {
@@ -79,6 +82,22 @@ public class AccountPagesTests
 
         logout.IsAllowed = false;
         Assert.False(item.IsVisible);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public async Task The_first_account_dialog_reports_the_in_app_browser_page_it_opened_on_closing(bool live)
+    {
+        var dialog = new CreateFirstAccountInBrowserDialogViewModel(Stub.Of<Services.Browser.IBrowserService>(), new MobileRelayCommandFactory(null), new Logout(),
+            Stub.Of<IUrlForFirstAccountProvider>(("CreateFirstLiveAccountUrl", "https://example.com/live"), ("CreateFirstDemoAccountUrl", "https://example.com/demo")),
+            Stub.Of<Domain.Application.Configuration.IBuildConfiguration>(("LiveAccountCreationBrowserBehavior", Domain.Application.Configuration.AccountCreationBrowserBehavior.InnerPage)),
+            Stub.Of<INavigationService>(("TryDisposeAndClose", (Func<object[], object>)(a => { ((IDisposable)a[0]).Dispose(); return null; }))),
+            Stub.Of<Domain.Connection.Managers.IShowCreateAccountPageIfNoTradingAccountsService>());
+
+        (live ? dialog.OpenLiveAccountCommand : dialog.OpenDemoAccountCommand).Execute();
+
+        Assert.Equal(CreateFirstAccountInBrowserDialogResult.InternalBrowserOpened, await dialog.ResultTask.WaitAsync(TimeSpan.FromSeconds(5)));
     }
 
     private sealed class Logout : ILogoutService

@@ -113,6 +113,9 @@ namespace Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog
                 // and start around both steps.
                 _showCreateAccountPageIfNoTradingAccountsService.StopRespondingToNavigationEvents();
 
+                // Set before the dialog is closed, as on the external path, since Dispose would cancel ResultTask.
+                _resultCompletionSource.TrySetResult(CreateFirstAccountInBrowserDialogResult
+                    .InternalBrowserOpened);
                 _navigationService.TryDisposeAndClose(this);
 
                 _logger.Info("Closed dialog on Inner Page on Live account creation");
@@ -122,8 +125,6 @@ namespace Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog
                     MobileStrings.CreateAccount
                 );
                 _showCreateAccountPageIfNoTradingAccountsService.StartRespondingToNavigationEvents();
-                _resultCompletionSource.TrySetResult(CreateFirstAccountInBrowserDialogResult
-                    .InternalBrowserOpened);
             }
             else
             {
@@ -155,6 +156,8 @@ namespace Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog
             {
                 _showCreateAccountPageIfNoTradingAccountsService.StopRespondingToNavigationEvents();
 
+                _resultCompletionSource.TrySetResult(CreateFirstAccountInBrowserDialogResult
+                    .InternalBrowserOpened);
                 _navigationService.TryDisposeAndClose(this);
 
                 _logger.Info("Closed dialog on Inner Page on Demo account creation");
@@ -164,8 +167,6 @@ namespace Mobile.ViewModels.Dialogs.CreateFirstAccountInBrowserDialog
                     MobileStrings.CreateAccount
                 );
                 _showCreateAccountPageIfNoTradingAccountsService.StartRespondingToNavigationEvents();
-                _resultCompletionSource.TrySetResult(CreateFirstAccountInBrowserDialogResult
-                    .InternalBrowserOpened);
             }
             else
             {
