@@ -24,13 +24,17 @@ using Mobile.Domain.Analytic;
 using Mobile.Domain.CId.EmailAlerts;
 using Mobile.ViewModels.Settings.ContactForm;
 using Mobile.ViewModels.ValueSources;
+using Mobile.Domain.Listeners;
+using Mobile.ViewModels.Persistence.Mementoes;
+using Mobile.ViewModels.Services.AssetClass;
 
 namespace Mobile.ViewModels.Tests;
 
 /// <summary>
 /// Price alerts, account alerts and contact support through the program's container: the new
 /// alert's price rules, the statements-by-e-mail switch that follows the trader the server reports,
-/// and the contact form's rules. EURUSD-like symbol, bid 1.10000, ask 1.10020.
+/// the contact form's rules, and the trading mode that an asset class's settings hand out.
+/// EURUSD-like symbol, bid 1.10000, ask 1.10020.
 /// </summary>
 public class SettingsAndAlertsTests
 {
@@ -107,5 +111,17 @@ public class SettingsAndAlertsTests
         Assert.Empty(Errors("demo@example.com", "The chart does not scroll past March.", true));
         Assert.Equal(["Comment"], Errors("demo@example.com", "", true));
         Assert.Equal(["Email", "Consent"], Errors("demo@", "See https://example.com", false).Except(["Comment"]));
+    }
+
+    [Fact]
+    public void The_trading_mode_value_source_follows_a_mode_chosen_later_in_the_assets_tab()
+    {
+        var settings = new AssetClassSettings(new AssetClass { Id = 1, TradeInLots = true }, new AssetsSettingsMemento(),
+            Stub.Of<ITradingAccountInfoRepository>(("TradingAccountInfo", Stub.Of<ITradingAccountInfo>(("UpdatedEvent", Stub.Of<IEvent<IUpdatedEventListener>>())))));
+        using var mode = settings.CreateValueSource();
+        Assert.Equal(AssetClassTradingMode.Lots, mode.Value);
+
+        settings.TradingModeWithoutFakeSpreadBetting = AssetClassTradingMode.Units;
+        Assert.Equal(AssetClassTradingMode.Units, mode.Value);
     }
 }

@@ -2,6 +2,7 @@ using Core.Container;
 using Core.Tools.Extensions;
 using Mobile.Domain.Account;
 using Mobile.Domain.Application.Events;
+using Mobile.Domain.Listeners;
 using Mobile.Domain.Symbols;
 using Mobile.Domain.ValueSources;
 using Mobile.ViewModels.Persistence.Mementoes;
@@ -29,9 +30,7 @@ namespace Mobile.ViewModels.Services.AssetClass
 
 		public IValueSourcePerDependency<AssetClassTradingMode> CreateValueSource()
 		{
-			// The value source is a snapshot of TradingMode taken at creation, so later changes to
-			// the mode or the account do not reach it.
-			return new ConstantValueSource<AssetClassTradingMode>(TradingMode);
+			return new TradingModeValueSource(this);
 		}
 
 		/// <summary>
@@ -66,5 +65,35 @@ namespace Mobile.ViewModels.Services.AssetClass
 		}
 
 		public Event<ITradingModeChangedListener> TradingModeChangedEvent { get; }
+
+		/// <summary>
+		/// Recalculates TradingMode when the mode of this asset class is set and when the trading
+		/// account info, which carries the fake spread betting flag, updates.
+		/// </summary>
+		private sealed class TradingModeValueSource
+			: ValueSourcePerDependency<AssetClassTradingMode>, ITradingModeChangedListener, IUpdatedEventListener
+		{
+			private readonly AssetClassSettings _settings;
+
+			public TradingModeValueSource(AssetClassSettings settings)
+			{
+				_settings = settings;
+				_settings.TradingModeChangedEvent.AddListener(this, true);
+				_settings._tradingAccountInfoRepository.TradingAccountInfo.UpdatedEvent.AddListener(this, true);
+			}
+
+			public void OnTradingModeChanged(IAssetClass assetClass) => Invalidate();
+
+			public void OnUpdated() => Invalidate();
+
+			protected override AssetClassTradingMode CalculateValue() => _settings.TradingMode;
+
+			public override void Dispose()
+			{
+				_settings.TradingModeChangedEvent.RemoveListener(this);
+				_settings._tradingAccountInfoRepository.TradingAccountInfo.UpdatedEvent.RemoveListener(this);
+				base.Dispose();
+			}
+		}
 	}
 }
