@@ -6,6 +6,7 @@ using Mobile.Domain.Persistence;
 using Mobile.Infrastructure.PostMessages;
 using Mobile.ViewModels.Chart.FullScreenChart.Sheet.ColorSettings;
 using Mobile.ViewModels.Controls.ColorPicker;
+using Mobile.ViewModels.Controls.ColorPicker.Custom.Models;
 using Mobile.ViewModels.Dialogs.ColorPicker.Custom;
 using Mobile.ViewModels.Services.Navigation;
 
@@ -53,5 +54,21 @@ public class ChartColorsSheetTests
 
         Assert.Single(settings!.Settings);
         Assert.Equal(Argb.From(255, 255, 0, 0), settings.ChartColor?.LightTheme.Background);
+    }
+
+    /// <summary>
+    /// The custom picker's colour area, given a colour, has its main colour and positions set when it tells its
+    /// listeners of the new colour.
+    /// </summary>
+    [Fact]
+    public void A_colour_set_on_the_colour_area_reaches_its_listeners_with_its_main_colour()
+    {
+        var area = new ExportContainer([typeof(IColorAreaFactory).Assembly]).Resolve<IColorAreaFactory>().Create();
+        (Argb Main, double Scale) seen = default;
+        area.CurrentColorChanged += () => seen = (area.MainArgb, area.ColorScalePosition);
+
+        area.SetColor(Argb.From(255, 0, 128, 0));
+
+        Assert.Equal((area.MainArgb, area.ColorScalePosition), seen);
     }
 }

@@ -79,16 +79,16 @@ public class ColorArea : IColorArea
 
     public void SetColor(in Argb argb)
     {
-        // The given colour is kept as is rather than rebuilt from the computed positions, so
-        // rounding in the reverse calculation never alters it. The event fires here before
-        // MainArgb and the positions are updated.
-        CurrentArgb = argb;
-
         var colorAndScalePosition = _colorAreaCalculator.CalculatePositionFromColor(argb);
 
         MainArgb = colorAndScalePosition.MainArgb;
         ColorScalePosition = colorAndScalePosition.ColorScalePosition;
         ColorAreaPosition = colorAndScalePosition.ColorAreaPosition;
+
+        // The given colour is kept as is rather than rebuilt from the computed positions, so
+        // rounding in the reverse calculation never alters it. It is assigned last, so
+        // CurrentColorChanged handlers already see the new main colour and positions.
+        CurrentArgb = argb;
     }
 
     [SuppressMessage("ReSharper", "UnusedMember.Local", Justification = "Implemented from IColorArea")]
