@@ -9,6 +9,7 @@ using Mobile.Domain.Time;
 using Mobile.ViewModels.Apps.TradeApp.News;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards;
 using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Instrumentation.ValueStorage;
 using Mobile.ViewModels.Symbols.Info;
 
 namespace Mobile.ViewModels.Tests;
@@ -55,5 +56,21 @@ public class SymbolOverviewCardsTests
 
         Assert.False(card.IsVisible);
         Assert.Null(card.MainNewsInfoViewModel);
+    }
+
+    /// <summary>
+    /// A card's storage set to nothing holds nothing and tells its listeners once.
+    /// </summary>
+    [Fact]
+    public void A_card_storage_set_to_null_holds_null()
+    {
+        var storage = DummyStorage<string>.Create("expanded");
+        var changes = 0;
+        storage.Changed += () => changes++;
+
+        storage.Value = null;
+
+        Assert.Null(storage.Value);
+        Assert.Equal(1, changes);
     }
 }

@@ -11,9 +11,9 @@ public abstract class ValueStorageBase<TValue> : IValueStorageBase<TValue>
         get => _value;
         set
         {
-            // A null current value never matches, so reassigning null still persists and raises
-            // Changed.
-            if (_value != null && _value.Equals(value))
+            // An equal value, null included, is neither stored again nor raised, so an override
+            // that assigns Value from SetValue returns here.
+            if (Equals(_value, value))
                 return;
 
             // Stored before SetValue runs, so overrides already read the new Value.
