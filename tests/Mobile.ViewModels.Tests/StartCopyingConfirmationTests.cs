@@ -1,17 +1,25 @@
 using Core.BrokerConfiguration;
 using Core.Tools.Cancellation;
+using Mobile.Domain.Async;
 using Mobile.Domain.CId.Account;
+using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Copy.Followers.CopyingManagement;
+using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
 using Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss;
+using Mobile.Domain.Copy.PlantStatuses;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Parameters;
+using Mobile.Domain.Repositories.Collections.Filtering;
 using Mobile.ViewModels.Apps.CopyApp.Copying;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector;
 using Mobile.ViewModels.Apps.CopyApp.Copying.AccountSelector.Items;
+using Mobile.ViewModels.Apps.CopyApp.Copying.PlantStatuses;
 using Mobile.ViewModels.Apps.CopyApp.Copying.RestartCopying;
+using Mobile.ViewModels.Apps.CopyApp.Copying.SelectInvestment;
 using Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying;
 using Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying.Notifications;
 using Mobile.ViewModels.Apps.CopyApp.Copying.StartCopying.Validation;
+using Mobile.ViewModels.Instrumentation.Collections;
 using Mobile.ViewModels.Services.Navigation;
 
 namespace Mobile.ViewModels.Tests;
@@ -52,5 +60,30 @@ public class StartCopyingConfirmationTests
         page.Task.SetResult(StartCopyingWarningResult.Canceled);
         Assert.Equal(0, starts);
         Assert.True(command.CanExecute());
+    }
+
+    /// <summary>
+    /// A broker of the select-investment dialog, shown before its plant status has loaded, shows the status in its title
+    /// once it comes in.
+    /// </summary>
+    [Fact]
+    public void A_select_investment_broker_title_shows_the_plant_status_that_loads_after_it_is_shown()
+    {
+        Core.Tools.InfrastructureServices.MainThreadDispatcher = null;
+        SynchronizationContext.SetSynchronizationContext(null);
+        var status = new TaskCompletionSource<PlantStatus?>();
+        var broker = new SelectInvestmentBrokerViewModel(
+            new BrokerAccountSelectorItem(Stub.Of<ICIdTraderAccount>(("BrokerTitle", "CysaRel Markets"))), null,
+            Stub.Of<IPlantStatusProvider>(("GetPlantStatusAsync", status.Task)),
+            new SingularAsyncOperationFactory((name, callback) => new SingularAsyncOperation(name, callback, new PrivateCancellationTokenFactory())),
+            Stub.Of<IFollowerRepository>(), Stub.Of<IFilteredRepositoryItemsCollectionFactory>(), (_, _) => null,
+            Stub.Of<IViewModelCollectionFactory>(), (_, _) => null, null);
+        var changed = new List<string>();
+        broker.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
+
+        status.SetResult(PlantStatus.Full);
+
+        Assert.Contains(nameof(broker.Title), changed);
+        Assert.Equal("CysaRel Markets - " + PlantStatus.Full.ToPlantStatusTitle(), broker.Title);
     }
 }

@@ -73,6 +73,7 @@ public sealed class SelectInvestmentBrokerViewModel : ViewModel, ISelectInvestme
         }
 
         _plantStatusTitle = plantStatus.Value.ToPlantStatusTitle();
+        RaisePropertyChanged(nameof(Title));
     }
 
     public override void Dispose()
