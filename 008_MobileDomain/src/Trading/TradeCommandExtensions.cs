@@ -6,7 +6,7 @@ namespace Mobile.Domain.Trading
     public static class TradeCommandExtensions
     {
         /// <summary>
-        /// InMarket commands, and commands not executed yet, resolve on their Done or Error event. Any other state resolves at once
+        /// InProgress commands, and commands not executed yet, resolve on their Done or Error event. Any other state resolves at once
         /// through IsSuccess, which throws for states it does not list.
         /// </summary>
         public static IPromise<PromiseResult> ToPromise(this ITradeCommand command)

@@ -5,8 +5,8 @@ namespace Mobile.Domain.Trading
     public static class TradeCommandStateExtensions
     {
         /// <summary>
-        /// Created and CreationInProgress count as success. InMarket and unlisted states throw,
-        /// which is why ToPromise handles InMarket first.
+        /// Complete and InProgress count as success, PartialFill and Error as failure. Unlisted states throw,
+        /// which is why ToPromise waits on InProgress and NotExecuted commands first.
         /// </summary>
         public static bool IsSuccess(this TradeCommandState tradeCommandState)
         {
